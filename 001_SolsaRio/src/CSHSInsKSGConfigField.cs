@@ -1,0 +1,17 @@
+using System;
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Holds only a logging flag for the KSG connection, stored as a single signed byte.
+    /// </summary>
+    public class CSHSInsKSGConfigField
+    {
+        public SByte LogFlag
+        {
+            get;
+            set;
+        }
+    }
+}

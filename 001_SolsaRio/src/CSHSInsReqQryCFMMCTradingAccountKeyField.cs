@@ -1,0 +1,23 @@
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Query for the CFMMC trading account key.
+    /// </summary>
+    public class CSHSInsReqQryCFMMCTradingAccountKeyField
+    {
+        public string BrokerID
+        {
+            get;
+            set;
+        }
+        public string AccountID
+        {
+            get;
+            set;
+        }
+
+    }
+
+}

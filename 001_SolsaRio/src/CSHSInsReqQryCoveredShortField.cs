@@ -1,0 +1,36 @@
+namespace SolsaRio
+{
+    /// <summary>
+    /// Request filter for covered short data, by account and exchange only.
+    /// </summary>
+    public class CSHSInsReqQryCoveredShortField
+    {
+        /// <summary>
+        /// 客户的资金账号
+        /// </summary>
+        private string accountID;
+
+        /// <summary>
+        /// 客户的资金账号
+        /// </summary>
+        public string AccountID
+        {
+            get { return accountID; }
+            set { accountID = value; }
+        }
+
+        /// <summary>
+        /// 交易所的Id
+        /// </summary>
+        private string exchangeID;
+
+        /// <summary>
+        /// 交易所的Id
+        /// </summary>
+        public string ExchangeID
+        {
+            get { return exchangeID; }
+            set { exchangeID = value; }
+        }
+    };
+}

@@ -1,0 +1,7 @@
+namespace SolsaRio
+{
+    /// 查询交易所当前时间
+    public class CSHSInsReqQryExchangeTimeField
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Query for exercisable volume on an instrument.
+    /// </summary>
+    public class CSHSInsReqQueryExerciseVolumeField
+    {
+        public string AccountID
+        {
+            get;
+            set;
+        }
+        public string ExchangeID
+        {
+            get;
+            set;
+        }
+        public string InstrumentID
+        {
+            get;
+            set;
+        }
+
+
+    }
+
+}

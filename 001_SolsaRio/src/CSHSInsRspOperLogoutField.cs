@@ -1,0 +1,11 @@
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Empty logout response.
+    /// </summary>
+    public class CSHSInsRspOperLogoutField
+    {
+    }
+}

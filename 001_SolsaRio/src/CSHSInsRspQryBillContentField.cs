@@ -1,0 +1,23 @@
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Statement text for one account.
+    /// </summary>
+    public class CSHSInsRspQryBillContentField
+    {
+        public string AccountID
+        {
+            get;
+            set;
+        }
+        public string BillContent
+        {
+            get;
+            set;
+        }
+
+    }
+
+}

@@ -1,0 +1,12 @@
+using System.ComponentModel.Composition;
+
+namespace SolsaRio
+{
+    /// <summary>
+    /// Empty response type; it has no fields, so a successful submit returns nothing beyond its
+    /// presence.
+    /// </summary>
+    public class CSHSInsRspSubmitUserSystemInfoField
+    {
+    }
+}

@@ -1,0 +1,68 @@
+using Prironor.Api.Ufx.Comm;
+using Prironor.Api.Ufx.Extend;
+using Prironor.Api.Ufx.T2Conn;
+
+using Prironor.Api.Ufx.Impl;
+
+namespace Prironor.Api.Ufx.Request
+{
+    /// <summary>
+    /// Request for function 330855. DealFlag is its only field beyond the common session, account
+    /// and password fields.
+    /// </summary>
+    public class Req330855 : IApiReq
+    {
+        public int RequestID { get; set; }
+		public string UserToken { get; set; }	//通讯令牌
+		public int OpBranchNo { get; set; }	//操作分支机构-分支机构代码
+		public char OpEntrustWay { get; set; }	//委托方式-委托方式
+		public string OpStation { get; set; }	//站点地址-站点地址
+		public int BranchNo { get; set; }	//分支机构-分支机构代码
+        public string ClientId { get; set; }	//客户代码-客户代码
+        public string FundAccount { get; set; }	//交易账号
+		public string Password { get; set; }	//交易密码-交易密码
+		public char DealFlag { get; set; }	//交割标志
+
+		public byte[] Pwd
+		{
+			get
+            {
+                return Crypto.EncodeExCSharp(Tool.PwdString2Byte(Password));
+            }
+		}
+		public Req330855(){
+		}
+		///<summary>
+		///功能号: 330855
+		///</summary>
+		public int FunctionID { get { return 330855; } }
+		/// <summary>
+		/// Every AddValue call fills the field declared at the same position. Reordering either
+		/// list on its own makes values land under the wrong names.
+		/// </summary>
+		public void InitParams(IT2Packer packer, IT2DataHandler t2 = null)
+		{
+			packer.AddField("user_token",T2PackerFieldType.TYPE_STRING,16000000,4);
+			packer.AddField("op_branch_no",T2PackerFieldType.TYPE_INT,16000000,4);
+			packer.AddField("op_entrust_way",T2PackerFieldType.TYPE_CHAR,16000000,4);
+			packer.AddField("op_station",T2PackerFieldType.TYPE_STRING,16000000,4);
+			packer.AddField("branch_no",T2PackerFieldType.TYPE_INT,16000000,4);
+			packer.AddField("client_id",T2PackerFieldType.TYPE_STRING,16000000,4);
+			packer.AddField("fund_account",T2PackerFieldType.TYPE_STRING,16000000,4);
+			packer.AddField("password",T2PackerFieldType.TYPE_RAW,16000000,4);
+			// The delivery flag is sent as a single character, so a multi-character code cannot be
+			// carried here.
+			packer.AddField("deal_flag",T2PackerFieldType.TYPE_CHAR,16000000,4);
+			packer.AddValue(UserToken);
+			packer.AddValue(OpBranchNo);
+			packer.AddValue(OpEntrustWay);
+			packer.AddValue(OpStation);
+			packer.AddValue(BranchNo);
+			packer.AddValue(ClientId);
+			packer.AddValue(FundAccount);
+			// The encoded password bytes are sent in the raw field.
+			packer.AddValue(Pwd);
+			packer.AddValue(DealFlag);
+		}
+	}
+}

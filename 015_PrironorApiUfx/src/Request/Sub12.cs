@@ -1,0 +1,71 @@
+using Prironor.Api.Ufx.Comm;
+using Prironor.Api.Ufx.T2Conn;
+
+namespace Prironor.Api.Ufx.Request
+{
+    /// <summary>
+    /// 业务推送
+    /// </summary>
+    public class Sub12 : ISubscriber
+    {
+        /// <summary>
+        /// 操作分支机构
+        /// </summary>
+        public int OpBranchNo { get; set; }
+        /// <summary>
+        /// 委托方式
+        /// </summary>
+        public char OpEntrustWay { get; set; }
+        /// <summary>
+        /// 委托站点
+        /// </summary>
+        public string OpStation { get; set; }
+        /// <summary>
+        /// 分支机构
+        /// </summary>
+        public int BranchNo { get; set; }
+
+        /// <summary>
+        /// 交易密码加密串
+        /// </summary>
+        public string Password { get; set; }
+        
+        /// <summary>
+        /// MD5校验字串
+        /// </summary>
+        public string UserToken { get; set; }
+
+        /// <summary>
+        /// 交易类型
+        /// </summary>
+        public int IssueType { get; set; }
+        /// <summary>
+        /// 操作员
+        /// </summary>
+        public string OperatorNo { get; set; }
+        /// <summary>
+        /// 资金账号
+        /// </summary>
+        public string FundAccount { get; set; }
+
+        #region ISubscriber 成员
+
+        /// <summary>
+        /// Only the branch and fund account filter this push. IssueType, OperatorNo and the login
+        /// fields are not sent.
+        /// </summary>
+        public void InitFilter(IMC2SubscribeParameter param)
+        {
+            param.SetFilter("branch_no", BranchNo.ToString());
+            param.SetFilter("fund_account", FundAccount);
+        }
+
+        public string TopicName()
+        {
+            // This topic carries the securities business push.
+            return "secu.busin_push";
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,48 @@
+using Prironor.Common.Config;
+using Prironor.Common.Logger;
+using Prironor.Common.Public;
+using Prironor.Common.Util;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Common.Db;
+using Prironor.DataModel.Config;
+using HSUCF.WPF.Controls;
+
+namespace Prironor.CustomControls.MTControl
+{
+    /// <summary>
+    /// Refreshes its item source whenever account remarks change, but only while the control is
+    /// loaded.
+    /// </summary>
+    public class MTFundAccountCombobox : HsComboBox
+    {
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.Loaded += OnLoaded;
+            this.Unloaded += OnUnLoaded;
+        }
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+
+            // Removing before adding keeps a single subscription if Loaded fires more than once.
+            ConfigManager.GetInstance().AccountConfig.AccountRemarkChangeNofity -= OnAccountRemarkChanged;
+            ConfigManager.GetInstance().AccountConfig.AccountRemarkChangeNofity += OnAccountRemarkChanged;
+
+        }
+        private void OnUnLoaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+
+
+            // The config object is shared, so unsubscribing keeps it from holding on to this
+            // control after unload.
+            ConfigManager.GetInstance().AccountConfig.AccountRemarkChangeNofity -= OnAccountRemarkChanged;
+            // The Loaded and Unloaded handlers come back only when OnApplyTemplate runs again.
+            this.Loaded -= OnLoaded;
+            this.Unloaded -= OnUnLoaded;
+        }
+        private void OnAccountRemarkChanged()
+        {
+            NotifyRefreshItemSource();
+        }
+    }
+}

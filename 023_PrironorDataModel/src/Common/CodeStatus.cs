@@ -1,0 +1,12 @@
+namespace Prironor.DataModel.Common
+{
+    /// <summary>
+    /// None is 0, the state before loading begins.
+    /// </summary>
+    public enum CodeStatus
+    {
+        None = 0,
+        Loading = 1,
+        Finish = 2,
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace Prironor.DataModel.Common
+{
+    /// <summary>
+    /// Descriptions give labels; Creat is 3, so numeric order is not lifecycle order.
+    /// </summary>
+    public enum ConditionStatu
+    {
+        [Description("运行")]
+        run = 0,
+        [Description("停止")]
+        stop = 1,
+        [Description("已触发")]
+        trigged = 2,
+        [Description("创建")]
+        Creat = 3,
+    }
+}

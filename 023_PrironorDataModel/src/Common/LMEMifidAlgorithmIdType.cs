@@ -1,0 +1,11 @@
+namespace Prironor.DataModel.Common
+{
+    /// <summary>
+    /// InternalAlgo is 0 and is the default when the field is unset.
+    /// </summary>
+    public enum LMEMifidAlgorithmIdType
+    {
+        InternalAlgo = 0,
+        ExternalAlgo = 1,
+    }
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel;
+
+namespace Prironor.DataModel.Common
+{
+    /// <summary>
+    /// Implicit values: LastPx 0, RivalPx 1, ListPx 2.
+    /// </summary>
+    public enum PriceType
+    {
+        [Description("最新价")]
+        LastPx = 0,
+
+        [Description("对手价")]
+        RivalPx,
+
+        [Description("排队价")]
+        ListPx,
+    }
+}

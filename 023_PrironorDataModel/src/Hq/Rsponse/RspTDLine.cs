@@ -1,0 +1,9 @@
+namespace Prironor.DataModel.Hq.Rsponse
+{
+    /// <summary>
+    /// Empty type.
+    /// </summary>
+    public class RspTDLine
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Prironor.DataModel
+{
+    /// <summary>
+    /// Pairs a one-character currency code with its display name.
+    /// </summary>
+    public class MoneyType
+    {
+        public char TypeNo { get; set; }
+
+        public string TypeName { get; set; }
+    }
+}

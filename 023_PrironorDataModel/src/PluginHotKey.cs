@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace Prironor.DataModel
+{
+    /// <summary>
+    /// The hotkey of one plugin plus the hotkeys of the controls inside it.
+    /// </summary>
+    public class PluginHotKey
+    {
+        public HotKey PluginKey { get; set; }
+
+        public List<HotKey> ControlKeys { get; set; }
+    }
+}

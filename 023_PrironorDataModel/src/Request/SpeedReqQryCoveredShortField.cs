@@ -1,0 +1,25 @@
+using Prironor.DataModel.BusinessFrame;
+using System.Runtime.Serialization;
+
+namespace Prironor.DataModel.Request
+{
+    /// <summary>
+    /// 履约盘查询
+    /// </summary>
+    [DataContract]
+    public class SpeedReqQryCoveredShortField : IRequest
+    {
+        /// <summary>
+        /// 交易所代码/// 交易所代码
+        /// </summary>
+        [DataMember]
+        public string ExchangeID { get; set; }
+
+        /// <summary>
+        /// 请求编号
+        /// </summary>
+        [DataMember]
+        public int RequestID { get; set; }
+    }
+
+}

@@ -1,0 +1,49 @@
+using Prironor.DataModel.BusinessFrame;
+using System.Runtime.Serialization;
+
+namespace Prironor.DataModel.Request
+{
+    /// <summary>
+    /// 转账
+    /// </summary>
+    [DataContract]
+    public class SpeedReqTransferField : IRequest
+    {
+        /// <summary>
+        /// 银行代码
+        /// </summary>
+        [DataMember]
+        public string BankID { get; set; }
+
+        /// <summary>
+        /// 银行密码
+        /// </summary>
+        [DataMember]
+        public string BankPassword { get; set; }
+
+        /// <summary>
+        /// 资金密码
+        /// </summary>
+        [DataMember]
+        public string FundPassword { get; set; }
+
+        /// <summary>
+        /// 发生额
+        /// </summary>
+        [DataMember]
+        public double OccurBalance { get; set; }
+
+        /// <summary>
+        /// 转帐类型
+        /// </summary>
+        [DataMember]
+        public char TransferType { get; set; }
+
+        /// <summary>
+        /// 请求编号
+        /// </summary>
+        [DataMember]
+        public int RequestID { get; set; }
+    }
+
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using Prironor.DataModel.Interface;
+using Prironor.Log;
+using Prironor.Persistence.Dispatch;
+
+namespace Prironor.Persistence.Database.SqlLite
+{
+    /// <summary>
+    /// Process-wide singleton that runs queued add, update, delete, select and reset requests one
+    /// at a time, in arrival order, on a single background thread. Select, AddSync and UpdateSync
+    /// skip the queue and run on the caller's thread.
+    /// </summary>
+    public class SqlQueueService : IDisposable
+    {
+        private static SqlQueueService mInstance;
+        private bool mRun = false;
+        public ConcurrentQueue<SqlOperation> SqlQueue;
+        private Thread mThread;
+        private AutoResetEvent mAEvent;
+
+        //[WIL-2199]Database Class GetInstance 
+        public static SqlQueueService GetInstance() 
+        {
+            if (mInstance == null)
+            {
+                mInstance = new SqlQueueService();
+            }
+
+            return mInstance;
+        }
+
+        public void InitSqlService(IProtfTradDataService protfTradeDataService, ISqlCallback sqlCb)
+        {
+            PersistenceDispatcher.GetInstance().InitializeServices(protfTradeDataService, sqlCb);
+        }
+
+        private SqlQueueService()
+        {
+            SqlQueue = new ConcurrentQueue<SqlOperation>();
+            mRun = true;
+            mAEvent = new AutoResetEvent(false);
+            mThread = new Thread(Recv);
+            // A background thread does not keep the process alive at exit.
+            mThread.IsBackground = true;
+            mThread.Start();
+        }
+
+        ~SqlQueueService()
+        {
+            Dispose();
+            mThread.Join();
+        }
+
+        public void Dispose()
+        {
+            // Clearing mRun before setting the event lets a worker blocked in WaitOne wake,
+            // recheck the loop condition and leave.
+            mRun = false;
+            if(mAEvent != null)
+            {
+                mAEvent.Set();
+                mAEvent.Dispose();
+                // Once the event is gone, AddSqlObj stops signalling and the worker polls with a 5
+                // ms sleep instead of blocking.
+                mAEvent = null;
+            }
+        }
+
+        private void Recv()
+        {
+            try
+            {
+                while (mInstance != null && mInstance.mRun)
+                {
+                    lock (mInstance.mThread)
+                    {
+                        SqlOperation sqlobj = null;
+                        if (mInstance.SqlQueue.TryDequeue(out sqlobj))
+                        {
+                            if (sqlobj == null)
+                            {
+                                continue;
+                            }
+                            switch (sqlobj.flagtype)
+                            {
+                                case Prironor.DataModel.Interface.SqlType.ADD:
+                                    PersistenceDispatcher.GetInstance().AddEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    break;
+                                case Prironor.DataModel.Interface.SqlType.DELETE:
+                                    PersistenceDispatcher.GetInstance().DeleteEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    break;
+                                case Prironor.DataModel.Interface.SqlType.UPDATE:
+                                    PersistenceDispatcher.GetInstance().UpdateEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    break;
+                                case Prironor.DataModel.Interface.SqlType.SELECT:
+                                    PersistenceDispatcher.GetInstance().SelectEntity(sqlobj.account, (int)sqlobj.OperationType, null);
+                                    break;
+                                case Prironor.DataModel.Interface.SqlType.RESET:
+                                    PersistenceDispatcher.GetInstance().NoOp(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    break;
+                            }
+                        }
+                        else
+                        {
+                            if (mAEvent == null)
+                            {
+                                //SendQueue_DispatchService若傳入太多需要跑dispatcher resouce, 可能吃滿cpu, 故這裡要等候一下
+                                Thread.Sleep(5);
+                            }
+                            else
+                            {
+                                // The queue is drained before each wait. A Set that arrives while
+                                // items are being processed stays pending and only causes one
+                                // extra empty pass, so no wake-up is lost.
+                                mAEvent.WaitOne();
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Any exception from a dispatch is logged and ends the worker for good; requests
+                // still queued stay unprocessed.
+                NLogger.LogSysError(e, "");
+            }
+        }
+
+        public void AddSqlObj(SqlOperation e)
+        {
+            if(e == null)
+            {
+                return;
+            }
+
+            // Enqueue comes before Set so the woken worker finds the item.
+            SqlQueue.Enqueue(e);
+
+            if (mAEvent != null)
+            {
+                mAEvent.Set();
+            }
+        }
+
+        public void Add(object obj, string str, int flag)
+        {
+            SqlOperation temp = new SqlOperation();
+            temp.flagtype = Prironor.DataModel.Interface.SqlType.ADD;
+            temp.obj = obj;
+            temp.account = str;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+
+            AddSqlObj(temp);
+        }
+
+
+        public void Delete(object obj, string str, int flag)
+        {
+            SqlOperation temp = new SqlOperation();
+            temp.flagtype = Prironor.DataModel.Interface.SqlType.DELETE;
+            temp.obj = obj;
+            temp.account = str;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+
+            AddSqlObj(temp);
+        }
+
+        public void Update(object obj, string str, int flag)
+        {
+            SqlOperation temp = new SqlOperation();
+            temp.flagtype = Prironor.DataModel.Interface.SqlType.UPDATE;
+            temp.obj = obj;
+            temp.account = str;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+            AddSqlObj(temp);
+        }
+
+        /// <summary>
+        /// Runs at once on the caller's thread, so it is not ordered against queued requests; a
+        /// Select right after Add may run before that Add.
+        /// </summary>
+        public object Select(string str, int flag, object addition = null)
+        {
+            return PersistenceDispatcher.GetInstance().SelectEntity(str, flag, addition);
+        }
+
+        public int AddSync(object obj, string str, int flag)
+        {
+            return PersistenceDispatcher.GetInstance().AddEntity(obj, str, flag);
+        }
+
+        public int UpdateSync(object obj, string str, int flag)
+        {
+            return PersistenceDispatcher.GetInstance().UpdateEntity(obj, str, flag);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Controls;
+using Prironor.Common.Message;
+using Prironor.Common.Singleton;
+using Prironor.Common.Utilities;
+using Prironor.Common.Public;
+using Prironor.Plugin.HQ.Model;
+using Prironor.Plugin.HQ.ViewModel;
+using Prironor.Persistence.Dao;
+using Prironor.Persistence.Dto;
+using System.Windows;
+using System.Windows.Controls;
+using Prironor.Log;
+using Prironor.DataModel.EnumType.Notice;
+using Prironor.Common.Extend;
+using System.Windows.Threading;
+using Prironor.Common.Utils;
+
+namespace Prironor.Plugin.HQ.View
+{
+    /// <summary>
+    /// NTQuotesView.xaml 的交互逻辑
+    /// </summary>
+    public partial class NTQuotesView : PluginBase
+    {
+        /// <summary>
+        /// Plugin host view; all the layout comes from the XAML.
+        /// </summary>
+        public NTQuotesView()
+        {
+            InitializeComponent();
+        }
+    }
+}

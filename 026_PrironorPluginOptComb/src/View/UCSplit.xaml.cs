@@ -1,0 +1,79 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Prironor.Common.Utilities;
+using Prironor.CustomControls;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
+using Mt.Log;
+using Prironor.Plugin.OptComb.Model;
+ 
+namespace Prironor.Plugin.OptComb.View
+{
+    /// <summary>
+    /// UCSplit.xaml 的交互逻辑
+    /// </summary>
+    [HasPermission(Permission = "Option_Split")]
+    public partial class UCSplit : UserControl, IUCPlugin
+    {
+        /// <summary>
+        /// Each control owns its own view model instance.
+        /// </summary>
+        OptSplitViewModel viewModel = new OptSplitViewModel();
+        /// <summary>
+        /// Cleared on the first Loaded event, so only that first load runs the full initialisation.
+        /// </summary>
+        private bool IsFirst = true;//是否第一次加载数据
+
+        public UCSplit()
+        {
+            InitializeComponent();
+            this.DataContext = viewModel;
+        }
+        #region 窗口事件
+        /// <summary>
+        /// 拆分按钮
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btnSplit_Click(object sender, RoutedEventArgs e)
+        {
+            //数量不能为0
+            if (this.viewModel.SplitPositionCombList.Count(x => x.Checked) <= 1)
+            {
+                if (this.SplitAmount.Value < 1)
+                {
+                    NLogger.LogBusiError(ResourceUtility.LoadString("SplitNullTip"));
+                    this.SplitAmount.Focus();
+                    return;
+                }
+            }
+           // The split command takes no parameter. It works from the view model's ticked list.
+           viewModel.Split.Execute(null);
+        }
+        #endregion
+       
+        #region 页面加载事件
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (IsFirst == true)
+            {
+                this.IsFirst = false;
+                viewModel.Loading();
+            }
+            else
+            {
+                // Later Loaded events refresh only positions and the maximum volume.
+                viewModel.GetCombPosition();
+                viewModel.GetCombMaxOrderVolume();
+            }
+        }
+
+        public void UserChange(UserBase userBase)
+        {
+            viewModel.BindUserBase = userBase;
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace Prironor.Plugin.Trade.Model
+{
+    /// <summary>
+    /// Empty type with only a default constructor.
+    /// </summary>
+    class Filters
+    {
+        public Filters()
+        {
+
+        }
+    }
+}

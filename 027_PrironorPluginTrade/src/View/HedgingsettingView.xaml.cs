@@ -1,0 +1,55 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Prironor.Plugin.Trade.ViewModel;
+using Mt.Log;
+using Prironor.Common.Utilities;
+using Prironor.CustomControls;
+using Prironor.CustomControls.MTControl;
+using HSUCF.WPF.Controls;
+
+namespace Prironor.Plugin.Trade.View
+{
+	/// <summary>
+	/// 对冲
+	/// </summary>
+	public partial class HedgingsettingView : HsWindow
+	{
+
+		/// <summary>
+		/// Static, so every new window replaces the view model that older open instances also use.
+		/// </summary>
+		static HedgingsettingVM vm;
+		public HedgingsettingView()
+		{
+			this.InitializeComponent();
+			vm = new HedgingsettingVM();
+			this.DataContext = vm;
+		}
+		/// <summary>
+		/// Call after construction and before showing: the held position must be set before the
+		/// type list is built.
+		/// </summary>
+		public void setInfo(DataModel.Rsponse.RspQryHold selectOrder)
+		{
+			vm.SetOrderInfo(selectOrder);
+			vm.SetTypeList();
+		}
+		private void Window_Closed(object sender, EventArgs e)
+		{
+			this.Owner?.Focus();
+		}
+
+		private void Sure_Click(object sender, RoutedEventArgs e)
+		{
+			vm.BtnokCommand.Execute(null);
+		}
+
+		private void Cancel_Click(object sender, RoutedEventArgs e)
+		{
+			// Only closes while the window is active.
+			if (this.IsActive)
+				this.Close();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace SELLAFEN
+{
+    /// <summary>
+    /// 账户登录函数
+    /// </summary>
+    public delegate Response AccoutChangeHandler(Account account);
+}

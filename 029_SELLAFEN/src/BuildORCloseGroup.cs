@@ -1,0 +1,12 @@
+namespace SELLAFEN
+{
+    /// <summary>
+    /// No Description attributes; Normal is 0, Build is 1 and Close is 2.
+    /// </summary>
+    public enum BuildORCloseGroup
+    {
+        Normal,
+        Build,
+        Close
+    }
+}

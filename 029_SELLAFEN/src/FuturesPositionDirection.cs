@@ -1,0 +1,20 @@
+using System.ComponentModel;
+
+namespace SELLAFEN
+{
+    /// <summary>
+    /// 交易方向
+    /// </summary>
+    public enum FuturesPositionDirection
+    {
+        /// <summary>
+        /// Same first three members as FuturesDirection, without exercise.
+        /// </summary>
+        [Description("开仓")]
+        Open,
+        [Description("平仓")]
+        Close,
+        [Description("平今")]
+        CloseToday
+    }
+}

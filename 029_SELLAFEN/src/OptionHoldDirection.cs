@@ -1,0 +1,21 @@
+using System.ComponentModel;
+
+namespace SELLAFEN
+{
+    /// <summary>
+    /// 持仓方向
+    /// </summary>
+    public enum OptionHoldDirection
+    {
+        /// <summary>
+        /// The long (holder) position is 0, the short (writer) position 1 and the covered position
+        /// 2.
+        /// </summary>
+        [Description("权利仓")]
+        Buy,
+        [Description("义务仓")]
+        Sell,
+        [Description("备兑仓")]
+        Covered
+    }
+}

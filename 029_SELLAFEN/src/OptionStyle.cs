@@ -1,0 +1,11 @@
+namespace SELLAFEN
+{
+    /// <summary>
+    /// No Description attributes.
+    /// </summary>
+    public enum OptionStyle
+    {
+        EUROPEAN,
+        AMERICAN
+    }
+}

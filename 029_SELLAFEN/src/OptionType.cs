@@ -1,0 +1,15 @@
+using System.ComponentModel;
+
+namespace SELLAFEN
+{
+    /// <summary>
+    /// Call is 0 and Put is 1.
+    /// </summary>
+    public enum OptionType
+    {
+        [Description("看涨")]
+        CALL,
+        [Description("看跌")]
+        PUT
+    }
+}

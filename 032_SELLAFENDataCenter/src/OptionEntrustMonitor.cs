@@ -1,0 +1,118 @@
+namespace SELLAFEN.DataCenter
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Linq;
+    using HSUCF.WPF.Core;
+    using System.Windows;
+    using System.Windows.Input;
+    using SELLAFEN.ExceptionManagement;
+
+    /// <summary>
+    /// Shows one account's option orders and keeps the shown items current as order reports arrive
+    /// for that account.
+    /// </summary>
+    public class OptionEntrustMonitor : Region, IUpdateResponse
+    {
+        private readonly object syncObj = new object();
+
+        private bool isLoad = false;
+
+        /// <summary>
+        /// 通知实体集合
+        /// </summary>
+        public ObservableCollection<OptionEntrustItem> EntrustInfos
+        {
+            get { return GetValue(() => EntrustInfos); }
+            set { SetValue(() => EntrustInfos, value); }
+        }
+
+        private Account account;
+
+        public ICommand LoadedCommand
+        {
+            get { return new RelayCommand(OnLoaded); }
+        }
+
+        /// <summary>
+        /// A null account clears the list and changes no subscription; otherwise the account is
+        /// subscribed to order reports and its orders are loaded at once.
+        /// </summary>
+        public void SetAccount(Account account)
+        {
+            if (null == account)
+            {
+                this.EntrustInfos = new ObservableCollection<OptionEntrustItem>();
+            }
+            else
+            {
+                this.account = account;
+                SELLAFENContext.EntrustData.AddSubscriber(account.AccountID, this, SubscriberLevel.Account);
+                OnLoaded();
+            }
+        }
+
+        /// <summary>
+        /// Shows clones of the stored orders, so later edits to the list do not touch the shared
+        /// data; null entries are skipped, and any failure leaves an empty list.
+        /// </summary>
+        public void OnLoaded()
+        {
+            try
+            {
+                List<OptionEntrustItem> list = SELLAFENContext.EntrustData.GetOptionEntrusts(this.account);
+                this.EntrustInfos = new ObservableCollection<OptionEntrustItem>();
+                foreach (OptionEntrustItem item in list)
+                {
+                    if (null != item)
+                    {
+                        this.EntrustInfos.Add(item.Clone());
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                this.EntrustInfos = new ObservableCollection<OptionEntrustItem>();
+            }
+        }
+
+        /// <summary>
+        /// A known order number is updated in place; an unknown one is inserted at the top on the
+        /// UI thread, since the bound collection must be changed there.
+        /// </summary>
+        private void UpdateEntrust(OptionEntrustItem a)
+        {
+            lock (this.syncObj)
+            {
+                OptionEntrustItem entrust = this.EntrustInfos.FirstOrDefault(e => e.EntrustNo == a.EntrustNo);
+                if (null != entrust)
+                {
+                    entrust.EntrustStatus = a.EntrustStatus;
+                    entrust.BusinessAmount = a.BusinessAmount;
+                    entrust.BusinessPrice = a.BusinessPrice;
+                    entrust.BusinessBalance = a.BusinessBalance;
+                    entrust.EntrustNo = a.EntrustNo;
+                }
+                else
+                {
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
+                    {
+                        this.EntrustInfos.Insert(0, a);
+                    }));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reports that are not option orders are ignored.
+        /// </summary>
+        public void UpdateResponse(QueryResponse response)
+        {
+            if (response is OptionEntrustItem)
+            {
+                this.UpdateEntrust((OptionEntrustItem)response);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using SELLAFEN.CalculateModule;
+using SELLAFEN.DataCenter;
+using SELLAFEN.Service;
+using SELLAFEN.Service.Entity;
+
+namespace SELLAFEN.OptionCombTrade
+{
+    /// <summary>
+    /// 改变选中期权类型的时候触发的事件
+    /// </summary>
+    public delegate void OnOptionClassChangeEventHandler(object sender, OTOptionClass optionClass);
+
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+using System.Windows.Media;
+using System.Globalization;
+using Prironor.Common.Utilities;
+using Prironor.DataModel.Enum;
+using Prironor.Common.Constants;
+using Prironor.Plugin.RiskMonitor.Model;
+
+namespace Prironor.Plugin.RiskMonitor.Convert
+{
+    /// <summary>
+    /// Picks the alert colour for a monitor parameter row; White is the neutral colour.
+    /// </summary>
+    public class MonitorColorConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var monitorParam = value as MonitorParamModel;
+            if (monitorParam != null)
+            {
+                if (monitorParam.AlertState)
+                {
+                    // The row's own AlertColor is used only while the alert is active.
+                    return monitorParam.AlertColor;
+                }
+                else
+                {
+                    return Colors.White;
+                }
+            }
+            
+            // Values that are not MonitorParamModel, including null, also get White.
+            return Colors.White;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

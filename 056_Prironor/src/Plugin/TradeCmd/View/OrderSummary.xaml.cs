@@ -1,0 +1,64 @@
+namespace Prironor.Plugin.TradeCmd.View
+{
+    using System.Collections.ObjectModel;
+    using System.Text;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    using HSUCF.WPF.Controls;
+    using HSUCF.WPF.Core;
+
+    using Microsoft.Win32;
+
+    using Prironor.Business.Core.Services;
+    using Prironor.Common.Utilities;
+    using Prironor.CustomControls;
+    using Prironor.DataModel.Common;
+    using Prironor.DataModel.TradeCmd;
+    using Prironor.Plugin.TradeCmd.Model;
+    using Prironor.Plugin.TradeCmd.ViewModel;
+
+    using TradeSummary;
+
+    public partial class OrderSummary : HsWindow
+    {
+        public OrderSummary(ObservableCollection<OrderInfo> orders)
+        {
+            InitializeComponent();
+            this.DataContext = new TradeSummaryViewModel(orders);
+        }
+
+        private void Export(object sender, RoutedEventArgs e)
+        {
+            var saveDlg = new SaveFileDialog
+            {
+                DefaultExt = ".csv",
+                Filter = "Excel CSV File (*.csv)|*.csv|All File (*.*)|*.*",
+                FilterIndex = 1,
+                FileName = "ContractsPosition"
+            };
+
+            // ShowDialog returns a nullable bool, so comparing with true treats both cancel and
+            // null as no export.
+            if (saveDlg.ShowDialog() == true)
+            {
+                try
+                {
+                    var filename = saveDlg.FileName;
+                    // Only the contract summary grid is exported, as it is currently displayed.
+                    var csv = DataGridPlus.GetCsvData(this.dgContractSummary);
+                    // Any failure while building or writing the file shows the failure message,
+                    // and the success message is skipped.
+                    System.IO.File.WriteAllText(filename, csv, Encoding.UTF8);
+                }
+                catch
+                {
+                    HsMessageBox.Show(ResourceUtility.LoadString("Mt_Plugin_TradeCmd:ViewModel:Common:Fail"));
+                    return;
+                }
+
+                HsMessageBox.Show(ResourceUtility.LoadString("Mt_Plugin_TradeCmd:ViewModel:Common:Success"));
+            }
+        }
+    }
+}

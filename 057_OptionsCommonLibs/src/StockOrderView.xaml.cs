@@ -1,0 +1,45 @@
+using CommonDataInterfaceCenter;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
+using System;
+
+namespace OptionsCommonLibs
+{
+    /// <summary>
+    /// StockOrderView.xaml 的交互逻辑
+    /// </summary>
+    public partial class StockOrderView : HsWindow, IHandle<string>
+    {
+        public static readonly string currentHandlerId = "OptionsCommonLibs.StockOrderView";
+        private readonly StockOrderViewModel StockOrderViewModel;
+        public StockOrderView(SingleEnturstTableModel singleEnturstTableModel)
+        {
+            InitializeComponent();
+            // Subscribes under its own id, separate from OptionOrderView, so a close message
+            // reaches only the targeted view.
+            UcfContext.EventAggregator.Subscribe(this, currentHandlerId);
+
+            // 数据处理
+            this.StockOrderViewModel = new StockOrderViewModel
+            {
+                singleEnturstTableModel = singleEnturstTableModel
+            };
+            this.StockOrderViewModel.currentWindow = this;
+            this.DataContext = this.StockOrderViewModel;
+
+        }
+
+        /// <summary>
+        /// 触发事件，处理需要关闭窗口的动作
+        /// </summary>
+        /// <param name="value"></param>
+        /// <param name="srcHandleID"></param>
+        public void MsgHandle(string value, string srcHandleID = null)
+        {
+            // Ignores every message except "closeWindow".
+            if ("closeWindow".Equals(value))
+                this.Close();
+        }
+
+    }
+}
