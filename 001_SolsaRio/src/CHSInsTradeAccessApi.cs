@@ -1,6 +1,6 @@
 using System;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Reply record for an action on a conditional order. No setter validates its value, so any

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 深度行情
     public class CSHSInsDepthMarketDataField

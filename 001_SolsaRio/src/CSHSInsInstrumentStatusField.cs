@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 合约交易状态变化
     public class CSHSInsInstrumentStatusField

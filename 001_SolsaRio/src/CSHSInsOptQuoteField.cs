@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Option quote record with separate bid and ask legs. Each leg holds ordered, traded and

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Quote record that holds both a bid leg and an ask leg. Each leg has its own flags, price,

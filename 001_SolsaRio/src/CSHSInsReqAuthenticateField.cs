@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Authentication request sent before login; AppID and AuthCode travel with the credentials.

@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Statement confirmation request; it holds only the account.

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Request for quote. It holds only account, exchange and instrument; strings left unset stay

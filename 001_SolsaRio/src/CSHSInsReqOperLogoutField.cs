@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Empty logout request; the call needs no fields.

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Two-sided option quote request. It has no hedge types or per-side references, unlike the

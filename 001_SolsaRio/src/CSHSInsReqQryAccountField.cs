@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Account query by branch and account identifier.

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询客户
     public class CSHSInsReqQryClientNoticeField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询可组合策略的合约组合
     public class CSHSInsReqQryCombActionInstrumentField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Request for market depth, by exchange and instrument only. It carries no account field.

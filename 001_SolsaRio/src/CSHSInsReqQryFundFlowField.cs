@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询资金流水
     public class CSHSInsReqQryFundFlowField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询历史委托
     public class CSHSInsReqQryHisOrderField

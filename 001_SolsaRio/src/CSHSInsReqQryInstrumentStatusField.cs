@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询行情的系统交易状态
     public class CSHSInsReqQryInstrumentStatusField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询期权标的
     public class CSHSInsReqQryOptUnderlyField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 私募产品与产品组
     public class CSHSInsReqQryProductCombiField

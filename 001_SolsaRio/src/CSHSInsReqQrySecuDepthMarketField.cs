@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询期权合约的标的证券行情
     public class CSHSInsReqQrySecuDepthMarketField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询账户交易风控
     public class CSHSInsReqQryTradingAccountRiskField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询银期转账
     public class CSHSInsReqQryTransferField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询期货填账账户
     public class CSHSInsReqQueryBankAccountField

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Query for the largest order volume allowed for the given order terms.

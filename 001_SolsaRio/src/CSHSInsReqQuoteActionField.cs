@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Request to cancel a quote. It can name the quote by QuoteSysID or by SessionID with

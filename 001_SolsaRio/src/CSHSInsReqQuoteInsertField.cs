@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Two-sided quote request. The bid and ask sides each have their own flags, price, volume and

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// User system information submitted for the client terminal.

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Statement confirmation result; ConfirmDate and ConfirmTime are ints.

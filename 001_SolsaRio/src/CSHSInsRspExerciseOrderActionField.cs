@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Reply to an exercise cancel. It has the same identifiers as the request, plus OrderStatus.

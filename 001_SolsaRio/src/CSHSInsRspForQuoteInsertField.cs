@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Reply to a request for quote. It echoes the request plus a status code.

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 资金调度指令查询应答
     public class CSHSInsRspFundTransField

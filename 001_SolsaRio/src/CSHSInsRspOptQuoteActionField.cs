@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Reply to an option quote withdrawal. It echoes the withdraw volumes and adds broker id,

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 交易所
     public class CSHSInsRspQryExchangeField

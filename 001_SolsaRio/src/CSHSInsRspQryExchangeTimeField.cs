@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 交易所当前时间
     public class CSHSInsRspQryExchangeTimeField

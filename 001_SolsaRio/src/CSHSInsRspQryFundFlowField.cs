@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 资金流水
     public class CSHSInsRspQryFundFlowField

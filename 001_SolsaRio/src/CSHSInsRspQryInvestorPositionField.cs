@@ -1,4 +1,4 @@
-namespace SolsaRio {
+namespace CLRHSInsTraderApi {
     /// <summary>
     /// 投资者持仓查询
     /// </summary>

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 期权标的
     public class CSHSInsRspQryOptUnderlyField

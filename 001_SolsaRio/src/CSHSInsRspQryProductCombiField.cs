@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 产品与产品组
     public class CSHSInsRspQryProductCombiField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 期货填账账户
     public class CSHSInsRspQueryBankAccountField

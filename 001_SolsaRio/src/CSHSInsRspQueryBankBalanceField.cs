@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 查询银行余额
     public class CSHSInsRspQueryBankBalanceField

@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Reply to a lock volume query. It echoes the query filters and adds the available volume.

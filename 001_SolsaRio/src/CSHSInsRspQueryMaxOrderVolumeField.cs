@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Maximum order volume result; it echoes the query terms beside the result.

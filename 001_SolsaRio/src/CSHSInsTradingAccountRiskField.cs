@@ -1,4 +1,4 @@
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// 资金账户交易风控
     public class CSHSInsTradingAccountRiskField

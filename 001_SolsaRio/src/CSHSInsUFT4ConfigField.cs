@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// Login settings for the UFT4 connection, holding operator credentials, app identity and the

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 
-namespace SolsaRio
+namespace CLRHSInsTraderApi
 {
     /// <summary>
     /// User identity and client details sent with a session; every property is a plain

@@ -1,4 +1,4 @@
-namespace SolsaRio {
+namespace CLRHSInsTraderApi {
     /// <summary>
     /// 合约报单查询结构体
     /// </summary>

@@ -1,4 +1,4 @@
-namespace SolsaRio {
+namespace CLRHSInsTraderApi {
     /// <summary>
     /// 持仓明细查询请求结构体
     /// </summary>

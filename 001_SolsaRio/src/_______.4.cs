@@ -1,4 +1,4 @@
-namespace SolsaRio {
+namespace CLRHSInsTraderApi {
     /// <summary>
     /// 备兑锁定请求查询结构体
     /// </summary>

@@ -1,4 +1,4 @@
-namespace SolsaRio {
+namespace CLRHSInsTraderApi {
     /// <summary>
     /// 资金账户查询请求结构体
     /// </summary>

@@ -27,7 +27,7 @@ internal unsafe partial class Module1
             // ErrorMsg is a character array inside the struct, so its address is passed rather
             // than the field itself. The managed string is built from the native characters here,
             // so the managed object keeps no reference to the native struct.
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Only text fields go through PtrCharToString. Numeric, flag and date or time fields are
@@ -94,7 +94,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Direction and HedgeType are copied as raw values. PositionVolume and PositionMargin keep
@@ -132,7 +132,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Every text field here is a fixed character array converted to a managed string.
@@ -168,7 +168,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Bid and ask each carry their own order, trade and cancel volumes and their own status.
@@ -230,7 +230,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // The three covered volumes are copied as separate raw values. Nothing here checks how
@@ -267,7 +267,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Prices, volumes and balances are copied exactly. PositionType and OptionsType remain raw
@@ -308,7 +308,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // SelfCloseType and SetSelfCloseType are separate fields and are copied separately.
@@ -347,7 +347,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         if (pRspQryOptOffsetResult != null)
@@ -380,7 +380,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // This record has no AccountID, so the copy begins at ExchangeID. The four date fields and
@@ -436,7 +436,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Each side has a ratio and an amount, and both are copied as they are. This code does not
@@ -475,7 +475,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // Each long and short leg has a ratio and an amount for open, close and close-today, and
@@ -526,7 +526,7 @@ internal unsafe partial class Module1
         {
             local2 = new CLRHSInsTraderApi.CSHSInsRspInfoField();
             local2.ErrorID = pRspInfo->ErrorID;
-            local2.ErrorMsg = CCLRTools.PtrCharToString(&pRspInfo->ErrorMsg);
+            local2.ErrorMsg = CCLRTools.PtrCharToString(pRspInfo->ErrorMsg);
         }
 
         // The two currency IDs are copied as values, not converted as strings. ExchangeRate and

@@ -70,7 +70,7 @@ internal partial class Module1
 	/// Cdecl means the caller pops the arguments. Declaring the wrong convention unbalances the
 	/// stack on x86 at every call.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
@@ -79,7 +79,7 @@ internal partial class Module1
 	/// StdCall, unlike strncpy, means the callee pops its own arguments. The returned object lives
 	/// in native memory, which the garbage collector neither tracks nor frees.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("CLRHSInsTraderApi.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CHSInsSMCertApi* CreateSMCertApi(sbyte* p0, sbyte* p1);
@@ -99,7 +99,7 @@ internal partial class Module1
 	/// Same calling convention and string arguments as CreateSMCertApi. This pointer is likewise
 	/// outside the garbage collector's reach.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("CLRHSInsTraderApi.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern CHSInsTraderApi* CreateTraderApi(sbyte* p0, sbyte* p1);
@@ -112,7 +112,7 @@ internal partial class Module1
 	/// Runs C runtime termination, such as atexit handlers and stream flushing, but returns instead
 	/// of ending the process.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
@@ -120,7 +120,7 @@ internal partial class Module1
 	/// <summary>
 	/// The argument is in milliseconds. The calling thread stays blocked for that long.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void Sleep(uint p0);
@@ -128,7 +128,7 @@ internal partial class Module1
 	/// <summary>
 	/// Ends the process at once. No managed finally blocks and no C runtime exit handlers run.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void abort();
@@ -146,7 +146,7 @@ internal partial class Module1
 	/// Exception filter used while frames unwind. Its int result follows the usual filter
 	/// convention: handle the exception, continue the search, or continue execution.
 	/// </summary>
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using System.Windows.Forms;
 using OBVITIX;
 
 internal partial class Module1

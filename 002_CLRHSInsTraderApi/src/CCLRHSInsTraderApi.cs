@@ -1,0 +1,331 @@
+using System;
+using System.Collections.Generic;
+using HSInsSDK;
+
+namespace CLRHSInsTraderApi
+{
+	/// <summary>
+	/// The trader API proxy: each request goes to the SDK's trader session, and the session's
+	/// answers come back to the registered CCLRHSInsTraderSpi as field records.
+	/// </summary>
+	public partial class CCLRHSInsTraderApi
+	{
+		// Codes of the program: direction 1 buy / 2 sell, offset 1 open / else close,
+		// order status 2 reported, 6 cancelled, 8 filled, 9 rejected.
+		internal const sbyte Buy = (sbyte)'1', Sell = (sbyte)'2', Open = (sbyte)'1', Close = (sbyte)'2';
+		internal const sbyte Reported = (sbyte)'2', Cancelled = (sbyte)'6', Filled = (sbyte)'8', Rejected = (sbyte)'9';
+
+		private TraderSession session;
+		private readonly SpiBridge bridge = new SpiBridge();
+
+		public CCLRHSInsTraderApi(string apiName, string workPath)
+		{
+			session = new TraderSession(apiName, workPath);
+			session.RegisterListener(bridge);
+		}
+
+		public void RegisterSpi(CCLRHSInsTraderSpi spi) => bridge.Spi = spi;
+		public void RegisterFront(string address) => session?.RegisterFront(address);
+		/// <summary>With a FENS server the front is found through it; here the server itself is the front.</summary>
+		public void RegisterFensServer(string address, string accountId) => session?.RegisterFront(address);
+		public unsafe int Init(CSHSInsConfigField config, void* apiParam) => session?.Init() ?? -1;
+		public int GetTradingDay() => session?.TradingDay ?? 0;
+		public string GetApiErrorMsg(int nErrorCode) => GwSession.ErrorMessage(nErrorCode);
+		public void ReleaseApi()
+		{
+			session?.Release();
+			session = null;
+		}
+
+		CCLRHSInsTraderSpi Spi => bridge.Spi;
+		int Closed => GwError.NotConnected;
+
+		internal static CSHSInsRspInfoField RspInfo(int error)
+			=> new CSHSInsRspInfoField { ErrorID = error, ErrorMsg = error == GwError.None ? "" : GwError.Message(error) };
+
+		/// <summary>A reply record carrying the request's values (members of the same name and type).</summary>
+		internal static T Echo<T>(object req) where T : new()
+		{
+			var rsp = new T();
+			if (req == null) return rsp;
+			foreach (var p in typeof(T).GetProperties())
+			{
+				var src = req.GetType().GetProperty(p.Name);
+				if (src != null && src.PropertyType == p.PropertyType && p.CanWrite) p.SetValue(rsp, src.GetValue(req));
+			}
+			return rsp;
+		}
+
+		/// <summary>A request the gateway keeps no state for, answered with the login check.</summary>
+		int Answer<T>(object req, int id, Action<T, CSHSInsRspInfoField, int, bool> rsp, bool needLogin = true) where T : new()
+			=> session?.Request(err => rsp(Echo<T>(req), RspInfo(err), id, true), needLogin) ?? Closed;
+
+		/// <summary>A query of a kind of state the gateway does not keep: it answers with no rows.</summary>
+		int NoRows<T>(int id, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
+			=> session?.Query(GwQuery.None, null, (rows, err) => rsp(null, RspInfo(err), id, true)) ?? Closed;
+
+		/// <summary>A query answered from the gateway's state, one reply per row (one empty reply when none).</summary>
+		int Rows<TRow, T>(GwQuery kind, string instrumentId, int id, Func<TRow, T> convert, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
+			=> session?.Query(kind, instrumentId, (rows, err) =>
+			{
+				if (rows.Count == 0) { rsp(null, RspInfo(err), id, true); return; }
+				for (int i = 0; i < rows.Count; i++) rsp(convert((TRow)rows[i]), RspInfo(err), id, i == rows.Count - 1);
+			}) ?? Closed;
+
+		// Session and password
+		public int ReqAuthenticate(CSHSInsReqAuthenticateField req, int nRequestID) => Answer<CSHSInsRspAuthenticateField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspAuthenticate(r, i, n, l), false);
+		public int ReqOperLogin(CSHSInsReqOperLoginField req, int nRequestID) => session?.Login(req.OperatorID, req.Password, nRequestID) ?? Closed;
+		public int ReqOperLogout(CSHSInsReqOperLogoutField req, int nRequestID) => session?.Logout(err => Spi?.OnRspOperLogout(new CSHSInsRspOperLogoutField(), RspInfo(err), nRequestID, true)) ?? Closed;
+		public int ReqOperPasswordUpdate(CSHSInsReqOperPasswordUpdateField req, int nRequestID)
+			=> session?.ChangePassword(req.Password, req.NewPassword, err => Spi?.OnRspOperPasswordUpdate(Echo<CSHSInsRspOperPasswordUpdateField>(req), RspInfo(err), nRequestID, true)) ?? Closed;
+
+		// Orders
+		public int ReqOrderInsert(CSHSInsReqOrderInsertField req, int nRequestID) => session?.InsertOrder(ToGateway(req), nRequestID) ?? Closed;
+		public int ReqOrderAction(CSHSInsReqOrderActionField req, int nRequestID) => session?.CancelOrder(req.OrderSysID, req.OrderRef, req.SessionID, nRequestID) ?? Closed;
+		public int ReqQueryMaxOrderVolume(CSHSInsReqQueryMaxOrderVolumeField req, int nRequestID)
+			=> session?.QueryMaxVolume(ToGateway(req.ExchangeID, req.InstrumentID, req.Direction, req.OffsetFlag, req.OrderCommand, req.OrderPrice, 0), (volume, err) =>
+			{
+				var rsp = Echo<CSHSInsRspQueryMaxOrderVolumeField>(req);
+				rsp.MaxOrderVolume = volume;
+				Spi?.OnRspQueryMaxOrderVolume(rsp, RspInfo(err), nRequestID, true);
+			}) ?? Closed;
+
+		// Queries answered from the gateway's state
+		public int ReqQryOrder(CSHSInsReqQryOrderField req, int nRequestID) => Rows<GwOrder, CSHSInsOrderField>(GwQuery.Orders, req.InstrumentID, nRequestID, ToOrder, (r, i, n, l) => Spi?.OnRspQryOrder(r, i, n, l));
+		public int ReqQryTrade(CSHSInsReqQryTradeField req, int nRequestID) => Rows<GwTrade, CSHSInsTradeField>(GwQuery.Trades, req.InstrumentID, nRequestID, ToTrade, (r, i, n, l) => Spi?.OnRspQryTrade(r, i, n, l));
+		public int ReqQryInvestorPosition(CSHSInsReqQryInvestorPositionField req, int nRequestID) => Rows<GwPosition, CSHSInsRspQryInvestorPositionField>(GwQuery.Positions, req.InstrumentID, nRequestID, ToPosition, (r, i, n, l) => Spi?.OnRspQryInvestorPosition(r, i, n, l));
+		public int ReqQryInvestorPositionDetail(CSHSInsReqQryInvestorPositionDetailField req, int nRequestID) => Rows<GwPosition, CSHSInsRspQryInvestorPositionDetailField>(GwQuery.Positions, req.InstrumentID, nRequestID, ToPositionDetail, (r, i, n, l) => Spi?.OnRspQryInvestorPositionDetail(r, i, n, l));
+		public int ReqQryTradingAccount(CSHSInsReqQryTradingAccountField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryTradingAccountField>(GwQuery.Account, null, nRequestID, ToTradingAccount, (r, i, n, l) => Spi?.OnRspQryTradingAccount(r, i, n, l));
+		public int ReqQryAccount(CSHSInsReqQryAccountField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryAccountField>(GwQuery.Account, null, nRequestID, a => new CSHSInsRspQryAccountField { AccountID = a.AccountID, UserName = a.AccountID }, (r, i, n, l) => Spi?.OnRspQryAccount(r, i, n, l));
+		public int ReqQryInvestorInfo(CSHSInsReqQryInvestorInfoField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryInvestorInfoField>(GwQuery.Account, null, nRequestID, a => new CSHSInsRspQryInvestorInfoField { AccountID = a.AccountID, UserName = a.AccountID }, (r, i, n, l) => Spi?.OnRspQryInvestorInfo(r, i, n, l));
+		public int ReqQryInstrument(CSHSInsReqQryInstrumentField req, int nRequestID) => Rows<GwInstrument, CSHSInsRspQryInstrumentField>(GwQuery.Instruments, req.InstrumentID, nRequestID, ToInstrument, (r, i, n, l) => Spi?.OnRspQryInstrument(r, i, n, l));
+		public int ReqQryDepthMarketData(CSHSInsReqQryDepthMarketDataField req, int nRequestID) => Rows<GwQuote, CSHSInsDepthMarketDataField>(GwQuery.Quotes, req.InstrumentID, nRequestID, ToDepthMarketData, (r, i, n, l) => Spi?.OnRspQryDepthMarketData(r, i, n, l));
+
+		// Queries of kinds the gateway keeps no state for
+		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => NoRows<CSHSInsExerciseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
+		public int ReqQryLock(CSHSInsReqQryLockField req, int nRequestID) => NoRows<CSHSInsLockField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
+		public int ReqQryCombActionInstrument(CSHSInsReqQryCombActionInstrumentField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionInstrumentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionInstrument(r, i, n, l));
+		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
+		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionPositionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
+		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => NoRows<CSHSInsRspQryCoveredShortField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));
+		public int ReqQryExerciseAssign(CSHSInsReqQryExerciseAssignField req, int nRequestID) => NoRows<CSHSInsRspQryExerciseAssignField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExerciseAssign(r, i, n, l));
+		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => NoRows<CSHSInsTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l));
+		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => NoRows<CSHSInsRspQryFundFlowField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l));
+		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => NoRows<CSHSInsRspQryBillContentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryBillContent(r, i, n, l));
+		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => NoRows<CSHSInsRspQryCombVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombVolume(r, i, n, l));
+		public int ReqQryInstrumentStatus(CSHSInsReqQryInstrumentStatusField req, int nRequestID) => NoRows<CSHSInsInstrumentStatusField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInstrumentStatus(r, i, n, l));
+		public int ReqQryExchangeTime(CSHSInsReqQryExchangeTimeField req, int nRequestID) => NoRows<CSHSInsRspQryExchangeTimeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExchangeTime(r, i, n, l));
+		public int ReqQryHisOrder(CSHSInsReqQryHisOrderField req, int nRequestID) => NoRows<CSHSInsRspQryHisOrderField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisOrder(r, i, n, l));
+		public int ReqQryHisTrade(CSHSInsReqQryHisTradeField req, int nRequestID) => NoRows<CSHSInsRspQryHisTradeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTrade(r, i, n, l));
+		public int ReqQryHisTransfer(CSHSInsReqQryHisTransferField req, int nRequestID) => NoRows<CSHSInsRspQryHisTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTransfer(r, i, n, l));
+		public int ReqQryHisDeliver(CSHSInsReqQryHisDeliverField req, int nRequestID) => NoRows<CSHSInsRspQryHisDeliverField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisDeliver(r, i, n, l));
+		public int ReqQryOptOffsetResult(CSHSInsReqQryOptOffsetResultField req, int nRequestID) => NoRows<CSHSInsRspQryOptOffsetResultField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptOffsetResult(r, i, n, l));
+		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => NoRows<CSHSInsOptionSelfCloseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l));
+		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => NoRows<CSHSInsQuoteField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l));
+		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
+		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
+		public int ReqQryInvestorPositionCombine(CSHSInsReqQryInvestorPositionCombineField req, int nRequestID) => NoRows<CSHSInsRspQryInvestorPositionCombineField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInvestorPositionCombine(r, i, n, l));
+		public int ReqQueryLockVolume(CSHSInsReqQueryLockVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryLockVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
+		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
+		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));
+		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => NoRows<CSHSInsRspQueryBankAccountField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l));
+
+		// Requests of kinds the gateway keeps no state for: answered after the login check
+		public int ReqExerciseOrderInsert(CSHSInsReqExerciseOrderInsertField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderInsert(r, i, n, l));
+		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderAction(r, i, n, l));
+		public int ReqLockInsert(CSHSInsReqLockInsertField req, int nRequestID) => Answer<CSHSInsRspLockInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspLockInsert(r, i, n, l));
+		public int ReqCombActionInsert(CSHSInsReqCombActionInsertField req, int nRequestID) => Answer<CSHSInsRspCombActionInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspCombActionInsert(r, i, n, l));
+		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
+		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
+		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
+		public int ReqFundTrans(CSHSInsReqFundTransField req, int nRequestID) => Answer<CSHSInsRspFundTransField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspFundTrans(r, i, n, l));
+		public int ReqOptionSelfCloseInsert(CSHSInsReqOptionSelfCloseInsertField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseInsert(r, i, n, l));
+		public int ReqOptionSelfCloseAction(CSHSInsReqOptionSelfCloseActionField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseAction(r, i, n, l));
+		public int ReqQuoteInsert(CSHSInsReqQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspQuoteInsert(r, i, n, l));
+		public int ReqQuoteAction(CSHSInsReqQuoteActionField req, int nRequestID) => Answer<CSHSInsRspQuoteActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspQuoteAction(r, i, n, l));
+
+		static bool IsMarket(int orderCommand) => orderCommand >= 6 && orderCommand <= 25 && orderCommand != 20;
+
+		static GwOrderRequest ToGateway(string exchangeId, string instrumentId, sbyte direction, sbyte offset, int orderCommand, double price, int volume) => new GwOrderRequest
+		{
+			ExchangeID = exchangeId,
+			InstrumentID = instrumentId,
+			Side = direction == Sell ? GwSide.Sell : GwSide.Buy,
+			Offset = offset == Open ? GwOffset.Open : GwOffset.Close,
+			Market = IsMarket(orderCommand),
+			Price = price,
+			Volume = volume,
+		};
+
+		static GwOrderRequest ToGateway(CSHSInsReqOrderInsertField req)
+		{
+			var r = ToGateway(req.ExchangeID, req.InstrumentID, req.Direction, req.OffsetFlag, req.OrderCommand, req.OrderPrice, req.OrderVolume);
+			r.AccountID = req.AccountID;
+			r.OrderRef = req.OrderRef;
+			return r;
+		}
+
+		static sbyte Status(GwOrderStatus s) => s == GwOrderStatus.Filled ? Filled : s == GwOrderStatus.Cancelled ? Cancelled : s == GwOrderStatus.Rejected ? Rejected : Reported;
+
+		internal static CSHSInsOrderField ToOrder(GwOrder o) => new CSHSInsOrderField
+		{
+			AccountID = o.AccountID,
+			OrderSysID = o.OrderSysID,
+			SessionID = o.SessionID,
+			OrderRef = o.OrderRef,
+			ExchangeID = o.ExchangeID,
+			InstrumentID = o.InstrumentID,
+			Direction = o.Side == GwSide.Buy ? Buy : Sell,
+			OffsetFlag = o.Offset == GwOffset.Open ? Open : Close,
+			OrderPrice = o.Price,
+			OrderVolume = o.Volume,
+			OrderStatus = Status(o.Status),
+			TradeVolume = o.TradedVolume,
+			CancelVolume = o.Status == GwOrderStatus.Cancelled ? o.Volume - o.TradedVolume : 0,
+			TradingDay = o.InsertDate,
+			InsertDate = o.InsertDate,
+			InsertTime = o.InsertTime,
+			ErrorMsg = o.StatusMsg,
+		};
+
+		internal static CSHSInsTradeField ToTrade(GwTrade t) => new CSHSInsTradeField
+		{
+			AccountID = t.AccountID,
+			TradeID = t.TradeID,
+			OrderSysID = t.OrderSysID,
+			OrderRef = t.OrderRef,
+			ExchangeID = t.ExchangeID,
+			InstrumentID = t.InstrumentID,
+			Direction = t.Side == GwSide.Buy ? Buy : Sell,
+			OffsetFlag = t.Offset == GwOffset.Open ? Open : Close,
+			TradeVolume = t.Volume,
+			TradePrice = t.Price,
+			TradingDay = t.TradeDate,
+			TradeDate = t.TradeDate,
+			TradeTime = t.TradeTime,
+		};
+
+		static CSHSInsRspQryInvestorPositionField ToPosition(GwPosition p) => new CSHSInsRspQryInvestorPositionField
+		{
+			AccountID = p.AccountID,
+			ExchangeID = p.ExchangeID,
+			InstrumentID = p.InstrumentID,
+			Direction = p.Side == GwSide.Buy ? Buy : Sell,
+			PositionVolume = p.Volume,
+			TodayPositionVolume = p.TodayVolume,
+			YdPositionVolume = p.Volume - p.TodayVolume,
+			AvailablePositionVolume = p.Volume,
+			TodayAvailablePositionVolume = p.TodayVolume,
+			OpenCost = p.OpenCost,
+			PositionCost = p.OpenCost,
+		};
+
+		static CSHSInsRspQryInvestorPositionDetailField ToPositionDetail(GwPosition p) => new CSHSInsRspQryInvestorPositionDetailField
+		{
+			AccountID = p.AccountID,
+			ExchangeID = p.ExchangeID,
+			InstrumentID = p.InstrumentID,
+			Direction = p.Side == GwSide.Buy ? Buy : Sell,
+			CurrentPositionVolume = p.Volume,
+			YdPositionVolume = p.Volume - p.TodayVolume,
+			PositionPrice = p.Volume == 0 ? 0 : p.OpenCost / p.Volume,
+		};
+
+		static CSHSInsRspQryTradingAccountField ToTradingAccount(GwAccount a) => new CSHSInsRspQryTradingAccountField
+		{
+			AccountID = a.AccountID,
+			YdBalance = a.PreBalance,
+			Equity = a.Balance,
+			AvailableBalance = a.Available,
+			WithdrawBalance = a.Available,
+			FrozenBalance = a.FrozenCash,
+			CloseProfit = a.CloseProfit,
+		};
+
+		static CSHSInsRspQryInstrumentField ToInstrument(GwInstrument i) => new CSHSInsRspQryInstrumentField
+		{
+			ExchangeID = i.ExchangeID,
+			InstrumentID = i.InstrumentID,
+			InstrumentName = i.InstrumentName,
+			PriceTick = i.PriceTick,
+			VolumeMultiple = i.VolumeMultiple,
+		};
+
+		static CSHSInsDepthMarketDataField ToDepthMarketData(GwQuote q) => new CSHSInsDepthMarketDataField
+		{
+			TradingDay = q.TradingDay,
+			ExchangeID = q.ExchangeID,
+			InstrumentID = q.InstrumentID,
+			LastPrice = q.LastPrice,
+			PreClosePrice = q.PreClosePrice,
+			BidPrice1 = q.BidPrice,
+			BidVolume1 = q.BidVolume,
+			AskPrice1 = q.AskPrice,
+			AskVolume1 = q.AskVolume,
+			TradeVolume = q.Volume,
+			UpdateTime = q.UpdateTime,
+		};
+
+		/// <summary>Turns the session's callbacks into the SPI's field records.</summary>
+		private sealed class SpiBridge : IGwTraderListener
+		{
+			public CCLRHSInsTraderSpi Spi;
+
+			public void OnConnected() => Spi?.OnFrontConnected();
+			public void OnDisconnected(int reason) => Spi?.OnFrontDisconnected(reason);
+
+			public void OnRspLogin(GwLoginInfo info, int error, int requestId)
+			{
+				CSHSInsRspOperLoginField rsp = info == null ? null : new CSHSInsRspOperLoginField
+				{
+					OperatorID = info.AccountID,
+					UserID = info.AccountID,
+					TradingDay = info.TradingDay,
+					FrontID = info.FrontID,
+					SessionID = info.SessionID,
+					MaxOrderRef = info.MaxOrderRef,
+				};
+				Spi?.OnRspOperLogin(rsp, RspInfo(error), requestId, true);
+			}
+
+			public void OnRspOrderInsert(GwOrderRequest request, GwOrder order, int error, int requestId)
+			{
+				var rsp = new CSHSInsRspOrderInsertField
+				{
+					AccountID = request.AccountID,
+					OrderRef = request.OrderRef,
+					ExchangeID = request.ExchangeID,
+					InstrumentID = request.InstrumentID,
+					Direction = request.Side == GwSide.Buy ? Buy : Sell,
+					OffsetFlag = request.Offset == GwOffset.Open ? Open : Close,
+					OrderPrice = request.Price,
+					OrderVolume = request.Volume,
+					OrderStatus = order == null ? Rejected : Status(order.Status),
+					OrderSysID = order?.OrderSysID,
+					SessionID = order?.SessionID ?? 0,
+					InsertTime = order?.InsertTime ?? 0,
+				};
+				Spi?.OnRspOrderInsert(rsp, RspInfo(error), requestId, true);
+			}
+
+			public void OnRspOrderAction(GwOrder order, int error, int requestId)
+			{
+				CSHSInsRspOrderActionField rsp = order == null ? null : new CSHSInsRspOrderActionField
+				{
+					AccountID = order.AccountID,
+					OrderSysID = order.OrderSysID,
+					ExchangeID = order.ExchangeID,
+					InstrumentID = order.InstrumentID,
+					FrontID = order.FrontID,
+					SessionID = order.SessionID,
+					OrderRef = order.OrderRef,
+					OrderStatus = Status(order.Status),
+				};
+				Spi?.OnRspOrderAction(rsp, RspInfo(error), requestId, true);
+			}
+
+			public void OnRtnOrder(GwOrder order) => Spi?.OnRtnOrder(ToOrder(order));
+			public void OnRtnTrade(GwTrade trade) => Spi?.OnRtnTrade(ToTrade(trade));
+		}
+	}
+}

@@ -1,0 +1,159 @@
+// Stand-in for the native trading and market-data SDK behind the C++/CLI bridges (001, 002, 011): the vendor's native libraries and gateway cannot be had here.
+using System.Collections.Generic;
+
+namespace HSInsSDK
+{
+	public enum GwSide { Buy, Sell }
+	public enum GwOffset { Open, Close }
+	public enum GwOrderStatus { Queued, Filled, Cancelled, Rejected }
+
+	/// <summary>Kinds of state a query can ask for; None answers with no rows.</summary>
+	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes }
+
+	public sealed class GwQuote
+	{
+		public string ExchangeID;
+		public string InstrumentID;
+		public double LastPrice;
+		public double PreClosePrice;
+		public double BidPrice;
+		public int BidVolume;
+		public double AskPrice;
+		public int AskVolume;
+		public int Volume;
+		public int TradingDay;
+		public int UpdateTime;
+	}
+
+	public sealed class GwInstrument
+	{
+		public string ExchangeID;
+		public string InstrumentID;
+		public string InstrumentName;
+		public double PriceTick = 0.0001;
+		public int VolumeMultiple = 1;
+	}
+
+	public sealed class GwOrderRequest
+	{
+		public string AccountID;
+		public string ExchangeID;
+		public string InstrumentID;
+		public GwSide Side;
+		public GwOffset Offset;
+		public double Price;
+		public int Volume;
+		/// <summary>True for a market order: it trades at the opposite side of the quote.</summary>
+		public bool Market;
+		public string OrderRef;
+	}
+
+	public sealed class GwOrder
+	{
+		public string OrderSysID;
+		public string OrderRef;
+		public string AccountID;
+		public string ExchangeID;
+		public string InstrumentID;
+		public GwSide Side;
+		public GwOffset Offset;
+		public double Price;
+		public bool Market;
+		public int Volume;
+		public int TradedVolume;
+		public GwOrderStatus Status;
+		public int FrontID;
+		public int SessionID;
+		public int InsertDate;
+		public int InsertTime;
+		public string StatusMsg;
+
+		internal GwOrder Copy() => (GwOrder)MemberwiseClone();
+	}
+
+	public sealed class GwTrade
+	{
+		public string TradeID;
+		public string OrderSysID;
+		public string OrderRef;
+		public string AccountID;
+		public string ExchangeID;
+		public string InstrumentID;
+		public GwSide Side;
+		public GwOffset Offset;
+		public double Price;
+		public int Volume;
+		public int TradeDate;
+		public int TradeTime;
+	}
+
+	public sealed class GwPosition
+	{
+		public string AccountID;
+		public string ExchangeID;
+		public string InstrumentID;
+		/// <summary>Buy for a long position, Sell for a short one.</summary>
+		public GwSide Side;
+		public int Volume;
+		public int TodayVolume;
+		public double OpenCost;
+
+		internal GwPosition Copy() => (GwPosition)MemberwiseClone();
+	}
+
+	public sealed class GwAccount
+	{
+		public string AccountID;
+		public string Password;
+		public double PreBalance;
+		public double CloseProfit;
+		public double PositionCost;
+		public double FrozenCash;
+		public double Available => PreBalance + CloseProfit - PositionCost - FrozenCash;
+		public double Balance => PreBalance + CloseProfit;
+
+		internal GwAccount Copy() => (GwAccount)MemberwiseClone();
+	}
+
+	public sealed class GwLoginInfo
+	{
+		public string AccountID;
+		public int TradingDay;
+		public int FrontID;
+		public int SessionID;
+		public string MaxOrderRef;
+	}
+
+	/// <summary>Error codes of the simulated gateway and their texts.</summary>
+	public static class GwError
+	{
+		public const int None = 0;
+		public const int NotConnected = -1;
+		public const int NotLoggedIn = -2;
+		public const int BadPassword = 1001;
+		public const int OrderNotFound = 1002;
+		public const int OrderFinished = 1003;
+		public const int BadVolume = 1004;
+		public const int BadPrice = 1005;
+		public const int NoQuote = 1006;
+		public const int NoPosition = 1007;
+		public const int NoFunds = 1008;
+
+		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
+		{
+			{ None, "OK" },
+			{ NotConnected, "not connected to the gateway" },
+			{ NotLoggedIn, "not logged in" },
+			{ BadPassword, "wrong account or password" },
+			{ OrderNotFound, "order not found" },
+			{ OrderFinished, "order already finished" },
+			{ BadVolume, "volume must be positive" },
+			{ BadPrice, "limit price must be positive" },
+			{ NoQuote, "no quote for a market order" },
+			{ NoPosition, "not enough position to close" },
+			{ NoFunds, "not enough available funds" },
+		};
+
+		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;
+	}
+}

@@ -1,0 +1,329 @@
+// Stand-in for the native trading and market-data SDK behind the C++/CLI bridges (001, 002, 011): the vendor's native libraries and gateway cannot be had here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace HSInsSDK
+{
+	/// <summary>
+	/// A simulated gateway: keeps accounts, orders, trades, positions and quotes, and matches
+	/// orders against the last quote of their instrument. One gateway per front address.
+	/// </summary>
+	public sealed class SimGateway
+	{
+		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>The gateway reached at a front address ("tcp://host:port" or "host:port").</summary>
+		public static SimGateway ForFront(string address)
+		{
+			string key = (address ?? "").Trim();
+			int scheme = key.IndexOf("://", StringComparison.Ordinal);
+			if (scheme >= 0) key = key.Substring(scheme + 3);
+			lock (gateways)
+			{
+				if (!gateways.TryGetValue(key, out var gw))
+				{
+					gw = new SimGateway();
+					gateways[key] = gw;
+				}
+				return gw;
+			}
+		}
+
+		/// <summary>Funds a new account starts with.</summary>
+		public double InitialFunds = 1000000;
+
+		readonly object sync = new object();
+		readonly Dictionary<string, GwAccount> accounts = new Dictionary<string, GwAccount>();
+		readonly List<GwOrder> orders = new List<GwOrder>();
+		readonly List<GwTrade> trades = new List<GwTrade>();
+		readonly List<GwPosition> positions = new List<GwPosition>();
+		readonly Dictionary<string, GwQuote> quotes = new Dictionary<string, GwQuote>();
+		readonly Dictionary<string, GwInstrument> instruments = new Dictionary<string, GwInstrument>();
+		readonly List<TraderSession> traders = new List<TraderSession>();
+		readonly List<MdSession> mds = new List<MdSession>();
+		int lastOrderSysId;
+		int lastTradeId;
+		int lastSessionId;
+
+		public static int Today => int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+		static int Now => int.Parse(DateTime.Now.ToString("HHmmss"));
+		static string Key(string exchangeId, string instrumentId) => (exchangeId ?? "") + "|" + instrumentId;
+
+		/// <summary>Takes a new quote: stores it, sends it to subscribers and trades resting orders it crosses.</summary>
+		public void PublishQuote(GwQuote quote)
+		{
+			var fills = new List<(GwOrder, GwTrade)>();
+			List<MdSession> listeners;
+			lock (sync)
+			{
+				string key = Key(quote.ExchangeID, quote.InstrumentID);
+				quotes[key] = quote;
+				if (!instruments.ContainsKey(key))
+				{
+					instruments[key] = new GwInstrument { ExchangeID = quote.ExchangeID, InstrumentID = quote.InstrumentID, InstrumentName = quote.InstrumentID };
+				}
+				foreach (var order in orders.Where(o => o.Status == GwOrderStatus.Queued && Key(o.ExchangeID, o.InstrumentID) == key).ToList())
+				{
+					var trade = TryFill(order);
+					if (trade != null) fills.Add((order.Copy(), trade));
+				}
+				listeners = mds.ToList();
+			}
+			foreach (var md in listeners) md.Deliver(quote);
+			foreach (var (order, trade) in fills) NotifyFill(order, trade);
+		}
+
+		public void AddInstrument(GwInstrument instrument)
+		{
+			lock (sync) instruments[Key(instrument.ExchangeID, instrument.InstrumentID)] = instrument;
+		}
+
+		internal void Attach(TraderSession s) { lock (sync) traders.Add(s); }
+		internal void Attach(MdSession s) { lock (sync) mds.Add(s); }
+		internal void Detach(TraderSession s) { lock (sync) traders.Remove(s); }
+		internal void Detach(MdSession s) { lock (sync) mds.Remove(s); }
+		internal int NewSessionId() { lock (sync) return ++lastSessionId; }
+
+		/// <summary>Checks the password of a known account; an unknown account is opened with it.</summary>
+		internal int Login(string accountId, string password)
+		{
+			lock (sync)
+			{
+				if (!accounts.TryGetValue(accountId ?? "", out var account))
+				{
+					accounts[accountId ?? ""] = new GwAccount { AccountID = accountId ?? "", Password = password ?? "", PreBalance = InitialFunds };
+					return GwError.None;
+				}
+				return account.Password == (password ?? "") ? GwError.None : GwError.BadPassword;
+			}
+		}
+
+		internal int ChangePassword(string accountId, string oldPassword, string newPassword)
+		{
+			lock (sync)
+			{
+				if (!accounts.TryGetValue(accountId ?? "", out var account) || account.Password != (oldPassword ?? ""))
+					return GwError.BadPassword;
+				account.Password = newPassword ?? "";
+				return GwError.None;
+			}
+		}
+
+		/// <summary>Checks and books a new order; returns the error, and the order when it is accepted.</summary>
+		internal int InsertOrder(TraderSession session, GwOrderRequest req, out GwOrder accepted, out GwOrder after, out GwTrade fill)
+		{
+			accepted = null;
+			after = null;
+			fill = null;
+			lock (sync)
+			{
+				if (req.Volume <= 0) return GwError.BadVolume;
+				if (!req.Market && req.Price <= 0) return GwError.BadPrice;
+				string key = Key(req.ExchangeID, req.InstrumentID);
+				quotes.TryGetValue(key, out var quote);
+				double refPrice = req.Price;
+				if (req.Market)
+				{
+					refPrice = quote == null ? 0 : (req.Side == GwSide.Buy ? (quote.AskPrice > 0 ? quote.AskPrice : quote.LastPrice) : (quote.BidPrice > 0 ? quote.BidPrice : quote.LastPrice));
+					if (refPrice <= 0) return GwError.NoQuote;
+				}
+				var account = accounts[session.AccountID];
+				double frozen = 0;
+				if (req.Offset == GwOffset.Open)
+				{
+					frozen = refPrice * req.Volume * Multiplier(key);
+					if (frozen > account.Available) return GwError.NoFunds;
+				}
+				else
+				{
+					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
+					if (held == null || held.Volume - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
+				}
+				account.FrozenCash += frozen;
+				var order = new GwOrder
+				{
+					OrderSysID = (++lastOrderSysId).ToString(),
+					OrderRef = req.OrderRef,
+					AccountID = session.AccountID,
+					ExchangeID = req.ExchangeID,
+					InstrumentID = req.InstrumentID,
+					Side = req.Side,
+					Offset = req.Offset,
+					Price = req.Price,
+					Market = req.Market,
+					Volume = req.Volume,
+					Status = GwOrderStatus.Queued,
+					FrontID = session.FrontID,
+					SessionID = session.SessionID,
+					InsertDate = Today,
+					InsertTime = Now,
+				};
+				orders.Add(order);
+				accepted = order.Copy();
+				fill = TryFill(order);
+				if (order.Market && fill == null)
+				{
+					Cancel(order, "market order found no counterpart");
+				}
+				if (order.Status != GwOrderStatus.Queued) after = order.Copy();
+				return GwError.None;
+			}
+		}
+
+		/// <summary>Cancels a resting order found by its system id, or by its reference within a session.</summary>
+		internal int CancelOrder(string accountId, string orderSysId, string orderRef, int sessionId, out GwOrder cancelled)
+		{
+			cancelled = null;
+			lock (sync)
+			{
+				var order = orders.FirstOrDefault(o => o.AccountID == accountId && (!string.IsNullOrEmpty(orderSysId) ? o.OrderSysID == orderSysId : (o.OrderRef == orderRef && (sessionId == 0 || o.SessionID == sessionId))));
+				if (order == null) return GwError.OrderNotFound;
+				if (order.Status != GwOrderStatus.Queued) return GwError.OrderFinished;
+				Cancel(order, "cancelled");
+				cancelled = order.Copy();
+				return GwError.None;
+			}
+		}
+
+		/// <summary>Rows of one kind of state for an account, optionally for one instrument.</summary>
+		internal IReadOnlyList<object> Query(GwQuery kind, string accountId, string instrumentId)
+		{
+			bool Match(string inst) => string.IsNullOrEmpty(instrumentId) || inst == instrumentId;
+			lock (sync)
+			{
+				switch (kind)
+				{
+					case GwQuery.Orders: return orders.Where(o => o.AccountID == accountId && Match(o.InstrumentID)).Select(o => (object)o.Copy()).ToList();
+					case GwQuery.Trades: return trades.Where(t => t.AccountID == accountId && Match(t.InstrumentID)).Cast<object>().ToList();
+					case GwQuery.Positions: return positions.Where(p => p.AccountID == accountId && p.Volume > 0 && Match(p.InstrumentID)).Select(p => (object)p.Copy()).ToList();
+					case GwQuery.Account: return accounts.TryGetValue(accountId ?? "", out var a) ? new List<object> { a.Copy() } : new List<object>();
+					case GwQuery.Instruments: return instruments.Values.Where(i => Match(i.InstrumentID)).Cast<object>().ToList();
+					case GwQuery.Quotes: return quotes.Values.Where(q => Match(q.InstrumentID)).Cast<object>().ToList();
+					default: return new List<object>();
+				}
+			}
+		}
+
+		internal int MaxVolume(string accountId, GwOrderRequest req)
+		{
+			lock (sync)
+			{
+				string key = Key(req.ExchangeID, req.InstrumentID);
+				if (req.Offset == GwOffset.Close)
+				{
+					var held = FindPosition(accountId, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
+					return held == null ? 0 : Math.Max(0, held.Volume - PendingClose(accountId, key, req.Side));
+				}
+				double price = req.Price;
+				if (req.Market && quotes.TryGetValue(key, out var q))
+					price = req.Side == GwSide.Buy ? (q.AskPrice > 0 ? q.AskPrice : q.LastPrice) : (q.BidPrice > 0 ? q.BidPrice : q.LastPrice);
+				if (price <= 0 || !accounts.TryGetValue(accountId, out var account)) return 0;
+				return (int)Math.Floor(account.Available / (price * Multiplier(key)));
+			}
+		}
+
+		internal GwQuote LastQuote(string exchangeId, string instrumentId)
+		{
+			lock (sync) return quotes.TryGetValue(Key(exchangeId, instrumentId), out var q) ? q : null;
+		}
+
+		internal void NotifyFill(GwOrder order, GwTrade trade)
+		{
+			List<TraderSession> owners;
+			lock (sync) owners = traders.Where(t => t.AccountID == order.AccountID).ToList();
+			foreach (var t in owners) t.DeliverFill(order, trade);
+		}
+
+		/// <summary>Volume that resting close orders of one side already claim.</summary>
+		int PendingClose(string accountId, string key, GwSide side)
+			=> orders.Where(o => o.Status == GwOrderStatus.Queued && o.Offset == GwOffset.Close && o.AccountID == accountId && o.Side == side && Key(o.ExchangeID, o.InstrumentID) == key).Sum(o => o.Volume - o.TradedVolume);
+
+		static GwSide Opposite(GwSide side) => side == GwSide.Buy ? GwSide.Sell : GwSide.Buy;
+
+		int Multiplier(string key) => instruments.TryGetValue(key, out var i) && i.VolumeMultiple > 0 ? i.VolumeMultiple : 1;
+
+		GwPosition FindPosition(string accountId, string exchangeId, string instrumentId, GwSide side)
+			=> positions.FirstOrDefault(p => p.AccountID == accountId && p.ExchangeID == exchangeId && p.InstrumentID == instrumentId && p.Side == side);
+
+		void Cancel(GwOrder order, string message)
+		{
+			order.Status = GwOrderStatus.Cancelled;
+			order.StatusMsg = message;
+			if (order.Offset == GwOffset.Open)
+			{
+				accounts[order.AccountID].FrozenCash -= FrozenOf(order);
+			}
+		}
+
+		double FrozenOf(GwOrder order)
+		{
+			double price = order.Price;
+			if (order.Market)
+			{
+				var q = quotes[Key(order.ExchangeID, order.InstrumentID)];
+				price = order.Side == GwSide.Buy ? (q.AskPrice > 0 ? q.AskPrice : q.LastPrice) : (q.BidPrice > 0 ? q.BidPrice : q.LastPrice);
+			}
+			return price * (order.Volume - order.TradedVolume) * Multiplier(Key(order.ExchangeID, order.InstrumentID));
+		}
+
+		/// <summary>Trades the whole order at the opposite side of the quote when the price crosses it.</summary>
+		GwTrade TryFill(GwOrder order)
+		{
+			string key = Key(order.ExchangeID, order.InstrumentID);
+			if (!quotes.TryGetValue(key, out var q)) return null;
+			double px = order.Side == GwSide.Buy ? (q.AskPrice > 0 ? q.AskPrice : q.LastPrice) : (q.BidPrice > 0 ? q.BidPrice : q.LastPrice);
+			if (px <= 0) return null;
+			if (!order.Market && (order.Side == GwSide.Buy ? order.Price < px : order.Price > px)) return null;
+
+			var account = accounts[order.AccountID];
+			if (order.Offset == GwOffset.Open) account.FrozenCash -= FrozenOf(order);
+			int volume = order.Volume - order.TradedVolume;
+			int mult = Multiplier(key);
+			if (order.Offset == GwOffset.Open)
+			{
+				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, order.Side);
+				if (pos == null)
+				{
+					pos = new GwPosition { AccountID = order.AccountID, ExchangeID = order.ExchangeID, InstrumentID = order.InstrumentID, Side = order.Side };
+					positions.Add(pos);
+				}
+				pos.Volume += volume;
+				pos.TodayVolume += volume;
+				pos.OpenCost += px * volume * mult;
+				account.PositionCost += px * volume * mult;
+			}
+			else
+			{
+				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, Opposite(order.Side));
+				double released = pos.OpenCost / pos.Volume * volume;
+				pos.Volume -= volume;
+				pos.TodayVolume = Math.Min(pos.TodayVolume, pos.Volume);
+				pos.OpenCost -= released;
+				account.PositionCost -= released;
+				double value = px * volume * mult;
+				account.CloseProfit += pos.Side == GwSide.Buy ? value - released : released - value;
+			}
+			order.TradedVolume = order.Volume;
+			order.Status = GwOrderStatus.Filled;
+			order.StatusMsg = "filled";
+			var trade = new GwTrade
+			{
+				TradeID = (++lastTradeId).ToString(),
+				OrderSysID = order.OrderSysID,
+				OrderRef = order.OrderRef,
+				AccountID = order.AccountID,
+				ExchangeID = order.ExchangeID,
+				InstrumentID = order.InstrumentID,
+				Side = order.Side,
+				Offset = order.Offset,
+				Price = px,
+				Volume = volume,
+				TradeDate = Today,
+				TradeTime = Now,
+			};
+			trades.Add(trade);
+			return trade;
+		}
+	}
+}
