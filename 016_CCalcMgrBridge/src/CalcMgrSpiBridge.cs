@@ -1248,7 +1248,7 @@ namespace CCalcMgrBridge
     /// sets m_pSpi from Module1.CreateTradeCalcApi. m_pApi stays null and m_bIsLoad stays false;
     /// nothing in this class sets them.
     /// </summary>
-    unsafe public class CSTradeCalcApi
+    unsafe public partial class CSTradeCalcApi
     {
         private NativeRuntime.CTradeCalcApi* m_pSpi;
         private NativeRuntime.CCLRTradeCalcAdapterApi* m_pApi;
@@ -1263,7 +1263,7 @@ namespace CCalcMgrBridge
         }
     }
     //client AtoC
-    public class CCLRTradeCalcAdapterSpi : IDisposable
+    public partial class CCLRTradeCalcAdapterSpi : IDisposable
     {
         unsafe private NativeRuntime.CCLRTradeCalcAdapterSpi* m_Spi;
         /// <summary>

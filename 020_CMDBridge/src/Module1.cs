@@ -59,87 +59,87 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	public unsafe static extern void* EncodePointer(void* _Ptr);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int GetComputerNameA(sbyte* p0, uint* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _invalid_parameter_noinfo_noreturn();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetCurrentProcessId();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void free(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int __CxxQueryExceptionSize();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int mkdir(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _CxxThrowException(void* p0, ThrowInfo* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void GetLocalTime(_SYSTEMTIME* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int ResetEvent(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int CloseHandle(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int SetEvent(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrDestroy(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int system(sbyte* p0);
@@ -152,42 +152,42 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void delete(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* CreateEventW(_SECURITY_ATTRIBUTES* p0, int p1, int p2, char* p3);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long _mktime64(tm* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint WaitForSingleObject(void* p0, uint p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void yj(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void yk(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void yl();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcp140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
@@ -196,22 +196,22 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* @new(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _localtime64_s(tm* p0, long* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* strdup(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
@@ -224,7 +224,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ym(void* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
@@ -233,36 +233,34 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* yn(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int atoi(sbyte* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* lstrcpyA(sbyte* p0, sbyte* p1);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern StTradeCmdFrm* GetTradeCmdFrm();
+	// The command engine now comes from the managed stand-in (see NativeMethods).
+	internal unsafe static StTradeCmdFrm* GetTradeCmdFrm() => (StTradeCmdFrm*)NativeMethods.GetTradeCmdFrm();
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* _getFiberPtrId();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void _cexit();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void Sleep(uint p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void abort();
@@ -271,12 +269,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void __security_init_cookie();
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("vcruntime140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __FrameUnwindFilter(FrameInfo* p0);
 
-	[DllImport("", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("msvcrt.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void terminate();
@@ -1279,7 +1277,7 @@ internal partial class Module1
 		csCmd.Remarks = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 286));
 		csCmd.UpdateTime = *(int*)((IntPtr)pCmd + 932);
 		csCmd.ExtraParamLen = *(int*)((IntPtr)pCmd + 220);
-		csCmd.ExtraParam = *(int*)((IntPtr)pCmd + 224);
+		csCmd.ExtraParam = (void*)*(int*)((IntPtr)pCmd + 224);
 	}
 
 	internal unsafe static void dbCopyCmdToNative(CsapiDBAdapter* a, CmdField* cmdField, CSSTCmdField csCmdField)
@@ -1291,7 +1289,7 @@ internal partial class Module1
 		CCLRTools.StringCopyToCpp((sbyte*)((IntPtr)cmdField + 64), csCmdField.CmdID);
 		CCLRTools.StringCopyToCpp((sbyte*)((IntPtr)cmdField + 542), csCmdField.PositionStr);
 		*(int*)((IntPtr)cmdField + 220) = csCmdField.ExtraParamLen;
-		*(int*)((IntPtr)cmdField + 224) = csCmdField.ExtraParam;
+		*(int*)((IntPtr)cmdField + 224) = (int)csCmdField.ExtraParam;
 		CCLRTools.StringCopyToCpp((sbyte*)((IntPtr)cmdField + 32), csCmdField.StrategyID);
 		CCLRTools.StringCopyToCpp((sbyte*)((IntPtr)cmdField + 228), csCmdField.TraderId);
 		CCLRTools.StringCopyToCpp((sbyte*)((IntPtr)cmdField + 252), csCmdField.ProdAccount);
@@ -1402,7 +1400,7 @@ internal partial class Module1
 
 	internal unsafe static int tradeGetSessionID(StTradeAdapter* a, sbyte* szTradeAddress, sbyte* szOperator)
 	{
-		return tradeAdapterOf((TradeAdapterRoot*)((IntPtr)a + 4)).GetUserConnectionSessionID(CCLRTools.PtrCharToString(szTradeAddress), CCLRTools.PtrCharToString(szOperator));
+		return tradeAdapterOf((TradeAdapterRoot*)((IntPtr)a + 4)).GetUserConnectionSessionID(new CSHSUserInfoField { MTSystemID = CCLRTools.PtrCharToString(szTradeAddress), OperatorID = CCLRTools.PtrCharToString(szOperator) });
 	}
 
 	internal unsafe static void tradeRegisterSpi(StTradeAdapter* a, StTradeSpi* pSpi)
@@ -1523,7 +1521,7 @@ internal partial class Module1
 			cSSTRspCmdInsertField.OrderPrice = *(double*)((IntPtr)pRspCmdInsert + 208);
 			cSSTRspCmdInsertField.OrderVolume = *(int*)((IntPtr)pRspCmdInsert + 216);
 			cSSTRspCmdInsertField.ExtraParamLen = *(int*)((IntPtr)pRspCmdInsert + 220);
-			cSSTRspCmdInsertField.ExtraParam = *(int*)((IntPtr)pRspCmdInsert + 224);
+			cSSTRspCmdInsertField.ExtraParam = (void*)*(int*)((IntPtr)pRspCmdInsert + 224);
 			cSSTRspCmdInsertField.TraderId = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pRspCmdInsert + 228));
 			cSSTRspCmdInsertField.ProdAccount = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pRspCmdInsert + 252));
 			cSSTRspCmdInsertField.CombiNo = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pRspCmdInsert + 270));
@@ -1562,7 +1560,7 @@ internal partial class Module1
 			cSSTRspCmdActionField.OrderPrice = *(double*)((IntPtr)pRspCmdAction + 200);
 			cSSTRspCmdActionField.OrderVolume = *(int*)((IntPtr)pRspCmdAction + 208);
 			cSSTRspCmdActionField.ExtraParamLen = *(int*)((IntPtr)pRspCmdAction + 212);
-			cSSTRspCmdActionField.ExtraParam = *(int*)((IntPtr)pRspCmdAction + 216);
+			cSSTRspCmdActionField.ExtraParam = (void*)*(int*)((IntPtr)pRspCmdAction + 216);
 			cSSTRspCmdActionField.CmdRunStatus = *(sbyte*)((IntPtr)pRspCmdAction + 476);
 			cSSTRspCmdActionField.StrategyStatus = *(sbyte*)((IntPtr)pRspCmdAction + 477);
 			cmdSpiOf((CmdSpiRoot*)((IntPtr)a + 4)).OnRspCmdAction(cSSTRspCmdActionField, cSHSAnsInfoField, nRequestID, bIsLast);
@@ -1593,7 +1591,7 @@ internal partial class Module1
 			cSSTCmdField.OrderPrice = *(double*)((IntPtr)pCmd + 208);
 			cSSTCmdField.OrderVolume = *(int*)((IntPtr)pCmd + 216);
 			cSSTCmdField.ExtraParamLen = *(int*)((IntPtr)pCmd + 220);
-			cSSTCmdField.ExtraParam = *(int*)((IntPtr)pCmd + 224);
+			cSSTCmdField.ExtraParam = (void*)*(int*)((IntPtr)pCmd + 224);
 			cSSTCmdField.TraderId = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 228));
 			cSSTCmdField.ProdAccount = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 252));
 			cSSTCmdField.CombiNo = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 270));
@@ -1638,7 +1636,7 @@ internal partial class Module1
 		cSSTCmdField.OrderPrice = *(double*)((IntPtr)pCmd + 208);
 		cSSTCmdField.OrderVolume = *(int*)((IntPtr)pCmd + 216);
 		cSSTCmdField.ExtraParamLen = *(int*)((IntPtr)pCmd + 220);
-		cSSTCmdField.ExtraParam = *(int*)((IntPtr)pCmd + 224);
+		cSSTCmdField.ExtraParam = (void*)*(int*)((IntPtr)pCmd + 224);
 		cSSTCmdField.TraderId = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 228));
 		cSSTCmdField.ProdAccount = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 252));
 		cSSTCmdField.CombiNo = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 270));
@@ -1679,7 +1677,7 @@ internal partial class Module1
 		cSSTCmdField.OrderPrice = *(double*)((IntPtr)pCmd + 208);
 		cSSTCmdField.OrderVolume = *(int*)((IntPtr)pCmd + 216);
 		cSSTCmdField.ExtraParamLen = *(int*)((IntPtr)pCmd + 220);
-		cSSTCmdField.ExtraParam = *(int*)((IntPtr)pCmd + 224);
+		cSSTCmdField.ExtraParam = (void*)*(int*)((IntPtr)pCmd + 224);
 		cSSTCmdField.TraderId = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 228));
 		cSSTCmdField.ProdAccount = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 252));
 		cSSTCmdField.CombiNo = CCLRTools.PtrCharToString((sbyte*)((IntPtr)pCmd + 270));

@@ -57,56 +57,54 @@ unsafe internal partial class Module1
 
     [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Ansi, SetLastError=true, ExactSpelling=false),
      SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     internal static extern sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void * AllocateBlock(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void delete(void * p0);
 
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Ansi, SetLastError=true, ExactSpelling=false),
-     SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern NativeCalcApi* CreateExpCalcApi();
+    // The engine now comes from the managed stand-in; the pointer is a GCHandle to it.
+    internal static NativeCalcApi* CreateExpCalcApi() => (NativeCalcApi*)GCHandle.ToIntPtr(GCHandle.Alloc(new NativeEngines.ExpCalc.ExpCalcEngine()));
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void * AllocateNative(uint p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void FreeBlock(void * p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void* _getFiberPtrId();
 
     [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true, ExactSpelling=false),
      SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     internal static extern void _cexit();
 
     [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true, ExactSpelling=false),
      SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     internal static extern void Sleep(uint p0);
 
     [DllImport("msvcrt.dll", CallingConvention=CallingConvention.Cdecl, CharSet=CharSet.Ansi, SetLastError=true, ExactSpelling=false),
      SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     internal static extern void abort();
 
-    [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig),
+    [MethodImpl(MethodImplOptions.PreserveSig),
      SuppressUnmanagedCodeSecurity]
     internal static extern void __security_init_cookie();
 
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, SetLastError=true, ExactSpelling=false),
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true, ExactSpelling=false),
      SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [MethodImpl(MethodImplOptions.PreserveSig)]
     internal static extern int __FrameUnwindFilter(UnwindFrame* p0);
 
     /// <summary>

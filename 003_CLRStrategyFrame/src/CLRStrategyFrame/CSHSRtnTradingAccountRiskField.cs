@@ -1,4 +1,4 @@
-namespace CLRStrategyFrame
+namespace CMDBridge
 {
     /// <summary>
     /// Fields mirror a native record; RiskFlag and TradingRiskType stay raw sbyte codes, copied

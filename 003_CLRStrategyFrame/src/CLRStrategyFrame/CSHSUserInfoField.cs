@@ -1,4 +1,4 @@
-namespace CLRStrategyFrame
+namespace CMDBridge
 {
     /// <summary>
     /// Holds login credentials plus the session ID and order reference state for one operator.

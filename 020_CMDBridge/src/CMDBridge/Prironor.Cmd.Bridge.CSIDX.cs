@@ -169,7 +169,7 @@ namespace CMDBridge
         }
     }
 
-    public class CSHSInitCmdField
+    public partial class CSHSInitCmdField
     {
         private sbyte cmdFrameType;
 
@@ -544,7 +544,7 @@ namespace CMDBridge
         public string ErrorMsg;
     }
 
-    public class CSHSEntrustAns
+    public partial class CSHSEntrustAns
     {
         public int EntrustNo;
 
@@ -612,7 +612,7 @@ namespace CMDBridge
         public int EntrustTime;
     }
 
-    public class CSHSMarketSnapshot
+    public partial class CSHSMarketSnapshot
     {
         public string ExchangeID;
 
@@ -703,7 +703,7 @@ namespace CMDBridge
         public double MinLimitedAmount;
     }
 
-    public class CSHSEntrustRsp
+    public partial class CSHSEntrustRsp
     {
         public int EntrustNo;
 
@@ -841,7 +841,7 @@ namespace CMDBridge
         public string PositionStr;
     }
 
-    public class CSHSTradeCmdParam
+    public partial class CSHSTradeCmdParam
     {
         public string StrategyKey;
 
@@ -885,7 +885,7 @@ namespace CMDBridge
         public double Amount;
     }
 
-    public class CSHSReqEntrustField
+    public partial class CSHSReqEntrustField
     {
         public string TradeAddress;
 
@@ -970,7 +970,7 @@ namespace CMDBridge
         public sbyte InstrumentTradeStatus;
     }
 
-    public class CSSTReqCmdInsertField
+    public partial class CSSTReqCmdInsertField
     {
         public string UserID;
 
@@ -1010,7 +1010,7 @@ namespace CMDBridge
         public string CombiNo;
     }
 
-    public class CSSTRspCmdInsertField
+    public partial class CSSTRspCmdInsertField
     {
         public string UserID;
 
@@ -1057,7 +1057,7 @@ namespace CMDBridge
         public int TradingDay;
     }
 
-    public class CSSTCmdField
+    public partial class CSSTCmdField
     {
         public string UserID;
 
@@ -1119,7 +1119,7 @@ namespace CMDBridge
         public unsafe void* ExtraParam;
     }
 
-    public class CSSTReqCmdActionField
+    public partial class CSSTReqCmdActionField
     {
         public string UserID;
 
@@ -1144,7 +1144,7 @@ namespace CMDBridge
         public string Remarks;
     }
 
-    public class CSSTRspCmdActionField
+    public partial class CSSTRspCmdActionField
     {
         public string UserID;
 
@@ -1213,7 +1213,7 @@ namespace CMDBridge
         public string PositionStr;
     }
 
-    public class CSSTReqCmdStatusActionField
+    public partial class CSSTReqCmdStatusActionField
     {
         public string UserID;
 
@@ -1254,7 +1254,7 @@ namespace CMDBridge
         public int EndTime;
     }
 
-    public class CCLRMdAdapterSpi : IDisposable
+    public partial class CCLRMdAdapterSpi : IDisposable
     {
         /// <summary>
         /// This holds the native callback object passed in by the caller. This class does not free
@@ -1281,7 +1281,7 @@ namespace CMDBridge
         }
     }
 
-    public class CCLRTradeAdapterSpi : IDisposable
+    public partial class CCLRTradeAdapterSpi : IDisposable
     {
         /// <summary>
         /// This is the native callback object passed in by the caller. Ownership stays outside this
@@ -1373,7 +1373,7 @@ namespace CMDBridge
         }
     }
 
-    public class CCLRTools
+    public partial class CCLRTools
     {
         /// <summary>
         /// A null pointer gives a null string rather than an exception.

@@ -22,9 +22,9 @@ namespace CMDBridge
     /// </summary>
     public interface CCLRTradeAdapterApi
     {
-        int UserConnection(string szTradeAddress, string szOperator, string szPassword);
+        int UserConnection(CSHSUserInfoField pUser);
 
-        int GetUserConnectionSessionID(string szTradeAddress, string szOperator);
+        int GetUserConnectionSessionID(CSHSUserInfoField pUser);
 
         void RegisterSpi(CCLRTradeAdapterSpi pSpi);
 
@@ -46,7 +46,7 @@ namespace CMDBridge
 
         void OnRspCmdAction(CSSTRspCmdActionField pRspCmdAction, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
 
-        void OnRspQryCmd(CSSTCmdField pCmd, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+        void OnRspQryCmd(CSSTCmdField pCmd, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast) { }
 
         void OnRtnCmd(CSSTCmdField pCmd, CSHSAnsInfoField pRspInfo);
 
@@ -54,7 +54,7 @@ namespace CMDBridge
 
         void OnRspCmdStatusAction(CSSTCmdStatusField pCmdStatus, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
 
-        void OnRspQryCmdOrder(CSSTCmdOrderField pCmdOrder, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast);
+        void OnRspQryCmdOrder(CSSTCmdOrderField pCmdOrder, CSHSAnsInfoField pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast) { }
 
         void OnRtnCmdOrder(CSSTCmdOrderField pCmdOrder);
     }

@@ -3,7 +3,7 @@ namespace CExpCalcMgrBridge
     /// <summary>
     /// 期权计算Api类
     /// </summary>
-    public class CCLRExpCalcApi
+    public partial class CCLRExpCalcApi
     {
         //Api数据区
         unsafe Utilities.NativeCalcApi* m_srcExpCalcApi;

@@ -5,7 +5,7 @@ namespace CExpCalcMgrBridge
     /// <summary>
     ///行情适配器 丢给管理类式用
     /// </summary>
-    public class CCLRExpMdAdptSpi : IDisposable
+    public partial class CCLRExpMdAdptSpi : IDisposable
     {
         //指针数据区
         unsafe Utilities.NativeMdSpi* m_srcAdptSpi;

@@ -1,0 +1,428 @@
+// Stand-in for the native trade-command engine inside the 003/020 bridge: the machine code was in the mixed-mode DLL and cannot be had here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace NativeEngines.TradeCmd
+{
+    public class Cmd
+    {
+        public string UserID, TradeAddress, OperatorID, AccountID, StrategyID, CmdID, ExchangeID, InstrumentID;
+        public string TraderId, ProdAccount, CombiNo, Remarks, Message;
+        public string MTSystemID, MTBrokerID, Password, ProductID, ExecuteID, TriggerID, StrategyKey, StrategyInfo;
+        public sbyte Direction, OffsetFlag, HedgeType, RunStatus, StrategyStatus;
+        public double OrderPrice, TradePrice;
+        public int OrderVolume, TradeAmount, CancelAmount, TradingDay, OrderDate, OrderTime, UpdateTime;
+        public int ExtraParamLen, TriggerExtraParamLen, MessageExtraParamLen;
+        public IntPtr ExtraParam, TriggerExtraParam, MessageExtraParam;
+        public Cmd Clone() => (Cmd)MemberwiseClone();
+    }
+
+    public class CmdOrder
+    {
+        public string CmdID, ChildCmdID, EntrustReference, ConfirmNo, FundAccount, ExchangeID, InstrumentID, ErrorMsg;
+        public int RequestID, EntrustNo, SessionNo, EntrustTime, TradingDay;
+        public sbyte Direction, OffsetFlag, HedgeType, Status;
+        public double Price, Amount, BusinessAmount, WithdrawAmount;
+        public CmdOrder Clone() => (CmdOrder)MemberwiseClone();
+    }
+
+    public class CmdFill
+    {
+        public string CmdID, FundAccount, InstrumentID;
+        public sbyte Direction;
+        public double Price, Amount;
+        public int Time;
+    }
+
+    /// <summary>Callbacks the engine makes (the bridge's SPI side).</summary>
+    public interface ICmdSpi
+    {
+        void OnRspCmdInsert(Cmd cmd, int errorId, string errorMsg, int requestId, bool isLast);
+        void OnRspCmdAction(Cmd cmd, int errorId, string errorMsg, int requestId, bool isLast);
+        void OnRspCmdStatusAction(Cmd cmd, int errorId, string errorMsg, int requestId, bool isLast);
+        void OnRspQryCmd(Cmd cmd, int errorId, string errorMsg, int requestId, bool isLast);
+        void OnRspQryCmdOrder(CmdOrder order, int errorId, string errorMsg, int requestId, bool isLast);
+        void OnRtnCmd(Cmd cmd, int errorId, string errorMsg);
+        void OnRtnTradeCmdRisk(Cmd cmd, sbyte riskType, string riskContent);
+        void OnRtnCmdOrder(CmdOrder order);
+    }
+
+    /// <summary>Where the engine sends the commands' orders.</summary>
+    public interface ICmdTradeAdapter
+    {
+        int ReqOrderInsert(Cmd cmd, CmdOrder order, int requestId);
+        int ReqOrderAction(CmdOrder order, int requestId);
+    }
+
+    public interface ICmdMdAdapter
+    {
+        int SubscribeQuote(string exchangeId, string instrumentId);
+        int UnSubscribeQuote(string exchangeId, string instrumentId);
+    }
+
+    /// <summary>Where the engine keeps its commands and their orders.</summary>
+    public interface ICmdStore
+    {
+        int TradeCmdInsert(Cmd cmd);
+        int TradeCmdUpdate(Cmd cmd);
+        int TradeCmdOrderInsert(CmdOrder order);
+    }
+
+    /// <summary>
+    /// Runs each command as one working order for its remaining volume: run ('0') sends it, pause
+    /// ('1') stops sending, terminate ('2') cancels what is working. Fills add up on the command,
+    /// which ends (terminated) once its whole volume has traded.
+    /// </summary>
+    public class TradeCmdEngine
+    {
+        public const sbyte Run = (sbyte)'0', Pause = (sbyte)'1', Terminate = (sbyte)'2';
+        // Order states as the trade adapters report them.
+        public const sbyte OrderSending = (sbyte)'1', OrderCancelled = (sbyte)'6', OrderPartCancelled = (sbyte)'5', OrderFilled = (sbyte)'8', OrderRejected = (sbyte)'9';
+
+        private readonly object _lock = new object();
+        private readonly Dictionary<string, Cmd> _cmds = new Dictionary<string, Cmd>();
+        private readonly List<CmdOrder> _orders = new List<CmdOrder>();
+        private readonly List<CmdFill> _fills = new List<CmdFill>();
+        private readonly Dictionary<string, double> _lastPrices = new Dictionary<string, double>();
+        private readonly HashSet<string> _halted = new HashSet<string>();
+        private readonly List<KeyValuePair<int, int>> _tradingTimes = new List<KeyValuePair<int, int>>();
+        private ICmdSpi _spi;
+        private ICmdStore _store;
+        private ICmdTradeAdapter _trade;
+        private ICmdMdAdapter _md;
+        private int _tradingDay, _serial, _nextOrderRequest = 1;
+
+        public bool MdConnected { get; private set; }
+
+        public void Init(int tradingDay, int exchangeTime, int maxSerialId)
+        {
+            lock (_lock) { _tradingDay = tradingDay; _serial = Math.Max(_serial, maxSerialId); }
+        }
+
+        public void RegisterSpi(ICmdSpi spi, ICmdStore store) { _spi = spi; if (store != null) _store = store; }
+        public void RegisterAdapter(ICmdTradeAdapter trade, ICmdMdAdapter md) { _trade = trade; _md = md; }
+
+        public int SetTradingTime(IEnumerable<KeyValuePair<int, int>> beginEnd)
+        {
+            lock (_lock) { _tradingTimes.Clear(); _tradingTimes.AddRange(beginEnd); }
+            return 0;
+        }
+
+        private static int Now() => int.Parse(DateTime.Now.ToString("HHmmss"));
+
+        private Cmd Find(string cmdId)
+        {
+            lock (_lock) { _cmds.TryGetValue(cmdId ?? "", out var c); return c; }
+        }
+
+        public int ReqCmdInsert(Cmd req, bool run, int requestId)
+        {
+            Cmd cmd = req.Clone();
+            lock (_lock)
+            {
+                _serial++;
+                cmd.CmdID = string.Format("{0}{1:D6}", _tradingDay, _serial);
+                cmd.TradingDay = _tradingDay;
+                cmd.OrderDate = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
+                cmd.OrderTime = Now();
+                cmd.UpdateTime = cmd.OrderTime;
+                cmd.RunStatus = run ? Run : Pause;
+                cmd.TradeAmount = cmd.CancelAmount = 0;
+                cmd.TradePrice = 0;
+                _cmds[cmd.CmdID] = cmd;
+            }
+            _store?.TradeCmdInsert(cmd.Clone());
+            _spi?.OnRspCmdInsert(cmd.Clone(), 0, null, requestId, true);
+            _md?.SubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
+            if (run) Work(cmd);
+            return 0;
+        }
+
+        /// <summary>Takes back a stored command (after a restart) under its own id.</summary>
+        public int ReqCmdRestore(Cmd stored, bool run, int requestId)
+        {
+            Cmd cmd = stored.Clone();
+            lock (_lock) { _cmds[cmd.CmdID] = cmd; }
+            _md?.SubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
+            Notify(cmd);
+            if (run && cmd.RunStatus == Run) Work(cmd);
+            return 0;
+        }
+
+        /// <summary>Takes the new price, volume, remarks, parameters and strategy of the command from change.</summary>
+        public int ReqCmdAction(Cmd change, int requestId)
+        {
+            Cmd cmd = Find(change.CmdID);
+            if (cmd == null)
+            {
+                _spi?.OnRspCmdAction(change.Clone(), 1, "command not found", requestId, true);
+                return -1;
+            }
+            lock (_lock)
+            {
+                cmd.OrderPrice = change.OrderPrice;
+                cmd.OrderVolume = change.OrderVolume;
+                if (change.Remarks != null) cmd.Remarks = change.Remarks;
+                if (change.ExtraParamLen > 0) { cmd.ExtraParamLen = change.ExtraParamLen; cmd.ExtraParam = change.ExtraParam; }
+                if (change.TriggerExtraParamLen > 0) { cmd.TriggerExtraParamLen = change.TriggerExtraParamLen; cmd.TriggerExtraParam = change.TriggerExtraParam; }
+                if (change.TriggerID != null) cmd.TriggerID = change.TriggerID;
+                if (change.ExecuteID != null) cmd.ExecuteID = change.ExecuteID;
+                if (change.StrategyKey != null) cmd.StrategyKey = change.StrategyKey;
+                if (change.StrategyInfo != null) cmd.StrategyInfo = change.StrategyInfo;
+                cmd.UpdateTime = Now();
+            }
+            _spi?.OnRspCmdAction(cmd.Clone(), 0, null, requestId, true);
+            Notify(cmd);
+            if (cmd.RunStatus == Run) Work(cmd);
+            return 0;
+        }
+
+        public int ReqCmdStatusAction(string cmdId, sbyte runStatus, int requestId)
+        {
+            Cmd cmd = Find(cmdId);
+            if (cmd == null)
+            {
+                _spi?.OnRspCmdStatusAction(new Cmd { CmdID = cmdId, RunStatus = runStatus }, 1, "command not found", requestId, true);
+                return -1;
+            }
+            if (cmd.RunStatus == Terminate)
+            {
+                _spi?.OnRspCmdStatusAction(cmd.Clone(), 2, "command has ended", requestId, true);
+                return -1;
+            }
+            lock (_lock) { cmd.RunStatus = runStatus; cmd.UpdateTime = Now(); }
+            _spi?.OnRspCmdStatusAction(cmd.Clone(), 0, null, requestId, true);
+            if (runStatus == Terminate)
+            {
+                foreach (var o in LiveOrders(cmd.CmdID)) _trade?.ReqOrderAction(o.Clone(), NextRequest());
+                _md?.UnSubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
+            }
+            Notify(cmd);
+            if (runStatus == Run) Work(cmd);
+            return 0;
+        }
+
+        public int ReqQryCmd(string userId, string cmdId, int requestId)
+        {
+            List<Cmd> found;
+            lock (_lock)
+            {
+                found = _cmds.Values.Where(c => (string.IsNullOrEmpty(userId) || c.UserID == userId) && (string.IsNullOrEmpty(cmdId) || c.CmdID == cmdId))
+                    .Select(c => c.Clone()).ToList();
+            }
+            if (found.Count == 0) _spi?.OnRspQryCmd(null, 0, null, requestId, true);
+            for (int i = 0; i < found.Count; i++) _spi?.OnRspQryCmd(found[i], 0, null, requestId, i == found.Count - 1);
+            return 0;
+        }
+
+        public int ReqQryCmdOrder(string cmdId, int requestId)
+        {
+            List<CmdOrder> found;
+            lock (_lock) { found = _orders.Where(o => string.IsNullOrEmpty(cmdId) || o.CmdID == cmdId).Select(o => o.Clone()).ToList(); }
+            if (found.Count == 0) _spi?.OnRspQryCmdOrder(null, 0, null, requestId, true);
+            for (int i = 0; i < found.Count; i++) _spi?.OnRspQryCmdOrder(found[i], 0, null, requestId, i == found.Count - 1);
+            return 0;
+        }
+
+        public List<CmdFill> QryFills(string userId, string cmdId)
+        {
+            lock (_lock)
+            {
+                return _fills.Where(f => f.CmdID == cmdId && (string.IsNullOrEmpty(userId) || (Find(f.CmdID)?.UserID ?? userId) == userId)).ToList();
+            }
+        }
+
+        /// <summary>Cancels the working order and sends the rest again at the new price.</summary>
+        public int ModifyOrderPrice(string cmdId, string childCmdId, int sessionNo, string entrustRef, double price, double amount)
+        {
+            Cmd cmd = Find(cmdId);
+            CmdOrder order;
+            lock (_lock)
+            {
+                order = LiveOrders(cmdId).FirstOrDefault(o => o.ChildCmdID == childCmdId || (o.SessionNo == sessionNo && o.EntrustReference == entrustRef));
+            }
+            if (cmd == null || order == null) return -1;
+            _trade?.ReqOrderAction(order.Clone(), NextRequest());
+            double rest = order.Amount - order.BusinessAmount;
+            SendOrder(cmd, price, amount > 0 ? Math.Min(amount, rest) : rest);
+            return 0;
+        }
+
+        private int NextRequest() { lock (_lock) { return _nextOrderRequest++; } }
+
+        private List<CmdOrder> LiveOrders(string cmdId) =>
+            _orders.Where(o => o.CmdID == cmdId && o.Status != OrderCancelled && o.Status != OrderPartCancelled && o.Status != OrderFilled && o.Status != OrderRejected).ToList();
+
+        private bool InTradingTime()
+        {
+            if (_tradingTimes.Count == 0) return true;
+            int now = Now();
+            return _tradingTimes.Any(t => now >= t.Key && now <= t.Value);
+        }
+
+        /// <summary>A running command with no working order sends one for its remaining volume.</summary>
+        private void Work(Cmd cmd)
+        {
+            double rest;
+            lock (_lock)
+            {
+                if (cmd.RunStatus != Run || LiveOrders(cmd.CmdID).Count > 0 || !InTradingTime() || _halted.Contains(cmd.ExchangeID + "." + cmd.InstrumentID)) return;
+                rest = cmd.OrderVolume - cmd.TradeAmount;
+            }
+            if (rest > 0)
+            {
+                double price = cmd.OrderPrice;
+                if (price == 0) lock (_lock) { _lastPrices.TryGetValue(cmd.ExchangeID + "." + cmd.InstrumentID, out price); }
+                SendOrder(cmd, price, rest);
+            }
+        }
+
+        private void SendOrder(Cmd cmd, double price, double amount)
+        {
+            var order = new CmdOrder
+            {
+                CmdID = cmd.CmdID, RequestID = NextRequest(), FundAccount = cmd.AccountID, ExchangeID = cmd.ExchangeID,
+                InstrumentID = cmd.InstrumentID, Direction = cmd.Direction, OffsetFlag = cmd.OffsetFlag, HedgeType = cmd.HedgeType, Price = price, Amount = amount, Status = OrderSending,
+                EntrustTime = Now(), TradingDay = cmd.TradingDay
+            };
+            lock (_lock)
+            {
+                order.ChildCmdID = cmd.CmdID + "-" + (_orders.Count(o => o.CmdID == cmd.CmdID) + 1);
+                _orders.Add(order);
+            }
+            _store?.TradeCmdOrderInsert(order.Clone());
+            _spi?.OnRtnCmdOrder(order.Clone());
+            _trade?.ReqOrderInsert(cmd.Clone(), order.Clone(), order.RequestID);
+        }
+
+        private void Notify(Cmd cmd)
+        {
+            _store?.TradeCmdUpdate(cmd.Clone());
+            _spi?.OnRtnCmd(cmd.Clone(), 0, cmd.Message);
+        }
+
+        // ---- answers from the trade adapter ----
+
+        public void OnRspOrderInsert(int requestId, int entrustNo, int sessionId, string orderRef, int errorId, string errorMsg)
+        {
+            CmdOrder order;
+            Cmd cmd;
+            lock (_lock)
+            {
+                order = _orders.FirstOrDefault(o => o.RequestID == requestId);
+                if (order == null) return;
+                cmd = Find(order.CmdID);
+                if (errorId != 0)
+                {
+                    order.Status = OrderRejected;
+                    order.ErrorMsg = errorMsg;
+                    if (cmd != null) cmd.Message = errorMsg;
+                }
+                else
+                {
+                    order.EntrustNo = entrustNo;
+                    order.SessionNo = sessionId;
+                    order.EntrustReference = orderRef;
+                }
+            }
+            _spi?.OnRtnCmdOrder(order.Clone());
+            if (errorId != 0 && cmd != null) Notify(cmd);
+        }
+
+        private CmdOrder FindOrder(int entrustNo, string orderRef) =>
+            _orders.FirstOrDefault(o => (entrustNo != 0 && o.EntrustNo == entrustNo) || (!string.IsNullOrEmpty(orderRef) && o.EntrustReference == orderRef));
+
+        /// <summary>A refused cancel leaves the order working; the command carries the reason.</summary>
+        public void OnRspOrderAction(int entrustNo, string orderRef, int errorId, string errorMsg)
+        {
+            if (errorId == 0) return;
+            Cmd cmd;
+            lock (_lock)
+            {
+                var order = FindOrder(entrustNo, orderRef);
+                cmd = order == null ? null : Find(order.CmdID);
+                if (cmd == null) return;
+                cmd.Message = errorMsg;
+            }
+            Notify(cmd);
+        }
+
+        public void OnRtnOrder(int entrustNo, string orderRef, sbyte status, double businessAmount, double withdrawAmount, string confirmNo)
+        {
+            CmdOrder order;
+            Cmd cmd;
+            lock (_lock)
+            {
+                order = FindOrder(entrustNo, orderRef);
+                if (order == null) return;
+                cmd = Find(order.CmdID);
+                order.Status = status;
+                order.BusinessAmount = businessAmount;
+                if (cmd != null && withdrawAmount > order.WithdrawAmount) cmd.CancelAmount += (int)(withdrawAmount - order.WithdrawAmount);
+                order.WithdrawAmount = withdrawAmount;
+                if (!string.IsNullOrEmpty(confirmNo)) order.ConfirmNo = confirmNo;
+            }
+            _spi?.OnRtnCmdOrder(order.Clone());
+            if (cmd != null && (status == OrderCancelled || status == OrderPartCancelled || status == OrderRejected))
+            {
+                Notify(cmd);
+                Work(cmd);
+            }
+        }
+
+        public void OnRtnTrade(int entrustNo, string orderRef, double price, double amount, int time)
+        {
+            Cmd cmd;
+            lock (_lock)
+            {
+                var order = FindOrder(entrustNo, orderRef);
+                if (order == null) return;
+                cmd = Find(order.CmdID);
+                if (cmd == null) return;
+                _fills.Add(new CmdFill { CmdID = cmd.CmdID, FundAccount = order.FundAccount, InstrumentID = order.InstrumentID, Direction = order.Direction, Price = price, Amount = amount, Time = time });
+                double value = cmd.TradePrice * cmd.TradeAmount + price * amount;
+                cmd.TradeAmount += (int)amount;
+                cmd.TradePrice = cmd.TradeAmount == 0 ? 0 : value / cmd.TradeAmount;
+                cmd.UpdateTime = Now();
+                if (cmd.TradeAmount >= cmd.OrderVolume) cmd.RunStatus = Terminate;
+            }
+            Notify(cmd);
+            if (cmd.RunStatus == Terminate) _md?.UnSubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
+        }
+
+        // ---- pushes from the market-data adapter ----
+
+        public void OnMdConnected(bool connected) { MdConnected = connected; }
+
+        /// <summary>Trading status per instrument; a command waits while its instrument is reported not trading.</summary>
+        public void OnRtnInstrumentStatus(string exchangeId, string instrumentId, bool trading)
+        {
+            List<Cmd> waiting;
+            lock (_lock)
+            {
+                string key = exchangeId + "." + instrumentId;
+                if (trading) _halted.Remove(key); else _halted.Add(key);
+                waiting = trading ? _cmds.Values.Where(c => c.ExchangeID + "." + c.InstrumentID == key && c.RunStatus == Run).ToList() : new List<Cmd>();
+            }
+            foreach (var c in waiting) Work(c);
+        }
+
+        public void OnRtnMarketData(string exchangeId, string instrumentId, double lastPrice)
+        {
+            lock (_lock) { _lastPrices[exchangeId + "." + instrumentId] = lastPrice; }
+        }
+
+        /// <summary>A risk notice for an account goes to each of its commands that has not ended.</summary>
+        public void OnRtnTradingAccountRisk(string accountId, string instrumentId, sbyte riskType, string riskContent)
+        {
+            List<Cmd> hit;
+            lock (_lock)
+            {
+                hit = _cmds.Values.Where(c => c.AccountID == accountId && c.RunStatus != Terminate
+                    && (string.IsNullOrEmpty(instrumentId) || c.InstrumentID == instrumentId)).Select(c => c.Clone()).ToList();
+            }
+            foreach (var c in hit) _spi?.OnRtnTradeCmdRisk(c, riskType, riskContent);
+        }
+    }
+}
