@@ -88,6 +88,22 @@ namespace Prironor.Api.Ufx.Comm
 
 
         /// <summary>
+        /// Subscribes with the caller's own back packer; the server's answer packet, if any, comes
+        /// back in bizUnPack and is the caller's to dispose.
+        /// </summary>
+        public unsafe int Subscribe(IMC2SubscribeParameter subscribeParam, uint timeout, out IT2UnPacker bizUnPack, IT2Packer bizPack = null)
+        {
+            hundsun.t2sdk.CT2UnPacker backUnPack = null;
+            int ret = lpSuber.SubscribeTopicEx(subscribeParam.Suber, (int)timeout, out backUnPack, (bizPack as T2Packer)?.mgrPacker);
+            bizUnPack = backUnPack == null ? null : new T2UnPacker((void*)0, 0) { mgrUnpacker = backUnPack };
+            if (ret > 0)
+                NLogger.LogSysDebug(subscribeParam.TopicName + "订阅成功!");
+            else
+                NLogger.LogSysError(subscribeParam.TopicName + "订阅失败!");
+            return ret;
+        }
+
+        /// <summary>
         /// 回调代理接收第三方事件
         /// </summary>
         /// <param name="sender"></param>

@@ -1,5 +1,4 @@
 using System;
-using Prironor.Getter;
 using hundsun.t2sdk;
 using hundsun.mcapi;
 using Prironor.Log;
@@ -11,6 +10,7 @@ namespace Prironor.Api.Ufx.Comm
         private hundsun.t2sdk.CT2Connection mgrConnection;
         private T2Callback t2Callback;
         internal AsynProcessor AsynProc;
+        private MessageDispatch.MessageDispatcher pushDispatcher;
 
         private DelegateContainer dlgContainer;
 
@@ -161,6 +161,11 @@ namespace Prironor.Api.Ufx.Comm
                 this.AsynProc.Dispose();
                 this.AsynProc = null;
             }
+            if (this.pushDispatcher != null)
+            {
+                this.pushDispatcher.Dispose();
+                this.pushDispatcher = null;
+            }
 
             this.mcMutex.WaitOne();
             if (this.MC2Suber != null)
@@ -279,6 +284,16 @@ namespace Prironor.Api.Ufx.Comm
                 this.AsynProc.OnMessageDone += item_OnMessageDone;
             }
 
+            if (this.pushDispatcher == null)
+            {
+                // Pushes (620003) reach OnPublish on their own thread, so a slow push handler does
+                // not hold up the answers to requests; each queued copy goes back to the pool after.
+                this.pushDispatcher = new MessageDispatch.MessageDispatcher(this._Configuration.LoginName);
+                this.pushDispatcher.Received += (sender, msg) => this.OnPublish?.Invoke(this, msg);
+                this.pushDispatcher.Dispatched += (sender, msg) => this.ReleaseT2Esbmsg(msg);
+                this.pushDispatcher.Start();
+            }
+
             if (this.t2Callback == null)
             {
                 this.t2Callback = new T2Callback();
@@ -317,7 +332,12 @@ namespace Prironor.Api.Ufx.Comm
             if (esbmsg.FunctionID == 620003)
             {
                 if (this.OnPublish != null)
-                    this.OnPublish(this, esbmsg);
+                {
+                    // The processor returns esbmsg to the pool when this returns, so a copy is queued.
+                    IT2ESBMessage copy = this.GetT2Esbmsg();
+                    copy.SetBuffer(esbmsg.GetBuffer());
+                    this.pushDispatcher.Enqueue(copy);
+                }
                 return;
             }
 

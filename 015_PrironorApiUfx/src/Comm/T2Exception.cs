@@ -17,6 +17,11 @@ namespace Prironor.Api.Ufx.Comm
             set { errorInfo = value; }
         }
        
+        public T2Exception(int errNo)
+            : this(errNo, "T2 packer call failed with code " + errNo)
+        {
+        }
+
         public T2Exception(int errNo, string errInfo)
             : base(errInfo)
         {

@@ -6,13 +6,13 @@ using System.Text;
 
 namespace Prironor.Api.Ufx.Extend
 {
-    public class Tool
+    public static class Tool
     {
         //只支持8个字节长度
         private const string PK = "PK_PLACE";
         private const string IV = "IV_PLACE";
 
-        public static byte[] PwdString2Byte(string str)
+        public static byte[] PwdString2Byte(this string str)
         {
             if (string.IsNullOrWhiteSpace(str))
             {

@@ -1,6 +1,5 @@
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Impl;
-using Prironor.Api.Ufx.Enums;
 using Prironor.Api.Ufx.Extend;
 
 namespace Prironor.Api.Ufx.Request

@@ -1,4 +1,3 @@
-using Prironor.Api.Log;
 using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Extend;
 using Prironor.Api.Ufx.Impl;
