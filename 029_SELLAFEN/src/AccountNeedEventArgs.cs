@@ -1,4 +1,3 @@
-using HSU.WPF.Core.Presenter;
 using System.Windows;
 
 namespace SELLAFEN

@@ -22,6 +22,13 @@ namespace SELLAFEN
         [Description("暂停")]
         Suspend,
         [Description("终止")]
-        End
+        End,
+        // Names other SELLAFEN parts use for these values.
+        异常 = 6,
+        Run = Running,
+        监控中 = Running,
+        停止 = Stop,
+        监控结束 = End,
+        Wait = UnStart,
     }
 }

@@ -7,6 +7,9 @@ namespace SELLAFEN
     {
         Normal,
         Build,
-        Close
+        Close,
+        // Names other SELLAFEN parts use for these values.
+        None = Normal,
+        BUILDGROUP = Build,
     }
 }

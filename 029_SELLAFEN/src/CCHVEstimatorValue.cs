@@ -1,4 +1,3 @@
-using HSMathFuncs;
 using System;
 using System.Collections.Generic;
 

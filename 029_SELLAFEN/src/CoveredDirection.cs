@@ -13,6 +13,10 @@ namespace SELLAFEN
         [Description("备兑开仓")]
         CoveredOpen = 0,
         [Description("备兑平仓")]
-        CoveredClose = 1
+        CoveredClose = 1,
+        // Names other SELLAFEN parts use for these values.
+        COVERED = CoveredOpen,
+        Cover = CoveredOpen,
+        Covered = CoveredOpen,
     }
 }

@@ -10,6 +10,12 @@ namespace SELLAFEN
         [Description("非备兑")]
         NonCovered = 0,
         [Description("备兑")]
-        Covered = 1
+        Covered = 1,
+        // Names other SELLAFEN parts use for these values.
+        COVERED = Covered,
+        Coverd = Covered,
+        套保标记 = Covered,
+        Uncovered = NonCovered,
+        Speculation = NonCovered,
     }
 }

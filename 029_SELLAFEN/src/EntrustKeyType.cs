@@ -25,5 +25,18 @@ namespace SELLAFEN
         /// 期权
         /// </summary>
         StockOptionKey,
+        // Names other SELLAFEN parts use for these values.
+        StockEntrustKey = EntrustNo,
+        SecuEntrustNoKey = EntrustNo,
+        股票 = EntrustNo,
+        Stock = EntrustNo,
+        FutureEntrustKey = FutureKey,
+        Future = FutureKey,
+        FutureAccountKey = FutureKey,
+        期货 = FutureKey,
+        OrderRef = FutureKey,
+        OptionEntrustNoKey = StockOptionKey,
+        期权 = StockOptionKey,
+        批次号 = BatchNo,
     }
 }

@@ -15,6 +15,13 @@ namespace SELLAFEN
         [Description("卖一价")]
         SellPrice1,
         [Description("买一价")]
-        BuyPrice1
+        BuyPrice1,
+        // Names other SELLAFEN parts use for these values.
+        Sell2 = 3,
+        Buy1Price = BuyPrice1,
+        Bid1 = BuyPrice1,
+        Buy1 = BuyPrice1,
+        Sell1Price = SellPrice1,
+        Ask1 = SellPrice1,
     }
 }

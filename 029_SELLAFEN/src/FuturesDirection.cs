@@ -17,6 +17,25 @@ namespace SELLAFEN
         [Description("平今")]
         CloseToday,
         [Description("行权")]
-        Exercise
+        Exercise,
+        // Names other SELLAFEN parts use for these values.
+        CloseHistory = 4,
+        Buy = Open,
+        Long = Open,
+        EnOpen = Open,
+        OPEN = Open,
+        OC_OPEN = Open,
+        NoCover = Open,
+        Sell = Close,
+        Short = Close,
+        CLOSE = Close,
+        CloseOut = Close,
+        Cover = Close,
+        平仓 = Close,
+        Flat = Close,
+        OC_CLOSE = Close,
+        CLOSE_TODAY = CloseToday,
+        CLOSETODAY = CloseToday,
+        CloseYDNew = CloseHistory,
     }
 }

@@ -15,6 +15,10 @@ namespace SELLAFEN
         [Description("平仓")]
         Close,
         [Description("平今")]
-        CloseToday
+        CloseToday,
+        // Names other SELLAFEN parts use for these values.
+        None = 3,
+        Long = Open,
+        Short = Close,
     }
 }

@@ -33,5 +33,14 @@ namespace SELLAFEN
         BuyPrice4,
         [Description("买五价")]
         BuyPrice5,
+        // Names other SELLAFEN parts use for these values.
+        SellSix = 11,
+        FiveHand = 12,
+        TenHand = 13,
+        SellFuture1 = SellPrice1,
+        BuyFuture1 = BuyPrice1,
+        Bid5 = BuyPrice5,
+        BuyFive = BuyPrice5,
+        Ask5 = SellPrice5,
     }
 }

@@ -452,7 +452,7 @@ namespace SELLAFEN
         /// </summary>
         /// <param name="action">Action.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Run(Action action)
+        public void Run(System.Action action)
         {
             // Without a SmartThreadPool the action runs as a Task on the default scheduler.
             if (ThreadPool == null)

@@ -16,6 +16,10 @@ namespace SELLAFEN
         /// <summary>
         /// Simple Bisection method 简易二分法 
         /// </summary>
-        SIMPLEBISECTION
+        SIMPLEBISECTION,
+        // Names other SELLAFEN parts use for these values.
+        Simple = SIMPLEBISECTION,
+        Newton = NEWTON,
+        Bisection = BISECTION,
     }
 }

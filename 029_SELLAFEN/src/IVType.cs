@@ -20,6 +20,28 @@ namespace SELLAFEN
         [Description("标的45日已实现波动率")]
         SUBJECT_HV45,
         [Description("标的60日已实现波动率")]
-        SUBJECT_HV60 
+        SUBJECT_HV60,
+        // Names other SELLAFEN parts use for these values.
+        Json = 5,
+        选择无 = 6,
+        TheoreticalIV = THEORETICAL_IV,
+        UseTheoreticalIV = THEORETICAL_IV,
+        HV_IV = THEORETICAL_IV,
+        Hv10 = SUBJECT_HV10,
+        HV10 = SUBJECT_HV10,
+        UseHV10 = SUBJECT_HV10,
+        标的10日历史波动率 = SUBJECT_HV10,
+        Hv20 = SUBJECT_HV20,
+        HV20 = SUBJECT_HV20,
+        UseHV20 = SUBJECT_HV20,
+        标的20日历史波动率 = SUBJECT_HV20,
+        Hv45 = SUBJECT_HV45,
+        HV45 = SUBJECT_HV45,
+        UseHV45 = SUBJECT_HV45,
+        标的45日历史波动率 = SUBJECT_HV45,
+        Hv60 = SUBJECT_HV60,
+        HV60 = SUBJECT_HV60,
+        UseHV60 = SUBJECT_HV60,
+        标的60日历史波动率 = SUBJECT_HV60,
     }
 }

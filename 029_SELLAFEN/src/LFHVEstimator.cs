@@ -37,6 +37,18 @@ namespace SELLAFEN
         /// Yang-Zhang Estimator (2000)
         /// </summary>
         [Description("Yang-Zhang Estimator (2000)")]
-        YANG_ZHANG
+        YANG_ZHANG,
+        // Names other SELLAFEN parts use for these values.
+        FiveMinuteCloseCloseLFHV = 6,
+        CloseToClose = CC,
+        ClosePriceSigma = CC,
+        parkinson = PARKINSON,
+        Parkinson = PARKINSON,
+        PK = PARKINSON,
+        GarmanKlass = GARMAN_KLASS,
+        GK = GARMAN_KLASS,
+        RS = ROGERS_SATCHELL,
+        GKYZ = GK_YANG_ZHANG,
+        YZ = YANG_ZHANG,
     }
 }

@@ -10,7 +10,7 @@ namespace SELLAFEN
     /// On-screen log for one location; entries go both to the shared logger and, newest first, to a
     /// bound collection.
     /// </summary>
-    public class Log : HSUCF.WPF.Core.Region
+    public class Log : Region
     {
         #region 属性字段
         public string Location { get; private set; }

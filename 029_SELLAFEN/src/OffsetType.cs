@@ -13,6 +13,11 @@ namespace SELLAFEN
         [Description("绝对量偏移")]
         Value,
         [Description("百分比偏移")]
-        Percent
+        Percent,
+        // Names other SELLAFEN parts use for these values.
+        None = 2,
+        BasePrice = 3,
+        Open = 4,
+        Tick = 5,
     }
 }

@@ -14,6 +14,18 @@ namespace SELLAFEN
         [Description("异常")]
         Error = 3,
         [Description("已反向")]
-        Reversed = 4
+        Reversed = 4,
+        // Names other SELLAFEN parts use for these values.
+        All = 5,
+        WaitTrade = 6,
+        Hold = 7,
+        Cancel = 8,
+        Complete = Finished,
+        Completed = Finished,
+        Done = Finished,
+        Failed = Error,
+        Failing = Error,
+        Doing = Run,
+        Arbing = Run,
     }
 }

@@ -12,6 +12,14 @@ namespace SELLAFEN
         [Description("修改")]
         Modify = 2,
         [Description("删除")]
-        Del = 3
+        Del = 3,
+        // Names other SELLAFEN parts use for these values.
+        FormatChange = 4,
+        AttributeChange = 5,
+        Status = 6,
+        Business = 7,
+        NoChange = 8,
+        Update = Modify,
+        Create = Add,
     }
 }

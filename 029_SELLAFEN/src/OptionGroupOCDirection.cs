@@ -10,6 +10,11 @@ namespace SELLAFEN
         [Description("建")]
         Open = 1,
         [Description("平")]
-        Close = 2
+        Close = 2,
+        // Names other SELLAFEN parts use for these values.
+        CzCancelTheGroup = 3,
+        OpenPosition = Open,
+        OPEN = Open,
+        ClosePosition = Close,
     }
 }

@@ -14,6 +14,15 @@ namespace SELLAFEN
         [Description("手动反向")]
         CustomReverse = 3,
         [Description("自动反向")]
-        AutoReverse = 4
+        AutoReverse = 4,
+        // Names other SELLAFEN parts use for these values.
+        PacketARBEntrust = 5,
+        PriceConditionMonitorType = 6,
+        Underlying = 7,
+        ComType = 8,
+        Manual = CustomTrade,
+        IndependentTrade = CustomTrade,
+        Auto = AutoTrade,
+        ReversalType = CustomReverse,
     }
 }

@@ -13,6 +13,11 @@ namespace SELLAFEN
         [Description("固定带宽")]
         BandWidth = 0,
         [Description("时间间隔")]
-        TimeInterval = 1
+        TimeInterval = 1,
+        // Names other SELLAFEN parts use for these values.
+        TradeMode = 2,
+        BANDWIDTH = BandWidth,
+        TIME = TimeInterval,
+        TimingMode = TimeInterval,
     }
 }

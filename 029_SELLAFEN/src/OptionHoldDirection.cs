@@ -16,6 +16,21 @@ namespace SELLAFEN
         [Description("义务仓")]
         Sell,
         [Description("备兑仓")]
-        Covered
+        Covered,
+        // Names other SELLAFEN parts use for these values.
+        NoHold = 3,
+        NetHold = 4,
+        双边 = 5,
+        Long = Buy,
+        开仓 = Buy,
+        OptionBuyHold = Buy,
+        BUY = Buy,
+        BSUI_DIRECTION_BUY = Buy,
+        Short = Sell,
+        OptionSellHold = Sell,
+        SHORT = Sell,
+        卖 = Sell,
+        CoverdCall = Covered,
+        OptionCoveredHold = Covered,
     }
 }

@@ -6,6 +6,12 @@ namespace SELLAFEN
     public enum OptionStyle
     {
         EUROPEAN,
-        AMERICAN
+        AMERICAN,
+        // Names other SELLAFEN parts use for these values.
+        European = EUROPEAN,
+        欧式 = EUROPEAN,
+        E = EUROPEAN,
+        American = AMERICAN,
+        A = AMERICAN,
     }
 }

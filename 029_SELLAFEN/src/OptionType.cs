@@ -10,6 +10,11 @@ namespace SELLAFEN
         [Description("看涨")]
         CALL,
         [Description("看跌")]
-        PUT
+        PUT,
+        // Names other SELLAFEN parts use for these values.
+        Call = CALL,
+        C = CALL,
+        认购 = CALL,
+        Put = PUT,
     }
 }

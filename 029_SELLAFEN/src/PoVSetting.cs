@@ -1,5 +1,4 @@
 using HSUCF.WPF.Core;
-using HTradeCalendar;
 
 namespace SELLAFEN
 {

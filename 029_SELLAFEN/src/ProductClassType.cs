@@ -15,6 +15,15 @@ namespace SELLAFEN
         [Description("期权类型")]
         Option,
         [Description("股票期权类型")]
-        StockOption
+        StockOption,
+        // Names other SELLAFEN parts use for these values.
+        Stock = 3,
+        PT_FUTURE = Futures,
+        Future = Futures,
+        FUTURES = Futures,
+        期货 = Futures,
+        PT_OPTION = Option,
+        OPTION = Option,
+        ETF期权 = StockOption,
     }
 }

@@ -1,4 +1,3 @@
-using SELLAFEN.PortfolioServices;
 using HSUCF.Core;
 using Newtonsoft.Json;
 using System;

@@ -12,6 +12,8 @@ namespace SELLAFEN
         [Description("向下取整")]
         Floor,
         [Description("四舍五入")]
-        Round
+        Round,
+        // Names other SELLAFEN parts use for these values.
+        Two = 3,
     }
 }

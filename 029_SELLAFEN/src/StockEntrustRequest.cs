@@ -1,3 +1,4 @@
+using SELLAFEN.Common;
 namespace SELLAFEN
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using SELLAFEN.Inner;
 using IUV.Core;
 using IUV.Core.Io;
 using IUV.Core.Local;

@@ -2,7 +2,6 @@ using DevExpress.Xpf.Core;
 using SELLAFEN;
 using SELLAFEN.Common;
 using HSUCF.Log;
-using HTradeCalendar;
 using IUV.Common.Models;
 using System;
 using System.Collections.Concurrent;

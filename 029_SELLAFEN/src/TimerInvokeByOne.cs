@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading;
 using Amib.Threading;
-using App.Scheduling.Tasks;
 using System.Diagnostics;
 
 namespace SELLAFEN {
@@ -42,8 +41,8 @@ namespace SELLAFEN {
             actionObject.paraCount = 1;
             actionObject.flag = flag;
 
-            OneTask timerTask = new OneTask();
-            timerTask.SetActionObject(actionObject);
+            TimeRunOnlyOnOneThread timerTask = new TimeRunOnlyOnOneThread();
+            timerTask.ActionObject = actionObject;
             return timer.NewTimeout(timerTask, time);
         }
         

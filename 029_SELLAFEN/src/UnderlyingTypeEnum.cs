@@ -17,6 +17,21 @@ namespace SELLAFEN
         [Description("基金")]
         Fund = 3,
         [Description("债券")]
-        Bond = 4
+        Bond = 4,
+        // Names other SELLAFEN parts use for these values.
+        Index = 5,
+        StockIndexApply = 6,
+        OptionApply = 7,
+        Secu = Stock,
+        HsCode = Stock,
+        股票 = Stock,
+        SecurityStock = Stock,
+        Future = Futures,
+        FuturesCode = Futures,
+        期货 = Futures,
+        Option = Options,
+        期权 = Options,
+        EtfCode = Fund,
+        FundETF = Fund,
     }
 }

@@ -10,6 +10,9 @@ namespace SELLAFEN.Common
         [Description("自动交易")]
         AutoTrading,
         [Description("手动交易")]
-        ManualTrading
+        ManualTrading,
+        // Names other SELLAFEN parts use for these values.
+        Automatic = AutoTrading,
+        Manual = ManualTrading,
     }
 }

@@ -19,7 +19,7 @@ namespace SELLAFEN.Common
             ObservableCollection<string> data = new ObservableCollection<string>();
             // This is a substring match on the enum name, so any text containing the Buy name
             // counts as a buy. Everything else, including empty text, is treated as a sell.
-            if (strValue.Contains(QSEnumTradeBS.Buy.ToString()))
+            if (strValue.Contains(SecurityBsDirectionEnum.Buy.ToString()))
             {
                 // A buy is offset by the sell-side directions, and a sell by the buy-side ones.
                 data.Add(FutureDirections.SellClose.ToString());

@@ -1,4 +1,3 @@
-using HTA.WPF.Common;
 using System;
 using System.ComponentModel;
 using System.Windows.Data;

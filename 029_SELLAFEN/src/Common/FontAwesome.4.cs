@@ -3,7 +3,7 @@ namespace SELLAFEN.Common
     /// <summary>
     /// 图标常量
     /// </summary>
-    public class FontAwesome
+    public partial class FontAwesome
     {
         /// <summary>
         /// 齿轮

@@ -3,7 +3,7 @@ namespace SELLAFEN.Common
     /// <summary>
     /// FontAwesome内容帮助类
     /// </summary>
-    public class FontAwesome
+    public partial class FontAwesome
     {
         /// <summary>
         /// 500px

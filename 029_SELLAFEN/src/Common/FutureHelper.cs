@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SELLAFEN.BaseEntry;
 using IUV.Common.Models;
 using IUV.Core;
 using System.Text.RegularExpressions;

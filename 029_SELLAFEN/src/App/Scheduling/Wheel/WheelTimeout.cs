@@ -32,7 +32,7 @@ namespace App.Scheduling.Wheel {
             return state;
         }
 
-        public ITimer Timer {
+        public SELLAFEN.ITimer Timer {
             get { return timer; }
         }
 
