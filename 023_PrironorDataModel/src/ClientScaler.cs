@@ -1,7 +1,7 @@
 using HSUCF.WPF.Core;
 using System;
 using System.Threading;
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     [Serializable]
     public class ClientScaler

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Prironor.DataModel.Common;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// 数据字典
@@ -231,6 +231,19 @@ namespace Prironor.DataModel
             #endregion
 
 
+            #region 指令状态
+            tmpDict = new Dictionary<string, string>()
+                    {
+                        {((char)InstructStatus.PendingApproval).ToString(), "待审核"},
+                        {((char)InstructStatus.Canceled).ToString(), "已撤单"},
+                        {((char)InstructStatus.Approvaled).ToString(), "已审核"},
+                        {((char)InstructStatus.Rejected).ToString(), "废弃"},
+                        {((char)InstructStatus.Executing).ToString(), "委托中"},
+                        {((char)InstructStatus.Finished).ToString(), "委托完成"},
+                    };
+            DataColl.Add(DictNoInstructStatus, tmpDict);
+            #endregion
+
             /************************META自定义字典加载 Start*****************************/
 
             #region META 指令服务状态
@@ -384,6 +397,10 @@ namespace Prironor.DataModel
         /// 上层软件自定义：META指令服务状态
         /// </summary>
         public static int MtDictNoCmdStatus = -20001;
+        /// <summary>
+        /// 指令状态 (client-defined table)
+        /// </summary>
+        public static int DictNoInstructStatus = -20003;
 
         /// <summary>
         /// 上层软件自定义：META策略状态

@@ -1,6 +1,6 @@
 using System;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// Exchange clock kept as a base time, advanced by the Environment.TickCount milliseconds

@@ -1,4 +1,4 @@
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// One order entered for a group of accounts. GroupUser is the group it is placed for.

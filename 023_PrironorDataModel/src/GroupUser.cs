@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using System.Windows;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// 组好用户类

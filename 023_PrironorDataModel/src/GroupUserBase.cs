@@ -2,7 +2,7 @@ using System;
 using HSUCF.WPF.Core;
 using System.Xml.Serialization;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// 组好中的user类

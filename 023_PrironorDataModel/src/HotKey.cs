@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Input;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     public class HotKey
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// Hotkeys of all plugins in the layout named LayoutName.

@@ -1,4 +1,4 @@
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// Pairs a one-character currency code with its display name.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// The hotkey of one plugin plus the hotkeys of the controls inside it.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     public class ResourceHelper
     {

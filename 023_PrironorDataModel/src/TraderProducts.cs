@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {//期货行情服务器，原始Comb产品结构，考虑到组合产品的产生，需要专门的字段对组合产品进行描述
 
     public class TraderProducts

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// A user-defined combination contract. Its legs are stored in legsDict, keyed by contract and

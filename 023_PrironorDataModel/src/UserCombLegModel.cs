@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// One leg of a user combination. Every setter raises PropertyChanged; BaseSize and

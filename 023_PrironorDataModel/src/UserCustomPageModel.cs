@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Prironor.DataModel
+namespace Prironor.DataModel.Common
 {
     public class UserCombPageModel
     {//用户自定义一整页的数据结构

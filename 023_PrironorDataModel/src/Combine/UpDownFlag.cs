@@ -8,5 +8,9 @@ namespace Prironor.DataModel.Combine
         None = 0,
         Up = 1,
         Down = 2,
+        // Names other callers use; a name that means an existing value shares it.
+        DOWN = Down,
+        EMPTY = None,
+        UP = Up,
     }
 }

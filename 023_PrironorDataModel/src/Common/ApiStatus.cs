@@ -7,5 +7,16 @@ namespace Prironor.DataModel.Common
     {
         Disconnected = 0,
         Connected = 2,
+        // Names other callers use; a name that means an existing value shares it.
+        CONNECT = Connected,
+        Disconnect = Disconnected,
+        DisConnect = Disconnected,
+        DisConnected = Disconnected,
+        Failed = 3,
+        Logined = 4,
+        Offline = Disconnected,
+        Online = Connected,
+        Quoting = 5,
+        Success = Connected,
     }
 }

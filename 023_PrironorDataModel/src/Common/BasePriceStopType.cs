@@ -11,5 +11,12 @@ namespace Prironor.DataModel.Common
         BusinessPriceType = 0,
         [Description("委托价")]
         OrderPriceType = 1,
+        // Names other callers use; a name that means an existing value shares it.
+        BuyDragonHead = 2,
+        ENTRUST = 3,
+        LAST = 4,
+        LastPrice = 5,
+        OrderPrice = 6,
+        SellDragonHead = 7,
     }
 }

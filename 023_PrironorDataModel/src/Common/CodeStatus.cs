@@ -8,5 +8,10 @@ namespace Prironor.DataModel.Common
         None = 0,
         Loading = 1,
         Finish = 2,
+        // Names other callers use; a name that means an existing value shares it.
+        AlreadyCompletedAll = 3,
+        Init = None,
+        QryFinish = Finish,
+        Reqing = Loading,
     }
 }

@@ -11,5 +11,8 @@ namespace Prironor.DataModel.Common
         None = 78,
         CustomComb = 67,
         Swap = 83,
+        // Names other callers use; a name that means an existing value shares it.
+        LockedPair = 84,
+        MarketMakerComb = 85,
     }
 }

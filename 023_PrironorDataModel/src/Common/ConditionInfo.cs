@@ -102,6 +102,10 @@ namespace Prironor.DataModel.Common
         /// </summary>
         public int ExtraParamLen;
         public byte[] ExtraParam;
+        /// <summary>
+        /// Row ticked in the condition-order grid.
+        /// </summary>
+        public bool IsSelected { get; set; }
 
         //复合追价条件单后取消状态增加增加多或判断
         bool _isCondition;

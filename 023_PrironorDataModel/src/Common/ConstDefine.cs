@@ -568,7 +568,24 @@ namespace Prironor.DataModel.Common
             ///     字符'2'
             /// </summary>
             Cmd = 50,
-        }
+        // Names other callers use; a name that means an existing value shares it.
+        Cash = 51,
+        F = 52,
+        Md = 53,
+        O = 54,
+        OrderCommunication = 55,
+        QuoteDetail = 56,
+        QuoteSource = 57,
+        Refresh = 58,
+        SINGEL = 59,
+        SPEED_CONNECT_EFFECT = 60,
+        System_ClientTradeFt = 61,
+        TRADE = 62,
+        TRADEHQ = 63,
+        WithOnlineRMQuotePubNum = 64,
+        WithUfxQuotePubNum = 65,
+        客户端_服务端_智能路由_柜台 = 66,
+    }
 
         /// <summary>
         /// 全部字段名和Code定义

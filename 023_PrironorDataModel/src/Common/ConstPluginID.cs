@@ -110,5 +110,9 @@ namespace Prironor.DataModel.Common
         PLUGIN_SYSTEM_LOCK_SCREEN = 90030,
         PLUGIN_SYSTEM_SETTING = 90040,
         PLUGIN_SYSTEM_STATUS = 90050,
+        /// <summary>
+        /// The option-trade client notice window.
+        /// </summary>
+        OptionTrade_Notise = 90060,
     }
 }

@@ -7,5 +7,11 @@ namespace Prironor.DataModel.Common
     {
         倍率 = 0,
         权重 = 1,
+        // Names other callers use; a name that means an existing value shares it.
+        G = 2,
+        MODEL01 = 3,
+        Mulit = 4,
+        Single = 5,
+        V = 6,
     }
 }

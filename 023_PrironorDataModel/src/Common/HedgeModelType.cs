@@ -9,5 +9,18 @@ namespace Prironor.DataModel.Common
         Hedge = '1',
         HedgeArbitrage = '2',
         Covered = '4',
+        // Names other callers use; a name that means an existing value shares it.
+        AA = 'a',
+        Arbitrage = 'b',
+        BuyHedge = 'c',
+        Combination = 'd',
+        GoldStock = 'e',
+        HE = 'f',
+        IndexArbitrage = 'h',
+        Option = 'i',
+        OptionComb = 'j',
+        SellHedge = 'k',
+        SP = 'l',
+        Stock = 'm',
     }
 }

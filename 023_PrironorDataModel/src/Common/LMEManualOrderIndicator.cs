@@ -11,6 +11,8 @@ namespace Prironor.DataModel.Common
         /// </summary>
         NormalOrder = 49,
         StrategyOrder = 48,
-
+        // Names other callers use; a name that means an existing value shares it.
+        AlgorithmicOrder = 50,
+        AUTO = 51,
     }
 }

@@ -7,5 +7,8 @@ namespace Prironor.DataModel.Common
     {
         InternalAlgo = 0,
         ExternalAlgo = 1,
+        // Names other callers use; a name that means an existing value shares it.
+        INTERNAL = 2,
+        OrganisationalSelection = 3,
     }
 }

@@ -146,5 +146,10 @@ namespace Prironor.DataModel.Common
         /// UFT4 CTP QTP宽跨套利FAK下单类型  (指令4)
         /// </summary>
         WideCrossMarketArbitrageFAK = 31,
+        // Names other callers use; a name that means an existing value shares it.
+        LimitLoss = 3001,
+        LimitProfit = 3002,
+        StopLoss = 3003,
+        StopProfit = 3004,
     }
 }

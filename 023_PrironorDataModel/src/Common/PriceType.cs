@@ -15,5 +15,7 @@ namespace Prironor.DataModel.Common
 
         [Description("排队价")]
         ListPx,
+        // Names other callers use; a name that means an existing value shares it.
+        FIVE_LEVEL_PRICE = 3,
     }
 }

@@ -41,6 +41,11 @@ namespace Prironor.DataModel.Common
         /// <summary>
         /// 黄金
         /// </summary>
-        PtGold = 'g'
+        PtGold = 'g',
+        // Names other callers use; a name that means an existing value shares it.
+        BondOption = 'a',
+        Combination = PtCombo,
+        Option = PtSopt,
+        Station = 'b',
     }
 }

@@ -14,5 +14,8 @@ namespace Prironor.DataModel.Common
         /// 直连订阅
         /// </summary>
         RegisterFens = '1',
+        // Names other callers use; a name that means an existing value shares it.
+        FENS = RegisterFens,
+        FensServer = RegisterFens,
     }
 }

@@ -11,6 +11,13 @@ namespace Prironor.DataModel.Common
         /// </summary>
         Default,
         MarketMaker,
-        MarketMakerSpeed
+        MarketMakerSpeed,
+        // Names other callers use; a name that means an existing value shares it.
+        Amount = 3,
+        CE_StockReEnter = 4,
+        CE_TransRelay = 5,
+        FromTimerWith1555 = 6,
+        Simulate = 7,
+        Startup = 8,
     }
 }

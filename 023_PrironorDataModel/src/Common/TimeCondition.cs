@@ -21,5 +21,8 @@ namespace Prironor.DataModel.Common
         /// 指定日期前有效
         /// </summary>
         Gtd = '5',
+        // Names other callers use; a name that means an existing value shares it.
+        FAK = Fok,
+        GFD = Gfd,
     }
 }

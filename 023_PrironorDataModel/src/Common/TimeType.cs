@@ -10,6 +10,13 @@ namespace Prironor.DataModel.Common
         [Description("当天有效")]
         Today = 0,
         [Description("永久有效")]
-        Forever = 1
+        Forever = 1,
+        // Names other callers use; a name that means an existing value shares it.
+        None = 2,
+        NULL = 3,
+        OnlyToday = Today,
+        Permanent = Forever,
+        Session = 4,
+        UntilTraded = 5,
     }
 }

@@ -15,6 +15,10 @@ namespace Prironor.DataModel.Common
 
         public string OperatorNo { get; set; }
         /// <summary>
+        /// Operator kinds, one letter each ('A': may approve instructions).
+        /// </summary>
+        public string OperatorKind { get; set; }
+        /// <summary>
         /// 交易席位
         /// </summary>
         public string TraderID { get; set; }

@@ -17,5 +17,10 @@ namespace Prironor.DataModel.Common
         /// 最小数量
         /// </summary>
         Min = '4',
+        // Names other callers use; a name that means an existing value shares it.
+        AV = Any,
+        CV = All,
+        FAK = Any,
+        MMQuote = 'a',
     }
 }

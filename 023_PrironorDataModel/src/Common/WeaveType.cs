@@ -33,5 +33,10 @@ namespace Prironor.DataModel.Common
         /// 期权宽跨式套利指令
         /// </summary>
         OptWideSpanArbitrage = 'E',
+        // Names other callers use; a name that means an existing value shares it.
+        ClosedCombin = 'a',
+        OpenCombin = 'b',
+        SpanClosedCombin = 'c',
+        VarietyCombin = 'd',
     }
 }

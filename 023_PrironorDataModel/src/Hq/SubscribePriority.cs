@@ -13,5 +13,8 @@ namespace Prironor.DataModel.Hq
         /// 高优先级，提交到订阅列表头部
         /// </summary>
         High,
+        // Names other callers use; a name that means an existing value shares it.
+        First = High,
+        OUTSIDE = 2,
     }
 }

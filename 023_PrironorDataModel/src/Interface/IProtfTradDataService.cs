@@ -104,5 +104,11 @@ namespace Prironor.DataModel.Interface
 
         Product GetProduct(string prdaccount);
         void SetProduct(Product prd);
+
+        /// <summary>
+        /// Takes one stored link between a combination number and its combination, as the
+        /// persistence layer reads them back at start.
+        /// </summary>
+        void LoadLocalCombReation(string combNo, string combT);
     }
 }

@@ -44,7 +44,13 @@ namespace Prironor.DataModel.Interface
         修改,
         查找,
         清空,
-        清算
+        清算,
+        // Names other callers use; a name that means an existing value shares it.
+        ADD = 6,
+        DELETE = 7,
+        RESET = 8,
+        SELECT = 9,
+        UPDATE = 10,
     }
 
     public interface ISqlCallback

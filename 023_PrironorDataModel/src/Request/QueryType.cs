@@ -13,5 +13,7 @@ namespace Prironor.DataModel.Request
         /// 查询工作中
         /// </summary>
         Working = '1',
+        // Names other callers use; a name that means an existing value shares it.
+        UnFinished = Working,
     }
 }

@@ -17,6 +17,10 @@ namespace Prironor.DataModel.Request
         [XmlElementAttribute(DataType = "string", IsNullable = false)]
         [DataMember]
         public string FundAccount { get; set; }
+        /// <summary>
+        /// 止损价 (a non-zero value makes the order a condition order)
+        /// </summary>
+        public double Stopprice { get; set; }
 
         /// <summary>
         /// 交易员号/// 交易员号

@@ -1,4 +1,3 @@
-using Prironor.DataModel.ModelExt;
 namespace Prironor.DataModel.Request 
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Prironor.DataModel.ModelExt;
 namespace Prironor.DataModel.Request 
 {
     //组合合约代码查询请求

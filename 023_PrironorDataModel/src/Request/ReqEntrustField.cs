@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.ModelExt;
 namespace Prironor.DataModel.Request 
 {
     /// <summary>
@@ -32,6 +31,18 @@ namespace Prironor.DataModel.Request
         [XmlElementAttribute(DataType = "string", IsNullable = false)]
         [DataMember]
         public string EntrustReference { get; set; }
+        /// <summary>
+        /// 备兑标志
+        /// </summary>
+        public char CoveredFlag { get; set; }
+        /// <summary>
+        /// 指令编号
+        /// </summary>
+        public string InstructNo { get; set; }
+        /// <summary>
+        /// 直连编号
+        /// </summary>
+        public int DirectNo { get; set; }
 
         /// <summary>
         /// 被停单委托引用

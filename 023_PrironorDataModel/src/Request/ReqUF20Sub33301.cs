@@ -1,4 +1,3 @@
-using Prironor.DataModel.Response;
 using Prironor.DataModel.TradeCmd;
 
 namespace Prironor.DataModel.Request

@@ -33,6 +33,10 @@ namespace Prironor.DataModel.Rsponse
         ///请求编号
         /// </summary>
         public int RequestID { get; set; }
+        /// <summary>
+        /// 接入平台类型
+        /// </summary>
+        public char AccessPlatType { get; set; }
 
         /// <summary>
         ///错误号

@@ -34,6 +34,7 @@ namespace Prironor.DataModel.Rsponse
         }
 
         public string OperatorNo { get; set; }    //操作员代码
+        public string InstructNo { get; set; }    //指令编号
         public string EntrustCode { get; set; }   //证券代码
         public int EntrustNo { get; set; }    //委托编号
         public char EntrustKp { get; set; }   //委托开平

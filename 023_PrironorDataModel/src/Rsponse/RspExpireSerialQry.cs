@@ -108,6 +108,10 @@ namespace Prironor.DataModel.Rsponse
         /// FrozenMargin and FrozenCommission are doubles, and no rounding is applied here.
         /// </summary>
         public double FrozenMargin { get; set; }
+        /// <summary>
+        /// 开平标志
+        /// </summary>
+        public char OffsetFlag { get; set; }
 
         public double FrozenCommission { get; set; }
 

@@ -14,6 +14,12 @@ namespace Prironor.DataModel.Rsponse
         /// </summary>
         public int RequestID { get; set; }
         /// <summary>
+        /// 交易所类型、品种类型、可交易标志
+        /// </summary>
+        public string FutuExchType { get; set; }
+        public string FutuCodeType { get; set; }
+        public char EntradeFlag { get; set; }
+        /// <summary>
         /// 返回码
         /// </summary>
         public int ErrorNo { get; set; }

@@ -121,6 +121,10 @@ namespace Prironor.DataModel.Rsponse
         /// </summary>
         public double UnFrozenBalance { get; set; }
         /// <summary>
+        /// The same value under the spelling the query services use.
+        /// </summary>
+        public double UnfrozenBalance { get { return UnFrozenBalance; } set { UnFrozenBalance = value; } }
+        /// <summary>
         /// 委托资金
         /// </summary>
         public double EntrustBalance { get; set; }

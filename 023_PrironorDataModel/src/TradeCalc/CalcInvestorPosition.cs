@@ -22,5 +22,8 @@ namespace Prironor.DataModel.TradeCalc
         public int YdPositionFrozen;
         public double OpenCost;
         public double PositionCost;
+        public int AvailablePositionVolume;
+        public int TodayAvailablePositionVolume;
+        public int ExerciseFrozenVolume;
     }
 }

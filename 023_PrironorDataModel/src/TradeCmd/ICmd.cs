@@ -75,6 +75,11 @@ namespace Prironor.DataModel.TradeCmd
         public TradeCmd OriginCmd { get; set; }
 
         /// <summary>
+        /// A modify request of this command is on its way; the row is not editable until it ends.
+        /// </summary>
+        public bool IsModifying { get; set; }
+
+        /// <summary>
         /// 是否为选中状态
         /// </summary>
         public bool IsSelected

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Hq.Dispatch;
 
 namespace Prironor.DataModel.TradeCmd
 {

@@ -17,5 +17,10 @@ namespace Prironor.DataModel.TradeCmd
         /// 预警
         /// </summary>
         Warning = '2',
+        // Names other callers use; a name that means an existing value shares it.
+        mqfCmdRiskPass = 'a',
+        mqfCmdRiskReject = 'b',
+        Refuse = 'c',
+        Respond = 'd',
     }
 }

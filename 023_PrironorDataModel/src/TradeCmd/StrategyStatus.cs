@@ -42,6 +42,13 @@ namespace Prironor.DataModel.TradeCmd
         /// here.
         /// </summary>
         ST_SS_UnTrigger = 'A',
-        ST_SS_Trigger = 'B'
+        ST_SS_Trigger = 'B',
+        // Names other callers use; a name that means an existing value shares it.
+        Cancel = Canceled,
+        Done = 'a',
+        Error = 'b',
+        Ready = 'c',
+        STS_REMAIN_WITHDRAW = 'd',
+        STS_TRADE_WITHDRAW = 'e',
     }
 }

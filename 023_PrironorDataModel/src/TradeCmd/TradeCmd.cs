@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Hq.Dispatch;
 
 namespace Prironor.DataModel.TradeCmd
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Hq.Dispatch;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.UserComb.Spread;
 

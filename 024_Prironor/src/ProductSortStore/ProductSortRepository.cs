@@ -1,6 +1,6 @@
 using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
-using fOA0dRtHPDLZnWPI3k;
+using Prironor.Persistence.FnBaseClass;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

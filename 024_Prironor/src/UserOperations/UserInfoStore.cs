@@ -4,6 +4,7 @@ using System;
 using System.Data.SQLite;
 using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
+using Prironor.Persistence.FnBaseClass;
 
 
 #endregion
@@ -64,12 +65,12 @@ namespace UserOperations
                 // passed it, so callers cannot tell "nothing pending" from a read.
                 if (rdr.Read())
                 {
-                    operateInfo.ID = LenientReaderHelper.GetStringDBValue(rdr, "id");
+                    operateInfo.ID = LenientReaderHelper.ReadString(rdr, "id");
                     // Date and onlinetime are read leniently as doubles and truncated toward zero,
                     // so 12.9 becomes 12.
                     operateInfo.Date = (int)LenientReaderHelper.ReadDoubleLenient(rdr, "date");
-                    operateInfo.Info = LenientReaderHelper.GetStringDBValue(rdr, "info");
-                    operateInfo.Remark = LenientReaderHelper.GetStringDBValue(rdr, "reserver");
+                    operateInfo.Info = LenientReaderHelper.ReadString(rdr, "info");
+                    operateInfo.Remark = LenientReaderHelper.ReadString(rdr, "reserver");
                     operateInfo.OnLineTime = (int)LenientReaderHelper.ReadDoubleLenient(rdr, "onlinetime");
                     operateInfo.Upload = LenientReaderHelper.ReadBool(rdr, "ifupload");
                 }

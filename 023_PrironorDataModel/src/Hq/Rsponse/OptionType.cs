@@ -10,5 +10,12 @@ namespace Prironor.DataModel.Hq.Rsponse
         Call = 1,
 
         Put = 2,
+        // Names other callers use; a name that means an existing value shares it.
+        CALL = Call,
+        optionCall = Call,
+        OptionType_CALL = Call,
+        OptionType_PUT = Put,
+        PUT = Put,
+        未知 = None,
     }
 }

@@ -1,14 +1,14 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Reflection;
 using System.Text;
-using Microsoft.CSharp;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
 
 namespace Prironor.DataModel.UserComb.Spread
 {
     /// <summary>
     /// Turns a spread formula into an IUserCombSpreadCalc. It wraps the formula in a generated
-    /// class and compiles that class in memory with CodeDom.
+    /// class and compiles that class in memory with Roslyn.
     /// </summary>
     public class SpreadCalcCompiler
     {
@@ -29,35 +29,33 @@ namespace Prironor.DataModel.UserComb.Spread
                 return false;
             }
 
-            CSharpCodeProvider cdp = new CSharpCodeProvider();
-
-            CompilerParameters compilerParameters = new CompilerParameters();
-            compilerParameters.GenerateExecutable = false;
-            compilerParameters.GenerateInMemory = true;
-            compilerParameters.ReferencedAssemblies.Add("System.dll");
-            // The generated class implements IUserCombSpreadCalc, so the assembly holding this
-            // compiler is referenced by its file location for the interface to resolve.
-            compilerParameters.ReferencedAssemblies.Add(this.GetType().Assembly.Location);
-            CompilerResults cr = cdp.CompileAssemblyFromSource(compilerParameters, new[] { cSharpSourceCode });
-            if (cr.Errors.HasErrors)
+            // CodeDom's C# compiler does not run on .NET; Roslyn compiles the same source in memory.
+            string runtimeDir = System.IO.Path.GetDirectoryName(typeof(object).Assembly.Location);
+            var compilation = CSharpCompilation.Create("UserSpreadCalc" + Guid.NewGuid().ToString("N"),
+                new[] { CSharpSyntaxTree.ParseText(cSharpSourceCode) },
+                new[] { MetadataReference.CreateFromFile(typeof(object).Assembly.Location),
+                        MetadataReference.CreateFromFile(System.IO.Path.Combine(runtimeDir, "System.Runtime.dll")),
+                        // The generated class implements IUserCombSpreadCalc, so the assembly holding this
+                        // compiler is referenced by its file location for the interface to resolve.
+                        MetadataReference.CreateFromFile(this.GetType().Assembly.Location) },
+                new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary));
+            var image = new System.IO.MemoryStream();
+            var cr = compilation.Emit(image);
+            if (!cr.Success)
             {
                 StringBuilder error = new StringBuilder();
                 // Compiler errors are appended one after another with no separator.
-                foreach (var item in cr.Errors)
+                foreach (var item in cr.Diagnostics)
                 {
-                    error.Append(item);
+                    if (item.Severity == DiagnosticSeverity.Error) error.Append(item);
                 }
                 buildError = error.ToString();
                 return false;
             }
-            if (null == cr.CompiledAssembly)
-            {
-                buildError = "No CompiledAssembly";
-                return false;
-            }
+            Assembly compiledAssembly = Assembly.Load(image.ToArray());
             // The generated class is declared outside any namespace, so it is found by its bare
             // name. This name must match the one in GetSpreadCalcSourceCode.
-            Type dynamicType = cr.CompiledAssembly.GetType("UserSpreadCalculator");
+            Type dynamicType = compiledAssembly.GetType("UserSpreadCalculator");
             if (dynamicType == null)
             {
                 buildError = "Get UserSpreadCalculator Failed.";
@@ -78,7 +76,7 @@ namespace Prironor.DataModel.UserComb.Spread
             // The formula becomes the return expression of Calculate, whose twelve parameters p1
             // to p12 all default to 0, so a formula may use any subset of them. For example, "p1 -
             // 2 * p2" with p1 = 100 and p2 = 48 returns 4. The result must convert to double.
-            string cSharpSourceCode = "using System;  \r\n                using Mt.DataModel.UserComb.Spread;  \r\n                public class UserSpreadCalculator : IUserCombSpreadCalc {  \r\n                    public double Calculate(double p1=0, double p2=0, double p3=0, double p4 = 0, double p5 = 0, double p6 = 0, double p7 = 0, double p8 = 0, double p9 = 0, double p10 = 0, double p11 = 0, double p12 = 0) {  \r\n                        return " + expression + ";  \r\n                    }  \r\n                }";
+            string cSharpSourceCode = "using System;  \r\n                using Prironor.DataModel.UserComb.Spread;  \r\n                public class UserSpreadCalculator : IUserCombSpreadCalc {  \r\n                    public double Calculate(double p1=0, double p2=0, double p3=0, double p4 = 0, double p5 = 0, double p6 = 0, double p7 = 0, double p8 = 0, double p9 = 0, double p10 = 0, double p11 = 0, double p12 = 0) {  \r\n                        return " + expression + ";  \r\n                    }  \r\n                }";
             return cSharpSourceCode;
         }
 

@@ -18,6 +18,8 @@ namespace Prironor.Persistence.Database.SqlLite
         private const string CmdEntrustTableName = "TradeCmdEntrust";
         private const string CmdBaseSerialCounter = "BaseSerialCounter";
         private const string HisCmdTableName = "HisTradeCmd";
+        /// <summary>Serial counter of the trade commands (the order legs use CommServer.CMD_LEG_ENTRUST).</summary>
+        private const int CMD_TRADE = 101;
         /// <summary>
         /// Built eagerly by the static initializer, so every caller shares this one instance;
         /// connections are not held here but fetched per call.
@@ -125,6 +127,9 @@ namespace Prironor.Persistence.Database.SqlLite
                 {
                     sequence = (int) this.getDouble(@record, "Sequence");
                 }
+                // An open reader keeps this thread's connection reading, which blocks the queue's
+                // writes.
+                @record.Close();
             }
             catch (Exception exception)
             {
@@ -132,6 +137,96 @@ namespace Prironor.Persistence.Database.SqlLite
                 return -1;
             }
             return sequence;
+        }
+
+        /// <summary>
+        /// Stores one trade command for user. PositionStr is the command's InitDate followed by a
+        /// serial padded to 10 digits, as for the order legs, so Select pages commands in insertion
+        /// order.
+        /// </summary>
+        public int Insert(string user, Prironor.DataModel.TradeCmd.TradeCmd cmd)
+        {
+            SQLiteConnection connByThreadId = SqlService.GetInstance().GetConnByThreadId(Thread.CurrentThread.ManagedThreadId.ToString());
+            if (connByThreadId == null)
+            {
+                return -1;
+            }
+            try
+            {
+                int serialNo = CommServer.GetSerialNo(CMD_TRADE);
+                if (serialNo < 0)
+                {
+                    NLogger.LogBusiError("GetSerialNo Err", "");
+                    return -1;
+                }
+                cmd.PositionStr = string.Format("{0}{1:D10}", cmd.InitDate, serialNo);
+                SQLiteCommand command = new SQLiteCommand(connByThreadId);
+                command.CommandText = string.Format("insert into {0} (CmdId, User, Type, ExchangeType, Code, Bs, PriceType, Price, Amount, TradeAmount, TradePrice, CancelAmount, CombiNo, ExtraParamLen, ExtraParam, TriggerID, TriggerExtraParamLen, TriggerExtraParam, RunStatus, StrategyStatus, Message, InitDate, OrderDate, OrderTime, TraderId, ProdAccount, UpdateTime, Remark, PositionStr) "
+                    + "values (@CmdId, @User, @Type, @ExchangeType, @Code, @Bs, @PriceType, @Price, @Amount, @TradeAmount, @TradePrice, @CancelAmount, @CombiNo, @ExtraParamLen, @ExtraParam, @TriggerID, @TriggerExtraParamLen, @TriggerExtraParam, @RunStatus, @StrategyStatus, @Message, @InitDate, @OrderDate, @OrderTime, @TraderId, @ProdAccount, @UpdateTime, @Remark, @PositionStr)", CmdTableName);
+                command.Parameters.AddWithValue("@CmdId", cmd.CmdId);
+                command.Parameters.AddWithValue("@User", user);
+                command.Parameters.AddWithValue("@Type", cmd.StrategyKey);
+                command.Parameters.AddWithValue("@ExchangeType", cmd.ExchangeType);
+                command.Parameters.AddWithValue("@Code", cmd.EntrustCode);
+                command.Parameters.AddWithValue("@Bs", cmd.EntrustBs.ToString());
+                command.Parameters.AddWithValue("@PriceType", cmd.WeaveType.ToString());
+                command.Parameters.AddWithValue("@Price", cmd.EntrustPrice);
+                command.Parameters.AddWithValue("@Amount", cmd.EntrustAmount);
+                command.Parameters.AddWithValue("@TradeAmount", cmd.TradeAmount);
+                command.Parameters.AddWithValue("@TradePrice", cmd.TradePrice);
+                command.Parameters.AddWithValue("@CancelAmount", cmd.CancelAmount);
+                command.Parameters.AddWithValue("@CombiNo", cmd.CombiNo);
+                command.Parameters.AddWithValue("@ExtraParamLen", cmd.ExtraParamLen);
+                command.Parameters.AddWithValue("@ExtraParam", cmd.ExtraParam);
+                command.Parameters.AddWithValue("@TriggerID", cmd.TriggerID);
+                command.Parameters.AddWithValue("@TriggerExtraParamLen", cmd.TriggerExtraParamLen);
+                command.Parameters.AddWithValue("@TriggerExtraParam", cmd.TriggerExtraParam);
+                command.Parameters.AddWithValue("@RunStatus", cmd.RunStatus.ToString());
+                command.Parameters.AddWithValue("@StrategyStatus", cmd.StrategyStatus.ToString());
+                command.Parameters.AddWithValue("@Message", cmd.Message);
+                command.Parameters.AddWithValue("@InitDate", cmd.InitDate);
+                command.Parameters.AddWithValue("@OrderDate", cmd.OrderDate);
+                command.Parameters.AddWithValue("@OrderTime", cmd.OrderTime);
+                command.Parameters.AddWithValue("@TraderId", cmd.TraderId);
+                command.Parameters.AddWithValue("@ProdAccount", cmd.ProdAccount);
+                command.Parameters.AddWithValue("@UpdateTime", cmd.UpdateTime);
+                command.Parameters.AddWithValue("@Remark", cmd.Remark);
+                command.Parameters.AddWithValue("@PositionStr", cmd.PositionStr);
+                command.ExecuteNonQuery();
+                command.Dispose();
+            }
+            catch (Exception exception)
+            {
+                NLogger.LogSysError(exception, "CmdSQLiteService.Insert");
+                return -1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Removes one of user's commands by CmdId.
+        /// </summary>
+        private int DeleteTradeCmd(string user, string cmdId)
+        {
+            SQLiteConnection connByThreadId = SqlService.GetInstance().GetConnByThreadId(Thread.CurrentThread.ManagedThreadId.ToString());
+            if (connByThreadId == null)
+            {
+                return -1;
+            }
+            try
+            {
+                SQLiteCommand command = new SQLiteCommand(connByThreadId);
+                command.CommandText = string.Format("delete from {0} where CmdId=@CmdId and User=@User", CmdTableName);
+                command.Parameters.AddWithValue("@CmdId", cmdId);
+                command.Parameters.AddWithValue("@User", user);
+                command.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                NLogger.LogSysError(exception, "CmdSQLiteService.DeleteTradeCmd");
+                return -1;
+            }
+            return 0;
         }
 
         /// <summary>
@@ -430,6 +525,9 @@ namespace Prironor.Persistence.Database.SqlLite
                     break;
                 // UpdateTradeCmd is accepted but does nothing.
                 case UpdateType.UpdateTradeCmd:
+                    break;
+                case UpdateType.Delete:
+                    this.DeleteTradeCmd(user, param.Param as string);
                     break;
             }
             return 0;

@@ -1,4 +1,3 @@
-using Prironor.DataModel.Entity.Outlay;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;

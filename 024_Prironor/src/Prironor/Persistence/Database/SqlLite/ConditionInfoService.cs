@@ -1,5 +1,4 @@
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Extend;
 using Prironor.DataModel.Interface;
 using Prironor.Log;
 using System;

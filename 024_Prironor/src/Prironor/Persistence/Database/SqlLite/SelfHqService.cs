@@ -1,14 +1,10 @@
 using System;
 using System.Data.SQLite;
-using Prironor.DataModel.Entity;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Interface;
-using Prironor.DataModel.Trade;
 using Prironor.Log;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Persistence.Database.SqlLite.ConstDefineLite;
-using Prironor.DataModel.Enum;
-using Prironor.DataModel.HqEnum;
 using System.Runtime.CompilerServices;
 
 namespace Prironor.Persistence.Database.SqlLite

@@ -123,8 +123,7 @@ namespace Prironor.Persistence.Database.SqlLite
                        }
                         break;
                     case (int)TableType.CONDITION:
-                        ConditionInfo ci = e as ConditionInfo;
-                        ConditionInfoService.GetInstance().Insert(str,ci); 
+                        InsertCondition(e, str);
                         break;
                     case (int)TableType.USERCOMBINE:
                         UserCombContractModel ucm = e as UserCombContractModel;
@@ -219,9 +218,7 @@ namespace Prironor.Persistence.Database.SqlLite
                         }
                         break;
                     case (int)TableType.CONDITION:
-                        ConditionInfo ci = e as ConditionInfo;
-                        // Conditions are deleted by ConditionID only.
-                        ConditionInfoService.GetInstance().Delete(str,ci.ConditionID);
+                        DeleteCondition(e, str);
                         break;
                     case (int)TableType.USERCOMBINE:
                         UserCombContractModel ucm = e as UserCombContractModel;
@@ -422,8 +419,7 @@ namespace Prironor.Persistence.Database.SqlLite
                          }
                          break;
                     case (int)TableType.CONDITION:
-                         ConditionInfo ci = e as ConditionInfo;
-                         ConditionInfoService.GetInstance().Update(str,ci);
+                         UpdateCondition(e, str);
                          break;
                     case (int)TableType.USERCOMBINE:
                          UserCombContractModel ucm = e as UserCombContractModel;
@@ -450,6 +446,27 @@ namespace Prironor.Persistence.Database.SqlLite
                 NLogger.LogSysError(e1, "Update");
             }
             return 0;
+        }
+
+        // ConditionInfo carries a WPF field (ShiftVisibility). Its casts sit in these methods, so
+        // Add, Delete and UpDate compile without WPF and load it only for condition rows.
+        private static void InsertCondition(object e, string str)
+        {
+                        ConditionInfo ci = e as ConditionInfo;
+                        ConditionInfoService.GetInstance().Insert(str,ci); 
+        }
+
+        private static void DeleteCondition(object e, string str)
+        {
+                        ConditionInfo ci = e as ConditionInfo;
+                        // Conditions are deleted by ConditionID only.
+                        ConditionInfoService.GetInstance().Delete(str,ci.ConditionID);
+        }
+
+        private static void UpdateCondition(object e, string str)
+        {
+                         ConditionInfo ci = e as ConditionInfo;
+                         ConditionInfoService.GetInstance().Update(str,ci);
         }
     }
 }

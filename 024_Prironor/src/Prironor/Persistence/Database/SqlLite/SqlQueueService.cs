@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Threading;
 using Prironor.DataModel.Interface;
 using Prironor.Log;
-using Prironor.Persistence.Dispatch;
 
 namespace Prironor.Persistence.Database.SqlLite
 {
@@ -33,7 +32,7 @@ namespace Prironor.Persistence.Database.SqlLite
 
         public void InitSqlService(IProtfTradDataService protfTradeDataService, ISqlCallback sqlCb)
         {
-            PersistenceDispatcher.GetInstance().InitializeServices(protfTradeDataService, sqlCb);
+            SqlApiService.GetInstance().InitSqlLiteService(protfTradeDataService, sqlCb);
         }
 
         private SqlQueueService()
@@ -44,6 +43,9 @@ namespace Prironor.Persistence.Database.SqlLite
             mThread = new Thread(Recv);
             // A background thread does not keep the process alive at exit.
             mThread.IsBackground = true;
+            // Recv leaves at once while mInstance is null, so the instance is published before the
+            // worker starts.
+            mInstance = this;
             mThread.Start();
         }
 
@@ -86,19 +88,19 @@ namespace Prironor.Persistence.Database.SqlLite
                             switch (sqlobj.flagtype)
                             {
                                 case Prironor.DataModel.Interface.SqlType.ADD:
-                                    PersistenceDispatcher.GetInstance().AddEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    SqlApiService.GetInstance().Add(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
                                     break;
                                 case Prironor.DataModel.Interface.SqlType.DELETE:
-                                    PersistenceDispatcher.GetInstance().DeleteEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    SqlApiService.GetInstance().Delete(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
                                     break;
                                 case Prironor.DataModel.Interface.SqlType.UPDATE:
-                                    PersistenceDispatcher.GetInstance().UpdateEntity(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    SqlApiService.GetInstance().UpDate(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
                                     break;
                                 case Prironor.DataModel.Interface.SqlType.SELECT:
-                                    PersistenceDispatcher.GetInstance().SelectEntity(sqlobj.account, (int)sqlobj.OperationType, null);
+                                    SqlApiService.GetInstance().Select(sqlobj.account, (int)sqlobj.OperationType, null);
                                     break;
                                 case Prironor.DataModel.Interface.SqlType.RESET:
-                                    PersistenceDispatcher.GetInstance().NoOp(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
+                                    SqlApiService.GetInstance().Clearing(sqlobj.obj, sqlobj.account, (int)sqlobj.OperationType);
                                     break;
                             }
                         }
@@ -183,17 +185,17 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         public object Select(string str, int flag, object addition = null)
         {
-            return PersistenceDispatcher.GetInstance().SelectEntity(str, flag, addition);
+            return SqlApiService.GetInstance().Select(str, flag, addition);
         }
 
         public int AddSync(object obj, string str, int flag)
         {
-            return PersistenceDispatcher.GetInstance().AddEntity(obj, str, flag);
+            return SqlApiService.GetInstance().Add(obj, str, flag);
         }
 
         public int UpdateSync(object obj, string str, int flag)
         {
-            return PersistenceDispatcher.GetInstance().UpdateEntity(obj, str, flag);
+            return SqlApiService.GetInstance().UpDate(obj, str, flag);
         }
     }
 }

@@ -38,6 +38,8 @@ namespace Prironor.Persistence.Database.SqlLite
         public void UpDataDB()
         {
 
+            // The scripts are read as gb2312, which .NET has only through the code-page provider.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             // No script file means no upgrade at all.
             string filepath = Platform.ALPath();
             //示例文件不存在

@@ -11,5 +11,11 @@ namespace Prironor.Persistence.Database.SqlLite
         InitDate = 1000,
         SetAllStop,
         Delete,
+        // Names the trade-command adapter uses; each shares the value of the update it means.
+        STATUS = UpdateTradeCmdRunStatus,
+        ACTION_RSP = UpdateTradeCmdPrice,
+        INIT_DATE_UPDATE = InitDate,
+        RESTART_DATA_RESET = SetAllStop,
+        CMD_DELETE = Delete,
     }
 }
