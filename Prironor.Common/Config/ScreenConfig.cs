@@ -90,3 +90,11 @@ namespace Prironor.Common.Config
         [XmlAttribute] public string Oporate { get; set; }
     }
 }
+
+namespace Prironor.Common.Config
+{
+    /// <summary>风控预警设置, handed to the fund monitors (no setting is read from it yet).</summary>
+    public class RiskWarnningConfig
+    {
+    }
+}
