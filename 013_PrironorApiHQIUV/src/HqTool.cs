@@ -23,7 +23,7 @@ namespace Prironor.Api.HQIUV
 
             try
             {
-                rspQryHQSnapshot.DeltaBusinessAmount = quoteShot.CurrentAmount;
+                rspQryHQSnapshot.DeltaBusinessAmount = (ulong)quoteShot.CurrentAmount;
                 rspQryHQSnapshot.DeltaHoldAmount = quoteShot.AmountDelta;
                 rspQryHQSnapshot.Code = quoteShot.ProdCode;
                 rspQryHQSnapshot.CodeName = quoteShot.Name;
@@ -37,19 +37,19 @@ namespace Prironor.Api.HQIUV
                 rspQryHQSnapshot.LowPx = Convert.ToDouble(quoteShot.LowPrice);
 
                 rspQryHQSnapshot.Bps = quoteShot.BPS;
-                rspQryHQSnapshot.EntrustDiff = quoteShot.EntrustDiff;
+                rspQryHQSnapshot.EntrustDiff = (long)quoteShot.EntrustDiff;
 
 
                 rspQryHQSnapshot.Amplitude = (double)quoteShot.Amplitude;
-                rspQryHQSnapshot.TotalShares = quoteShot.TotalShares;
-                rspQryHQSnapshot.CirculationAmount = quoteShot.CirculationShares;
-                rspQryHQSnapshot.BusinessAmountIn = quoteShot.InAmount;
-                rspQryHQSnapshot.BusinessAmountOut = quoteShot.OutAmount;
+                rspQryHQSnapshot.TotalShares = (ulong)quoteShot.TotalShares;
+                rspQryHQSnapshot.CirculationAmount = (long)quoteShot.CirculationShares;
+                rspQryHQSnapshot.BusinessAmountIn = (ulong)quoteShot.InAmount;
+                rspQryHQSnapshot.BusinessAmountOut = (ulong)quoteShot.OutAmount;
                 rspQryHQSnapshot.ClosePx = (double)quoteShot.ClosePrice;
-                rspQryHQSnapshot.DataTimestamp = quoteShot.TimeStamp;
+                rspQryHQSnapshot.DataTimestamp = (uint)quoteShot.TimeStamp;
                 rspQryHQSnapshot.AvgPx = (double)quoteShot.AvgPrice;
                 rspQryHQSnapshot.WavgPx = Convert.ToDouble(quoteShot.WAvgPrice);
-                rspQryHQSnapshot.BusinessCount = quoteShot.TotalAmount;
+                rspQryHQSnapshot.BusinessCount = (uint)quoteShot.TotalAmount;
 
                 // A TotalAmount that does not fit in uint is truncated by this unchecked cast
                 // rather than raising an error.
@@ -62,7 +62,7 @@ namespace Prironor.Api.HQIUV
                 rspQryHQSnapshot.EntrustRate = Convert.ToDouble(quoteShot.EntrustRate);
                 rspQryHQSnapshot.PxChange = Convert.ToDouble(quoteShot.Change);
                 rspQryHQSnapshot.PxChangeRate = Convert.ToDouble(quoteShot.ChangePct);
-                rspQryHQSnapshot.MarketValue = quoteShot.MarketValue;
+                rspQryHQSnapshot.MarketValue = (long)quoteShot.MarketValue;
                 rspQryHQSnapshot.VolRatio = Convert.ToDouble(quoteShot.VolRatio);
                 rspQryHQSnapshot.TurnoverRatio = Convert.ToDouble(quoteShot.TurnoverRatio);
                 rspQryHQSnapshot.HoldAmount = quoteShot.Position;
@@ -72,11 +72,11 @@ namespace Prironor.Api.HQIUV
                 rspQryHQSnapshot.DynPbRate = (int)quoteShot.PB;
                 rspQryHQSnapshot.PeRate = Convert.ToDouble(quoteShot.PE);
                 rspQryHQSnapshot.TickSize = Convert.ToDouble(quoteShot.TickSize);
-                rspQryHQSnapshot.CirculationValue = quoteShot.CirculationValue;
+                rspQryHQSnapshot.CirculationValue = (long)quoteShot.CirculationValue;
                 rspQryHQSnapshot.ContractUnit = (double)quoteShot.ContractUnit;
                 rspQryHQSnapshot.ExerciseType = quoteShot.ExerciseType;
-                rspQryHQSnapshot.TotalOfferqty = quoteShot.TotalOffer;
-                rspQryHQSnapshot.TotalBidqty = quoteShot.TotalBid;
+                rspQryHQSnapshot.TotalOfferqty = (long)quoteShot.TotalOffer;
+                rspQryHQSnapshot.TotalBidqty = (long)quoteShot.TotalBid;
                 rspQryHQSnapshot.Speed = Convert.ToDouble(quoteShot.ChangePctMin5);// 涨速 
                 // PrevAmount is never assigned in this method, so the difference uses whatever
                 // value the new object starts with.

@@ -15,7 +15,6 @@ using IUV.Component.Quote;
 using IUV.Core;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Common.Config;
-using Prironor.Common.CoreLogic.Config;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
@@ -53,7 +52,7 @@ namespace Prironor.Api.HQIUV
         /// </summary>
         private ConcurrentDictionary<string, ReqDepthMarketDataField> reSubContractDic; //未订阅成功的合约 保护机制
 
-        public QuoteApiIUVImpl(ServerConfig hqserver)
+        public QuoteApiIUVImpl(ServerConfig hqserver) : base(hqserver)
         {
             var appSecret = "";
             var appKey = "";
@@ -312,11 +311,11 @@ namespace Prironor.Api.HQIUV
         {
             if (status == SessionStatus.Connected)
             {
-                ConnectStatus = ApiStatus.Connected;
+                connectInfo.Status = ApiStatus.Connected;
             }
             else
             {
-                ConnectStatus = ApiStatus.Disconnected;
+                connectInfo.Status = ApiStatus.Disconnected;
             }
         }
 

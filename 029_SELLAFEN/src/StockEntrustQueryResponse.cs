@@ -40,6 +40,8 @@ namespace SELLAFEN
 			set;
 		}
 
+		public string ExchangeType { get; set; }
+
 		public int ReportTime
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

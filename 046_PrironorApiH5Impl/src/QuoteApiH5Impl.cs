@@ -62,9 +62,10 @@ namespace Prironor.Api.H5Impl
         {
             string baseUrl = "", apiport = "";
 
-            // An empty handler is set on the static ErrorCallBack, which affects every CH5Link in
-            // the process.
-            H5Link.CH5Link.ErrorCallBack = delegate { };
+            // The static ErrorCallBack (the link's "connected" callback) and CloseCallBack affect
+            // every CH5Link in the process; they report this quote API's connection.
+            H5Link.CH5Link.ErrorCallBack = () => RaiseStatus(ApiStatus.Connected);
+            H5Link.CH5Link.CloseCallBack = () => RaiseStatus(ApiStatus.Disconnect);
 
             apiport = hqserver.GetParams(ConstDef.BaseApiPortKey);
             baseUrl = hqserver.GetParams(ConstDef.H5BaseUrlKey);
@@ -378,6 +379,13 @@ namespace Prironor.Api.H5Impl
         #endregion
 
         #region 辅助
+        private void RaiseStatus(ApiStatus status)
+        {
+            connectInfo.Status = status;
+            var e = status == ApiStatus.Connected ? OnConnected : OnDisconnected;
+            e?.Invoke(new ConnectStatus { api = this, ApiStatus = status, SysEffect = ConstDefine.SystemEffect.QuoteDetail });
+        }
+
         /// <summary>
         /// 转换3001到返回对象
         /// </summary>
@@ -394,7 +402,7 @@ namespace Prironor.Api.H5Impl
                 return null; // 例如外盘恒生的代码没有填市场代码
             }
 
-            ulong sharesPerHand = req.shares_per_hand;
+            ulong sharesPerHand = (ulong)req.shares_per_hand;
 
             rspHqData.DeltaBusinessAmount = req.business_amount;        // 幅度成交金额
             rspHqData.DeltaBusinessScale = req.business_balance_scale;  // 幅度成交量

@@ -162,6 +162,33 @@ namespace Prironor.Api.HQAPI.Impl
             }
 
         }
+        /// <summary>
+        /// Subscribes each code on the MC2 futures quote topic; the outcome of each arrives
+        /// through OnRspDepthMarketDataSubscribe, and the pushes become snapshots.
+        /// </summary>
+        public override int ReqDepthMarketDataSubscribe(List<ReqDepthMarketDataField> pReqDepthMarketDataSubscribe)
+        {
+            if (pReqDepthMarketDataSubscribe == null || pReqDepthMarketDataSubscribe.Count == 0) return -1;
+            if (T2Suber == null)
+            {
+                NLogger.LogSysDebug("T2Suber 未完成初始化", "QuoteApi.RM2Impl.Subscriber");
+                return -1;
+            }
+            foreach (var x in pReqDepthMarketDataSubscribe)
+            {
+                var sub = new Prironor.Api.Ufx.VELMENIA.Request.Sub10008() { FutuCode = x.InstrumentID };
+                AddNewSubscriber(T2Suber.Subscriber<Prironor.Api.Ufx.VELMENIA.Response.Push10008>(sub, OnPush10008), x.InstrumentID);
+            }
+            return 0;
+        }
+
+        void OnPush10008(IApiRsp rsp)
+        {
+            var depth = rsp as Prironor.Api.Ufx.VELMENIA.Response.Push10008;
+            if (depth != null && OnRtnDepthMarketData != null)
+                OnRtnDepthMarketData(Prironor.Api.HQAPI.Extend.HqTool.HQTranstfer(depth.Quota));
+        }
+
         public override event Action<RspInfoField, bool> OnRspDepthMarketDataSubscribe;
 
 

@@ -7,13 +7,13 @@ using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;
 
-using Prironor.Api.Ufx.Constant;
 using Prironor.Api.Ufx.T2Conn;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Api.HQAPI.Extend;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.VELMENIA.Response;
+using Response = Prironor.Api.Ufx.Response;
 
 namespace Prironor.Api.HQAPI.Impl
 {

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 
 using SolsaRio;
+using CLRHSInsTraderApi;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Common;

@@ -14,6 +14,8 @@ using Prironor.Api.HQAPI.Extend;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.VELMENIA.Response;
 using Prironor.Api.Ufx.Response;
+using Response = Prironor.Api.Ufx.Response;
+using Request = Prironor.Api.Ufx.Request;
 
 namespace Prironor.Api.HQAPI.Impl
 {

@@ -12,7 +12,6 @@ using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.UFX.Bank;
 using Prironor.Log;
 
 namespace Prironor.Api.HQAPI.Services

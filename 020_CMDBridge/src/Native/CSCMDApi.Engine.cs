@@ -272,7 +272,7 @@ namespace CMDBridge
         {
             FundAccount = o.FundAccount, EntrustNo = o.EntrustNo, ExchangeType = o.ExchangeID, EntrustCode = o.InstrumentID,
             ConfirmId = o.ConfirmNo, SessionNo = o.SessionNo, EntrustReference = o.EntrustReference, EntrustAmount = o.Amount,
-            EntrustPrice = o.Price, InitDate = o.TradingDay
+            EntrustPrice = o.Price, InitDate = o.TradingDay, ActionFlag = (sbyte)CSHSActionFlag.afDelete
         }, requestId);
     }
 

@@ -65,6 +65,16 @@ namespace HSUCF.WPF.Controls
             get { return (bool)GetValue(BorderShadowVisibilityProperty); }
             set { SetValue(BorderShadowVisibilityProperty, value); }
         }
+
+        /// <summary>The label shown before the box.</summary>
+        public static readonly DependencyProperty LabelContentProperty = DependencyProperty.Register(
+            nameof(LabelContent), typeof(object), typeof(HsTextBox), new PropertyMetadata(null));
+
+        public object LabelContent
+        {
+            get { return GetValue(LabelContentProperty); }
+            set { SetValue(LabelContentProperty, value); }
+        }
     }
 
     /// <summary>A busy indicator: a progress bar that runs without a known end.</summary>

@@ -47,6 +47,9 @@ namespace T2SDKStandard
             }
         }
 
+        /// <summary>MC2 topic of the futures quotes (filter futu_code), published on every change.</summary>
+        private const string FutuMarketTopic = "ims.futu.market";
+
         private void QuoteChanged(Instrument inst)
         {
             foreach (var s in sessions)
@@ -54,11 +57,32 @@ namespace T2SDKStandard
                 PushQuotes(s, QuoteIssueSecu, inst);
                 PushQuotes(s, QuoteIssueFutu, inst);
             }
+            if (inst.D.Market == "futu")
+                Publish(new Row().Set("futu_code", inst.D.Code).Set("QH", FutuQuoteText(inst)), FutuMarketTopic);
         }
 
         private List<Trade> TradesOf(Instrument inst)
         {
             return trades.Where(t => t.Order.Inst == inst).ToList();
+        }
+
+        /// <summary>
+        /// 400: the quote snapshot of one code (stock_code, exchange_type; no login needed). The
+        /// book holds one price level a side, so levels 2 to 5 stay 0.
+        /// </summary>
+        private List<Row> QuoteSnapshot(Call c)
+        {
+            var inst = Need(c.R.Str("exchange_type"), c.R.Str("stock_code"));
+            var d = inst.D;
+            var t = TradesOf(inst);
+            var r = new Row().Set("stock_code", d.Code).Set("stock_name", d.Name)
+                .Set("last_price", Last(inst)).Set("open_price", t.Count == 0 ? Last(inst) : t[0].Price).Set("close_price", d.PreClose)
+                .Set("high_price", t.Count == 0 ? Last(inst) : t.Max(x => x.Price)).Set("low_price", t.Count == 0 ? Last(inst) : t.Min(x => x.Price))
+                .Set("business_balance", t.Sum(x => x.Balance)).Set("business_amount", t.Sum(x => x.Amount))
+                .Set("buy_price1", d.BidPrice).Set("buy_amount1", d.BidVolume).Set("sale_price1", d.AskPrice).Set("sale_amount1", d.AskVolume);
+            for (int i = 2; i <= 5; i++)
+                r.Set("buy_price" + i, 0.0).Set("buy_amount" + i, 0).Set("sale_price" + i, 0.0).Set("sale_amount" + i, 0);
+            return One(r);
         }
 
         private byte[] SecuQuote(Instrument inst)
@@ -82,6 +106,11 @@ namespace T2SDKStandard
 
         private byte[] FutuQuote(Instrument inst)
         {
+            return Row.Pack(new List<Row> { new Row().Set("QH", FutuQuoteText(inst)) });
+        }
+
+        private string FutuQuoteText(Instrument inst)
+        {
             var d = inst.D;
             var t = TradesOf(inst);
             var items = new List<string>
@@ -95,7 +124,7 @@ namespace T2SDKStandard
                 items.Add("0");
             while (items.Count < 46)
                 items.Add("0");
-            return Row.Pack(new List<Row> { new Row().Set("QH", string.Join("\u0001", items)) });
+            return string.Join("\u0001", items);
         }
     }
 }

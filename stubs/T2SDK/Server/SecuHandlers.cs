@@ -20,6 +20,7 @@ namespace T2SDKStandard
             handlers[331100] = SecuLogin;
             handlers[331101] = SecuPasswordChange;
             handlers[330300] = SecuCodes;
+            handlers[400] = QuoteSnapshot;
             handlers[333000] = SecuCodeCheck;
             handlers[333001] = SecuMaxAmount;
             handlers[333002] = SecuEntrust;

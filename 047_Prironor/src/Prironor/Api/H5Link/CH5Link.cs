@@ -65,6 +65,11 @@ namespace Prironor.Api.H5Link
         /// </summary>
         public static OnH5Error ErrorCallBack { get; set; }
 
+        /// <summary>
+        ///     连接关闭回调
+        /// </summary>
+        public static OnH5Error CloseCallBack { get; set; }
+
         #endregion
 
         #region 构造函数
@@ -387,6 +392,7 @@ namespace Prironor.Api.H5Link
         private static void _clientSession_OnCloseEvent(ISession session, H5SDK.ErrorCode reason)
         {
             NLogger.LogSysError("连接关闭时触发;原因代码=" + reason.ToString(), StdEnum.DebugType);
+            CloseCallBack?.Invoke();
         }
 
 

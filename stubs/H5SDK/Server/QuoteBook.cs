@@ -1,0 +1,120 @@
+// Stand-in for the H5 quote SDK: native-backed SDK not served here, no quote server reachable.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace H5Sdk
+{
+    /// <summary>The data file of the quote server (H5Quotes.json beside the assembly).</summary>
+    public sealed class QuoteBookFile
+    {
+        public string Address { get; set; } = "127.0.0.1:7710";
+        public string ServerName { get; set; } = "";
+        public int HeartbeatSeconds { get; set; } = 30;
+        public int TradingDate { get; set; }
+        public List<MarketData> Markets { get; set; } = new List<MarketData>();
+        public List<ProductData> Products { get; set; } = new List<ProductData>();
+
+        public static QuoteBookFile Load(string path)
+        {
+            var opts = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
+            return JsonSerializer.Deserialize<QuoteBookFile>(File.ReadAllText(path), opts);
+        }
+    }
+
+    public sealed class MarketData
+    {
+        public string Mic { get; set; } = "";
+        public string Name { get; set; } = "";
+        public string Abbr { get; set; } = "";
+        public double Timezone { get; set; }
+        public string TimezoneCode { get; set; } = "";
+        public List<QuoteTypeData> Types { get; set; } = new List<QuoteTypeData>();
+    }
+
+    public sealed class QuoteTypeData
+    {
+        public string HqTypeCode { get; set; } = "";
+        public string Name { get; set; } = "";
+        public string Unit { get; set; } = "";
+        /// <summary>[open hhmm, close hhmm] pairs.</summary>
+        public List<int[]> Sections { get; set; } = new List<int[]>();
+    }
+
+    public sealed class ProductData
+    {
+        public string Code { get; set; } = "";
+        public string HqTypeCode { get; set; } = "";
+        public string Name { get; set; } = "";
+        public string Spelling { get; set; } = "";
+        public double PreClose { get; set; }
+        public double PreSettlement { get; set; }
+        public long PreOpenInterest { get; set; }
+        public long OpenInterest { get; set; }
+        public double UpLimit { get; set; }
+        public double DownLimit { get; set; }
+        public int SharesPerHand { get; set; } = 1;
+        public long TotalShares { get; set; }
+        public int ExpireDate { get; set; }
+        public List<double[]> Bids { get; set; } = new List<double[]>();
+        public List<double[]> Asks { get; set; } = new List<double[]>();
+        /// <summary>[hhmm, price, volume, turnover] a minute.</summary>
+        public List<double[]> Trend { get; set; } = new List<double[]>();
+        /// <summary>[yyyymmdd, open, high, low, close, volume, turnover].</summary>
+        public List<double[]> Days { get; set; } = new List<double[]>();
+    }
+
+    /// <summary>One minute of the trading day.</summary>
+    internal sealed class Minute
+    {
+        public int Time;
+        public double Price;
+        public long Volume;
+        public double Turnover;
+    }
+
+    /// <summary>One candle.</summary>
+    internal sealed class Candle
+    {
+        public int Date;
+        public int Time;
+        public double Open, High, Low, Close, Turnover;
+        public long Volume;
+    }
+
+    /// <summary>A product and its day: the snapshot is built from the minutes traded so far.</summary>
+    internal sealed class Product
+    {
+        public ProductData D;
+        public MarketData Market;
+        public List<Minute> Minutes = new List<Minute>();
+        public List<Candle> Days = new List<Candle>();
+
+        public bool Traded { get { return Minutes.Count > 0; } }
+        public double Last { get { return Traded ? Minutes[Minutes.Count - 1].Price : D.PreClose; } }
+        public double Open { get { return Traded ? Minutes[0].Price : 0; } }
+        public double High { get { return Traded ? Minutes.Max(m => m.Price) : 0; } }
+        public double Low { get { return Traded ? Minutes.Min(m => m.Price) : 0; } }
+        public long Volume { get { return Minutes.Sum(m => m.Volume); } }
+        public double Turnover { get { return Minutes.Sum(m => m.Turnover); } }
+        public int LastTime { get { return Traded ? Minutes[Minutes.Count - 1].Time : 0; } }
+
+        /// <summary>Matches a requested quote type: the product's own, its market code ("XSHG"), or none given.</summary>
+        public bool IsOf(string hqTypeCode)
+        {
+            return string.IsNullOrEmpty(hqTypeCode)
+                || string.Equals(D.HqTypeCode, hqTypeCode, StringComparison.OrdinalIgnoreCase)
+                || D.HqTypeCode.StartsWith(hqTypeCode + ".", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>Today's candle, built from the minutes (null before the first trade).</summary>
+        public Candle Today(int date)
+        {
+            if (!Traded)
+                return null;
+            return new Candle { Date = date, Open = Open, High = High, Low = Low, Close = Last, Volume = Volume, Turnover = Turnover };
+        }
+    }
+}
