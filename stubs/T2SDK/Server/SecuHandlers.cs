@@ -35,6 +35,7 @@ namespace T2SDKStandard
             handlers[339304] = SecuHistory;
             handlers[339306] = SecuHistory;
             RegisterFutuHandlers();
+            RegisterCmdHandlers();
         }
 
         private static List<Row> One(Row r)

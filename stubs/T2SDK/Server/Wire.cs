@@ -92,6 +92,12 @@ namespace T2SDKStandard
             return values.TryGetValue(name, out v) ? (char)(byte)PackData.ToChar(v) : '\0';
         }
 
+        public byte[] Raw(string name)
+        {
+            object v;
+            return values.TryGetValue(name, out v) ? v as byte[] : null;
+        }
+
         /// <summary>
         /// A password field: a raw field holds the scrambled bytes, a string field the plain text.
         /// </summary>
