@@ -6,7 +6,6 @@ using System.Windows.Interactivity;
 using Prironor.Common.Config;
 using Prironor.Common.Public;
 
-using Prironor.Common.WPF.Public;
 
 using HSUCF.WPF.Controls;
 

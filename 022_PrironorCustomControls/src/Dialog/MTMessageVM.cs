@@ -5,12 +5,9 @@ using System.Linq;
 using System.ComponentModel;
 using Prironor.Common;
 using Prironor.Common.Public;
-using Prironor.Common.Services;
-using Prironor.Common.Events;
-using Prironor.Common.Resource;
 using System.Windows;
 using System.Windows.Input;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 using HSUCF.WPF.Core;
 

@@ -1,4 +1,3 @@
-using Prironor.Common.Services;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Prironor.Common;
 using Prironor.Common.Public;
-using Prironor.Common.Services;
-using Prironor.Common.Events;
-using Prironor.Common.Resource;
 using System.Windows;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 using HSUCF.WPF.Core;
 

@@ -1,10 +1,6 @@
 using Prironor.Common.Config;
-using Prironor.Common.Logger;
 using Prironor.Common.Public;
-using Prironor.Common.Util;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Common.Db;
-using Prironor.DataModel.Config;
 using HSUCF.WPF.Controls;
 
 namespace Prironor.CustomControls.MTControl
