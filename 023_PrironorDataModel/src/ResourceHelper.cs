@@ -12,8 +12,8 @@ namespace Prironor.DataModel.Common
         /// <returns></returns>
         public static String LoadString(String key)
         {
-            // Needs Application.Current to be set. A missing key gives an empty string.
-            Object temp = Application.Current.TryFindResource(key);
+            // A missing key, or no WPF Application, gives an empty string.
+            Object temp = TryFindResource(key);
             if (temp != null)
             {
                 return temp.ToString();
@@ -24,9 +24,31 @@ namespace Prironor.DataModel.Common
             }
         }
 
+        /// <summary>
+        /// Outside a WPF process (such as the test host) PresentationFramework cannot be loaded
+        /// and there is no Application: then no resource is found.
+        /// </summary>
+        private static Object TryFindResource(String key)
+        {
+            try
+            {
+                return FindInApplication(key);
+            }
+            catch (System.IO.FileNotFoundException)
+            {
+                return null;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static Object FindInApplication(String key)
+        {
+            return Application.Current?.TryFindResource(key);
+        }
+
         public static T LoadResource<T>(String key)
         {
-            Object temp = Application.Current.TryFindResource(key);
+            Object temp = TryFindResource(key);
             if (temp != null)
             {
                 // Throws InvalidCastException if the resource has another type. A missing key

@@ -1,4 +1,3 @@
-using SELLAFEN.ExtensionMethod;
 using System;
 
 namespace SELLAFEN.CalculateModule

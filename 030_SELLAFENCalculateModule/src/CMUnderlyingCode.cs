@@ -77,9 +77,9 @@ namespace SELLAFEN.CalculateModule
                 // so a snapshot carrying a lower-case code never matches.
                 if (snapshot.ProdCode == UnderlyingCode.ToUpper())
                 {
-                    BuyPrice = snapshot.BuyPrice;
-                    SellPrice = snapshot.SellPrice;
-                    LastPrice = snapshot.LastPrice;
+                    BuyPrice = (double)snapshot.BuyPrice;
+                    SellPrice = (double)snapshot.SellPrice;
+                    LastPrice = (double)snapshot.LastPrice;
 
                     SnapShot = snapshot;
                     if (SnapShot != null)
@@ -92,9 +92,9 @@ namespace SELLAFEN.CalculateModule
                             {
                                 // Each change is the current price minus the previous one, e.g.
                                 // bid 10.50 after 10.20 gives buy_change 0.30.
-                                double buy_change = BuyPrice - LastSnapShot.BuyPrice;
-                                double sell_change = SellPrice - LastSnapShot.SellPrice;
-                                double last_change = LastPrice - LastSnapShot.LastPrice;
+                                double buy_change = BuyPrice - (double)LastSnapShot.BuyPrice;
+                                double sell_change = SellPrice - (double)LastSnapShot.SellPrice;
+                                double last_change = LastPrice - (double)LastSnapShot.LastPrice;
 
                                 foreach (CMOptionExpiration option_expiration in CMOptionBaseDataCache.OptionExpirations.Values)
                                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;//在.NET中，为了对性能进行优化，对字符串操作类StringBuilder进行了改进
-using SELLAFEN.CalculateModule.Estimator;
 using System.Runtime.CompilerServices;//针对公共语言运行库（CLR）特性提供支持，这些特性由编译器用于优化属性访问的实现。
 
 namespace SELLAFEN.CalculateModule

@@ -27,7 +27,7 @@ namespace SELLAFEN.Common.Themes
         {
             // The ScrollViewer exists only after the template is applied, so it is looked up on
             // Loaded rather than in OnAttached.
-            var sv = SELLAFENVisualHelper.FindVisualChild<ScrollViewer>(AssociatedObject);
+            var sv = SELLAFENVisualHelper.FindFirstVisualChild<ScrollViewer>(AssociatedObject);
             if (sv != null)
             {
                 // Half the scrollable width puts the view at the horizontal middle; with 800

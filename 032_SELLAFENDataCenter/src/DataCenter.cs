@@ -198,7 +198,7 @@ namespace SELLAFEN.DataCenter
         {
 
             // Searches every account of the matching kind and returns the first hit. Futures match
-            // only StockIndexApply and options only OptionApply. Any other underlying type returns
+            // only Future and options only Option. Any other underlying type returns
             // null.
             switch (underlying)
             {
@@ -214,7 +214,7 @@ namespace SELLAFEN.DataCenter
                         }
                         break;
                     }
-                case UnderlyingTypeEnum.StockIndexApply:
+                case UnderlyingTypeEnum.Future:
                     {
                         foreach (var item in FutuAccounts.Values)
                         {
@@ -225,7 +225,7 @@ namespace SELLAFEN.DataCenter
                         }
                         break;
                     }
-                case UnderlyingTypeEnum.OptionApply:
+                case UnderlyingTypeEnum.Option:
                     {
                         foreach (var item in OptionAccounts.Values)
                         {

@@ -170,7 +170,7 @@ namespace SELLAFEN.DataCenter
         }
 
         #region IContainer
-        public override void SetContainer(Region.IContainer container)
+        public override void SetContainer(IContainer container)
         {
             base.SetContainer(container);
 

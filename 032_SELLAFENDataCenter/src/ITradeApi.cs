@@ -28,7 +28,7 @@ namespace SELLAFEN.DataCenter
         /// Binds each listener in the list to the given entrust number, keyed by the kind of key
         /// named by keyType.
         /// </summary>
-        void AddSubscriber(string entrustNo, List<IUpdateResponse> Keys, EntrustKeyType keyType);
+        void AddSubscriber(string entrustNo, List<IUpdateResponse> Keys, EntrustKeyType entrustKeyType);
         /// <summary>
         /// Same as the list overload, for a single listener.
         /// </summary>
@@ -403,6 +403,11 @@ namespace SELLAFEN.DataCenter
         Account,
         Model,
         Stragtegy,
-        Trigger
+        Trigger,
+        // Names the trading modules pass to AddSubscriber/CancelSubscriber (034, 037, 039).
+        Low,
+        Normal,
+        Middle,
+        SuperHigh
     }
 }

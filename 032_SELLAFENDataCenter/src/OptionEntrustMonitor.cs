@@ -7,7 +7,6 @@ namespace SELLAFEN.DataCenter
     using HSUCF.WPF.Core;
     using System.Windows;
     using System.Windows.Input;
-    using SELLAFEN.ExceptionManagement;
 
     /// <summary>
     /// Shows one account's option orders and keeps the shown items current as order reports arrive

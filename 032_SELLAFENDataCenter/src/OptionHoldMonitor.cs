@@ -5,7 +5,6 @@ namespace SELLAFEN.DataCenter
     using System.Linq;
     using System.Windows;
     using System.Windows.Input;
-    using SELLAFEN.ExceptionManagement;
     using HSUCF.WPF.Core;
 
     /// <summary>

@@ -5,7 +5,6 @@ namespace SELLAFEN.DataCenter
     using System.Collections.ObjectModel;
     using System.Linq;
     using System.Threading.Tasks;
-    using SELLAFEN.ExceptionManagement;
     using HSUCF.WPF.Core;
     using System.Windows.Input;
 

@@ -55,10 +55,10 @@ namespace SELLAFEN.DataCenter
             
             // Sends one buy order for 100 units of the same code, priced at the last price of the
             // quote snapshot just taken, so the order follows the current market.
-            SELLAFENContext.EntrustData.StockEntrust(new SELLAFEN.DataCenter.StockEntrustRequest()
+            SELLAFENContext.EntrustData.StockEntrust(new SELLAFEN.StockEntrustRequest()
             {
                 EntrustAmount=100,
-              EntrustBS= SELLAFEN.DataCenter.EntrustBS.Buy,
+              EntrustBS= SELLAFEN.EntrustBS.Buy,
               EntrustPrice=Convert.ToDouble(q.LastPrice),
               ExchangeType="SZSE",
               EntrustProp= "000001.SZ"

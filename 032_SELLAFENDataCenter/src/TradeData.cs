@@ -1,6 +1,4 @@
 using App.Trading;
-using SELLAFEN.Risk;
-using SELLAFEN.WorkFlow;
 using HSUCF.Log;
 using HSUCF.WPF.BaseObject;
 using IUV.Common.Models;
@@ -321,6 +319,44 @@ namespace SELLAFEN.DataCenter
                 {
                     subscribers.Remove(subscriber);
                 }
+            }
+        }
+
+        /// <summary>
+        /// 订阅账户: the account's entrust pushes are kept and its balance and holdings are pushed by
+        /// the one-minute resync only while it is in the data center, so subscribing adds it there.
+        /// </summary>
+        public void SubscribeAccount(Account account)
+        {
+            AddAccount(account);
+        }
+
+        /// <summary>
+        /// 取消账户订阅: takes the account out of the data center, so its pushes are dropped and the
+        /// resync skips it. Listeners added with AddSubscriber stay until CancelSubscriber.
+        /// </summary>
+        public void UnSubscribeAccount(Account account)
+        {
+            switch (account.AccountType)
+            {
+                case OptionGroupAccountType.STOCK:
+                    lock (secuLock)
+                    {
+                        dCenter.StockAccounts.Remove(account.AccountID);
+                    }
+                    break;
+                case OptionGroupAccountType.FUTU:
+                    lock (futuLock)
+                    {
+                        dCenter.FutuAccounts.Remove(account.AccountID);
+                    }
+                    break;
+                case OptionGroupAccountType.STOCKOPTION:
+                    lock (optionLock)
+                    {
+                        dCenter.OptionAccounts.Remove(account.AccountID);
+                    }
+                    break;
             }
         }
 

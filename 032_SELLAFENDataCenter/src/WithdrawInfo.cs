@@ -1,6 +1,4 @@
 using SELLAFEN.Models;
-using SELLAFEN.Models.Request;
-using SELLAFEN.Models.Response;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

@@ -652,7 +652,7 @@ namespace SELLAFEN.DataCenter
                     // EntrustNos[key] flips to true here, so a repeated cancel-confirmed update
                     // for the same key does nothing. The EntrustKeys check makes sure the cancel
                     // came from this manager.
-                    if (response.CanRedeem() && item.NeedWithdraw && EntrustKeys.ContainsKey(key) && !item.EntrustNos[key])
+                    if (ArbitrageHelper.CanRedeem(response) && item.NeedWithdraw && EntrustKeys.ContainsKey(key) && !item.EntrustNos[key])
                     {
                         //赎回
                         if (item.NeedRedeem )
@@ -731,7 +731,7 @@ namespace SELLAFEN.DataCenter
                         }
                     }
                     bool isRedeem = false;
-                    if (response.CanRedeem() && item.NeedWithdraw && !item.EntrustNos[key])
+                    if (ArbitrageHelper.CanRedeem(response) && item.NeedWithdraw && !item.EntrustNos[key])
                     {
                         // The order was cancelled by something other than this manager, such as
                         // the exchange or another client. The job stops auto-cancelling and is
@@ -816,7 +816,7 @@ namespace SELLAFEN.DataCenter
                     }
                 }
                 bool isRedeem = false;
-                if (response.CanRedeem() && item.NeedWithdraw && !item.EntrustNos[key])
+                if (ArbitrageHelper.CanRedeem(response) && item.NeedWithdraw && !item.EntrustNos[key])
                 {
                     if (!EntrustKeys.ContainsKey(key))
                     {

@@ -9,7 +9,7 @@ namespace Prironor.DataModel.Common
         权重 = 1,
         // Names other callers use; a name that means an existing value shares it.
         G = 2,
-        MODEL01 = 3,
+        MODEL01 = 倍率,
         Mulit = 4,
         Single = 5,
         V = 6,

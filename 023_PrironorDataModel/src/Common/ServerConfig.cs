@@ -5,8 +5,8 @@ namespace Prironor.DataModel.Common
 {
     /// <summary>
     /// Every property is stored as a string in Params under its own key. Typed properties are
-    /// written with ToString and read back through ServerConfigEx, so a key renamed in one place
-    /// breaks the round trip.
+    /// written as the code (char or number) that ServerConfigEx reads back, so a key renamed in
+    /// one place breaks the round trip.
     /// </summary>
     public class ServerConfig
     {
@@ -39,12 +39,12 @@ namespace Prironor.DataModel.Common
         /// <summary>
         /// 租户登录注册类型
         /// </summary>
-        public RegisterType RegisterType { get { return ServerConfigEx.GetRegisterType(this); } set { AddParams("RegisterType", value.ToString()); } }
+        public RegisterType RegisterType { get { return ServerConfigEx.GetRegisterType(this); } set { AddParams("RegisterType", ((char)value).ToString()); } }
 
         /// <summary>
         /// 系统类型
         /// </summary>
-        public SystemType SysType { get { return ServerConfigEx.GetSystemType(this); } set { AddParams("SystemType", value.ToString()); } }
+        public SystemType SysType { get { return ServerConfigEx.GetSystemType(this); } set { AddParams("SystemType", ((char)value).ToString()); } }
 
         /// <summary>
         /// 成交回报计算
@@ -54,12 +54,12 @@ namespace Prironor.DataModel.Common
         /// <summary>
         /// 计算模式
         /// </summary>
-        public UserCalcMode CalcMode { get { return ServerConfigEx.GetCalcMode(this); } set { AddParams("CalcMode", value.ToString()); } }
+        public UserCalcMode CalcMode { get { return ServerConfigEx.GetCalcMode(this); } set { AddParams("CalcMode", ((char)value).ToString()); } }
 
         /// <summary>
         /// 慎用该模式
         /// </summary>
-        public SysAction SysAction { get { return ServerConfigEx.GetSysAction(this); } set { AddParams("SysAction", value.ToString()); } }
+        public SysAction SysAction { get { return ServerConfigEx.GetSysAction(this); } set { AddParams("SysAction", ((int)value).ToString()); } }
 
         /// <summary>
         /// 客户端版本

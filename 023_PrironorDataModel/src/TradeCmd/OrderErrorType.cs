@@ -19,5 +19,12 @@ namespace Prironor.DataModel.TradeCmd
         /// 发送失败
         /// </summary>
         SendFailed = '2',
+
+        /// <summary>
+        /// 检查错误 / 正常应答 / 预冻结错误 (the command engine's order-answer kinds)
+        /// </summary>
+        Check = '3',
+        Cancel = '4',
+        Preempt = '5',
     }
 }

@@ -69,4 +69,3 @@ namespace IUV.Quote.Models { internal static class NamespaceMarker { } }
 namespace IUV.Service.Proxy { internal static class NamespaceMarker { } }
 namespace IUV.Tool.SimulateTradeTool { internal static class NamespaceMarker { } }
 namespace IUVData.Calculators.Option { internal static class NamespaceMarker { } }
-namespace IuvAdapterMdl.Dict.Exchange { internal static class NamespaceMarker { } }

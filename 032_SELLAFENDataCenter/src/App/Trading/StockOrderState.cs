@@ -122,6 +122,25 @@ namespace App.Trading
 			this.requestType = value;
 		}
 
+		// The members TradeData sets and reads; the first four share the fields above.
+		public StockEntrustRequest Request { get => this.request; set => this.request = value; }
+
+		public Action<StockEntrustResponse> stockEntrustCallBack { get => this.entrustCallback; set => this.entrustCallback = value; }
+
+		public Action<StockWithdrawResponse> stockWithDrawCalback { get => this.withdrawCallback; set => this.withdrawCallback = value; }
+
+		public Timeout cts { get => this.timeout; set => this.timeout = value; }
+
+		/// <summary>Request number the adapter returned for the asynchronous call.</summary>
+		public int requestId { get; set; }
+
+		/// <summary>Send time plus the 10-second wait.</summary>
+		public DateTime OrderDate { get; set; }
+
+		public int BatchNo { get; set; }
+
+		public int EntrustNo { get; set; }
+
 		private DateTime requestTime;
 
 		private StockEntrustRequest request;
@@ -152,6 +171,6 @@ namespace App.Trading
 		/// Says which kind of request this record stands for; nothing here checks that it agrees
 		/// with which callback is set.
 		/// </summary>
-		private StockRequestType requestType;
+		internal StockRequestType requestType;
 	}
 }

@@ -472,6 +472,7 @@ namespace TradeCalc.Adapter
             // unchanged.
             pField.ProductType = (sbyte)instrument.ProductType;
             pField.UnderlyingInstrID = instrument.UnderlyingCode;
+            adapter.OnRtnInstrument(pField);
             adapter.Spi.OnRtnInstrument(pField);
         }
 
@@ -565,6 +566,7 @@ namespace TradeCalc.Adapter
             // Only the first character of the money type is sent; a null, empty or blank money
             // type becomes '0'.
             pField.CurrencyID = string.IsNullOrWhiteSpace(fund.MoneyType) ? '0' : fund.MoneyType[0];
+            adapter.OnRtnTradingAccount(pField);
             adapter.Spi.OnRtnTradingAccount(pField);
         }
 

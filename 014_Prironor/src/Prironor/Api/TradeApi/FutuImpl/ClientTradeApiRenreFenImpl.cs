@@ -10,7 +10,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Hq.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -88,7 +88,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override int Init()
+        public override int Init(string sPincode, bool IsGmInit)
         {
             // Any earlier instance is released first, so a re-Init never leaves two APIs
             // registered on the same SPI.
@@ -890,7 +890,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int SubscribeEx(Action<RspCombActionField> RtnCombActionField, 
             Action<RspExpireSerialQry> RtnExerciseField, 
-            Action<RspQryLockField> RtnLockField)
+            Action<RspQryLockField> RtnLockField, Action<PushQuoteField> QryQuoteRtn = null)
         {
             // A later call replaces these handlers rather than adding to them, and passing null
             // stops that kind of push.

@@ -15,7 +15,6 @@ using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Log;
-using Prironor.DataModel.Extend;
 using Prironor.Common.Utilities;
 
 namespace Prironor.Api.TradeApi.FutuImpl
@@ -166,7 +165,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                         int encryptSessionLength = 0;
                         // A non-zero return is only logged. The second step is still sent with
                         // whatever the buffer holds.
-                        int hsRetEncrypt = HsFutuSysInfo.hundsun_encrypt(rsp1.SessionId, rsp1.SessionId.Length, encryptSessionId, out encryptSessionLength, AuthCode);
+                        int hsRetEncrypt = HsFutuSysInfo.hundsun_encrypt(rsp1.SessionId, rsp1.SessionId.Length, encryptSessionId, ref encryptSessionLength, AuthCode);
                         if (hsRetEncrypt != 0)
                         {
                             NLogger.LogSysError(string.Format("hundsun_encrypt ret : {0}", hsRetEncrypt), "ClientTradeApiUfxFutuImpl.ReqAuthenticate");
@@ -226,7 +225,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                                 IntPtr ksStrPtr = Marshal.AllocHGlobal(1024);
                                 try
                                 {
-                                    CtpFutuSysInfo.CTP_GetSystemInfo(ctpStrPtr, out ctpLength);
+                                    CtpFutuSysInfo.CTP_GetSystemInfo(ctpStrPtr, ref ctpLength);
                                     // The copy length comes from the native call, so the managed
                                     // array and the declared length always match.
                                     req3.CtpAppSysInfo = new byte[ctpLength];
@@ -649,7 +648,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 // OrderCommand keeps its default only when the mapping fails. Buy is never written
                 // to the result on its own.
                 OrderCommand cmd = OrderCommand.Buy;
-                if (OrderCommandExtTable.TransToCommand(rsp.EntrustProp, VolumeCondition.CV, TimeCondition.GFD, out cmd))
+                if (OrderCommandExtTable.TransToCommand(rsp.EntrustProp, VolumeCondition.CV, TimeCondition.GFD, ref cmd))
                 {
                     res.OrderCommand = (int)cmd;
                 }
@@ -1539,7 +1538,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     // The fund account is taken from User, not from the push.
                     order.FundAccount = this.User.AccountID;
                     OrderCommand tcmd = OrderCommand.Buy;
-                    if (OrderCommandExtTable.TransToCommand(pushOrder.EntrustProp, VolumeCondition.CV, TimeCondition.GFD, out tcmd))
+                    if (OrderCommandExtTable.TransToCommand(pushOrder.EntrustProp, VolumeCondition.CV, TimeCondition.GFD, ref tcmd))
                     {
                         order.OrderCommand = (int)tcmd;
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
-using Prironor.Api.Ufx.VELMENIA.PB.UfxStockFutures.HSMarketDataFtY3_1;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.VELMENIA.Request;
 using Prironor.DataModel.Rsponse;
@@ -496,7 +495,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                                 callback(rinfo, isEnd);
                             }
                         },
-                        subSysID: req.SubSysId)
+                        _subSystemNo: req.SubSysId)
                         .Execute(T2Comm);
         }
 
@@ -566,7 +565,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                                 callback(tinfo, isEnd);
                             }
                         },
-                        subSysID: req.SubSysId)
+                        _subSystemNo: req.SubSysId)
                         .Execute(T2Comm);
         }
 
@@ -652,7 +651,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 {
                     callback(rinfo, b);
                 }
-            }, subSysID: req.SubSysId)
+            }, _subSystemNo: req.SubSysId)
         .Execute(T2Comm);
         }
 

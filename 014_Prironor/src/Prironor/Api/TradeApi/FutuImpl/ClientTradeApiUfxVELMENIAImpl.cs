@@ -835,7 +835,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     // RiskEntrust stays null and callers must check it.
                     if(rsp.mRiskEntrust!=null) {
                         rspq.RiskEntrust = new Prironor.DataModel.Rsponse.RiskEntrust();
-                        global::Prironor.Common.Extend.Util.AutoCopy<Prironor.Api.Ufx.Response.RiskEntrust>(rsp.mRiskEntrust, rspq.RiskEntrust);
+                        global::Prironor.Common.Extend.Util.AutoCopy(rsp.mRiskEntrust, rspq.RiskEntrust);
                     }
                     rspq.WeaveType = rsp.WeaveType;
                     callback?.Invoke(rspq, isEnd);
