@@ -24,6 +24,7 @@ namespace SELLAFEN
         // Names other SELLAFEN parts use for these values.
         Json = 5,
         选择无 = 6,
+        MAXDIFF = 7,
         TheoreticalIV = THEORETICAL_IV,
         UseTheoreticalIV = THEORETICAL_IV,
         HV_IV = THEORETICAL_IV,

@@ -158,20 +158,21 @@ namespace Prironor.Common.Extend
         #endregion
 
         #region 加密
-        // Key and IV of the local password store; passwords are kept encrypted in memory and in
-        // the config files, and decrypted only when sent to the front.
-        private static readonly byte[] CryptKey = SHA256.HashData(Encoding.UTF8.GetBytes("Prironor.Common.Util.Key"));
-        private static readonly byte[] CryptIV = MD5.HashData(Encoding.UTF8.GetBytes("Prironor.Common.Util.IV"));
+        // Key and IV of the password encryption: the same DES key pair that 015's Tool.PwdString2Byte
+        // uses to decrypt a password before it packs it. Passwords are kept encrypted in memory and
+        // in the config files, and decrypted only when sent to the front.
+        private static readonly byte[] CryptKey = Encoding.ASCII.GetBytes("PK_PLACE");
+        private static readonly byte[] CryptIV = Encoding.ASCII.GetBytes("IV_PLACE");
 
-        /// <summary>Plain text → Base64 of its AES encryption; empty stays empty.</summary>
+        /// <summary>Plain text → Base64 of its DES encryption; empty stays empty.</summary>
         public static string Encrypt(this string plain)
         {
             if (string.IsNullOrEmpty(plain))
                 return plain;
-            using (Aes aes = Aes.Create())
+            using (DES des = DES.Create())
             {
-                aes.Key = CryptKey;
-                byte[] data = aes.EncryptCbc(Encoding.UTF8.GetBytes(plain), CryptIV);
+                des.Key = CryptKey;
+                byte[] data = des.EncryptCbc(Encoding.UTF8.GetBytes(plain), CryptIV);
                 return Convert.ToBase64String(data);
             }
         }
@@ -185,7 +186,7 @@ namespace Prironor.Common.Extend
             return data == null ? cipher : Encoding.UTF8.GetString(data);
         }
 
-        /// <summary>Contents of a file written encrypted (AES, like Encrypt); null when it cannot be read or decrypted.</summary>
+        /// <summary>Contents of a file written encrypted (DES, like Encrypt); null when it cannot be read or decrypted.</summary>
         public static byte[] DecryptToByte(string filePath)
         {
             if (!File.Exists(filePath))
@@ -201,14 +202,14 @@ namespace Prironor.Common.Extend
 
         private static byte[] DecryptBytes(byte[] data)
         {
-            if (data == null || data.Length == 0 || data.Length % 16 != 0)
+            if (data == null || data.Length == 0 || data.Length % 8 != 0)
                 return null;
             try
             {
-                using (Aes aes = Aes.Create())
+                using (DES des = DES.Create())
                 {
-                    aes.Key = CryptKey;
-                    return aes.DecryptCbc(data, CryptIV);
+                    des.Key = CryptKey;
+                    return des.DecryptCbc(data, CryptIV);
                 }
             }
             catch (CryptographicException)

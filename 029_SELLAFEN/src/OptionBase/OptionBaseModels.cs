@@ -35,6 +35,7 @@ namespace SELLAFEN.OptionBase
         public string MainMarketType { get { return GetValue(() => MainMarketType); } set { SetValue(() => MainMarketType, value); } }
         public string UnderlyingMarketCode { get { return GetValue(() => UnderlyingMarketCode); } set { SetValue(() => UnderlyingMarketCode, value); } }
         public string UnderlyingMarketType { get { return GetValue(() => UnderlyingMarketType); } set { SetValue(() => UnderlyingMarketType, value); } }
+        public List<SELLAFENOptionExpiration> OptionExpirations { get { return GetValue(() => OptionExpirations); } set { SetValue(() => OptionExpirations, value); } }
     }
 
     /// <summary>An underlying (subject) row: its codes, expiry, historical volatilities and ATM IV.</summary>
@@ -59,6 +60,7 @@ namespace SELLAFEN.OptionBase
         public int ExpireDate { get; set; }
 
         public string Month { get; set; }
+        public bool IsChecked { get; set; }
     }
 
     /// <summary>One expiry month of a class (bread) with the underlying's snapshot.</summary>

@@ -1011,6 +1011,27 @@ namespace Prironor.Api.TradeApi.Api
             return -841701;
         }
 
+        // Instructions (018 InstructionService): no implementation serves them, so each answers as not served.
+        public virtual int ReqQryInstruct(ReqQryInstruct req, Action<RspInstruct, bool> callback)
+        {
+            return -841701;
+        }
+
+        public virtual int ReqInsertInstruct(ReqInsertInstruct req, Action<RspInstruct> callback)
+        {
+            return -841701;
+        }
+
+        public virtual int ReqAuditInstruct(ReqAuditInstruct req, Action<RspOperateInstruct> callback)
+        {
+            return -841701;
+        }
+
+        public virtual int ReqCancelInstruct(ReqCancelInstruct req, Action<RspOperateInstruct> callback)
+        {
+            return -841701;
+        }
+
         /// <summary>
         /// 交割信息查询
         /// </summary>
