@@ -137,7 +137,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
         /// Pages backwards from enddate until the quote service returns null or no bars. It returns
         /// all pages as one list in oldest-to-newest page order.
         /// </summary>
-        private List<KLineInfo> GetSubjectKLine(SELLAFENOptionClassInfo sellaFenOption, long startdate, long enddate)
+        private List<KLineInfo> GetSubjectKLine(OptionClassInfo sellaFenOption, long startdate, long enddate)
         {
             var list = new List<KLineInfo>();
             var dataListAll = new List<IList<KLineInfo>>();
@@ -183,7 +183,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
             return list;
         }
 
-        private List<KLineInfo> GetbyClass(SELLAFENOptionClassInfo sellaFenOption, long startdate, long enddate)
+        private List<KLineInfo> GetbyClass(OptionClassInfo sellaFenOption, long startdate, long enddate)
         {
 
             var list = new List<KLineInfo>();

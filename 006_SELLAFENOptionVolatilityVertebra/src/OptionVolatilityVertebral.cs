@@ -122,7 +122,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
         /// <param name="startdate">开始时间</param>
         /// <param name="enddate"></param>
         /// <returns></returns>
-        private List<KLineInfo> GetKLine(SELLAFENOptionClassInfo optionInfo, long startdate, long enddate)
+        private List<KLineInfo> GetKLine(OptionClassInfo optionInfo, long startdate, long enddate)
         {
             List<KLineInfo> lstKLineInfos = new List<KLineInfo>();
             List<IList<KLineInfo>> lstTemp = new List<IList<KLineInfo>>();
@@ -163,7 +163,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
             return lstKLineInfos;
         }
 
-        private List<KLineInfo> GetKLineYesDay(SELLAFENOptionClassInfo optionInfo, long startdate, long enddate)
+        private List<KLineInfo> GetKLineYesDay(OptionClassInfo optionInfo, long startdate, long enddate)
         {
             List<KLineInfo> lstKLineInfos = new List<KLineInfo>();
             List<IList<KLineInfo>> lstTemp = new List<IList<KLineInfo>>();

@@ -401,7 +401,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
         /// <summary>
         /// 期权类
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos { get; set; }
+        public List<OptionClassInfo> OptionClassInfos { get; set; }
 
         /// <summary>
         /// subjectMarketCode

@@ -15,8 +15,9 @@ using IUV.Core;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using OxyPlot.Legends;
 using SELLAFEN.Common;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Windows.Threading;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
@@ -299,7 +300,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
         /// <summary>
         /// 获取期权类型信息
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos { get; set; }
+        public List<OptionClassInfo> OptionClassInfos { get; set; }
         /// <summary>
         /// 获取标的与标的市场字典
         /// </summary>
@@ -1104,11 +1105,8 @@ namespace SELLAFEN.OptionVolatilityVertebral
             try
             {
                 SetNumberAxis();
-                this.VolatilityCone.LegendOrientation = OxyPlot.LegendOrientation.Horizontal;
-                this.VolatilityCone.LegendPlacement = LegendPlacement.Inside;
-                this.VolatilityCone.LegendPosition = LegendPosition.TopRight;
-                this.VolatilityCone.LegendBackground = OxyColor.FromAColor(50, OxyColors.White);
-                this.VolatilityCone.LegendBorder = OxyColors.Black;
+                this.VolatilityCone.Legends.Clear();
+                this.VolatilityCone.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal, LegendPlacement = LegendPlacement.Inside, LegendPosition = LegendPosition.TopRight, LegendBackground = OxyColor.FromAColor(50, OxyColors.White), LegendBorder = OxyColors.Black });
                 OnChartChecked();
             }
             catch (Exception)
@@ -1263,7 +1261,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
                 string market = null;
                 if (item.Mic == "XSHG_OPT" || item.Mic == "XSGE_OPT" || item.Mic == "XDCE_OPT")
                 {
-                    market = SELLAFENOptionIuvMarketHelper.IUVInterchangeMarket(item.Mic);
+                    market = IUVMarketHelper.IUVInterchangeMarket(item.Mic);
                 }
                 else
                 {

@@ -67,7 +67,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
         }
 
 
-        private List<KLineInfo> KLineInfolist_All(SELLAFENOptionClassInfo optionClassInfo, long startdate, long enddate)
+        private List<KLineInfo> KLineInfolist_All(OptionClassInfo optionClassInfo, long startdate, long enddate)
         {
             List<KLineInfo> result = new List<KLineInfo>();
             List<IList<KLineInfo>> lstEleven = new List<IList<KLineInfo>>();
@@ -119,7 +119,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
 
 
 
-        private List<KLineInfo> GetKLineInfo_Night(SELLAFENOptionClassInfo optionClassInfo, long startdate, long enddate)
+        private List<KLineInfo> GetKLineInfo_Night(OptionClassInfo optionClassInfo, long startdate, long enddate)
         {
             List<KLineInfo> result = new List<KLineInfo>();
             List<IList<KLineInfo>> lstEleven = new List<IList<KLineInfo>>();

@@ -20,6 +20,7 @@ using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using OxyPlot.Legends;
 using SELLAFEN.Common;
 using SELLAFEN.OptionBase;
 using HSUCF.Log;
@@ -202,7 +203,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
 
         public double MinY { get; set; }
 
-        public List<SELLAFENOptionClassInfo> OptionClassInfo { get; set; }
+        public List<OptionClassInfo> OptionClassInfo { get; set; }
 
         public Dictionary<string, Dictionary<string, string>> XmlConfig { get; set; }
 
@@ -582,7 +583,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
 
             string path;
             var settingWindow = LoadSetting(out path);
-            if (WindowHelper.ShowSingleDialog(typeof(WindowHelper), typeof(Window), settingWindow, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolSettingTemplateKey, dlgStyles))
+            if (WindowHelper.ShowDialog(typeof(Window), settingWindow, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolSettingTemplateKey, dlgStyles) == true)
             {
                 JsonHelper.Save(settingWindow, path);
                 // Saving with no scenarios clears all results. No reload happens because there is
@@ -1344,7 +1345,8 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                 TickStyle = TickStyle.None,
             });
 
-            priceType.LegendPosition = LegendPosition.TopRight;
+            priceType.Legends.Clear();
+            priceType.Legends.Add(new Legend { LegendPosition = LegendPosition.TopRight });
             priceType.PlotAreaBackground = OxyColor.Parse("#242424");
             priceType.PlotAreaBorderColor = OxyColor.Parse("#e3e3e3");
             priceType.TextColor = OxyColor.Parse(Colors.White.ToString());
@@ -1469,8 +1471,8 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             StackingCurvePlot.Background = OxyColor.Parse("#242424");
             StackingCurvePlot.TitleColor = OxyColor.Parse(Colors.White.ToString());
             StackingCurvePlot.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-            StackingCurvePlot.LegendOrientation = LegendOrientation.Horizontal;
-            StackingCurvePlot.LegendPosition = LegendPosition.TopRight;
+            StackingCurvePlot.Legends.Clear();
+            StackingCurvePlot.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal, LegendPosition = LegendPosition.TopRight });
 
             StackingCurvePlot.Series.Add(new LineSeries
             {
@@ -1511,7 +1513,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                 {
                     var val = Math.Round(volatilityValueArray[i].Value * 100, 2, MidpointRounding.AwayFromZero);
 
-                    ((StackingCurvePlot.Series[0] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(volatilityValueArray[i].DateTime), val, ""));
+                    ((StackingCurvePlot.Series[0] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(volatilityValueArray[i].DateTime), val));
 
                     // MaxY and MinY keep growing across calls and are not reset here.
                     // PlotAbsoluteDeviation recomputes them.
@@ -1528,7 +1530,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                 {
                     var val = Math.Round((double)((double)impVolValueArray[i] * 100), 2, MidpointRounding.AwayFromZero);
 
-                    ((StackingCurvePlot.Series[1] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(impVol[i].DateTime), val, ""));
+                    ((StackingCurvePlot.Series[1] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(impVol[i].DateTime), val));
 
                     MaxY = Math.Max(MaxY, val);
                     MinY = Math.Min(MinY, val);
@@ -1540,7 +1542,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             for (int i = 0; i < closeValueArray.Count; i++)
             {
                 var val = Math.Round((double)closeValueArray[i].ClosePrice, 2, MidpointRounding.AwayFromZero);
-                ((StackingCurvePlot.Series[2] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(closeValueArray[i].DateTime), val, ""));
+                ((StackingCurvePlot.Series[2] as LineSeries).Points).Add(new DataPoint(DateTimeAxis.ToDouble(closeValueArray[i].DateTime), val));
             }
             // Sets about 6 major steps across the interval's day count.
             StackingCurvePlot.Axes[0].MajorStep = closeValueArray.Count / 6.22;

@@ -88,7 +88,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             // ones. The portfolio is only created if the dialog returns true.
             param.SetIsNew(true);
 
-            if (WindowHelper.Show(typeof(Window), param, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolPortfolioDetailEditorTemplateKey, setting))
+            if (WindowHelper.ShowDialog(typeof(Window), param, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolPortfolioDetailEditorTemplateKey, setting) == true)
             {
                 var ms = new OptionTPortfolio();
                 ms.Name = param.Name;
@@ -120,7 +120,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             param.Portfolio = Portfolio;
             param.SetIsNew(false);
 
-            if (WindowHelper.Show(typeof(Window), param, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolPortfolioDetailEditorTemplateKey, setting))
+            if (WindowHelper.ShowDialog(typeof(Window), param, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolPortfolioDetailEditorTemplateKey, setting) == true)
             {
                 // The new name is written to the current selection, Portfolio, not to the
                 // marketSubjects argument passed to this method.

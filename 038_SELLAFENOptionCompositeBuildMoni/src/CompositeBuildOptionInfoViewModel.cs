@@ -1,4 +1,5 @@
 using IUV.Common.Models;
+using SELLAFEN.OptionBase;
 using System;
 
 namespace SELLAFEN.OptionCompositeBuildMonitor

@@ -3,7 +3,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
     /// <summary>
     /// 维护期权Tcode 视图模型
     /// </summary>
-    public class OTOptionTCodeViewModel : TORREBEX.WPF.Core.ViewModelBase
+    public class OTOptionTCodeViewModel : HSUCF.WPF.Core.ViewModelBase
     {
         /// <summary>
         /// Creates the call and put legs first, then sets the covered type, so a new pair starts

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using IUV.Common.Models;
 using System.Windows.Input;
 using IUV.Core;

@@ -59,6 +59,8 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
             // Makes WPF look up a default style keyed on this type instead of the base class's.
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(OptionCompositeBuildMonitor)
                                                                     , new FrameworkPropertyMetadata(typeof(OptionCompositeBuildMonitor)));
+            // The composite K-lines and snapshots this screen asks the platform adapter for come from this source.
+            IuvContext.QuoteAdapter.Register(new SELLAFEN.QuoteAdapter.Main());
         }
 
         public override void OnApplyTemplate()

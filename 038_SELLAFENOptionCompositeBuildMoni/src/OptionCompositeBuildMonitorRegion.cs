@@ -344,7 +344,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
             });
 
             //打开复合单界面
-            if (WindowHelper.ShowResourceTemplatedWindow(typeof(System.Windows.Window), optionCompositeBuildSetting, OptionCompositeBuildMonitorThemeKeys.OptionCompositeBuildSettingRegionTemplateKey, windowOptions as dynamic))
+            if (WindowHelper.ShowDialog(typeof(System.Windows.Window), optionCompositeBuildSetting, OptionCompositeBuildMonitorThemeKeys.OptionCompositeBuildSettingRegionTemplateKey, windowOptions as dynamic) == true)
             {
                 try
                 {
@@ -379,7 +379,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
                             MarketCode = compositeBuildOptionInfoViewModel.MarketCode,
                             NumberOfHands = compositeBuildOptionInfoViewModel.ConvertToInt(compositeBuildOptionInfoViewModel.NumberOfHands),
                             ProdCode = compositeBuildOptionInfoViewModel.ProdCode,
-                            Signal = compositeBuildOptionInfoViewModel.Signal,
+                            Signal = (int)compositeBuildOptionInfoViewModel.Signal,
                             ContractUnit= compositeBuildOptionInfoViewModel.ContractUnit,
                             BreedCode= compositeBuildOptionInfoViewModel.BreedCode,
                             IsUnderlying= compositeBuildOptionInfoViewModel.IsUnderlying,
@@ -441,7 +441,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
                     MarketCode = item.MarketCode,
                     NumberOfHands = item.NumberOfHands.ToString(),
                     ProdCode = item.ProdCode,
-                    Signal = item.Signal,
+                    Signal = (SELLAFEN.OptionBase.OptionCompositeBuildMonitorSignalType)item.Signal,
                     BreedCode =item.BreedCode,
                     IsUnderlying = item.IsUnderlying,
                 };
@@ -487,7 +487,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
                         // only those counts as equal and is not applied. Convert.ToInt32 turns a
                         // null NumberOfHands into 0 and throws on non-numeric text; the caller's
                         // catch handles the throw.
-                        if (opm.ProdCode == cbo.ProdCode && opm.MarketCode == cbo.MarketCode && opm.Signal == cbo.Signal && opm.ContractUnit == cbo.ContractUnit && opm.NumberOfHands == Convert.ToInt32(cbo.NumberOfHands))
+                        if (opm.ProdCode == cbo.ProdCode && opm.MarketCode == cbo.MarketCode && opm.Signal == (int)cbo.Signal && opm.ContractUnit == cbo.ContractUnit && opm.NumberOfHands == Convert.ToInt32(cbo.NumberOfHands))
                         {
                             flag++;
                         }

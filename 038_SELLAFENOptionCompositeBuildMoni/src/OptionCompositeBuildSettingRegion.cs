@@ -2,8 +2,8 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
 {
     using SELLAFEN.Common;
     using SELLAFEN.OptionBase;
-    using TORREBEX.WPF.Controls;
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Controls;
+    using HSUCF.WPF.Core;
     using IUV.Common.Models;
     using IUV.Core;
     using Newtonsoft.Json;
@@ -151,11 +151,11 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
         {
             try
             {
-                List<SELLAFENOptionClassInfo> optionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
+                List<OptionClassInfo> optionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
                 ObservableCollection<HSQCOTOptionClass> itemSource = new ObservableCollection<HSQCOTOptionClass>();
                 // Only classes whose underlying market code equals the chosen market's value are
                 // listed. The first one, or null, becomes current.
-                foreach (SELLAFENOptionClassInfo item in optionClassInfos.Where(e => e.UnderlyingMarketCode == this.CurrMarketTypeItem.Value))
+                foreach (OptionClassInfo item in optionClassInfos.Where(e => e.UnderlyingMarketCode == this.CurrMarketTypeItem.Value))
                 {
                     itemSource.Add(new HSQCOTOptionClass(item));
                 }
@@ -360,7 +360,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
                     }
                 }
 
-                List<QuoteSnapshot> source = SELLAFENOptionHelper.Instance.GetOptionListOfBread(new SELLAFENOptionClassInfo()
+                List<QuoteSnapshot> source = SELLAFENOptionHelper.Instance.GetOptionListOfBread(new OptionClassInfo()
                 {
                     CTPMarketCode = this.CurrOptionClass.CTPMarketCode,
                     IUVMarketCode = this.CurrOptionClass.IUVMarketCode,

@@ -5,11 +5,8 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using DevExpress.Xpf.Utils.Themes;
 using SELLAFEN.OptionBase;
 using SELLAFEN.OptionTOfferManger.Themes;
-using SELLAFEN.Setting.WPF.UI;
-using SELLAFEN.WindowsManger;
 using HSUCF.WPF.Controls;
 using IUV.Common.Models;
 using IUV.Component.Quote.Models;
@@ -336,17 +333,17 @@ namespace SELLAFEN.OptionTOfferManger
             rt.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             rt.HorizontalContentAlignment = HorizontalAlignment.Center;
             // Title, size and style are passed as an ExpandoObject property bag to
-            // WindowHelper.CreateWindow. The window opens 510 wide by 1000 high, centred on screen
+            // WindowHelper.Show. The window opens 510 wide by 1000 high, centred on screen
             // and resizable with a grip.
             rt.Title = container.StockCodeKey.ProdCode;
             rt.Height = 1000;
             rt.Width = 510;
             rt.WindowStyle = WindowStyle.ThreeDBorderWindow;
             rt.WindowState = WindowState.Normal;
-            _monitorWin = WindowHelper.CreateWindow(typeof(Window), container,
+            _monitorWin = WindowHelper.Show(typeof(Window), container,
                 OptionTOfferMangerThemeKeys.OptionTOfferOptionQuoteMonitorTemplateKey, rt);
             // Removing the handler before adding it means the handler is attached once, even if
-            // the same window instance comes back from CreateWindow again.
+            // the same window instance comes back from Show again.
             _monitorWin.Closed -= m_monitorWin_Closed;
             _monitorWin.Closed += m_monitorWin_Closed;
             // Nulling these parameters and locals only clears the method's own copies. The window

@@ -1,6 +1,6 @@
 using SELLAFEN.OptionBase;
 
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Collections.Generic;
 
 using IUV.Common.Models;
@@ -140,7 +140,7 @@ namespace SELLAFEN.OptionTOfferManger {
         /// 构造函数
         /// </summary>
         /// <param name="info"></param>
-        public OTOptionClass(OptionBase.SELLAFENOptionClassInfo info) {
+        public OTOptionClass(OptionClassInfo info) {
             // Every field is copied from info with no null check, so a null info throws here; the
             // string codes are taken as given, null or empty included.
             this.Name = info.Name;

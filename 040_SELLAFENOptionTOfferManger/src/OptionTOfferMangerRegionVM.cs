@@ -8,7 +8,6 @@ using HSUCF.Log;
 using HSUCF.WPF.Core;
 using SELLAFEN.OptionBase;
 using IUV.Common.Models;
-using ModulusFE;
 using Newtonsoft.Json;
 
 namespace SELLAFEN.OptionTOfferManger

@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using SELLAFEN.OptionTOfferManger.Themes;
 using IUV.Core;
 using DevExpress.Xpf.Grid;
-using ModulusFE;
 using IUV.Common.Models;
 
 namespace SELLAFEN.OptionTOfferManger
@@ -234,7 +233,7 @@ namespace SELLAFEN.OptionTOfferManger
             settings.Height = 630;
             settings.WindowStyle = WindowStyle.SingleBorderWindow;
             LoadSettings(out string _path, out OptionTOfferSettingRegion regionContainerTemplate);
-            dynamic result =WindowHelper.ShowModal(typeof(Window), regionContainerTemplate, OptionTOfferMangerThemeKeys.OptionTOfferSettingRegionTemplateKey, settings);
+            dynamic result =WindowHelper.ShowDialog(typeof(Window), regionContainerTemplate, OptionTOfferMangerThemeKeys.OptionTOfferSettingRegionTemplateKey, settings);
             if (result == true)
             {
                 // Settings are written to disk and applied only when the dialog returns true;

@@ -1,13 +1,7 @@
-using DevExpress.Xpf.Data;
 using DevExpress.Xpf.Grid;
 using SELLAFEN.Common;
-using SELLAFEN.OptionBase.Service.Contracts;
-using SELLAFEN.OptionTOfferManger.EntityList;
-using SELLAFEN.OptionTOfferManger.Extend;
-using SELLAFEN.OptionTOfferManger.Monitor;
-using SELLAFEN.UCF;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.UI.MD;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.UI.MD;
 using IUV.Adapter.Quote;
 using IUV.Common.Entity.OptionTrade;
 using IUV.Common.Models;
@@ -18,31 +12,20 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using SELLAFEN.Common.Models;
-using SELLAFEN.Common.Entity;
 using System.Windows.Controls;
 using System.Windows;
 using System.Threading;
-using SELLAFEN.Common.Component.GridHelper;
 using System.Windows.Controls.Primitives;
 using SELLAFEN.OptionBase;
-using SELLAFEN.OptionTOfferManger.Entity;
 using IUV.Common.Extend;
-using SELLAFEN.CalculateModule.Engine;
 using System.Windows.Media.Effects;
-using DevExpress.Xpf.Grid.Hierarchy;
 using SELLAFEN.OptionTOfferManger.Themes;
 
-using DevExpress.Xpf.Grid.ThumbnailsControl;
 using SELLAFEN.CalculateModule;
-using SELLAFEN.CBTradeMonitor.Views;
 using Newtonsoft.Json;
-using SELLAFEN.OptionTOfferManger.Helper;
 using DevExpress.Xpf.Bars;
 using System.Windows.Input;
-using SELLAFEN.CBTradeMonitor.Entity;
 using IUV.Common.Extend.KeySnapshot;
-using SELLAFEN.OptionTOfferManger.EnumField;
 
 namespace SELLAFEN.OptionTOfferManger
 {
@@ -55,7 +38,7 @@ namespace SELLAFEN.OptionTOfferManger
         public void OnVIXIndexShow()
         {
             // Window settings are passed as a dynamic property bag, so each property name must
-            // match what WindowHelper.ShowInWindow reads. The window has a fixed 400 by 630 size
+            // match what WindowHelper.Show reads. The window has a fixed 400 by 630 size
             // and cannot be resized.
             dynamic VIXIndexWindowStyle = new System.Dynamic.ExpandoObject();
             VIXIndexWindowStyle.ResizeMode = ResizeMode.NoResize;
@@ -67,7 +50,7 @@ namespace SELLAFEN.OptionTOfferManger
 
             // A new VIX index view is created on every call, so each call opens a separate window.
             OptionTOfferVIXIndex femap = new OptionTOfferVIXIndex();
-            WindowHelper.ShowInWindow(typeof(Window), femap, OptionTOfferMangerThemeKeys.OptionTOfferVIXIndexTemplateKey, VIXIndexWindowStyle);
+            WindowHelper.Show(typeof(Window), femap, OptionTOfferMangerThemeKeys.OptionTOfferVIXIndexTemplateKey, VIXIndexWindowStyle);
 
 
         }

@@ -11,8 +11,8 @@ namespace SELLAFEN.OptionTOfferManger
     using SELLAFEN.CalculateModule;
     using SELLAFEN.OptionBase;
 
-    using TORREBEX.WPF.Controls;
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Controls;
+    using HSUCF.WPF.Core;
     using IUV.Adapter.Quote;
     using IUV.Common.Models;
     using IUV.Core;

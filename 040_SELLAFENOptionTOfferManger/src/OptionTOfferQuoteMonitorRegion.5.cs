@@ -30,7 +30,7 @@ namespace SELLAFEN.OptionTOfferManger
                 }
                 foreach (var item in this.ProductOptionList)
                 {
-                    SELLAFENOptionClassInfo classInfo = null;
+                    OptionClassInfo classInfo = null;
                     // For the SH, SZ and SO markets the option class is matched by underlying;
                     // every other market matches by product code.
                     if (item.Mic == "SH" || item.Mic == "SZ" || item.Mic == "SO")

@@ -179,11 +179,11 @@ namespace SELLAFEN.OptionTOfferManger
         {
             switch (typeCode)
             {
-                case "OP.BIDPRICE":  return otocode.BuyPrice ;
+                case "OP.BIDPRICE":  return (double)otocode.BuyPrice ;
                 case "OP.BIDVOLUME":  return otocode.BuyAmount ;
-                case "OP.ASKPRICE":  return otocode.SellPrice ;
+                case "OP.ASKPRICE":  return (double)otocode.SellPrice ;
                 case "OP.ASKVOLUME":  return otocode.SellAmount;
-                case "OP.TOTALQTY":  return otocode.TotalAmount ;
+                case "OP.TOTALQTY":  return (double)otocode.TotalAmount ;
                 case "OP.IVTHEO":  return otocode.TheoreticalIV ;
                 case "OP.IVLAST":  return otocode.LastIV ;
                 case "OP.IVBID":  return otocode.BidIV ;
@@ -197,7 +197,7 @@ namespace SELLAFEN.OptionTOfferManger
                 case "OP.VOLGA":  return otocode.Volga ;
                 case "OP.PSI":  return otocode.Psi ;
                 case "OP.VALUETHEO":  return otocode.TheoreticValue ;
-                case "OP.HOLDQTY":  return otocode.TotalPositionAmount ;
+                case "OP.HOLDQTY":  return (double)otocode.TotalPositionAmount ;
                 case "OP.TIMEVALUE":  return otocode.TimeValue ;
                 default:  return 0;
             }

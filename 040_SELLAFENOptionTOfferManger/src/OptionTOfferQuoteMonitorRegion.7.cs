@@ -283,12 +283,12 @@ namespace SELLAFEN.OptionTOfferManger
         {
             public QuoteSnapshot item;
 
-            internal bool MatchesUnderlyingName(SELLAFENOptionClassInfo o)
+            internal bool MatchesUnderlyingName(OptionClassInfo o)
             {
                 return o.Name == item.Underlying;
             }
 
-            internal bool MatchesMarketCodeInfo(SELLAFENOptionClassInfo o)
+            internal bool MatchesMarketCodeInfo(OptionClassInfo o)
             {
                 return o.IUVMarketCode == ((QuoteCode)item).MarketCode;
             }

@@ -15,7 +15,6 @@ using DevExpress.Xpf.Grid;
 using Microsoft.Win32;
 using HSUCF.WPF.Controls;
 using SELLAFEN.CalculateModule;
-using ModulusFE.StockChartX;
 using System.Windows.Input;
 using System.Threading;
 using Newtonsoft.Json;
@@ -45,7 +44,7 @@ namespace SELLAFEN.OptionTOfferManger
         private CancellationTokenSource refreshCancellation;
         private string reservedText;
         private Dictionary<string, OTMonitorInfo> lastMonitorInfos;
-        private List<SELLAFENOptionClassInfo> optionClassInfoList;
+        private List<OptionClassInfo> optionClassInfoList;
         private bool isFirst;
         private List<QuoteCode> baseOptionQuotes;
         private Dictionary<string, QuoteSnapshot> productSnapshots;
@@ -152,7 +151,7 @@ namespace SELLAFEN.OptionTOfferManger
         /// <summary>
         /// 接口返回的行情类型（Excel中对应的期权类型集合）
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos
+        public List<OptionClassInfo> OptionClassInfos
         {
             get { return optionClassInfoList; }
             set { optionClassInfoList = value; }

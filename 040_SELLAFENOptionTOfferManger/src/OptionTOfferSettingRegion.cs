@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using App.Dialogs;
-using SELLAFEN.OptionBase.Models.OptionTOfferModel;
 using SELLAFEN.OptionTOfferManger.Themes;
 using HSUCF.WPF.Core;
 using Newtonsoft.Json;

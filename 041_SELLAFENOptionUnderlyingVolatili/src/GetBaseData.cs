@@ -84,7 +84,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
         /// <summary>
         /// 获取商品K线（标的）
         /// </summary>
-        private List<KLineInfo> GetUltiKLine(SELLAFENOptionClassInfo item, long start, long end)
+        private List<KLineInfo> GetUltiKLine(OptionClassInfo item, long start, long end)
         {
             var temp_hd = new List<KLineInfo>();
             var groupKLines = new List<IList<KLineInfo>>();
@@ -147,7 +147,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
         /// <summary>
         /// 获取品种K线
         /// </summary>
-        private List<KLineInfo> GetKLine(SELLAFENOptionClassInfo item, long start, long end)
+        private List<KLineInfo> GetKLine(OptionClassInfo item, long start, long end)
         {
             var temp_hd = new List<KLineInfo>();
 

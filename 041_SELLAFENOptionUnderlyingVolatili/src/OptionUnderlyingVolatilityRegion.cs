@@ -10,6 +10,7 @@ using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using OxyPlot.Legends;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -728,7 +729,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
         /// <summary>
         /// 标的信息集合
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos { get; set; }
+        public List<OptionClassInfo> OptionClassInfos { get; set; }
 
         /// <summary>
         /// 标的列表
@@ -1136,7 +1137,8 @@ namespace SELLAFEN.OptionUnderlyingVolatility
             TempSubjectHistoryVolatility.Background = OxyColor.Parse("#17202f");
             TempSubjectHistoryVolatility.TitleColor = OxyColor.Parse(Colors.White.ToString());
             TempSubjectHistoryVolatility.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-            TempSubjectHistoryVolatility.LegendOrientation = LegendOrientation.Horizontal;
+            TempSubjectHistoryVolatility.Legends.Clear();
+            TempSubjectHistoryVolatility.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
             //初始化坐标轴数据
             TempSubjectHistoryVolatility.Axes[0].Minimum = mina;
             TempSubjectHistoryVolatility.Axes[0].Maximum = maxa;
@@ -1215,7 +1217,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
                     {
                         // Volatility is shown in percent, e.g. 0.23456 becomes 23.46.
                         double temp1 = Math.Round(rv[j] * 100, YAxisDigit, MidpointRounding.AwayFromZero);
-                        (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp[j]), temp1, ""));
+                        (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp[j]), temp1));
                         //MaxY，MinY值 
                         MaxY = Math.Max(MaxY, temp1);
                         MinY = Math.Min(MinY, temp1);
@@ -1283,7 +1285,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
                 // therefore also widens MaxY and MinY for the left axis.
                 double temp1 = Math.Round((double)rvo[kk] * 100, YAxisDigit, MidpointRounding.AwayFromZero);
 
-                (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp4[kk]), temp1, ""));
+                (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp4[kk]), temp1));
                 MaxY = Math.Max(MaxY, temp1);
                 MinY = Math.Min(MinY, temp1);
             }
@@ -1318,7 +1320,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
             {
                 double temp8 = Math.Round((double)temp6[kk], YAxisDigit, MidpointRounding.AwayFromZero);
 
-                (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp7[kk]), temp8, ""));
+                (TempSubjectHistoryVolatility.Series[count1] as LineSeries).Points.Add(new DataPoint(DateTimeAxis.ToDouble(temp7[kk]), temp8));
             }
             // This runs after every left-axis line has updated MaxY and MinY, so the axis range
             // covers all of the plotted volatility.

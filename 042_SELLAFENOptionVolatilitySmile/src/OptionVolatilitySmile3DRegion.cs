@@ -421,7 +421,7 @@ namespace SELLAFEN.OptionVolatilitySmile
 
                 // This must match the ProdCode format of the IV snapshots, since UpdateOptionIV
                 // looks them up by it.
-                optionCode.IVOptionCode = item.MarketCode + item.ProdCode;
+                optionCode.IVOptionCode = IVManager.TopicString_IV + item.ProdCode;
 
                 optionCode.MarketCode = item.MarketCode;
                 optionCode.OptionName = item.Name;

@@ -24,6 +24,7 @@ using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using OxyPlot.Legends;
 
 namespace SELLAFEN.OptionVolatilitySmile
 {
@@ -106,7 +107,7 @@ namespace SELLAFEN.OptionVolatilitySmile
         /// <summary>
         /// option类型
         /// </summary>
-        private List<SELLAFENOptionClassInfo> optionClassInfos;
+        private List<OptionClassInfo> optionClassInfos;
         /// <summary>
         /// 定时器
         /// </summary>
@@ -255,7 +256,7 @@ namespace SELLAFEN.OptionVolatilitySmile
         /// <summary>
         /// option类型
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos { get => this.optionClassInfos; set => this.optionClassInfos = value; }
+        public List<OptionClassInfo> OptionClassInfos { get => this.optionClassInfos; set => this.optionClassInfos = value; }
         /// <summary>
         /// 产品列表
         /// </summary>
@@ -561,9 +562,9 @@ namespace SELLAFEN.OptionVolatilitySmile
                     {
                         if (optioncode.CallPut == "Call" && date.ExpireDate == optioncode.ExpireMonth)
                         {
-                            (this.VolatilityCallSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallAskIV * 100, ""));
-                            (this.VolatilityCallSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallBidIV * 100, ""));
-                            (this.VolatilityCallSmile.Series[3 * temp_index + 2] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallTHIV * 100, ""));
+                            (this.VolatilityCallSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallAskIV * 100));
+                            (this.VolatilityCallSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallBidIV * 100));
+                            (this.VolatilityCallSmile.Series[3 * temp_index + 2] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallTHIV * 100));
 
                             // Max and min cover all three IV series so that one Y axis fits bid,
                             // ask and theoretical values together. For example, an IV of 0.2345 is
@@ -617,9 +618,9 @@ namespace SELLAFEN.OptionVolatilitySmile
                     {
                         if (optioncode.CallPut == "Put" && date.ExpireDate == optioncode.ExpireMonth)
                         {
-                            (this.VolatilityPutSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutAskIV * 100, ""));
-                            (this.VolatilityPutSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutBidIV * 100, ""));
-                            (this.VolatilityPutSmile.Series[3 * temp_index + 2] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutTHIV * 100, ""));
+                            (this.VolatilityPutSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutAskIV * 100));
+                            (this.VolatilityPutSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutBidIV * 100));
+                            (this.VolatilityPutSmile.Series[3 * temp_index + 2] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutTHIV * 100));
 
                             max = Math.Max(Math.Max(Math.Max(max, optioncode.PutAskIV * 100), optioncode.PutBidIV * 100), optioncode.PutTHIV * 100);
                             min = Math.Min(Math.Min(Math.Min(min, optioncode.PutAskIV * 100), optioncode.PutBidIV * 100), optioncode.PutTHIV * 100);
@@ -838,10 +839,10 @@ namespace SELLAFEN.OptionVolatilitySmile
 
             Parallel.ForEach(request, item =>
             {
-                // K-line keys carry the "Argrt." prefix. Thirty daily bars are requested, going
+                // K-line keys are the IV codes ("IV" and the option code). Thirty daily bars are requested, going
                 // backward.
-                var prodCode = "Argrt." + item.ProdCode;
-                var newKlines = IuvContext.QuoteAdapter.GetKLineByOffset(prodCode, "Argrt", KLinePeriod.Day, 0, -1, 30, SearchDirection.Backward, RightRecoveryMode.NoRecovery, null).ToList();
+                var prodCode = IVManager.TopicString_IV + item.ProdCode;
+                var newKlines = IuvContext.QuoteAdapter.GetKLineByOffset(prodCode, IVManager.MarketCode_IV, KLinePeriod.Day, 0, -1, 30, SearchDirection.Backward, RightRecoveryMode.NoRecovery, null).ToList();
                 // The fetch runs in parallel per product, so the concurrent dictionary absorbs
                 // simultaneous writes. An existing key is replaced.
                 if (K_list.ContainsKey(prodCode))
@@ -1217,7 +1218,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                     item.CallPut = quote2.CallPut;
                     // When Position is 0, the open-interest field falls back to TotalAmount.
                     item.UnCloseContract = quote2.Position == 0 ? (double)quote2.TotalAmount : quote2.Position;
-                    // IV figures are read from the IV snapshot keyed by "Argrt." plus the option
+                    // IV figures are read from the IV snapshot keyed by "IV" plus the option
                     // code, as set in InitOptionTCodes.
                     var quote = IVOptionQuoteDict[item.IVOptionCode];
                     item.Detla = (double)quote.Delta;
@@ -1386,7 +1387,7 @@ namespace SELLAFEN.OptionVolatilitySmile
         public ObservableCollection<HSQCOTSubjectCode> GetSubjectCode()
         {
             var smodelCodes = new ObservableCollection<HSQCOTSubjectCode>();
-            this.AllSublectCodes = IuvContext.QuoteAdapter.GetUnderlyingList(new List<string>() { "SHSE.OTC", "SHFE.OTC", "DCE.OTC", "DLC.OTC" });
+            this.AllSublectCodes = IuvContext.QuoteAdapter.GetUnderlyingList(new List<string>() { "SHSE.OTC", "SHFE.OTC", "DCE.OTC", "DLC.OTC" }).ToList();
             foreach (var item in this.AllSublectCodes)
             {
                 var smodelCode = new HSQCOTSubjectCode();
@@ -1436,10 +1437,10 @@ namespace SELLAFEN.OptionVolatilitySmile
                 }
                 var modelCode = new OptionTCode();
                 modelCode.OptionCode = item.ProdCode;
-                modelCode.IVMarketCode = "Argrt";
-                // The IV quote for an option lives under the code prefixed with "Argrt.", and the
+                modelCode.IVMarketCode = IVManager.MarketCode_IV;
+                // The IV quote for an option lives under the code prefixed with "IV", and the
                 // IV snapshot lookups rely on this key.
-                modelCode.IVOptionCode = "Argrt." + item.ProdCode;
+                modelCode.IVOptionCode = IVManager.TopicString_IV + item.ProdCode;
                 modelCode.MarketCode = item.MarketCode;
                 modelCode.OptionName = item.Name;
                 modelCode.ExercisePrice = (double)item.ExercisePrice;
@@ -1503,7 +1504,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                         if (optioncode.CallPut == "Call" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             var point = GetPriceByIndex(optioncode, CurIndexClass);
-                            (this.VolatilityCallSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point, ""));
+                            (this.VolatilityCallSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point));
                             max = Math.Max(max, point);
                             min = Math.Min(min, point);
                         }
@@ -1541,7 +1542,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                         if (optioncode.CallPut == "Put" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             var point = GetPriceByIndex(optioncode, CurIndexClass);
-                            (this.VolatilityPutSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point, ""));
+                            (this.VolatilityPutSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point));
                             max = Math.Max(max, point);
                             min = Math.Min(min, point);
                         }
@@ -1599,7 +1600,8 @@ namespace SELLAFEN.OptionVolatilitySmile
                 a.Background = OxyPlot.OxyColor.Parse("#202020");
                 a.TitleColor = OxyColor.Parse(Colors.White.ToString());
                 a.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-                a.LegendOrientation = LegendOrientation.Horizontal;
+                a.Legends.Clear();
+                a.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
             }
             return a;
         }

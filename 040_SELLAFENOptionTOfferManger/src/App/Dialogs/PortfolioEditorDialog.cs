@@ -69,7 +69,7 @@ namespace App.Dialogs
 			// Whitespace-only names count as blank, so "   " is rejected like null or empty.
 			if (string.IsNullOrWhiteSpace(this.Name))
 			{
-				TORREBEX.WPF.Controls.HsMessageBox.Show("hsNameCannotEmpty", "hsConfigDlgMsgTitle", MessageBoxButton.OK);
+				HSUCF.WPF.Controls.HsMessageBox.Show("hsNameCannotEmpty", "hsConfigDlgMsgTitle", MessageBoxButton.OK);
 				return false;
 			}
 			return true;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using SELLAFEN.QuoteMonitor.DataRequests;
 using HSUCF.WPF.Core;
 using IUV.Common.Models;
 namespace SELLAFEN.OptionVolatilityTermStructure

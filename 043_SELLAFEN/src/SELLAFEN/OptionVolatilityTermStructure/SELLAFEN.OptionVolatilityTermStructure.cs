@@ -1,7 +1,7 @@
 using SELLAFEN.Common;
 using SELLAFEN.OptionBase;
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using Microsoft.Win32;
@@ -10,6 +10,7 @@ using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using OxyPlot.Legends;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -251,7 +252,7 @@ namespace SELLAFEN.OptionVolatilityTermStructure
         /// <summary>
         /// 期权品种信息
         /// </summary>
-        public List<SELLAFENOptionClassInfo> OptionClassInfos { get; set; }
+        public List<OptionClassInfo> OptionClassInfos { get; set; }
         /// <summary>
         /// 到期月对应的快照
         /// </summary>
@@ -928,11 +929,8 @@ namespace SELLAFEN.OptionVolatilityTermStructure
                 catch (Exception)
                 {
                 }
-                this.VolatilityTermStructure.LegendOrientation = LegendOrientation.Horizontal;
-                this.VolatilityTermStructure.LegendPlacement = LegendPlacement.Inside;
-                this.VolatilityTermStructure.LegendPosition = OxyPlot.LegendPosition.TopRight;
-                this.VolatilityTermStructure.LegendBackground = OxyPlot.OxyColor.FromAColor(50, OxyPlot.OxyColors.White);
-                this.VolatilityTermStructure.LegendBorder = OxyPlot.OxyColors.Black;
+                this.VolatilityTermStructure.Legends.Clear();
+                this.VolatilityTermStructure.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal, LegendPlacement = LegendPlacement.Inside, LegendPosition = LegendPosition.TopRight, LegendBackground = OxyPlot.OxyColor.FromAColor(50, OxyPlot.OxyColors.White), LegendBorder = OxyPlot.OxyColors.Black });
                 // Reapplies curve visibility, labels and the Y range to the freshly built series.
                 OnChartChecked();
 
@@ -989,7 +987,8 @@ namespace SELLAFEN.OptionVolatilityTermStructure
             this.VolatilityTermStructure.Background = OxyPlot.OxyColor.Parse("#1D1E24");
             this.VolatilityTermStructure.TitleColor = OxyPlot.OxyColor.Parse(System.Windows.Media.Colors.White.ToString());
             this.VolatilityTermStructure.SubtitleColor = OxyPlot.OxyColor.Parse(System.Windows.Media.Colors.White.ToString());
-            this.VolatilityTermStructure.LegendOrientation = LegendOrientation.Horizontal;
+            this.VolatilityTermStructure.Legends.Clear();
+            this.VolatilityTermStructure.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
         }
         /// <summary>
         /// 洗出相对期权品种的QuoteSnapShot,<到期月&QuoteSnapShot>
@@ -1009,8 +1008,8 @@ namespace SELLAFEN.OptionVolatilityTermStructure
                     //获得这个月的波动率
                     if (!this.quoteSnapshot.Keys.Contains(month))
                     {
-                        // Throws if the ATM snapshot set has no "Quote_" entry for the contract.
-                        this.quoteSnapshot[month] = atmSnapshots["Quote_" + item.ProdCode];
+                        // Throws if the ATM snapshot set has no IV entry ("IV" and the code) for the contract.
+                        this.quoteSnapshot[month] = atmSnapshots[IVManager.TopicString_IV + item.ProdCode];
                     }
                 }
             }

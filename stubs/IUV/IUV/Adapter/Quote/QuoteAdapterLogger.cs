@@ -8,9 +8,9 @@ namespace IUV.Adapter.Quote
     {
         public static readonly QuoteAdapterLogger Logger = new QuoteAdapterLogger();
 
-        public void LogError(string message, string source)
+        public void LogError(string message, string source = null)
         {
-            Trace.TraceError("[{0}] {1}", source, message);
+            Trace.TraceError(source == null ? message : "[" + source + "] " + message);
         }
     }
 }

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SELLAFEN.HistoryImpliedVolatilityCorrelation;
+using SELLAFEN.OptionAnalysisControl;
+using Xunit;
+
+namespace Prironor.Tests.SellafenScreens
+{
+    public class StatisticsTests
+    {
+        /// <summary>History IV/HV correlation (033): the statistics row of a deviation series.</summary>
+        [Fact]
+        public void DeviationStatisticsReportExtremesAndRunsBeyondTheLimit()
+        {
+            double[] deviations = { 0.06, 0.07, 0.00, -0.06, 0.09, -0.07, -0.08 };
+            var series = deviations.Select((v, i) => new DateValue { DateTime = new DateTime(2026, 1, 5).AddDays(i), Value = v }).ToList();
+
+            var row = new HistoryImpliedVolatilityCorrelationStatistical().GetStaticData(series, 0.05);
+
+            Assert.Equal(9, row[0]);             // largest deviation, percent
+            Assert.Equal(-8, row[1]);            // smallest deviation, percent
+            Assert.Equal(Math.Round(0.01 / 7 * 100, 4), row[2]); // mean deviation, percent
+            // Runs at or above +5%: 2 days then 1 day; at or below -5%: 1 day then 2 days (the last run closes the series).
+            Assert.Equal(new double[] { 2, 1, 2, 1 }, row.Skip(4).Take(4));
+        }
+
+        /// <summary>Option statistics (035): a moneyness section's call and put volume totals.</summary>
+        [Fact]
+        public void DeltaSectionTotalsCallsAndPutsAndDropsAContractGivenTwice()
+        {
+            var section = new OSDeltaSection { datas = new Dictionary<string, OSOptionSimgleData>() };
+            var call = new OSOptionSimgleData { Code = "C1", IsCall = true, TotalAmount = 300 };
+
+            section.Update(call);
+            section.Update(new OSOptionSimgleData { Code = "C2", IsCall = true, TotalAmount = 200 });
+            section.Update(new OSOptionSimgleData { Code = "P1", IsCall = false, TotalAmount = 100 });
+            Assert.Equal(new[] { 600m, 500m, 100m }, new[] { section.Count, section.BuyCount, section.SellCount });
+
+            section.Update(call);
+            Assert.Equal(new[] { 300m, 200m, 100m }, new[] { section.Count, section.BuyCount, section.SellCount });
+        }
+    }
+}
