@@ -2,6 +2,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+namespace Prironor.Business.Cmd.Services.Proto;
 #pragma warning disable 1591, 0612, 3021
 
 #region Messages

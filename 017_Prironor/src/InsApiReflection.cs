@@ -1,3 +1,4 @@
+namespace Prironor.Business.Cmd.Services.Proto;
 /// <summary>
 /// Holds the descriptor for the order message schema; built once when the class is first used, so
 /// every reader sees the same instance.

@@ -5,6 +5,7 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
+namespace Prironor.Business.Cmd.Services.Proto;
 /// <summary>Holder for reflection information generated from QuaneTec.proto</summary>
 public static class QuaneTecReflection {
     #region Descriptor
@@ -40,7 +41,7 @@ public static class QuaneTecReflection {
       descriptor = pbr::FileDescriptor.FromGeneratedCode(descriptorData,
           new pbr::FileDescriptor[] { },
           new pbr::GeneratedClrTypeInfo(null, new pbr::GeneratedClrTypeInfo[] {
-            new pbr::GeneratedClrTypeInfo(typeof(global::UfxOrderModel), global::UfxOrderModel.Parser, new[]{ "OpBranchNo", "OpEntrustWay", "OpStation", "BranchNo", "ClientId", "FundAccount", "Password", "FuturesAccount", "FutuExchType", "FutuCode", "EntrustBs", "FuturesDirection", "HedgeType", "FutuEntrustPrice", "EntrustAmount", "SpringPrice", "FexMinVolume", "EntrustOccasion", "TimeCondition", "ValidDate", "VolumeCondition", "WeaveType", "EntrustProp", "SecondCode", "ArbitCode" }, null, null, null)
+            new pbr::GeneratedClrTypeInfo(typeof(global::Prironor.Business.Cmd.Services.Proto.UfxOrderModel), global::Prironor.Business.Cmd.Services.Proto.UfxOrderModel.Parser, new[]{ "OpBranchNo", "OpEntrustWay", "OpStation", "BranchNo", "ClientId", "FundAccount", "Password", "FuturesAccount", "FutuExchType", "FutuCode", "EntrustBs", "FuturesDirection", "HedgeType", "FutuEntrustPrice", "EntrustAmount", "SpringPrice", "FexMinVolume", "EntrustOccasion", "TimeCondition", "ValidDate", "VolumeCondition", "WeaveType", "EntrustProp", "SecondCode", "ArbitCode" }, null, null, null)
           }));
     }
     #endregion

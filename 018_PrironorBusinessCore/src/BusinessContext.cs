@@ -6,27 +6,13 @@ using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Base;
 using HSUCF.WPF.Core.Controls;
 using Prironor.Api.CmdApi;
-using Prironor.Api.CmdApi.Core;
-using Prironor.Api.CmdApi.TypeConverter;
 using Prironor.Api.HQAPI.Services;
-using Prironor.Api.HQAPI.Core;
-using Prironor.Api.TradeApi.Core;
-using Prironor.Api.TradeApi.Services;
-using Prironor.Api.TradeApi.TypeConverter;
-using Prironor.Api.Ufx.Services;
-using Prironor.Api.Ufx.TypeConverter;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Trad;
 using Prironor.Common;
-using Prironor.Common.KLine;
-using Prironor.Common.Utils;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.HQ;
 using Prironor.DataModel.Interface;
-using Prironor.DataModel.Trad;
 using Prironor.Log ;
-using Prironor.Persistence.BoxData;
 using Prironor.Persistence.Database.SqlLite;
 namespace Prironor.Business.Core
 {
@@ -52,8 +38,7 @@ namespace Prironor.Business.Core
         /// </summary>
         private BusinessContext()
         {
-            
-           
+            PreCloseNotices = new List<PreCloseNotice>();
         }
 
         /// <summary>
@@ -140,6 +125,11 @@ namespace Prironor.Business.Core
             notice.Caption = title;
             notice.Message = msg;
             notice.MsgBtn = btn;
+            lock (PreCloseNotices)
+            {
+                PreCloseNotices.RemoveAll(x => x.PrimaryKey == key);
+                PreCloseNotices.Add(notice);
+            }
         }
 
         /// <summary>
@@ -152,6 +142,10 @@ namespace Prironor.Business.Core
             if (String.IsNullOrWhiteSpace(key))
             {
                 return;
+            }
+            lock (PreCloseNotices)
+            {
+                PreCloseNotices.RemoveAll(x => x.PrimaryKey == key);
             }
         }
        

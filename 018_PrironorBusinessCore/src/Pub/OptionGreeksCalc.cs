@@ -7,6 +7,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
+using HsOptGreeks = Prironor.Common.Utilities.OptionUtility;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

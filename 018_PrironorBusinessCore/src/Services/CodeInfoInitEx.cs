@@ -5,8 +5,6 @@ using Prironor.Persistence;
 using Prironor.Common.Constants;
 using Prironor.Log;
 using HSUCF.WPF.Core;
-using Prironor.Common.Events;
-using Prironor.DataModel.ResponsePush;
 using Prironor.Api.HQAPI;
 
 namespace Prironor.Business.Core.Services

@@ -1,7 +1,4 @@
 using Prironor.DataModel.Common;
-using Prironor.DataModel.CommonEnum;
-using Prironor.DataModel.Exchange.Request;
-using Prironor.DataModel.Exchange.Rsponse;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;

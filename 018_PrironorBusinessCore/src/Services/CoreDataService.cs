@@ -1,23 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Instruments;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Response;
-using Prironor.DataModel.ResponsePush;
 using System.Threading;
 using Prironor.Common.Config;
 using System.Collections.Concurrent;
-using Prironor.DataModel.DbModel;
 using Prironor.Log;
 using Prironor.Persistence;
-using Prironor.DataModel.DPService;
-using Prironor.Common.Collections;
 using Prironor.Common.Constants;
-using Prironor.Common.Events;
 using Prironor.Api.HQAPI;
-using Prironor.Common.Utils;
-using Prironor.DataModel.RequestPublish;
 using Prironor.Business.Core.Services.Detail;
 using HSUCF.WPF.Core;
 

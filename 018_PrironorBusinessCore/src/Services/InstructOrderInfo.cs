@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Prironor.DataModel.Enum;
 using Prironor.DataModel.Rsponse;
 using Prironor.Log;
 

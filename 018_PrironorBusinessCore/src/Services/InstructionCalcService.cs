@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Enum;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 

@@ -1,17 +1,13 @@
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Api.TradeApi;
-using Prironor.DataModel.Trade.Rsponse;
 using Prironor.DataModel;
-using Prironor.DataModel.Trade.Request;
 using Prironor.Api.HQAPI;
 using Prironor.DataModel.Hq.Request;
 using Prironor.Common;
-using Prironor.DataModel.Backup;
 using System.Collections.Concurrent;
 using Prironor.Api.Ufx;
 using Prironor.Persistence;
-using Prironor.Api.CmdApi.V2.Trade.Rsponse;
 using Prironor.Business.Calc;
 
 namespace Prironor.Business.Core.Services

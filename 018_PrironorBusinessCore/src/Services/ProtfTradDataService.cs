@@ -9,14 +9,12 @@ using System.Linq;
 using System.Windows;
 using HSUCF.WPF.Core;
 using Prironor.Business.Calc;
-using Prironor.Business.Core.ViewModel;
 using Prironor.Common;
 using Prironor.Common.Extend;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.Rsponse.MarketInfo;
 using Prironor.DataModel.Request;
 
 #endregion
@@ -73,6 +71,17 @@ namespace Prironor.Business.Core.Services
         /// 主力监控数据同ConditionInfos，为防止索引越界出现异常，特此单独立一个集合
         /// </summary>
         private ConcurrentDictionary<string, ObservableCollection<ConditionInfo>> PriceMonitorInfos = new ConcurrentDictionary<string, ObservableCollection<ConditionInfo>>();
+
+        /// <summary>
+        /// 本地组合关系（组合号 → 子项）
+        /// </summary>
+        private ConcurrentDictionary<string, List<string>> LocalCombRelations = new ConcurrentDictionary<string, List<string>>();
+
+        public void LoadLocalCombReation(string combNo, string combT)
+        {
+            var lst = LocalCombRelations.GetOrAdd(combNo, k => new List<string>());
+            lock (lst) { lst.Add(combT); }
+        }
 
         private ProtfTradDataService()
         {

@@ -1013,6 +1013,7 @@ namespace Prironor.Business.Core.User
 
         public void OnApiHeartCalled(ConnectStatus status)
         {
+            NLogger.LogSysDebug(string.Format("[{0}] tradeApi heartbeat", AccountID), "");
         }
         #endregion api callback
 

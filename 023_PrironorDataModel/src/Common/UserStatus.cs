@@ -32,7 +32,7 @@ namespace Prironor.DataModel.Common
         LogonSuccess = StatusLogined,
         NameOrPasswordError = 9,
         NoLogin = StatusInit,
-        Normal = 10,
+        Normal = DataInited,
         OffLine = StatusDisconned,
         ReConnectFailed = 11,
         SUCCEED = StatusLogined,

@@ -16,6 +16,7 @@ namespace Prironor.Tests.Persistence
     /// Drives SqlQueueService the way the business core and the trade-command adapter do, on a
     /// database that CreateDBService builds once for the whole class.
     /// </summary>
+    [Collection("SqlQueueService")]
     public class SqlQueueServiceTests
     {
         private const string Op = "op1";

@@ -120,7 +120,7 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                             {
                                 // The cache is checked under the requested code, not the leg code,
                                 // so a spread checks its combined series.
-                                KLineInfo kInfo = KLineDataService.GetInstance().GetKBaseDataByDay(value.ExchangeType, value.Code, Util.DateToInt(currDate), value.KLineType);
+                                var kInfo = KLineDataService.GetInstance().GetKBaseDataByDay(value.ExchangeType, value.Code, Util.DateToInt(currDate), value.KLineType);
                                 if (kInfo != null)
                                 {
                                     // 价格更新
@@ -211,7 +211,7 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                         {
                             for (int i = 0; i < codeSplits.Count; i++)
                             {
-                                KLineInfo kInfo = KLineDataService.GetInstance().GetKBaseDataByDay(value.ExchangeType, value.Code, Util.DateToInt(currDate), value.KLineType);
+                                var kInfo = KLineDataService.GetInstance().GetKBaseDataByDay(value.ExchangeType, value.Code, Util.DateToInt(currDate), value.KLineType);
                                 if (kInfo != null)
                                 {
                                     // 价格更新

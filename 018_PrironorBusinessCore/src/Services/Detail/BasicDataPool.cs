@@ -7,7 +7,6 @@ using System.Timers;
 using Prironor.Common.Utilities;
 using Prironor.DataModel;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.CmdApi.Res;
 using Prironor.Log;
 
 

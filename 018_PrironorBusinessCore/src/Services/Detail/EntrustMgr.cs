@@ -1,21 +1,14 @@
 using Prironor.Api.TradeApi.Api;
 using Prironor.Api.TradeApi.Mgr;
-using Prironor.Api.UfxApi.Api;
-using Prironor.Api.UfxApi.Mgr;
-using Prironor.DataModel.EntityExtend;
 using System.Collections.Concurrent;
-using Prironor.Business.Core.Interface;
 using Prironor.Common.Converters;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.UFX.Request;
 using Prironor.Log;
 using System;
 using System.Linq;
-using Prironor.DataModel.Instrument.Rsponse;
-using Prironor.DataModel.EntityExtend.PositionAnalyse;
 using Prironor.Common.Extend;
 
 namespace Prironor.Business.Core.Services.Detail

@@ -2,21 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Const;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.Persistence.Services;
 using System.Collections.ObjectModel;
 using Prironor.Persistence.Database.SqlLite;
 using Prironor.Business.Core.Services;
-using Prironor.DataModel.Hq.QueLevel2;
-using Prironor.DataModel.Hq.MemQue;
 using Prironor.Log;
 using Prironor.DataModel.Rsponse;
-using Prironor.Persistence.Database.MemoryMapped;
-using Prironor.Api.TradeApi.QryApi;
-using Prironor.DataModel.HQ;
-using Prironor.Persistence.Preference;
 
 namespace Prironor.Business.Core.Services.Detail
 {

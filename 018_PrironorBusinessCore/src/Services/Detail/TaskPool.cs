@@ -2,8 +2,6 @@ using Prironor.Api.CmdApi;
 using Prironor.Api.CmdApi.Mgr;
 using System.Threading;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.CmdApi.Res;
-using Prironor.DataModel.CmdApi.Req;
 using Prironor.Log;
 using System.Collections.Generic;
 using Prironor.DataModel;

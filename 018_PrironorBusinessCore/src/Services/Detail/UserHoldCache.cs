@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using Prironor.Log;
 using System.Linq;
-using Prironor.DataModel.Const;
 
 namespace Prironor.Business.Core.Services.Detail
 {

@@ -18,7 +18,6 @@ using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Const;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
@@ -877,7 +876,7 @@ namespace Prironor.Business.Core.Services.Detail
             var quoteApi = HQServiceMgr.GetInstance().GetQuoteApi(key);
             // The quote API is released only when it is already disconnected. A live connection is
             // left in place.
-            if (quoteApi != null && quoteApi.ConnectStatus == ApiStatus.Disconnected)
+            if (quoteApi != null && quoteApi.Info.Status == ApiStatus.Disconnected)
             {
                 HQServiceMgr.GetInstance().ReleaseApi(key);
             }
@@ -912,6 +911,7 @@ namespace Prironor.Business.Core.Services.Detail
 
         private void OnApiHeartCalled(ConnectStatus status)
         {
+            NLogger.LogSysDebug(string.Format("[{0}] quoteApi heartbeat", status.User?.AccountID), "");
         }
 
         private void OnUserLoginingNotify(UserBase user, TaskPoolNotice notice, UserStatus status)

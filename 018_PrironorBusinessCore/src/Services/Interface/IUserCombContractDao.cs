@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Obj;
 using Prironor.DataModel.Rsponse;
 
 namespace Prironor.Business.Core.Services.Interface

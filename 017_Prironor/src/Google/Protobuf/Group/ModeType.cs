@@ -13,6 +13,9 @@ namespace Google.Protobuf.Group {
       /// </summary>
       [OriginalName("RATIO")] Ratio = 0,
       [OriginalName("WEIGHT")] Weight = 1,
+      // Names other callers use; a name that means an existing value shares it.
+      Mode01 = Ratio,
+      Mode02 = Weight,
     }
     #endregion
 

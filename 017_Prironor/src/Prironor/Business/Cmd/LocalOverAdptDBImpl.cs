@@ -2,17 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Prironor.DataModel.TradeCmd;
 using System.Collections.Concurrent;
-using Prironor.Persistence.Interface;
-using CLRStrategyFrame;
-using Prironor.DataModel.AdapterRsp; 
+using CMDBridge;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services;
 using Prironor.Persistence.Database.SqlLite;
 using Prironor.Log;
 using Prironor.DataModel.Rsponse;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Entrust;
-using Prironor.DataModel.Qry.Cmd;
 using Prironor.Common.ResCode;
 
 namespace Prironor.Business.Cmd

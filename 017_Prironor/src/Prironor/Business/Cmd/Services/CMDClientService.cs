@@ -17,8 +17,6 @@ using Prironor.DataModel.UserCondition;
 using Prironor.DataModel.UserBatchOrder;
 using Prironor.Api.Ufx.Extend;
 
-using CmdUserParam = Prironor.DataModel.TradeCmd.CmdUserParam;
-using CmdParam = Prironor.DataModel.TradeCmd.CmdParam;
 using CmdRunStatus = Prironor.DataModel.TradeCmd.CmdRunStatus;
 using StrategyStatus = Prironor.DataModel.TradeCmd.StrategyStatus;
 using CmdInfo = Prironor.DataModel.TradeCmd.CmdInfo;

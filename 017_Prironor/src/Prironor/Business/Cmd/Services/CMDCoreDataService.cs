@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
-using Prironor.DataModel.Entrust;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.Rsponse;

@@ -1,25 +1,17 @@
-using CLRStrategyFrame;
+using CMDBridge;
 using Google.Protobuf.Collections;
-using Prironor.Business.Cmd.Common;
 using Prironor.Business.Cmd.Services.Interface;
-using Prironor.Persistence.SAL;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
 
-using Prironor.Business.Core.SPI;
-using Prironor.DataModel.Operation;
-using Prironor.DataModel.Account.AccountInfo;
 using Prironor.DataModel.Rsponse;
 using System.Collections.Concurrent;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Log;
-using Prironor.DataModel.InstrumentField;
 using Prironor.DataModel.TradeCmd;
-using Prironor.DataModel.RiskInfoField;
 using Prironor.Common;
-using Prironor.DataModel.Strategy;
 using Prironor.DataModel.Common;
 using Prironor.Common.Utilities;
 using Prironor.Business.Core.Services;

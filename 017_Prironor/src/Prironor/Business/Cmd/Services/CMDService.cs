@@ -87,7 +87,7 @@ namespace Prironor.Business.Cmd.Services
         }
 
 
-        public int CreateTradeCmd(TradeCmdFrameType type, String user, TradeCmdParam pTradeCmdParam, bool bRun, int nRequestID)
+        public int CreateTradeCmd(TradeCmdFrameType type, String user, TradeCmdParam pTradeCmdParam, bool bRun = true, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -95,7 +95,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int ModifyTradeCmd(TradeCmdFrameType type, String user, String handle, TradeCmdParam pTradeCmd, int nRequestID)
+        public int ModifyTradeCmd(TradeCmdFrameType type, String user, String handle, TradeCmdParam pTradeCmd, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -103,7 +103,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int RestoreTradeCmd(TradeCmdFrameType type, String user, TradeCmd pTradeCmd, bool bRun, int nRequestID)
+        public int RestoreTradeCmd(TradeCmdFrameType type, String user, TradeCmd pTradeCmd, bool bRun, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -111,7 +111,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int ModifyOrderPrice(TradeCmdFrameType type, String user, ModifyCmdLegOrder modifyInfo, int nRequestID)
+        public int ModifyOrderPrice(TradeCmdFrameType type, String user, ModifyCmdLegOrder modifyInfo, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -127,7 +127,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int Run(TradeCmdFrameType type, String user, String handle, int nRequestID)
+        public int Run(TradeCmdFrameType type, String user, String handle, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -135,7 +135,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int Pause(TradeCmdFrameType type, String user, String handle, int nRequestID)
+        public int Pause(TradeCmdFrameType type, String user, String handle, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -143,7 +143,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int Stop(TradeCmdFrameType type, String user, String handle, int nRequestID)
+        public int Stop(TradeCmdFrameType type, String user, String handle, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)
@@ -151,7 +151,7 @@ namespace Prironor.Business.Cmd.Services
             return -1;
         }
 
-        public int Withdraw(TradeCmdFrameType type, String user, String handle, int nRequestID)
+        public int Withdraw(TradeCmdFrameType type, String user, String handle, int nRequestID = 0)
         {
             ICmdApi api = GetCmdApi(type);
             if (api != null)

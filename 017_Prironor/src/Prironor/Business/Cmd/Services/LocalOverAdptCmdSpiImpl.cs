@@ -1,5 +1,5 @@
 using System;
-using CLRStrategyFrame;
+using CMDBridge;
 using Prironor.DataModel.TradeCmd;
 
 namespace Prironor.Business.Cmd.Services
@@ -9,7 +9,7 @@ namespace Prironor.Business.Cmd.Services
     /// own model, notifies CMDService, and for most callbacks also writes the result to the local
     /// store.
     /// </summary>
-    internal class LocalOverAdptCmdSpiImpl:CSCMDSpi
+    internal unsafe class LocalOverAdptCmdSpiImpl:CSCMDSpi
     {
         /// <summary>
         /// Kept from the constructor but never read by any callback shown here.
@@ -52,13 +52,13 @@ namespace Prironor.Business.Cmd.Services
             // The engine sends the extra parameters as a native pointer plus a length. They are
             // copied only when both are usable, so a zero length or a null pointer leaves
             // ExtraParam unset instead of reading native memory.
-            if (pRspCmdInsert.ExtraParamLen > 0 && pRspCmdInsert.ExtraParam != IntPtr.Zero)
+            if (pRspCmdInsert.ExtraParamLen > 0 && (IntPtr)pRspCmdInsert.ExtraParam != IntPtr.Zero)
             {
                 objCmd.ExtraParam = CCmdTools.CopyData(pRspCmdInsert.ExtraParam, pRspCmdInsert.ExtraParamLen);
             }
             objCmd.TriggerID = pRspCmdInsert.TriggerID;
             objCmd.TriggerExtraParamLen = pRspCmdInsert.TriggerExtraParamLen;
-            if (pRspCmdInsert.TriggerExtraParamLen > 0 && pRspCmdInsert.TriggerExtraParam != IntPtr.Zero)
+            if (pRspCmdInsert.TriggerExtraParamLen > 0 && (IntPtr)pRspCmdInsert.TriggerExtraParam != IntPtr.Zero)
             {
                 objCmd.TriggerExtraParam = CCmdTools.CopyData(pRspCmdInsert.TriggerExtraParam, pRspCmdInsert.TriggerExtraParamLen);
             }
@@ -111,13 +111,13 @@ namespace Prironor.Business.Cmd.Services
                 objCmd.OrderPrice = pRspCmdAction.OrderPrice;
                 objCmd.ExecuteID = pRspCmdAction.ExecuteID;
                 objCmd.ExtraParamLen = pRspCmdAction.ExtraParamLen;
-                if (pRspCmdAction.ExtraParamLen > 0 && pRspCmdAction.ExtraParam != IntPtr.Zero)
+                if (pRspCmdAction.ExtraParamLen > 0 && (IntPtr)pRspCmdAction.ExtraParam != IntPtr.Zero)
                 {
                     objCmd.ExtraParam = CCmdTools.CopyData(pRspCmdAction.ExtraParam, pRspCmdAction.ExtraParamLen);
                 }
                 objCmd.TriggerID = pRspCmdAction.TriggerID;
                 objCmd.TriggerExtraParamLen = pRspCmdAction.TriggerExtraParamLen;
-                if (pRspCmdAction.TriggerExtraParamLen > 0 && pRspCmdAction.TriggerExtraParam != IntPtr.Zero)
+                if (pRspCmdAction.TriggerExtraParamLen > 0 && (IntPtr)pRspCmdAction.TriggerExtraParam != IntPtr.Zero)
                 {
                     objCmd.TriggerExtraParam = CCmdTools.CopyData(pRspCmdAction.TriggerExtraParam, pRspCmdAction.TriggerExtraParamLen);
                 }
@@ -160,18 +160,18 @@ namespace Prironor.Business.Cmd.Services
             objCmd.EntrustPrice = pCmd.OrderPrice;
             objCmd.ExecuteID = pCmd.ExecuteID;
             objCmd.ExtraParamLen = pCmd.ExtraParamLen;
-            if (pCmd.ExtraParamLen > 0 && pCmd.ExtraParam != IntPtr.Zero)
+            if (pCmd.ExtraParamLen > 0 && (IntPtr)pCmd.ExtraParam != IntPtr.Zero)
             {
                 objCmd.ExtraParam = CCmdTools.CopyData(pCmd.ExtraParam, pCmd.ExtraParamLen);
             }
             objCmd.TriggerID = pCmd.TriggerID;
             objCmd.TriggerExtraParamLen = pCmd.TriggerExtraParamLen;
-            if (pCmd.TriggerExtraParamLen > 0 && pCmd.TriggerExtraParam != IntPtr.Zero)
+            if (pCmd.TriggerExtraParamLen > 0 && (IntPtr)pCmd.TriggerExtraParam != IntPtr.Zero)
             {
                 objCmd.TriggerExtraParam = CCmdTools.CopyData(pCmd.TriggerExtraParam, pCmd.TriggerExtraParamLen);
             }
             objCmd.MessageExtraParamLen = pCmd.MessageExtraParamLen;
-            if (pCmd.MessageExtraParamLen > 0 && pCmd.MessageExtraParam != IntPtr.Zero)
+            if (pCmd.MessageExtraParamLen > 0 && (IntPtr)pCmd.MessageExtraParam != IntPtr.Zero)
             {
                 objCmd.MessageExtraParam = CCmdTools.CopyData(pCmd.MessageExtraParam, pCmd.MessageExtraParamLen);
             }
@@ -224,18 +224,18 @@ namespace Prironor.Business.Cmd.Services
             objCmd.EntrustPrice = pCmd.OrderPrice;
             objCmd.ExecuteID = pCmd.ExecuteID;
             objCmd.ExtraParamLen = pCmd.ExtraParamLen;
-            if (pCmd.ExtraParamLen > 0 && pCmd.ExtraParam != IntPtr.Zero)
+            if (pCmd.ExtraParamLen > 0 && (IntPtr)pCmd.ExtraParam != IntPtr.Zero)
             {
                 objCmd.ExtraParam = CCmdTools.CopyData(pCmd.ExtraParam, pCmd.ExtraParamLen);
             }
             objCmd.TriggerID = pCmd.TriggerID;
             objCmd.TriggerExtraParamLen = pCmd.TriggerExtraParamLen;
-            if (pCmd.TriggerExtraParamLen > 0 && pCmd.TriggerExtraParam != IntPtr.Zero)
+            if (pCmd.TriggerExtraParamLen > 0 && (IntPtr)pCmd.TriggerExtraParam != IntPtr.Zero)
             {
                 objCmd.TriggerExtraParam = CCmdTools.CopyData(pCmd.TriggerExtraParam, pCmd.TriggerExtraParamLen);
             }
             objCmd.MessageExtraParamLen = pCmd.MessageExtraParamLen;
-            if (pCmd.MessageExtraParamLen > 0 && pCmd.MessageExtraParam != IntPtr.Zero)
+            if (pCmd.MessageExtraParamLen > 0 && (IntPtr)pCmd.MessageExtraParam != IntPtr.Zero)
             {
                 objCmd.MessageExtraParam = CCmdTools.CopyData(pCmd.MessageExtraParam, pCmd.MessageExtraParamLen);
             }

@@ -1,4 +1,4 @@
-using CLRStrategyFrame;
+using CMDBridge;
 using System.Collections.Generic;
 using System;
 using Prironor.DataModel.Hq;

@@ -1,14 +1,13 @@
-using CLRStrategyFrame;
+using CMDBridge;
 using Prironor.Business.Calc.Services;
 using Prironor.Business.Core.Services;
-using Prironor.Business.TradeService.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCalc;
-using Protocol.Datagram;
+using Prironor.DataModel.TradeCmd;
 using System.Diagnostics;
 
 namespace Prironor.Business.Cmd.Services
@@ -374,7 +373,7 @@ namespace Prironor.Business.Cmd.Services
             csHsWithdrawAns.FutuCode = value.EntrustCode;
             // A cancel answer is marked Delete, which lets the strategy tell it apart from an
             // amend answer that comes through the same OnRspOrderAction callback.
-            csHsWithdrawAns.ActionFlag = (byte)PortAction.Delete;
+            csHsWithdrawAns.ActionFlag = (sbyte)PortAction.Delete;
             csHsWithdrawAns.WithdrawAmount = value.WithdrawAmount;
             csHsWithdrawAns.EntrustStatus = (sbyte)value.EntrustStatus;
             csHsWithdrawAns.EntrustTime = value.EntrustTime;
@@ -398,7 +397,7 @@ namespace Prironor.Business.Cmd.Services
             csHsWithdrawAns.SessionNo = value.SessionNo;
             csHsWithdrawAns.FutuExchType = value.ExchangeType;
             csHsWithdrawAns.FutuCode = value.EntrustCode;
-            csHsWithdrawAns.ActionFlag = (byte)PortAction.Modify;
+            csHsWithdrawAns.ActionFlag = (sbyte)PortAction.Modify;
             csHsWithdrawAns.EntrustAmount = value.EntrustAmount;
             csHsWithdrawAns.EntrustPrice = value.EntrustPrice;
             // An amend cancels nothing, so WithdrawAmount is set to 0 and the new amount and price

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Api.Ufx;
-using CLRStrategyFrame;
+using CMDBridge;
 
 namespace Prironor.Business.Cmd.Services.Comm
 {

@@ -1,7 +1,7 @@
 using Prironor.DataModel.Common;
 using System;
 using Prironor.DataModel.TradeCmd;
-using CLRStrategyFrame;
+using CMDBridge;
 
 namespace Prironor.Business.Cmd.Services.Comm
 {

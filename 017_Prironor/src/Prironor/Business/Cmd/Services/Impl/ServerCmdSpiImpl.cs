@@ -1,11 +1,8 @@
 using System;
-using CLRStrategyFrame.Log;
-using Prironor.Business.Core.Events;
+using CMDBridge;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Prironor.Persistence.Service;
 using Prironor.Business.Core.Services;
-using Prironor.Common.Enums.CommandCenterEnum;
 using Prironor.Business.Cmd.Services.Interface;
 
 namespace Prironor.Business.Cmd.Services.Impl

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Prironor.DataModel.TradeCmd;
-using CLRStrategyFrame;
+using CMDBridge;
 
 namespace Prironor.Business.Cmd.Services.Interface
 {

@@ -2,7 +2,6 @@ using System.Diagnostics.Contracts;
 using Google.Protobuf.Collections;
 using Google.Protobuf.Reflection;
 using Google.Protobuf.Group;
-using Google.Protobuf.Trade;
 
 namespace Prironor.Business.Cmd.Services.Proto {
   #region Enums

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Prironor.Api.CmdApi.Api;
+using Prironor.Api.CmdApi.Mgr;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.TradeCmd;
+using Xunit;
+
+namespace Prironor.Tests.Cmd
+{
+    /// <summary>
+    /// Server-mode trade commands: ClientCmdApi over the T2 stand-in's command server (338510–338514,
+    /// pushes on "stg.cmd"; futures operator 8001 / 111111 from T2Server.json).
+    /// </summary>
+    [Collection("ClientCmdApiMgr")]
+    public class ClientCmdApiTests
+    {
+        private static bool WaitUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 400 && !done(); i++) Thread.Sleep(25);
+            return done();
+        }
+
+        private static ConnectStatus Connect(string password)
+        {
+            var user = new UserBase { OperatorNo = "8001", Password = password, AccountID = "F80001", ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
+            ConnectStatus connected = null;
+            ClientCmdApiMgr.GetIntance().Init(user, new ServerConfig { ServerKey = "cmd", IP = "127.0.0.1:9100" }, s => connected = s);
+            Assert.True(WaitUntil(() => connected != null), "no login answer");
+            return connected;
+        }
+
+        private static TradeCmd Create(ClientCmdApi api, double price)
+        {
+            TradeCmd created = null;
+            api.ReqCreateTradeCmd(new TradeCmdParam { AccountID = "F80001", ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '1', EntrustAmount = 1, EntrustPrice = price },
+                (cmd, last) => created = cmd);
+            Assert.True(WaitUntil(() => created != null), "no answer to the create");
+            Assert.Equal(0, created.ErrorNo);
+            return created;
+        }
+
+        [Fact]
+        public void StatusChangeOfAServerCommandComesBackToTheSubscriber()
+        {
+            try
+            {
+                Assert.Equal(ApiStatus.Online, Connect("111111").ApiStatus);
+                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
+                var pushes = new List<TradeCmd>();
+                api.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { });
+
+                TradeCmd created = Create(api, 3990);
+                RspCmdStatusActionField answer = null;
+                api.ReqCmdStatusAction(new ReqCmdStatusActionField { CmdID = created.CmdId, CmdRunStatus = '1' }, (rsp, last) => answer = rsp);
+                Assert.True(WaitUntil(() => answer != null), "no answer to the status action");
+                Assert.Equal(0, answer.ErrorNo);
+                Assert.True(WaitUntil(() => { lock (pushes) return pushes.Exists(p => p.CmdId == created.CmdId && p.RunStatus == '1'); }),
+                    "the paused command was not pushed to the subscriber");
+            }
+            finally
+            {
+                ClientCmdApiMgr.GetIntance().ReleaseApi();
+            }
+        }
+
+        [Fact]
+        public void ModifiedServerCommandIsFoundByQuery()
+        {
+            try
+            {
+                Connect("111111");
+                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
+                TradeCmd created = Create(api, 3990);
+                Create(api, 3980);
+
+                RspActionTradeCmdFeild changed = null;
+                api.ReqActionTradeCmd(new ReqActionTradeCmdFeild { CmdID = created.CmdId, OrderVolume = 2, OrderPrice = 3995 }, (rsp, last) => changed = rsp);
+                Assert.True(WaitUntil(() => changed != null), "no answer to the change");
+                Assert.Equal(3995, changed.OrderPrice);
+
+                var found = new List<TradeCmd>();
+                bool end = false;
+                api.ReqQryTradeCmd(new ReqQryTradeCmdFeild { CmdID = created.CmdId }, (cmd, last) => { lock (found) { found.Add(cmd); end = last; } });
+                Assert.True(WaitUntil(() => end), "no answer to the query");
+                var cmdFound = Assert.Single(found);
+                Assert.Equal(3995, cmdFound.EntrustPrice);
+                Assert.Equal(2, cmdFound.EntrustAmount);
+            }
+            finally
+            {
+                ClientCmdApiMgr.GetIntance().ReleaseApi();
+            }
+        }
+
+        [Fact]
+        public void RefusedLoginIsReportedAsFailed()
+        {
+            try
+            {
+                ConnectStatus status = Connect("wrong");
+                Assert.Equal(ApiStatus.Failed, status.ApiStatus);
+                Assert.NotEqual(0, status.ErrorNo);
+            }
+            finally
+            {
+                ClientCmdApiMgr.GetIntance().ReleaseApi();
+            }
+        }
+    }
+}
