@@ -27,7 +27,8 @@ namespace Prironor.Tests.Persistence
         {
             lock (InitLock)
             {
-                if (!s_created)
+                // A database another test class already made is used as it is (CreateDB would empty it).
+                if (!s_created && SqlDef.DbFile == Path.Combine("Config", "PBoxClient.db"))
                 {
                     string dir = Path.Combine(Path.GetTempPath(), "prironor-persistence-" + Guid.NewGuid().ToString("N"));
                     SqlDef.DbFile = Path.Combine(dir, "Config", "PBoxClient.db");
