@@ -1,14 +1,11 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using SELLAFEN.MultipleCombRiskManager.Statistics;
-using SELLAFENReport;
 using HSUCF.Core;
 using HSUCF.Log;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Component.Quote;
 using IUV.Core;
-using Model;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

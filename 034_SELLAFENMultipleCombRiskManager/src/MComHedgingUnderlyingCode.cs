@@ -2,7 +2,6 @@ using SELLAFEN.DataCenter;
 using Newtonsoft.Json;
 using IUV.Common.Models;
 using IUV.Core;
-using SELLAFEN.DataCenter.Models;
 
 namespace SELLAFEN.MultipleCombRiskManager
 {

@@ -298,7 +298,7 @@ namespace SELLAFEN.MultipleCombRiskManager
                 region.SetGroupItem(SelectHedgingGroup);
                 // The hold view and order enabled state are refreshed after the import window is
                 // shown, so the import's changes to the group's holdings show up here.
-                WindowHelper.ShowCustomWindow((Container as QCControl).WindowType, region, Themes.MultipleCombRiskManagerThemeKeys.MComGroupHoldInputRegionTemplateKey, config);
+                WindowHelper.Show((Container as QCControl).WindowType, region, Themes.MultipleCombRiskManagerThemeKeys.MComGroupHoldInputRegionTemplateKey, config);
                 Application.Current.Dispatcher.Invoke(new Action(delegate
                 {
                     try

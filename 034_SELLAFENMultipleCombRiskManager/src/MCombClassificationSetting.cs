@@ -5,14 +5,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using DevExpress.Mvvm;
 using SELLAFEN;
 using SELLAFEN.DataCenter;
 using Newtonsoft.Json;
 
 using IUV.Component.Quote;
 using SELLAFEN.CalculateModule;
-using SELLAFEN.CalculateModule.Log;
 using IUV.Common.Models.Query;
 
 namespace SELLAFEN.MultipleCombRiskManager

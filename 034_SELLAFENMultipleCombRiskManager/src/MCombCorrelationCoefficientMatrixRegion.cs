@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Data;
 using SELLAFEN.CalculateModule;
 using HSUCF.Log;
 using HSUCF.WPF.Core;

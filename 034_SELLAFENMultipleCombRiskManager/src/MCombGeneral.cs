@@ -1,11 +1,9 @@
-using DataContractType;
 using SELLAFEN.DataCenter;
 using SELLAFEN.MultipleCombRiskManager.Themes;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using IUV.Common.Models;
 using Microsoft.CSharp.RuntimeBinder;
-using MqService;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -58,7 +56,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             // so the template sees initialised data.
             portfolioSetting.SetContainer(Container);
             portfolioSetting.LoadInit();
-            var result = WindowHelper.ShowDialogResource(container.WindowType, portfolioSetting, Themes.MultipleCombRiskManagerThemeKeys.MCombPortfolioSettingTemplateKey, settings, container.Owner);
+            var result = WindowHelper.ShowDialog(container.WindowType, portfolioSetting, Themes.MultipleCombRiskManagerThemeKeys.MCombPortfolioSettingTemplateKey, settings, container.Owner);
             if (result == true)
             {
                 foreach (var item in portfolioSetting.Portfolios)
@@ -163,7 +161,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             container.ClassificationSetting.SetContainer(container);
             container.ClassificationSetting.Init();
 
-            var result = WindowHelper.ShowDialogResource(container.WindowType, setting, Themes.MultipleCombRiskManagerThemeKeys.MCombClassificationSettingTemplateKey, settings, container.Owner);
+            var result = WindowHelper.ShowDialog(container.WindowType, setting, Themes.MultipleCombRiskManagerThemeKeys.MCombClassificationSettingTemplateKey, settings, container.Owner);
             if (result == true)
             {
                 // The order handler is cleared, the first monitor item is selected and the

@@ -13,32 +13,25 @@ using SELLAFEN;
 using IUV.Common.Models;
 using SELLAFEN.DataCenter;
 using IUV.Core;
-using SELLAFEN.EntrustService.Model;
 using HSUCF.Common.Events;
 using HSUCF.Common.EventHandlers;
 using IUV.Component.Quote;
 using IUV.Adapter.Quote;
 using HSUCF.Common.Utilities;
-using SELLAFEN.Container.Quote;
-using SELLAFEN.Container.Data;
 using HSUCF.WPF.Core;
 using HSUCF.Log;
 using Newtonsoft.Json;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Grid.EditGridHelper;
-using SELLAFEN.Container.Entrust;
-using SELLAFEN.Container.Dialog;
 using System.Threading;
-using SELLAFEN.CalculateModule.EntrustInfos;
-using DevExpress.Xpf.Grid.Native;
 
 namespace SELLAFEN.MultipleCombRiskManager
 {
-	using QueryResponse = global::SELLAFEN.DataCenter.QueryResponse;
+	using QueryResponse = global::SELLAFEN.QueryResponse;
 	using WithdrawInfo = global::SELLAFEN.DataCenter.WithdrawInfo;
 	using SELLAFENContext = global::SELLAFEN.DataCenter.SELLAFENContext;
 	using SubscriberLevel = global::SELLAFEN.DataCenter.SubscriberLevel;
-	using IContainer = global::HSUCF.WPF.Core.Container.IContainer;
+	using IContainer = global::SELLAFEN.IContainer;
 
 	public class MCombGroupHedgingTradeMonitorRegion : Region, IUpdateResponse
 	{

@@ -1,15 +1,11 @@
 using System;
 using SELLAFEN;
 using IUV.Adapter.Quote;
-using SELLAFEN.HSQuoteDataCenter;
-using SELLAFEN.UIControlManagers;
 using IUV.Component.Quote;
 using IUV.Quote.Base.Basis;
 using IUV.Option.Core;
 using IUV.Option.Core.OptionPrice;
 using IUV.Component.Quote.HotDataSource;
-using SELLAFEN.Configuration;
-using HSQuote;
 using IUV.Option.Core.Util;
 using IUV.Option.Core.Util.GreekLetter;
 

@@ -1,5 +1,4 @@
 using System;
-using SELLAFEN.UIControlManagers;
 using Newtonsoft.Json;
 using IUV.Adapter.Quote;
 using System.Windows.Controls;
@@ -8,6 +7,7 @@ namespace SELLAFEN.MultipleCombRiskManager
 {
     public class MCombPortfolioDetailEditor : Editor
     {
+        private static readonly LanguageTable Language = new LanguageTable();
 		public string Name
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

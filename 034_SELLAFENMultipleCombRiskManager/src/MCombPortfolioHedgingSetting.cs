@@ -1,14 +1,8 @@
 using IUV.Component.Quote;
 using IUV.Quote.Base.Basis;
-using HSQuote;
 using IUV.Option.Core;
 using IUV.Fundamental.Components.Serialization;
-using SELLAFEN.Configuration;
 using IUV.Component.Quote.Parameters;
-using SELLAFEN.HSQuoteDataCenter;
-using HSQuote.HedgingMakeBidAsk;
-using SELLAFEN.UIControlManagers;
-using HSQuote.BS;
 using IUV.Option.Core.OptionPrice;
 using IUV.Option.Core.Util;
 using IUV.Option.Core.Util.GreekLetter;

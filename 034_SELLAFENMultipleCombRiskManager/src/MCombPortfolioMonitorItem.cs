@@ -1,4 +1,5 @@
 using System;
+using HSUCF.Log;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -10,7 +11,6 @@ using System.Collections.Concurrent;
 using SELLAFEN.Common;
 using IUV.Core;
 using IUV.Adapter.Quote;
-using HS.DataModel;
 using System.Windows.Threading;
 using System.Windows;
 

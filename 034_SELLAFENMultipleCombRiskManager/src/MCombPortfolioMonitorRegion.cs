@@ -1,8 +1,6 @@
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Core.Native;
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using SELLAFEN.MultipleCombRiskManager.RiskPortfolioMonitorWindow;
 using HSUCF.Core;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
@@ -223,8 +221,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                         OptionCode = OptionCodes[i].OptionCode,
                         StrikePrice = OptionCodes[i].ExercisePrice,
                         RiskFreeRate = 0.05,
-                        Type = OptionCodes[i].OptionType == OptionType.CALL ? CMOptionType.Call : CMOptionType.Put,
-                        Style = OptionCodes[i].OptionMode == OptionStyle.EUROPEAN ? CMOptionStyle.European : CMOptionStyle.Amercian,
+                        Type = OptionCodes[i].OptionType == OptionType.CALL ? OptionType.Call : OptionType.Put,
+                        Style = OptionCodes[i].OptionMode == OptionStyle.EUROPEAN ? OptionStyle.European : OptionStyle.American,
                         ImpliedDividend = 0,
                         UnderlyingCode = OptionCodes[i].StockCode,
                         PriceTick = 0.0001,
@@ -263,8 +261,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                                 OptionCode = ContractCodes[i].ContractCode,
                                 StrikePrice = ContractCodes[i].StrikePrice,
                                 RiskFreeRate = 0.05,
-                                Type = ContractCodes[i].OptionsType == OptionType.CALL ? CMOptionType.Call : CMOptionType.Put,
-                                Style = CMOptionStyle.Amercian,
+                                Type = ContractCodes[i].OptionsType == OptionType.CALL ? OptionType.Call : OptionType.Put,
+                                Style = OptionStyle.American,
                                 ImpliedDividend = 0,
                                 UnderlyingCode = ContractCodes[i].UnderlyingContractCode,
                                 PriceTick = ContractCodes[i].PriceTick,

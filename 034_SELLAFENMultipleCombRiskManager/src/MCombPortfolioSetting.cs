@@ -6,7 +6,7 @@ using SELLAFEN.DataCenter;
 using System.Collections.ObjectModel;
 using SELLAFEN.MultipleCombRiskManager.Themes;
 using SELLAFEN;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

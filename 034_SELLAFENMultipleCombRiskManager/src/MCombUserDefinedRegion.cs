@@ -1,6 +1,5 @@
 using SELLAFEN.DataCenter;
-using SELLAFEN.DataCenter.Response;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using IUV.Adapter.Quote.Core.Response;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

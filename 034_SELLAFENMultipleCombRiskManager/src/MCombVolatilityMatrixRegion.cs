@@ -1,7 +1,5 @@
 using DevExpress.Xpf.Grid;
-using SELLAFEN.CalculateModule.PricingData;
-using SELLAFEN.DataCenter.Response;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using IUV.Adapter.Quote.Core.Response;
 using IUV.Common.Models.Strategy;
 using Newtonsoft.Json;

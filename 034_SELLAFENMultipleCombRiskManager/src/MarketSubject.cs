@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace SELLAFEN.MultipleCombRiskManager
 {
-    public class MarketSubject : TORREBEX.WPF.Core.ViewModelBase
+    public class MarketSubject : HSUCF.WPF.Core.ViewModelBase
     {
         public string Market
         {

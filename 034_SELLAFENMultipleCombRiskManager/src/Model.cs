@@ -1,5 +1,3 @@
-using SELLAFEN.MethodExtension;
-using SELLAFEN.VM.Views;
 using HSUCF.Core;
 using HSUCF.Log;
 using HSUCF.Properties;
@@ -15,7 +13,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using SELLAFEN.VM.DataCenter;
 using Application = System.Windows.Application;
 using HSUCF.Communication.Models;
 

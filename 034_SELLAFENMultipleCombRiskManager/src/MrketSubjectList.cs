@@ -3,7 +3,7 @@ namespace SELLAFEN.MultipleCombRiskManager
     /// <summary>
     /// One portfolio: its underlyings, and the one highlighted in the view.
     /// </summary>
-    public class MrketSubjectList : TORREBEX.WPF.Core.ViewModelBase
+    public class MrketSubjectList : HSUCF.WPF.Core.ViewModelBase
     {
         public MrketSubjectList()
         {

@@ -7,7 +7,6 @@ namespace SELLAFEN.MultipleCombRiskManager
     using System.Windows.Controls;
     using System.Windows.Input;
 using SELLAFEN.DataCenter;
-    using SELLAFEN.MultipleCombRiskManager.McombGreekLettersManger;
     using HSUCF.Log;
     using HSUCF.WPF.Core.Utils.Interface;
     using System.Linq;

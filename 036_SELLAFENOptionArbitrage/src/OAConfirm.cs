@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Windows.Input;
 
 namespace SELLAFEN.OptionArbitrage

@@ -1,8 +1,6 @@
 namespace SELLAFEN.OptionArbitrage
 {
     using SELLAFEN.CalculateModule;
-    using SELLAFEN.News.News;
-    using SELLAFEN.OptionArbitrage.UIData;
     using HSUCF.WPF.Core;
     using IUV.Common.Controls;
     using IUV.Common.Models;

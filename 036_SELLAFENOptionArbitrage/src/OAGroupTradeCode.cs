@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using HSUCF.WPF.Core;
-using SELLAFEN.Login;
 
 namespace SELLAFEN.OptionArbitrage
 {

@@ -21,7 +21,6 @@ using IUV.Adapter.Quote.Enums;
 using IUV.Adapter.Quote;
 using IUV.Adapter.Quote.Models;
 using HSUCF.Core.Common;
-using SELLAFEN.DataCenter.Common;
 
 namespace SELLAFEN.OptionArbitrage
 {

@@ -14,7 +14,7 @@ namespace SELLAFEN.OptionArbitrage
 	/// <summary>
 	/// 显示品种
 	/// </summary>
-	public class OAOptionClass : TORREBEX.WPF.Core.ViewModelBase
+	public class OAOptionClass : HSUCF.WPF.Core.ViewModelBase
 	{
 		#region 内部变量
 		/// <summary>

@@ -1,6 +1,4 @@
 using System.Linq.Expressions;
-using SELLAFEN.DataCenter.Models;
-using SELLAFEN.ServiceProxy;
 using IUV.Common.Models.Quote.Market;
 
 namespace SELLAFEN.OptionArbitrage

@@ -358,13 +358,13 @@ namespace SELLAFEN.OptionArbitrage
             if (MarketCode == "50ETF" || MarketCode == "300ETF")
             {
                 Style = OptionStyle.European;
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSModel));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSM));
                 PriceUnit = 4;
             }
             else
             {
                 Style = OptionStyle.American;
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BinomialTree));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BAW));
                 PriceUnit = 1;
             }
             this.TickSize = contractCode.PriceTick;
@@ -400,13 +400,13 @@ namespace SELLAFEN.OptionArbitrage
             // European contracts also override the tick size from PriceStep with 0.0001.
             if (contractCode.OptionMode == OptionStyle.European)
             {
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSModel));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSM));
                 PriceUnit = 4;
                 TickSize = 0.0001;
             }
             else
             {
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BinomialTree));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BAW));
                 PriceUnit = 1;
             }
             int tradeDatCount = TradeDate.GetTradeDateNum(Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd")), ExpireDate);
@@ -497,8 +497,4 @@ namespace SELLAFEN.OptionArbitrage
         }
     }
 
-    /// <summary>
-    /// 期权代码对更新完成的委托
-    /// </summary>
-    public delegate void OnOptionCodeUpdateEventHandler(object oOptionCode);
 }

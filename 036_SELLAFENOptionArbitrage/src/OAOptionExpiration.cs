@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using SELLAFEN.DataCenter.Models;
-using SELLAFEN.ServiceProxy;
 using IUV.Common.Models.Quote.Market;
 using IUV.Common.Models.Quotation;
 
@@ -110,7 +108,7 @@ namespace SELLAFEN.OptionArbitrage
                 // comparison defines; nothing else here re-sorts it.
                 OptionTCodes.Sort();
             }
-            OAOptionTCode tempCode = null;
+            OAOptionCode tempCode = null;
             // Any type other than C, including an unset value, is filed as a put.
             if (contractCode.OptionsType == OptionType.C)
             {
@@ -161,7 +159,7 @@ namespace SELLAFEN.OptionArbitrage
                 this.OptionTCodes.Add(innerOpTCode);
                 OptionTCodes.Sort();
             }
-            OAOptionTCode tempCode = null;
+            OAOptionCode tempCode = null;
             if (contractCode.OptionType == OptionType.C)
             {
                 tempCode = innerOpTCode.COptionCode;

@@ -1,5 +1,4 @@
 using SELLAFEN;
-using HSUCF.Core;
 using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;

@@ -103,7 +103,7 @@ namespace SELLAFEN.OptionArbitrage
             // setting.
             string path = Path.Combine(((QCControl)Container).GetRootPath(accountName), "OARatioParameterSetting.json");
             JsonHelper.Save<OAParameterSetting>(this, path);
-            ((QCControl)Container).LogRegion.AddLog(OptionArbitrage.Lang.LanguageResource.Saved_successfully, HSLogLevel.Notify);
+            ((QCControl)Container).LogRegion.AddLog(Lang.LanguageResource.Saved_successfully, HSLogLevel.Notify);
         }
     }
 }

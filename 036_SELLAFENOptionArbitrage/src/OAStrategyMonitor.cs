@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using System.Timers;
 using Newtonsoft.Json;
-using SELLAFEN.Option;
 using SELLAFEN.OptionArbitrage.Themes;
 using HSUCF.Log;
 using HSUCF.WPF.Core;

@@ -10,12 +10,9 @@ using IUV.Core;
 using HSUCF.Log;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using Convertor.v1;
 using IUV.Common.Http;
 using IUV.Common.Http.VO.Entrust;
 using IUV.Common.Models;
-using DataCenter;
-using CalculateModule;
 using Newtonsoft.Json.Linq;
 using static IUV.Common.DataDefine.TradeDataDefine;
 

@@ -1,5 +1,5 @@
-using TORREBEX.WPF.Core;
-using QUABERIX.Common.Models;
+using HSUCF.WPF.Core;
+using IUV.Common.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;

@@ -1,4 +1,3 @@
-using SELLAFEN.DataCenter.Object.OptionTrade;
 using System.Collections.Generic;
 
 namespace SELLAFEN.OptionCombTrade

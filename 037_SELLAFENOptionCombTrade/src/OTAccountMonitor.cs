@@ -1,4 +1,3 @@
-using SELLAFEN.OptionCombTrade.Model;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Platform.Input;
 using IUV.Adapter.Quote;

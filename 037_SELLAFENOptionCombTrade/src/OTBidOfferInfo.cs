@@ -1,4 +1,3 @@
-using SELLAFEN.DataCenter.Object.Right;
 using HSUCF.WPF.Core;
 
 namespace SELLAFEN.OptionCombTrade

@@ -1,14 +1,12 @@
 using System;
-using SELLAFEN.DataCenter.Quote;
 using Newtonsoft.Json;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using SELLAFEN.OptionCombTrade.Themes;
 using SELLAFEN.CalculateModule;
-using SELLAFEN.OTCommonModule;
 using System.Windows.Input;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Collections.ObjectModel;
 
 namespace SELLAFEN.OptionCombTrade
@@ -48,7 +46,7 @@ namespace SELLAFEN.OptionCombTrade
             this.QuickEntrustAmount = 1;
             this.MaxWithDrawAndReEntrustTimes = 2;
             this.MaxNetExposure = 3;
-            this.IVType = OTCommonModule.IVType.MAXDIFF;
+            this.IVType = IVType.MAXDIFF;
             this.QuickWithDrawConfirm = true;
             this.QuickEntrustConfirm = true;
             this.MaxGroupTradeID = 0;
@@ -535,7 +533,7 @@ namespace SELLAFEN.OptionCombTrade
                     cfm.IsConfirm = false;
                     cfm.ConfirmInfo = "期权导入时默认IV类型发生变更,是否确认需要使用新的IV类型进行替换\r\n\r\n";
 
-                    bool YesOrNo = (bool)WindowHelper.ShowSelfDialog(typeof(OTConfirm),
+                    bool YesOrNo = (bool)WindowHelper.ShowDialog(
                              qCControl.WindowType, cfm,
                              OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, winStyle,
                              qCControl.Owner);

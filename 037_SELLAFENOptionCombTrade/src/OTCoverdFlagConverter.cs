@@ -1,4 +1,3 @@
-using SELLAFEN.OptionCombTrade.Helper;
 using System;
 using System.Windows.Data;
 

@@ -1,6 +1,6 @@
 using SELLAFEN.Common;
 using SELLAFEN.DataCenter;
-using TORREBEX.Log;
+using HSUCF.Log;
 using IUV.Common.Models;
 using IUV.Core;
 using System;
@@ -10,9 +10,8 @@ using System.Linq;
 using System.Windows.Input;
 using SELLAFEN.OptionCombTrade.Themes;
 using System.Windows;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Dynamic;
-using SELLAFEN.DataCenter.Domain_Model;
 
 namespace SELLAFEN.OptionCombTrade
 {
@@ -129,7 +128,7 @@ namespace SELLAFEN.OptionCombTrade
                     dialogModel.ConfirmInfo += "委托方向：" + EnumHelper.GetDescription(c.FuturesDirection) +
                             "   " + EnumHelper.GetDescription(c.EntrustBS) + "   " + c.ContractCode +
                             "   " + (c.EntrustAmount - c.BusinessAmount).ToString() + "    委托价：" + c.EntrustPrice.ToString() + "\n 请确认是否撤单？";
-                    dynamic isconfirm = WindowHelper.ShowDialog(typeof(WindowHelper), ((OptionGroupTrade)Container).WindowType, dialogModel,
+                    dynamic isconfirm = WindowHelper.ShowDialog(((OptionGroupTrade)Container).WindowType, dialogModel,
                         OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, modelSettings, ((OptionGroupTrade)Container).Owner);
                     // A declined dialog returns without cancelling and leaves the confirmation
                     // setting unchanged.
@@ -163,7 +162,7 @@ namespace SELLAFEN.OptionCombTrade
                     dialogModel.ConfirmInfo += "委托方向：" + EnumHelper.GetDescription(c.EntrustBS) +
                             "   " + c.StockCode +
                             "   " + (c.EntrustAmount - c.BusinessAmount).ToString() + "    委托价：" + c.EntrustPrice.ToString() + "\n 请确认是否撤单？";
-                    dynamic isconfirm = WindowHelper.ShowDialog(typeof(WindowHelper), ((OptionGroupTrade)Container).WindowType, dialogModel,
+                    dynamic isconfirm = WindowHelper.ShowDialog(((OptionGroupTrade)Container).WindowType, dialogModel,
     OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, modelSettings, ((OptionGroupTrade)Container).Owner);
 
                     if (!isconfirm)
@@ -196,7 +195,7 @@ namespace SELLAFEN.OptionCombTrade
                     dialogModel.ConfirmInfo += "委托方向：" + EnumHelper.GetDescription(c.EntrustOC) +
                             "   " + EnumHelper.GetDescription(c.EntrustBS) + "   " + c.OptionName +
                             "   " + (c.EntrustAmount - c.BusinessAmount).ToString() + "    委托价：" + c.EntrustPrice.ToString() + "\n 请确认是否撤单？";
-                    dynamic isconfirm = WindowHelper.ShowDialog(typeof(WindowHelper), ((OptionGroupTrade)Container).WindowType, dialogModel,
+                    dynamic isconfirm = WindowHelper.ShowDialog(((OptionGroupTrade)Container).WindowType, dialogModel,
     OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, modelSettings, ((OptionGroupTrade)Container).Owner);
 
                     if (!isconfirm)

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using IUV.Component.Quote.DataStruct;
 using SELLAFEN.CalculateModule;
 using OxyPlot.Axes;
-using TORREBEX.Core;
+using HSUCF.Core;
 using IUV.Component.Quote;
 using IUV.Core;
 using IUV.Common.Models;
@@ -502,7 +502,7 @@ namespace SELLAFEN.OptionCombTrade
                 LastPrice = (double)Option.LastPrice;
                 TotalAmount = Option.TotalAmount;
                 ShotHoldAmount = (long)Option.MarketHoldingAmount;
-                PreSettlementPrice = Option.PreSettlementPrice;
+                PreSettlementPrice = (double)Option.PreSettlementPrice;
                 // A negative TheoreticalIV keeps the per-contract Greeks unscaled. Otherwise each
                 // Greek is scaled by EntrustAmount × nAmount, so Delta 0.5 with EntrustAmount 2
                 // and multiplier 10000 gives 10000. A null EntrustAmount counts as 0.
@@ -701,7 +701,7 @@ namespace SELLAFEN.OptionCombTrade
             LastPrice = (double)item.LastPrice;
             TotalAmount = (long)item.TotalAmount;
             ShotHoldAmount = (long)item.MarketHoldingAmount;
-            PreSettlementPrice = item.PreSettlementPrice;
+            PreSettlementPrice = (double)item.PreSettlementPrice;
 
             GroupUnderlying = item;
             GroupSnap = null;

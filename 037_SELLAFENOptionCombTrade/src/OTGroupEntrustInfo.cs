@@ -6,8 +6,6 @@ using HSUCF.WPF.Core;
 
 using IUV.Common;
 using IUV.Common.Models.HsService;
-using SELLAFEN.OptionCombTrade.NLog2Trade;
-using SELLAFEN.OptionCombTrade.OTGroupEntrustAlert;
 
 namespace SELLAFEN.OptionCombTrade
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using HSUCF.Log;
-using QAModels;
 using System.Collections.Concurrent;
 using System.Windows;
 

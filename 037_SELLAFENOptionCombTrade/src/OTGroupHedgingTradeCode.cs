@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using SELLAFEN.GeneralTrade;
 
 namespace SELLAFEN.OptionCombTrade
 {

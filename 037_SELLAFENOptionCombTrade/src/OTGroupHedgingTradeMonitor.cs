@@ -5,9 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using SELLAFEN.Common;
-using SELLAFEN.Core;
 using SELLAFEN.DataCenter;
-using SELLAFEN.Instrument;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 using IUV.Common.Models;
@@ -743,7 +741,7 @@ namespace SELLAFEN.OptionCombTrade
             if (orderEntrust != null)
             {
                 OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                    FirstOrDefault((p) => { return groupHedgingTrade.GroupID == p.GroupID; });
+                    FirstOrDefault((p) => { return groupHedgingTrade.GroupID == (int)p.GroupID; });
                 // If the re-entrust fails, the trade is marked Failing and auto trading stops for
                 // its group. The group may be null when no matching group exists.
                 if (DoReEntrust(orderEntrust, out OTGroupEntrustInfo newEntrust))
@@ -1013,7 +1011,7 @@ namespace SELLAFEN.OptionCombTrade
         private void UpdateHedgingHold(int nGroupID, string strCode, EntrustBS eBS, FuturesDirection eOC, int nBusAdd, int nReSend)
         {
             OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                FirstOrDefault((p) => { return nGroupID == p.GroupID; });
+                FirstOrDefault((p) => { return nGroupID == (int)p.GroupID; });
             if (group == null)
             {
                 return;
@@ -1141,7 +1139,7 @@ namespace SELLAFEN.OptionCombTrade
                 if (OptionGroupArbStatus.Doing == groupHedgingTradeCode.HedgingStatus)
                 {
                     OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                        FirstOrDefault((p) => { return groupHedgingTradeCode.GroupID == p.GroupID; });
+                        FirstOrDefault((p) => { return groupHedgingTradeCode.GroupID == (int)p.GroupID; });
 
                     if (group != null)
                     {
@@ -1285,7 +1283,7 @@ namespace SELLAFEN.OptionCombTrade
                                 hedgingTrade.HedgingStatus = OptionGroupArbStatus.Failing;
 
                                 OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                                        FirstOrDefault((p) => { return hedgingTrade.GroupID == p.GroupID; });
+                                        FirstOrDefault((p) => { return hedgingTrade.GroupID == (int)p.GroupID; });
 
                                 this.StopAutoTrade(group);
                             }
@@ -1371,7 +1369,7 @@ namespace SELLAFEN.OptionCombTrade
                                 hedgingTrade.HedgingStatus = OptionGroupArbStatus.Failing;
 
                                 OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                                FirstOrDefault((p) => { return hedgingTrade.GroupID == p.GroupID; });
+                                FirstOrDefault((p) => { return hedgingTrade.GroupID == (int)p.GroupID; });
 
                                 this.StopAutoTrade(group);
                             }
@@ -1451,7 +1449,7 @@ namespace SELLAFEN.OptionCombTrade
                                 hedgingTrade.HedgingStatus = OptionGroupArbStatus.Failing;
 
                                 OTGroupItem group = ((OptionGroupTrade)this.Container).GroupMonitorRegion.GroupManager.GroupsList.
-                                    FirstOrDefault((p) => { return hedgingTrade.GroupID == p.GroupID; });
+                                    FirstOrDefault((p) => { return hedgingTrade.GroupID == (int)p.GroupID; });
 
                                 this.StopAutoTrade(group);
                             }

@@ -1,5 +1,4 @@
 using SELLAFEN.DataCenter;
-using SELLAFEN.DataCenter.Utility;
 using IUV.Core;
 using HSUCF.Log;
 using HSUCF.WPF.Core;

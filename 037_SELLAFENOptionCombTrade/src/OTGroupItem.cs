@@ -1,5 +1,4 @@
 using SELLAFEN.CalculateModule;
-using SELLAFEN.LogModule;
 using SELLAFEN.Models;
 using IUV.Core;
 using IUV.Core.Utility;
@@ -15,10 +14,7 @@ using OxyPlot;
 using OxyPlot.Series;
 using IUV.Adapter.Quote;
 using OxyPlot.Axes;
-using SELLAFEN.DataManager;
-using SELLAFEN.DataServices;
-using SELLAFEN.Com;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 
 namespace SELLAFEN.OptionCombTrade
 {

@@ -1,9 +1,7 @@
 using SELLAFEN.CalculateModule;
-using SELLAFEN.OptionCombTrade.Model;
 using SELLAFEN.OptionCombTrade.Themes;
-using TORREBEX.Core;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
@@ -504,7 +502,7 @@ namespace SELLAFEN.OptionCombTrade
         System.Timers.Timer timer1;
         void Timer1_Elapsed(object sender, ElapsedEventArgs e)
         {
-            EventQueue.AddEvent(EventUpdateChart);
+            EventQueue.AddEvent(EventUpdateChart, null);
         }
 
         int lastTime;
@@ -838,7 +836,7 @@ namespace SELLAFEN.OptionCombTrade
             AddSubjectWindow win = new AddSubjectWindow();
             win.SetContainer(parent);
             win.InitWindow();
-            WindowHelper.OpenEditor(parent.WindowType, win, OptionCombTradeThemeKeys.OTGroupAddSubjectRegionTemplateKey, parameters, parent.Owner);
+            WindowHelper.ShowDialog(parent.WindowType, win, OptionCombTradeThemeKeys.OTGroupAddSubjectRegionTemplateKey, parameters, parent.Owner);
         }
 
         /// <summary>
@@ -951,7 +949,7 @@ namespace SELLAFEN.OptionCombTrade
 
             ((OptionGroupTrade)this.Container).HedgingUnderlyingMonitorRegion?.ClearHedgingUnderlying();
 
-            EventQueue.AddEvent(EventClearChart);
+            EventQueue.AddEvent(EventClearChart, null);
             // EventClearChart is queued before EventUpdateGroupItem. The update then queues its
             // own clear, so the charts are reset again after the cache is refreshed.
             EventQueue.AddEvent(EventUpdateGroupItem, GroupManager.SelectedGroupItem);
@@ -985,7 +983,7 @@ namespace SELLAFEN.OptionCombTrade
 
                 (((OptionGroupTrade)Container).HedgingUnderlyingMonitorRegion as OTHedgingUnderlyingMonitor).GetHedgingUnderlyingCode();
                 //刷新折线图
-                EventQueue.AddEvent(EventClearChart);
+                EventQueue.AddEvent(EventClearChart, null);
 
 
                 ((OptionGroupTrade)Container).GroupHedgingSettingRegion.SelectHedgingGroup = GroupManager.SelectedGroupItem;
@@ -1034,7 +1032,7 @@ namespace SELLAFEN.OptionCombTrade
             GroupHoldInputWindow win = new GroupHoldInputWindow();
             win.SetContainer(parent);
             win.InitHoldInputWindow(this);
-            WindowHelper.OpenEditor(parent.WindowType, win, OptionCombTradeThemeKeys.OTGroupHoldInputRegionTemplateKey, parameters, parent.Owner);
+            WindowHelper.ShowDialog(parent.WindowType, win, OptionCombTradeThemeKeys.OTGroupHoldInputRegionTemplateKey, parameters, parent.Owner);
         }
 
         /// <summary>
@@ -1058,7 +1056,7 @@ namespace SELLAFEN.OptionCombTrade
                 AllGroupCodeInfos = GroupManager.GetAllGroupCodeInfos();
                 SelectedGroupCode = GroupManager.GetResetSelectGroupCode();
 
-                EventQueue.AddEvent(EventClearChart);
+                EventQueue.AddEvent(EventClearChart, null);
             }
         }
         void ArbitrageHold_Update(OTGroupTradeCode groupTradeCode, int groupId)
@@ -1563,14 +1561,14 @@ namespace SELLAFEN.OptionCombTrade
                         // EventClearChart. That event resets the charts and in turn queues
                         // EventUpdateChart, so one edit runs the chain update, then reset, then
                         // refresh.
-                        EventQueue.AddEvent(EventClearChart);
+                        EventQueue.AddEvent(EventClearChart, null);
                     }
 
                     break;
                 case EventClearChart:
                     //切换组参数+全局参数变化
                     CheckSwitchGroup();
-                    EventQueue.AddEvent(EventUpdateChart);
+                    EventQueue.AddEvent(EventUpdateChart, null);
                     break;
                 case EventUpdateChart:
                     //这里做数据刷新 监控参数
@@ -1588,7 +1586,7 @@ namespace SELLAFEN.OptionCombTrade
 
                         tempGroupItem.UpdateChartCache(tempGroupItem.GetGroupCodesList());
                         // This queues EventClearChart once per group in the loop.
-                        EventQueue.AddEvent(EventClearChart);
+                        EventQueue.AddEvent(EventClearChart, null);
                     }
 
                     break;

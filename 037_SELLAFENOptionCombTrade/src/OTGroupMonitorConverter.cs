@@ -1,4 +1,3 @@
-using SELLAFEN.DataCenter.Adapter.Trade;
 using System;
 using System.Windows.Data;
 using System.Windows.Media;

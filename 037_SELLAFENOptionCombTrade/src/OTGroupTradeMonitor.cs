@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using SELLAFEN.Common;
 using SELLAFEN.DataCenter;
 using SELLAFEN.OptionCombTrade.Themes;
-using SELLAFEN.Quote;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 
@@ -227,7 +226,7 @@ namespace SELLAFEN.OptionCombTrade
                 var region = new Summary<OTGroupTradeSum> {OriginalDataSource = dt};
                 region.StartSummary += UpdateSum;
                 region.SetContainer(owner);
-                var dialog = WindowHelper.OpenDialog(
+                var dialog = WindowHelper.ShowDialog(
                     owner.WindowType,
                     region,
                     OptionCombTradeThemeKeys.OTGroupSumInfosSummaryRegionTemplateKey,
@@ -465,7 +464,7 @@ namespace SELLAFEN.OptionCombTrade
                     var localData = "预计盈亏(元):" + Math.Round(costSum, 4) ;
                     var CostData = "真实成本(元):" + Math.Round(costChange, 4) ;
                     confirm.ConfirmInfo = groupName + "\n" + localData + "\n" + CostData;
-                    dynamic result = WindowHelper.OpenDialog(
+                    dynamic result = WindowHelper.ShowDialog(
                        owner.WindowType,
                        confirm,
                        OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey,
@@ -719,7 +718,7 @@ namespace SELLAFEN.OptionCombTrade
                 otGroupTradeCode.RatioConvertToOption = groupCodeInfo.CodeType == OptionGroupCodeType.Option
                     ? 1.0
                     : groupCodeInfo.CodeType == OptionGroupCodeType.UnderlyingCode
-                        ? (groupCodeInfo.MarketType == OptionHelper.Exchange_CZCE
+                        ? (groupCodeInfo.MarketType == MarketTypeDef.CZCE
                               ? groupCodeInfo.GroupUnderlying.Multiplier * 100.0
                               : groupCodeInfo.GroupUnderlying.Multiplier * 1.0) / groupCodeInfo.Option.Multiplier * 1.0
                         : 1.0;
@@ -851,7 +850,7 @@ namespace SELLAFEN.OptionCombTrade
             groupTradeItem.RatioConvertToOption = groupCodeInfo.CodeType == OptionGroupCodeType.Option
                 ? 1.0
                 : groupCodeInfo.CodeType == OptionGroupCodeType.UnderlyingCode
-                    ? (groupCodeInfo.MarketType == OptionHelper.Exchange_CZCE
+                    ? (groupCodeInfo.MarketType == MarketTypeDef.CZCE
                           ? groupCodeInfo.GroupUnderlying.Multiplier * 100.0
                           : groupCodeInfo.GroupUnderlying.Multiplier * 1.0) / groupCodeInfo.Option.Multiplier * 1.0
                     : 1.0;
@@ -1008,7 +1007,7 @@ namespace SELLAFEN.OptionCombTrade
             groupTradeItem.RatioConvertToOption = groupCodeInfo.CodeType == OptionGroupCodeType.Option
                 ? 1.0
                 : groupCodeInfo.CodeType == OptionGroupCodeType.UnderlyingCode
-                    ? (groupCodeInfo.MarketType == OptionHelper.Exchange_CZCE
+                    ? (groupCodeInfo.MarketType == MarketTypeDef.CZCE
                           ? groupCodeInfo.GroupUnderlying.Multiplier * 100.0
                           : groupCodeInfo.GroupUnderlying.Multiplier * 1.0) / groupCodeInfo.Option.Multiplier * 1.0
                     : 1.0;
@@ -1153,15 +1152,15 @@ namespace SELLAFEN.OptionCombTrade
 
                 switch (c.MarketType)
                 {
-                    case OptionHelper.ExChangeType_CFFE:
-                    case OptionHelper.ExChangeType_DCE:
-                    case OptionHelper.Exchange_CZCE:
-                    case OptionHelper.Exchange_SHFE:
+                    case MarketTypeDef.CFFEX:
+                    case MarketTypeDef.DCE:
+                    case MarketTypeDef.CZCE:
+                    case MarketTypeDef.SHFE:
 
                         groupTrade = CreateOptionItem(groupTradeID, c, tradeType, ocDirection, groupAmount, threshold);
                         break;
-                    case OptionHelper.ExchangeType_SSE:
-                    case OptionHelper.ExchangeType_SZSE:
+                    case MarketTypeDef.SSE:
+                    case MarketTypeDef.SZSE:
                         if (c.CodeType == OptionGroupCodeType.UnderlyingCode)
                         {
                             groupTrade = CreateStockItem(groupTradeID, c, tradeType, ocDirection, groupAmount, threshold);

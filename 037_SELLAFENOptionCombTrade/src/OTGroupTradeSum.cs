@@ -13,7 +13,7 @@ namespace SELLAFEN.OptionCombTrade
     /// Running summary of one option combination group; each bound property raises a change
     /// notification through the base class so the screen refreshes.
     /// </summary>
-    public class OTGroupTradeSum : TORREBEX.WPF.Core.ViewModelBase
+    public class OTGroupTradeSum : HSUCF.WPF.Core.ViewModelBase
     {
         public OTGroupTradeSum()
         {

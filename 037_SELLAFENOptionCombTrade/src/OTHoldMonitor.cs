@@ -2,7 +2,6 @@ namespace SELLAFEN.OptionCombTrade
 {
     using SELLAFEN;
     using SELLAFEN.DataCenter;
-    using SELLAFEN.Models.Query;
     using HSUCF.Log;
     using HSUCF.WPF.Core;
     using IUV.Common.Models;

@@ -1,7 +1,5 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using SELLAFEN.Service;
-using SELLAFEN.Service.Entity;
 
 namespace SELLAFEN.OptionCombTrade
 {

@@ -1,6 +1,6 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;

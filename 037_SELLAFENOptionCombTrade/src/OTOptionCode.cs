@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using SELLAFEN.CalculateModule;
 using IUV.Common.Models;
-using SELLAFEN.OptionCombTrade.OptionModelClass;
-using SELLAFEN.OptionCombTrade.Controls;
 using HSUCF.Log;
 using Converter = System.Convert;
 
@@ -758,7 +756,7 @@ namespace SELLAFEN.OptionCombTrade
             if (MarketCode == "SHFE" || MarketCode == "CFFEX")
             {
                 Style = OptionStyle.EUROPEAN;
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.Black76));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSM));
                 PriceUnit = 4;
             }
             else
@@ -798,7 +796,7 @@ namespace SELLAFEN.OptionCombTrade
             // European contracts force the tick to 0.0001, overriding the PriceStep just assigned.
             if (contractCode.OptionMode == OptionStyle.EUROPEAN)
             {
-                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.Black76));
+                ItemCalculator.SetPricingModel(GetOptionCalc.GetOptionPricoing(PricingModel.BSM));
                 PriceUnit = 4;
                 TickSize = 0.0001;
             }
@@ -1277,7 +1275,7 @@ namespace SELLAFEN.OptionCombTrade
             OTOptionQuoteMonitorContainer.UpdateSnapshot(BidInfo, OfferInfo, TickSize, UpLimitPrice, DownLimitPrice);
             OTOptionQuoteMonitorContainer.UpdateOrderIV(this.ItemCalculator, AskIV, BidIV);
 
-            var window = WindowHelper.ShowWindow(container.WindowType ,this.OTOptionQuoteMonitorContainer, Themes.OptionCombTradeThemeKeys.OTOptionQuoteMonitorRegionTemplateKey, owner, container.Owner);
+            var window = WindowHelper.Show(container.WindowType ,this.OTOptionQuoteMonitorContainer, Themes.OptionCombTradeThemeKeys.OTOptionQuoteMonitorRegionTemplateKey, owner, container.Owner);
             this.QuoteMonitor = window;
             // Detaching before attaching ensures the handler is subscribed only once, even if this
             // runs again for the same window.
@@ -1572,7 +1570,7 @@ namespace SELLAFEN.OptionCombTrade
                 confirminfo.ConfirmInfo = string.IsNullOrEmpty(closeInfo) ? openInfo :
                     string.IsNullOrEmpty(openInfo) ? closeInfo : closeInfo + "        " + openInfo;
 
-                var winObj = WindowHelper.ShowWindow(container.WindowType, confirminfo, Themes.OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, owner, container.Owner);
+                var winObj = WindowHelper.Show(container.WindowType, confirminfo, Themes.OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, owner, container.Owner);
 
                 // Cancelling the confirmation sends no orders.
                 if (!winObj)

@@ -1,4 +1,3 @@
-using SELLAFEN.Service;
 using System.Collections.Generic;
 
 namespace SELLAFEN.OptionCombTrade

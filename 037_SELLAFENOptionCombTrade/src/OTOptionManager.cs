@@ -1,6 +1,5 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using HSUCF.Core;
 using HSUCF.HSFramework.Lib;
 using HSUCF.Log;
 using HSUCF.WPF.Core;

@@ -7,12 +7,12 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using SELLAFEN.Common;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Windows;
 using SELLAFEN.OptionCombTrade;
 using SELLAFEN.OptionCombTrade.Themes;
 using IUV.Component.Quote;
-using TORREBEX.Log;
+using HSUCF.Log;
 
 namespace SELLAFEN.OptionCombTrade
 {
@@ -691,8 +691,8 @@ namespace SELLAFEN.OptionCombTrade
                         p.EntrustPrice);
                 });
 
-                bool? result = WindowHelper.ShowStyleWindow(
-                            typeof(WindowHelper),
+                bool? result = WindowHelper.ShowDialog(
+                            
                             ((OptionGroupTrade)Container).WindowType,
                             otConfirm,
                             OptionCombTradeThemeKeys.OTConfirmRegionTemplateKey, settings, ((OptionGroupTrade)this.Container).Owner);

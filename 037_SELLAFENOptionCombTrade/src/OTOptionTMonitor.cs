@@ -206,7 +206,7 @@ namespace SELLAFEN.OptionCombTrade
                 // edits in the dialog never touch the live code.
                 var editor = new CoveredCallEditor(new OTOptionCode { OptionName = SelOptionTCode.COptionCode.OptionName, LastPriceDisplay = SelOptionTCode.COptionCode.LastPriceDisplay }, EntrustBS.Sell);
                 editor.SetContainer(parent);
-                var view = WindowHelper.CreateAndShowWindow(parent.WindowType, editor, OptionCombTradeThemeKeys.OTCoveredCallTradeRegionTemplateKey, settings, parent.Owner);
+                var view = WindowHelper.Show(parent.WindowType, editor, OptionCombTradeThemeKeys.OTCoveredCallTradeRegionTemplateKey, settings, parent.Owner);
                 // The order is sent only when the dialog returns true.
                 if (!view)
                     return;
@@ -240,7 +240,7 @@ namespace SELLAFEN.OptionCombTrade
                 OptionGroupTrade parent = (OptionGroupTrade)this.Container;
                 var editor = new CoveredCallEditor(new OTOptionCode { OptionName = SelOptionTCode.COptionCode.OptionName, LastPriceDisplay = SelOptionTCode.COptionCode.LastPriceDisplay }, EntrustBS.Buy);
                 editor.SetContainer(parent);
-                var view = WindowHelper.CreateAndShowWindow(parent.WindowType, editor, OptionCombTradeThemeKeys.OTCoveredCallTradeRegionTemplateKey, settings, parent.Owner);
+                var view = WindowHelper.Show(parent.WindowType, editor, OptionCombTradeThemeKeys.OTCoveredCallTradeRegionTemplateKey, settings, parent.Owner);
                 if (!view)
                     return;
 
@@ -942,7 +942,7 @@ namespace SELLAFEN.OptionCombTrade
             // serialized, because every other public property carries JsonIgnore.
             string accountID = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.OptionGroupAll).AccountID;
             string fileName = Path.Combine(((QCControl)this.Container).GetRootPath(accountID), "T2.ctf");
-            HSUCF.WPF.Core.JsonHelper.Save(this, fileName);
+            JsonHelper.Save(this, fileName);
         }
 
         public override void SetContainer(IContainer container)

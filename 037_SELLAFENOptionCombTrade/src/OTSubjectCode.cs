@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using TORREBEX.Log;
+using HSUCF.Log;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 
 namespace SELLAFEN.OptionCombTrade
 {
-    public class OTSubjectCode : TORREBEX.WPF.Core.ViewModelBase, IComparable<OTSubjectCode>
+    public class OTSubjectCode : HSUCF.WPF.Core.ViewModelBase, IComparable<OTSubjectCode>
     {
         public OTSubjectCode()
         {

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Input;
 using System.Windows.Threading;
 
-using OEvent;
 using IUV.Core.IMMessage.MessageBody;
 
 using IUV.Core;
@@ -22,12 +21,8 @@ using IUV.Adapter.Quote;
 using SELLAFEN;
 using SELLAFEN.Common;
 using SELLAFEN.DataCenter;
-using SELLAFEN.WPFEx.UserInterface;
 using SELLAFEN.OptionCombTrade.Themes;
-using SELLAFEN.WPFEx;
-using SELLAFEN.WPFEx.RegionUtilities;
 
-using HSUCF.Core;
 using HSUCF.WPF.Core;
 using SELLAFEN.CalculateModule;
 
@@ -510,7 +505,7 @@ namespace SELLAFEN.OptionCombTrade
                         UnderlyingFastEntrustEditor editor = new UnderlyingFastEntrustEditor(code, nType);
                         editor.SetContainer(container);
 
-                        var dlgResult = WindowHelper.ShowModalDialog(container.WindowType,
+                        var dlgResult = WindowHelper.ShowDialog(container.WindowType,
                                                 editor,
                                                 OptionCombTradeThemeKeys.OTUnderlyingFastEntrustRegionTemplateKey,
                                                 dialogArgs,
@@ -647,7 +642,7 @@ namespace SELLAFEN.OptionCombTrade
                 this.EntrustAmount = 0;
                 // Type 7 sells at the bid to close a long position. Type 6 buys at the last price,
                 // and type 8 buys at the ask, both as opens.
-                this.EntrustPrice = nType == 7 ? code.BuyPriceDisplay : (nType == 6 ? code.LastPriceDisplay : code.SellPriceDisplay);
+                this.EntrustPrice = (double)(nType == 7 ? code.BuyPriceDisplay : (nType == 6 ? code.LastPriceDisplay : code.SellPriceDisplay));
                 this.EntrustBS = nType == 7 ? EntrustBS.卖出 : EntrustBS.买入;
                 this.EntrustDirection = nType == 7 ? FuturesDirection.Cover : FuturesDirection.Open;
                 this.UnderlyingEntrustDirection = nType == 7 ? FuturesPositionDirection.Long : FuturesPositionDirection.None;
@@ -849,7 +844,7 @@ namespace SELLAFEN.OptionCombTrade
         /// stack handlers. It then builds the market list, adding each exchange once, with stock
         /// markets taking priority as the default. Finally it applies the market on the UI thread.
         /// </summary>
-        public override void SetContainer(Common.IContainer container)
+        public override void SetContainer(IContainer container)
         {
             base.SetContainer(container);
 

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using OxyPlot;

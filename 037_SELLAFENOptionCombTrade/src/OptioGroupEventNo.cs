@@ -1,4 +1,3 @@
-using SELLAFEN.Service;
 
 namespace SELLAFEN.OptionCombTrade
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using SELLAFEN.CalculateModule;
-using SELLAFEN.Service;
 
 namespace SELLAFEN.OptionCombTrade
 {

@@ -22,7 +22,7 @@ namespace SELLAFEN.OptionCombTrade
         private int businessAmount;
         private int canceledAmount;
         private EntrustBS entrustDirection;
-        private IUV.Data.EntityModel.TradeDomain.Option.FuturesDirection ocDirection;
+        private FuturesDirection ocDirection;
         private OptionGroupAccountType accountType;
         private int frontId;
         private int sessionId;
@@ -99,7 +99,7 @@ namespace SELLAFEN.OptionCombTrade
                 this.entrustDirection = value;
         }
 
-        public IUV.Data.EntityModel.TradeDomain.Option.FuturesDirection OCDirection
+        public FuturesDirection OCDirection
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get => 
@@ -214,7 +214,7 @@ namespace SELLAFEN.OptionCombTrade
             this.EntrustID = info.EntrustNo.ToString();
             // Only an explicit Close is kept; every other EntrustOC value is treated as Open, so
             // any further open/close state collapses to Open here.
-            this.OCDirection = (info.EntrustOC == IUV.Data.EntityModel.TradeDomain.Option.FuturesDirection.Close) ? IUV.Data.EntityModel.TradeDomain.Option.FuturesDirection.Close : IUV.Data.EntityModel.TradeDomain.Option.FuturesDirection.Open;
+            this.OCDirection = (info.EntrustOC == FuturesDirection.Close) ? FuturesDirection.Close : FuturesDirection.Open;
         }
     }
 }

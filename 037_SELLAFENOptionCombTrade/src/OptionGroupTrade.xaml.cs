@@ -1,7 +1,6 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
 using SELLAFEN.OptionCombTrade.Themes;
-using HSUCF.Core;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
@@ -26,7 +25,7 @@ namespace SELLAFEN.OptionCombTrade
     /// <summary>
     /// 期权组合交易主控件。
     /// </summary>
-    public class OptionGroupTrade : QCControl
+    public partial class OptionGroupTrade : QCControl
     {
         private readonly object _tableLocker;
 

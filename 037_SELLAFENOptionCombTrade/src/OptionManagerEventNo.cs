@@ -1,5 +1,3 @@
-using SELLAFEN.Service;
-using SELLAFEN.Service.Entity;
 using SELLAFEN.DataCenter;
 using SELLAFEN.CalculateModule;
 

@@ -40,7 +40,7 @@ namespace SELLAFEN.OptionRiskManager
             // The default comes from the library path that GetOptionCalc reports. ImportCommand
             // can replace it with a dll the user picks.
             OptionCalcPath = SELLAFEN.CalculateModule.GetOptionCalc.GetDllPath();
-            this.IVType = DataCenter.IVType.BS_IV;
+            this.IVType = IVType.THEORETICAL_IV;
         }
 
         public int StockReEntrustTime
@@ -161,7 +161,7 @@ namespace SELLAFEN.OptionRiskManager
         /// </summary>
         public override bool Validate()
         {
-            string sUserConfigFile = Path.Combine(AppContext.ExecDir, @"Param/optioncalc1_0/OptionCalcParam.xml");
+            string sUserConfigFile = Path.Combine(AppContext.BaseDirectory, @"Param/optioncalc1_0/OptionCalcParam.xml");
             JsonHelper.Save<string>(OptionCalcPath, sUserConfigFile);
 
             return true;

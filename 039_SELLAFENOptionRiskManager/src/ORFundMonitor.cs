@@ -1,13 +1,7 @@
 using SELLAFEN.DataCenter;
-using SELLAFEN.OptTrade.Common.DataStructEx;
-using SELLAFEN.OptTrade.Common.DataStructEx.Request;
-using SELLAFEN.OptTrade.Common.DataStructEx.Response;
-using SELLAFEN.OptTrade.Common.Enums;
-using SELLAFEN.Statistics;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using SELLAFEN.OptionRiskManager.Entrustsitems;
 using System.Windows.Input;
 using IUV.Adapter.Quote.DataStruct;
 using IUV.Adapter.Quote.DataStructs.ResponseModel;

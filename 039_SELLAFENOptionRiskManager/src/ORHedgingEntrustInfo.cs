@@ -6,10 +6,7 @@ using System.Runtime.CompilerServices;
 namespace SELLAFEN.OptionRiskManager
 {
     using System;
-    using global::SELLAFEN.OptTrade.Common.Enums.Request;
-    using SELLAFEN.OptTrade.Common.Enums;
-    using TORREBEX.WPF.Core;
-    using SELLAFEN.OptTrade.Common.DataStructEx;
+    using HSUCF.WPF.Core;
 
     /// <summary>
     /// View model for one hedging order, used to decide when it is done, when it can be cancelled

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Newtonsoft.Json;
 
 namespace SELLAFEN.OptionRiskManager
@@ -47,8 +47,8 @@ namespace SELLAFEN.OptionRiskManager
                 // OptionClass with a null UnderlyingCode would throw here.
                 if (OptionClass != null)
                 {
-                    if (UnderlyingCode.MarketType == (int)ORMarketType.HS ||
-                        UnderlyingCode.MarketType == (int)ORMarketType.COMMODITY)
+                    if (UnderlyingCode.MarketType == ORMarketType.HS ||
+                        UnderlyingCode.MarketType == ORMarketType.COMMODITY)
                     {
                         // For HS and COMMODITY markets only the buy side is shown, e.g. buy 5 sell
                         // 3 displays "5"; every other market, or no OptionClass, shows "5/3".
@@ -77,8 +77,8 @@ namespace SELLAFEN.OptionRiskManager
                 // changes last.
                 if (OptionClass != null)
                 {
-                    if (UnderlyingCode.MarketType == (int)ORMarketType.HS ||
-                        UnderlyingCode.MarketType == (int)ORMarketType.COMMODITY)
+                    if (UnderlyingCode.MarketType == ORMarketType.HS ||
+                        UnderlyingCode.MarketType == ORMarketType.COMMODITY)
                     {
                         HoldAmount = BuyHoldAmount.ToString();
                         return;
@@ -111,8 +111,8 @@ namespace SELLAFEN.OptionRiskManager
                 // Same market rule as HoldAmount: HS and COMMODITY show only the buy figure.
                 if (OptionClass != null)
                 {
-                    if (UnderlyingCode.MarketType == (int)ORMarketType.HS ||
-                        UnderlyingCode.MarketType == (int)ORMarketType.COMMODITY)
+                    if (UnderlyingCode.MarketType == ORMarketType.HS ||
+                        UnderlyingCode.MarketType == ORMarketType.COMMODITY)
                     {
                         EnableAmount = BuyEnableAmount.ToString();
                         return;
@@ -135,8 +135,8 @@ namespace SELLAFEN.OptionRiskManager
 
                 if (OptionClass != null)
                 {
-                    if (UnderlyingCode.MarketType == (int)ORMarketType.HS ||
-                        UnderlyingCode.MarketType == (int)ORMarketType.COMMODITY)
+                    if (UnderlyingCode.MarketType == ORMarketType.HS ||
+                        UnderlyingCode.MarketType == ORMarketType.COMMODITY)
                     {
                         EnableAmount = BuyEnableAmount.ToString();
                         return;
@@ -161,8 +161,8 @@ namespace SELLAFEN.OptionRiskManager
                 // gives "6". Other markets always show "0/0".
                 if (OptionClass != null)
                 {
-                    if (UnderlyingCode.MarketType == (int)ORMarketType.COMMODITY ||
-                        UnderlyingCode.MarketType == (int)ORMarketType.HS)
+                    if (UnderlyingCode.MarketType == ORMarketType.COMMODITY ||
+                        UnderlyingCode.MarketType == ORMarketType.HS)
                     {
                         // HedgingAmount is rebuilt only when TransitAmount is set, so a later
                         // change to BuyEnableAmount alone leaves this text unchanged.

@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Input;
 using SELLAFEN.Common;
 using HSUCF.WPF.Core;
-using SELLAFEN.DataCenter.Datas;
 using SELLAFEN.OptionRiskManager.Themes;
 using HSUCF.Log;
 using IUV.Core.Extensions;
@@ -511,7 +510,7 @@ namespace SELLAFEN.OptionRiskManager
                 var snap = QuoteHelper.GetSnapshot(code, QuoteCode.MarketCode); //取得快照
                 if (snap != null)
                 {
-                    EntrustPrice = IsBuy ? snap.SellPrice : snap.BuyPrice;
+                    EntrustPrice = (double)(IsBuy ? snap.SellPrice : snap.BuyPrice);
                 }
                 else//没有取到行情
                 {

@@ -6,9 +6,8 @@ using System.Windows.Media.Animation;
 using System.Collections.ObjectModel;
 
 using DevExpress.Xpf.Core;
-using TORREBEX.WPF.Core;
-using TORREBEX.WPF.Core.Converters;
-using SELLAFEN.IUVADPModuleProxy;
+using HSUCF.WPF.Core;
+using HSUCF.WPF.Core.Converters;
 using System.Collections.Concurrent;
 using Newtonsoft.Json;
 

@@ -59,14 +59,14 @@ namespace SELLAFEN.OptionRiskManager
         {
             // Without a container there is no account to query, so the call quietly does nothing.
             if (Container ==null) { return; }
-            if (((QCControl)Container).GetAccount(HSUCF.Common.Identifier.OptionGroupAccountType.Option) != null)
+            if (((QCControl)Container).GetAccount(OptionGroupAccountType.Option) != null)
             {
                 List<OptionExeassignResponse> ExerciseAssignInfos = new List<OptionExeassignResponse>();
                 // Summed settle amount per stock code, so several exercise-assignment records for
                 // the same code add up into one in-transit figure.
                 Dictionary<string, int> ExerciseAssignDics = new Dictionary<string, int>();
 
-                ExerciseAssignInfos = SELLAFENContext.EntrustData.QueryOptionExeassigns(((QCControl)Container).GetAccount(HSUCF.Common.Identifier.OptionGroupAccountType.Option).AccountID);
+                ExerciseAssignInfos = SELLAFENContext.EntrustData.QueryOptionExeassigns(((QCControl)Container).GetAccount(OptionGroupAccountType.Option).AccountID);
                 if (ExerciseAssignInfos!=null)
                 {
                     foreach (OptionExeassignResponse oORExerciseAssign in ExerciseAssignInfos)
@@ -209,9 +209,9 @@ namespace SELLAFEN.OptionRiskManager
 
             // Returns an empty string when no futures account exists, so load and save both
             // resolve the path from that empty ID.
-            if (((QCControl)this.Container).GetAccount(HSUCF.Common.Identifier.OptionGroupAccountType.Futures) != null)
+            if (((QCControl)this.Container).GetAccount(OptionGroupAccountType.Futures) != null)
             {
-                accountid = ((QCControl)this.Container).GetAccount(HSUCF.Common.Identifier.OptionGroupAccountType.Futures).AccountID;
+                accountid = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.Futures).AccountID;
             }
 
             return accountid;

@@ -5,18 +5,16 @@ using System.Threading.Tasks;
 
 namespace SELLAFEN.OptionRiskManager
 {
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Core;
     using SELLAFEN.CalculateModule;
     using SELLAFEN.DataCenter;
     using IUV.Market.Common;
     using OxyPlot;
     using IUV.Market.OptionRiskMonitor.OptionInfoViews;
-    using Window;
     using Newtonsoft.Json;
     using System.Collections.ObjectModel;
     using System.Windows;
     using System.Windows.Input;
-    using SELLAFEN.CalculateModule.Greek;
     using System.Windows.Controls;
 
     public class ORHoldRiskMonitor : Region
@@ -676,7 +674,7 @@ namespace SELLAFEN.OptionRiskManager
         /// Only futures and option account changes are passed on. Other account types are
         /// acknowledged with an empty response.
         /// </summary>
-        private TORREBEX.Core.Common.Response ComponentHelper_AccountChanged(TORREBEX.Core.Common.Dictionarys.Account account)
+        private Response ComponentHelper_AccountChanged(Account account)
         {
             if (account.AccountType == OptionGroupAccountType.期货账户)
             {
@@ -686,7 +684,7 @@ namespace SELLAFEN.OptionRiskManager
             {
                 this.OptionInfo?.SetAccount(account);
             }
-            return new TORREBEX.Core.Common.Response();
+            return new Response();
         }
 
         public FutureInfoMonitor FutureInfo

@@ -1,7 +1,5 @@
 using SELLAFEN.DataCenter;
-using SELLAFEN.OptionRiskManager.Default.BreadSetting;
 using SELLAFEN.OptionRiskManager.Themes;
-using HSUCF.Core;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
@@ -507,7 +505,7 @@ namespace SELLAFEN.OptionRiskManager
 
             OptionBreadSettingViewControl settingView = new OptionBreadSettingViewControl();
             settingView.LoadMonitorSet(this);
-            var dialogResult = WindowHelper.CreateInstanceHelper(om.WindowType, settingView, SELLAFEN.OptionRiskManager.Themes.OptionRiskManagerThemeKeys.OROptionBreadSettingTemplateKey, settingParam, om.Owner);
+            var dialogResult = WindowHelper.ShowDialog(om.WindowType, settingView, SELLAFEN.OptionRiskManager.Themes.OptionRiskManagerThemeKeys.OROptionBreadSettingTemplateKey, settingParam, om.Owner) == true;
             // Trade days are refreshed after the dialog closes whatever the result, because the
             // monitor set may have been loaded into this class.
             UpdateExpireTradeDays();
@@ -772,7 +770,7 @@ namespace SELLAFEN.OptionRiskManager
             }
             // The event is registered with RegisterEventOnce in the constructor, so the queue is
             // expected to coalesce repeated ON_NEW_SNAPSHOT posts into one run of OnNewSnapShot.
-            EventQueue.AddEvent(EVENT_DICT.ON_NEW_SNAPSHOT);
+            EventQueue.AddEvent(EVENT_DICT.ON_NEW_SNAPSHOT, null);
         }
 
         /// <summary>
@@ -913,7 +911,7 @@ namespace SELLAFEN.OptionRiskManager
 
             // A class update is queued after every quote batch, even an empty one, so the totals
             // are recomputed on each ON_NEW_SNAPSHOT.
-            EventQueue.AddEvent(EVENT_DICT.ON_CLASS_UPDATE);
+            EventQueue.AddEvent(EVENT_DICT.ON_CLASS_UPDATE, null);
         }
 
         #endregion
@@ -927,7 +925,7 @@ namespace SELLAFEN.OptionRiskManager
             holdinfo.OptionCode.UpdateHold(holdinfo.HoldAmount, holdinfo.BSDirection);
             holdinfo.OptionCode.UpdateHoldRiskInfo();
             UpdateExpireTradeDays();
-            EventQueue.AddEvent(EVENT_DICT.ON_CLASS_UPDATE);
+            EventQueue.AddEvent(EVENT_DICT.ON_CLASS_UPDATE, null);
         }
 
         #region 事件队列响应处理函数

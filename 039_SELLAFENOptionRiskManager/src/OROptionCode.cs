@@ -1,12 +1,10 @@
 using SELLAFEN.CalculateModule;
-using QUABERIX.Common.Models;
-using QUABERIX.Core;
+using IUV.Common.Models;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using static QUABERIX.Common.Models.Common;
 
 namespace SELLAFEN.OptionRiskManager
 {
@@ -43,7 +41,7 @@ namespace SELLAFEN.OptionRiskManager
         public void ContractCode2OptionCode(ContractCodeQueryResponse contractCode, string strMarketCode, string marketType, int month)
         {
             this.OptionCode = contractCode.ContractCode;
-            this.OptionName = (contractCode.ExchangeType == E2ESDKForWIN32.ExchangeType.CZCE ? contractCode.ContractCodeName : contractCode.ContractCode);
+            this.OptionName = (contractCode.ExchangeType == "CZCE" ? contractCode.ContractCodeName : contractCode.ContractCode);
             this.ExchangeType = contractCode.ExchangeType;
             this.MarketCode = strMarketCode;
             this.MarketType = marketType;
@@ -55,7 +53,7 @@ namespace SELLAFEN.OptionRiskManager
             // throws here.
             DateTime expireDate1 = new DateTime(ExpireDate / 10000, ExpireDate / 100 % 100, ExpireDate % 100);
             this.Style = OptionStyle.American;
-            this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BS76));
+            this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BSM));
             this.TickSize = contractCode.PriceTick;
 
             // Today's date is passed as a yyyyMMdd integer to match ExpireDate's format.
@@ -69,7 +67,7 @@ namespace SELLAFEN.OptionRiskManager
         public void OptionCodeItem2OptionCode(OptionCodeItem contractCode, string strMarketCode, string marketType, int month)
         {
             this.OptionCode = contractCode.OptionCode;
-            this.OptionName = (contractCode.ExchangeType == QUABERIX.ExchangeType.CZCE ? contractCode.ContractCode : contractCode.OptionCode);
+            this.OptionName = (contractCode.ExchangeType == "CZCE" ? contractCode.ContractCode : contractCode.OptionCode);
             this.ExchangeType = contractCode.ExchangeType;
             this.MarketCode = strMarketCode;
             this.MarketType = marketType;
@@ -83,14 +81,14 @@ namespace SELLAFEN.OptionRiskManager
 
             if (contractCode.OptionMode == OptionStyle.European)
             {
-                this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BS));
+                this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BSM));
                 // European options use BS and a fixed 0.0001 tick, which overrides PriceStep. All
                 // other styles use BS76.
                 this.TickSize = 0.0001;
             }
             else
             {
-                this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BS76));
+                this.ItemCalculator.SetPricingModel(SELLAFEN.CalculateModule.GetOptionCalc.GetOptionPricoing(SELLAFEN.CalculateModule.PricingModel.BSM));
             }
             int nTotalday = TradeDate.GetTradeDateNum(Convert.ToInt32(DateTime.Now.ToString("yyyyMMdd")), ExpireDate);
             this.MaturityTime = nTotalday <= 0 ? 1.0 / _daysOfYear : (nTotalday + 1.0) / _daysOfYear;
@@ -302,9 +300,9 @@ namespace SELLAFEN.OptionRiskManager
             TheoreticValue = Math.Round(this.ItemCalculator.GetTheroeticalPrice(UnderlyingPrice, StrikePrice, RiskFreeRate, ImpliedDividend, dv, MaturityTime, Type, TickSize), i32AccFact, MidpointRounding.AwayFromZero);
         }
 
-        public void UpdateHold(int nHold, QUABERIX.Common.Models.EntrustBS bsDirection)
+        public void UpdateHold(int nHold, EntrustBS bsDirection)
         {
-            if (bsDirection == QUABERIX.Common.Models.EntrustBS.BUY)
+            if (bsDirection == EntrustBS.BUY)
             {
                 this.BuyHoldAmount = nHold;
             }
@@ -338,7 +336,7 @@ namespace SELLAFEN.OptionRiskManager
             this.LongMarketValue = this.BuyHoldAmount * this.Multiplier * (double)this.LastPrice;
 
         }
-        public override void SetContainer(TORREBEX.Common.Models.IContainer container)
+        public override void SetContainer(IContainer container)
         {
             base.SetContainer(container);
         }

@@ -15,17 +15,13 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;
 
-using TORREBEX.Core;
-using TORREBEX.Log;
-using TORREBEX.WPF.Core;
+using HSUCF.Core;
+using HSUCF.Log;
+using HSUCF.WPF.Core;
 
-using SELLAFEN.CollectionController;
 using SELLAFEN.DataCenter;
-using SELLAFEN_OptionRiskManage;
 using SELLAFEN.CalculateModule;
 
-using SELLAFEN.EntrustOrder;
-using SELLAFEN.Authorization;
 
 using System.Windows.Threading;
 using DevExpress.Xpf.Core;
@@ -551,7 +547,7 @@ namespace SELLAFEN.OptionRiskManager
             }
         }
 
-        public OROptionCode AddStockOptionCode(Gof.Stock.Model.OptionCodeItem contractCode, string strMarketCode, string marketType)
+        public OROptionCode AddStockOptionCode(OptionCodeItem contractCode, string strMarketCode, string marketType)
         {
             if (contractCode == null)
             {
@@ -580,7 +576,7 @@ namespace SELLAFEN.OptionRiskManager
                 this.OptionTCodes.Sort();
             }
 
-            if (contractCode.OptionType == SELLAFEN.DataCenter.OptionType.Call)
+            if (contractCode.OptionType == OptionType.Call)
             {
                 itcode.COptionCode.Underlying = this.UnderlyingCode;
                 itcode.COptionCode.OptionQuotation = this;

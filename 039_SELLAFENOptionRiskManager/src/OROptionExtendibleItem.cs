@@ -7,8 +7,8 @@ using HSUCF.WPF.Core;
 using HSUCF.Util.Predicates;
 
 using SELLAFEN;
-using SELLAFEN.Data;
 using SELLAFEN.DataCenter;
+using static SELLAFEN.OptionRiskManager.ORExtendibleMarketTypes;
 
 using HSUCF.Log;
 using HSUCF.Util.Threading;
@@ -511,7 +511,7 @@ namespace SELLAFEN.OptionRiskManager
             {
                 AutoWithdraw = true,
                 EntrustBS = request.EntrustBS,
-                Handicap = (HoldType == OptionHoldDirection.开仓 ? IUV.Trade.Common.Handicap.BK : IUV.Trade.Common.Handicap.SK),
+                Handicap = (HoldType == OptionHoldDirection.开仓 ? Handicap.SellPrice1 : Handicap.BuyPrice1),
                 WithdrawTimespan = new TimeSpan(0, 0, 0, 0, 3000),
                 Code = request.OptionCode,
                 Market =market,
@@ -541,7 +541,7 @@ namespace SELLAFEN.OptionRiskManager
             {
                 AutoWithdraw = true,
                 EntrustBS = request.EntrustBS,
-                Handicap = (HoldType == OptionHoldDirection.开仓 ? IUV.Trade.Common.Handicap.BK : IUV.Trade.Common.Handicap.SK),
+                Handicap = (HoldType == OptionHoldDirection.开仓 ? Handicap.SellPrice1 : Handicap.BuyPrice1),
                 WithdrawTimespan = new TimeSpan(0, 0, 0, 0, 3000),
                 Code = request.ContractCode,
                 Market = market,

@@ -97,7 +97,7 @@ namespace SELLAFEN.OptionRiskManager
 
                 ((Region)extendibleParam).SetContainer(optionManager);
                 extendibleParam.IsModify = true;
-                dynamic result = WindowHelper.ShowDataTemplateDialog(optionManager.WindowType, extendibleParam, OptionRiskManagerThemeKeys.OROptionExtendibleParamSettingTemplateKey, settings, optionManager.Owner);
+                dynamic result = WindowHelper.ShowDialog(optionManager.WindowType, extendibleParam, OptionRiskManagerThemeKeys.OROptionExtendibleParamSettingTemplateKey, settings, optionManager.Owner);
                 if (!result)
                 {
                     return;

@@ -1,6 +1,5 @@
 namespace SELLAFEN.OptionRiskManager
 {
-    using Brarenex;
     using SELLAFEN;
     using System;
     using System.Collections.ObjectModel;

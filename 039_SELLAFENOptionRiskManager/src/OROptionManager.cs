@@ -11,8 +11,8 @@ using SELLAFEN.CalculateModule;
 using IUV.Common;
 using IUV.Common.Models;
 using IUV.Core;
-using TORREBEX.Core;
-using TORREBEX.Core.Configuration;
+using HSUCF.Core;
+using HSUCF.Core.Configuration;
 #endregion
 
 

@@ -1,6 +1,5 @@
 using SELLAFEN.Common;
-using SELLAFEN.Logic.Assistant;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Axes;
@@ -139,8 +138,8 @@ namespace SELLAFEN.OptionRiskManager
                 // added when the chart is built.
                 lock (PositionVegaBars.SyncRoot)
                 {
-                    (PositionVegaBars.Series[0] as ColumnSeries).IsVisible = CallVegaChecked;
-                    (PositionVegaBars.Series[1] as ColumnSeries).IsVisible = PutVegaChecked;
+                    (PositionVegaBars.Series[0] as BarSeries).IsVisible = CallVegaChecked;
+                    (PositionVegaBars.Series[1] as BarSeries).IsVisible = PutVegaChecked;
                 }
                 // Passing true also refreshes the data, not just the drawing.
                 PositionVegaBars.InvalidatePlot(true);
@@ -193,8 +192,8 @@ namespace SELLAFEN.OptionRiskManager
 
 
                 var columnNames = new List<string>();
-                var vegaCumnItemsCallBar = new List<ColumnItem>();
-                var vegaCumnItemsPutBar = new List<ColumnItem>();
+                var vegaCumnItemsCallBar = new List<BarItem>();
+                var vegaCumnItemsPutBar = new List<BarItem>();
 
                 foreach (OROptionTCode tCode in CurOptionExpiration.OptionTCodes)
                 {
@@ -212,8 +211,8 @@ namespace SELLAFEN.OptionRiskManager
                     // Labels and the two column lists grow in step, so item i in each series sits
                     // at category i.
                     columnNames.Add(exercisePrice.ToString());
-                    vegaCumnItemsCallBar.Add(new ColumnItem() { Value = tCode.COptionCode.HoldVega });
-                    vegaCumnItemsPutBar.Add(new ColumnItem() { Value = tCode.POptionCode.HoldVega });
+                    vegaCumnItemsCallBar.Add(new BarItem() { Value = tCode.COptionCode.HoldVega });
+                    vegaCumnItemsPutBar.Add(new BarItem() { Value = tCode.POptionCode.HoldVega });
 
                     if (tCode.COptionCode.HoldVega > MaxY)
                     {
@@ -238,7 +237,7 @@ namespace SELLAFEN.OptionRiskManager
 
                 PositionVegaBars.Axes.Add(new CategoryAxis
                 {
-                    Position = AxisPosition.Bottom,
+                    Position = AxisPosition.Bottom, Key = "Strike",
                     ItemsSource = columnNames,
                     MajorGridlineStyle = LineStyle.Solid,
                     MajorGridlineColor = OxyColor.FromArgb(40, 255, 255, 255),
@@ -246,7 +245,7 @@ namespace SELLAFEN.OptionRiskManager
 
                 PositionVegaBars.Axes.Add(new LinearAxis
                 {
-                    Position = AxisPosition.Left,
+                    Position = AxisPosition.Left, Key = "Vega",
                     MajorGridlineStyle = LineStyle.Solid,
                     MajorGridlineColor = OxyColor.FromArgb(40, 255, 255, 255),
                 });
@@ -257,16 +256,16 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     PositionVegaBars.Series.Clear();
                 }
-                PositionVegaBars.Series.Add(new ColumnSeries
+                PositionVegaBars.Series.Add(new BarSeries
                 {
-                    Title = "Call",
+                    Title = "Call", XAxisKey = "Vega", YAxisKey = "Strike",
                     ItemsSource = vegaCumnItemsCallBar,
                     FillColor = OxyColor.FromRgb(CallVegaColor.R, CallVegaColor.G, CallVegaColor.B),
                 });
 
-                PositionVegaBars.Series.Add(new ColumnSeries
+                PositionVegaBars.Series.Add(new BarSeries
                 {
-                    Title = "Put",
+                    Title = "Put", XAxisKey = "Vega", YAxisKey = "Strike",
                     ItemsSource = vegaCumnItemsPutBar,
                     FillColor = OxyColor.FromRgb(PutVegaColor.R, PutVegaColor.G, PutVegaColor.B),
                 });

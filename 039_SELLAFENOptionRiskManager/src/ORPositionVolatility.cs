@@ -1,15 +1,12 @@
-using Entities.Common;
 using SELLAFEN;
 using SELLAFEN.CalculateModule;
-using SELLAFEN.OptionRiskManager.CalcService;
-using SELLAFEN.SystemManagement;
-using HSUCF.Core;
 using HSUCF.Log;
 using HSUCF.WPF.Core;
 using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
 using Newtonsoft.Json;
+using OxyPlot.Legends;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
@@ -549,7 +546,7 @@ namespace SELLAFEN.OptionRiskManager
                 }
                 else if (AtmVolTimer == null)
                 {
-                    AtmVolTimer = new Timer(UpdateChartSpinOnce, null, Timeout.Infinite, 60000);
+                    AtmVolTimer = new Timer(UpdateChartSpinOnce, null, System.Threading.Timeout.Infinite, 60000);
                 }
                 else
                 {
@@ -1419,14 +1416,14 @@ namespace SELLAFEN.OptionRiskManager
             //图
             this.PositionVolatility = new PlotModel
             {
-                LegendPlacement = LegendPlacement.Outside,
+                Legends = { new Legend { LegendPlacement = LegendPlacement.Outside,
                 LegendPosition = LegendPosition.TopLeft,
                 LegendOrientation = LegendOrientation.Horizontal,
                 LegendBorderThickness = 0,
                 LegendBackground = OxyColor.Parse("#202020"),
                 LegendBorder = OxyColor.Parse(Colors.White.ToString()),
                 LegendTextColor = OxyColor.Parse(Colors.White.ToString()),
-                LegendTitleColor = OxyColor.Parse(Colors.White.ToString()),
+                LegendTitleColor = OxyColor.Parse(Colors.White.ToString()) } },
                 PlotAreaBackground = OxyColor.Parse("#202020"),
                 PlotAreaBorderColor = OxyColor.Parse("#353535"),
                 TextColor = OxyColor.Parse(Colors.White.ToString()),

@@ -1,4 +1,3 @@
-using HSDT.Common.CalendarUtils;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -8,22 +7,17 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Win32;
+using OxyPlot.Legends;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using SELLAFEN.OptionRiskManager.Language.StringDefined;
-using SELLAFEN.OptionModule;
-using SELLAFEN.Package;
 using SELLAFEN;
-using SELLAFEN.OptionRiskManager.Language.StringDefined.MultiCulture;
-using SELLAFEN.OptionRiskManager.Language;
 using System.Windows.Documents;
 using HSUCF.WPF.Core;
 using SELLAFEN.OptionRiskManager.Themes;
 using HSUCF.WPF.Core.View;
 using System.IO;
 using System.Windows.Media;
-using SELLAFEN.OptionRiskManager.Language.StringDefined.TypeDefine;
 using System.Diagnostics.Contracts;
 using IUVData.Calculators.Option;
 using System.Dynamic;
@@ -265,7 +259,7 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     PressureTest = new PlotModel()
                     {
-                        LegendPlacement = LegendPlacement.Outside,
+                        Legends = { new Legend { LegendPlacement = LegendPlacement.Outside,
                         LegendPosition = LegendPosition.TopLeft,
                         LegendOrientation = LegendOrientation.Horizontal,
                         LegendBorderThickness = 0.0,
@@ -279,7 +273,7 @@ namespace SELLAFEN.OptionRiskManager
                         LegendTextColor = OxyColor.Parse(Colors.White.ToString()),
 
                         // Title color
-                        LegendTitleColor = OxyColor.Parse(Colors.White.ToString()),
+                        LegendTitleColor = OxyColor.Parse(Colors.White.ToString()), LegendLineSpacing = 99999 } },
 
                         PlotAreaBackground = OxyColor.Parse("#FF102238"),
                         PlotAreaBorderColor = OxyColor.Parse("#FF102238"),
@@ -293,8 +287,7 @@ namespace SELLAFEN.OptionRiskManager
                         //Overall chart title color
                         TitleColor = OxyColor.Parse(Colors.White.ToString()),
                         SubtitleColor = OxyColor.Parse(Colors.White.ToString()),
-                        IsLegendVisible = true,
-                        LegendLineSpacing = 99999
+                        IsLegendVisible = true
                     };
                 }
                 else

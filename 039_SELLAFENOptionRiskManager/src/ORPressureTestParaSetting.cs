@@ -1,5 +1,4 @@
-using SELLAFEN.DataService;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Newtonsoft.Json;
 using System.IO;
 using System.Windows;

@@ -4,7 +4,7 @@ namespace SELLAFEN.OptionRiskManager
     using System.Runtime.CompilerServices;
     using System.Linq.Expressions;
 
-    using TORREBEX.WPF.Core;
+    using HSUCF.WPF.Core;
 
     using SELLAFEN.CalculateModule;
 

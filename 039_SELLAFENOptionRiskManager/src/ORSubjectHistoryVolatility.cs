@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Diagnostics;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
+using OxyPlot.Legends;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Axes;
@@ -357,7 +358,7 @@ namespace SELLAFEN.OptionRiskManager
                 SubjectHistoryVolatility.Background = OxyColor.Parse("#383838");
                 SubjectHistoryVolatility.TitleColor = OxyColor.Parse(Colors.White.ToString());
                 SubjectHistoryVolatility.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-                SubjectHistoryVolatility.LegendOrientation = LegendOrientation.Horizontal;
+                SubjectHistoryVolatility.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
                 (SubjectHistoryVolatility.Series[0] as LineSeries).Color = OxyColor.FromRgb(RealizedVolFiveColor.R, RealizedVolFiveColor.G, RealizedVolFiveColor.B);
                 (SubjectHistoryVolatility.Series[1] as LineSeries).Color = OxyColor.FromRgb(RealizedVolTenColor.R, RealizedVolTenColor.G, RealizedVolTenColor.B);
                 (SubjectHistoryVolatility.Series[2] as LineSeries).Color = OxyColor.FromRgb(RealizedVolTwentyColor.R, RealizedVolTwentyColor.G, RealizedVolTwentyColor.B);
@@ -415,7 +416,7 @@ namespace SELLAFEN.OptionRiskManager
                         // example, 0.234567 becomes 23.46. MaxY and MinY track these rounded
                         // values, so the Y axis fits what is actually drawn.
                         double vv = Math.Round(volcalc[i]*100, _numOfDecimalDigits, MidpointRounding.AwayFromZero);
-                        ((LineSeries)SubjectHistoryVolatility.Series[seriesIndex]).Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateList[i]), vv, ""));
+                        ((LineSeries)SubjectHistoryVolatility.Series[seriesIndex]).Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateList[i]), vv));
                         if (MaxY < vv) MaxY = vv;
                         if (MinY > vv) MinY = vv;
                     }

@@ -499,16 +499,16 @@ namespace SELLAFEN.OptionRiskManager
                 // SetLinesName: max, min, mean, first quartile, third quartile, median.
                 lock (VolatilityCone.SyncRoot)
                 {
-                    (VolatilityCone.Series[0] as LineSeries).Points.Add(new DataPoint(item, retList[retList.Count - 1],
-                        ""));
-                    (VolatilityCone.Series[1] as LineSeries).Points.Add(new DataPoint(item, retList[0], ""));
-                    (VolatilityCone.Series[2] as LineSeries).Points.Add(new DataPoint(item, retList.Average(), ""));
+                    (VolatilityCone.Series[0] as LineSeries).Points.Add(new DataPoint(item, retList[retList.Count - 1]
+                        ));
+                    (VolatilityCone.Series[1] as LineSeries).Points.Add(new DataPoint(item, retList[0]));
+                    (VolatilityCone.Series[2] as LineSeries).Points.Add(new DataPoint(item, retList.Average()));
                     (VolatilityCone.Series[3] as LineSeries).Points.Add(new DataPoint(item,
-                        retList[(int) (retList.Count * 0.25)], ""));
+                        retList[(int) (retList.Count * 0.25)]));
                     (VolatilityCone.Series[4] as LineSeries).Points.Add(new DataPoint(item,
-                        retList[(int) (retList.Count * 0.75)], ""));
-                    (VolatilityCone.Series[5] as LineSeries).Points.Add(new DataPoint(item, retList[retList.Count / 2],
-                        ""));
+                        retList[(int) (retList.Count * 0.75)]));
+                    (VolatilityCone.Series[5] as LineSeries).Points.Add(new DataPoint(item, retList[retList.Count / 2]
+                        ));
                 }
 
                 {

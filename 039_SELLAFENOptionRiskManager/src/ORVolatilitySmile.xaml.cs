@@ -1,6 +1,7 @@
 using SELLAFEN.OptionRiskManager;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Newtonsoft.Json;
+using OxyPlot.Legends;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
@@ -180,7 +181,7 @@ namespace SELLAFEN.OptionRiskManager
                 VolatilitySmile.Background = OxyColor.Parse("#080023");
                 VolatilitySmile.TitleColor = OxyColor.Parse(Colors.White.ToString());
                 VolatilitySmile.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-                VolatilitySmile.LegendOrientation = LegendOrientation.Horizontal;
+                VolatilitySmile.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
 
                 (VolatilitySmile.Series[0] as LineSeries).Color = OxyColor.FromRgb(CallBIVColor.R, CallBIVColor.G, CallBIVColor.B);
                 (VolatilitySmile.Series[0] as LineSeries).MarkerStroke = OxyColor.FromRgb(CallBIVColor.R, CallBIVColor.G, CallBIVColor.B);
@@ -213,11 +214,11 @@ namespace SELLAFEN.OptionRiskManager
 
                     #region Populate Chart Data
 
-                    (VolatilitySmile.Series[0] as LineSeries).Points.Add(new DataPoint(exerciseprice, callbid,""));
-                    (VolatilitySmile.Series[1] as LineSeries).Points.Add(new DataPoint(exerciseprice, callask,""));
-                    (VolatilitySmile.Series[2] as LineSeries).Points.Add(new DataPoint(exerciseprice, putbid,""));
-                    (VolatilitySmile.Series[3] as LineSeries).Points.Add(new DataPoint(exerciseprice, putask,""));
-                    (VolatilitySmile.Series[4] as LineSeries).Points.Add(new DataPoint(exerciseprice, theoretical,""));
+                    (VolatilitySmile.Series[0] as LineSeries).Points.Add(new DataPoint(exerciseprice, callbid));
+                    (VolatilitySmile.Series[1] as LineSeries).Points.Add(new DataPoint(exerciseprice, callask));
+                    (VolatilitySmile.Series[2] as LineSeries).Points.Add(new DataPoint(exerciseprice, putbid));
+                    (VolatilitySmile.Series[3] as LineSeries).Points.Add(new DataPoint(exerciseprice, putask));
+                    (VolatilitySmile.Series[4] as LineSeries).Points.Add(new DataPoint(exerciseprice, theoretical));
 
                     #endregion
 

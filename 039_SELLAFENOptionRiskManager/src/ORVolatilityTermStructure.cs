@@ -1,8 +1,8 @@
 using SELLAFEN.CalculateModule;
 using SELLAFEN.DataCenter;
-using SELLAFEN.OptionRiskMonitorV2.ViewModel;
 using HSUCF.WPF.Core;
 using Newtonsoft.Json;
+using OxyPlot.Legends;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
@@ -163,7 +163,7 @@ namespace SELLAFEN.OptionRiskManager
                 VolatilityTermStructure.Background = OxyColor.Parse("#333333");
                 VolatilityTermStructure.TitleColor = OxyColor.Parse(Colors.White.ToString());
                 VolatilityTermStructure.SubtitleColor = OxyColor.Parse(Colors.White.ToString());
-                VolatilityTermStructure.LegendOrientation = LegendOrientation.Horizontal;
+                VolatilityTermStructure.Legends.Add(new Legend { LegendOrientation = LegendOrientation.Horizontal });
 
                 (VolatilityTermStructure.Series[0] as LineSeries).Color = OxyColor.FromRgb(CallAtmIVColor.R, CallAtmIVColor.G, CallAtmIVColor.B);
                 (VolatilityTermStructure.Series[0] as LineSeries).MarkerStroke = OxyColor.FromRgb(CallAtmIVColor.R, CallAtmIVColor.G, CallAtmIVColor.B);

@@ -14,7 +14,6 @@ using IUV.Adapter.Quote;
 using SELLAFEN.CalculateModule;
 using SELLAFEN.CalculateModule.Common.Enum;
 using SELLAFEN.DataCenter;
-using SELLAFEN.DataCenter.RequsetModel;
 using SELLAFEN.OptionRiskManager.Themes;
 using DevExpress.Xpf.Core;
 using HSUCF.Log;
@@ -22,7 +21,6 @@ using IUV.Common.Models;
 using IUV.Core;
 using IUV.Core.DataCache;
 using IUV.Core.DataCache.JsonModels;
-using SELLAFEN.DataCenter.ResponseModel;
 using System.Threading;
 using System.Windows.Threading;
 
@@ -501,7 +499,7 @@ namespace SELLAFEN.OptionRiskManager
             commonParamSettingControl.CopyFrom(this.commonParam);
             // The dialog edits a copy. commonParam is only overwritten when the dialog returns
             // true, so Cancel or closing the window leaves the stored settings unchanged.
-            bool? dialogRes = WindowHelper.ShowQCLayoutWindow(WindowType, commonParamSettingControl, OptionRiskManagerThemeKeys.ORCommonParamRegionTemplateKey, window, Owner);
+            bool? dialogRes = WindowHelper.ShowDialog(WindowType, commonParamSettingControl, OptionRiskManagerThemeKeys.ORCommonParamRegionTemplateKey, window, Owner);
             if (dialogRes == true)
             {
                 this.commonParam.CopyFrom(commonParamSettingControl);
@@ -1098,8 +1096,8 @@ namespace SELLAFEN.OptionRiskManager
                         OptionCode = optionCodes[i].OptionCode,
                         StrikePrice = optionCodes[i].ExercisePrice,
                         RiskFreeRate = 0.05,
-                        Type = optionCodes[i].OptionType == OptionType.认购 ? SELLAFEN.CalculateModule.Common.Enum.OptionType.看涨 : SELLAFEN.CalculateModule.Common.Enum.OptionType.看跌,
-                        Style = optionCodes[i].OptionMode == OptionStyle.欧式 ? SELLAFEN.CalculateModule.Common.Enum.OptionStyle.欧式 : SELLAFEN.CalculateModule.Common.Enum.OptionStyle.美式,
+                        Type = optionCodes[i].OptionType == OptionType.认购 ? OptionType.Call : OptionType.Put,
+                        Style = optionCodes[i].OptionMode == OptionStyle.欧式 ? OptionStyle.欧式 : OptionStyle.American,
                         ImpliedDividend = 0,
                         UnderlyingCode = optionCodes[i].StockCode,
                         PriceTick = 0.0001,
@@ -1142,8 +1140,8 @@ namespace SELLAFEN.OptionRiskManager
                                 OptionCode = contractCodes[i].ContractCode,
                                 StrikePrice = contractCodes[i].StrikePrice,
                                 RiskFreeRate = 0.05,
-                                Type = contractCodes[i].OptionsType == OptionType.认购 ? SELLAFEN.CalculateModule.Common.Enum.OptionType.看涨 : SELLAFEN.CalculateModule.Common.Enum.OptionType.看跌,
-                                Style = SELLAFEN.CalculateModule.Common.Enum.OptionStyle.欧式,//国内期权都是欧式期权
+                                Type = contractCodes[i].OptionsType == OptionType.认购 ? OptionType.Call : OptionType.Put,
+                                Style = OptionStyle.欧式,//国内期权都是欧式期权
                                 ImpliedDividend = 0,
                                 UnderlyingCode = contractCodes[i].UnderlyingContractCode,
                                 CalendarDaysRemaining = expireDT.Subtract(System.DateTime.Now).Days,

@@ -1,0 +1,70 @@
+using SELLAFEN;
+using SELLAFEN.OptionRiskManager;
+using Xunit;
+
+namespace Prironor.Tests.SellafenTrading
+{
+    /// <summary>
+    /// The option risk manager's position greeks: each option's greeks (as the pricing engine leaves them on the
+    /// option) are scaled by its net holding, its multiplier and the underlying's quote. (Pricing, OROptionCode.UpdateALL,
+    /// and the month sums, OROptionExpiration.MonthSummary, read the hosting WPF control and cannot run here.)
+    /// </summary>
+    public class RiskManagerGreeksTests
+    {
+        private static readonly ORSubjectCode Underlying = new ORSubjectCode { SubjectCode = "510050", LastPrice = 3.0, Multiplier = 10000 };
+
+        private static OROptionCode Option(OptionType type, double delta, double gamma, double vega, decimal lastPrice, int buy, int sell)
+        {
+            var option = new OROptionCode
+            {
+                OptionCode = type == OptionType.Call ? "C3000" : "P3000",
+                Underlying = Underlying,
+                Type = type,
+                StrikePrice = 3.0,
+                TheoreticalIV = 0.2,
+                Multiplier = 10000,
+                LastPrice = lastPrice,
+                Delta = delta,
+                Gamma = gamma,
+                Vega = vega,
+                Theta = -0.0004,
+            };
+            option.UpdateHold(buy, EntrustBS.Buy);
+            option.UpdateHold(sell, EntrustBS.Sell);
+            option.UpdateHoldRiskInfo();
+            return option;
+        }
+
+        [Fact]
+        public void PositionGreeksScaleByNetLotsAndTheUnderlyingQuote()
+        {
+            OROptionCode call = Option(OptionType.Call, delta: 0.55, gamma: 1.3, vega: 0.59, lastPrice: 0.12m, buy: 10, sell: 0);
+            OROptionCode put = Option(OptionType.Put, delta: -0.45, gamma: 1.3, vega: 0.59, lastPrice: 0.09m, buy: 1, sell: 5);
+
+            // Delta in underlying contracts: 0.55 x 10 lots and -0.45 x (1 - 5) lots (equal multipliers).
+            Assert.Equal(5.5, call.HoldDelta, 9);
+            Assert.Equal(1.8, put.HoldDelta, 9);
+            // Money delta per 1% move of the underlying at 3.0: delta x S x lots x multiplier x 1%.
+            Assert.Equal(0.55 * 3.0 * 10 * 10000 * 0.01, call.HoldMoneyDelta, 6);
+            // Vega per volatility point; the net short puts carry negative vega.
+            Assert.Equal(0.59 * -4 * 0.01, put.HoldVega, 9);
+            // Money gamma for a 1% move: 0.5 x gamma x multiplier x S^2 x 1e-4 x lots.
+            Assert.Equal(0.5 * 1.3 * 10000 * 9.0 * 0.0001 * 10, call.HoldMoneyGamma, 6);
+            // Market values at the option's last price, long and short sides apart.
+            Assert.Equal(0.09 * 1 * 10000, put.LongMarketValue, 6);
+            Assert.Equal(0.09 * 5 * 10000, put.ShortMarketValue, 6);
+        }
+
+        [Fact]
+        public void OptionWithoutAUsableVolatilityAddsNoDeltaOrVega()
+        {
+            var option = new OROptionCode { Underlying = Underlying, TheoreticalIV = double.NaN, Multiplier = 10000, Delta = 0.55, Vega = 0.59 };
+            option.UpdateHold(10, EntrustBS.Buy);
+
+            option.UpdateHoldRiskInfo();
+
+            Assert.Equal(0, option.HoldDelta);
+            Assert.Equal(0, option.HoldVega);
+        }
+    }
+}
