@@ -1,5 +1,4 @@
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Protocol.Asset;
 using System.Windows;
 
 namespace Prironor.Plugin.HQ.CodeRouted

@@ -25,6 +25,7 @@ namespace Prironor.Plugin.HQ.View
         {
             InitializeComponent();
             this.DataContext = vm;
+            this.codeSearch.AddHandler(CodeSearch.ClickCodeEvent, new EventHandler<CodeDClickedEventArgs>(this.CodeDClickedHandler));
         }
 
         private void CodeDClickedHandler(object sender, CodeDClickedEventArgs args)
@@ -309,7 +310,7 @@ namespace Prironor.Plugin.HQ.View
         private void Hqtypes_OnLoaded(object sender, RoutedEventArgs e)
         {
             scroll =
-                Common.Utilities.VisualTreeUtility.FindVisualChild<ScrollViewer>(hqtypes);
+                hqtypes.GetVisualChild<ScrollViewer>();
 
             if (scroll != null)
             {

@@ -1,20 +1,14 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using Prironor.Common.Message;
-using Prironor.Common.Singleton;
 using Prironor.Common.Utilities;
 using Prironor.Common.Public;
 using Prironor.Plugin.HQ.Model;
 using Prironor.Plugin.HQ.ViewModel;
-using Prironor.Persistence.Dao;
-using Prironor.Persistence.Dto;
 using System.Windows;
 using System.Windows.Controls;
 using Prironor.Log;
-using Prironor.DataModel.EnumType.Notice;
 using Prironor.Common.Extend;
 using System.Windows.Threading;
-using Prironor.Common.Utils;
 
 namespace Prironor.Plugin.HQ.View
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Prironor.Plugin.HQ.ViewModel;
-using Prironor.Common.Router.Datagrid;
 using HSUCF.WPF.Controls;
 
 namespace Prironor.Plugin.HQ.View

@@ -1,6 +1,5 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Extend;
-using Prironor.Common.Resource;
 using System.Windows;
 using System.Windows.Controls;
 using Prironor.Plugin.HQ.ViewModel;

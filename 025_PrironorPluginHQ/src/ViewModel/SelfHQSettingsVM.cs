@@ -13,7 +13,6 @@ using Prironor.DataModel;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Hq.Request;
-using Prironor.Business.Core.DataAccess;
 using Prironor.Business.Core.Services;
 
 namespace Prironor.Plugin.HQ.ViewModel

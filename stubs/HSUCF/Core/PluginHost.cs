@@ -1,0 +1,45 @@
+// Stand-in for the HSUCF host framework: not served by any package registry.
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace HSUCF.WPF.Core
+{
+    /// <summary>The shell's dock: shows each plugin once, as a tab, and raises its open/active/close events.</summary>
+    public class PluginHost
+    {
+        private readonly TabControl tabs;
+
+        public PluginHost(TabControl tabs)
+        {
+            this.tabs = tabs;
+        }
+
+        /// <summary>Shows the plugin (or brings its tab forward when it is already open).</summary>
+        public void Open(PluginBase plugin)
+        {
+            TabItem tab = tabs.Items.OfType<TabItem>().FirstOrDefault(t => t.Content == plugin);
+            if (tab == null)
+            {
+                tab = new TabItem { Header = plugin.PluginTitle, Content = plugin };
+                plugin.LayoutContent = tab;
+                tabs.Items.Add(tab);
+                plugin.OnPluginOpened(new RoutedEventArgs());
+            }
+            tabs.SelectedItem = tab;
+            plugin.OnPluginActived(EventArgs.Empty);
+        }
+
+        /// <summary>Closes the plugin's tab.</summary>
+        public void Close(PluginBase plugin)
+        {
+            TabItem tab = tabs.Items.OfType<TabItem>().FirstOrDefault(t => t.Content == plugin);
+            if (tab == null)
+                return;
+            plugin.OnPluginClosing(new PluginOperEventArgs());
+            tabs.Items.Remove(tab);
+            plugin.OnPluginClosed(new RoutedEventArgs());
+        }
+    }
+}
