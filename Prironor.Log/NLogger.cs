@@ -21,9 +21,11 @@ namespace Prironor.Log
         public static void LogSysFatal(string message, string detail = "") { Write("Sys", "FATAL", message, detail, null); }
         public static void LogSysFatal(Exception ex, string message = "") { Write("Sys", "FATAL", message, null, ex); }
         public static void LogSysInfo(string message, string detail = "") { Write("Sys", "INFO", message, detail, null); }
+        public static void LogSysInfo(Exception ex, string message = "") { Write("Sys", "INFO", message, null, ex); }
         public static void LogSysWarn(string message, string detail = "") { Write("Sys", "WARN", message, detail, null); }
         public static void LogSysWarn(Exception ex, string message = "") { Write("Sys", "WARN", message, null, ex); }
         public static void LogSysDebug(string message, string detail = "") { Write("Sys", "DEBUG", message, detail, null); }
+        public static void LogSysDebug(Exception ex, string message = "") { Write("Sys", "DEBUG", message, null, ex); }
 
         public static void LogBusiError(string message, string detail = "") { Write("Busi", "ERROR", message, detail, null); }
         public static void LogBusiError(Exception ex, string message = "") { Write("Busi", "ERROR", message, null, ex); }

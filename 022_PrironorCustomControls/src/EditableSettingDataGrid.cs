@@ -37,6 +37,16 @@ namespace Prironor.CustomControls
             get { return (bool)GetValue(EditingRowProperty); }
             set { SetValue(EditingRowProperty, value); }
         }
+
+        /// <summary>The grid's vertical scroll bar, from its template.</summary>
+        public System.Windows.Controls.Primitives.ScrollBar VerticalScrollBar
+        {
+            get
+            {
+                ScrollViewer viewer = GetTemplateChild("DG_ScrollViewer") as ScrollViewer;
+                return viewer?.Template?.FindName("PART_VerticalScrollBar", viewer) as System.Windows.Controls.Primitives.ScrollBar;
+            }
+        }
         #endregion
 
         #region 

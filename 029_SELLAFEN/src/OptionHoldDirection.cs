@@ -21,6 +21,8 @@ namespace SELLAFEN
         NoHold = 3,
         NetHold = 4,
         双边 = 5,
+        Combination = 6,
+        OHoldAdjust = 7,
         Long = Buy,
         开仓 = Buy,
         OptionBuyHold = Buy,

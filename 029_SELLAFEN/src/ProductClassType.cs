@@ -18,6 +18,7 @@ namespace SELLAFEN
         StockOption,
         // Names other SELLAFEN parts use for these values.
         Stock = 3,
+        Combination = 4,
         PT_FUTURE = Futures,
         Future = Futures,
         FUTURES = Futures,

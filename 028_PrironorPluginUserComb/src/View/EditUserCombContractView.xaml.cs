@@ -1,11 +1,9 @@
 using System;
 using System.Windows;
 using System.ComponentModel;
-using Prironor.DataModel.User;
 using Prironor.DataModel.Common;
 using System.Windows.Controls;
 using Prironor.Plugin.UserComb.ViewModel;
-using Prironor.Common.DataInterface.Hq;
 using HSUCF.WPF.Core.Common;
 using Prironor.Log;
 using Prironor.Common.Extend;

@@ -44,7 +44,7 @@ namespace Prironor.Plugin.UserComb.View
         /// </summary>
         private void DropDownOpened(object sender, EventArgs e)
         {
-            ScrollViewer sv = Prironor.Common.Extend.VisualSearch.GetVisualParent<ScrollViewer>(sender as UIElement);
+            ScrollViewer sv = Prironor.Common.Utilities.VisualTreeUtility.FindVisualParent<ScrollViewer>(sender as UIElement);
             if (sv != null)
             {
                 sv.PreviewMouseWheel -= CustomControls.Extend.ScrollAnimationBehavior.DelOnMouseWheel;
@@ -57,7 +57,7 @@ namespace Prironor.Plugin.UserComb.View
         /// </summary>
         private void DropDownClosed(object sender, EventArgs e)
         {
-            ScrollViewer sv = Prironor.Common.Extend.VisualSearch.GetVisualParent<ScrollViewer>(sender as UIElement);
+            ScrollViewer sv = Prironor.Common.Utilities.VisualTreeUtility.FindVisualParent<ScrollViewer>(sender as UIElement);
             if (sv != null)
             {
                 sv.PreviewMouseWheel += CustomControls.Extend.ScrollAnimationBehavior.DelOnMouseWheel;
@@ -124,7 +124,7 @@ namespace Prironor.Plugin.UserComb.View
         {
 
             // Same detaching as for the drop-downs, while the code box has focus.
-            ScrollViewer sv = Prironor.Common.Extend.VisualSearch.GetVisualParent<ScrollViewer>(sender as UIElement);
+            ScrollViewer sv = Prironor.Common.Utilities.VisualTreeUtility.FindVisualParent<ScrollViewer>(sender as UIElement);
             if (sv != null)
             {
                 sv.PreviewMouseWheel -= CustomControls.Extend.ScrollAnimationBehavior.DelOnMouseWheel;
@@ -134,7 +134,7 @@ namespace Prironor.Plugin.UserComb.View
 
         private void cbCode_LostFocus(object sender, RoutedEventArgs e)
         {
-            ScrollViewer sv = Prironor.Common.Extend.VisualSearch.GetVisualParent<ScrollViewer>(sender as UIElement);
+            ScrollViewer sv = Prironor.Common.Utilities.VisualTreeUtility.FindVisualParent<ScrollViewer>(sender as UIElement);
             if (sv != null)
             {
                 // Removing before adding means each handler is attached at most once, even if

@@ -2,7 +2,7 @@ using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.Message;
 using System.ComponentModel;
-using MessageBox = HSUCF.WPF.Controls.MessageBox;
+using MessageBox = HSUCF.WPF.Controls.HsMessageBox;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -30,9 +30,12 @@ namespace Prironor.Plugin.UserComb.View
             // owner must still be set.
             this.Owner.Activate();
             this.Owner = null;
+            (this.DataContext as UserCombViewModel).UnLoadedCommand.Execute(null);
         }
         private void HsDataGrid_Loaded(object sender, RoutedEventArgs e)
         {
+            // Follows the service's added, deleted and updated combinations and fills the list.
+            (this.DataContext as UserCombViewModel).LoadedCommand.Execute(null);
             // ItemsSource may still be unset, so the default view can be null.
             ICollectionView view = CollectionViewSource.GetDefaultView(UserCombDataGrid.ItemsSource);
             if (view != null)

@@ -584,7 +584,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
             _mCodeSortComparer = new CodeSortComparer(_mCodeSort);
 
             UserCombMdList = new ObservableCollection<RspQryHQSnapshot>();
-            ObservableCollection<RspQryHQSnapshot> userCombs = PublicDataService.GetInstance().Market[(int)Prironor.Common.EMarket.EM_UserDefine];
+            ObservableCollection<RspQryHQSnapshot> userCombs = PublicDataService.GetInstance().Market["UserComb"];
             // Contracts are sorted by product rank first, then by code rank within each product.
             AllUserCombMdList = new ObservableCollection<RspQryHQSnapshot>(userCombs.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
             

@@ -454,10 +454,10 @@ namespace Prironor.Plugin.DataExport.ViewModel
                 // The value is trimmed before use. The "DataExport" fallback is never reached,
                 // because blank values are excluded above.
                 exportConfig.OutputDir = OutputDir?.Trim() ?? "DataExport";
-                capitalStr = Path.Combine(exportConfig.OutputDir, orderflname);
+                capitalStr = Path.Combine(exportConfig.OutputDir, capitalfl);
 
-                orderStr = Path.Combine(exportConfig.OutputDir, tradefl);
-                tradeStr = Path.Combine(exportConfig.OutputDir, capitalfl);
+                orderStr = Path.Combine(exportConfig.OutputDir, orderflname);
+                tradeStr = Path.Combine(exportConfig.OutputDir, tradefl);
                 positionStr = Path.Combine(exportConfig.OutputDir, positionfl);
                 optionStr = Path.Combine(exportConfig.OutputDir, snapshotfl);
             }

@@ -86,7 +86,7 @@ namespace Prironor.Api.CmdApi.Api
         {
             T2Suber = new SubscriberHelper(T2Comm);
             T2Suber.InitSubscriber(T2Comm.GetT2Name());
-            new RequestHelper<Req338510, Rsp338510>(new Req338510() { UserID = User?.OperatorNo, Password = User?.Password }, (obj, isEnd) =>
+            new RequestHelper<Req338510, Rsp338510>(new Req338510() { UserID = User?.OperatorNo, Password = Prironor.Api.Ufx.Extend.Tool.Decrypt(User?.Password) }, (obj, isEnd) =>
             {
                 Rsp338510 rsp = obj as Rsp338510;
                 int errorNo = rsp?.ErrorNo ?? -1;

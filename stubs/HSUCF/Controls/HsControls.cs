@@ -105,6 +105,20 @@ namespace HSUCF.WPF.Controls
     /// <summary>A combo box that reports the item the user settles on (Checked) and the edits in its text.</summary>
     public class HsComboBox : ComboBox
     {
+        /// <summary>The item property shown in the box.</summary>
+        public string DisplayColumnNames
+        {
+            get { return DisplayMemberPath; }
+            set { DisplayMemberPath = value; }
+        }
+
+        /// <summary>The item property that identifies an item.</summary>
+        public string Key
+        {
+            get { return SelectedValuePath; }
+            set { SelectedValuePath = value; }
+        }
+
         public event HsCheckedEventHandle Checked;
 
         public event TextChangedEventHandler TextChanged

@@ -156,6 +156,12 @@ namespace HSUCF.WPF.Controls
             UpdateButtonVisibility();
         }
 
+        /// <summary>Selects the text of the template's PART_TextBox edit box.</summary>
+        public void SelectAll()
+        {
+            (GetTemplateChild("PART_TextBox") as TextBox)?.SelectAll();
+        }
+
         private void UpdateButtonVisibility()
         {
             if (_increaseButton != null)

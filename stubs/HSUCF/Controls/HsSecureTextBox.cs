@@ -23,6 +23,18 @@ namespace HSUCF.WPF.Controls
 
         public string Value => Encode(_box.Password);
 
+        /// <summary>The typed text.</summary>
+        public string Text
+        {
+            get { return _box.Password; }
+            set { _box.Password = value ?? string.Empty; }
+        }
+
+        public void Clear()
+        {
+            _box.Clear();
+        }
+
         public static string Decode(string value)
         {
             return string.IsNullOrEmpty(value) ? string.Empty : Encoding.UTF8.GetString(Convert.FromBase64String(value));

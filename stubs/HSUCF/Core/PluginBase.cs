@@ -16,6 +16,9 @@ namespace HSUCF.WPF.Core
     {
         public string PluginTitle { get; set; }
 
+        /// <summary>Whether the shell wraps the plugin in a ScrollViewer.</summary>
+        public bool IsAddScrollViewer { get; set; }
+
         public bool IsActivated { get; internal set; }
 
         public bool IsFloat { get; internal set; }

@@ -15,6 +15,7 @@ namespace Prironor.Business.Cmd.Services.Proto {
     /// </summary>
     [OriginalName("Percent")] Percent = 0, //按比例
     [OriginalName("Volume")] Volume = 1, //按量
+    Count = Volume,
   }
 
   #endregion

@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
+using Prironor.Common.Config;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Xunit;
+
+namespace Prironor.Tests.BusinessCore
+{
+    /// <summary>
+    /// The business core as the screens call it: ClientService logs an account in through
+    /// UserLoginMgr (its UserAccount runs the login task chain against the T2 stand-in's trading
+    /// server: securities account 70001 / 111111 holding 10000 of 600000, quoted 9.99 / 10.01;
+    /// futures operator 8001 / 111111, from T2Server.json), then orders, cancels and queries go
+    /// through ClientService and come back into its caches and notices. Shares its collection
+    /// with the command tests, which log the same account in through the same singletons.
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class ClientServiceTests
+    {
+        private const string Account = "70001";
+        private static readonly object InitLock = new object();
+        private static UserBase s_user;
+
+        public ClientServiceTests()
+        {
+            lock (InitLock)
+            {
+                if (s_user != null) return;
+                AddServer("secu", "3", null);
+                var client = ClientService.GetInstance();
+                client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
+                Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
+                UserLoginMgr.GetInstance().SystemInit();
+                s_user = client.GetUserBaseByStrAcount(Account);
+            }
+        }
+
+        private static void AddServer(string key, string systemType, string version)
+        {
+            var servers = ServerXmlConfig.GetInstance().TradeServer;
+            lock (servers)
+            {
+                if (servers.Any(s => s.ServerKey == key)) return;
+                var server = new ServerConfig { ServerKey = key, Name = key, IP = "127.0.0.1:9100" };
+                server.AddParams("SystemType", systemType);
+                if (version != null) server.Version = version;
+                servers.Add(server);
+            }
+        }
+
+        private static bool WaitUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
+            return done();
+        }
+
+        /// <summary>
+        /// Sends a 100-share buy of 600000 and returns the first OrderNotify for it that meets
+        /// <paramref name="until"/> (the answer to the order gives its number).
+        /// </summary>
+        private static RspQryOrder EntrustAndWait(double price, Func<RspQryOrder, bool> until)
+        {
+            var client = ClientService.GetInstance();
+            var answers = new ConcurrentQueue<RspEntrust>();
+            var seen = new ConcurrentQueue<RspQryOrder>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            Action<RspQryOrder> onOrder = seen.Enqueue;
+            client.RspEntrustNotice += onAnswer;
+            client.OrderNotify += onOrder;
+            try
+            {
+                var req = new ReqEntrustField
+                {
+                    FundAccount = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1',
+                    EntrustAmount = 100, EntrustPrice = price, EntrustProp = "0",
+                };
+                Assert.True(client.Entrust(req, s_user));
+                RspEntrust answer = null;
+                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the order");
+                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                RspQryOrder order = null;
+                Assert.True(WaitUntil(() => (order = seen.FirstOrDefault(o => o.EntrustNo == answer.EntrustNo && until(o))) != null), "no OrderNotify for order " + answer.EntrustNo);
+                return order;
+            }
+            finally
+            {
+                client.RspEntrustNotice -= onAnswer;
+                client.OrderNotify -= onOrder;
+            }
+        }
+
+        [Fact]
+        public void Login_runs_the_task_chain_to_data_inited()
+        {
+            // The chain's order, position and fund queries have filled the caches.
+            var client = ClientService.GetInstance();
+            Assert.Equal(UserStatus.DataInited, s_user.Stauts);
+            Assert.Contains(client.GetHoldByUserBase(s_user), h => h.EntrustCode == "600000" && h.HoldAmount >= 10000);
+            Assert.True(client.GetSecuFundInfoByUserBase(s_user)?.CurrentBalance > 0, "fund cache empty");
+        }
+
+        [Fact]
+        public void A_filled_order_shows_in_the_order_and_position_caches()
+        {
+            var client = ClientService.GetInstance();
+            int before = client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "600000").Sum(h => h.HoldAmount);
+
+            var order = EntrustAndWait(10.01, o => o.EntrustStatus == '8');
+
+            Assert.True(WaitUntil(() => client.GetOrderByUserBase(s_user).Any(o => o.EntrustNo == order.EntrustNo)), "order not in the order cache");
+            Assert.True(WaitUntil(() => client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "600000").Sum(h => h.HoldAmount) >= before + 100), "position cache not updated");
+        }
+
+        [Fact]
+        public void A_resting_order_is_withdrawn()
+        {
+            var client = ClientService.GetInstance();
+            var order = EntrustAndWait(9.50, o => o.EntrustStatus == '2');
+
+            RspQryOrder cancelled = null;
+            Action<RspQryOrder> onOrder = o => { if (o.EntrustNo == order.EntrustNo && (o.EntrustStatus == '6' || o.EntrustStatus == '5')) cancelled = o; };
+            client.OrderNotify += onOrder;
+            try
+            {
+                Assert.True(client.Withdraw(new ReqWithdrawField { EntrustNo = order.EntrustNo, ExchangeType = "1", EntrustCode = "600000" }, s_user));
+                Assert.True(WaitUntil(() => cancelled != null), "no cancelled order notice");
+            }
+            finally { client.OrderNotify -= onOrder; }
+        }
+
+        [Fact]
+        public void A_fund_query_answers_with_the_account_balance()
+        {
+            var client = ClientService.GetInstance();
+            RspSecuQryFund fund = null;
+            Action<RspSecuQryFund, UserBase> onFund = (f, u) => { if (u.AccountID == Account) fund = f; };
+            client.RspSecuQryFundNotify += onFund;
+            try
+            {
+                client.QryFunds(new ReqQryField(), s_user);
+                Assert.True(WaitUntil(() => fund != null), "no fund answer");
+                // 1,000,000 at the start, less what the tests spend on small buys.
+                Assert.InRange(fund.CurrentBalance, 900000, 1000000);
+            }
+            finally { client.RspSecuQryFundNotify -= onFund; }
+        }
+
+        [Fact]
+        public void A_wrong_password_is_refused()
+        {
+            AddServer("futu-bc", "2", "2");
+            var client = ClientService.GetInstance();
+            var notices = new ConcurrentQueue<UserStatus>();
+            Action<UserBase, TaskPoolNotice, UserStatus> onLogin = (u, n, s) => { if (u.AccountID == "8001") notices.Enqueue(s); };
+            client.RspLoginNotify += onLogin;
+            try
+            {
+                client.Login(new ReqLoginField { AccountContent = "8001", Password = "999999", ServerKey = "futu-bc", InputContent = '1' });
+                // Progress notices (Logining) come first; the chain ends failed or data inited.
+                Assert.True(WaitUntil(() => notices.Any(s => s == UserStatus.LoginFailed || s == UserStatus.DataInited)), "no login answer");
+                Assert.DoesNotContain(UserStatus.DataInited, notices);
+            }
+            finally { client.RspLoginNotify -= onLogin; }
+        }
+    }
+}
