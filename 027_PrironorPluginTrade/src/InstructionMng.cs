@@ -1,5 +1,5 @@
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -17,5 +17,10 @@ namespace Prironor.DataModel.Common
         ListPx,
         // Names other callers use; a name that means an existing value shares it.
         FIVE_LEVEL_PRICE = 3,
+        Limit = 4,
+        Pt_NM = 5,
+        MARKET_PRICE = 6,
+        MarketPrice = MARKET_PRICE,
+        Lowestprice = 7,
     }
 }

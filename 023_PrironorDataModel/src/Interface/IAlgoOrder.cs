@@ -52,5 +52,11 @@ namespace Prironor.DataModel.Interface
         /// Direction arrives as a single char, the same type as the entrust flag.
         /// </summary>
         void SetDirection(char entrustBs);
+
+        /// <summary>
+        /// Price type the algorithm follows (the order panel's choice). Algorithms that follow
+        /// one implement this; the others have none to set.
+        /// </summary>
+        void SetPriceType(char followPriceType) { }
     }
 }

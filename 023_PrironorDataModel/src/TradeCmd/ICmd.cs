@@ -80,6 +80,11 @@ namespace Prironor.DataModel.TradeCmd
         public bool IsModifying { get; set; }
 
         /// <summary>
+        /// The command can be modified (price and volume) once placed.
+        /// </summary>
+        public bool CanModify { get; set; }
+
+        /// <summary>
         /// 是否为选中状态
         /// </summary>
         public bool IsSelected
@@ -619,6 +624,14 @@ namespace Prironor.DataModel.TradeCmd
         /// <param name="newPrice"></param>
         /// <param name="newVolume"></param>
         public virtual void Update(double newPrice, double newVolume)
+        {
+
+        }
+
+        /// <summary>
+        /// A modify reply refreshes the editable copies a command keeps; the base keeps none.
+        /// </summary>
+        public virtual void Update(RspActionTradeCmdFeild rsp)
         {
 
         }

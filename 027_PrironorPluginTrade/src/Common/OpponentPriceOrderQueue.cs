@@ -4,7 +4,7 @@ using Prironor.Common.Utilities;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Plugin.Trade.View;
 using System;

@@ -4,7 +4,7 @@ using Prironor.Common.Converters;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
+using Prironor.Common.Utilities;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Collections.Concurrent;

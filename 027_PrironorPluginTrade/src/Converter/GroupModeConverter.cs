@@ -1,4 +1,4 @@
-using Prironor.Common.Log;
+using Prironor.Log;
 using System;
 using System.Windows.Controls;
 using System.Windows.Data;

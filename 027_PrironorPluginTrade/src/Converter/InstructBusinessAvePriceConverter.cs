@@ -1,4 +1,4 @@
-using Prironor.Common.Log;
+using Prironor.Log;
 using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.Trade.Model;
 using System;

@@ -1,3 +1,4 @@
+using Prironor.Common.Utilities;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

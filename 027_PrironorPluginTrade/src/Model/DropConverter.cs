@@ -1,5 +1,5 @@
 using Prironor.Business.Core.Services;
-using Prironor.Common.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;

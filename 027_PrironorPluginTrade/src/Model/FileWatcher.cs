@@ -1,6 +1,6 @@
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Hq.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using System.Collections.Concurrent;
 using System.IO;
 

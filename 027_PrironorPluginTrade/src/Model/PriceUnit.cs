@@ -1,7 +1,7 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Extend;
-using Prironor.Common.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;

@@ -5,7 +5,7 @@ using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using IUV.Common.Keys;
-using Prironor.Business.Cmd.Interface;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;

@@ -6,8 +6,8 @@ using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.CustomControls.MTControl;
-using Mt.External.UserOperateInfoCollect;
-using Mt.Log;
+using Prironor.External.UserOperateInfoCollect;
+using Prironor.Log;
 using Prironor.Common.Config;
 using Prironor.Plugin.Trade.ViewModel;
 
@@ -115,7 +115,7 @@ namespace Prironor.Plugin.Trade.UC
             }
         }
 
-        private void cbCode_SelectionChanged()
+        private void cbCode_SelectionChanged(object sender, HsCheckedEventArgs e)
         {
             RspQryHQSnapshot raw = cbCode.SelectedItem as RspQryHQSnapshot;
             if (raw != null)

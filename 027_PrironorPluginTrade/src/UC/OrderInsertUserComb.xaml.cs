@@ -10,7 +10,7 @@ using Prironor.Common.Config;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 
 namespace Prironor.Plugin.Trade.UC

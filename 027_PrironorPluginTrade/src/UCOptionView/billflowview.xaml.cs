@@ -3,14 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core.Interface;
-using Prironor.Business.Core.Filters;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.ConvertIdProvider;
-using Prironor.DataModel.ID;
-using Prironor.DataModel.QryCenter.Req;
-using Prironor.DataModel.QryCenter.Rsponse;
-using Mt.Log.Interface;
 using Prironor.Plugin.Trade.ViewModel;
 namespace Prironor.Plugin.Trade.UCOptionView
 {

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Prironor.Business.Core.Services;
 using Prironor.CustomControls.MTControl;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Configuration;
 namespace Prironor.Plugin.Trade.UCOptionView
 {
     /// <summary>

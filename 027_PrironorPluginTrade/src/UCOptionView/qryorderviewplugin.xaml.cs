@@ -6,7 +6,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Prironor.DataModel.Configuration;
 using Prironor.DataModel.Common;
 using Prironor.Business.Core.Services;
 using Prironor.CustomControls.MTControl;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Data;
 
-using Prironor.Plugin.Trade.Ucs;
 
 namespace Prironor.Plugin.Trade.UcExtend
 {

@@ -8,18 +8,12 @@ using HSUCF.WPF.Controls;
 using Prironor.DataModel.Common;
 using System.Windows.Data;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Configuration;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.ConvertIdProvider;
-using Prironor.DataModel.ID;
-using Prironor.DataModel.QryCenter.Req;
-using Prironor.DataModel.QryCenter.Rsponse;
 using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using HSUCF.WPF.Controls.Behaviors;
 using System.Globalization;
 using Prironor.Business.Core.Services;
-using Prironor.DataModel.Common.Trade;
 using HSUCF.WPF.Controls.Helpers;
 
 namespace Prironor.Plugin.Trade.UcExtend

@@ -15,7 +15,7 @@ namespace Prironor.Plugin.Trade.ValueConverter
 			var orderInfo = values[1] as Model.OrderCommandInfo;
 
 			if (null == hqData || orderInfo == null)
-				return Common.Utilities.ResourceUtility.LoadString("strPrice");
+				return Prironor.Common.Utilities.ResourceUtility.LoadString("strPrice");
 
 			// On exchange "1", orders that take no entrust price get the protect-price caption;
 			// every other case shows the plain price caption.
@@ -23,16 +23,16 @@ namespace Prironor.Plugin.Trade.ValueConverter
 			{
 				if (orderInfo.NeedEntrustPrice)
 				{
-					return Common.Utilities.ResourceUtility.LoadString("strPrice");
+					return Prironor.Common.Utilities.ResourceUtility.LoadString("strPrice");
 				}
 				else
 				{
-					return Common.Utilities.ResourceUtility.LoadString("strProtectPrice");
+					return Prironor.Common.Utilities.ResourceUtility.LoadString("strProtectPrice");
 				}
 			}
 			else
 			{
-				return Common.Utilities.ResourceUtility.LoadString("strPrice");
+				return Prironor.Common.Utilities.ResourceUtility.LoadString("strPrice");
 			}
 		}
 

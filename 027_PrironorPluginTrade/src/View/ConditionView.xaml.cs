@@ -12,8 +12,8 @@ using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.External.UserOperateInfoCollect;
-using Mt.Log;
+using Prironor.External.UserOperateInfoCollect;
+using Prironor.Log;
 using Prironor.Plugin.Trade.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -887,7 +887,7 @@ namespace Prironor.Plugin.Trade.View
 			{
 				return;
 			}
-			RspQryHQSnapshot value = base.cmbCode.CheckedItem as RspQryHQSnapshot;
+			RspQryHQSnapshot value = this.cmbCode.CheckedItem as RspQryHQSnapshot;
 			if (value == null)
 			{
 				return;
@@ -966,12 +966,12 @@ namespace Prironor.Plugin.Trade.View
 
 		private void cbAccount_Checked(object sender, HsCheckedEventArgs e)
 		{
-			SetUser(base.cbAccount.CheckedItem as UserBase);
+			SetUser(this.cbAccount.CheckedItem as UserBase);
 		}
 
 		private void cbProd_Checked(object sender, HsCheckedEventArgs e)
 		{
-			SetProd(base.cbProd.CheckedItem as RspProduct);
+			SetProd(this.cbProd.CheckedItem as RspProduct);
 		}
 
 		private void cbStrategy_Checked(object sender, HsCheckedEventArgs e)

@@ -13,6 +13,7 @@ namespace Prironor.Plugin.Trade.View
     /// </summary>
     public partial class GroupSetting : Controls.HsWindow
     {
+        private Controls.HsTextBox editBox;
         /// <summary>
         /// 默认无参构造函数
         /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Prironor.Plugin.Trade.ViewModel;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.CustomControls.MTControl;

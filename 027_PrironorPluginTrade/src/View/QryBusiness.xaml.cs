@@ -5,7 +5,7 @@ using Prironor.Plugin.Trade.ViewModel.QueryVM;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Rsponse;
-using Mt.External.UserOperateInfoCollect;
+using Prironor.External.UserOperateInfoCollect;
 using Prironor.CustomControls;
 using Prironor.Common.Utilities;
 using System;

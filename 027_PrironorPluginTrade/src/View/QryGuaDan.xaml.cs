@@ -332,7 +332,7 @@ namespace Prironor.Plugin.Trade.View
                     // Snaps the edited price to the instrument's tick before comparing, so a typed
                     // price that rounds back to the current price raises no prompt and sends
                     // nothing.
-                    model.NewEntrustPrice = Extend.Util.RoundByTick(model.NewEntrustPrice, priceTick);
+                    model.NewEntrustPrice = Prironor.Common.Extend.Util.RoundByTick(model.NewEntrustPrice, priceTick);
                     if (model.EntrustPrice != model.NewEntrustPrice)
                     {
                         // Rechecked after editing because the order's state may have become final

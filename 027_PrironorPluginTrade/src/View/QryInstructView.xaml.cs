@@ -28,6 +28,8 @@ namespace Prironor.Plugin.Trade.View
             InitializeComponent();
 
             this.DataContext = vm;
+            PluginOpened += (s, e) => vm.PluginOpenedCommand.Execute(null);
+            PluginClosed += (s, e) => vm.PluginClosedCommand.Execute(null);
             // btnAdd gets its own DataContext set to the same vm.
             this.btnAdd.DataContext = vm;
 

@@ -21,6 +21,8 @@ namespace Prironor.Plugin.Trade.View
 
             QryLoopOrderVM loopOrderGetter = new QryLoopOrderVM();
             this.DataContext = loopOrderGetter;
+            PluginOpened += (s, e) => loopOrderGetter.PluginOpenedCommand.Execute(null);
+            PluginClosed += (s, e) => loopOrderGetter.PluginClosedCommand.Execute(null);
         }
         //根据合约的最小变动价位设置价格框的step
         private void numEntrustPrice_Loaded(object sender, RoutedEventArgs e)

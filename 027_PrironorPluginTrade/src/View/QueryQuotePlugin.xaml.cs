@@ -87,8 +87,8 @@ namespace Prironor.Plugin.Trade.View
             {
                 // A failed launch is logged as both a business and a system error and never
                 // propagates to the UI.
-                Mt.Log.NLogger.LogBusiError("启动应急工具失败 " + ex.Message, "");
-                Mt.Log.NLogger.LogSysError(ex, "Start GalroNorTool");
+                Prironor.Log.NLogger.LogBusiError("启动应急工具失败 " + ex.Message, "");
+                Prironor.Log.NLogger.LogSysError(ex, "Start GalroNorTool");
             }
         }
 

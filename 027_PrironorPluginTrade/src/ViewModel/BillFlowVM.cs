@@ -8,7 +8,7 @@ using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.View;
 using System;
 using System.Collections.Concurrent;

@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Converters;
 using Prironor.Common.Utilities;
@@ -148,7 +148,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 // Reports only the first invalid row, numbered from 1 in grid
                                 // order, and stops. Rows after it are not rechecked, so their
                                 // IsFalse flags keep earlier results.
-                                TORREBEX.WPF.Controls.HsMessageBox.Show(string.Format("{0}{1}{2}{3}", "第", Convert.ToString(index), "条错误: ", errorStr));
+                                HSUCF.WPF.Controls.HsMessageBox.Show(string.Format("{0}{1}{2}{3}", "第", Convert.ToString(index), "条错误: ", errorStr));
                                 return;
                             }
                         }

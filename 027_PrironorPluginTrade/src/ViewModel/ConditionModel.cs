@@ -17,7 +17,6 @@ using HSUCF.WPF.Core;
 using Microsoft.Win32;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Transact;
 using Prironor.Common.Config;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
@@ -28,16 +27,14 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
 using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.View;
 using System.Windows.Forms;
 using System.Timers;
 using System.Data.OleDb;
-using Prironor.Business.Core.Transact.BusinessObject;
 using Prironor.Common;
-using Prironor.Common.PC;
 using Prironor.DataModel.Request;
 #endregion
 
@@ -1360,7 +1357,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 // Status becomes Trigged only when EntrustConditionComb returns true. A failed
                 // send leaves the order armed for the next snapshot.
-                if (CMDClientService.GetInstance().EntrustConditionComb(info, true))
+                if (CMDClientService.GetInstance().EntrustConditionComb(info, true, 0))
                 {
                     info.CDStatu = ConditionStatu.Trigged;
                     info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(shot.OriginalExchangeType);
@@ -1374,7 +1371,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 if (NeedPriceTriggerCondition(info, AutoPriceTmp))
                 {
-                    if (CMDClientService.GetInstance().EntrustConditionComb(info, true))
+                    if (CMDClientService.GetInstance().EntrustConditionComb(info, true, 0))
                     {
                         info.CDStatu = ConditionStatu.Trigged;
                         info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(shot.OriginalExchangeType);

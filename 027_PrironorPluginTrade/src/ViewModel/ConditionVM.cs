@@ -7,7 +7,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using System.Windows.Input;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core;
-using Prironor.Business.Core.BusinessAccess;
-using Prironor.Business.Core.Model;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using System.Collections.Generic;

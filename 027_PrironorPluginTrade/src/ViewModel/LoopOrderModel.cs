@@ -127,15 +127,15 @@ namespace Prironor.Plugin.Trade.ViewModel
                 NLogger.LogSysInfo($"[LoopOrder]循环单:{info.EntrustHandle}-交易指令:{cmd.CmdId},成交数量:{cmd.TradeAmount},cmdRunStatus:{cmd.RunStatus.ToString()},strategyStatus:{cmd.StrategyStatus.ToString()},message:{message}");
 
                 // Only Finished commands drive the loop; other status changes are just logged.
-                if (CmdRunStatus.Finished == cmd.RunStatus)
+                if ((char)CmdRunStatus.Finished == cmd.RunStatus)
                 {
-                    if (StrategyStatus.Done == cmd.StrategyStatus)
+                    if ((char)StrategyStatus.Done == cmd.StrategyStatus)
                     {
                         // A fully done leg triggers the next leg in the opposite direction, or
                         // completion.
                         RunLoopOrder(info);
                     }
-                    else if (StrategyStatus.Cancel == cmd.StrategyStatus || StrategyStatus.Ready == cmd.StrategyStatus)
+                    else if ((char)StrategyStatus.Cancel == cmd.StrategyStatus || (char)StrategyStatus.Ready == cmd.StrategyStatus)
                     {
 
                         info.RunStatus = CmdRunStatus.Exceptioned;

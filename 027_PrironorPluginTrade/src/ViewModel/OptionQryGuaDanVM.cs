@@ -19,7 +19,7 @@ using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Request;
-using Mt.Log;
+using Prironor.Log;
 
 using Prironor.Plugin.Trade.Common;
 using Prironor.Plugin.Trade.Model;
@@ -552,7 +552,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 // that was never sent.
                                 dataContext.NewEntrustPrice = dataContext.EntrustPrice;
                             }
-                            else if (ConstDef.NotAllowModifyPriceOrder.Contains(dataContext.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(dataContext.EntrustProp))
+                            else if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)dataContext.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(dataContext.EntrustProp))
                             {
                                 HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                             }
@@ -610,7 +610,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                     // Same exclusion lists as the inline price edit, so both paths refuse the same
                     // orders.
-                    if (ConstDef.NotAllowModifyPriceOrder.Contains(item.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(item.EntrustProp))
+                    if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)item.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(item.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                         return;
@@ -929,7 +929,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         return;
                     }
 
-                    if (ConstDef.NotAllowModifyPriceOrder.Contains(item.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(item.EntrustProp))
+                    if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)item.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(item.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                         return;

@@ -19,13 +19,11 @@ using Prironor.DataModel.Common;
 using Prironor.Log;
 using Prironor.Common.Public;
 using Prironor.Common.Converters;
-using Prironor.DataModel.Hq.SpotHq;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Combine;
 using Prironor.Common.Config;
 using Prironor.CustomControls.Dialog;
 using System.Windows.Data;
-using Prironor.DataModel.Security;
 using Prironor.Common.Extend;
 using Prironor.Plugin.Trade.Model;
 using System.Collections.Concurrent;
@@ -718,7 +716,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             // out untagged, and RspEntrustRecv ignores their responses.
             foreach (ReqEntrustField req in reqs)
             {
-                req.Pt = PriceType.Limit;
+                req.Pt = Prironor.DataModel.Common.PriceType.Limit;
 
                 NLogger.LogBusiBasic(
                     $"{ResourceUtility.LoadString("strOrder")},{ResourceUtility.LoadString("strContract")} {req.EntrustCode} {ResourceUtility.LoadString("strPrice")} {req.EntrustPrice} {ResourceUtility.LoadString("strNumber")} {req.EntrustAmount} {ResourceUtility.LoadString("strBuyingAndSelling")} {EntrustConverter.GetBs(req.EntrustBs)} {ResourceUtility.LoadString("strOpenClose")} {EntrustConverter.GetKp(req.EntrustKp)} {ResourceUtility.LoadString("strSpeculativeHedging")}: {EntrustConverter.GetHedge(req.Hedge)}");

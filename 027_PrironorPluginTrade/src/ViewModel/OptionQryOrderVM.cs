@@ -1007,7 +1007,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             string filterName = FilterString?.ToUpper() ?? "";
             try
             {
-                if (fileEntrustType == FilterEntrustStatusType.Total)
+                if (fileEntrustType == FilterEntrustStatusType.All)
                 {
                     viewsource.Filter = obj =>
                     {
@@ -1083,7 +1083,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             try
             {
-                if (fileEntrustType == FilterEntrustStatusType.Total)
+                if (fileEntrustType == FilterEntrustStatusType.All)
                 {
                     TotalEntrustAmount = EntrustList.Sum(x => viewsource.Contains(x)? x.EntrustAmount : 0);
                     TotalBusinessAmount = EntrustList.Sum(x => viewsource.Contains(x) ? x.BusinessAmount : 0);

@@ -4,13 +4,12 @@ namespace Prironor.Plugin.Trade.ViewModel
     using Prironor.Business.Core.Services;
     using Prironor.Common.Config;
     using Prironor.Common.Extend;
-    using Prironor.DataModel.Classes;
     using Prironor.DataModel.Combine;
     using Prironor.DataModel.Common;
     using Prironor.DataModel.Hq.Rsponse;
     using Prironor.DataModel.Request;
     using Prironor.DataModel.Rsponse;
-    using Mt.Log;
+    using Prironor.Log;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -17,7 +17,7 @@ using Prironor.DataModel.Rsponse;
 
 using HSUCF.WPF.Core;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
+using Prironor.Log;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -893,7 +893,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             foreach (ReqEntrustField req in reqs)
             {
                 // Every quick order is sent as a normal price type, whatever its source.
-                req.Pt = PriceType.Pt_NM;
+                req.Pt = Prironor.DataModel.Common.PriceType.Pt_NM;
                 NLogger.LogBusiBasic("" +
                     $"{ResourceUtility.LoadString("strOrder")},{ResourceUtility.LoadString("strContract")} {req.EntrustCode} {ResourceUtility.LoadString("strPrice")} {req.EntrustPrice} {ResourceUtility.LoadString("strNumber")} {req.EntrustAmount} {ResourceUtility.LoadString("strBuyingAndSelling")} {EntrustConverter.GetBs(req.EntrustBs)} {ResourceUtility.LoadString("strOpenClose")} {EntrustConverter.GetKp(req.EntrustKp)} {ResourceUtility.LoadString("strSpeculativeHedging")}: {EntrustConverter.GetHedge(req.Hedge)}", "");
                 ClientService.GetInstance().Entrust(req, user);

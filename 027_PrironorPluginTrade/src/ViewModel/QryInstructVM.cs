@@ -21,11 +21,9 @@ namespace Prironor.Plugin.Trade.ViewModel
     using Prironor.Common.Public;
     using Prironor.CustomControls;
     using Prironor.DataModel.Rsponse;
-    using Mt.Log;
-    using Prironor.Persistence.Cache;
+    using Prironor.Log;
     using Prironor.Plugin.Trade.Model;
     using Prironor.Plugin.Trade.View.Instruction;
-    using Prironor.Business.Core.Utiltiy;
     using Prironor.Plugin.Trade.View;
     using Prironor.Common.Utilities;
     using Prironor.DataModel.Request;

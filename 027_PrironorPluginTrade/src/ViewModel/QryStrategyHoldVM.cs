@@ -9,7 +9,7 @@ using Prironor.Business.Core.Services.Detail;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Request;
-using Mt.Log;
+using Prironor.Log;
 
 namespace Prironor.Plugin.Trade.ViewModel
 {

@@ -1,13 +1,10 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel;
-using Prironor.DataModel.Order;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.ViewModel;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
-using Prironor.Plugin.Trade.QryOptionGuaDan;
 using System.Collections.Concurrent;
 using System.Windows;
 using System.Windows.Controls;

@@ -12,9 +12,8 @@ namespace Prironor.Plugin.Trade.ViewModel
     using Prironor.DataModel.Hq.Rsponse;
     using Prironor.DataModel.Request;
     using Prironor.DataModel.Rsponse;
-    using Mt.Log;
+    using Prironor.Log;
     using Prironor.Plugin.Trade.Model;
-    using Prironor.Plugin.Trade.Views;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

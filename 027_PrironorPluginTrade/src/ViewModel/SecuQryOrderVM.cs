@@ -1,10 +1,8 @@
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel;
-using Prironor.DataModel.Order;
 using Prironor.DataModel.Rsponse;
-using Prironor.DataModel.ViewModel;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.Trade.Model;
 using System.Collections.Concurrent;
 using System.Windows;

@@ -1,7 +1,7 @@
+using Prironor.Log;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Utilities;
-using Mt.Log;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Business.Cmd.Services;
 using Prironor.DataModel.Common;
@@ -16,7 +16,6 @@ using System.Windows.Controls;
 using System.Reflection;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Business.Core.Services;
-using Prironor.Common.UI.User.AlgoOrder;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.CustomControls.Dialog;
 using Prironor.Common.Public;

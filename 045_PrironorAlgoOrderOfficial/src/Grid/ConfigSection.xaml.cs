@@ -2,8 +2,6 @@ using System;
 using System.Windows.Data;
 using System.Globalization;
 using Prironor.DataModel.Common;
-using Prironor.Business.Core.Grid;
-using Prironor.Business.Core.Plus;
 using Prironor.Common.Utilities;
 using System.Windows;
 

@@ -308,8 +308,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                     gridOrder.LoopCount = LoopCount == 0 ? int.MaxValue : LoopCount;
                     gridOrder.Interval = 0;
                     // The cycle runs from now until seven days from now.
-                    gridOrder.StartTime = DateTime.Now.TimeToLong();
-                    gridOrder.EndTime = DateTime.Now.AddDays(7).TimeToLong();
+                    gridOrder.StartTime = Util.TimeToLong(DateTime.Now);
+                    gridOrder.EndTime = Util.TimeToLong(DateTime.Now.AddDays(7));
                     gridOrder.MinLimitedAmount = MinLimitedAmount;
                     //是否禁止多次生成
                     gridOrder.EnableOnlyOne = false;

@@ -1,6 +1,4 @@
 using Prironor.Common.Utilities;
-using Prironor.Business.Core.Grid;
-using Prironor.Business.Core.Plus;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 

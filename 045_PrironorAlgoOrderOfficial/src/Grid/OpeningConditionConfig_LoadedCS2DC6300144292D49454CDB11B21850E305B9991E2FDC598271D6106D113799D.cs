@@ -42,7 +42,7 @@ namespace Prironor.AlgoOrder.Official.Grid
             {
                 // In English the enum member name is shown and the Description text is skipped,
                 // but only for members that carry a Description.
-                if (ConfigManager.GetInstance().SystemConfig.Language == Common.Utilities.MtLanguage.EN)
+                if (ConfigManager.GetInstance().SystemConfig.Language == Prironor.Common.Utilities.MtLanguage.EN)
                 {
                     return pt.ToString();
                 }

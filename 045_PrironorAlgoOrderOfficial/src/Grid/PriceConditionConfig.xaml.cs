@@ -1,17 +1,11 @@
 using HSUCF.WPF.Controls;
 using Prironor.Api;
 using Prironor.Business.Cmd;
-using Prironor.Business.Core.AlgoOrder;
 using Prironor.Common;
 using Prironor.Common.Config;
-using Prironor.Common.Log;
 using Prironor.Common.Utilities;
 using Prironor.DataModel;
-using Prironor.DataModel.AlgoOrder;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Core;
-using Prironor.DataModel.Orderly;
-using Prironor.DataModel.TradeMark;
 using System;
 using System.ComponentModel;
 using System.Reflection;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Prironor.DataModel.Common;
 using Prironor.Log;
-using Prironor.Common.Convert;
 using Prironor.CustomControls.Dialog;
 using Google.Protobuf;
 using Prironor.Business.Cmd.Services;
@@ -18,8 +17,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Prironor.Common.Extend;
 using System.ComponentModel;
-using Prironor.DataModel.Trade.Request;
-using Prironor.DataModel.Trade.Response;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Attributes;
@@ -269,7 +266,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                 TradeCmdParam param = new TradeCmdParam();
                 param.UserID = request.OperatorNo;
                 param.StrategyKey = "RiskOrder.Official.Grid.StandardGrid";
-                param.ExecuteID = -1;
+                param.ExecuteID = "-1";
                 param.EntrustCode = request.EntrustCode;
                 param.ExchangeType = request.ExchangeType;
                 param.ProductID = hq.HqTypeCode;
@@ -281,7 +278,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                 param.CombiNo = request.CombiNo;
                 param.ProdAccount = request.ProdAccount;
                 param.TraderId = request.TraderId;
-                param.TriggerID = (int)TriggerType.LimitPrice;
+                param.TriggerID = ((int)TriggerType.LimitPrice).ToString();
 
                 //拓展字段
                 var proto = new GridOrderModelProto()
@@ -308,8 +305,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                     LossPrice = LossPrice,
                     LoopCount = int.MaxValue,
                     Interval = Interval,
-                    StartTime = DateTime.Now.TimeToLong(),
-                    EndTime = DateTime.Now.AddDays(7).TimeToLong(),
+                    StartTime = Util.TimeToLong(DateTime.Now),
+                    EndTime = Util.TimeToLong(DateTime.Now.AddDays(7)),
                     MinLimitedAmount = minAmount,
                     EnableOnlyOne = false,
                 };

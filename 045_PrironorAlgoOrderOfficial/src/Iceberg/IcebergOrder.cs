@@ -1,11 +1,8 @@
 using Google.Protobuf;
 using HSUCF.WPF.Controls;
 using Prironor.AlgoOrder.Official.Iceberg;
-using Prironor.Business.Base.Services;
 using Prironor.Business.Cmd.Services;
-using Prironor.Business.Cmd.Services.Models;
 using Prironor.Business.Cmd.Services.Proto;
-using Prironor.Business.Core.Entity;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
 using Prironor.Common.Constants;

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Prironor.Common.Extend.Controls;
 
 
 namespace Prironor.AlgoOrder.Official.Twap 

@@ -7,16 +7,11 @@ using Google.Protobuf;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Cmd.Services.Proto;
-using Prironor.Business.Core.Services.MemoryServices;
 using Prironor.Common.Converters;
 using Prironor.Common.Extend;
-using Prironor.Common.Extend.Controls;
-using Prironor.Common.Services;
-using Prironor.DataModel.Common.Entity;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Service;
 using Prironor.DataModel.TradeCmd;
 using System.Windows;
 using Prironor.Common.Public;
@@ -280,8 +275,8 @@ namespace Prironor.AlgoOrder.Official.Twap
                 model.RetryInterval = RetryInterval;			// 重试间隔
                 // Only the time of day is packed, so the dates on StartTime and EndTime are not
                 // sent.
-                model.StartTime = StartTime.TimeToLong();				// 开始时间
-                model.EndTime = EndTime.TimeToLong();					// 结束时间
+                model.StartTime = Util.TimeToLong(StartTime);				// 开始时间
+                model.EndTime = Util.TimeToLong(EndTime);					// 结束时间
 
                 // The buffer is sized exactly to the message, so CodedOutputStream fills it
                 // completely and ExtraParamLen matches its length.

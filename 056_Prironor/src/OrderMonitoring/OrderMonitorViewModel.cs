@@ -1,3 +1,4 @@
+using Prironor.Log;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -6,14 +7,13 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
-using Lw3psJZwlfvG1pLnqn;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services;
 using Prironor.Common.Converters;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using HSUCF.WPF.Core;
+using Prironor.Plugin.TradeCmd.Model;
 
 namespace OrderMonitoring
 {

@@ -1,3 +1,4 @@
+using Prironor.Log;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
@@ -8,7 +9,7 @@ using Prironor.CustomControls;
 using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
+using Prironor.Plugin.TradeCmd;
 using Prironor.Plugin.TradeCmd.View;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;

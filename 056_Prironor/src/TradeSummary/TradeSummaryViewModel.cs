@@ -18,7 +18,6 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Persistence.Database.SqlLite;
 using Prironor.Plugin.TradeCmd.Converters;
 using Prironor.Plugin.TradeCmd.Model;

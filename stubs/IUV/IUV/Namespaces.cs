@@ -11,7 +11,6 @@ namespace IUV.Adapter.Quote.Order { internal static class NamespaceMarker { } }
 namespace IUV.Adapter.Quote.TradeData { internal static class NamespaceMarker { } }
 namespace IUV.Analyzer { internal static class NamespaceMarker { } }
 namespace IUV.Common.Controls { internal static class NamespaceMarker { } }
-namespace IUV.Common.Datastructure { internal static class NamespaceMarker { } }
 namespace IUV.Common.Entity.OptionTrade { internal static class NamespaceMarker { } }
 namespace IUV.Common.Exchange { internal static class NamespaceMarker { } }
 namespace IUV.Common.Extend { internal static class NamespaceMarker { } }

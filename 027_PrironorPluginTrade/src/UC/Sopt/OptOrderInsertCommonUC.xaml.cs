@@ -1,8 +1,5 @@
-using Mt.CommonResource;
-using Prironor.CustomControls.Model;
 using Prironor.CustomControls.MTControl;
 using Prironor.DataModel;
-using Prironor.DataModel.Enums;
 using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
 using System.Windows;

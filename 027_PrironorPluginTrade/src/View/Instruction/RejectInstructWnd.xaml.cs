@@ -7,7 +7,7 @@ namespace Prironor.Plugin.Trade.View.Instruction
         public RejectInstructWnd(CancelMode mode)
         {
             this.InitializeComponent();
-            if (mode == CancelMode.Undo)
+            if (mode == CancelMode.Cancel)
                 this.Title = "撤销原因";
             else
                 this.Title = "驳回原因";

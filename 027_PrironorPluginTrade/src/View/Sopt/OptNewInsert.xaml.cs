@@ -1,9 +1,6 @@
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Security;
-using Prironor.DataModel.TradeInfo;
-using Prironor.DataModel.Trade;
 using Prironor.Plugin.Trade.UC;
 using Google.Protobuf.Collections;
 using System.Windows;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Prironor.DataModel.Common;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Security;
 using Prironor.Business.Core.Services;
 using HSUCF.WPF.Controls;
 using Prironor.Plugin.Trade.ViewModel;

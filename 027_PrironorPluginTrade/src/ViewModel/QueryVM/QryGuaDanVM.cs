@@ -8,7 +8,7 @@ using Prironor.CustomControls.Dialog;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Common.Config;
 using Prironor.Common.Extend;
 using Prironor.Common.Public;
@@ -428,7 +428,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                 double stepPrice = PublicDataService.GetInstance().GetStepPrice(order.EntrustCode, order.ExchangeType);
                 // The edited price is snapped to the contract's tick size before it is compared
                 // with the current price.
-                order.NewEntrustPrice = order.NewEntrustPrice.RoundByTick(stepPrice);
+                order.NewEntrustPrice = Prironor.Common.Extend.Util.RoundByTick(order.NewEntrustPrice, stepPrice);
                 if (order.EntrustPrice != order.NewEntrustPrice)
                 {
                     if (order.IsFinalState)
@@ -437,7 +437,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                         // The edit is reverted so the cell shows the live price again.
                         order.NewEntrustPrice = order.EntrustPrice;
                     }
-                    else if(ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
+                    else if(ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                     }
@@ -491,7 +491,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                 return;               
             }
 
-            if (ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
+            if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                 return;
@@ -750,7 +750,7 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
                 HsMessageBox.Show("当前状态不允许按对手价改单");
                 return;
             }
-            if (ConstDef.NotAllowModifyPriceOrder.Contains(order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
+            if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)order.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(order.EntrustProp))
             {
                 HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
                 return;

@@ -8,16 +8,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Prironor.DataModel;
-using Prironor.DataModel.Trade;
-using Prironor.Business.Core.Interface;
 using System.Windows.Interop;
 using System.Windows.Ink;
 using Prironor.Business.Core.Services;
-using Prironor.DataModel.Base;
-using Prironor.CustomControls.Editors;
 using Prironor.Business.Cmd.Services;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Quote;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.TradeCmd;
 

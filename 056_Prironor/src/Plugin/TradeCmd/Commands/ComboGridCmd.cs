@@ -1,3 +1,4 @@
+using Prironor.Log;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +10,6 @@ using Prironor.Common.Converters;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Plugin.TradeCmd.CmdView;
 using Prironor.StrategyOrder.Official.Grid;
 using GridStatus = Prironor.Plugin.TradeCmd.Model.GridStatus;

@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 using Prironor.StrategyOrder.Official.Grid;
 using Prironor.Common.Utilities;
 using Prironor.Common.Extend;
-using Prironor.Business.Core.Model;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 

@@ -1,3 +1,4 @@
+using Prironor.Log;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.MVVM.Print;
 using Prironor.Business.Core.Services;
@@ -5,12 +6,8 @@ using Prironor.Common;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.ReportCompute;
-using Prironor.DataModel.SvrModel;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Persistence;
-using Prironor.Persistence.Entrust;
 using Prironor.Plugin.TradeCmd.CmdView;
 using System;
 using System.Data;

@@ -1,10 +1,10 @@
+using Prironor.Log;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services.Proto;
 using Prironor.Common;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,9 +1,9 @@
+using Prironor.Log;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services.Proto;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using System;
 using System.Windows;
 using System.Windows.Controls;

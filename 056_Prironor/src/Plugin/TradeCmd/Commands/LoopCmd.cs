@@ -1,9 +1,9 @@
+using Prironor.Log;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Plugin.TradeCmd.CmdView;
 using Prironor.StrategyOrder.Official.Grid;
 using System;

@@ -1,3 +1,4 @@
+using Prironor.Log;
 using Google.Protobuf;
 using HSUCF.WPF.Controls;
 using Prironor.Business.Cmd.Services;
@@ -8,7 +9,6 @@ using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Plugin.TradeCmd.CmdView;
 using System;
 using System.Text;

@@ -1,3 +1,4 @@
+using Prironor.Log;
 using System;
 using HSUCF.WPF.MVVM;
 using Prironor.Common.Converters;
@@ -6,7 +7,6 @@ using Prironor.Common.Utilities;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
 using Prironor.Business.Cmd.Services.Proto;
 
 namespace Prironor.Plugin.TradeCmd.Commands

@@ -1,11 +1,10 @@
+using Prironor.Log;
 using System;
 using Prironor.Common.Converters;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Business.Core.Services;
-using Mt.Log;
-using Prironor.DataModel.Trade;
 using Prironor.Business.Cmd.Services.Proto;
 
 namespace Prironor.Plugin.TradeCmd.Commands
@@ -35,7 +34,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
 
                     string tip = "";
                     // Only the time trigger type is described; other trigger IDs leave Tip empty.
-                    if (tradeCmd.TriggerExtraParam != null && tradeCmd.TriggerID == (int)TradeConditionType.Time)
+                    if (tradeCmd.TriggerExtraParam != null && tradeCmd.TriggerID == "TimeCondition")
                     {
                         CommContidionModel commModel =
                             CommContidionModel.Parser.ParseFrom(tradeCmd.TriggerExtraParam);

@@ -1,5 +1,4 @@
 using HSUCF.WPF.Core;
-using Prironor.Common.StringResource;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
@@ -9,15 +8,6 @@ using System.Windows.Controls;
 
 namespace Prironor.Plugin.TradeCmd.Model
 {
-    /// <summary>
-    /// Callback the owner supplies to turn a business list into the entries that belong to this
-    /// order; the order holds no fills itself.
-    /// </summary>
-    public delegate List<RspQryBusiness> OnGetBusinesses(List<RspQryBusiness> businesses);
-    /// <summary>
-    /// Callback the owner supplies to produce the display text for this order's status.
-    /// </summary>
-    public delegate String OnGetStatusName();
     /// <summary>
     /// One order entry shown in the command view. Each setter raises a change notice only when the
     /// value differs, so assigning the same value again causes no rebind.

@@ -14,5 +14,8 @@ namespace Prironor.Plugin.TradeCmd.Model
         /// 策略委托
         /// </summary>
         Strategy = 1,
+
+        /// <summary>A sent order shown with its entrust status: the same value as Common.</summary>
+        DispSend = Common,
     }
 }

@@ -27,6 +27,9 @@ namespace Prironor.Plugin.TradeCmd.Model
         }
         private Char _bs;
 
+        /// <summary>The side under the name the summaries use; the same value as BuySell.</summary>
+        public Char Bs { get { return BuySell; } set { BuySell = value; } }
+
         public Char BuySell
         {
             get

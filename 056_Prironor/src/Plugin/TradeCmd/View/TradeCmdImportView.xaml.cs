@@ -2,12 +2,10 @@ using Prironor.Business.Core.Services;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
-using Prironor.Persistence.NewMidSaveDatas;
 using HSUCF.WPF.Controls;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Prironor.DataModel.Message;
 using CombEntrustViews;
 
 namespace Prironor.Plugin.TradeCmd.View

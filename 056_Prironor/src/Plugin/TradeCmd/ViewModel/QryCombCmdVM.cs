@@ -1,3 +1,4 @@
+using Prironor.Log;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using Microsoft.Win32;
@@ -15,7 +16,6 @@ using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.TradeCmd;
 using Prironor.DataModel.UserComb;
-using Mt.Log;
 using Prironor.Plugin.TradeCmd.View;
 using System;
 using System.Collections.Generic;
@@ -835,7 +835,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     CombCmd combCmd = new CombCmd();
                     // A record that fails to parse is reported, but it is still added to the list
                     // shown in the import dialog.
-                    if (!combCmd.ReadFromFile(binaryReader, text, out message))
+                    if (!combCmd.ReadFromFile(binaryReader, text, ref message))
                     {
                         HsMessageBox.Show("文件解析出错 : " + message);
                     }
@@ -908,7 +908,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             bool flag3 = false;
             foreach (CombCmd item in ordersToExport)
             {
-                if (!item.WriteToFile(binaryWriter, out message))
+                if (!item.WriteToFile(binaryWriter, ref message))
                 {
                     message = $"\n组合条件单 条件单编号:{item.EntrustHandle} 组合代码：{item.Code} 资金账户导出失败,原因：{message}";
                     flag3 = true;
@@ -1148,7 +1148,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             {
                 foreach (CombCmd item2 in runningCmd)
                 {
-                    CMDClientService.GetInstance().ActionUserComb(item2, userComb);
+                    CMDClientService.GetInstance().ActionUserComb(item2, userComb, 0);
                 }
             });
         }

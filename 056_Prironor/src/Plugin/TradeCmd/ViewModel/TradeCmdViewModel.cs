@@ -1,3 +1,4 @@
+using Prironor.Log;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,24 +13,17 @@ using System.Windows.Threading;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core;
-using Prironor.Business.Core.Configuration;
-using Prironor.Business.Core.ValueModel;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Cmd.Services;
-using Prironor.Business.Cmd.ValueModel;
 using Prironor.Common;
 using Prironor.Common.Config;
-using Prironor.Common.Enums;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
-using Prironor.Common.ValueModel;
 using Prironor.CustomControls;
-using Prironor.DataModel.Respository;
 using Prironor.DataModel.TradeCmd;
-using Mt.Log;
-using Prironor.Persistence.HSSQLite;
 using Prironor.Plugin.TradeCmd.Commands;
 using IUV.Common.Keys;
+using IUV.Common.Datastructure;
 
 namespace Prironor.Plugin.TradeCmd.ViewModel
 {

@@ -18,6 +18,12 @@ namespace Prironor.StrategyOrder.Official.Grid{
     /// These numbers travel in serialized messages; renumbering breaks existing data.
     /// </summary>
     [pbr::OriginalName("Traded")] Traded = 1,
+    /// <summary>Loop order triggered at the market price (045 LoopOrder).</summary>
+    TriggerByDeal = 2,
+    /// <summary>Loop order triggered at the trade price (045 LoopOrder).</summary>
+    TriggerByTrade = 3,
+    /// <summary>Limit-price trigger id of a standard grid command (045 StandardGrid).</summary>
+    LimitPrice = 4,
   }
 
 }
