@@ -1,4 +1,3 @@
-using CommonDataInterfaceCenter.Domain;
 using CommonDataInterfaceCenter.Interface;
 using HSUCF.Tools;
 using HSUCF.WPF.Controls;

@@ -1,5 +1,3 @@
-using Prironor.Common.BusiCommon;
-using Prironor.DataModel.Attr;
 using Prironor.Business.Core;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;

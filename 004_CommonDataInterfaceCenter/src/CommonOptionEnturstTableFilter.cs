@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Prironor.Common.BusiCommon;
-using Prironor.DataModel.Attr;
 using Prironor.Business.Core;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;

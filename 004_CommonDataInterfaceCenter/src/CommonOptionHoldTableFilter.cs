@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using HSUCF.WPF.Core;
-using Prironor.Common.BusiCommon;
-using Prironor.DataModel.Attr;
 using Prironor.Business.Core;
 
 namespace CommonDataInterfaceCenter

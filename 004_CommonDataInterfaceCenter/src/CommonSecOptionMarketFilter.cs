@@ -1,6 +1,4 @@
 using Prironor.Business.Core;
-using Prironor.Common.BusiCommon;
-using Prironor.DataModel.Attr;
 using HSUCF.WPF.Core;
 using Prironor.DataModel.Common;
 

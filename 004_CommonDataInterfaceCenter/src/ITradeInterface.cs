@@ -1,11 +1,7 @@
 using CommonDataInterfaceCenter.Model;
 using HSUCF.WPF.Core.Interface;
 using Prironor.Business.Core;
-using Prironor.DataModel.Attr;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.MarketInfo;
-using Prironor.DataModel.Option;
-using Prironor.DataModel.ParmItem.TradePanel;
 using System.Collections.Generic;
 
 

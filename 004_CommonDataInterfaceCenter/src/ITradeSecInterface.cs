@@ -1,6 +1,4 @@
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Option;
-using Prironor.DataModel.ParmItem.TradePanel;
 using System.Collections.Generic;
 
 

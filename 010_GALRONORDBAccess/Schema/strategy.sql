@@ -10,7 +10,15 @@ CREATE TABLE IF NOT EXISTS strategy (
     is_deleted INTEGER NOT NULL DEFAULT 0,
     strategic_expire_date DATETIME,
     strategic_margin REAL NOT NULL DEFAULT 0,
-    sort INTEGER NOT NULL DEFAULT 0
+    sort INTEGER NOT NULL DEFAULT 0,
+    stock_client_id TEXT,
+    create_time TEXT,
+    update_time TEXT,
+    d_dividend REAL NOT NULL DEFAULT 0,
+    d_expirationTime INTEGER NOT NULL DEFAULT 0,
+    d_riskFreeRate REAL NOT NULL DEFAULT 0,
+    volatility_type INTEGER NOT NULL DEFAULT 0,
+    self_volatility REAL NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS strategy_record (
     record_id INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -30,7 +38,8 @@ CREATE TABLE IF NOT EXISTS strategy_record (
     entrust_token TEXT,
     entrust_no INTEGER NOT NULL DEFAULT 0,
     is_deleted INTEGER NOT NULL DEFAULT 0,
-    sort INTEGER NOT NULL DEFAULT 0
+    sort INTEGER NOT NULL DEFAULT 0,
+    is_priority INTEGER NOT NULL DEFAULT 0
 );
 CREATE TABLE IF NOT EXISTS strategy_record_hedge (
     record_id INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -51,4 +60,18 @@ CREATE TABLE IF NOT EXISTS strategy_record_hedge (
     entrust_no INTEGER NOT NULL DEFAULT 0,
     is_deleted INTEGER NOT NULL DEFAULT 0,
     sort INTEGER NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS cmd_entrust_rel (
+    request_id INTEGER NOT NULL,
+    client_id TEXT,
+    entrust_reference TEXT,
+    entrust_code TEXT,
+    entrust_kp TEXT,
+    entrust_bs TEXT,
+    entrust_amount REAL NOT NULL DEFAULT 0,
+    src_page_id TEXT,
+    request_status INTEGER NOT NULL DEFAULT 0,
+    create_time TEXT,
+    update_time TEXT,
+    cmd_id TEXT
 );

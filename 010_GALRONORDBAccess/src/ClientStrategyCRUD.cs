@@ -175,7 +175,10 @@ namespace GALRONOR.DBAccess
                 // Runs the insert and last_insert_rowid() on the same connection, so the id
                 // returned is the new strategy_id. The rowid is parsed into an int, which fails
                 // with an overflow once ids exceed int range.
-                return int.Parse(cnn.ExecuteScalar("insert into strategy (client_id,strategy_name,strategy_remark,entrust_price_type,entrust_oc,order_quantity, strategic_expire_date, sort) values (@client_id,@strategy_name,@strategy_remark,@entrust_price_type,@entrust_oc,@order_quantity, @strategic_expire_date, @sort);select last_insert_rowid();", strategy).ToString());
+                int strategy_id = int.Parse(cnn.ExecuteScalar("insert into strategy (client_id,strategy_name,strategy_remark,entrust_price_type,entrust_oc,order_quantity, strategic_expire_date, sort) values (@client_id,@strategy_name,@strategy_remark,@entrust_price_type,@entrust_oc,@order_quantity, @strategic_expire_date, @sort);select last_insert_rowid();", strategy).ToString());
+                cnn.Execute("update strategy set stock_client_id=@stock_client_id,create_time=@create_time,update_time=@update_time,d_dividend=@d_dividend,d_expirationTime=@d_expirationTime,d_riskFreeRate=@d_riskFreeRate,volatility_type=@volatility_type,self_volatility=@self_volatility where strategy_id=@strategy_id",
+                    new { strategy_id, strategy.stock_client_id, strategy.create_time, strategy.update_time, strategy.d_dividend, strategy.d_expirationTime, strategy.d_riskFreeRate, strategy.volatility_type, strategy.self_volatility });
+                return strategy_id;
             }
         }
 
@@ -187,6 +190,7 @@ namespace GALRONOR.DBAccess
             using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
             {
                 var res = cnn.ExecuteScalar("insert into strategy_record (strategy_id,strategy_name,entrust_price_type,entrust_bs,category_code,category_name,option_code,option_name,option_month,order_quantity,theory_hold_amount,choose_hold_amount,opt_cost_price, sort, entrust_token) values (@strategy_id,@strategy_name,@entrust_price_type,@entrust_bs,@category_code,@category_name,@option_code,@option_name,@option_month,@order_quantity,@theory_hold_amount,@choose_hold_amount,@opt_cost_price, @sort, @entrust_token);select last_insert_rowid();", strategyRecord);
+                cnn.Execute("update strategy_record set is_priority=@is_priority where record_id=@record_id", new { record_id = int.Parse(res.ToString()), strategyRecord.is_priority });
                 return int.Parse(res.ToString());
             }
         }
@@ -298,7 +302,7 @@ namespace GALRONOR.DBAccess
         /// </summary>
         /// <param name="strategy_id">策略ID</param>
         /// <param name="delStrategyRecords">待删除的策略记录</param>
-        private static void updateStrategyRecordsByStrategyId(int strategy_id, List<StrategyRecord> delStrategyRecords, List<StrategyRecord> addStrategyRecords, List<StrategyRecord> updateStrategyRecords)
+        public static void updateStrategyRecordsByStrategyId(int strategy_id, List<StrategyRecord> delStrategyRecords, List<StrategyRecord> addStrategyRecords, List<StrategyRecord> updateStrategyRecords)
         {
             using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
             {
@@ -421,7 +425,142 @@ namespace GALRONOR.DBAccess
             }
         }
 
-        private static string LoadConnectionString(string id = "DefaultDB")
+        /// <summary>
+        /// 按创建时间升序加载客户策略列表
+        /// </summary>
+        /// <param name="client_id"></param>
+        /// <returns></returns>
+        public static List<Strategy> LoadStrategyListByCreateTimeAsc(string client_id)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("client_id", client_id);
+                p.Add("strategic_expire_date", DateTime.Now.ToString("yyyy-MM-dd"));
+
+                var output = cnn.Query<Strategy>("select * from strategy where client_id = @client_id and is_deleted = 0 and strategic_expire_date >= @strategic_expire_date order by create_time, strategy_id", p);
+                return output.ToList();
+            }
+        }
+
+        /// <summary>
+        /// 分页加载客户策略列表
+        /// </summary>
+        /// <param name="client_id"></param>
+        /// <param name="start">起始行（从0开始）</param>
+        /// <param name="count">每页条数</param>
+        /// <returns></returns>
+        public static List<Strategy> LoadStrategyListByPage(string client_id, int start, int count)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("client_id", client_id);
+                p.Add("strategic_expire_date", DateTime.Now.ToString("yyyy-MM-dd"));
+                p.Add("start", start);
+                p.Add("count", count);
+
+                var output = cnn.Query<Strategy>("select * from strategy where client_id = @client_id and is_deleted = 0 and strategic_expire_date >= @strategic_expire_date order by sort Desc limit @count offset @start", p);
+                return output.ToList();
+            }
+        }
+
+        /// <summary>
+        /// 客户策略总数
+        /// </summary>
+        /// <param name="client_id"></param>
+        /// <returns></returns>
+        public static int LoadStrategyListCount(string client_id)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("client_id", client_id);
+                p.Add("strategic_expire_date", DateTime.Now.ToString("yyyy-MM-dd"));
+
+                return cnn.ExecuteScalar<int>("select count(*) from strategy where client_id = @client_id and is_deleted = 0 and strategic_expire_date >= @strategic_expire_date", p);
+            }
+        }
+
+        /// <summary>
+        /// 按股票资金账号加载策略列表
+        /// </summary>
+        /// <param name="stock_client_id"></param>
+        /// <returns></returns>
+        public static List<Strategy> LoadStrategyListByStockId(string stock_client_id)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("stock_client_id", stock_client_id);
+                p.Add("strategic_expire_date", DateTime.Now.ToString("yyyy-MM-dd"));
+
+                var output = cnn.Query<Strategy>("select * from strategy where stock_client_id = @stock_client_id and is_deleted = 0 and strategic_expire_date >= @strategic_expire_date order by sort Desc", p);
+                return output.ToList();
+            }
+        }
+
+        /// <summary>
+        /// 根据策略ID和合约代码读取策略记录
+        /// </summary>
+        public static List<StrategyRecord> SelectStrategyRecordsByStrategyIdAndOptionCode(long strategy_id, string option_code)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("strategy_id", strategy_id);
+                p.Add("option_code", option_code);
+
+                var output = cnn.Query<StrategyRecord>("select * from strategy_record where strategy_id = @strategy_id and option_code = @option_code and is_deleted=0 order by sort", p);
+                return output.ToList();
+            }
+        }
+
+        /// <summary>
+        /// 根据策略ID和合约代码读取对冲策略记录
+        /// </summary>
+        public static List<StrategyRecordHedge> SelectStrategyRecordHedgesByStrategyIdAndOptionCode(long strategy_id, string option_code)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                var p = new DynamicParameters();
+                p.Add("strategy_id", strategy_id);
+                p.Add("option_code", option_code);
+
+                var output = cnn.Query<StrategyRecordHedge>("select * from strategy_record_hedge where strategy_id = @strategy_id and option_code = @option_code and is_deleted=0 order by sort", p);
+                return output.ToList();
+            }
+        }
+
+        /// <summary>
+        /// 更新策略的希腊字母计算参数
+        /// </summary>
+        public static void updateStrategyGreekByStrategyId(Strategy strategy)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                cnn.Execute("update strategy set d_dividend=@d_dividend,d_expirationTime=@d_expirationTime,d_riskFreeRate=@d_riskFreeRate,volatility_type=@volatility_type,self_volatility=@self_volatility,update_time=@update_time where strategy_id=@strategy_id", strategy);
+            }
+        }
+
+        /// <summary>
+        /// 按记录ID写回实控量
+        /// </summary>
+        public static void updateStrategyRecordsChooseAmount(List<StrategyRecord> records)
+        {
+            using (IDbConnection cnn = new SQLiteConnection(LoadConnectionString("DefaultDB")))
+            {
+                foreach (var item in records)
+                {
+                    var p = new DynamicParameters();
+                    p.Add("record_id", item.record_id);
+                    p.Add("choose_hold_amount", item.choose_hold_amount);
+                    cnn.Execute("update strategy_record set choose_hold_amount=@choose_hold_amount where record_id=@record_id", p);
+                }
+            }
+        }
+
+        internal static string LoadConnectionString(string id = "DefaultDB")
         {
             // Throws a NullReferenceException if the named connection string is missing from the
             // configuration file.

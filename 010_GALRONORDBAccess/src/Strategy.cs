@@ -72,5 +72,36 @@ namespace GALRONOR.DBAccess
         /// stable order should also sort by strategy_id.
         /// </summary>
         public int sort { get; set; }
+
+        /// <summary>
+        /// 股票资金账号（策略含现货腿时）
+        /// </summary>
+        public string stock_client_id { get; set; }
+
+        /// <summary>
+        /// 创建时间 yyyy-MM-dd HH:mm:ss
+        /// </summary>
+        public string create_time { get; set; }
+
+        /// <summary>
+        /// 更新时间 yyyy-MM-dd HH:mm:ss
+        /// </summary>
+        public string update_time { get; set; }
+
+        /// <summary>
+        /// 希腊字母计算参数：分红率、到期日调整天数、无风险利率
+        /// </summary>
+        public double d_dividend { get; set; }
+
+        public int d_expirationTime { get; set; }
+
+        public double d_riskFreeRate { get; set; }
+
+        /// <summary>
+        /// 波动率类型及自定义波动率
+        /// </summary>
+        public int volatility_type { get; set; }
+
+        public double self_volatility { get; set; }
     }
 }

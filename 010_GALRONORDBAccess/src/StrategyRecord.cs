@@ -214,5 +214,15 @@ namespace GALRONOR.DBAccess
         /// and type identical to the member in StrategyRecordHedge.
         /// </summary>
         public string OptBusinessPrice { get; set; }
+
+        /// <summary>
+        /// 是否优先 0否 1是
+        /// </summary>
+        public int is_priority { get; set; }
+
+        /// <summary>
+        /// 真实持仓量（仅内存中使用，不入库）
+        /// </summary>
+        public int real_hold_amount { get; set; }
     }
 }

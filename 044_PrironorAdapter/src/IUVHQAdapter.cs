@@ -19,6 +19,9 @@ using Prironor.Log;
 using System.Threading.Tasks;
 using System.Globalization;
 using PublicDataService = Prironor.Business.Core.Services.PublicDataService;
+using Prironor.Common.Utilities;
+using KLineInfo = IUV.Common.Models.KLineInfo;
+using KLinePeriod = IUV.Common.Models.KLinePeriod;
 
 namespace Prironor.Adapter
 {
@@ -59,7 +62,7 @@ namespace Prironor.Adapter
         {
             // The subscriber object is created before its handler is attached, so quoteSubscriber
             // is never null when QuoteReceived fires.
-            this.QuoteSubscriber = new DataModel.Hq.QuoteSubscriber { Subscriber = this };
+            this.QuoteSubscriber = new DataModel.Hq.QuoteSubscriber { Subscriber = "IUVHQAdapter" };
             this.quoteSubscriber.QuoteReceived += new Action<RspQryHQSnapshot>(this.ReceivedRspSnapshot);
             // Connect and status-change events share one handler, so quoteStatus always holds the
             // most recent status.
@@ -154,12 +157,12 @@ namespace Prironor.Adapter
             IuvContext.QuoteAdapter.GetKLineByOffset(
                 e.Code.ToUpper(),
                  e.ExchangeType.SelfTypeToH5(),
-                e.KLinePeriod,
+                (KLinePeriod)e.KLinePeriod,
                 e.BeginDate,
                 e.BeginTime,
                 e.Count,
-                e.Direction,
-                e.KLineMode,
+                (SearchDirection)e.Direction,
+                (RightRecoveryMode)e.KLineMode,
                 (prodCode, marketCode, klineList) =>
                 {
                     // A null callback is tolerated, and the request is still sent.
@@ -607,9 +610,9 @@ namespace Prironor.Adapter
                             Count = count,
                             BeginDate = date,
                             BeginTime = date,
-                            KLinePeriod = period,
-                            KLineMode = mode,
-                            Direction = direction
+                            KLinePeriod = (DataModel.KLines.KLinePeriod)period,
+                            KLineMode = (KLineMode)mode,
+                            Direction = (KLineDirection)direction
                         };
 
                         Console.WriteLine("通用合约ExchangeType ：" + comb.Code + "通用合约ExchangeType is \t" + comb.ExchangeType);

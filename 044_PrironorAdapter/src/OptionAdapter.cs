@@ -1,4 +1,5 @@
 using SELLAFEN;
+using EntrustStatus = SELLAFEN.EntrustStatus;
 using Prironor.DataModel;
 using Prironor.Business.Core.Services;
 using System;
@@ -18,7 +19,7 @@ namespace Prironor.Adapter
     /// <summary>
     /// 期权交易业务
     /// </summary>
-    public class OptionAdapter: IDataApi
+    public partial class OptionAdapter: IDataApi
     {
         #region 公共方法
 
@@ -196,14 +197,14 @@ namespace Prironor.Adapter
                 // optionEntrustNo keeps the last value any order callback wrote, so with no
                 // callback in the wait it may hold an earlier order's number.
                 result.EntrustNo = optionEntrustNo;
-                result.EntrustStatus = EntrustStatus.OEntrustReported;
+                result.EntrustStatus = EntrustStatus.Comitted;
                 return result;
             }
             else
             {
                 result.HasError = !hasOptionEntrust;
                 result.ErrorInfo = optionEntrustInfo;
-                result.EntrustStatus = EntrustStatus.OEntrustFailed;
+                result.EntrustStatus = EntrustStatus.Invalid;
                 return result;
             }
         }
@@ -518,7 +519,7 @@ namespace Prironor.Adapter
         /// 股票持仓委托批次查询
         /// </summary>
         /// <returns></returns>
-        public List<StockEntrustQueryResponse> QueryStockEntrust()
+        public List<StockEntrustQueryResponse> QueryStockEntrust(string AccountID)
         {
             return new List<StockEntrustQueryResponse>();
         }
@@ -528,7 +529,7 @@ namespace Prironor.Adapter
         /// </summary>
         /// <param name="request"></param>
         /// <returns></returns>
-        public List<StockHistEntrustQueryResponse> QueryHistStockEntrust(int start, int end)
+        public List<StockHistEntrustQueryResponse> QueryHistStockEntrust(int start, int end, string AccountID)
         {
             return new List<StockHistEntrustQueryResponse>();
         }
@@ -559,7 +560,7 @@ namespace Prironor.Adapter
         /// 股票持仓
         /// </summary>
         /// <returns></returns>
-        public List<StockHoldInfoQueryResponse> QueryStockHold()
+        public List<StockHoldInfoQueryResponse> QueryStockHold(string AccountID)
         {
             return new List<StockHoldInfoQueryResponse>();
         }
@@ -777,7 +778,7 @@ namespace Prironor.Adapter
         /// </summary>
         /// <param name="requset"></param>
         /// <returns></returns>
-        public FutureWithdrawResponse FutureWithRedaEntrust(FutureWithdrawRequset requset)
+        public FutureWithdrawResponse FutureWithdrawEntrust(FutureWithdrawRequset requset)
         {
             var result = new FutureWithdrawResponse();
             var withdrawrequest = new ReqWithdrawField
@@ -842,13 +843,13 @@ namespace Prironor.Adapter
             // return false, and needLogin is not read.
             switch (type)
             {
-                case OptionGroupAccountType.OStkopnEasyAccEntrust:
+                case OptionGroupAccountType.OptionAccount:
                     blExitsType = (user.BusiType == BusiType.STOCK_OPTION);
                     break;
-                case OptionGroupAccountType.OStkopnMasterAccEntrust:
+                case OptionGroupAccountType.FutuAccount:
                     blExitsType = (user.BusiType == BusiType.FUTURE_OPTION);
                     break;
-                case OptionGroupAccountType.OStkopnSlaveAccEntrust:
+                case OptionGroupAccountType.StockAccount:
                     blExitsType = (user.BusiType == BusiType.E_TF);
                     break;
                 default:

@@ -9,6 +9,7 @@ using Prironor.DataModel.Rsponse;
 using Prironor.Common.Public;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Request;
+using BsModel = Prironor.Common.Utilities.OptionUtility;
 
 namespace T2Interface
 {

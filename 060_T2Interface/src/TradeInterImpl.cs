@@ -16,6 +16,7 @@ using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services.Detail;
 using System.Threading;
 using GALRONOR.DBAccess;
+using BsModel = Prironor.Common.Utilities.OptionUtility;
 
 namespace T2Interface
 {
@@ -1296,7 +1297,22 @@ namespace T2Interface
         public Dictionary<string, CommonExeciseEntrustReturn> sendExeciseEntrust(List<CommonExeciseEntrustInfo> entrustInfos)
         {
             var result = new Dictionary<string, CommonExeciseEntrustReturn>();
-
+            var userBase = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.OPTION);
+            foreach (var entrustInfo in entrustInfos)
+            {
+                // A combined exercise names both legs joined with '&'.
+                var req = new ReqExecOrderInsert
+                {
+                    Code = string.IsNullOrEmpty(entrustInfo.SecondOptionCode) ? entrustInfo.FirstOptionCode : entrustInfo.FirstOptionCode + "&" + entrustInfo.SecondOptionCode,
+                    ApplyFlag = '1',
+                    ApplyAmount = entrustInfo.EntrustAmount,
+                    ExchangeType = entrustInfo.ExchangeType,
+                    ExerciseReference = entrustInfo.EntrustReference,
+                    RequestID = PublicDataService.GetInstance().Scaler.RequestID
+                };
+                int code = ClientService.GetInstance().ReqExerciseOrderInsert(req, userBase) == 0 ? 0 : -1;
+                result[entrustInfo.FirstOptionCode] = new CommonExeciseEntrustReturn { ErroNo = code };
+            }
             return result;
         }
 

@@ -347,7 +347,7 @@ namespace T2Interface
 
                 }
             }
-            var _dealTables = ClientService.GetInstance().GetBusByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase());
+            var _dealTables = ClientService.GetInstance().GetBusByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.STOCK));
             foreach (var _dealTable in _dealTables)
             {
                 var cdealtable = ResearchConvert.ConvertToDealTable(_dealTable);
@@ -379,7 +379,7 @@ namespace T2Interface
 
                 }
             }
-            var _entrustTables = ClientService.GetInstance().GetOrderByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase());
+            var _entrustTables = ClientService.GetInstance().GetOrderByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.STOCK));
             foreach (var _entrustTable in _entrustTables)
             {
                 var centrustTable = ResearchConvert.ConvertToEntrustTable(_entrustTable);
@@ -414,7 +414,7 @@ namespace T2Interface
 
                 }
             }
-            var _holdTables = ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase());
+            var _holdTables = ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.STOCK));
             foreach (var _holdTable in _holdTables)
             {
                 var chold = ResearchConvert.ConvertToHoldTable(_holdTable);
@@ -430,7 +430,7 @@ namespace T2Interface
         /// <returns></returns>
         public CommonOptionAssetFilter GetStockAsset(string id)
         {
-            var basuser = ResearchConvert.getCurrentOptionOrStockUserBase();
+            var basuser = ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.STOCK);
             var fund = ClientService.GetInstance().GetSecuFundInfoByUserBase(basuser);
             var _assertTablefilter = new CommonOptionAssetFilter()
             {
@@ -455,7 +455,7 @@ namespace T2Interface
         /// </summary>
         public CommonHoldTable GetStockTradeHoldSingle(string stockCode)
         {
-            var holdTable = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(ResearchConvert.getCurrentOptionOrStockUserBase(), stockCode).FirstOrDefault();
+            var holdTable = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.STOCK), stockCode, ConstDefine.BUY).FirstOrDefault();
             if (holdTable != null) return ResearchConvert.ConvertToHoldTable(holdTable);
             return null;
         }

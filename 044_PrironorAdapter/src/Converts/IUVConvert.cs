@@ -7,7 +7,6 @@ using Prironor.Business.Core.Services;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
-using Prironor.DataModel.Hq.Subscribe;
 using Prironor.DataModel.KLines;
 using Prironor.DataModel.UserComb;
 using Prironor.Log;

@@ -7,6 +7,8 @@ using Prironor.DataModel.Request;
 using Prironor.Business.Core.Services;
 using Prironor.Common;
 using SELLAFEN;
+using EntrustStatus = SELLAFEN.EntrustStatus;
+using OptionType = SELLAFEN.OptionType;
 
 namespace Prironor.Adapter.Converts
 {
@@ -75,11 +77,11 @@ namespace Prironor.Adapter.Converts
             // other value leaves OptionMode at its default.
             if (rsp.ProductType == 50)
             {
-                item.OptionMode = OptionStyle.AmericanOption;
+                item.OptionMode = OptionStyle.AMERICAN;
             }
             if (rsp.ProductType == 55)
             {
-                item.OptionMode = OptionStyle.EuropeanOption;
+                item.OptionMode = OptionStyle.EUROPEAN;
             }
             item.OptionType = ConvertToOptionType(rsp.OptionsType);
             item.ExchangeType = ConvertToExchange(rsp.ExchangeType);
@@ -173,11 +175,11 @@ namespace Prironor.Adapter.Converts
         /// A single digit character is cast straight to the enum by its numeric value, e.g. '8'
         /// gives (EntrustStatus)8, so the enum's numbering must match the wire codes. A value with
         /// no defined member still casts without error. Non-digit characters fall back to
-        /// EntReported.
+        /// Comitted (reported).
         /// </summary>
         public static EntrustStatus ConvertEntrustStatus(char status)
         {
-            EntrustStatus result = EntrustStatus.EntReported;
+            EntrustStatus result = EntrustStatus.Comitted;
 
             int st;
 
@@ -207,7 +209,7 @@ namespace Prironor.Adapter.Converts
                     result = FuturesDirection.CloseToday;
                     break;
                 case '4':
-                    result = FuturesDirection.CloseByHistroy;
+                    result = FuturesDirection.CloseHistory;
                     break;
             }
             return result;
@@ -232,7 +234,7 @@ namespace Prironor.Adapter.Converts
                 case FuturesDirection.CloseToday:
                     result = '3';
                     break;
-                case FuturesDirection.CloseByHistroy:
+                case FuturesDirection.CloseHistory:
                     result = '4';
                     break;
             }

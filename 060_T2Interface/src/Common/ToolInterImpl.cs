@@ -3,7 +3,7 @@ using CommonDataInterfaceCenter.Model;
 using HSUCF.WPF.Core;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
-using Mt.Log;
+using Prironor.Log;
 using System;
 
 namespace T2Interface.Common
@@ -114,11 +114,11 @@ namespace T2Interface.Common
             // Any event that is neither Buy nor Sale keeps direction '1', the same as Buy.
             entrustHq.TradeDirection =
                 '1';
-            if (msg.CEvent == QEventType.Buy)
+            if (msg.CEvent == QEventType.BUYCLICK)
             {
                 entrustHq.TradeDirection = '1';
             }
-            else if (msg.CEvent == QEventType.Sale)
+            else if (msg.CEvent == QEventType.SALECLICK)
             {
                 entrustHq.TradeDirection = '2';
             }

@@ -42,6 +42,7 @@ namespace T2SDKStandard
                     BranchNo = a.BranchNo, MoneyType = a.MoneyType, Balance = a.Balance, BeginBalance = a.Balance,
                 };
                 AddPositions(acc, a.Positions);
+                acc.Banks = a.Banks;
                 secuAccounts[acc.Id] = acc;
             }
             foreach (var o in d.FutuOperators)

@@ -36,6 +36,7 @@ namespace T2SDKStandard
             handlers[339306] = SecuHistory;
             RegisterFutuHandlers();
             RegisterCmdHandlers();
+            RegisterBankHandlers();
         }
 
         private static List<Row> One(Row r)

@@ -75,6 +75,15 @@ namespace T2SDKStandard
         public string MoneyType { get; set; } = "0";
         public double Balance { get; set; }
         public List<PositionData> Positions { get; set; } = new List<PositionData>();
+        public List<BankData> Banks { get; set; } = new List<BankData>();
+    }
+
+    /// <summary>A bank linked to a securities account (bank transfers 331157 / 332200 / 332250).</summary>
+    public sealed class BankData
+    {
+        public string BankNo { get; set; } = "";
+        public string BankName { get; set; } = "";
+        public string BankAccount { get; set; } = "";
     }
 
     public sealed class FutuAccountData
@@ -141,6 +150,8 @@ namespace T2SDKStandard
         public double CloseProfit;
         public readonly List<Position> Positions = new List<Position>();
         public readonly List<Journal> Journals = new List<Journal>();
+        public List<BankData> Banks = new List<BankData>();
+        public readonly List<Row> Transfers = new List<Row>();
     }
 
     internal sealed class FutuOperator
