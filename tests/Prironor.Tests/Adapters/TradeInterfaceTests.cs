@@ -20,7 +20,7 @@ namespace Prironor.Tests.Adapters
     /// TradeUtility loads the ITradeInterface that Config/DataInterface.xml names (060's
     /// TradeInterImpl in T2Interface.dll), which logs in and sends orders through ClientService
     /// and the local command engine to the T2 stand-in's trading server (T2Server.json: futures
-    /// operator 8001 / 111111; securities account 70001 / 111111, 600000 offered at 10.01).
+    /// operator 8002 / 111111; securities account 70001 / 111111, 600000 offered at 10.01).
     /// </summary>
     [Collection("SqlQueueService")]
     public class TradeInterfaceTests
@@ -52,9 +52,9 @@ namespace Prironor.Tests.Adapters
 
             // The first call sends the login and answers nothing; once the account is in, a login
             // with its password is answered at once and a wrong password is refused.
-            Assert.Null(trade.Login("8001", "111111", ServerKey));
-            Assert.True(WaitUntil(() => trade.Login("8001", "111111", ServerKey)?.ErrorNo == 0), "the login did not succeed");
-            Assert.Equal(-1, trade.Login("8001", "654321", ServerKey).ErrorNo);
+            Assert.Null(trade.Login("8002", "111111", ServerKey));
+            Assert.True(WaitUntil(() => trade.Login("8002", "111111", ServerKey)?.ErrorNo == 0), "the login did not succeed");
+            Assert.Equal(-1, trade.Login("8002", "654321", ServerKey).ErrorNo);
         }
 
         [Fact]
