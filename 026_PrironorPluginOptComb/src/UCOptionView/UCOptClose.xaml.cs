@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.OptComb.Model;
 
 namespace Prironor.Plugin.OptComb.UCOptionView

@@ -4,7 +4,7 @@ using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Plugin.OptComb.Model;
 
 namespace Prironor.Plugin.OptComb.View

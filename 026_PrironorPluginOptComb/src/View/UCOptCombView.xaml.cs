@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using HSUCF.WPF.Controls;
-using Mt.Log;
+using Prironor.Log;
 
 namespace Prironor.Plugin.OptComb.View
 {
