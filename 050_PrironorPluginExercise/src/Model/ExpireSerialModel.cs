@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Prironor.CustomControls.Entities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 

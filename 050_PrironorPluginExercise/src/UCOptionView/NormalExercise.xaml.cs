@@ -1,7 +1,6 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.UI.Common;
 using Microsoft.Win32;
-using Prironor.Common.Interface;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls.MTControl;
 using Prironor.DataModel.Common;

@@ -1,5 +1,4 @@
 using HSUCF.WPF.Controls;
-using Prironor.Business.Core.Service;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;

@@ -1,13 +1,9 @@
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core.Services;
-using Prironor.Common.Actions;
-using Prironor.Common.Attributes;
 using Prironor.Common.Converters;
-using Prironor.Common.Events;
 using Prironor.Common.Extend;
 using Prironor.Common.Public;
-using Prironor.Common.Sounds;
 using Prironor.Common.Utilities;
 using Prironor.CustomControls;
 using Prironor.DataModel.Common;

@@ -31,7 +31,7 @@ namespace Prironor.Plugin.Fund.Convert
             double avPrice = (double)values[0];
             string productCode = values[1] as string;
             string exchangeCode = values[2] as string;
-            int scale = PublicDataService.GetInstance().GetStepPrice(exchangeCode, productCode).GetNumOfDigits();
+            int scale = Util.GetNumOfDigits(PublicDataService.GetInstance().GetStepPrice(exchangeCode, productCode));
             if (scale > 0)
             {
                 // Shows one digit more than the price step. For example, a step with 3 decimal

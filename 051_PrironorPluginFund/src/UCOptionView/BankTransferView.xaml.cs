@@ -7,7 +7,7 @@ using Prironor.DataModel.Interface;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.Common;
 using Prironor.Plugin.Fund.ViewModel;
-using Mt.Log;
+using Prironor.Log;
 using Prironor.Common.Utilities;
 
 namespace Prironor.Plugin.Fund.UCOptionView

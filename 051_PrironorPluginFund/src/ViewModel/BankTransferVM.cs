@@ -11,11 +11,9 @@ using System.Windows.Input;
 using Prironor.Plugin.Fund.View;
 using Prironor.CustomControls;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Constants;
 using Prironor.Log;
 using System.Windows.Threading;
 using Prironor.Common.Extend;
-using Prironor.Plugin.Fund.Models;
 using System.Windows;
 
 namespace Prironor.Plugin.Fund.ViewModel
@@ -371,7 +369,7 @@ namespace Prironor.Plugin.Fund.ViewModel
                     req.MoneyType = param[2];
                     req.FundPassword = param[3];
                     req.BankPassword = param[4];
-                    req.OccurBalance = Convert.ToDouble(param[5]);
+                    req.OccurBalance = System.Convert.ToDouble(param[5]);
 
                     ClientService.GetInstance().ReqBankTransfer(req, BindUserBase);
 

@@ -1,5 +1,4 @@
 using Prironor.Common.Utilities;
-using Prironor.DataModel.General;
 
 namespace Prironor.Plugin.Fund.ViewModel
 {

@@ -17,7 +17,6 @@ using HSUCF.WPF.Models;
 using System.Windows;
 using System.Runtime.CompilerServices;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Model;
 namespace Prironor.Plugin.Fund.ViewModel
 {
       public class ExchangeRateVM : ValidationData

@@ -9,7 +9,6 @@ namespace Prironor.Plugin.Fund.ViewModel
 
     using HSUCF.WPF.Controls;
     using HSUCF.WPF.Core;
-    using Prironor.Business.Core.Interfaces;
     using Prironor.Business.Core.Services;
     using Prironor.Common.Utilities;
     using Prironor.DataModel.Common;
@@ -322,7 +321,7 @@ namespace Prironor.Plugin.Fund.ViewModel
 
             //期货或期权的账户余额
             ReqOptFundQry optreq = new ReqOptFundQry();
-            var ret = ClientService.GetInstance().ReqOptFundQry(optreq, this.BindUserBase);
+            ClientService.GetInstance().ReqOptFundQry(optreq, this.BindUserBase);
         }
 
         /// <summary>
@@ -638,7 +637,7 @@ namespace Prironor.Plugin.Fund.ViewModel
                 field.DrawerDirection = (char)this.DefalutDrawerDir.Direction;
                 field.OccurBalance = this.OccurBalance;
 
-                TradeRtnMsg retstate = ClientService.GetInstance().ReqFundDrawer(field, this.BindUserBase);
+                TradeRtnMsg retstate = (TradeRtnMsg)ClientService.GetInstance().ReqFundDrawer(field, this.BindUserBase);
                 // On failure the amount is kept so the user can retry; it is reset to zero only
                 // when the request is accepted.
                 if (retstate != TradeRtnMsg.Success)
@@ -661,7 +660,7 @@ namespace Prironor.Plugin.Fund.ViewModel
                 // changes what is sent.
                 req.TransDirection = (char)((int)this.DefalutDrawerDir.Direction - 3);
                 req.OccurBalance = this.OccurBalance;
-                TradeRtnMsg retState = ClientService.GetInstance().ReqMultiCenterFundTrans(req, this.BindUserBase);
+                TradeRtnMsg retState = (TradeRtnMsg)ClientService.GetInstance().ReqMultiCenterFundTrans(req, this.BindUserBase);
                 if (retState == TradeRtnMsg.Success)
                 {
                     this.OccurBalance = 0;
@@ -681,7 +680,7 @@ namespace Prironor.Plugin.Fund.ViewModel
                     req.TransDirection = '1';
                 }
                 req.OccurBalance = this.OccurBalance;
-                TradeRtnMsg retState = ClientService.GetInstance().ReqFundTrans(req, this.BindUserBase);
+                TradeRtnMsg retState = (TradeRtnMsg)ClientService.GetInstance().ReqFundTrans(req, this.BindUserBase);
                 if (retState == TradeRtnMsg.Success)
                 {
                     this.OccurBalance = 0;

@@ -1,9 +1,7 @@
 namespace Prironor.Plugin.Fund.ViewModel
 {
-using DataModel.Common.Enum;
-using DataModel.Rsponse;
-using DataModel.Request;
-using DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +13,6 @@ using Prironor.Log;
 
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using Prironor.DataModel.Common.Enum;
 using Prironor.Business.Core.Services;
 using System.Windows.Threading;
 using Prironor.Common.Utilities;
@@ -345,7 +342,7 @@ internal class FundManageViewModel : ViewModelBase
 
         // Only banks that both users hold are offered, matched by RspClientBankacctQryComparable.
         // If either list is empty, BankList ends up empty and OperateBank becomes null.
-        List<RspClientBankacctQry> ListBanks = this.mOutBankList.Intersect(this.mInBankList, new RspClientBankacctQryComparable()).ToList();
+        List<RspClientBankacctQry> ListBanks = this.mOutBankList.Intersect(this.mInBankList, new BankAccountComparers.BankAccountComparer()).ToList();
 
         foreach (RspClientBankacctQry msg in ListBanks)
         {

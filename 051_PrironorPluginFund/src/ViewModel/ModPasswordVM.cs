@@ -5,7 +5,7 @@ using Prironor.Common.Public;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
-using Mt.Log;
+using Prironor.Log;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;

@@ -6,7 +6,7 @@ using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

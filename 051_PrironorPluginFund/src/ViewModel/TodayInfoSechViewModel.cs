@@ -10,13 +10,10 @@ using System.Windows.Threading;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Core.ViewModelStyle;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.ViewHandlers;
-using Prironor.Common.Assists;
 using Prironor.Common.Extend;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Combine;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Hq.Commands;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
@@ -595,7 +592,7 @@ namespace Prironor.Plugin.Fund.ViewModel
                 ReqExpireSerialQry req = new ReqExpireSerialQry();
                 // Automatic exercise records are requested with a page size of 1000.
                 req.RequestNum = 1000;
-                reqRet = ClientService.GetInstance().QryExercise(req, BindUserBase, null);
+                reqRet = ClientService.GetInstance().QryExercise(req, BindUserBase);
             }
 
             // -1 means either that no request was sent for this tab or that the request call

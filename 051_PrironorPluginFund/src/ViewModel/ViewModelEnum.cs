@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Prironor.Common;
-using Prironor.CustomControls.Controls;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using Prironor.Business.Core;

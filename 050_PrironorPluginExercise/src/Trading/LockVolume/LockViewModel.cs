@@ -17,7 +17,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
-using Mt.Log;
+using Prironor.Log;
 using Trading.Messages;
 
 namespace Trading.LockVolume;

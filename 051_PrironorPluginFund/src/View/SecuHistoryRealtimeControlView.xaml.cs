@@ -1,0 +1,31 @@
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Interface;
+using Prironor.Plugin.Fund.ViewModel;
+using System.Windows.Controls;
+
+namespace Prironor.Plugin.Fund.View
+{
+    /// <summary>
+    /// Dates, query button and grid over SecuHistoryRealtimeVM: the history trades of the bound account.
+    /// Hosted by a window of this part and by the securities tab of the option-trade plugin, which pass the account in through UserChange.
+    /// </summary>
+    public partial class SecuHistoryRealtimeControlView : UserControl, IUCPlugin
+    {
+        private readonly SecuHistoryRealtimeVM _vm;
+
+        public SecuHistoryRealtimeControlView()
+        {
+            InitializeComponent();
+            _vm = new SecuHistoryRealtimeVM();
+            DataContext = _vm;
+            Loaded += (s, e) => _vm.LoadedCommand.Execute(null);
+            Unloaded += (s, e) => _vm.UnLoadedCommand.Execute(null);
+        }
+
+        /// <summary>Shows the given account; the view model queries again when the account changes.</summary>
+        public void UserChange(UserBase userBase)
+        {
+            _vm.BindUserBase = userBase;
+        }
+    }
+}
