@@ -123,5 +123,15 @@ namespace SELLAFEN
             get;
             set;
         }
+
+        public System.Collections.Generic.List<string> Markets { get; set; } = new System.Collections.Generic.List<string>();
+
+        public System.Collections.Generic.List<string> Underlyings { get; set; } = new System.Collections.Generic.List<string>();
+
+        public System.Collections.Generic.List<string> Products { get; set; } = new System.Collections.Generic.List<string>();
+
+        public int NameMatching { get; set; }
+
+        public string Value { get; set; }
     }
 }

@@ -100,6 +100,11 @@ namespace Prironor.Common.Extend
         /// <summary>Local exchange type → exchange id of the trading/quote front ("F4" → "CFFEX").</summary>
         public static string ExchangeIdToServer(this string exchangeType)
         {
+            // Stock options ("10" Shanghai, "20" Shenzhen) go to their underlying's exchange.
+            if (exchangeType == "10")
+                return "1";
+            if (exchangeType == "20")
+                return "2";
             return ExchangeConvert.ToServer(exchangeType);
         }
 

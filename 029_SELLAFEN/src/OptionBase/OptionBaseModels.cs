@@ -52,6 +52,20 @@ namespace SELLAFEN.OptionBase
         public double HV45Value { get { return GetValue(() => HV45Value); } set { SetValue(() => HV45Value, value); } }
         public double HV60Value { get { return GetValue(() => HV60Value); } set { SetValue(() => HV60Value, value); } }
         public string ATMVol { get { return GetValue(() => ATMVol); } set { SetValue(() => ATMVol, value); } }
+        public decimal LastPrice { get { return GetValue(() => LastPrice); } set { SetValue(() => LastPrice, value); } }
+        public decimal BuyPrice { get { return GetValue(() => BuyPrice); } set { SetValue(() => BuyPrice, value); } }
+        public decimal SellPrice { get { return GetValue(() => SellPrice); } set { SetValue(() => SellPrice, value); } }
+        public long BuyAmount { get { return GetValue(() => BuyAmount); } set { SetValue(() => BuyAmount, value); } }
+        public long SellAmount { get { return GetValue(() => SellAmount); } set { SetValue(() => SellAmount, value); } }
+        public decimal Change { get { return GetValue(() => Change); } set { SetValue(() => Change, value); } }
+        public decimal ChangeRatio { get { return GetValue(() => ChangeRatio); } set { SetValue(() => ChangeRatio, value); } }
+        public decimal TotalPositionAmount { get { return GetValue(() => TotalPositionAmount); } set { SetValue(() => TotalPositionAmount, value); } }
+        public decimal HighPrice { get { return GetValue(() => HighPrice); } set { SetValue(() => HighPrice, value); } }
+        public decimal LowPrice { get { return GetValue(() => LowPrice); } set { SetValue(() => LowPrice, value); } }
+        public string HoldAmount { get { return GetValue(() => HoldAmount); } set { SetValue(() => HoldAmount, value); } }
+        public decimal PreClose { get { return GetValue(() => PreClose); } set { SetValue(() => PreClose, value); } }
+        public decimal LastPriceDisplay { get { return GetValue(() => LastPriceDisplay); } set { SetValue(() => LastPriceDisplay, value); } }
+        public decimal PreSettlementPrice { get { return GetValue(() => PreSettlementPrice); } set { SetValue(() => PreSettlementPrice, value); } }
     }
 
     /// <summary>One expiry of a class: the yyyyMMdd date and its yyMM month text.</summary>

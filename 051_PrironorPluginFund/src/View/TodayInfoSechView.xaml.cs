@@ -23,6 +23,12 @@ namespace Prironor.Plugin.Fund.View
             // Each window creates its own view model, so separate windows do not share state.
             DataContext = new TodayInfoSechViewModel();
         }
+
+        /// <summary>Selects the account in the window.</summary>
+        public void UserChange(UserBase userBase)
+        {
+            (this.DataContext as TodayInfoSechViewModel).BindUserBase = userBase;
+        }
         
         #region 成交回报
         private void oncrBtnClick(object sender, RoutedEventArgs e)

@@ -9,7 +9,18 @@ namespace HSUCF.WPF.Controls
 {
     public class HsWindow : Window { }
 
-    public class HsButton : Button { }
+    public class HsButton : Button
+    {
+        public static readonly DependencyProperty IconDataProperty = DependencyProperty.Register(
+            nameof(IconData), typeof(System.Windows.Media.Geometry), typeof(HsButton), new PropertyMetadata(null));
+
+        /// <summary>The icon drawn on the button.</summary>
+        public System.Windows.Media.Geometry IconData
+        {
+            get { return (System.Windows.Media.Geometry)GetValue(IconDataProperty); }
+            set { SetValue(IconDataProperty, value); }
+        }
+    }
 
     public class HsIconButton : Button { }
 
@@ -183,5 +194,8 @@ namespace HSUCF.WPF.Controls
 
         /// <summary>The scroll viewer in the grid's template, or null before the template is applied.</summary>
         public ScrollViewer GetScrollViewer() => this.GetVisualChild<ScrollViewer>();
+
+        /// <summary>The grid's ScrollViewer from its template (null before the template is applied).</summary>
+        public ScrollViewer DataGridScrollViewer => GetTemplateChild("DG_ScrollViewer") as ScrollViewer;
     }
 }
