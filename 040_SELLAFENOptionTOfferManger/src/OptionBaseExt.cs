@@ -158,6 +158,8 @@ namespace SELLAFEN.OptionTOfferManger {
             this.MainMarketCode = info.MainMarketCode;
             this.MainMarketType = info.MainMarketType;
             this.UnderlyingMarketType = info.UnderlyingMarketType;
+            this.NameMatching = info.NameMatching;
+            this.Value = info.Value;
         }
         /// <summary>
         /// 品种名称
@@ -275,5 +277,9 @@ namespace SELLAFEN.OptionTOfferManger {
             get;
             set;
         }
+        /// <summary>How contract codes are matched to the class by name (GetMonth: 2 on XSHG/XSHE/XZCE, 0 elsewhere).</summary>
+        public int NameMatching { get; set; }
+        /// <summary>The class's product-class number as text (compared with a snapshot's ProductClass).</summary>
+        public string Value { get; set; }
     }
 }

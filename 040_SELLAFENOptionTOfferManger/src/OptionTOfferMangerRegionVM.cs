@@ -266,6 +266,11 @@ namespace SELLAFEN.OptionTOfferManger
             get { return GetValue(() => IsVisible); }
             set { SetValue(() => IsVisible, value); }
         }
+        /// <summary>The column's display name: saved groups and the preset lists name columns by it.</summary>
+        [JsonIgnore]
+        public string Name { get { return ColumnName; } }
+        [JsonIgnore]
+        public string PropertyName { get { return ColumnName; } }
         #endregion
     }
 
@@ -360,6 +365,13 @@ namespace SELLAFEN.OptionTOfferManger
             get { return GetValue(() => MonthInfo); }
             set { SetValue(() => MonthInfo, value); }
         }
+        /// <summary>The expiry month text (yyMM) the strike filters compare with.</summary>
+        public string ExpirationDateStr { get { return Month; } }
+        /// <summary>Exercise range, contract class flag, end time and request key of the month's contracts (set by GetMonth).</summary>
+        public string ShowName { get { return GetValue(() => ShowName); } set { SetValue(() => ShowName, value); } }
+        public int ProdBelongType { get { return GetValue(() => ProdBelongType); } set { SetValue(() => ProdBelongType, value); } }
+        public int EndTime { get { return GetValue(() => EndTime); } set { SetValue(() => EndTime, value); } }
+        public string OptionClassKey { get { return GetValue(() => OptionClassKey); } set { SetValue(() => OptionClassKey, value); } }
     }
 
 

@@ -66,8 +66,8 @@ namespace SELLAFEN.OptionTOfferManger
                     foreach (var item in this.TemoOptionTCodeInfos)
                     {
                         // In "All" mode every strike is kept for any expiration listed in
-                        // CurOptionExpirations, matched by parsed date.
-                        if (CurOptionExpirations.Where(o =>DateTime.Parse( o.ExpirationDateStr)== item.ExerciseDate).FirstOrDefault() != null)
+                        // CurOptionExpirations, matched by expiry month (yyMM).
+                        if (CurOptionExpirations.Where(o => o.ExpirationDateStr == item.ExerciseDate.ToString().Substring(2, 4)).FirstOrDefault() != null)
                         {
                             items.Add(item);
                         }

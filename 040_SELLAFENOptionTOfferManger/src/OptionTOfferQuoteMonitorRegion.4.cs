@@ -59,6 +59,10 @@ namespace SELLAFEN.OptionTOfferManger
                 {
                     OptionExpiration fm = new OptionExpiration();
                     fm.Month = month;
+                    fm.ShowName = item.ExerciseRange;
+                    fm.ProdBelongType = item.ContractCflag;
+                    fm.EndTime = item.EndTime;
+                    fm.OptionClassKey = item.ReqInfo?.ReqSubject?.Key;
                     months.Add(fm);
                 }
             }

@@ -391,7 +391,7 @@ namespace SELLAFEN.OptionTOfferManger
         {
             // The command parameter must be a List<object>; the binding must pass a list, not a
             // single item.
-            get { return new RelayCommand<List<object>>(HandleDcOperation); }
+            get { return new RelayCommand<List<object>>(MenuItem_Click); }
         }
 
         /// <summary>
