@@ -1,3 +1,4 @@
+using StrategicPortfolioTrading;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
 using System.Collections.Generic;
@@ -10,7 +11,6 @@ using HSUCF.WPF.Controls.Chart;
 using OxyPlot;
 using OxyPlot.Series;
 using HSUCF.WPF.Controls.Charting;
-using Microsoft.Windows.Controls;
 namespace StrategicPortfolioManagement
 {
     /// <summary>

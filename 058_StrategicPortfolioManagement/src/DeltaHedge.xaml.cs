@@ -13,6 +13,7 @@ using static CommonDataInterfaceCenter.CommonFields;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using System.Windows.Threading;
 
 namespace StrategicPortfolioManagement

@@ -1,8 +1,5 @@
-using StrategicPortfolioManagement.Opt;
-using HOThreeDSurface;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using StrategicPortfolioManagement.Opt.StrategicSuggestion;
 
 namespace StrategicPortfolioManagement
 {

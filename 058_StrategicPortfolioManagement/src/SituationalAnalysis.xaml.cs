@@ -1,10 +1,11 @@
+using StrategicPortfolioTrading;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using CommonDataInterfaceCenter;
-using TORREBEX.WPF.Controls;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Controls;
+using HSUCF.WPF.Core;
 using OxyPlot;
 using OxyPlot.Wpf;
 

@@ -22,6 +22,8 @@ namespace StrategicPortfolioManagement
         private StrategicManagementViewModel strategicManagementViewModel = null;
 
         public static bool IsDefalutSystem = "0".Equals(CommonDataInterfaceCenter.CommonFields.ReadConfig("DefalutSystem"));
+        /// <summary>Non-default system: published single-entrust tickets are placed by the trade interface.</summary>
+        private static readonly OptionsCommonLibs.SingleEntrustHandler singleEntrustHandler = OptionsCommonLibs.SingleEntrustHandler.Instance;
 
         public Dictionary<string, DeltaHedge> deltaHedgeDic = new Dictionary<string, DeltaHedge>();
 

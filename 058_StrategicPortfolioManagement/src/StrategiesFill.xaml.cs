@@ -1,3 +1,4 @@
+using StrategicPortfolioTrading;
 namespace StrategicPortfolioManagement
 {
 	using System;

@@ -1,3 +1,4 @@
+using StrategicPortfolioTrading;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using HSUCF.WPF.Controls;

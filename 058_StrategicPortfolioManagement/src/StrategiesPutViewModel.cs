@@ -1,5 +1,6 @@
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
+using StrategicPortfolioTrading;
 using HSUCF.WPF.Controls.Legacy;
 using HSUCF.WPF.Core;
 using System;

@@ -1,8 +1,10 @@
+using StrategicPortfolioTrading;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using OptionsCommonLibs;
+using OptionInfo = OptionsCommonLibs.OptionInfo;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

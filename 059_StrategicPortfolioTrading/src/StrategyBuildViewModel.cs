@@ -1,4 +1,4 @@
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System.Collections.ObjectModel;
 
 namespace StrategicPortfolioTrading
@@ -47,7 +47,7 @@ namespace StrategicPortfolioTrading
         {
             get
             {
-                return new TORREBEX.WPF.Core.RelayCommand(() =>
+                return new HSUCF.WPF.Core.RelayCommand(() =>
                 {
                     //支持股票对绑定期权进行交易
                     if (CommonDataInterfaceCenter.CommonFields.ReadConfig("SurportStock").ToUpper() == "FALSE")

@@ -121,7 +121,7 @@ namespace StrategicPortfolioTrading
         {
             // Ticks can arrive off the UI thread; rows are bound to the grid, so updates are
             // marshalled to the dispatcher.
-            App.Current.Dispatcher.BeginInvoke(new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 if (strategyOneKeyOrderViewModel.OneKeyETFDataColletcion == null)
                 {
@@ -196,7 +196,7 @@ namespace StrategicPortfolioTrading
         /// </summary>
         private void updateCodeList()
         {
-            App.Current.Dispatcher.BeginInvoke(new Action(() =>
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 currentCodeList.Clear();
                 // Spot rows are included too; the option filter receives every row code.

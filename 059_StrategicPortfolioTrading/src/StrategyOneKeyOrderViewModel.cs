@@ -1,6 +1,6 @@
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
-using TORREBEX.WPF.Core;
+using HSUCF.WPF.Core;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -61,7 +61,7 @@ namespace StrategicPortfolioTrading
         {
             get
             {
-                return new TORREBEX.WPF.Core.RelayCommand(() =>
+                return new HSUCF.WPF.Core.RelayCommand(() =>
                 {
                     // The view can raise Loaded more than once; this flag makes the setup run only
                     // on the first load, so a reload does not reset the chosen order type or the

@@ -28,6 +28,8 @@ namespace StrategicPortfolioTrading
         /// change is not seen until restart.
         /// </summary>
         public static bool IsDefalutSystem = "0".Equals(CommonFields.ReadConfig("DefalutSystem")) ? true : false;
+        /// <summary>Non-default system: published single-entrust tickets are placed by the trade interface.</summary>
+        private static readonly OptionsCommonLibs.SingleEntrustHandler singleEntrustHandler = OptionsCommonLibs.SingleEntrustHandler.Instance;
         /// <summary>
         /// 期权序号(隐含不可编辑列)
         /// </summary>

@@ -76,7 +76,9 @@ namespace Prironor.Business.Core.Services.Detail
             {
                 NLogger.LogSysInfo(String.Format("[{0}] TaskPool Start", user?.AccountID), "");
                 int index = 1;
-                foreach (TaskInfo task in this.taskList)
+                // The tasks queued when the pool started; one queued later (a second login of the same
+                // account) does not break this run.
+                foreach (TaskInfo task in this.taskList.ToArray())
                 {
                     if (!this.running)
                         return;

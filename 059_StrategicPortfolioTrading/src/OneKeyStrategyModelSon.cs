@@ -1,7 +1,7 @@
 using HSUCF.WPF.Core;
 using System.Windows;
 
-namespace StrategicPortfolioManagement
+namespace StrategicPortfolioTrading
 {
     /// <summary>
     /// 策略模板(数据保存)

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Prironor.Shell
+{
+    /// <summary>One screen of Config/Plugins.xml.</summary>
+    public class PluginEntry
+    {
+        public int Id { get; set; }
+        public string Title { get; set; }
+        /// <summary>"plugin" (a PluginBase, shown as a tab) or "window" (shown owned by the main window).</summary>
+        public string Kind { get; set; }
+        public string TypeName { get; set; }
+        public string AssemblyName { get; set; }
+
+        public bool IsWindow
+        {
+            get { return Kind == "window"; }
+        }
+    }
+
+    /// <summary>The plugin list: which type the main window creates for a menu id. Touches no WPF type.</summary>
+    public class PluginCatalog
+    {
+        public List<PluginEntry> Entries { get; private set; }
+
+        public PluginCatalog(string path)
+        {
+            Entries = XDocument.Load(path).Root.Elements("Plugin").Select(e => new PluginEntry
+            {
+                Id = (int)e.Attribute("Id"),
+                Title = (string)e.Attribute("Title"),
+                Kind = (string)e.Attribute("Kind"),
+                TypeName = (string)e.Attribute("Type"),
+                AssemblyName = (string)e.Attribute("Assembly"),
+            }).ToList();
+        }
+
+        public PluginEntry Find(int id)
+        {
+            return Entries.FirstOrDefault(e => e.Id == id);
+        }
+
+        /// <summary>The entry's type, or null when its assembly or type is not there (the screen is not available).</summary>
+        public static Type Resolve(PluginEntry entry)
+        {
+            return Type.GetType(entry.TypeName + ", " + entry.AssemblyName, false);
+        }
+    }
+}

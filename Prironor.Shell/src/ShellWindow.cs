@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using HSUCF.WPF.Core;
+using Prironor.DataModel.Combine;
+
+namespace Prironor.Shell
+{
+    /// <summary>
+    /// The main window: a menu of Config/Plugins.xml that publishes OpenPlugined(id), and the tabs the
+    /// opened screens are hosted in.
+    /// </summary>
+    public class ShellWindow : Window, IHandle<OpenPlugined>
+    {
+        private static readonly Dictionary<int, string> GroupNames = new Dictionary<int, string>
+        {
+            { 1, "Account" }, { 2, "Trade" }, { 3, "Query" }, { 4, "Strategy" }, { 5, "Analysis" }, { 9, "System" },
+        };
+
+        private readonly PluginCatalog catalog;
+        private readonly PluginHost host;
+        private readonly Dictionary<int, PluginBase> opened = new Dictionary<int, PluginBase>();
+
+        public ShellWindow(PluginCatalog catalog)
+        {
+            this.catalog = catalog;
+            Title = "Prironor";
+            var menu = new Menu();
+            foreach (var group in catalog.Entries.GroupBy(e => e.Id / 10000))
+            {
+                var groupItem = new MenuItem { Header = GroupNames[group.Key] };
+                foreach (PluginEntry entry in group)
+                {
+                    int id = entry.Id;
+                    var item = new MenuItem { Header = entry.Title };
+                    item.Click += (s, a) => UcfContext.EventAggregator.Publish(new OpenPlugined(id));
+                    groupItem.Items.Add(item);
+                }
+                menu.Items.Add(groupItem);
+            }
+            var tabs = new TabControl();
+            host = new PluginHost(tabs);
+            var dock = new DockPanel();
+            DockPanel.SetDock(menu, Dock.Top);
+            dock.Children.Add(menu);
+            dock.Children.Add(tabs);
+            Content = dock;
+            UcfContext.EventAggregator.Subscribe(this);
+        }
+
+        /// <summary>Publishers may be off the UI thread: the screen is opened on it.</summary>
+        public void MsgHandle(OpenPlugined value, string srcHandleID = null)
+        {
+            Dispatcher.BeginInvoke(new Action(() => Open(value.Id)));
+        }
+
+        private void Open(int id)
+        {
+            PluginEntry entry = catalog.Find(id);
+            Type type = entry == null ? null : PluginCatalog.Resolve(entry);
+            if (type == null)
+            {
+                MessageBox.Show(this, (entry == null ? id.ToString() : entry.Title) + ": not available");
+                return;
+            }
+            if (entry.IsWindow)
+            {
+                var window = (Window)Activator.CreateInstance(type);
+                window.Owner = this;
+                window.Show();
+                return;
+            }
+            PluginBase plugin;
+            if (!opened.TryGetValue(id, out plugin))
+            {
+                plugin = (PluginBase)Activator.CreateInstance(type);
+                if (string.IsNullOrEmpty(plugin.PluginTitle))
+                    plugin.PluginTitle = entry.Title;
+                opened[id] = plugin;
+            }
+            host.Open(plugin);
+        }
+    }
+}
