@@ -15,12 +15,9 @@ namespace Prironor.Plugin.OptionTrade.View
     /// Status grid view whose data context is its own SystemStatusViewModel, created before the
     /// XAML loads.
     /// </summary>
-    public class SystemStatus : UserControl, IComponentConnector
+    public partial class SystemStatus : UserControl
     {
         private SystemStatusViewModel viewmodel;
-        internal DataGridTemplateColumn templateColumn;
-        internal HSUCF.WPF.Controls.HsDataGrid systemStatusInfo;
-        private bool contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReLoading()
@@ -28,37 +25,6 @@ namespace Prironor.Plugin.OptionTrade.View
             // Re-runs the view model's load so the grid can be refreshed without rebuilding the
             // control.
             this.viewmodel.Loading();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (!this.contentLoaded)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("/Mt.Plugin.OptionTrade;component/systemstatus.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.systemStatusInfo = (HSUCF.WPF.Controls.HsDataGrid) target;
-                    return;
-
-                case 2:
-                    this.templateColumn = (DataGridTemplateColumn) target;
-                    return;
-            }
-            // Any unknown connection id marks the content as loaded so InitializeComponent will
-            // not load the XAML again.
-            this.contentLoaded = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

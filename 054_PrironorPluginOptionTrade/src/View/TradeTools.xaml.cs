@@ -19,7 +19,7 @@ namespace Prironor.Plugin.OptionTrade.View
     /// Trading panel host: the account combo picks which of the option or stock order views is
     /// shown, and the panel can float or dock.
     /// </summary>
-    public class TradeTools : PluginBase, IComponentConnector
+    public partial class TradeTools : PluginBase
     {
         private TradeToolsVm viewmodel;
         private Action dragcallback;
@@ -32,15 +32,6 @@ namespace Prironor.Plugin.OptionTrade.View
         /// Gap in pixels kept between the float window and the main window's bottom edge.
         /// </summary>
         private readonly double bottombar;
-        internal Grid titleGrid;
-        internal UCUnilitySecu unitilySecu;
-        internal StackPanel titlePanel;
-        internal UCUnilityOption unitilyOption;
-        internal Prironor.CustomControls.MTControl.MTFundAccountCombobox accountCmb;
-        internal HSUCF.WPF.Controls.HsButton mainActionButton;
-        internal TextBlock equityLabel1;
-        internal HSUCF.WPF.Controls.HsButton floatButton;
-        private bool contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TradeTools()
@@ -103,84 +94,11 @@ namespace Prironor.Plugin.OptionTrade.View
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (!this.contentLoaded)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("/Mt.Plugin.OptionTrade;component/tradetools.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        internal Delegate CreateEventDelegate(Type delegateType, string handler)
-        {
-            return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitEvents()
         {
             // Only the title panel gets the view model as data context; the rest of the control
             // keeps whatever is inherited.
             this.titlePanel.DataContext = this.viewmodel;
-        }
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((TradeTools) target).PluginClosing += new PluginOperEventHandler(this.ClosingHandler);
-                    break;
-
-                case 2:
-                    this.titleGrid = (Grid) target;
-                    break;
-
-                case 3:
-                    this.titlePanel = (StackPanel) target;
-                    break;
-
-                case 4:
-                    this.accountCmb = (Prironor.CustomControls.MTControl.MTFundAccountCombobox) target;
-                    this.accountCmb.Checked += new HSUCF.WPF.Controls.HsCheckedEventHandle(this.AccountCmb_Checked);
-                    break;
-
-                case 5:
-                    ((HSUCF.WPF.Controls.HsButton) target).Click += new System.Windows.RoutedEventHandler(this.Button_Click);
-                    break;
-
-                case 6:
-                    this.equityLabel1 = (TextBlock) target;
-                    break;
-
-                case 7:
-                    this.floatButton = (HSUCF.WPF.Controls.HsButton) target;
-                    this.floatButton.Click += new RoutedEventHandler(this.floatButton_Click);
-                    break;
-
-                case 8:
-                    this.mainActionButton = (HSUCF.WPF.Controls.HsButton) target;
-                    this.mainActionButton.Click += new RoutedEventHandler(this.mainActionButton_Click);
-                    break;
-
-                case 9:
-                    this.unitilyOption = (UCUnilityOption) target;
-                    break;
-
-                case 10:
-                    this.unitilySecu = (UCUnilitySecu) target;
-                    break;
-
-                default:
-                    this.contentLoaded = true;
-                    break;
-            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -203,7 +121,7 @@ namespace Prironor.Plugin.OptionTrade.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AccountCmb_Selected(object sender, SelectionChangedEventArgs e)
         {
-            // This handler is not connected in Connect; the combo's Checked event goes to
+            // This handler is not hooked up in the XAML; the combo's Checked event goes to
             // AccountCmb_Checked instead.
             this.viewmodel.OnFundAccountChanged(this.accountCmb.CheckedItem as UserBase);
             UserBase bindUserBase = this.viewmodel.BindUserBase;

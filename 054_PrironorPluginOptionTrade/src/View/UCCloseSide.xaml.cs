@@ -15,11 +15,8 @@ namespace Prironor.Plugin.OptionTrade.View
     /// <summary>
     /// Close-position panel that forwards account changes to the embedded UCOptClose view.
     /// </summary>
-    public class UCCloseSide : UserControl, IUCPlugin, IComponentConnector
+    public partial class UCCloseSide : UserControl, IUCPlugin
     {
-        internal Grid gridview;
-        internal UCOptClose optClose;
-        private bool contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UCCloseSide()
@@ -30,36 +27,9 @@ namespace Prironor.Plugin.OptionTrade.View
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UserChange(UserBase userBase)
         {
-            // Requires Connect to have run; optClose is null before the XAML is loaded.
+            // optClose is set by InitializeComponent, which the constructor runs.
             this.optClose.UserChange(userBase);
         }
 
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining)]
-        public void InitializeComponent()
-        {
-            if (!this.contentLoaded)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("/Mt.Plugin.OptionTrade;component/plugins/ucclose.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.gridview = (Grid) target;
-                    return;
-
-                case 2:
-                    this.optClose = (UCOptClose) target;
-                    return;
-            }
-            // Unknown connection ids end up here and mark the content as loaded.
-            this.contentLoaded = true;
-        }
     }
 }

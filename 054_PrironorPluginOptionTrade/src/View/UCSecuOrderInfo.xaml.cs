@@ -6,7 +6,6 @@ namespace Prironor.Plugin.OptionTrade.View
     using Prironor.DataModel.Hq.Rsponse;
     using Prironor.DataModel.Interface;
     using Prironor.DataModel.Rsponse;
-    using Prironor.Plugin.Trade.UCOptionView;
     using Prironor.Plugin.Trade.UcExtend;
     using Prironor.Plugin.Trade.UCSecuView;
     using System;
@@ -22,7 +21,7 @@ namespace Prironor.Plugin.OptionTrade.View
     /// Stock order panel: order entry plus a pending-order list and an order list, with one list
     /// shown at a time.
     /// </summary>
-    public class UCSecuOrderInfo : UserControl, IUCPlugin, IComponentConnector
+    public partial class UCSecuOrderInfo : UserControl, IUCPlugin
     {
         /// <summary>
         /// Loaded once from resources and compared against text1 to tell which list is showing, so
@@ -30,14 +29,6 @@ namespace Prironor.Plugin.OptionTrade.View
         /// </summary>
         private string strPending;
         private string strEntrust;
-        internal Grid gridview;
-        internal OrderInsertSecu tradeView;
-        internal HSUCF.WPF.Controls.HsButton toggleButton;
-        internal TextBlock text1;
-        internal QryGuaDan gdView;
-        internal QryOrder wtView;
-        internal TextBlock text2;
-        private bool contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UCSecuOrderInfo()
@@ -124,61 +115,5 @@ namespace Prironor.Plugin.OptionTrade.View
             }
         }
 
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining)]
-        public void InitializeComponent()
-        {
-            if (!this.contentLoaded)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("/Mt.Plugin.OptionTrade;component/plugins/ucsecuorderinfo.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.gridview = (Grid) target;
-                    return;
-
-                case 2:
-                    this.tradeView = (OrderInsertSecu) target;
-                    return;
-
-                case 3:
-                    ((UCFiveQuotesSecu) target).FiveQuoteClickHandler += new RoutedEventHandler(this.quote_QuotePriceClick);
-                    return;
-
-                case 4:
-                    this.toggleButton = (HSUCF.WPF.Controls.HsButton) target;
-                    this.toggleButton.Click += new RoutedEventHandler(this.toggleButton_Click);
-                    return;
-
-                case 5:
-                    this.text1 = (TextBlock) target;
-                    return;
-
-                case 6:
-                    this.text2 = (TextBlock) target;
-                    return;
-
-                case 7:
-                    this.gdView = (QryGuaDan) target;
-                    // Both lists share one handler, so clicking either one pre-fills a reverse
-                    // order.
-                    this.gdView.OrderInfoClickHandler += new RoutedEventHandler(this.order_OrderInfoClick);
-                    return;
-
-                case 8:
-                    this.wtView = (QryOrder) target;
-                    this.wtView.OrderInfoClickHandler += new RoutedEventHandler(this.order_OrderInfoClick);
-                    return;
-            }
-            // Unknown connection ids mark the content as loaded.
-            this.contentLoaded = true;
-        }
     }
 }

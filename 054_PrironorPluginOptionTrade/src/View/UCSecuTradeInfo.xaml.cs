@@ -5,7 +5,6 @@ namespace Prironor.Plugin.OptionTrade.View
     using Prironor.DataModel.Hq.Rsponse;
     using Prironor.DataModel.Interface;
     using Prironor.DataModel.Rsponse;
-    using Prironor.Plugin.Trade.UCOptionView;
     using Prironor.Plugin.Trade.UcExtend;
     using Prironor.Plugin.Trade.UCSecuView;
     using System;
@@ -21,12 +20,8 @@ namespace Prironor.Plugin.OptionTrade.View
     /// Stock panel combining order entry with the trade list; clicking a trade pre-fills the
     /// opposite order.
     /// </summary>
-    public class UCSecuTradeInfo : UserControl, IUCPlugin, IComponentConnector
+    public partial class UCSecuTradeInfo : UserControl, IUCPlugin
     {
-        internal Grid gridview;
-        internal OrderInsertSecu tradeView;
-        internal QryBusiness businessView;
-        private bool contentLoaded;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UCSecuTradeInfo()
@@ -83,41 +78,5 @@ namespace Prironor.Plugin.OptionTrade.View
             this.businessView.UserChange(userBase);
         }
 
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining)]
-        public void InitializeComponent()
-        {
-            if (!this.contentLoaded)
-            {
-                this.contentLoaded = true;
-                Uri resourceLocator = new Uri("/Mt.Plugin.OptionTrade;component/plugins/seucsecutradeinfo.xaml", UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), MethodImpl(MethodImplOptions.NoInlining), EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.gridview = (Grid) target;
-                    return;
-
-                case 2:
-                    this.tradeView = (OrderInsertSecu) target;
-                    return;
-
-                case 3:
-                    ((UCFiveQuotesSecu) target).FiveQuoteClickHandler += new RoutedEventHandler(this.quote_QuotePriceClick);
-                    return;
-
-                case 4:
-                    this.businessView = (QryBusiness) target;
-                    this.businessView.BusinessInfoClickHandler += new RoutedEventHandler(this.order_OrderInfoClick);
-                    return;
-            }
-            // Unknown connection ids mark the content as loaded.
-            this.contentLoaded = true;
-        }
     }
 }

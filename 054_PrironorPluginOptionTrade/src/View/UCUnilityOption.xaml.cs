@@ -8,10 +8,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Prironor.DataModel.Interface;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.UserInfo;
 using Prironor.Common.Public;
 using Prironor.Common.Config;
-using Prironor.Plugin.Trade.View;
+using TodayInfoSechView = Prironor.Plugin.Fund.View.TodayInfoSechView;
 
 namespace Prironor.Plugin.OptionTrade.View
 {

@@ -5,15 +5,11 @@ using System.ComponentModel;
 using System.Linq;
 using HSUCF.WPF.Core;
 using HSUCF.WPF.Controls;
-using Prironor.DataModel.OC;
 using Prironor.DataModel.Common;
 using System.Windows;
 using System.Windows.Input;
 using Prironor.DataModel.Rsponse;
 using Prironor.Business.Core.Services;
-using Prironor.Business.Core.Services.Stk;
-using Prironor.Business.Core.Services.Secu;
-using Prironor.DataModel.Secu;
 using Prironor.Common.Config;
 using Prironor.Common.Public;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Enum;
 using System.Windows;
 using Prironor.Common.Constants;
 using System.Windows.Data;

@@ -4,7 +4,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Globalization;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Enum;
 using Prironor.Common.Constants;
 using Prironor.Plugin.RiskMonitor.Model;
 

@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Data;
 using System.Globalization;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Enum;
 using Prironor.Common.Constants;
 using Prironor.Plugin.RiskMonitor.Model;
-using Prironor.Plugin.RiskMonitor.Resource;
 
 namespace Prironor.Plugin.RiskMonitor.Convert
 {

@@ -1,4 +1,3 @@
-using Prironor.Business.Core.Model;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Extend;
 using Prironor.DataModel.Rsponse;
@@ -120,7 +119,7 @@ namespace Prironor.Plugin.RiskMonitor.Convert
             // e.g. a tick of 0.005 (3 digits) gives "F4".
             int interval = 2;
 
-            int digits = PublicDataService.GetInstance().GetStepPrice(code, exch).GetNumOfDigits();
+            int digits = Util.GetNumOfDigits(PublicDataService.GetInstance().GetStepPrice(code, exch));
             if (digits > 0)
             {
                 if (digits < 2)

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Globalization;
 using Prironor.Common.Utilities;
-using Prironor.DataModel.Enum;
 using Prironor.Common.Constants;
 
 namespace Prironor.Plugin.RiskMonitor.Convert

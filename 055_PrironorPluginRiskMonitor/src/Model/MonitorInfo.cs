@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Prironor.DataModel.Entity;
 
 namespace Prironor.Plugin.RiskMonitor.Model
 {

@@ -1,6 +1,5 @@
 using Prironor.Business.Core.Services;
 using Prironor.Common.Extend;
-using Prironor.Common.Interface;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Rsponse;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using System.Windows;
-using Prironor.Common.MVP;
 using System.Windows.Controls;
 using HSUCF.WPF.Controls;
 using Prironor.Plugin.RiskMonitor.ViewModel;

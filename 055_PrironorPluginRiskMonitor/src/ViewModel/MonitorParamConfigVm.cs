@@ -395,11 +395,11 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
                 // rule keeps its old direction, threshold and colour.
                 if (HsMessageBox.Show(this.destWindow ?? PBoxContext.MainWindow, msg, title, MessageBoxButton.OKCancel) == MessageBoxResult.OK)
                 {
-                    model.CompareDirection = Convert.ToInt32(CompareDirectionSelected.KeyInfo);
+                    model.CompareDirection = System.Convert.ToInt32(CompareDirectionSelected.KeyInfo);
                     // The threshold is held as decimal for the editor but stored as double on the
                     // model; GridMonitorSelectedChange converts it back, so values may not
                     // round-trip exactly.
-                    model.ThresholdValue = Convert.ToDouble(ThresholdValue);
+                    model.ThresholdValue = System.Convert.ToDouble(ThresholdValue);
                     // A new brush is built on each update rather than changing the old one, so any
                     // view bound to the rule's AlertColor gets a new instance.
                     model.AlertColor = new SolidColorBrush(AlertColor);
@@ -414,9 +414,9 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
                 var newMonitorParamModel = new MonitorParamModel();
                 newMonitorParamModel.ExchangeID = TargetCodeInfoSelected.KeyInfo;
                 newMonitorParamModel.TargetCode = TargetCodeInfoSelected.ValueInfo;
-                newMonitorParamModel.MonitorNo = Convert.ToInt32(MonitorSelected.KeyInfo);
-                newMonitorParamModel.CompareDirection = Convert.ToInt32(CompareDirectionSelected.KeyInfo);
-                newMonitorParamModel.ThresholdValue = Convert.ToDouble(ThresholdValue);
+                newMonitorParamModel.MonitorNo = System.Convert.ToInt32(MonitorSelected.KeyInfo);
+                newMonitorParamModel.CompareDirection = System.Convert.ToInt32(CompareDirectionSelected.KeyInfo);
+                newMonitorParamModel.ThresholdValue = System.Convert.ToDouble(ThresholdValue);
                 newMonitorParamModel.AlertColor = new SolidColorBrush(AlertColor);
                 MonitorParamModels.Add(newMonitorParamModel);
             }
@@ -457,7 +457,7 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
                 MonitorSelected = Monitors.FirstOrDefault(x => x.KeyInfo == selectedModel.MonitorNo.ToString());
                 CompareDirectionSelected = CompareDirections.FirstOrDefault(x => x.KeyInfo == selectedModel.CompareDirection.ToString());
 
-                ThresholdValue = Convert.ToDecimal(selectedModel.ThresholdValue);
+                ThresholdValue = System.Convert.ToDecimal(selectedModel.ThresholdValue);
 
                 // Assumes the rule's AlertColor brush is not null; a rule loaded without a colour
                 // would throw here.

@@ -1,14 +1,10 @@
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
-using Prironor.Business.Core.EnventCollect;
 using Prironor.Business.Core.Pub;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Config;
-using Prironor.Common.Log;
 using Prironor.Common.Public;
 using Prironor.Common.Utilities;
-using Prironor.CustomControls.Grid;
-using Prironor.CustomControls.Utility;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
