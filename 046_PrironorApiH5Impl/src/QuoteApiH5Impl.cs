@@ -63,9 +63,9 @@ namespace Prironor.Api.H5Impl
             string baseUrl = "", apiport = "";
 
             // The static ErrorCallBack (the link's "connected" callback) and CloseCallBack affect
-            // every CH5Link in the process; they report this quote API's connection.
-            H5Link.CH5Link.ErrorCallBack = () => RaiseStatus(ApiStatus.Connected);
-            H5Link.CH5Link.CloseCallBack = () => RaiseStatus(ApiStatus.Disconnect);
+            // every CH5Link in the process; each quote API adds its own handler to them.
+            H5Link.CH5Link.ErrorCallBack += () => RaiseStatus(ApiStatus.Connected);
+            H5Link.CH5Link.CloseCallBack += () => RaiseStatus(ApiStatus.Disconnect);
 
             apiport = hqserver.GetParams(ConstDef.BaseApiPortKey);
             baseUrl = hqserver.GetParams(ConstDef.H5BaseUrlKey);

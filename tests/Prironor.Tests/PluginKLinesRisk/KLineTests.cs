@@ -16,6 +16,7 @@ namespace Prironor.Tests.PluginKLinesRisk
     /// HQServiceMgr's history quote connection) from the H5 stand-in's quote book (H5Quotes.json:
     /// 600000 closes 9.80, 9.88, 9.82, 9.90 on 20261207-10, then today's candle).
     /// </summary>
+    [Collection("SqlQueueService")]
     public class KLineTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);

@@ -17,6 +17,7 @@ namespace Prironor.Tests.Quotes
     /// over the H5 SDK stand-in's quote book (H5Quotes.json), and the T2 securities
     /// implementation over the T2 stand-in's trading server (T2Server.json).
     /// </summary>
+    [Collection("SqlQueueService")]
     public class QuoteServiceTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
