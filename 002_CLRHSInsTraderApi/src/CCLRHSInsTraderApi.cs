@@ -99,6 +99,7 @@ namespace CLRHSInsTraderApi
 		public int ReqQryAccount(CSHSInsReqQryAccountField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryAccountField>(GwQuery.Account, null, nRequestID, a => new CSHSInsRspQryAccountField { AccountID = a.AccountID, UserName = a.AccountID }, (r, i, n, l) => Spi?.OnRspQryAccount(r, i, n, l));
 		public int ReqQryInvestorInfo(CSHSInsReqQryInvestorInfoField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryInvestorInfoField>(GwQuery.Account, null, nRequestID, a => new CSHSInsRspQryInvestorInfoField { AccountID = a.AccountID, UserName = a.AccountID }, (r, i, n, l) => Spi?.OnRspQryInvestorInfo(r, i, n, l));
 		public int ReqQryInstrument(CSHSInsReqQryInstrumentField req, int nRequestID) => Rows<GwInstrument, CSHSInsRspQryInstrumentField>(GwQuery.Instruments, req.InstrumentID, nRequestID, ToInstrument, (r, i, n, l) => Spi?.OnRspQryInstrument(r, i, n, l));
+		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => Rows<GwCombPosition, CSHSInsRspQryCombActionPositionField>(GwQuery.CombPositions, req.InstrumentID, nRequestID, ToCombPosition, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
 		public int ReqQryDepthMarketData(CSHSInsReqQryDepthMarketDataField req, int nRequestID) => Rows<GwQuote, CSHSInsDepthMarketDataField>(GwQuery.Quotes, req.InstrumentID, nRequestID, ToDepthMarketData, (r, i, n, l) => Spi?.OnRspQryDepthMarketData(r, i, n, l));
 
 		// Queries of kinds the gateway keeps no state for
@@ -106,7 +107,6 @@ namespace CLRHSInsTraderApi
 		public int ReqQryLock(CSHSInsReqQryLockField req, int nRequestID) => NoRows<CSHSInsLockField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
 		public int ReqQryCombActionInstrument(CSHSInsReqQryCombActionInstrumentField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionInstrumentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionInstrument(r, i, n, l));
 		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
-		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionPositionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
 		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => NoRows<CSHSInsRspQryCoveredShortField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));
 		public int ReqQryExerciseAssign(CSHSInsReqQryExerciseAssignField req, int nRequestID) => NoRows<CSHSInsRspQryExerciseAssignField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExerciseAssign(r, i, n, l));
 		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => NoRows<CSHSInsTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l));
@@ -130,11 +130,41 @@ namespace CLRHSInsTraderApi
 		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));
 		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => NoRows<CSHSInsRspQueryBankAccountField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l));
 
+		// Combinations and exercises, kept by the gateway
+		public int ReqCombActionInsert(CSHSInsReqCombActionInsertField req, int nRequestID)
+			=> session?.CombAction(new GwCombRequest
+			{
+				ExchangeID = req.ExchangeID,
+				InstrumentID = req.InstrumentID,
+				CombStrategyID = req.CombStrategyID,
+				CombPositionID = req.CombPositionID,
+				Split = req.CombDirection == (sbyte)'1',
+				Volume = req.OrderVolume,
+				HedgeType = req.HedgeType,
+				Direction = req.Direction,
+			}, (comb, err) =>
+			{
+				var rsp = Echo<CSHSInsRspCombActionInsertField>(req);
+				if (comb != null)
+				{
+					rsp.CombPositionID = comb.CombPositionID;
+					rsp.CombOrderSysID = comb.CombPositionID + "-" + (comb.TotalCombVolume + comb.TotalSplitVolume);
+					rsp.OrderStatus = Filled;
+				}
+				Spi?.OnRspCombActionInsert(rsp, RspInfo(err), nRequestID, true);
+			}) ?? Closed;
+		public int ReqExerciseOrderInsert(CSHSInsReqExerciseOrderInsertField req, int nRequestID)
+			=> session?.Exercise(req.ExchangeID, req.InstrumentID, req.OrderVolume, (id, err) =>
+			{
+				var rsp = Echo<CSHSInsRspExerciseOrderInsertField>(req);
+				rsp.ExerciseOrderSysID = id;
+				rsp.OrderStatus = id == null ? Rejected : Filled;
+				Spi?.OnRspExerciseOrderInsert(rsp, RspInfo(err), nRequestID, true);
+			}) ?? Closed;
+
 		// Requests of kinds the gateway keeps no state for: answered after the login check
-		public int ReqExerciseOrderInsert(CSHSInsReqExerciseOrderInsertField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderInsert(r, i, n, l));
 		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderAction(r, i, n, l));
 		public int ReqLockInsert(CSHSInsReqLockInsertField req, int nRequestID) => Answer<CSHSInsRspLockInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspLockInsert(r, i, n, l));
-		public int ReqCombActionInsert(CSHSInsReqCombActionInsertField req, int nRequestID) => Answer<CSHSInsRspCombActionInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspCombActionInsert(r, i, n, l));
 		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
 		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
 		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
@@ -214,8 +244,8 @@ namespace CLRHSInsTraderApi
 			PositionVolume = p.Volume,
 			TodayPositionVolume = p.TodayVolume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
-			AvailablePositionVolume = p.Volume,
-			TodayAvailablePositionVolume = p.TodayVolume,
+			AvailablePositionVolume = p.Volume - p.Combined,
+			TodayAvailablePositionVolume = Math.Min(p.TodayVolume, p.Volume - p.Combined),
 			OpenCost = p.OpenCost,
 			PositionCost = p.OpenCost,
 		};
@@ -229,6 +259,20 @@ namespace CLRHSInsTraderApi
 			CurrentPositionVolume = p.Volume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
 			PositionPrice = p.Volume == 0 ? 0 : p.OpenCost / p.Volume,
+		};
+
+		static CSHSInsRspQryCombActionPositionField ToCombPosition(GwCombPosition c) => new CSHSInsRspQryCombActionPositionField
+		{
+			AccountID = c.AccountID,
+			ExchangeID = c.ExchangeID,
+			InstrumentID = c.InstrumentID,
+			CombStrategyID = c.CombStrategyID,
+			CombPositionID = c.CombPositionID,
+			HedgeType = c.HedgeType,
+			Direction = c.Direction,
+			AvailablePositionVolume = c.Volume,
+			TotalCombVolume = c.TotalCombVolume,
+			TotalSplitVolume = c.TotalSplitVolume,
 		};
 
 		static CSHSInsRspQryTradingAccountField ToTradingAccount(GwAccount a) => new CSHSInsRspQryTradingAccountField

@@ -8,7 +8,7 @@ namespace HSInsSDK
 	public enum GwOrderStatus { Queued, Filled, Cancelled, Rejected }
 
 	/// <summary>Kinds of state a query can ask for; None answers with no rows.</summary>
-	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes }
+	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions }
 
 	public sealed class GwQuote
 	{
@@ -32,6 +32,9 @@ namespace HSInsSDK
 		public string InstrumentName;
 		public double PriceTick = 0.0001;
 		public int VolumeMultiple = 1;
+		/// <summary>Strike of an option (0: not an option); Put tells a put from a call.</summary>
+		public double StrikePrice;
+		public bool Put;
 	}
 
 	public sealed class GwOrderRequest
@@ -97,8 +100,42 @@ namespace HSInsSDK
 		public int Volume;
 		public int TodayVolume;
 		public double OpenCost;
+		/// <summary>Volume held in combined positions (not free to close or combine again).</summary>
+		public int Combined;
 
 		internal GwPosition Copy() => (GwPosition)MemberwiseClone();
+	}
+
+	/// <summary>A combined position: the same volume of each leg position, held together under a strategy.</summary>
+	public sealed class GwCombPosition
+	{
+		public string AccountID;
+		public string ExchangeID;
+		/// <summary>The legs' instruments joined by '&amp;'.</summary>
+		public string InstrumentID;
+		public string CombStrategyID;
+		public string CombPositionID;
+		public sbyte HedgeType;
+		public sbyte Direction;
+		public int Volume;
+		public int TotalCombVolume;
+		public int TotalSplitVolume;
+		internal List<GwPosition> Legs;
+
+		internal GwCombPosition Copy() => (GwCombPosition)MemberwiseClone();
+	}
+
+	/// <summary>A combine (Split false) of the free volume of the legs in InstrumentID, or a split of CombPositionID.</summary>
+	public sealed class GwCombRequest
+	{
+		public string ExchangeID;
+		public string InstrumentID;
+		public string CombStrategyID;
+		public string CombPositionID;
+		public bool Split;
+		public int Volume;
+		public sbyte HedgeType;
+		public sbyte Direction;
 	}
 
 	public sealed class GwAccount
@@ -109,8 +146,10 @@ namespace HSInsSDK
 		public double CloseProfit;
 		public double PositionCost;
 		public double FrozenCash;
-		public double Available => PreBalance + CloseProfit - PositionCost - FrozenCash;
-		public double Balance => PreBalance + CloseProfit;
+		/// <summary>Cash paid in (put) or out (call) by exercises, settled at once.</summary>
+		public double ExerciseCash;
+		public double Available => PreBalance + CloseProfit + ExerciseCash - PositionCost - FrozenCash;
+		public double Balance => PreBalance + CloseProfit + ExerciseCash;
 
 		internal GwAccount Copy() => (GwAccount)MemberwiseClone();
 	}
@@ -138,6 +177,7 @@ namespace HSInsSDK
 		public const int NoQuote = 1006;
 		public const int NoPosition = 1007;
 		public const int NoFunds = 1008;
+		public const int NotAnOption = 1009;
 
 		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
 		{
@@ -152,6 +192,7 @@ namespace HSInsSDK
 			{ NoQuote, "no quote for a market order" },
 			{ NoPosition, "not enough position to close" },
 			{ NoFunds, "not enough available funds" },
+			{ NotAnOption, "not an option with a strike" },
 		};
 
 		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;

@@ -202,6 +202,28 @@ namespace HSInsSDK
 			return GwError.None;
 		}
 
+		/// <summary>Combines or splits (see SimGateway.CombAction); answers with the combined position's new state.</summary>
+		public int CombAction(GwCombRequest request, Action<GwCombPosition, int> answer)
+		{
+			if (!Connected) return GwError.NotConnected;
+			int err = CheckLogin();
+			GwCombPosition comb = null;
+			if (err == GwError.None) err = Gateway.CombAction(AccountID, request, out comb);
+			Post(() => answer(comb, err));
+			return GwError.None;
+		}
+
+		/// <summary>Exercises a long option position (see SimGateway.Exercise); answers with the exercise's id.</summary>
+		public int Exercise(string exchangeId, string instrumentId, int volume, Action<string, int> answer)
+		{
+			if (!Connected) return GwError.NotConnected;
+			int err = CheckLogin();
+			string id = null;
+			if (err == GwError.None) err = Gateway.Exercise(AccountID, exchangeId, instrumentId, volume, out id);
+			Post(() => answer(id, err));
+			return GwError.None;
+		}
+
 		/// <summary>Answers with the largest volume the account could order now (funds for opens, position for closes).</summary>
 		public int QueryMaxVolume(GwOrderRequest request, Action<int, int> answer)
 		{

@@ -38,12 +38,15 @@ namespace HSInsSDK
 		readonly List<GwOrder> orders = new List<GwOrder>();
 		readonly List<GwTrade> trades = new List<GwTrade>();
 		readonly List<GwPosition> positions = new List<GwPosition>();
+		readonly List<GwCombPosition> combPositions = new List<GwCombPosition>();
 		readonly Dictionary<string, GwQuote> quotes = new Dictionary<string, GwQuote>();
 		readonly Dictionary<string, GwInstrument> instruments = new Dictionary<string, GwInstrument>();
 		readonly List<TraderSession> traders = new List<TraderSession>();
 		readonly List<MdSession> mds = new List<MdSession>();
 		int lastOrderSysId;
 		int lastTradeId;
+		int lastCombId;
+		int lastExerciseId;
 		int lastSessionId;
 
 		public static int Today => int.Parse(DateTime.Now.ToString("yyyyMMdd"));
@@ -138,7 +141,7 @@ namespace HSInsSDK
 				else
 				{
 					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					if (held == null || held.Volume - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
+					if (held == null || held.Volume - held.Combined - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
 				}
 				account.FrozenCash += frozen;
 				var order = new GwOrder
@@ -200,8 +203,85 @@ namespace HSInsSDK
 					case GwQuery.Account: return accounts.TryGetValue(accountId ?? "", out var a) ? new List<object> { a.Copy() } : new List<object>();
 					case GwQuery.Instruments: return instruments.Values.Where(i => Match(i.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Quotes: return quotes.Values.Where(q => Match(q.InstrumentID)).Cast<object>().ToList();
+					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && c.Volume > 0 && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
 					default: return new List<object>();
 				}
+			}
+		}
+
+		/// <summary>
+		/// Combines the same free volume of each leg position into a new combined position, or
+		/// splits volume of a combined position back into its legs.
+		/// </summary>
+		internal int CombAction(string accountId, GwCombRequest req, out GwCombPosition result)
+		{
+			result = null;
+			lock (sync)
+			{
+				if (req.Volume <= 0) return GwError.BadVolume;
+				if (req.Split)
+				{
+					var comb = combPositions.FirstOrDefault(c => c.AccountID == accountId && c.CombPositionID == req.CombPositionID);
+					if (comb == null || comb.Volume < req.Volume) return GwError.NoPosition;
+					foreach (var leg in comb.Legs) leg.Combined -= req.Volume;
+					comb.Volume -= req.Volume;
+					comb.TotalSplitVolume += req.Volume;
+					result = comb.Copy();
+					return GwError.None;
+				}
+				var legs = new List<GwPosition>();
+				foreach (var instrument in (req.InstrumentID ?? "").Split('&'))
+				{
+					var leg = positions.FirstOrDefault(p => p.AccountID == accountId && p.ExchangeID == req.ExchangeID && p.InstrumentID == instrument && p.Volume - p.Combined >= req.Volume && !legs.Contains(p));
+					if (leg == null) return GwError.NoPosition;
+					legs.Add(leg);
+				}
+				foreach (var leg in legs) leg.Combined += req.Volume;
+				var made = new GwCombPosition
+				{
+					AccountID = accountId,
+					ExchangeID = req.ExchangeID,
+					InstrumentID = req.InstrumentID,
+					CombStrategyID = req.CombStrategyID,
+					CombPositionID = (++lastCombId).ToString(),
+					HedgeType = req.HedgeType,
+					Direction = req.Direction,
+					Volume = req.Volume,
+					TotalCombVolume = req.Volume,
+					Legs = legs,
+				};
+				combPositions.Add(made);
+				result = made.Copy();
+				return GwError.None;
+			}
+		}
+
+		/// <summary>
+		/// Exercises free volume of a long option position, settled at once: a call pays
+		/// strike × volume × multiplier out of the funds, a put pays it in. Returns the exercise's id.
+		/// </summary>
+		internal int Exercise(string accountId, string exchangeId, string instrumentId, int volume, out string exerciseId)
+		{
+			exerciseId = null;
+			lock (sync)
+			{
+				if (volume <= 0) return GwError.BadVolume;
+				string key = Key(exchangeId, instrumentId);
+				if (!instruments.TryGetValue(key, out var option) || option.StrikePrice <= 0) return GwError.NotAnOption;
+				var pos = FindPosition(accountId, exchangeId, instrumentId, GwSide.Buy);
+				if (pos == null || pos.Volume - pos.Combined - PendingClose(accountId, key, GwSide.Sell) < volume) return GwError.NoPosition;
+				var account = accounts[accountId];
+				double amount = option.StrikePrice * volume * Multiplier(key);
+				if (!option.Put && amount > account.Available) return GwError.NoFunds;
+				double premium = pos.OpenCost / pos.Volume * volume;
+				pos.Volume -= volume;
+				pos.TodayVolume = Math.Min(pos.TodayVolume, pos.Volume);
+				pos.OpenCost -= premium;
+				account.PositionCost -= premium;
+				account.CloseProfit -= premium;
+				account.ExerciseCash += option.Put ? amount : -amount;
+				exerciseId = (++lastExerciseId).ToString();
+				return GwError.None;
 			}
 		}
 
@@ -213,7 +293,7 @@ namespace HSInsSDK
 				if (req.Offset == GwOffset.Close)
 				{
 					var held = FindPosition(accountId, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					return held == null ? 0 : Math.Max(0, held.Volume - PendingClose(accountId, key, req.Side));
+					return held == null ? 0 : Math.Max(0, held.Volume - held.Combined - PendingClose(accountId, key, req.Side));
 				}
 				double price = req.Price;
 				if (req.Market && quotes.TryGetValue(key, out var q))

@@ -16,7 +16,7 @@ namespace Prironor.Tests.PluginExerciseFund
     /// The fund plugin's view models (051) against the T2 stand-in's securities account 70001 /
     /// 111111, logged in through ClientService as in tests/Prironor.Tests/BusinessCore. The
     /// exercise screens (050) hold WPF types (Visibility, Dispatcher) in their view models and
-    /// the stand-in has no option market, so no exercise runs here.
+    /// the stand-in has no option market, so the exercise runs in ExerciseTests over the native connection.
     /// </summary>
     [Collection("SqlQueueService")]
     public class FundScreensTests
