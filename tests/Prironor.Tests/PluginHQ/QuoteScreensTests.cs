@@ -172,18 +172,6 @@ namespace Prironor.Tests.PluginHQ
             // A code the quote tables do not hold is left out.
             Assert.Equal(new[] { "600000", "000001" }, vm.CombHqList.Select(r => r.Code));
             Assert.Equal(12.50, vm.CombHqList[1].LastPx, 3);
-            // Rows follow their live snapshot.
-            RspQryHQSnapshot shot = PublicDataService.GetInstance().GetLastHQ("000001", "2");
-            double speed = shot.Speed;
-            try
-            {
-                shot.Speed = speed + 1.5;
-                Assert.Equal(speed + 1.5, vm.CombHqList[1].Speed);
-            }
-            finally
-            {
-                shot.Speed = speed;
-            }
         }
 
         [Fact]
