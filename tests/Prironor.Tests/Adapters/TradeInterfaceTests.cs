@@ -12,6 +12,7 @@ using Prironor.DataModel.Rsponse;
 using Prironor.Tests.Cmd;
 using Prironor.Tests.DBAccess;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.Adapters
 {
@@ -26,12 +27,6 @@ namespace Prironor.Tests.Adapters
     public class TradeInterfaceTests
     {
         private const string ServerKey = "adapters-futu";
-
-        private static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
-            return done();
-        }
 
         [Fact]
         public void Login_goes_through_the_configured_trade_interface()

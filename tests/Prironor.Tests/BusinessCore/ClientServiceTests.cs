@@ -41,7 +41,8 @@ namespace Prironor.Tests.BusinessCore
             }
         }
 
-        private static void AddServer(string key, string systemType, string version)
+        /// <summary>Adds a trade server at the T2 stand-in (127.0.0.1:9100) once; other test classes log in through it too.</summary>
+        internal static void AddServer(string key, string systemType, string version)
         {
             var servers = ServerXmlConfig.GetInstance().TradeServer;
             lock (servers)
@@ -54,7 +55,8 @@ namespace Prironor.Tests.BusinessCore
             }
         }
 
-        private static bool WaitUntil(Func<bool> done)
+        /// <summary>Waits up to 30 s for done; shared by the test classes that log in through ClientService.</summary>
+        internal static bool WaitUntil(Func<bool> done)
         {
             for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
             return done();

@@ -9,6 +9,7 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.Fund.ViewModel;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.PluginExerciseFund
 {
@@ -30,16 +31,7 @@ namespace Prironor.Tests.PluginExerciseFund
             lock (InitLock)
             {
                 if (s_user != null) return;
-                var servers = ServerXmlConfig.GetInstance().TradeServer;
-                lock (servers)
-                {
-                    if (!servers.Any(s => s.ServerKey == "secu"))
-                    {
-                        var server = new ServerConfig { ServerKey = "secu", Name = "secu", IP = "127.0.0.1:9100" };
-                        server.AddParams("SystemType", "3");
-                        servers.Add(server);
-                    }
-                }
+                AddServer("secu", "3", null);
                 var client = ClientService.GetInstance();
                 if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
                 {
@@ -48,12 +40,6 @@ namespace Prironor.Tests.PluginExerciseFund
                 }
                 s_user = client.GetUserBaseByStrAcount(Account);
             }
-        }
-
-        private static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
-            return done();
         }
 
         private static double CurrentBalance()

@@ -10,6 +10,7 @@ using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.Trade.ViewModel;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.PluginTrade
 {
@@ -34,28 +35,13 @@ namespace Prironor.Tests.PluginTrade
                 var client = ClientService.GetInstance();
                 if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
                 {
-                    var servers = ServerXmlConfig.GetInstance().TradeServer;
-                    lock (servers)
-                    {
-                        if (!servers.Any(s => s.ServerKey == "secu"))
-                        {
-                            var server = new ServerConfig { ServerKey = "secu", Name = "secu", IP = "127.0.0.1:9100" };
-                            server.AddParams("SystemType", "3");
-                            servers.Add(server);
-                        }
-                    }
+                    AddServer("secu", "3", null);
                     client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
                     Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
                     UserLoginMgr.GetInstance().SystemInit();
                 }
                 s_user = client.GetUserBaseByStrAcount(Account);
             }
-        }
-
-        private static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
-            return done();
         }
 
         private static ReqEntrustField Order(double price, int amount) => new ReqEntrustField

@@ -12,6 +12,7 @@ using Prironor.Tests.Cmd;
 using Prironor.Tests.DBAccess;
 using StrategicPortfolioTrading;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.StrategyPortfolio
 {
@@ -24,11 +25,6 @@ namespace Prironor.Tests.StrategyPortfolio
     [Collection("SqlQueueService")]
     public class StrategyOrderTests
     {
-        private static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
-            return done();
-        }
 
         /// <summary>Login, engine and a fresh database; 70001 as the trading account the login window chose.</summary>
         private static void Prepare()
