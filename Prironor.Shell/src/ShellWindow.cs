@@ -4,7 +4,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using HSUCF.WPF.Core;
+using Prironor.Business.Core.Services;
 using Prironor.DataModel.Combine;
+using Prironor.DataModel.Interface;
 
 namespace Prironor.Shell
 {
@@ -27,6 +29,8 @@ namespace Prironor.Shell
         {
             this.catalog = catalog;
             Title = "Prironor";
+            // The parts call the main window's DataContext by method name (054).
+            DataContext = new ShellViewModel();
             var menu = new Menu();
             foreach (var group in catalog.Entries.GroupBy(e => e.Id / 10000))
             {
@@ -67,7 +71,10 @@ namespace Prironor.Shell
             }
             if (entry.IsWindow)
             {
-                var window = (Window)Activator.CreateInstance(type);
+                // A panel (UserControl) listed as a window is shown in one, with the current account.
+                object screen = Activator.CreateInstance(type);
+                var window = screen as Window ?? new Window { Title = entry.Title, Content = screen, SizeToContent = SizeToContent.WidthAndHeight };
+                (screen as IUCPlugin)?.UserChange(ClientService.GetInstance().CurUserBase);
                 window.Owner = this;
                 window.Show();
                 return;

@@ -341,13 +341,13 @@ namespace Prironor.Plugin.OptionTrade.ViewModel
         internal void OnFundAccountChanged(UserBase o)
         {
             //登录
-            if (string.IsNullOrWhiteSpace(BindUserBase.AccountID))
+            if (string.IsNullOrWhiteSpace(o.AccountID))
             {
-                ShowLoginIfNeeded(BindUserBase.BusiType);
+                ShowLoginIfNeeded(o.BusiType);
                 return;
             }
             //切换账户
-            FundAccountChanged1(_BindUserBase);
+            FundAccountChanged1(o);
         }
 
         private void FundAccountChanged1(UserBase o)
