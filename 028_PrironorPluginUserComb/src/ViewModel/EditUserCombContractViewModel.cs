@@ -33,6 +33,12 @@ namespace Prironor.Plugin.UserComb.ViewModel
             private set { SetValue("UserCombContract", value); }
         }
 
+        /// <summary>The combination as the one row of the advanced editor's contract grid.</summary>
+        public UserCombContractModel[] UserCombContracts
+        {
+            get { return new[] { UserCombContract }; }
+        }
+
         /// <summary>The legs in their order (p1, p2, ... of the spread formula).</summary>
         public ObservableCollection<UserCombLegModel> Legs
         {
@@ -83,6 +89,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
         {
             original = userCombContract;
             UserCombContract = userCombContract == null ? new UserCombContractModel() : Copy(userCombContract);
+            OnPropertyChanged("UserCombContracts");
         }
 
         private static UserCombContractModel Copy(UserCombContractModel source)

@@ -25,6 +25,8 @@ namespace Prironor.Plugin.Fund.UCOptionView
 
             bankTransferVM = new BankTransferVM();
             this.DataContext = bankTransferVM;
+            // The lists (statements, transfers, currencies) are queried when the panel shows.
+            Loaded += (s, e) => bankTransferVM.LoadedCommand.Execute(null);
         }
         private void btnOk_Click(object sender, RoutedEventArgs e)
         {
