@@ -21,6 +21,9 @@ namespace Prironor.Plugin.TradeCmd.View
             this.btnPause.DataContext = TradeCmdViewModel.GetInstance();
             this.btnStop.DataContext = TradeCmdViewModel.GetInstance();
             this.btnDelete.DataContext = TradeCmdViewModel.GetInstance();
+            // The view model subscribes to CMDService and queries the commands when the screen opens.
+            PluginOpened += (s, e) => TradeCmdViewModel.GetInstance().PluginOpenedCommand.Execute(null);
+            PluginClosed += (s, e) => TradeCmdViewModel.GetInstance().PluginClosedCommand.Execute(null);
         }
 
         private void dgAllCmd_SourceUpdated(object sender, System.Windows.Data.DataTransferEventArgs e)

@@ -21,7 +21,11 @@ namespace Prironor.Plugin.TradeCmd.View
         {
             this.InitializeComponent();
 
-            this.DataContext = new CmdManagementViewModel();
+            var vm = new CmdManagementViewModel();
+            this.DataContext = vm;
+            // The view model subscribes to CMDService and queries the commands when the screen opens.
+            PluginOpened += (s, e) => vm.PluginOpenedCommand.Execute(null);
+            PluginClosed += (s, e) => vm.PluginClosedCommand.Execute(null);
             this.dgCombCmd.BeginningEdit += new EventHandler<DataGridBeginningEditEventArgs>(OnUpdateCell_BeginEdit);
         }
 

@@ -40,6 +40,11 @@ namespace Prironor.Plugin.TradeCmd.View
 			this.btnDelete.DataContext = QryCombCmdVM.GetInstance();
 
 			this.dgCombCmd.BeginningEdit += this.dgCombCmd_BeginningEdit;
+			// The view model subscribes to CMDService and queries the commands when the screen
+			// opens; it filters through the grid it is handed when the grid loads.
+			PluginOpened += (s, e) => QryCombCmdVM.GetInstance().PluginOpenedCommand.Execute(null);
+			PluginClosed += (s, e) => QryCombCmdVM.GetInstance().PluginClosedCommand.Execute(null);
+			this.dgCombCmd.Loaded += (s, e) => QryCombCmdVM.GetInstance().CombCmdDataGridLodedCommand.Execute(new ExCommandParameter { Sender = this.dgCombCmd, EventArgs = e });
 		}
 
         private void dgCombCmd_BeginningEdit(object sender, DataGridBeginningEditEventArgs e)

@@ -167,8 +167,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
         private void LoadCmdTypes()
         {
             // Every ICmd type in this assembly is indexed by its short Name, and the first one
-            // found wins. RspCmdUpdateStatus matches StrategyKey against these names, so two types
-            // with the same name in different namespaces cannot both be used.
+            // found wins. RspCmdUpdateStatus looks up the name CmdTypeNames gives for the strategy
+            // key, so two types with the same name in different namespaces cannot both be used.
             foreach (Type type in this.GetType().Assembly.GetTypes())
             {
                 if (typeof(ICmd).IsAssignableFrom(type))
@@ -1154,9 +1154,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 return;
             }
 
-            // An empty strategy key is replaced before the type lookup. This sends the order to
-            // the type registered under "DefaultStrategyKey" if there is one, and to BaseCmd
-            // otherwise.
+            // The class the key stands for (045's keys name none), taken before an empty key is
+            // replaced. A key with no class registered goes to BaseCmd.
+            string typeName = CmdTypeNames.Of(tradeCmd);
             if (string.IsNullOrEmpty(tradeCmd.StrategyKey))
             {
                 tradeCmd.StrategyKey = "DefaultStrategyKey";
@@ -1165,9 +1165,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             if (!_localCmds.TryGetValue(tradeCmd.CmdId, out cmd))
             {
                 //按策略类型创建条件单
-                if (tradeCmd.StrategyKey != null && _cmdTypeMap.ContainsKey(tradeCmd.StrategyKey))
+                if (_cmdTypeMap.ContainsKey(typeName))
                 {
-                    Type type = _cmdTypeMap[tradeCmd.StrategyKey];
+                    Type type = _cmdTypeMap[typeName];
                     // The strategy type is built through a constructor that takes the TradeCmd. A
                     // type in the map without that constructor makes CreateInstance throw, and the
                     // throw happens inside the queue task.
