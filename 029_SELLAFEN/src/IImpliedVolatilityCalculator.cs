@@ -6,11 +6,12 @@ namespace SELLAFEN
     /// <summary>
     /// Contract for solving implied volatility from an option's observed price.
     /// </summary>
-    public interface IIVEstimator
+    internal interface IImpliedVolatilityCalculator
     {
         /// <summary>
-        /// epsilon is the price tolerance; maxIteration caps the iterations at 500 by default.
+        /// lastIv is passed in, presumably as a starting point; iterateCnt caps the iterations at
+        /// 500 by default.
         /// </summary>
-        double CalcIV(SELLAFEN.IOptionPricing pricingModel, double optionPrice, double S, double K, double r, double d, double t, SELLAFEN.OptionType type, double epsilon, int maxIteration = 500);
+        double CalcIV(SELLAFEN.IOptionPricing optionParam, double underlyingPrice, double price, double years, double eSpeedYears, double transactionPrice, double accertainRate, SELLAFEN.OptionType sumType, double lastIv, int iterateCnt = 500);
     }
 }

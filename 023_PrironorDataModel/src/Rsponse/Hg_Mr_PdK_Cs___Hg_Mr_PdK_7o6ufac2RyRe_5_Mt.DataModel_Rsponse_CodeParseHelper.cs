@@ -1,4 +1,4 @@
-namespace Prironor.DataModel.Rsponse
+namespace Mt.DataModel.Rsponse
 {
   using System;
   using System.Collections.Concurrent;
