@@ -58,11 +58,19 @@ namespace H5Sdk
         public int SharesPerHand { get; set; } = 1;
         public long TotalShares { get; set; }
         public int ExpireDate { get; set; }
+        /// <summary>An option's expiry as the n-th monthly expiry from the trading date (1 near, 2 far); 0 keeps ExpireDate.</summary>
+        public int Expiry { get; set; }
+        /// <summary>An option's underlying code; empty for other products.</summary>
+        public string Underlying { get; set; } = "";
+        /// <summary>"C" call, "P" put.</summary>
+        public string CallPut { get; set; } = "";
+        public double ExercisePrice { get; set; }
+        public int ContractUnit { get; set; }
         public List<double[]> Bids { get; set; } = new List<double[]>();
         public List<double[]> Asks { get; set; } = new List<double[]>();
         /// <summary>[hhmm, price, volume, turnover] a minute.</summary>
         public List<double[]> Trend { get; set; } = new List<double[]>();
-        /// <summary>[yyyymmdd, open, high, low, close, volume, turnover].</summary>
+        /// <summary>[yyyymmdd, open, high, low, close, volume, turnover]; a date of 0 or below counts weekdays back from the trading date (-1 the weekday before).</summary>
         public List<double[]> Days { get; set; } = new List<double[]>();
     }
 

@@ -34,10 +34,40 @@ namespace H5Sdk
                 var p = new Product { D = d, Market = data.Markets.FirstOrDefault(m => d.HqTypeCode.StartsWith(m.Mic, StringComparison.OrdinalIgnoreCase)) };
                 foreach (var t in d.Trend)
                     p.Minutes.Add(new Minute { Time = (int)t[0], Price = t[1], Volume = (long)t[2], Turnover = t[3] });
+                if (d.Expiry > 0)
+                    d.ExpireDate = MonthlyExpiry(TradingDate, d.Expiry);
                 foreach (var k in d.Days)
-                    p.Days.Add(new Candle { Date = (int)k[0], Open = k[1], High = k[2], Low = k[3], Close = k[4], Volume = (long)k[5], Turnover = k[6] });
+                    p.Days.Add(new Candle { Date = k[0] > 0 ? (int)k[0] : WeekdaysBack(TradingDate, -(int)k[0]), Open = k[1], High = k[2], Low = k[3], Close = k[4], Volume = (long)k[5], Turnover = k[6] });
                 products.Add(p);
             }
+        }
+
+        /// <summary>The n-th monthly option expiry (the month's fourth Wednesday) not before the given day.</summary>
+        internal static int MonthlyExpiry(int yyyymmdd, int n)
+        {
+            var day = Day(yyyymmdd);
+            var month = new DateTime(day.Year, day.Month, 1);
+            if (FourthWednesday(month) < day)
+                month = month.AddMonths(1);
+            return int.Parse(FourthWednesday(month.AddMonths(n - 1)).ToString("yyyyMMdd"));
+        }
+
+        private static DateTime FourthWednesday(DateTime month)
+        {
+            return month.AddDays(((int)DayOfWeek.Wednesday - (int)month.DayOfWeek + 7) % 7 + 21);
+        }
+
+        /// <summary>The weekday n weekdays before the given day.</summary>
+        private static int WeekdaysBack(int yyyymmdd, int n)
+        {
+            var day = Day(yyyymmdd);
+            while (n > 0)
+            {
+                day = day.AddDays(-1);
+                if (day.DayOfWeek != DayOfWeek.Saturday && day.DayOfWeek != DayOfWeek.Sunday)
+                    n--;
+            }
+            return int.Parse(day.ToString("yyyyMMdd"));
         }
 
         /// <summary>The server loaded from the data file beside this assembly.</summary>
@@ -131,9 +161,10 @@ namespace H5Sdk
             return products.FirstOrDefault(p => string.Equals(p.D.Code, (code ?? "").Trim(), StringComparison.OrdinalIgnoreCase) && p.IsOf(hqTypeCode));
         }
 
+        /// <summary>A price x1000; a fourth decimal (option prices) stays as the tenth.</summary>
         private static double Px(double price)
         {
-            return Math.Round(price * 1000);
+            return Math.Round(price * 1000, 1);
         }
 
         private static uint Stamp(int hhmm)
@@ -372,7 +403,13 @@ namespace H5Sdk
                     continue;
                 var pr = g.Add().Set(48, p.D.Code).Set(167, p.D.HqTypeCode);
                 if (function == 2004)
-                    pr.SetGroup(20117);
+                {
+                    // an option's underlying (underlying_type 1: its deliverable)
+                    var g2 = pr.SetGroup(20117);
+                    var u = string.IsNullOrEmpty(p.D.Underlying) ? null : Find("", p.D.Underlying);
+                    if (u != null)
+                        g2.Add().Set(20116, 1).Set(20101, u.D.Code).Set(55, u.D.Name).Set(167, u.D.HqTypeCode);
+                }
                 else if (function == 2005)
                     pr.SetGroup(20118);
                 else
@@ -436,6 +473,9 @@ namespace H5Sdk
                 .Set(95, (double)d.OpenInterest).Set(122, (double)d.PreOpenInterest).Set(123, (double)(d.OpenInterest - d.PreOpenInterest))
                 .Set(28, Px(d.PreSettlement)).Set(27, 0.0).Set(72, (double)d.SharesPerHand).Set(20110, d.ExpireDate)
                 .Set(20112, 10.0).Set(20113, p.Traded ? "T" : "S").Set(20100, 0.0);
+            if (!string.IsNullOrEmpty(d.Underlying))
+                x.Set(20101, d.Underlying).Set(20102, d.ExpireDate).Set(20103, Px(d.ExercisePrice)).Set(20104, d.ContractUnit)
+                    .Set(20106, "E").Set(20107, d.CallPut).Set(20108, TradingDate).Set(20109, d.ExpireDate);
             Levels(x.SetGroup(10068), d.Bids, true);
             Levels(x.SetGroup(10069), d.Asks, true);
             x.SetGroup(20122).Add().Set(20119, d.Spelling);

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Api.HQAPI.Services;
+using Prironor.Common.Config;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
@@ -17,9 +18,10 @@ using Xunit;
 namespace Prironor.Tests.PluginHQ
 {
     /// <summary>
-    /// The quote screens' view models over PublicDataService, fed with the H5 quote stand-in's
-    /// snapshots (H5Quotes.json). The stand-ins carry no option contracts, so the T-quote boards
-    /// get a small option series fed through the same PublicDataService.SetMarket.
+    /// The quote screens' view models over PublicDataService, fed with the snapshots of the shipped
+    /// H5 server (the H5 quote stand-in's H5Quotes.json). An option's terms reach the code table
+    /// from a login's code query, not from quote snapshots, so the T-quote boards get a small
+    /// option series fed through the same PublicDataService.SetMarket.
     /// </summary>
     [Collection("SqlQueueService")]
     public class QuoteScreensTests
@@ -31,7 +33,7 @@ namespace Prironor.Tests.PluginHQ
         private static RspQryHQSnapshot Query(string exchangeType, string code)
         {
             var got = new BlockingCollection<RspQryHQSnapshot>();
-            HQServiceMgr.GetInstance().QryCodeQuote(BusiType.BusiCustom, exchangeType, code, got.Add);
+            HQServiceMgr.GetInstance().QryCodeQuote(SystemType.H5.SystemType2BusiType(), exchangeType, code, got.Add);
             RspQryHQSnapshot rsp;
             Assert.True(got.TryTake(out rsp, Wait), "no snapshot for " + code);
             return rsp;
@@ -58,9 +60,10 @@ namespace Prironor.Tests.PluginHQ
                 {
                     return;
                 }
-                var cfg = new ServerConfig { ServerKey = "h5", IP = "127.0.0.1:7710" };
-                cfg.AddParams("SystemType", ((char)SystemType.H5).ToString());
-                QuoteApi api = HQServiceMgr.GetInstance().InitHq(BusiType.BusiCustom, null, cfg);
+                // The shipped H5 server, started as a login starts it.
+                ServerConfig cfg = ConfigManager.GetInstance().ServerXmlConfig.ExtQuoteServer.Single(s => s.ServerKey == "h5");
+                HQServiceMgr.GetInstance().InitExtHqService(cfg);
+                QuoteApi api = HQServiceMgr.GetInstance().GetQuoteApiNullrable(cfg.SysType.SystemType2BusiType());
                 Assert.True(SpinWait.SpinUntil(() => api.Info.Status == ApiStatus.Connected, Wait), "quote API not connected");
 
                 var service = PublicDataService.GetInstance();

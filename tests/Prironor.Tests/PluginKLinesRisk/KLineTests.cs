@@ -5,42 +5,55 @@ using System.Threading;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Api.HQAPI.Services;
 using Prironor.Business.Core.Pub;
+using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
 using Xunit;
 
 namespace Prironor.Tests.PluginKLinesRisk
 {
     /// <summary>
-    /// Daily K-lines of a code through 018 (OptionGreeksCalc's historical volatility, over
-    /// HQServiceMgr's history quote connection) from the H5 stand-in's quote book (H5Quotes.json:
-    /// 600000 closes 9.80, 9.88, 9.82, 9.90 on 20261207-10, then today's candle).
+    /// Daily K-lines through HQServiceMgr's history connection, opened from the shipped
+    /// HisQuoteServer entry as the start opens it (BusinessContext → InitHisHqService), and 018's
+    /// historical volatility over them (OptionGreeksCalc). The data is the H5 stand-in's
+    /// H5Quotes.json: 50ETF (510050) with 60 daily candles before today and today's minutes.
     /// </summary>
     [Collection("SqlQueueService")]
     public class KLineTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+        private static readonly Lazy<QuoteApi> history = new Lazy<QuoteApi>(() =>
+        {
+            HQServiceMgr.GetInstance().InitHisHqService();
+            return HQServiceMgr.GetInstance().GetQuoteApi(BusiType.History);
+        });
+
+        private static uint Date(DateTime day)
+        {
+            return uint.Parse(day.ToString("yyyyMMdd"));
+        }
 
         [Fact]
-        public void HistoricalVolatilityComesFromTheDailyKLinesOfTheCode()
+        public void HistoricalVolatilityComesFromTheDailyKLinesOfTheHistoryServer()
         {
-            var cfg = new ServerConfig { ServerKey = "h5", IP = "127.0.0.1:7710" };
-            cfg.AddParams("SystemType", ((char)SystemType.H5).ToString());
-            QuoteApi api = HQServiceMgr.GetInstance().InitHq(BusiType.History, null, cfg);
-            Assert.True(SpinWait.SpinUntil(() => api.Info.Status == ApiStatus.Connected, Wait), "quote API not connected");
+            QuoteApi api = history.Value;
+            Assert.True(SpinWait.SpinUntil(() => api.Info.Status == ApiStatus.Connected, Wait), "history quote API not connected");
+
+            // The window OptionGreeksCalc asks for: twice the day count in calendar days up to today.
+            var req = new ReqKLinesStruct { CandleMode = KlinesMode.ByCount, CandlePeriod = KLinesType.Day, Code = "510050", HqTypeCode = "1".SelfTypeToH5(),
+                StartData = Date(DateTime.Today.AddDays(-60)), EndData = Date(DateTime.Today) };
+            var answers = new BlockingCollection<RspKLines>();
+            HQServiceMgr.GetInstance().QryKLines(req, answers.Add);
+            RspKLines klines;
+            Assert.True(answers.TryTake(out klines, Wait), "no K-lines");
+            Assert.Equal(("510050", "1"), (klines.Code, klines.ExchangeType));
+            Assert.True(klines.Candle.Count >= 31, "day candles: " + klines.Candle.Count);
             // today's candle closes at the last price
-            var snapshots = new BlockingCollection<RspQryHQSnapshot>();
-            HQServiceMgr.GetInstance().QryCodeQuote(BusiType.History, "1", "600000", snapshots.Add);
-            RspQryHQSnapshot today;
-            Assert.True(snapshots.TryTake(out today, Wait), "no snapshot");
+            Assert.Equal((Date(DateTime.Today), 3.050), (klines.Candle.Last().Date, klines.Candle.Last().ClosePx));
 
             var got = new BlockingCollection<double>();
-            // The window (twice the day count, in calendar days back from today) starts at the
-            // stand-in's 20261209 candle, or the day before when the distance is odd.
-            int distance = (DateTime.Today - new DateTime(2026, 12, 9)).Days;
-            int days = Math.Max(2, (distance + 1) / 2);
-            int begin = int.Parse(DateTime.Today.AddDays(-2 * days).ToString("yyyyMMdd"));
-            OptionGreeksCalc.GetInstance().GetHistoryVolatility("600000", "1", days, got.Add);
+            OptionGreeksCalc.GetInstance().GetHistoryVolatility("510050", "1", 30, got.Add);
             // The H5 query returns -1 (answers come only through its callback), so the constant
             // 0.2 is reported as well as the K-line result.
             double first, second;
@@ -49,8 +62,7 @@ namespace Prironor.Tests.PluginKLinesRisk
             Assert.Contains(0.2, new[] { first, second });
             double vol = first == 0.2 ? second : first;
 
-            var closes = new[] { (20261207, 9.80), (20261208, 9.88), (20261209, 9.82), (20261210, 9.90) }
-                .Where(c => c.Item1 >= begin).Select(c => c.Item2).Append(today.LastPx).ToArray();
+            double[] closes = klines.Candle.Skip(klines.Candle.Count - 31).Select(c => c.ClosePx).ToArray();
             double[] r = closes.Skip(1).Select((c, i) => Math.Log(c / closes[i])).ToArray();
             double mean = r.Average();
             double expected = Math.Sqrt(252) * Math.Sqrt(r.Sum(x => (x - mean) * (x - mean)) / (r.Length - 1));

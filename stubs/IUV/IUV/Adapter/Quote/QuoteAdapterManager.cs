@@ -82,7 +82,8 @@ namespace IUV.Adapter.Quote
 
         /// <summary>
         /// Takes the configuration and registers a new instance of every source class it names that can
-        /// be found among the loaded assemblies (or by an assembly-qualified name).
+        /// be found among the loaded assemblies (or by an assembly-qualified name) and is not held yet;
+        /// a class with a constructor taking its configuration entry gets it.
         /// </summary>
         public void Init(AdapterConfig adapterConfig)
         {
@@ -90,9 +91,9 @@ namespace IUV.Adapter.Quote
             foreach (var adapter in adapterConfig.QuoteAdapters)
             {
                 var type = FindType(adapter.ClassName);
-                if (type != null && typeof(IQuoteBase).IsAssignableFrom(type) && !type.IsAbstract)
+                if (type != null && typeof(IQuoteBase).IsAssignableFrom(type) && !type.IsAbstract && !sources.Any(s => s.GetType() == type))
                 {
-                    Register((IQuoteBase)Activator.CreateInstance(type));
+                    Register((IQuoteBase)(type.GetConstructor(new[] { typeof(Adapter) }) != null ? Activator.CreateInstance(type, adapter) : Activator.CreateInstance(type)));
                 }
             }
 
@@ -403,9 +404,17 @@ namespace IUV.Adapter.Quote
             this.owner = owner;
         }
 
-        /// <summary>The held source whose class has the given full or short name; null when none has.</summary>
+        /// <summary>
+        /// The held source whose class has the given full or short name ("GetH5SdkAdapter": the
+        /// platform's H5 SDK source); null when none has.
+        /// </summary>
         public IQuoteBase GetQuoteBase(string name, object parameter)
         {
+            if (name == "GetH5SdkAdapter")
+            {
+                name = typeof(IUV.QuoteAdapter.H5SdkImpl.SdkQuoteAdapter).FullName;
+            }
+
             return owner.Sources.FirstOrDefault(s => s.GetType().FullName == name || s.GetType().Name == name);
         }
     }
