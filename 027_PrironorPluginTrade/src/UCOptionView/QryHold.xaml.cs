@@ -20,6 +20,8 @@ namespace Prironor.Plugin.Trade.UCOptionView
         {
             InitializeComponent();
             vm = new OptionQryHoldVM();
+            // Follows hold and quote pushes and sets up the filtered view the totals read.
+            vm.Loading();
             DataContext = vm;
             MtLoaded += (s, e) => vm.LoadCommand.Execute(null);
             MtUnLoaded += (s, e) => vm.UnLoadCommand.Execute(null);

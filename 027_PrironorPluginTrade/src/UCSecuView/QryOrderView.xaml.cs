@@ -47,6 +47,9 @@ namespace Prironor.Plugin.Trade.UCSecuView
         {
             InitializeComponent();
             vm = new SecuQryOrderVM();
+            // Follows order pushes and sets up the filtered view, as the option order view does
+            // when it loads.
+            vm.Loading();
             this.DataContext = vm;
             btMutipleCancel.DataContext = vm;
             btAllCancel.DataContext = vm;

@@ -27,6 +27,27 @@ namespace Prironor.Plugin.Trade.View
             DataContext = _model;
         }
 
+        /// <summary>Withdraw-and-requantity: the order goes out again with the new amount.</summary>
+        public PriceChangeView(RspQryOrder order, int newAmount)
+        {
+            InitializeComponent();
+            _model = new PriceChangeModel(order, newAmount);
+            DataContext = _model;
+        }
+
+        public void setInfo(RspQryOrder order, int newAmount)
+        {
+            if (_model == null)
+            {
+                _model = new PriceChangeModel(order, newAmount);
+                DataContext = _model;
+            }
+            else
+            {
+                _model.SetOrderInfo(order, newAmount);
+            }
+        }
+
         public void setInfo(RspQryOrder order, double newPrice)
         {
             if (_model == null)

@@ -40,7 +40,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         public ObservableCollection<ModiPriceStruct> EntrustList; //撤单改价时暂时保存的三元组
 
-        string PreTip = "";
+        public string PreTip { get; private set; } = "";
 
         /// <summary>
         /// 委托号
