@@ -37,6 +37,7 @@ namespace T2SDKStandard
             RegisterFutuHandlers();
             RegisterCmdHandlers();
             RegisterBankHandlers();
+            RegisterInstructHandlers();
         }
 
         private static List<Row> One(Row r)

@@ -1011,7 +1011,7 @@ namespace Prironor.Api.TradeApi.Api
             return -841701;
         }
 
-        // Instructions (018 InstructionService): no implementation serves them, so each answers as not served.
+        // Instructions (018 InstructionService): the UFX futures connection serves the query; the rest answer as not served.
         public virtual int ReqQryInstruct(ReqQryInstruct req, Action<RspInstruct, bool> callback)
         {
             return -841701;

@@ -1341,6 +1341,66 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 }).Execute(this.T2Comm);
         }
 
+        /// <summary>
+        /// Instruction query (8021013): the operator's instructions, filtered by number and status,
+        /// one RspInstruct a row.
+        /// </summary>
+        public override int ReqQryInstruct(ReqQryInstruct req, Action<RspInstruct, bool> callback)
+        {
+            var treq = new global::Prironor.Api.Ufx.Request.VELMENIA.Req8021013
+            {
+                RequestID = req.RequestID,
+                UserToken = User.UserToken,
+                OpBranchNo = User.OpBranchNo,
+                OpEntrustWay = User.OpEntrustWay,
+                BranchNo = User.BranchNo,
+                OperatorNo = User.OperatorNo,
+                Password = User.Password,
+                InstrNoStr = req.InstructNo,
+                InstrStatus = req.InstructStatus,
+                RequestNum = req.RequestNum,
+                PositionStr = req.PositionStr,
+            };
+
+            return new RequestHelper<global::Prironor.Api.Ufx.Request.VELMENIA.Req8021013, global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021013>(treq,
+                (obj, isEnd) =>
+                {
+                    var rsp = obj as global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021013;
+                    callback.Invoke(new RspInstruct
+                    {
+                        ErrorNo = rsp.ErrorNo,
+                        ErrorInfo = rsp.ErrorInfo,
+                        InstructNo = rsp.InstrNoStr,
+                        InstructStatus = rsp.InstrStatus,
+                        ProdAccount = rsp.ProdAccount,
+                        CombiNo = rsp.PtcombiNo,
+                        FundAccount = rsp.TraderAccount,
+                        ExchangeType = rsp.ExchangeType,
+                        EntrustCode = rsp.FutuCode,
+                        WeaveType = rsp.WeaveType,
+                        HedgeType = rsp.HedgeType,
+                        EntrustBs = rsp.EntrustBs,
+                        Direction = rsp.FuturesDirection,
+                        InstructAmount = rsp.InstrAmount,
+                        EntrustPrice = rsp.FutuEntrustPrice,
+                        PriceType = rsp.PriceType,
+                        PendingAmount = rsp.EntrustAmount,
+                        BusinessAmount = rsp.BusinessAmount,
+                        BusinessBalance = rsp.BusinessBalance,
+                        BeginBusinessAmount = rsp.BeginBusinessAmount,
+                        TimeCondition = rsp.TimeCondition,
+                        CancelReason = rsp.CancelReason,
+                        Remark = rsp.Remark,
+                        InstructOperatorID = rsp.InstrDirectoperId,
+                        InstructOperatorName = rsp.InstrDirectoperName,
+                        InstructTraderID = rsp.TradeOper,
+                        InstructTraderName = rsp.TradeOperName,
+                        InstructDate = rsp.CurrDate,
+                        InstructTime = rsp.CurrTime,
+                    }, isEnd);
+                }).Execute(this.T2Comm);
+        }
+
         public override int QryStrategyHold(ReqQryField req, Action<RspStrategyHold, bool> callback)
         {
             var method = new StackFrame(0).GetMethod();
