@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Prironor.Api.TradeApi.Mgr;
+using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
+using Prironor.Common.Config;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Prironor.DataModel.TradeCalc;
+using Prironor.Plugin.Trade;
+using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
+
+namespace Prironor.Tests.PluginTrade
+{
+    /// <summary>
+    /// What the buttons of the 027 trade screens call, run through the program's classes (their
+    /// view models create WPF objects and cannot load here): the pending-orders screen's withdraw
+    /// all and export/import (QryGuaDanVM), the positions screen's fast open and close (QryHoldVM,
+    /// OptionQryHoldVM), and the instruction screen's query (InstructionMng). Logged in through
+    /// the shipped "secu" server (securities account 70001 / 111111 holding 600000, quoted 9.99 /
+    /// 10.01) and, for instructions, the shipped "futu" server (operator 8001, T2Server.json).
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class TradeScreensTests
+    {
+        private const string Account = "70001";
+        private static readonly object InitLock = new object();
+        private static UserBase s_user;
+
+        public TradeScreensTests()
+        {
+            lock (InitLock)
+            {
+                if (s_user != null) return;
+                var client = ClientService.GetInstance();
+                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
+                {
+                    client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
+                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
+                    UserLoginMgr.GetInstance().SystemInit();
+                }
+                s_user = client.GetUserBaseByStrAcount(Account);
+            }
+        }
+
+        private static int Held() => ClientService.GetInstance().GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "600000").Sum(h => h.HoldAmount);
+
+        private static RspQryOrder Rest(double price)
+        {
+            var client = ClientService.GetInstance();
+            var req = new ReqEntrustField { FundAccount = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1', EntrustAmount = 100, EntrustPrice = price, EntrustProp = "0" };
+            RspEntrust answer = null;
+            Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
+            client.RspEntrustNotice += onAnswer;
+            try
+            {
+                Assert.True(client.Entrust(req, s_user));
+                Assert.True(WaitUntil(() => answer != null), "no answer to the order");
+            }
+            finally { client.RspEntrustNotice -= onAnswer; }
+            RspQryOrder order = null;
+            Assert.True(WaitUntil(() => (order = client.GetOrderByUserBase(s_user).FirstOrDefault(o => o.EntrustNo == answer.EntrustNo && o.EntrustStatus == '2')) != null), "order not resting");
+            return order;
+        }
+
+        [Fact]
+        public void Withdraw_all_cancels_every_pending_order_the_grid_lists()
+        {
+            var client = ClientService.GetInstance();
+            var rested = new[] { Rest(9.50), Rest(9.51) };
+
+            // QryGuaDanVM: the grid holds the account's orders not yet final; WithdrawAll sends
+            // each under the user found from the order's own account, broker and platform.
+            foreach (var item in client.GetOrderByUserBase(s_user).Where(o => !o.IsFinalState).ToList())
+            {
+                UserBase user = client.GetUserBaseByStrAcount(item.FundAccount, item.BrokerId, item.AccessPlatType);
+                Assert.NotNull(user);
+                Assert.True(client.Withdraw(new ReqWithdrawField
+                {
+                    EntrustNo = item.EntrustNo, ConfirmId = item.ConfirmId, SessionNo = item.SessionNo, EntrustReference = item.EntrustReference,
+                    ExchangeType = item.ExchangeType, EntrustCode = item.EntrustCode, InitDate = item.InitDate, ProdAccount = item.ProdAccount,
+                }, user));
+            }
+
+            Assert.True(WaitUntil(() => rested.All(r => client.GetOrderByUserBase(s_user).Any(o => o.EntrustNo == r.EntrustNo && o.IsFinalState))), "not every order withdrawn");
+        }
+
+        [Fact]
+        public void Exported_orders_read_back_through_the_import()
+        {
+            var order = Rest(9.52);
+            string file = Path.Combine(Path.GetTempPath(), "guadan-" + Guid.NewGuid().ToString("N") + ".xls");
+            try
+            {
+                // ExportCommand: a key row, a caption row, then one row a pending order.
+                string msg = "";
+                var sheet = new ExcelOperator(file);
+                Assert.True(sheet.Open(ExcelOperatorAccess.Write, ref msg), msg);
+                sheet.WriteRow(0, 0, new List<string> { "Exchange", "Contract", "FundAccount", "Bs", "EntrustPrice", "EntrustAmount" });
+                sheet.WriteRow(1, 0, new List<string> { "exchange", "contract", "account", "side", "price", "amount" });
+                sheet.WriteRow(2, 0, new List<string> { order.ExchangeType, order.EntrustCode, order.FundAccount, $"{order.EntrustBs}", $"{order.EntrustPrice}", $"{order.GuadanAmount}" });
+                sheet.Close();
+
+                // ImportCommand: keys from the first row, the caption row skipped.
+                var read = new ExcelOperator(file);
+                Assert.True(read.Open(ExcelOperatorAccess.Read, ref msg), msg);
+                var keys = read.ReadRow(read.FirstRow);
+                Assert.Equal(read.FirstRow + 2, read.LastRow);
+                var row = read.ReadRow(read.LastRow);
+                Assert.Equal("600000", row[keys.IndexOf("Contract")]);
+                Assert.Equal(Account, row[keys.IndexOf("FundAccount")]);
+                Assert.Equal(9.52, double.Parse(row[keys.IndexOf("EntrustPrice")]));
+                Assert.Equal(100, double.Parse(row[keys.IndexOf("EntrustAmount")]));
+                Assert.False(new ExcelOperator(file + ".missing").Open(ExcelOperatorAccess.Read, ref msg));
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void A_position_row_is_opened_fast_and_closed()
+        {
+            var client = ClientService.GetInstance();
+            var hold = client.GetHoldByUserBase(s_user).First(h => h.EntrustCode == "600000" && h.HoldAmount > 0);
+            int before = Held();
+            var hq = PublicDataService.GetInstance().GetLastHQ(hold.EntrustCode, hold.ExchangeType);
+            Assert.NotNull(hq);
+            // With no operator logged in, the view models send under the row's own user.
+            Assert.NotNull(hold.UserInfo);
+
+            // FastOpenCommand(100): same side as the row, at the opposite best price.
+            var open = new ReqEntrustField
+            {
+                OrderCommand = OrderCommand.Oc_Bh, FundAccount = hold.FundAccount, EntrustCode = hold.EntrustCode, ExchangeType = hold.ExchangeType,
+                EntrustAmount = 100, EntrustBs = hold.EntrustBs, EntrustKp = '1', EntrustPrice = hq.SalePx, Hedge = hold.Hedge, EntrustProp = "0", Pt = Prironor.DataModel.Common.PriceType.Pt_NM,
+            };
+            Assert.True(client.Entrust(open, hold.UserInfo));
+            Assert.True(WaitUntil(() => Held() >= before + 100), "fast open did not fill");
+
+            // PercentCloseCommand / GetCloseReqs: the close side, split by the auto-close
+            // calculation, or one plain close when it declines.
+            var legs = new List<CalcAutoPositionInfo>();
+            int ret = client.GetAutoClosePosition(new CalcAutoPositionInfo
+            {
+                Direction = '2', InstrumentID = hold.EntrustCode, ExchangeID = hold.ExchangeType, OffsetFlag = 'A', OrderVolume = 100, HedgeType = hold.Hedge, AutoType = '2',
+            }, legs, hold.UserInfo);
+            var closes = ret == 0 ? legs.Where(l => l.OrderVolume > 0).Select(l => (l.OrderVolume, Kp: l.OffsetFlag == '1' ? '2' : l.OffsetFlag)).ToList()
+                                  : new List<(int OrderVolume, char Kp)> { (100, '2') };
+            foreach ((int amount, char kp) in closes)
+            {
+                Assert.True(client.Entrust(new ReqEntrustField
+                {
+                    OrderCommand = OrderCommand.Oc_Bh, FundAccount = hold.FundAccount, EntrustCode = hold.EntrustCode, ExchangeType = hold.ExchangeType,
+                    EntrustAmount = amount, EntrustBs = '2', EntrustKp = kp, EntrustPrice = hq.BuyPx, Hedge = hold.Hedge, EntrustProp = "0", Pt = Prironor.DataModel.Common.PriceType.Pt_NM,
+                }, hold.UserInfo));
+            }
+            Assert.True(WaitUntil(() => Held() <= before), "close did not fill");
+        }
+
+        [Fact]
+        public void The_instruction_query_answers_the_operators_instructions()
+        {
+            // InstructionMng.UpdateInstructions → InstructionService → the operator's trade API.
+            var server = ServerXmlConfig.GetInstance().TradeServer.First(s => s.ServerKey == "futu");
+            var user = new UserBase { AccountID = "8001", OperatorNo = "8001", Password = "111111", OpEntrustWay = '7', ServerKey = server.ServerKey, ServerMapKey = "instruct-" + Guid.NewGuid().ToString("N") };
+            ClientTradeApiMgr.GetIntance().Init(user, server);
+            var api = ClientTradeApiMgr.GetIntance().TradeApi(user);
+            try
+            {
+                Assert.Equal(0, api.Init("", false));
+                var login = new TaskCompletionSource<RspLogin>(TaskCreationOptions.RunContinuationsAsynchronously);
+                Assert.Equal(0, api.ReqLogin(new ReqLoginField { InputContent = '1', ContentType = "0", AccountContent = "8001", Password = "111111" }, (r, last) => { if (last) login.TrySetResult(r); }));
+                Assert.True(login.Task.Wait(TimeSpan.FromSeconds(20)) && login.Task.Result.ErrorNo == 0, "operator login failed");
+
+                List<RspInstruct> Query(char status)
+                {
+                    var rows = new List<RspInstruct>();
+                    var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                    Assert.Equal(0, api.ReqQryInstruct(new ReqQryInstruct { InstructStatus = status }, (r, last) => { lock (rows) rows.Add(r); if (last) done.TrySetResult(true); }));
+                    Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "no answer to the instruction query");
+                    return rows;
+                }
+
+                var all = Query('\0');
+                Assert.Equal(new[] { "1001", "1002" }, all.Select(i => i.InstructNo).OrderBy(n => n));
+                var first = all.Single(i => i.InstructNo == "1001");
+                Assert.Equal(('1', "IF2612", "F80001", '1', 2.0, 4000.0, "8001"), (first.InstructStatus, first.EntrustCode, first.FundAccount, first.Direction, first.InstructAmount, first.EntrustPrice, first.InstructOperatorID));
+                Assert.Equal(2.0, first.UnPendingAmount);
+
+                Assert.Equal("1002", Assert.Single(Query('3')).InstructNo);
+            }
+            finally { ClientTradeApiMgr.GetIntance().ReleaseApi(user); }
+        }
+    }
+}
