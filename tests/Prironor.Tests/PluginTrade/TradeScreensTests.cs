@@ -118,7 +118,11 @@ namespace Prironor.Tests.PluginTrade
                 Assert.Equal(100, double.Parse(row[keys.IndexOf("EntrustAmount")]));
                 Assert.False(new ExcelOperator(file + ".missing").Open(ExcelOperatorAccess.Read, ref msg));
             }
-            finally { File.Delete(file); }
+            finally
+            {
+                File.Delete(file);
+                ClientService.GetInstance().Withdraw(new ReqWithdrawField { EntrustNo = order.EntrustNo, ExchangeType = "1", EntrustCode = "600000" }, s_user);
+            }
         }
 
         [Fact]
