@@ -6,7 +6,7 @@ using Prironor.Api.Ufx.Extend;
 namespace Prironor.Api.Ufx.Request
 {
     /// <summary>
-    /// Request for function 333001. Thirteen fields are declared and thirteen values are added in
+    /// Request for function 333001. Fourteen fields are declared and fourteen values are added in
     /// the same positions.
     /// </summary>
     public class Req333001 : IApiReq
@@ -89,9 +89,10 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("stock_code", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("entrust_price", T2PackerFieldType.TYPE_DOUBLE, 16000000, 4);
             packer.AddField("entrust_prop", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("entrust_bs", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
 
-            // Values match the field list by position. EntrustBs, TradeUnitStr, OrganProp,
-            // EntrustType, CashgroupProp and PtEntrustProp are never packed here.
+            // Values match the field list by position. TradeUnitStr, OrganProp, EntrustType,
+            // CashgroupProp and PtEntrustProp are never packed here.
             packer.AddValue(this.OpBranchNo);
             packer.AddValue(this.OpEntrustWay);
             packer.AddValue(this.OpStation);
@@ -106,6 +107,7 @@ namespace Prironor.Api.Ufx.Request
             // The double EntrustPrice pairs with entrust_price, which is declared as TYPE_DOUBLE.
             packer.AddValue(this.EntrustPrice);
             packer.AddValue(this.EntrustProp);
+            packer.AddValue(this.EntrustBs);
         }
         #endregion
     }

@@ -234,6 +234,12 @@ namespace T2SDKStandard
             double price = c.R.Dbl("entrust_price") > 0 ? c.R.Dbl("entrust_price") : (d.AskPrice > 0 ? d.AskPrice : Last(i));
             int unit = Math.Max(1, d.TradeUnit);
             int amount = price <= 0 ? 0 : (int)(Enable(acc) / (price * (1 + d.FeeRate)) / unit) * unit;
+            if (c.R.Chr("entrust_bs") == '2')
+            {
+                // A sell is bounded by the position, not by cash.
+                var pos = FindPosition(acc, d.ExchangeType, d.Code, '1', '0');
+                amount = pos == null ? 0 : pos.Enable;
+            }
             return One(new Row().Set("error_no", 0).Set("error_info", "").Set("enable_amount", amount).Set("store_unit", unit)
                 .Set("enable_buy_amount", amount).Set("high_amount", amount));
         }
