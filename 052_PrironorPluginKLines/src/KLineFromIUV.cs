@@ -52,6 +52,9 @@ namespace Prironor.Plugin.KLines
 
             show.Visibility = Visibility.Hidden;
             hide.Visibility = Visibility.Visible;
+
+            // Takes the codes the quote screens publish (EntrustHq, RspCheckCode).
+            UcfContext.EventAggregator.Subscribe(this);
         }
 
         public void ChangeCodeKey(string code, string exchange)

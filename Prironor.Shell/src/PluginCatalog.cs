@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 
 namespace Prironor.Shell
@@ -10,7 +11,10 @@ namespace Prironor.Shell
     {
         public int Id { get; set; }
         public string Title { get; set; }
-        /// <summary>"plugin" (a PluginBase, shown as a tab) or "window" (shown owned by the main window).</summary>
+        /// <summary>
+        /// "plugin" (a PluginBase, shown as a tab), "window" (shown owned by the main window) or
+        /// "control" (a user control, shown as a tab in a ControlPlugin).
+        /// </summary>
         public string Kind { get; set; }
         public string TypeName { get; set; }
         public string AssemblyName { get; set; }
@@ -18,6 +22,11 @@ namespace Prironor.Shell
         public bool IsWindow
         {
             get { return Kind == "window"; }
+        }
+
+        public bool IsControl
+        {
+            get { return Kind == "control"; }
         }
     }
 
@@ -43,10 +52,20 @@ namespace Prironor.Shell
             return Entries.FirstOrDefault(e => e.Id == id);
         }
 
-        /// <summary>The entry's type, or null when its assembly or type is not there (the screen is not available).</summary>
+        /// <summary>
+        /// The type the shell creates for the entry (for a control, the ControlPlugin tab holding
+        /// it), or null when its assembly or type is not there (the screen is not available).
+        /// </summary>
         public static Type Resolve(PluginEntry entry)
         {
-            return Type.GetType(entry.TypeName + ", " + entry.AssemblyName, false);
+            Type type = Type.GetType(entry.TypeName + ", " + entry.AssemblyName, false);
+            return type != null && entry.IsControl ? TabFor(type) : type;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static Type TabFor(Type control)
+        {
+            return typeof(ControlPlugin<>).MakeGenericType(control);
         }
     }
 }

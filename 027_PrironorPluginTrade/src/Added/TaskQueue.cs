@@ -12,6 +12,12 @@ namespace Prironor.Plugin.Trade.Model
         private readonly object _lock = new object();
         private Task _tail = Task.CompletedTask;
 
+        /// <summary>Queues a call that takes no argument of its own (it gets default(T)).</summary>
+        public void Call(Action<T> action)
+        {
+            Call(action, default(T));
+        }
+
         public void Call(Action<T> action, T arg)
         {
             lock (_lock)

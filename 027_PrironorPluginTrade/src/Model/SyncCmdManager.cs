@@ -213,7 +213,7 @@ namespace Prironor.Plugin.Trade.Model
 
             #region 执行参数
             TwapOrderModelProto Execute = new TwapOrderModelProto();
-            Execute.Mode = OrderMode.Twap;
+            Execute.Mode = OrderMode.Volume;
             Execute.OrderPercent = (double)FileTraceVM.GetInstance().Setting.OrderPercent;
             Execute.OrderAmount = FileTraceVM.GetInstance().Setting.OrderAmount;
             Execute.OrderInterval = FileTraceVM.GetInstance().Setting.OrderInterval;
@@ -281,7 +281,7 @@ namespace Prironor.Plugin.Trade.Model
 
             #region 执行参数
             TwapOrderModelProto Execute = new TwapOrderModelProto();
-            Execute.Mode = OrderMode.Twap;
+            Execute.Mode = OrderMode.Volume;
             Execute.OrderPercent = (double)FileTraceVM.GetInstance().Setting.OrderPercent;
             Execute.OrderAmount = FileTraceVM.GetInstance().Setting.OrderAmount;
             Execute.OrderInterval = FileTraceVM.GetInstance().Setting.OrderInterval;

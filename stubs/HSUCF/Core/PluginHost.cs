@@ -3,6 +3,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using HSUCF.WPF.Core.Dock.Layout;
 
 namespace HSUCF.WPF.Core
 {
@@ -14,6 +15,11 @@ namespace HSUCF.WPF.Core
         public PluginHost(TabControl tabs)
         {
             this.tabs = tabs;
+            tabs.SelectionChanged += (s, e) =>
+            {
+                if (ReferenceEquals(e.OriginalSource, tabs))
+                    UpdateSelection();
+            };
         }
 
         /// <summary>Shows the plugin (or brings its tab forward when it is already open).</summary>
@@ -23,12 +29,24 @@ namespace HSUCF.WPF.Core
             if (tab == null)
             {
                 tab = new TabItem { Header = plugin.PluginTitle, Content = plugin };
-                plugin.LayoutContent = tab;
+                // The plugin's dock item: its IsSelected follows the tab selection (the K-line
+                // and quote screens take published codes only while selected).
+                plugin.LayoutContent = new LayoutAnchorable();
                 tabs.Items.Add(tab);
                 plugin.OnPluginOpened(new RoutedEventArgs());
             }
             tabs.SelectedItem = tab;
+            UpdateSelection();
             plugin.OnPluginActived(EventArgs.Empty);
+        }
+
+        private void UpdateSelection()
+        {
+            foreach (TabItem item in tabs.Items.OfType<TabItem>())
+            {
+                if (item.Content is PluginBase plugin && plugin.LayoutContent is LayoutAnchorable anchorable)
+                    anchorable.IsSelected = ReferenceEquals(item, tabs.SelectedItem);
+            }
         }
 
         /// <summary>Closes the plugin's tab.</summary>

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection.Metadata;
 using System.Reflection.PortableExecutable;
+using Prironor.DataModel.Common;
 using Prironor.Shell;
 using Xunit;
 
@@ -10,8 +11,9 @@ namespace Prironor.Tests.Shell
 {
     /// <summary>
     /// The shell's plugin list (Config/Plugins.xml, shipped with the shell): each id opens one screen,
-    /// and each screen whose assembly is built names a real PluginBase (a tab) or Window type. WPF types
-    /// cannot be loaded here, so the types are checked in the assemblies' metadata.
+    /// and each screen is built and names a real PluginBase (a tab), Window, or user control (shown in
+    /// the shell's ControlPlugin tab). WPF types cannot be loaded here, so the types are checked in the
+    /// assemblies' metadata.
     /// </summary>
     public class PluginCatalogTests
     {
@@ -23,20 +25,37 @@ namespace Prironor.Tests.Shell
         }
 
         [Fact]
-        public void Every_built_screen_of_the_list_is_a_PluginBase_or_a_Window()
+        public void Every_screen_of_the_list_is_built_and_is_a_PluginBase_a_Window_or_a_hosted_control()
         {
             var catalog = Shipped();
             Assert.Equal(catalog.Entries.Count, catalog.Entries.Select(e => e.Id).Distinct().Count());
-
-            var built = catalog.Entries.Where(e => File.Exists(Path.Combine(Dir, e.AssemblyName + ".dll"))).ToList();
-            Assert.True(built.Count >= 25, "only " + built.Count + " screens built");
-            foreach (var entry in built)
+            Assert.True(catalog.Entries.Count >= 68, "only " + catalog.Entries.Count + " screens listed");
+            foreach (var entry in catalog.Entries)
             {
-                string expected = entry.IsWindow ? "System.Windows.Window" : "HSUCF.WPF.Core.PluginBase";
-                Assert.True(entry.Kind == "window" || entry.Kind == "plugin", entry.Id + ": kind " + entry.Kind);
+                Assert.True(File.Exists(Path.Combine(Dir, entry.AssemblyName + ".dll")), entry.Id + ": " + entry.AssemblyName + " is not built");
+                string expected = entry.IsWindow ? "System.Windows.Window" : entry.IsControl ? "System.Windows.Controls.UserControl" : "HSUCF.WPF.Core.PluginBase";
+                Assert.True(entry.Kind == "window" || entry.Kind == "plugin" || entry.Kind == "control", entry.Id + ": kind " + entry.Kind);
                 Assert.True(Derives(entry.AssemblyName, entry.TypeName, expected), entry.Id + ": " + entry.TypeName + " is not a " + expected);
+                // The main window's menu groups ids by ten-thousands, as ConstPluginID does.
+                Assert.Contains(Enum.GetValues(typeof(ConstPluginID)).Cast<int>(), v => v == entry.Id / 10000 * 10000);
             }
-            Assert.Same(built[0], catalog.Find(built[0].Id));
+            // A control is opened in the shell's tab for it.
+            Assert.True(Derives("Prironor.Shell", "Prironor.Shell.ControlPlugin`1", "HSUCF.WPF.Core.PluginBase"));
+        }
+
+        [Fact]
+        public void The_ids_the_parts_publish_open_a_screen()
+        {
+            var catalog = Shipped();
+            // OpenPlugined: 20010 order entry (025 CustomCombQuoteView, 027 hold views, 056 QryCombCmdVM),
+            // 30090 notices (018 LoginMgr), 40030 iceberg, 40040 batch, 40100 group order (056 QryCombCmdVM).
+            foreach (int id in new[] { 20010, 30090, 40030, 40040, 40100 })
+            {
+                PluginEntry entry = catalog.Find(id);
+                Assert.True(entry != null, id + " is not in the list");
+                Assert.True(Enum.IsDefined(typeof(ConstPluginID), id), id + " is not a ConstPluginID");
+                Assert.True(File.Exists(Path.Combine(Dir, entry.AssemblyName + ".dll")), id + ": " + entry.AssemblyName + " is not built");
+            }
         }
 
         [Fact]
