@@ -1199,9 +1199,13 @@ namespace Prironor.Business.Core.Services
         /// <param name="pageID"></param>
         public bool AddSelfHQ(SelfHqInfo hqinfo, long pageID)
         {
+            // The open pages show the pages' entries in memory (loaded before the store write, so
+            // a first load does not read the new entry twice): the code joins its page there too.
+            UserCombPageModel page = GetSelfHQPageList().Concat(GetCustomCombPages()).FirstOrDefault(p => p.PageID == pageID);
             var added = SelfHQMgr.GetInstance().AddSelfCode(hqinfo, pageID);
             if (added)
             {
+                page?.UserCustomHqInfos.Add(hqinfo);
                 SelfHqNotify(pageID);
             }
             return added;

@@ -27,6 +27,14 @@ namespace Prironor.Plugin.HQ.ViewModel
         {
             subscriber = new QuoteSubscriber() { Subscriber = "UserCustomHQViewModel" + viewID };
             CombHqList = new ObservableCollection<DisplayHqCode>();
+            // A code added to the page shown (a new user combination, say) shows at once.
+            ClientService.GetInstance().SelfHqChanged += pageID =>
+            {
+                if (CurrentUserCombPage != null && CurrentUserCombPage.PageID == pageID)
+                {
+                    LoadPage(CurrentUserCombPage);
+                }
+            };
         }
 
         /// <summary>Rows of the current page, in the page's display order.</summary>

@@ -140,7 +140,7 @@ namespace Prironor.Plugin.DataExport.View
             {
                 HsTimePicker tp = new HsTimePicker();
                 tp.ValueChanged += tp_ValueChanged;
-                tp.Style = Application.Current.Resources["MtHsTimePicker"] as Style;
+                tp.Style = TryFindResource("MtHsTimePicker") as Style;
                 tp.Width = 120;
                 tpSp.Children.Add(tp);
                 GetHsTimePickerList();
@@ -161,7 +161,7 @@ namespace Prironor.Plugin.DataExport.View
             {
                 HsTimePicker tp = new HsTimePicker();
                 tp.ValueChanged += tp_ValueChanged;
-                tp.Style = Application.Current.Resources["MtHsTimePicker"] as Style;
+                tp.Style = TryFindResource("MtHsTimePicker") as Style;
                 tp.Width = 120;
                 tp.TimeValue = time;
                 tpSp.Children.Add(tp);

@@ -45,7 +45,9 @@ namespace Prironor.Persistence.Database.SqlLite
             }
             List<UserCombPageModel> listCombPage = new List<UserCombPageModel>();
             SQLiteCommand command = new SQLiteCommand(myConn);
-            command.CommandText = string.Format("select * from {0} where {1} is null and {2}=@AccountID order by {3};", UserCombHQSelectionSqlLiteParaNameCollection.TABLENAME_USERCOMBPAGE,
+            // The page id is the row's key, read below: only rows that have one are pages (the
+            // filter read "is null", which no page row matches, so no saved page ever loaded).
+            command.CommandText = string.Format("select * from {0} where {1} is not null and {2}=@AccountID order by {3};", UserCombHQSelectionSqlLiteParaNameCollection.TABLENAME_USERCOMBPAGE,
                 UserCombHQSelectionSqlLiteParaNameCollection.PARANAME_USERCOMBPAGE_COLUPAGEID,
                 UserCombHQSelectionSqlLiteParaNameCollection.PARANAME_USERCOMBPAGE_COLUACCOUNTID,
                 UserCombHQSelectionSqlLiteParaNameCollection.PARANAME_USERCOMBPAGE_COLUDISPLAYINDEX
