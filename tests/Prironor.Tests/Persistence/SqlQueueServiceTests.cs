@@ -25,6 +25,12 @@ namespace Prironor.Tests.Persistence
 
         public SqlQueueServiceTests()
         {
+            EnsureDatabase();
+        }
+
+        /// <summary>The class's database (shared with the other classes of the collection).</summary>
+        internal static void EnsureDatabase()
+        {
             lock (InitLock)
             {
                 // A database another test class already made is used as it is (CreateDB would empty it).

@@ -9,6 +9,7 @@ using Prironor.Business.Core.Services.Impl;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Persistence.Database.SqlLite;
+using Prironor.Plugin.HQ.ViewModel;
 using Prironor.Plugin.UserComb.ViewModel;
 using Xunit;
 
@@ -96,6 +97,32 @@ namespace Prironor.Tests.PluginUserComb
             Assert.Equal(new[] { "IF2606", "IF2612" }, stored.GetUserCombLegList().OrderBy(l => l.SequenceID).Select(l => l.Contract));
             // The service now serves the edited combination under the same code.
             Assert.Equal("calendar", PublicDataService.GetInstance().GetUserCombContract(product + "2606").CombName);
+        }
+
+        [Fact]
+        public void CombinationSavedOnACustomPageShowsInTheOpenPage()
+        {
+            // The custom-quote screen (20190) shows a page; the editor is told to put the new
+            // combination on that page.
+            ClientService.GetInstance().GetCustomCombPages();
+            var page = new UserCombPageModel { PageName = "spreads", Source = "CustomCombPages" };
+            ClientService.GetInstance().CreateNewUserPage(page);
+            var shown = new UserCustomHQViewModel(40) { CurrentUserCombPage = page };
+            Assert.Empty(shown.CombHqList);
+
+            string product = NewProduct();
+            var vm = new EditUserCombContractViewModel(null) { SelectedUserPage = page };
+            vm.InitLegs(false);
+            vm.UserCombContract.ProductID = product;
+            vm.UserCombContract.ExpireDate = "2606";
+            vm.UserCombContract.SpreadFormula = "p1 - p2";
+            vm.AddLeg("IF2606", "F4", "IF");
+            vm.AddLeg("IF2609", "F4", "IF").Direction = '2';
+            Assert.True(vm.AddUserComb());
+
+            Assert.Equal(new[] { product + "2606" }, shown.CombHqList.Select(r => r.Code));
+            Assert.Equal(new[] { product + "2606" }, page.UserCustomHqInfos.Select(i => i.Code));
+            ClientService.GetInstance().DeleteUserPage(page.PageID);
         }
 
         [Fact]

@@ -36,6 +36,8 @@ namespace Prironor.Tests.Shell
                 string expected = entry.IsWindow ? "System.Windows.Window" : entry.IsControl ? "System.Windows.Controls.UserControl" : "HSUCF.WPF.Core.PluginBase";
                 Assert.True(entry.Kind == "window" || entry.Kind == "plugin" || entry.Kind == "control", entry.Id + ": kind " + entry.Kind);
                 Assert.True(Derives(entry.AssemblyName, entry.TypeName, expected), entry.Id + ": " + entry.TypeName + " is not a " + expected);
+                // The shell creates the screen (or a control's tab creates it) without arguments.
+                Assert.True(HasPublicParameterlessConstructor(entry.AssemblyName, entry.TypeName), entry.Id + ": " + entry.TypeName + " has no public parameterless constructor");
                 // The main window's menu groups ids by ten-thousands, as ConstPluginID does.
                 Assert.Contains(Enum.GetValues(typeof(ConstPluginID)).Cast<int>(), v => v == entry.Id / 10000 * 10000);
             }
@@ -98,6 +100,23 @@ namespace Prironor.Tests.Shell
                 }
             }
             return false;
+        }
+
+        private static bool HasPublicParameterlessConstructor(string assembly, string typeName)
+        {
+            using (var pe = new PEReader(File.OpenRead(Path.Combine(Dir, assembly + ".dll"))))
+            {
+                MetadataReader md = pe.GetMetadataReader();
+                TypeDefinition type = md.TypeDefinitions.Select(md.GetTypeDefinition).Single(t => FullName(md, t.Namespace, t.Name) == typeName);
+                return type.GetMethods().Select(md.GetMethodDefinition).Any(m =>
+                {
+                    if (md.GetString(m.Name) != ".ctor" || (m.Attributes & System.Reflection.MethodAttributes.MemberAccessMask) != System.Reflection.MethodAttributes.Public)
+                        return false;
+                    BlobReader signature = md.GetBlobReader(m.Signature);
+                    signature.ReadSignatureHeader();
+                    return signature.ReadCompressedInteger() == 0;
+                });
+            }
         }
 
         private static string FullName(MetadataReader md, StringHandle ns, StringHandle name)
