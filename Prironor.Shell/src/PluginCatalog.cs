@@ -30,7 +30,7 @@ namespace Prironor.Shell
         }
     }
 
-    /// <summary>The plugin list: which type the main window creates for a menu id. Touches no WPF type.</summary>
+    /// <summary>The plugin list: which type the main window creates for a menu id. Touches a WPF type only to make a control's tab type.</summary>
     public class PluginCatalog
     {
         public List<PluginEntry> Entries { get; private set; }
