@@ -201,6 +201,7 @@ namespace CLRHSInsTraderApi
 		{
 			AccountID = o.AccountID,
 			OrderSysID = o.OrderSysID,
+			BrokerOrderID = o.OrderSysID,
 			SessionID = o.SessionID,
 			OrderRef = o.OrderRef,
 			ExchangeID = o.ExchangeID,
@@ -223,6 +224,7 @@ namespace CLRHSInsTraderApi
 			AccountID = t.AccountID,
 			TradeID = t.TradeID,
 			OrderSysID = t.OrderSysID,
+			BrokerOrderID = t.OrderSysID,
 			OrderRef = t.OrderRef,
 			ExchangeID = t.ExchangeID,
 			InstrumentID = t.InstrumentID,
@@ -291,8 +293,16 @@ namespace CLRHSInsTraderApi
 			ExchangeID = i.ExchangeID,
 			InstrumentID = i.InstrumentID,
 			InstrumentName = i.InstrumentName,
+			ProductType = i.ProductType,
 			PriceTick = i.PriceTick,
 			VolumeMultiple = i.VolumeMultiple,
+			MinLimitOrderVolume = i.LotSize,
+			UnderlyingInstrID = i.UnderlyingID,
+			ExercisePrice = i.StrikePrice,
+			OptionsType = i.StrikePrice > 0 ? (sbyte)(i.Put ? 'P' : 'C') : (sbyte)0,
+			ExpireDate = i.ExpireDate,
+			BeginExerciseDate = i.ExpireDate,
+			EndExerciseDate = i.ExpireDate,
 		};
 
 		static CSHSInsDepthMarketDataField ToDepthMarketData(GwQuote q) => new CSHSInsDepthMarketDataField
@@ -308,6 +318,8 @@ namespace CLRHSInsTraderApi
 			AskVolume1 = q.AskVolume,
 			TradeVolume = q.Volume,
 			UpdateTime = q.UpdateTime,
+			UpperLimitPrice = q.UpLimit,
+			LowerLimitPrice = q.DownLimit,
 		};
 
 		/// <summary>Turns the session's callbacks into the SPI's field records.</summary>
@@ -346,6 +358,7 @@ namespace CLRHSInsTraderApi
 					OrderVolume = request.Volume,
 					OrderStatus = order == null ? Rejected : Status(order.Status),
 					OrderSysID = order?.OrderSysID,
+					BrokerOrderID = order?.OrderSysID,
 					SessionID = order?.SessionID ?? 0,
 					InsertTime = order?.InsertTime ?? 0,
 				};

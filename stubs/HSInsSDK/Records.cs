@@ -23,6 +23,11 @@ namespace HSInsSDK
 		public int Volume;
 		public int TradingDay;
 		public int UpdateTime;
+		/// <summary>The day's price limits (0: none); a limit order outside them is refused.</summary>
+		public double UpLimit;
+		public double DownLimit;
+
+		internal GwQuote Copy() => (GwQuote)MemberwiseClone();
 	}
 
 	public sealed class GwInstrument
@@ -30,11 +35,18 @@ namespace HSInsSDK
 		public string ExchangeID;
 		public string InstrumentID;
 		public string InstrumentName;
+		/// <summary>The SDK's product type code (0 for a stock option).</summary>
+		public sbyte ProductType;
 		public double PriceTick = 0.0001;
 		public int VolumeMultiple = 1;
+		/// <summary>Smallest order volume (shares a hand).</summary>
+		public int LotSize = 1;
 		/// <summary>Strike of an option (0: not an option); Put tells a put from a call.</summary>
 		public double StrikePrice;
 		public bool Put;
+		public string UnderlyingID;
+		/// <summary>Expiry (yyyymmdd) of an option, 0 for others.</summary>
+		public int ExpireDate;
 	}
 
 	public sealed class GwOrderRequest
@@ -178,13 +190,15 @@ namespace HSInsSDK
 		public const int NoPosition = 1007;
 		public const int NoFunds = 1008;
 		public const int NotAnOption = 1009;
+		public const int NoAccount = 1010;
+		public const int OutOfLimits = 1011;
 
 		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
 		{
 			{ None, "OK" },
 			{ NotConnected, "not connected to the gateway" },
 			{ NotLoggedIn, "not logged in" },
-			{ BadPassword, "wrong account or password" },
+			{ BadPassword, "wrong password" },
 			{ OrderNotFound, "order not found" },
 			{ OrderFinished, "order already finished" },
 			{ BadVolume, "volume must be positive" },
@@ -193,6 +207,8 @@ namespace HSInsSDK
 			{ NoPosition, "not enough position to close" },
 			{ NoFunds, "not enough available funds" },
 			{ NotAnOption, "not an option with a strike" },
+			{ NoAccount, "no such account" },
+			{ OutOfLimits, "price outside the day's limits" },
 		};
 
 		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;

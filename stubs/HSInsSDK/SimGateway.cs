@@ -7,31 +7,54 @@ namespace HSInsSDK
 {
 	/// <summary>
 	/// A simulated gateway: keeps accounts, orders, trades, positions and quotes, and matches
-	/// orders against the last quote of their instrument. One gateway per front address.
+	/// orders against the last quote of their instrument. One gateway per host, so that the
+	/// trade and quote fronts of a host share one book; each starts from the data file.
 	/// </summary>
 	public sealed class SimGateway
 	{
 		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
 
-		/// <summary>The gateway reached at a front address ("tcp://host:port" or "host:port").</summary>
+		/// <summary>The gateway of the host of a front address ("tcp://host:port" or "host:port").</summary>
 		public static SimGateway ForFront(string address)
 		{
 			string key = (address ?? "").Trim();
 			int scheme = key.IndexOf("://", StringComparison.Ordinal);
 			if (scheme >= 0) key = key.Substring(scheme + 3);
+			int port = key.LastIndexOf(':');
+			if (port >= 0) key = key.Substring(0, port);
 			lock (gateways)
 			{
 				if (!gateways.TryGetValue(key, out var gw))
 				{
-					gw = new SimGateway();
+					gw = new SimGateway(GatewayData.Load(GatewayData.DefaultFile));
 					gateways[key] = gw;
 				}
 				return gw;
 			}
 		}
 
-		/// <summary>Funds a new account starts with.</summary>
-		public double InitialFunds = 1000000;
+		/// <summary>A gateway holding the instruments, quotes and accounts of the data.</summary>
+		public SimGateway(GatewayData data)
+		{
+			foreach (var d in data.Instruments)
+			{
+				var instrument = data.ToInstrument(d);
+				instruments[Key(d.ExchangeId, d.Code)] = instrument;
+				quotes[Key(d.ExchangeId, d.Code)] = GatewayData.ToQuote(d);
+			}
+			foreach (var a in data.Accounts)
+			{
+				var account = new GwAccount { AccountID = a.AccountId, Password = a.Password, PreBalance = a.Funds };
+				accounts[a.AccountId] = account;
+				foreach (var p in a.Positions)
+				{
+					double cost = p.CostPrice * p.Volume * Multiplier(Key(p.ExchangeId, p.Code));
+					positions.Add(new GwPosition { AccountID = a.AccountId, ExchangeID = p.ExchangeId, InstrumentID = p.Code, Side = p.Side == "sell" ? GwSide.Sell : GwSide.Buy, Volume = p.Volume, OpenCost = cost });
+					account.PreBalance += cost;
+					account.PositionCost += cost;
+				}
+			}
+		}
 
 		readonly object sync = new object();
 		readonly Dictionary<string, GwAccount> accounts = new Dictionary<string, GwAccount>();
@@ -53,51 +76,18 @@ namespace HSInsSDK
 		static int Now => int.Parse(DateTime.Now.ToString("HHmmss"));
 		static string Key(string exchangeId, string instrumentId) => (exchangeId ?? "") + "|" + instrumentId;
 
-		/// <summary>Takes a new quote: stores it, sends it to subscribers and trades resting orders it crosses.</summary>
-		public void PublishQuote(GwQuote quote)
-		{
-			var fills = new List<(GwOrder, GwTrade)>();
-			List<MdSession> listeners;
-			lock (sync)
-			{
-				string key = Key(quote.ExchangeID, quote.InstrumentID);
-				quotes[key] = quote;
-				if (!instruments.ContainsKey(key))
-				{
-					instruments[key] = new GwInstrument { ExchangeID = quote.ExchangeID, InstrumentID = quote.InstrumentID, InstrumentName = quote.InstrumentID };
-				}
-				foreach (var order in orders.Where(o => o.Status == GwOrderStatus.Queued && Key(o.ExchangeID, o.InstrumentID) == key).ToList())
-				{
-					var trade = TryFill(order);
-					if (trade != null) fills.Add((order.Copy(), trade));
-				}
-				listeners = mds.ToList();
-			}
-			foreach (var md in listeners) md.Deliver(quote);
-			foreach (var (order, trade) in fills) NotifyFill(order, trade);
-		}
-
-		public void AddInstrument(GwInstrument instrument)
-		{
-			lock (sync) instruments[Key(instrument.ExchangeID, instrument.InstrumentID)] = instrument;
-		}
-
 		internal void Attach(TraderSession s) { lock (sync) traders.Add(s); }
 		internal void Attach(MdSession s) { lock (sync) mds.Add(s); }
 		internal void Detach(TraderSession s) { lock (sync) traders.Remove(s); }
 		internal void Detach(MdSession s) { lock (sync) mds.Remove(s); }
 		internal int NewSessionId() { lock (sync) return ++lastSessionId; }
 
-		/// <summary>Checks the password of a known account; an unknown account is opened with it.</summary>
+		/// <summary>Checks the account and its password.</summary>
 		internal int Login(string accountId, string password)
 		{
 			lock (sync)
 			{
-				if (!accounts.TryGetValue(accountId ?? "", out var account))
-				{
-					accounts[accountId ?? ""] = new GwAccount { AccountID = accountId ?? "", Password = password ?? "", PreBalance = InitialFunds };
-					return GwError.None;
-				}
+				if (!accounts.TryGetValue(accountId ?? "", out var account)) return GwError.NoAccount;
 				return account.Password == (password ?? "") ? GwError.None : GwError.BadPassword;
 			}
 		}
@@ -131,6 +121,8 @@ namespace HSInsSDK
 					refPrice = quote == null ? 0 : (req.Side == GwSide.Buy ? (quote.AskPrice > 0 ? quote.AskPrice : quote.LastPrice) : (quote.BidPrice > 0 ? quote.BidPrice : quote.LastPrice));
 					if (refPrice <= 0) return GwError.NoQuote;
 				}
+				if (!req.Market && quote != null && ((quote.UpLimit > 0 && req.Price > quote.UpLimit + 1e-9) || (quote.DownLimit > 0 && req.Price < quote.DownLimit - 1e-9)))
+					return GwError.OutOfLimits;
 				var account = accounts[session.AccountID];
 				double frozen = 0;
 				if (req.Offset == GwOffset.Open)
@@ -308,11 +300,20 @@ namespace HSInsSDK
 			lock (sync) return quotes.TryGetValue(Key(exchangeId, instrumentId), out var q) ? q : null;
 		}
 
+		/// <summary>Sends a fill to the account's sessions, and the quote it moved to the quote sessions.</summary>
 		internal void NotifyFill(GwOrder order, GwTrade trade)
 		{
 			List<TraderSession> owners;
-			lock (sync) owners = traders.Where(t => t.AccountID == order.AccountID).ToList();
+			List<MdSession> listeners;
+			GwQuote quote;
+			lock (sync)
+			{
+				owners = traders.Where(t => t.AccountID == order.AccountID).ToList();
+				listeners = mds.ToList();
+				quote = quotes[Key(trade.ExchangeID, trade.InstrumentID)];
+			}
 			foreach (var t in owners) t.DeliverFill(order, trade);
+			foreach (var md in listeners) md.Deliver(quote);
 		}
 
 		/// <summary>Volume that resting close orders of one side already claim.</summary>
@@ -360,6 +361,11 @@ namespace HSInsSDK
 			if (order.Offset == GwOffset.Open) account.FrozenCash -= FrozenOf(order);
 			int volume = order.Volume - order.TradedVolume;
 			int mult = Multiplier(key);
+			var moved = q.Copy();
+			moved.LastPrice = px;
+			moved.Volume += volume;
+			moved.UpdateTime = Now;
+			quotes[key] = moved;
 			if (order.Offset == GwOffset.Open)
 			{
 				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, order.Side);

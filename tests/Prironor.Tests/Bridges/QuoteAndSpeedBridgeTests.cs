@@ -10,58 +10,67 @@ using Xunit;
 
 namespace Prironor.Tests.Bridges
 {
+	/// <summary>
+	/// The quote bridge (001) and the speed trade bridge (011) against the gateway stand-in as its
+	/// data file (HSInsGateway.json) starts it: account 60003 / 333333; calls 10008018 (ask 0.0879),
+	/// 10008019 (ask 0.1372) and 10008020 (ask 0.1991) on the Shanghai option exchange "1", which
+	/// no other test trades.
+	/// </summary>
+	[Collection("Gateway")]
 	public class QuoteAndSpeedBridgeTests
 	{
-		static int port = 17500;
-		static string NewFront() => "tcp://127.0.0.1:" + Interlocked.Increment(ref port);
+		const string Front = "tcp://127.0.0.1:9004";
 
 		[Fact]
 		public void SubscribedQuoteComesBackThroughMdSpiAndOthersDoNot()
 		{
-			string front = NewFront();
 			var spi = DispatchProxy.Create<CCLRHSInsMdSpi, SpiRecorder>();
 			var recorder = (SpiRecorder)(object)spi;
 			var api = new CSolsaRio("adpt_test", Path.GetTempPath());
 			api.RegisterSpi(spi);
-			api.RegisterFront(front);
+			api.RegisterFront(Front);
 			unsafe { Assert.Equal(0, api.Init(new CSHSInsConfigField(), null)); }
 			recorder.Next(nameof(CCLRHSInsMdSpi.OnFrontConnected));
 
-			api.ReqDepthMarketDataSubscribe(new[] { new CSHSInsReqDepthMarketDataField { ExchangeID = "F1", InstrumentID = "IF2501" } }, 1, 99);
+			api.ReqDepthMarketDataSubscribe(new[] { new CSHSInsReqDepthMarketDataField { ExchangeID = "1", InstrumentID = "10008018" } }, 1, 99);
 			Assert.True((bool)recorder.Next(nameof(CCLRHSInsMdSpi.OnRspDepthMarketDataSubscribe))[2]);
+			Assert.Equal(0.0874, ((CSHSInsDepthMarketDataField)recorder.Next(nameof(CCLRHSInsMdSpi.OnRtnDepthMarketData))[0]).LastPrice);
 
-			var gateway = SimGateway.ForFront(front);
-			gateway.PublishQuote(new GwQuote { ExchangeID = "F1", InstrumentID = "IF2502", LastPrice = 1 });
-			gateway.PublishQuote(new GwQuote { ExchangeID = "F1", InstrumentID = "IF2501", LastPrice = 3650.2, BidPrice = 3650, AskPrice = 3650.4 });
+			// Fills on the trade front of the same host move the last price and publish the quote.
+			var desk = new TraderSession("md-desk", "");
+			desk.RegisterFront("127.0.0.1:9003");
+			Assert.Equal(0, desk.Init());
+			Assert.Equal(0, desk.Login("60003", "333333", 0));
+			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "60003", ExchangeID = "1", InstrumentID = "10008019", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 1));
+			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "60003", ExchangeID = "1", InstrumentID = "10008018", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 2));
 			var quote = (CSHSInsDepthMarketDataField)recorder.Next(nameof(CCLRHSInsMdSpi.OnRtnDepthMarketData))[0];
-			Assert.Equal("IF2501", quote.InstrumentID);
-			Assert.Equal(3650.4, quote.AskPrice1);
+			Assert.Equal("10008018", quote.InstrumentID);
+			Assert.Equal(0.0879, quote.LastPrice);
+			desk.Release();
 			api.ReleaseApi();
 		}
 
 		[Fact]
 		public void SpeedOrderFillsWithoutResponseAndRejectComesAsErrorResponse()
 		{
-			string front = NewFront();
 			var spi = DispatchProxy.Create<CSHSTradeSpi, SpiRecorder>();
 			var recorder = (SpiRecorder)(object)spi;
 			var api = new CSHSTradeApi("test");
 			api.RegisterSpi(spi);
-			api.RegisterFront(front);
+			api.RegisterFront("tcp://127.0.0.1:9003");
 			Assert.Equal(0, api.Init("", "", "", "", ""));
 			recorder.Next(nameof(CSHSTradeSpi.OnFrontConnected));
-			api.ReqUserLogin(new CSHSReqUserLoginField { AccountID = "2001", Password = "pw" }, 1);
+			api.ReqUserLogin(new CSHSReqUserLoginField { AccountID = "60003", Password = "333333" }, 1);
 			Assert.Equal(0, ((CSHSRspInfoField)recorder.Next(nameof(CSHSTradeSpi.OnRspUserLogin))[1]).ErrorID);
-			SimGateway.ForFront(front).PublishQuote(new GwQuote { ExchangeID = "SH", InstrumentID = "10000001", LastPrice = 0.5, BidPrice = 0.49, AskPrice = 0.51 });
 
-			api.ReqOrderInsert(new CSHSReqOrderInsertField { ExchangeID = "SH", InstrumentID = "10000001", Direction = '1', OffsetFlag = '1', OrderCommand = "23", OrderVolume = 3 }, 2);
+			api.ReqOrderInsert(new CSHSReqOrderInsertField { ExchangeID = "1", InstrumentID = "10008020", Direction = '1', OffsetFlag = '1', OrderCommand = "23", OrderVolume = 3 }, 2);
 			Assert.Equal('2', ((OBVITIX.CSHSOrderField)recorder.Next(nameof(CSHSTradeSpi.OnRtnOrder))[0]).OrderStatus);
 			var trade = (OBVITIX.CSHSTradeField)recorder.Next(nameof(CSHSTradeSpi.OnRtnTrade))[0];
-			Assert.Equal(0.51, trade.TradePrice);
+			Assert.Equal(0.1991, trade.TradePrice);
 			Assert.Equal(3, trade.TradeVolume);
 			Assert.Equal('8', ((OBVITIX.CSHSOrderField)recorder.Next(nameof(CSHSTradeSpi.OnRtnOrder))[0]).OrderStatus);
 
-			api.ReqOrderInsert(new CSHSReqOrderInsertField { ExchangeID = "SH", InstrumentID = "10000001", Direction = '2', OffsetFlag = '1', OrderCommand = "1", OrderPrice = 0, OrderVolume = 1 }, 3);
+			api.ReqOrderInsert(new CSHSReqOrderInsertField { ExchangeID = "1", InstrumentID = "10008020", Direction = '2', OffsetFlag = '1', OrderCommand = "1", OrderPrice = 0, OrderVolume = 1 }, 3);
 			var rsp = recorder.Next(nameof(CSHSTradeSpi.OnRspErrorOrderInsert));
 			Assert.Equal(GwError.BadPrice, ((CSHSRspInfoField)rsp[1]).ErrorID);
 			api.ReleaseApi();

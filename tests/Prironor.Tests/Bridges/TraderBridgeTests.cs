@@ -29,13 +29,19 @@ namespace Prironor.Tests.Bridges
 		}
 	}
 
+	/// <summary>
+	/// The trader bridge (002) against the gateway stand-in as its data file (HSInsGateway.json)
+	/// starts it: account 60003 / 333333; puts 10008016 (bid 0.0267, ask 0.0277) and 10008017 on
+	/// the Shanghai option exchange "1". Each test trades an instrument no other test trades; the
+	/// tests that trade account 60003 run in sequence (collection "Gateway"), since every session
+	/// of an account gets its fills.
+	/// </summary>
+	[Collection("Gateway")]
 	public class TraderBridgeTests
 	{
-		static int port = 17000;
-
-		static (CCLRHSInsTraderApi Api, SpiRecorder Spi, SimGateway Gateway) LoggedIn()
+		static (CCLRHSInsTraderApi Api, SpiRecorder Spi) LoggedIn()
 		{
-			string front = "tcp://127.0.0.1:" + Interlocked.Increment(ref port);
+			string front = "tcp://127.0.0.1:9003";
 			var spi = DispatchProxy.Create<CCLRHSInsTraderSpi, SpiRecorder>();
 			var recorder = (SpiRecorder)(object)spi;
 			var api = new CCLRHSInsTraderApi("adpt_test", Path.GetTempPath());
@@ -43,25 +49,24 @@ namespace Prironor.Tests.Bridges
 			api.RegisterFront(front);
 			unsafe { Assert.Equal(0, api.Init(new CSHSInsConfigField(), null)); }
 			recorder.Next(nameof(CCLRHSInsTraderSpi.OnFrontConnected));
-			Assert.Equal(0, api.ReqOperLogin(new CSHSInsReqOperLoginField { OperatorID = "1001", Password = "pw" }, 1));
+			Assert.Equal(0, api.ReqOperLogin(new CSHSInsReqOperLoginField { OperatorID = "60003", Password = "333333" }, 1));
 			var login = recorder.Next(nameof(CCLRHSInsTraderSpi.OnRspOperLogin));
 			Assert.Equal(0, ((CSHSInsRspInfoField)login[1]).ErrorID);
-			return (api, recorder, SimGateway.ForFront(front));
+			return (api, recorder);
 		}
 
-		static CSHSInsReqOrderInsertField Order(char direction, char offset, double price, int volume) => new CSHSInsReqOrderInsertField
+		static CSHSInsReqOrderInsertField Order(string code, char direction, char offset, double price, int volume) => new CSHSInsReqOrderInsertField
 		{
-			AccountID = "1001", ExchangeID = "F1", InstrumentID = "IF2501", Direction = (sbyte)direction, OffsetFlag = (sbyte)offset,
+			AccountID = "60003", ExchangeID = "1", InstrumentID = code, Direction = (sbyte)direction, OffsetFlag = (sbyte)offset,
 			OrderPrice = price, OrderVolume = volume, OrderCommand = 1, OrderRef = "7",
 		};
 
 		[Fact]
 		public void OrderReachesGatewayAndFillComesBackThroughSpi()
 		{
-			var (api, spi, gateway) = LoggedIn();
-			gateway.PublishQuote(new GwQuote { ExchangeID = "F1", InstrumentID = "IF2501", LastPrice = 10, BidPrice = 9.9, AskPrice = 10 });
+			var (api, spi) = LoggedIn();
 
-			Assert.Equal(0, api.ReqOrderInsert(Order('1', '1', 10.5, 2), 2));
+			Assert.Equal(0, api.ReqOrderInsert(Order("10008016", '1', '1', 0.0280, 2), 2));
 
 			var rsp = spi.Next(nameof(CCLRHSInsTraderSpi.OnRspOrderInsert));
 			Assert.Equal(0, ((CSHSInsRspInfoField)rsp[1]).ErrorID);
@@ -70,12 +75,13 @@ namespace Prironor.Tests.Bridges
 			Assert.Equal((sbyte)'2', accepted.OrderStatus);
 			var trade = (CSHSInsTradeField)spi.Next(nameof(CCLRHSInsTraderSpi.OnRtnTrade))[0];
 			Assert.Equal(2, trade.TradeVolume);
-			Assert.Equal(10, trade.TradePrice);
+			Assert.Equal(0.0277, trade.TradePrice);
 			Assert.Equal(accepted.OrderSysID, trade.OrderSysID);
+			Assert.Equal(accepted.OrderSysID, trade.BrokerOrderID);
 			var filled = (CSHSInsOrderField)spi.Next(nameof(CCLRHSInsTraderSpi.OnRtnOrder))[0];
 			Assert.Equal((sbyte)'8', filled.OrderStatus);
 
-			api.ReqQryInvestorPosition(new CSHSInsReqQryInvestorPositionField(), 3);
+			api.ReqQryInvestorPosition(new CSHSInsReqQryInvestorPositionField { InstrumentID = "10008016" }, 3);
 			var pos = (CSHSInsRspQryInvestorPositionField)spi.Next(nameof(CCLRHSInsTraderSpi.OnRspQryInvestorPosition))[0];
 			Assert.Equal(2, pos.PositionVolume);
 			Assert.Equal((sbyte)'1', pos.Direction);
@@ -85,9 +91,8 @@ namespace Prironor.Tests.Bridges
 		[Fact]
 		public void RestingOrderIsCancelledOnceThenActionFails()
 		{
-			var (api, spi, gateway) = LoggedIn();
-			gateway.PublishQuote(new GwQuote { ExchangeID = "F1", InstrumentID = "IF2501", LastPrice = 10, BidPrice = 9.9, AskPrice = 10 });
-			api.ReqOrderInsert(Order('1', '1', 9.5, 1), 2);
+			var (api, spi) = LoggedIn();
+			api.ReqOrderInsert(Order("10008016", '1', '1', 0.0267, 1), 2);
 			spi.Next(nameof(CCLRHSInsTraderSpi.OnRspOrderInsert));
 			var order = (CSHSInsOrderField)spi.Next(nameof(CCLRHSInsTraderSpi.OnRtnOrder))[0];
 
@@ -100,13 +105,16 @@ namespace Prironor.Tests.Bridges
 			api.ReleaseApi();
 		}
 
-		[Fact]
-		public void CloseWithoutPositionIsRejectedWithoutOrderReturn()
+		/// <summary>10008017: last 0.0513, limits 0.0001 to 0.3563.</summary>
+		[Theory]
+		[InlineData('2', '2', 0.05, GwError.NoPosition)]
+		[InlineData('1', '1', 0.3564, GwError.OutOfLimits)]
+		public void RefusedOrderIsRejectedWithoutOrderReturn(char direction, char offset, double price, int error)
 		{
-			var (api, spi, _) = LoggedIn();
-			api.ReqOrderInsert(Order('2', '2', 10, 1), 2);
+			var (api, spi) = LoggedIn();
+			api.ReqOrderInsert(Order("10008017", direction, offset, price, 1), 2);
 			var rsp = spi.Next(nameof(CCLRHSInsTraderSpi.OnRspOrderInsert));
-			Assert.Equal(GwError.NoPosition, ((CSHSInsRspInfoField)rsp[1]).ErrorID);
+			Assert.Equal(error, ((CSHSInsRspInfoField)rsp[1]).ErrorID);
 			Assert.Equal((sbyte)'9', ((CSHSInsRspOrderInsertField)rsp[0]).OrderStatus);
 			Assert.False(spi.Calls.TryTake(out _, TimeSpan.FromMilliseconds(200)));
 			api.ReleaseApi();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using HSInsSDK;
 using System.Threading.Tasks;
 using Prironor.Api.TradeApi.Api;
 using Prironor.Api.TradeApi.Mgr;
@@ -17,6 +16,7 @@ namespace Prironor.Tests.TradeApi
     /// trading server (T2Server.json: securities account 70001 / 111111, 600000 offered at 10.01;
     /// futures operator 8001 / 111111 trading F80001, IF2612 offered at 4000.2).
     /// </summary>
+    [Collection("Gateway")]
     public class ClientTradeApiMgrTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(20);
@@ -111,32 +111,33 @@ namespace Prironor.Tests.TradeApi
         [Fact]
         public void Native_order_fill_comes_back_through_the_trader_spi()
         {
-            // Any other system type takes the native trader API (002 over its simulated gateway).
-            string front = "127.0.0.1:" + new Random().Next(20000, 30000);
+            // Any other system type takes the native trader API (002 over its simulated gateway,
+            // HSInsGateway.json: option account 60003 / 333333, call 10008015 offered at 0.0683).
             var server = Server(SystemType.INS);
-            server.IP = front;
-            var user = User("1001");
-            user.Password = "pw";
+            server.IP = "127.0.0.1:9003";
+            var user = User("60003");
+            user.Password = "333333";
             var api = Connect(user, server);
             try
             {
-                Login(api, "1001", "pw");
+                Login(api, "60003", "333333");
                 var trades = new BlockingCollection<PushTradeRtn>();
                 api.Subscribe(o => { }, trades.Add, s => { }, n => { });
-                SimGateway.ForFront(front).PublishQuote(new GwQuote { ExchangeID = "CFFEX", InstrumentID = "IF2612", LastPrice = 4000, BidPrice = 3999.8, AskPrice = 4000 });
 
                 var rsp = Answer<RspEntrust>(cb => api.ReqEntrust(new ReqEntrustField
                 {
-                    FundAccount = "1001", ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
-                    EntrustAmount = 2, EntrustPrice = 4000.2, OrderCommand = OrderCommand.Limit, EntrustReference = "n1",
+                    FundAccount = "60003", ExchangeType = "10", EntrustCode = "10008015", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
+                    EntrustAmount = 2, EntrustPrice = 0.0683, OrderCommand = OrderCommand.Limit, EntrustReference = "n1",
                 }, cb));
 
                 Assert.True(rsp.ErrorNo == 0, rsp.ErrorInfo);
                 Assert.Equal('2', rsp.EntrustStatus);
                 Assert.True(trades.TryTake(out var trade, Wait), "no trade push");
                 Assert.Equal(2, trade.BusinessAmount);
-                Assert.Equal("F4", trade.ExchangeType);
+                Assert.Equal("10", trade.ExchangeType);
                 Assert.Equal('1', trade.EntrustBs);
+                Assert.True(rsp.EntrustNo > 0);
+                Assert.Equal(rsp.EntrustNo, trade.EntrustNo);
             }
             finally { ClientTradeApiMgr.GetIntance().ReleaseApi(user); }
         }

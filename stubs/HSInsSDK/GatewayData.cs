@@ -1,0 +1,128 @@
+// Stand-in for the native trading and market-data SDK behind the C++/CLI bridges (001, 002, 011): the vendor's native libraries and gateway cannot be had here.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace HSInsSDK
+{
+	/// <summary>
+	/// The gateway's data file (HSInsGateway.json beside this assembly): its instruments with their
+	/// quotes and its accounts with funds and positions. See the file for every field.
+	/// </summary>
+	public sealed class GatewayData
+	{
+		public List<InstrumentData> Instruments { get; set; } = new List<InstrumentData>();
+		public List<AccountData> Accounts { get; set; } = new List<AccountData>();
+
+		public sealed class InstrumentData
+		{
+			public string ExchangeId { get; set; } = "";
+			public string Code { get; set; } = "";
+			public string Name { get; set; } = "";
+			public string ProductType { get; set; } = "";
+			public double PriceTick { get; set; } = 0.0001;
+			public int VolumeMultiple { get; set; } = 1;
+			public int LotSize { get; set; } = 1;
+			public string Underlying { get; set; } = "";
+			public string CallPut { get; set; } = "";
+			public double Strike { get; set; }
+			public int Expiry { get; set; }
+			public double LastPrice { get; set; }
+			public double BidPrice { get; set; }
+			public double AskPrice { get; set; }
+			public int BidVolume { get; set; }
+			public int AskVolume { get; set; }
+			public double PreClose { get; set; }
+			public double UpLimit { get; set; }
+			public double DownLimit { get; set; }
+		}
+
+		public sealed class AccountData
+		{
+			public string AccountId { get; set; } = "";
+			public string Password { get; set; } = "";
+			public double Funds { get; set; }
+			public List<PositionData> Positions { get; set; } = new List<PositionData>();
+		}
+
+		public sealed class PositionData
+		{
+			public string ExchangeId { get; set; } = "";
+			public string Code { get; set; } = "";
+			/// <summary>"buy" long, "sell" short.</summary>
+			public string Side { get; set; } = "buy";
+			public int Volume { get; set; }
+			public double CostPrice { get; set; }
+		}
+
+		/// <summary>The data file beside this assembly.</summary>
+		public static string DefaultFile
+		{
+			get
+			{
+				var dir = Path.GetDirectoryName(typeof(GatewayData).Assembly.Location);
+				return Path.Combine(string.IsNullOrEmpty(dir) ? AppContext.BaseDirectory : dir, "HSInsGateway.json");
+			}
+		}
+
+		public static GatewayData Load(string path)
+		{
+			var opts = new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
+			return JsonSerializer.Deserialize<GatewayData>(File.ReadAllText(path), opts);
+		}
+
+		/// <summary>The n-th monthly expiry (a month's fourth Wednesday) not before the given day: 1 near, 2 the month after.</summary>
+		public static DateTime MonthlyExpiry(DateTime day, int n)
+		{
+			var month = new DateTime(day.Year, day.Month, 1);
+			if (FourthWednesday(month) < day.Date) month = month.AddMonths(1);
+			return FourthWednesday(month.AddMonths(n - 1));
+		}
+
+		static DateTime FourthWednesday(DateTime month) => month.AddDays(((int)DayOfWeek.Wednesday - (int)month.DayOfWeek + 7) % 7 + 21);
+
+		/// <summary>The instrument as the gateway keeps it; an option is named as the exchange names it ("50ETF购6月2800").</summary>
+		internal GwInstrument ToInstrument(InstrumentData d)
+		{
+			var i = new GwInstrument
+			{
+				ExchangeID = d.ExchangeId,
+				InstrumentID = d.Code,
+				InstrumentName = d.Name,
+				ProductType = string.IsNullOrEmpty(d.ProductType) ? (sbyte)0 : (sbyte)d.ProductType[0],
+				PriceTick = d.PriceTick,
+				VolumeMultiple = d.VolumeMultiple,
+				LotSize = d.LotSize,
+				UnderlyingID = d.Underlying,
+				StrikePrice = d.Strike,
+				Put = d.CallPut == "P",
+			};
+			if (d.Expiry > 0)
+			{
+				var expiry = MonthlyExpiry(DateTime.Today, d.Expiry);
+				i.ExpireDate = int.Parse(expiry.ToString("yyyyMMdd"));
+				var underlying = Instruments.Find(u => u.Code == d.Underlying);
+				if (string.IsNullOrEmpty(i.InstrumentName))
+					i.InstrumentName = (underlying?.Name ?? d.Underlying) + (i.Put ? "沽" : "购") + expiry.Month + "月" + Math.Round(d.Strike * 1000).ToString(CultureInfo.InvariantCulture);
+			}
+			return i;
+		}
+
+		internal static GwQuote ToQuote(InstrumentData d) => new GwQuote
+		{
+			ExchangeID = d.ExchangeId,
+			InstrumentID = d.Code,
+			LastPrice = d.LastPrice,
+			PreClosePrice = d.PreClose,
+			BidPrice = d.BidPrice,
+			BidVolume = d.BidVolume,
+			AskPrice = d.AskPrice,
+			AskVolume = d.AskVolume,
+			UpLimit = d.UpLimit,
+			DownLimit = d.DownLimit,
+			TradingDay = SimGateway.Today,
+		};
+	}
+}
