@@ -1244,7 +1244,7 @@ namespace T2Interface
             {
                 foreach (Prironor.DataModel.Common.UserBase loginUser in loginUserList)
                 {
-                    if (loginUser.Stauts == Prironor.DataModel.Common.UserStatus.SUCCEED)
+                    if (loginUser.Stauts == Prironor.DataModel.Common.UserStatus.SUCCEED || loginUser.Stauts == Prironor.DataModel.Common.UserStatus.DataInited)
                     {
                         if (loginUser.AccountID == account && Prironor.Common.Extend.Util.Decrypt(loginUser.Password) == password)
                         {

@@ -67,14 +67,13 @@ namespace T2Interface
         }
 
         /// <summary>
-        /// Only successful replies are recorded. Dictionary.Add throws if the same entrust number
-        /// arrives twice.
+        /// Only successful replies are recorded; a repeated entrust number keeps the latest reference.
         /// </summary>
         private void TradeSecInterImpl_RspEntrustNotice(RspEntrust obj)
         {
             if (obj.ErrorNo == 0)
             {
-                _entrustReferenceDic.Add(obj.EntrustNo, obj.StpOrderRef);
+                _entrustReferenceDic[obj.EntrustNo] = obj.StpOrderRef;
             }
         }
 

@@ -111,6 +111,9 @@ namespace Prironor.Common.Extend
         /// <summary>Exchange id of the trading/quote front → local exchange type ("CFFEX" → "F4").</summary>
         public static string ExchangeIdToLocal(this string exchangeId)
         {
+            // The reverse of ExchangeIdToServer's stock-option ids ("1" → "10", "2" → "20").
+            if (exchangeId == "1" || exchangeId == "2")
+                return exchangeId + "0";
             return ExchangeConvert.ToLocal(exchangeId);
         }
 

@@ -927,7 +927,7 @@ namespace Prironor.Business.Core.User
 
                 // When every contract is already cached the callback may never fire, so the task
                 // is completed here directly with 0.
-                if (result == CodeStatus.AlreadyCompletedAll)
+                if (result == CodeStatus.QryFinish)
                 {
                     taskPool.NtfTask("ReqCodeInfos", true, 0, string.Empty);
                 }

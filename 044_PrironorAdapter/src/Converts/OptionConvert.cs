@@ -122,6 +122,7 @@ namespace Prironor.Adapter.Converts
             item.SessionId = order.SessionNo;
             item.FuturesDirection = ConvertFuturesDirection(order.EntrustKp);
             item.OrderRef = order.EntrustReference;
+            item.AccountID = order.FundAccount;
 
 
             return item;
