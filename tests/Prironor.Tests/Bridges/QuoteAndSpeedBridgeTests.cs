@@ -12,7 +12,7 @@ namespace Prironor.Tests.Bridges
 {
 	/// <summary>
 	/// The quote bridge (001) and the speed trade bridge (011) against the gateway stand-in as its
-	/// data file (HSInsGateway.json) starts it: account 60003 / 333333; calls 10008018 (ask 0.0879),
+	/// data file (HSInsGateway.json) starts it: account 90003 / 333333; calls 10008018 (ask 0.0879),
 	/// 10008019 (ask 0.1372) and 10008020 (ask 0.1991) on the Shanghai option exchange "1", which
 	/// no other test trades.
 	/// </summary>
@@ -40,9 +40,9 @@ namespace Prironor.Tests.Bridges
 			var desk = new TraderSession("md-desk", "");
 			desk.RegisterFront("127.0.0.1:9003");
 			Assert.Equal(0, desk.Init());
-			Assert.Equal(0, desk.Login("60003", "333333", 0));
-			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "60003", ExchangeID = "1", InstrumentID = "10008019", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 1));
-			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "60003", ExchangeID = "1", InstrumentID = "10008018", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 2));
+			Assert.Equal(0, desk.Login("90003", "333333", 0));
+			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "90003", ExchangeID = "1", InstrumentID = "10008019", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 1));
+			Assert.Equal(0, desk.InsertOrder(new GwOrderRequest { AccountID = "90003", ExchangeID = "1", InstrumentID = "10008018", Side = GwSide.Buy, Offset = GwOffset.Open, Market = true, Volume = 1 }, 2));
 			var quote = (CSHSInsDepthMarketDataField)recorder.Next(nameof(CCLRHSInsMdSpi.OnRtnDepthMarketData))[0];
 			Assert.Equal("10008018", quote.InstrumentID);
 			Assert.Equal(0.0879, quote.LastPrice);
@@ -60,7 +60,7 @@ namespace Prironor.Tests.Bridges
 			api.RegisterFront("tcp://127.0.0.1:9003");
 			Assert.Equal(0, api.Init("", "", "", "", ""));
 			recorder.Next(nameof(CSHSTradeSpi.OnFrontConnected));
-			api.ReqUserLogin(new CSHSReqUserLoginField { AccountID = "60003", Password = "333333" }, 1);
+			api.ReqUserLogin(new CSHSReqUserLoginField { AccountID = "90003", Password = "333333" }, 1);
 			Assert.Equal(0, ((CSHSRspInfoField)recorder.Next(nameof(CSHSTradeSpi.OnRspUserLogin))[1]).ErrorID);
 
 			api.ReqOrderInsert(new CSHSReqOrderInsertField { ExchangeID = "1", InstrumentID = "10008020", Direction = '1', OffsetFlag = '1', OrderCommand = "23", OrderVolume = 3 }, 2);

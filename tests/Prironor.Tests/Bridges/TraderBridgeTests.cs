@@ -31,9 +31,9 @@ namespace Prironor.Tests.Bridges
 
 	/// <summary>
 	/// The trader bridge (002) against the gateway stand-in as its data file (HSInsGateway.json)
-	/// starts it: account 60003 / 333333; puts 10008016 (bid 0.0267, ask 0.0277) and 10008017 on
+	/// starts it: account 90003 / 333333; puts 10008016 (bid 0.0267, ask 0.0277) and 10008017 on
 	/// the Shanghai option exchange "1". Each test trades an instrument no other test trades; the
-	/// tests that trade account 60003 run in sequence (collection "Gateway"), since every session
+	/// tests that trade account 90003 run in sequence (collection "Gateway"), since every session
 	/// of an account gets its fills.
 	/// </summary>
 	[Collection("Gateway")]
@@ -49,7 +49,7 @@ namespace Prironor.Tests.Bridges
 			api.RegisterFront(front);
 			unsafe { Assert.Equal(0, api.Init(new CSHSInsConfigField(), null)); }
 			recorder.Next(nameof(CCLRHSInsTraderSpi.OnFrontConnected));
-			Assert.Equal(0, api.ReqOperLogin(new CSHSInsReqOperLoginField { OperatorID = "60003", Password = "333333" }, 1));
+			Assert.Equal(0, api.ReqOperLogin(new CSHSInsReqOperLoginField { OperatorID = "90003", Password = "333333" }, 1));
 			var login = recorder.Next(nameof(CCLRHSInsTraderSpi.OnRspOperLogin));
 			Assert.Equal(0, ((CSHSInsRspInfoField)login[1]).ErrorID);
 			return (api, recorder);
@@ -57,7 +57,7 @@ namespace Prironor.Tests.Bridges
 
 		static CSHSInsReqOrderInsertField Order(string code, char direction, char offset, double price, int volume) => new CSHSInsReqOrderInsertField
 		{
-			AccountID = "60003", ExchangeID = "1", InstrumentID = code, Direction = (sbyte)direction, OffsetFlag = (sbyte)offset,
+			AccountID = "90003", ExchangeID = "1", InstrumentID = code, Direction = (sbyte)direction, OffsetFlag = (sbyte)offset,
 			OrderPrice = price, OrderVolume = volume, OrderCommand = 1, OrderRef = "7",
 		};
 

@@ -17,13 +17,13 @@ namespace Prironor.Tests.PluginExerciseFund
     /// The exercise screens (050 ExerciseModel, 060 TradeInterImpl.sendExeciseEntrust) send
     /// ClientService.ReqExerciseOrderInsert; their view models hold WPF types, so the test sends
     /// that call for an option account logged in over the native connection (002 over its
-    /// simulated gateway, HSInsGateway.json: account 60002 / 222222, call 10008001 with strike
+    /// simulated gateway, HSInsGateway.json: account 90002 / 222222, call 10008001 with strike
     /// 2.80 and contract size 10000), after buying the call on the gateway through a second session.
     /// </summary>
     [Collection("SqlQueueService")]
     public class ExerciseTests
     {
-        private const string Account = "60002";
+        private const string Account = "90002";
         private const string Password = "222222";
         private const string Call = "10008001";
 

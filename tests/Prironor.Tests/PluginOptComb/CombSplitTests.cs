@@ -18,7 +18,7 @@ namespace Prironor.Tests.PluginOptComb
     /// The combination and split screens' view models send their requests through
     /// ClientService.ReqCombActionInsert. The securities (T2) connection sends no combination
     /// functions, so the account here trades through the native connection (002 over its
-    /// simulated gateway, HSInsGateway.json: account 60002 / 222222 and the 50ETF options of
+    /// simulated gateway, HSInsGateway.json: account 90002 / 222222 and the 50ETF options of
     /// the Shanghai option exchange "10"), which keeps combined positions. The legs are bought on
     /// the gateway first, through a second session of the same account.
     /// </summary>
@@ -28,7 +28,7 @@ namespace Prironor.Tests.PluginOptComb
         private static readonly object InitLock = new object();
         private static UserBase s_user;
         private static TraderSession s_desk;
-        private const string Account = "60002";
+        private const string Account = "90002";
         private const string Password = "222222";
         private static readonly string ServerExchange = "10".ExchangeIdToServer();
 

@@ -112,21 +112,21 @@ namespace Prironor.Tests.TradeApi
         public void Native_order_fill_comes_back_through_the_trader_spi()
         {
             // Any other system type takes the native trader API (002 over its simulated gateway,
-            // HSInsGateway.json: option account 60003 / 333333, call 10008015 offered at 0.0683).
+            // HSInsGateway.json: option account 90003 / 333333, call 10008015 offered at 0.0683).
             var server = Server(SystemType.INS);
             server.IP = "127.0.0.1:9003";
-            var user = User("60003");
+            var user = User("90003");
             user.Password = "333333";
             var api = Connect(user, server);
             try
             {
-                Login(api, "60003", "333333");
+                Login(api, "90003", "333333");
                 var trades = new BlockingCollection<PushTradeRtn>();
                 api.Subscribe(o => { }, trades.Add, s => { }, n => { });
 
                 var rsp = Answer<RspEntrust>(cb => api.ReqEntrust(new ReqEntrustField
                 {
-                    FundAccount = "60003", ExchangeType = "10", EntrustCode = "10008015", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
+                    FundAccount = "90003", ExchangeType = "10", EntrustCode = "10008015", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
                     EntrustAmount = 2, EntrustPrice = 0.0683, OrderCommand = OrderCommand.Limit, EntrustReference = "n1",
                 }, cb));
 

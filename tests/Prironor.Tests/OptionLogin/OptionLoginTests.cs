@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using CommonDataInterfaceCenter;
+using IUV.Core;
+using Prironor.Adapter;
+using Prironor.Business.Cmd.Services;
+using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
+using Prironor.Business.ExpCalc.Service;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Prironor.Tests.Persistence;
+using SELLAFEN.DataCenter;
+using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
+
+namespace Prironor.Tests.OptionLogin
+{
+    /// <summary>
+    /// The option login as the program makes it: the login window's TradeUtility.Login on the
+    /// shipped server "opt" (Config/ServerConfig.xml: SystemType 8, the native connection 014/002
+    /// to the gateway stand-in at 127.0.0.1:9003), then the steps App.cs runs after login that can
+    /// run without WPF. The gateway starts from HSInsGateway.json: option account 90001 / 111111
+    /// with 1,000,000 of funds, 10000 of 510050 and 2 of the call 10008003; the 50ETF series
+    /// 10008001-10008020 (two expiries, five strikes, calls and puts) on the Shanghai option
+    /// exchange, local type "10"; 10008002 quoted 0.1844 / 0.1854.
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class OptionLoginTests
+    {
+        private const string Account = "90001";
+        private const string Password = "111111";
+        private static readonly object InitLock = new object();
+        private static UserBase s_user;
+
+        public OptionLoginTests()
+        {
+            lock (InitLock)
+            {
+                if (s_user != null) return;
+                var client = ClientService.GetInstance();
+                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
+                    Assert.Contains(LogIn(Account, Password), n => n.Status == UserStatus.DataInited);
+                var user = client.GetUserBaseByStrAcount(Account);
+
+                // The client database App.OnStartup makes (BusinessContext), as the persistence tests make it.
+                new SqlQueueServiceTests();
+                // App.MsgHandle after "loginInSuccess", less the main window and SetCurUserBase (with a
+                // current user, 018's FundsService redraws the fund panels through WPF on every fund answer).
+                UserLoginMgr.GetInstance().SystemInit();
+                CMDCoreDataService.GetInstance().Init();
+                CMDExpCalcService.GetInstance().Init();
+                IuvContext.QuoteAdapter.Register(new IUVHQAdapter());
+                PublicDataService.GetInstance().LoadUserCustomHQInfos();
+                SELLAFENContext.EntrustData.SetDataApi(new OptionAdapter(user));
+                // The stock trade interface the strategy screens (058) get listens to every order answer.
+                TradeUtility.getStockInstance();
+                s_user = user;
+            }
+        }
+
+        [Fact]
+        public void The_login_loads_the_option_series_its_underlying_and_the_account()
+        {
+            var data = PublicDataService.GetInstance();
+            var series = data.Market["10"].Where(c => c.UnderlyingCode == "510050").ToList();
+            Assert.Equal(20, series.Count);
+            Assert.Equal(10, series.Count(c => c.OptionsType == 'C'));
+            Assert.Equal(new[] { 2.8, 2.9, 3.0, 3.1, 3.2 }, series.Select(c => c.ExePrice).Distinct().OrderBy(p => p));
+            Assert.Contains(data.GetUnderlyingCodes(), u => u.SubjectCode == "510050");
+            Assert.NotNull(data.GetLastHQ("510050", "1"));
+
+            // The T board (025 NTQuotesVm) pairs each expiry's calls and puts by strike.
+            Assert.All(data.GetOptionMonth("510050"), m => Assert.True(data.GetOneMUpOption(m).Count == 5 && data.GetOneMDownOption(m).Count == 5, m.DisMonth));
+
+            // The option chooser (057) lists the underlying's expiries and each one's contracts.
+            var trade = TradeUtility.getInstance();
+            var months = trade.GetOptionDateDic()["510050"];
+            Assert.Equal(2, months.Count);
+            var options = trade.GetOption("510050");
+            Assert.All(months, m => Assert.Equal(10, options[m].Count));
+
+            // Logging in again with the account's password is answered at once.
+            Assert.Equal(0, trade.Login(Account, Password, "opt")?.ErrorNo);
+            // The positions of the data file, as the trade calculation pushes them (the "opt" server's TradeCalc).
+            Assert.Contains(ClientService.GetInstance().GetHoldByUserBase(s_user), h => h.EntrustCode == "10008003" && h.ExchangeType == "10" && h.HoldAmount == 2);
+        }
+
+        [Fact]
+        public void Two_option_orders_get_their_own_numbers_and_the_one_at_the_ask_fills_into_the_caches_and_funds()
+        {
+            var client = ClientService.GetInstance();
+            var answers = new ConcurrentQueue<RspEntrust>();
+            var funds = new ConcurrentQueue<SpeedRspQryTradingAccountField>();
+            var pushes = new ConcurrentQueue<RspQryOrder>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            Action<RspQryOrder> onOrder = pushes.Enqueue;
+            Action<SpeedRspQryTradingAccountField, UserBase> onFund = (f, u) => { if (u == s_user && f.ErrorNo == 0) funds.Enqueue(f); };
+            client.RspEntrustNotice += onAnswer;
+            client.SoptFundNotify += onFund;
+            // Handed on after the handler the SELLAFEN data center's OptionAdapter registered at the start.
+            client.OrderNotify += onOrder;
+            try
+            {
+                Assert.Equal(0, client.QryFunds(new ReqQryField(), s_user));
+                Assert.True(WaitUntil(() => funds.Count == 1), "no fund answer");
+                double before = funds.Last().AvailableBalance;
+
+                RspEntrust Send(double price)
+                {
+                    var req = new ReqEntrustField
+                    {
+                        FundAccount = Account, ExchangeType = "10", EntrustCode = "10008002", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
+                        EntrustAmount = 1, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
+                    };
+                    // Entrust gives the order its reference.
+                    Assert.True(client.Entrust(req, s_user));
+                    RspEntrust answer = null;
+                    Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the order at " + price);
+                    Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                    return answer;
+                }
+                var resting = Send(0.1800);
+                var filled = Send(0.1854);
+
+                Assert.True(resting.EntrustNo > 0 && filled.EntrustNo > 0 && resting.EntrustNo != filled.EntrustNo, "order numbers " + resting.EntrustNo + ", " + filled.EntrustNo);
+                Assert.True(WaitUntil(() => pushes.Any(o => o.EntrustNo == filled.EntrustNo && o.BusinessAmount == 1)), "no order push of the fill");
+                Assert.True(WaitUntil(() => client.GetOrderByUserBase(s_user).Any(o => o.EntrustNo == filled.EntrustNo && o.BusinessAmount == 1)), "the filled order is not in the order cache");
+                Assert.True(WaitUntil(() => client.GetBusByUserBase(s_user).Any(t => t.EntrustNo == filled.EntrustNo && t.BusinessPrice == 0.1854)), "the fill is not in the trade cache");
+                Assert.True(WaitUntil(() => client.GetHoldByUserBase(s_user).Any(h => h.EntrustCode == "10008002" && h.HoldAmount == 1)), "the position is not in the position cache");
+
+                Assert.Equal(0, client.QryFunds(new ReqQryField(), s_user));
+                Assert.True(WaitUntil(() => funds.Count == 2), "no fund answer after the fill");
+                // The fill costs 0.1854 x 10000; the resting order holds 0.18 x 10000 back.
+                Assert.Equal(before - 1854 - 1800, funds.Last().AvailableBalance, 6);
+            }
+            finally
+            {
+                client.RspEntrustNotice -= onAnswer;
+                client.SoptFundNotify -= onFund;
+                client.OrderNotify -= onOrder;
+            }
+        }
+
+        /// <summary>
+        /// Sends the login as the login window does (the first call only sends it) and returns the
+        /// account's login notices until the login fails or the account is loaded (DataInited).
+        /// </summary>
+        private static ConcurrentQueue<(UserStatus Status, string Message)> LogIn(string account, string password)
+        {
+            var notices = new ConcurrentQueue<(UserStatus Status, string Message)>();
+            Action<UserBase, TaskPoolNotice, UserStatus> onLogin = (u, n, s) => { if (u.AccountID == account) notices.Enqueue((s, n?.CurrTaskMsg)); };
+            ClientService.GetInstance().RspLoginNotify += onLogin;
+            try
+            {
+                Assert.Null(TradeUtility.getInstance().Login(account, password, "opt"));
+                Assert.True(WaitUntil(() => notices.Any(n => n.Status == UserStatus.LoginFailed || n.Status == UserStatus.DataInited)), "no answer to the login of " + account + ": " + string.Join(" | ", notices.Select(n => n.Status + " " + n.Message)));
+                return notices;
+            }
+            finally { ClientService.GetInstance().RspLoginNotify -= onLogin; }
+        }
+
+        [Fact]
+        public void An_unknown_account_is_refused_with_the_servers_message()
+        {
+            var notices = LogIn("99999", Password);
+            Assert.Contains(notices, n => n.Status == UserStatus.LoginFailed && n.Message.Contains("no such account"));
+        }
+
+        [Fact]
+        public void A_wrong_password_is_refused_with_the_servers_message_and_the_right_one_then_logs_in()
+        {
+            // Account 90003 / 333333 of the data file; the option codes are already loaded by 90001's login.
+            var notices = LogIn("90003", "654321");
+            Assert.Contains(notices, n => n.Status == UserStatus.LoginFailed && n.Message.Contains("wrong password"));
+            Assert.Contains(LogIn("90003", "333333"), n => n.Status == UserStatus.DataInited);
+        }
+    }
+}
