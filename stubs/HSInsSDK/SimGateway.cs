@@ -34,7 +34,7 @@ namespace HSInsSDK
 		}
 
 		/// <summary>A gateway holding the instruments, quotes and accounts of the data.</summary>
-		public SimGateway(GatewayData data)
+		SimGateway(GatewayData data)
 		{
 			foreach (var d in data.Instruments)
 			{
