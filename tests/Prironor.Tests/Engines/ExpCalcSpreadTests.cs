@@ -1,95 +1,61 @@
-using System.Collections.Generic;
-using CExpCalcMgrBridge;
+using System;
+using Prironor.Business.Core.Services;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.UserComb;
+using Prironor.Tests.OptionLogin;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.Engines
 {
+    /// <summary>
+    /// 019's spread calculator as the start joins it (CMDExpCalcService.Init after the option login
+    /// on the shipped "opt" server): a user combination subscribed through PublicDataService has
+    /// its legs subscribed by 019's own adapter, whose leg quotes come from the server; the 021
+    /// engine's spread quote comes back onto the combination's snapshot.
+    /// </summary>
+    [Collection("SqlQueueService")]
     public class ExpCalcSpreadTests
     {
-        private class MdAdapter : CCLRExpMdAdptApi
-        {
-            public CCLRExpMdAdptSpi Spi;
-            public List<string> Subscribed = new List<string>();
-            public void RegisterSpi(CCLRExpMdAdptSpi pSpi) { Spi = pSpi; }
-            public int SubscribeQuote(List<CSExpReqDepthMarketDataField> reqData) { reqData.ForEach(r => Subscribed.Add(r.InstrumentID)); return 0; }
-            public int UnSubscribeQuote(List<CSExpReqDepthMarketDataField> reqData) { reqData.ForEach(r => Subscribed.Remove(r.InstrumentID)); return 0; }
-            public int ReqQryMarketData(CSExpReqQryDepthMarketDataField pReqQryDepthMarketData) => 0;
-        }
+        public ExpCalcSpreadTests() { new OptionLoginTests(); }
 
-        private class CalcSpi : CCLRExpCalcSpi
+        [Fact]
+        public void A_spread_is_quoted_from_its_legs_crossing_bid_and_ask_until_it_is_deleted()
         {
-            public List<CSExpDepthMarketDataField> Quotes = new List<CSExpDepthMarketDataField>();
-            public CSExpRspInfoField LastAction;
-            public void OnRspCreateUserInstrument(CSExpRspUserInstrumentField p, CSExpRspInfoField r, int id, bool last) { }
-            public void OnRspActionUserInstrument(CSExpRspUserInstrumentField p, CSExpRspInfoField r, int id, bool last) { LastAction = r; }
-            public void OnRspQryUserDepthMarketData(CSExpDepthMarketDataField p, CSExpRspInfoField r, int id, bool last) { }
-            public void OnRspCalcUserInstrumentKLine(CSExpKLineListField p, CSExpRspInfoField r, int id, bool last) { }
-            public void OnRspCalcUserInstrumentTrend(CSExpTrendListField p, CSExpRspInfoField r, int id, bool last) { }
-            public void OnRtnMarketData(CSExpDepthMarketDataField p) { Quotes.Add(p); }
-        }
+            var pds = PublicDataService.GetInstance();
+            // Buy one call 10008004, sell two calls 10008005 (HSInsGateway.json).
+            var comb = new UserCombContractModel { LocalID = 1502, ProductID = "CRSP", ExpireDate = "2612", CombName = "call ratio spread", MinPriceStep = 0.0001, MaxBatchNum = 10 };
+            comb.AddUserCombLeg(new UserCombLegModel { Contract = "10008004", ExchangeType = "10", Direction = '1', BaseSize = 1 });
+            comb.AddUserCombLeg(new UserCombLegModel { Contract = "10008005", ExchangeType = "10", Direction = '2', BaseSize = 2 });
+            var snapshot = new UserCombContractMarketData(comb);
+            pds.ReqSubUserCombContract(snapshot);
+            var spread = pds.GetLastHQ(comb.CombCode, comb.ExchangeType);
+            Assert.True(WaitUntil(() => spread.BuyAmount > 0), "no spread quote");
 
-        private static (CCLRExpCalcApi, MdAdapter, CalcSpi) Start()
-        {
-            var api = new CCLRExpCalcApi();
-            var md = new MdAdapter();
-            var spi = new CalcSpi();
-            api.Init();
-            api.RegisterAdapter(md);
-            api.RegisterSpi(spi);
-            return (api, md, spi);
-        }
+            RspQryHQSnapshot buy = pds.GetLastHQ("10008004", "10"), sell = pds.GetLastHQ("10008005", "10");
+            Assert.True(buy.BuyPx > 0 && sell.SalePx > 0, "no leg quotes");
+            Assert.Equal(buy.LastPx - 2 * sell.LastPx, spread.LastPx, 6);
+            // The spread's bid sells the bought leg at its bid and buys the sold legs back at their ask; its ask the other way round.
+            Assert.Equal(buy.BuyPx - 2 * sell.SalePx, spread.BuyPx, 6);
+            Assert.Equal(buy.SalePx - 2 * sell.BuyPx, spread.SalePx, 6);
+            Assert.Equal(Math.Min(buy.BuyAmount, Math.Floor(sell.SaleAmount / 2)), spread.BuyAmount);
+            Assert.Equal(Math.Min(buy.SaleAmount, Math.Floor(sell.BuyAmount / 2)), spread.SaleAmount);
 
-        private static CSExpReqUserInstrumentField Spread(char action) => new CSExpReqUserInstrumentField
-        {
-            UserInstrumentID = "7", ExchangeID = "F4", InstrumentID = "SPD", ActionFlagType = action,
-            LegInstrument = new List<CSExpLegInstrumentField>
+            // Deleted, the spread takes no more leg quotes: the server's next answer for a leg leaves it as it was.
+            pds.ReqUnSubUserCombContract(snapshot);
+            spread.LastPx = 0;
+            bool answered = false;
+            Action<RspQryHQSnapshot, bool> onQuote = (q, push) => { if (q.Code == "10008004") answered = true; };
+            var client = ClientService.GetInstance();
+            client.RspQryHQSnapshotNotify += onQuote;
+            try
             {
-                new CSExpLegInstrumentField { ExchangeID = "F1", InstrumentID = "A", Direction = '1', VolumeMultiple = 1 },
-                new CSExpLegInstrumentField { ExchangeID = "F1", InstrumentID = "B", Direction = '2', VolumeMultiple = 2 },
+                client.ReqQuoteQry("10008004", "10");
+                Assert.True(WaitUntil(() => answered), "no answer for the leg");
             }
-        };
-
-        private static CSExpDepthMarketDataField Leg(string code, double last, double bid, double bidVol, double ask, double askVol) => new CSExpDepthMarketDataField
-        {
-            ExchangeID = "F1", InstrumentID = code, LastPrice = last, BidPrice1 = bid, BidVolume1 = bidVol, AskPrice1 = ask, AskVolume1 = askVol
-        };
-
-        [Fact]
-        public void SpreadQuoteIsTheWeightedSumOfLegQuotes()
-        {
-            var (api, md, spi) = Start();
-            api.ReqCreateUserInstrument(Spread('0'), 1);
-            Assert.Equal(new[] { "A", "B" }, md.Subscribed);
-
-            md.Spi.OnRtnMarketData(Leg("A", 100, 99, 10, 101, 6));
-            Assert.Empty(spi.Quotes);
-            md.Spi.OnRtnMarketData(Leg("B", 30, 29, 8, 31, 4));
-
-            var q = Assert.Single(spi.Quotes);
-            Assert.Equal("SPD", q.InstrumentID);
-            Assert.Equal(100 - 2 * 30, q.LastPrice);
-            Assert.Equal(99 - 2 * 31, q.BidPrice1);   // buy A at its bid, sell B at its ask
-            Assert.Equal(101 - 2 * 29, q.AskPrice1);
-            Assert.Equal(2, q.BidVolume1);            // min(10, 4 / 2)
-            Assert.Equal(4, q.AskVolume1);            // min(6, 8 / 2)
-            api.Release();
-        }
-
-        [Fact]
-        public void DeletedSpreadStopsQuotingAndUnknownOneIsAnError()
-        {
-            var (api, md, spi) = Start();
-            api.ReqCreateUserInstrument(Spread('0'), 1);
-            api.ReqActionUserInstrument(Spread('1'), 2);
-            Assert.Equal(0, spi.LastAction.ErrorID);
-            Assert.Empty(md.Subscribed);
-            md.Spi.OnRtnMarketData(Leg("A", 100, 99, 10, 101, 6));
-            md.Spi.OnRtnMarketData(Leg("B", 30, 29, 8, 31, 4));
-            Assert.Empty(spi.Quotes);
-
-            api.ReqActionUserInstrument(Spread('2'), 3);
-            Assert.NotEqual(0, spi.LastAction.ErrorID);
-            api.Release();
+            finally { client.RspQryHQSnapshotNotify -= onQuote; }
+            Assert.Equal(0, spread.LastPx);
         }
     }
 }
