@@ -14,9 +14,9 @@ namespace SELLAFEN
 			double sigma = 0.0;
 			double price = 0.0;
 			double forward = S * Math.Exp((r - d) * t);
-			// Intrinsic value is taken against the forward, not spot, so the lower bound matches a
-			// discounted European price.
-			double intrinsic = (type == OptionType.CALL) ? (forward - K) : (K - forward);
+			// The lower bound of a European price is the discounted intrinsic value against the
+			// forward, (F - K)e^(-rt) = S e^(-dt) - K e^(-rt) for a call.
+			double intrinsic = ((type == OptionType.CALL) ? (forward - K) : (K - forward)) * Math.Exp(-r * t);
 			// A price at or below this bound has no positive volatility that reproduces it.
 			if (optionPrice - intrinsic <= 1E-08)
 			{

@@ -393,7 +393,7 @@ namespace SELLAFEN.CalculateModule
             // estimator receives it as is.
             double sigma = estimator.CalcIV(pricingModel, optionPrice, S, K, r, d, t, type, epsilon, 500);
 
-            if (sigma < 0)
+            if (double.IsNaN(sigma) || sigma < 0)
             {
                 Error = ErrorType.CALCULATION_ERR;
                 return double.NaN;

@@ -32,7 +32,8 @@ namespace SELLAFEN.CalculateModule
 
             //远期价格 与 内在价值
             double middleValue = S * Math.Exp((r - d) * t);
-            double intrinsicValue = type == SELLAFEN.OptionType.CALL ? (middleValue - K) : (K - middleValue);
+            // The discounted intrinsic value (F - K)e^(-rt) bounds a European price from below.
+            double intrinsicValue = (type == SELLAFEN.OptionType.CALL ? (middleValue - K) : (K - middleValue)) * Math.Exp(-r * t);
             //如果期权价格 不高于内在价值，那么输出 NaN
             if ((optionPrice - intrinsicValue) <= 0)
             {

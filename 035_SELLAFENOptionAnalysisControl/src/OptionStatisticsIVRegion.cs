@@ -74,8 +74,7 @@ namespace SELLAFEN.OptionAnalysisControl
                     {
 
                         var market_price_low = double.MaxValue;
-                        // Starting the high at zero assumes every root is non-negative, which
-                        // Math.Sqrt ensures apart from NaN.
+                        // Starting the high at zero assumes the volatilities are non-negative.
                         var market_price_high = 0.0;
                         List<double> ivs = new List<double>();
                         var futureKLines = IuvContext.QuoteAdapter.GetKLineByRange(futureCode.ProdCode,
@@ -93,9 +92,8 @@ namespace SELLAFEN.OptionAnalysisControl
                         foreach (var value_iv in iv)
                         {
 
-                            // CalcRV's results are square-rooted here, so the range and rank are
-                            // taken on the square roots of its outputs.
-                            double value2 = Math.Sqrt((double)value_iv);
+                            // CalcRV gives annualized volatilities; the range and rank are taken on them.
+                            double value2 = (double)value_iv;
                             market_price_low = Math.Min(market_price_low, value2);
                             market_price_high = Math.Max(market_price_high, value2);
                             ivs.Add(value2);

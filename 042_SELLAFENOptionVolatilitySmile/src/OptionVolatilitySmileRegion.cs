@@ -560,7 +560,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                 {
                     foreach (var optioncode in optionCodeSet)
                     {
-                        if (optioncode.CallPut == "Call" && date.ExpireDate == optioncode.ExpireMonth)
+                        if (optioncode.CallPut == "C" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             (this.VolatilityCallSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallAskIV * 100));
                             (this.VolatilityCallSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.CallBidIV * 100));
@@ -616,7 +616,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                 {
                     foreach (var optioncode in optionCodeSet)
                     {
-                        if (optioncode.CallPut == "Put" && date.ExpireDate == optioncode.ExpireMonth)
+                        if (optioncode.CallPut == "P" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             (this.VolatilityPutSmile.Series[3 * temp_index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutAskIV * 100));
                             (this.VolatilityPutSmile.Series[3 * temp_index + 1] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, optioncode.PutBidIV * 100));
@@ -1228,15 +1228,15 @@ namespace SELLAFEN.OptionVolatilitySmile
                     item.Theta = ((double)quote.Theta);
                     item.Rho = ((double)quote.Rho);
                     item.ExtrinsicValue = ((double)quote.TimeValue);
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "Call")
+                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "C")
                     {
                         item.CallAskIV = (double)quote.IVOfferInfos[0].IV;
                     }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "Call")
+                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "C")
                     {
                         item.CallBidIV = (double)quote.IVBidInfos[0].IV;
                     }
-                    if (item.CallPut == "Call")
+                    if (item.CallPut == "C")
                     {
                         item.CallTHIV = ((double)quote.TheoIV);
                         try
@@ -1254,15 +1254,15 @@ namespace SELLAFEN.OptionVolatilitySmile
                             throw e;
                         }
                     }
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "Put")
+                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "P")
                     {
                         item.PutAskIV = (double)quote.IVOfferInfos[0].IV;
                     }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "Put")
+                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "P")
                     {
                         item.PutBidIV = (double)quote.IVBidInfos[0].IV;
                     }
-                    if (item.CallPut == "Put")
+                    if (item.CallPut == "P")
                     {
                         item.PutTHIV = ((double)quote.TheoIV);
                         try
@@ -1323,15 +1323,15 @@ namespace SELLAFEN.OptionVolatilitySmile
                     item.Theta = ((double)quote.Theta);
                     item.Rho = ((double)quote.Rho);
                     item.ExtrinsicValue = ((double)quote.TimeValue);
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "Call")
+                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "C")
                     {
                         item.CallAskIV = (double)quote.IVOfferInfos[0].IV;
                     }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "Call")
+                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "C")
                     {
                         item.CallBidIV = (double)quote.IVBidInfos[0].IV;
                     }
-                    if (item.CallPut == "Call")
+                    if (item.CallPut == "C")
                     {
                         item.CallTHIV = ((double)quote.TheoIV);
                         try
@@ -1344,15 +1344,15 @@ namespace SELLAFEN.OptionVolatilitySmile
                             throw e;
                         }
                     }
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "Put")
+                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "P")
                     {
                         item.PutAskIV = (double)quote.IVOfferInfos[0].IV;
                     }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "Put")
+                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "P")
                     {
                         item.PutBidIV = (double)quote.IVBidInfos[0].IV;
                     }
-                    if (item.CallPut == "Put")
+                    if (item.CallPut == "P")
                     {
                         item.PutTHIV = ((double)quote.TheoIV);
                         try
@@ -1501,7 +1501,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                     //过滤出Call的合约
                     foreach (var optioncode in optionCodeSet)
                     {
-                        if (optioncode.CallPut == "Call" && date.ExpireDate == optioncode.ExpireMonth)
+                        if (optioncode.CallPut == "C" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             var point = GetPriceByIndex(optioncode, CurIndexClass);
                             (this.VolatilityCallSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point));
@@ -1539,7 +1539,7 @@ namespace SELLAFEN.OptionVolatilitySmile
                     //过滤出Put的合约
                     foreach (var optioncode in optionCodeSet)
                     {
-                        if (optioncode.CallPut == "Put" && date.ExpireDate == optioncode.ExpireMonth)
+                        if (optioncode.CallPut == "P" && date.ExpireDate == optioncode.ExpireMonth)
                         {
                             var point = GetPriceByIndex(optioncode, CurIndexClass);
                             (this.VolatilityPutSmile.Series[index] as LineSeries).Points.Add(new DataPoint(optioncode.ExercisePrice, point));

@@ -57,7 +57,7 @@ namespace SELLAFEN.OptionBase
         /// <summary>
         /// Implied-volatility snapshots of the class's options (see GetSnapShot for the arguments):
         /// TheoIV from the last price (the previous close when there is none), the IVs of the bid and
-        /// offer levels, the theoretical price and time value, and the Greeks at TheoIV.
+        /// offer levels, the theoretical price and time value, the Greeks at TheoIV, and ATMIV.
         /// </summary>
         public List<QuoteSnapshot> GetIVSnapShot(string bread, object target = null, int expireDate = -1)
         {
@@ -79,6 +79,18 @@ namespace SELLAFEN.OptionBase
                 }
 
                 result.Add(CalcIVSnapshot(option, s));
+            }
+
+            // Every snapshot of an expiry carries its at-the-money IV: the mean TheoIV of the
+            // options at the strike nearest the underlying's price.
+            foreach (var month in result.GroupBy(iv => iv.Underlying + "/" + iv.ExpireDate))
+            {
+                double s = underlyingPrices[month.First().Underlying];
+                var atm = month.Where(iv => iv.TheoIV > 0).GroupBy(iv => iv.ExercisePrice).OrderBy(g => Math.Abs((double)g.Key - s)).FirstOrDefault();
+                foreach (var iv in month)
+                {
+                    iv.ATMIV = atm == null ? 0 : atm.Average(o => o.TheoIV);
+                }
             }
 
             return result;

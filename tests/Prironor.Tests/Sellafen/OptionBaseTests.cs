@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
 using SELLAFEN.OptionBase;
@@ -11,24 +9,17 @@ using Xunit;
 namespace Prironor.Tests.Sellafen
 {
     /// <summary>
-    /// Option class 510050 (options in market TSTO, underlying 510050 at 3.0) served by a small quote
-    /// source. Option prices are Black-Scholes prices at r = 5% for the volatility named in each line,
-    /// valued on 2026-01-01 (73 days to 2026-03-15, 140 days to 2026-05-21).
+    /// The option class of the shipped platform data (MarketData/device.hs: 510050 in market XSHG)
+    /// and its series as the platform's own H5 source serves them from H5Quotes.json: 50ETF at 3.050
+    /// and 20 options, calls and puts at 2.80-3.20 on two expiries. The IV snapshots the analysis
+    /// screens read (smile 042, term structure 043) are checked against the platform's IV quotes,
+    /// which the source prices on its own (CalcBsModel, r = 5%, as OptionShotManager's rate).
     /// </summary>
     public class OptionBaseTests
     {
-        private const string OptionMarket = "TSTO";
-
-        static OptionBaseTests()
+        private static QuoteSnapshot PlatformIV(string code)
         {
-            string dir = IUVUserContext.MarketDataFilePath;
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "device.hs"),
-                "[{\"Name\":\"510050\",\"IUVMarketCode\":\"TSTO\",\"MarketType\":\"TSTO\",\"UnderlyingCode\":\"510050\",\"UnderlyingMarketCode\":\"TSTS\"}," +
-                "{\"Name\":\"510300\",\"IUVMarketCode\":\"TSTO\",\"MarketType\":\"TSTO\",\"UnderlyingCode\":\"510300\",\"UnderlyingMarketCode\":\"TSTS\"}]");
-            IuvContext.QuoteAdapter.Register(new ChainSource());
-            OptionShotManager.Instance.ValuationDate = new DateTime(2026, 1, 1);
-            OptionShotManager.Instance.InterestRate = 0.05;
+            return IuvContext.QuoteAdapter.GetSnapshot(IVManager.TopicString_IV + code, IVManager.MarketCode_IV);
         }
 
         [Fact]
@@ -38,43 +29,54 @@ namespace Prironor.Tests.Sellafen
 
             var chain = helper.GetOptionListOfBread(helper.GetOptionInfo("510050"));
 
-            Assert.Equal(new[] { "10000005", "10000001", "10000002", "10000003", "10000004" }, chain.Select(o => o.ProdCode));
+            // Each expiry: per strike its call (8001-8005 / 8011-8015) before its put (8006-8010 / 8016-8020).
+            var expected = new[] { 0, 10 }.SelectMany(m => Enumerable.Range(1, 5).SelectMany(k => new[] { 8000 + m + k, 8005 + m + k })).Select(c => "1000" + c);
+            Assert.Equal(expected, chain.Select(o => o.ProdCode));
+            Assert.All(chain, o => Assert.Equal("XSHG", o.MarketCode));
         }
 
         [Fact]
         public void IVSnapshotsRecoverTheVolatilityOfTheOptionPrices()
         {
-            var iv = OptionShotManager.Instance.GetIVSnapShot("510050").ToDictionary(s => s.ProdCode);
+            var iv = OptionShotManager.Instance.GetIVSnapShot("510050");
 
-            var call = iv[IVManager.TopicString_IV + "10000001"];
-            Assert.Equal(IVManager.MarketCode_IV, call.MarketCode);
-            Assert.Equal(0.20, call.TheoIV, 2);
-            Assert.Equal(0.25, call.IVBidInfos[0].IV, 2);
-            Assert.Equal(0.562, call.Delta, 2);
-            Assert.Equal(0.30, iv[IVManager.TopicString_IV + "10000003"].TheoIV, 2);
+            Assert.Equal(20, iv.Count);
+            foreach (var option in iv)
+            {
+                var quoted = PlatformIV(option.ProdCode.Substring(IVManager.TopicString_IV.Length));
+                Assert.Equal(IVManager.MarketCode_IV, option.MarketCode);
+                Assert.Equal(quoted.CallPut, option.CallPut);
+                Assert.InRange(option.TheoIV, 0.05, 1);
+                Assert.Equal(quoted.TheoIV, option.TheoIV, 3);
+                Assert.Equal(quoted.IVBidInfos[0].IV, option.IVBidInfos[0].IV, 3);
+                Assert.Equal(quoted.Delta, option.Delta, 3);
+            }
+            Assert.All(iv.Where(o => o.CallPut == "P"), o => Assert.True(o.Delta < 0));
+        }
 
-            var put = iv[IVManager.TopicString_IV + "10000002"];
-            Assert.Equal(0.20, put.TheoIV, 2);
-            Assert.True(put.Delta < 0);
+        [Fact]
+        public void EachExpiryCarriesTheVolatilityOfItsAtTheMoneyStrike()
+        {
+            var iv = OptionShotManager.Instance.GetIVSnapShot("510050");
+
+            // 3.00 is the strike nearest 3.050: the expiry's ATM IV is the mean of its call's and put's.
+            var months = iv.GroupBy(o => o.ExpireDate).OrderBy(g => g.Key).ToList();
+            Assert.Equal(2, months.Count);
+            var near = new[] { "10008003", "10008008" }.Average(c => PlatformIV(c).TheoIV);
+            var far = new[] { "10008013", "10008018" }.Average(c => PlatformIV(c).TheoIV);
+            Assert.All(months[0], o => Assert.Equal(near, o.ATMIV, 3));
+            Assert.All(months[1], o => Assert.Equal(far, o.ATMIV, 3));
         }
 
         [Fact]
         public void IVSnapshotsOfOneExpiryUseThatExpirysTime()
         {
-            var iv = OptionShotManager.Instance.GetIVSnapShot("510050", null, 20260521);
+            int far = SELLAFENOptionHelper.Instance.GetOptionListOfBread(SELLAFENOptionHelper.Instance.GetOptionInfo("510050")).Max(o => o.ExpireDate);
 
-            var only = Assert.Single(iv);
-            Assert.Equal(IVManager.TopicString_IV + "10000004", only.ProdCode);
-            Assert.Equal(0.20, only.TheoIV, 2);
-        }
+            var iv = OptionShotManager.Instance.GetIVSnapShot("510050", null, far);
 
-        [Fact]
-        public void PriceBelowIntrinsicValueHasNoImpliedVolatility()
-        {
-            var iv = OptionShotManager.Instance.GetIVSnapShot("510050", null, 20260315).Single(s => s.ProdCode == IVManager.TopicString_IV + "10000005");
-
-            Assert.Equal(0, iv.TheoIV);
-            Assert.Equal(0, iv.Delta);
+            Assert.Equal(Enumerable.Range(8011, 10).Select(c => IVManager.TopicString_IV + "1000" + c), iv.Select(o => o.ProdCode).OrderBy(c => c));
+            Assert.Equal(PlatformIV("10008013").TheoIV, iv.Single(o => o.ProdCode == IVManager.TopicString_IV + "10008013").TheoIV, 3);
         }
 
         [Fact]
@@ -82,64 +84,9 @@ namespace Prironor.Tests.Sellafen
         {
             var months = OptionShotManager.Instance.GetMonthsInfos("510050");
 
-            Assert.Equal(new[] { "202603", "202605" }, months.Select(m => m.ExpireMonth));
-            Assert.All(months, m => Assert.Equal("510050", m.Underlying.ProdCode));
-        }
-
-        private sealed class ChainSource : VirtualQuoteBase
-        {
-            private readonly List<QuoteSnapshot> underlyings = new List<QuoteSnapshot>()
-            {
-                new QuoteSnapshot() { ProdCode = "510050", MarketCode = "TSTS", LastPrice = 3.0m },
-                new QuoteSnapshot() { ProdCode = "510300", MarketCode = "TSTS", LastPrice = 4.0m },
-            };
-
-            private readonly List<QuoteSnapshot> options = new List<QuoteSnapshot>()
-            {
-                Option("10000001", "C", 3.0m, 20260315, 0.1221m, 0.1485m), // 20%, bid at 25%
-                Option("10000002", "P", 3.0m, 20260315, 0.0922m, 0m),      // 20%
-                Option("10000003", "C", 3.2m, 20260315, 0.0943m, 0m),      // 30%
-                Option("10000004", "C", 3.0m, 20260521, 0.1770m, 0m),      // 20%
-                Option("10000005", "C", 2.5m, 20260315, 0.4000m, 0m),      // under intrinsic
-                Option("20000001", "C", 4.0m, 20260315, 0.1000m, 0m, "510300"),
-                Option("30000001", "C", 3.0m, 20260315, 0.1221m, 0m, "510050", "OTHER"),
-            };
-
-            private static QuoteSnapshot Option(string code, string callPut, decimal strike, int expire, decimal last, decimal bid,
-                string underlying = "510050", string market = OptionMarket)
-            {
-                var o = new QuoteSnapshot()
-                {
-                    ProdCode = code, MarketCode = market, CallPut = callPut, ExercisePrice = strike, ExpireDate = expire,
-                    LastPrice = last, Underlying = underlying,
-                };
-                if (bid > 0)
-                {
-                    o.BidInfos.Add(new BidOfferInfo() { No = 1, Price = bid });
-                }
-
-                return o;
-            }
-
-            public override IList<QuoteSnapshot> GetUnderlyingList(List<string> marketCodes)
-            {
-                return marketCodes.Contains(OptionMarket) ? underlyings : new List<QuoteSnapshot>();
-            }
-
-            public override IList<QuoteSnapshot> GetProductList(OptionFilterParam filter)
-            {
-                return options.Where(o => filter.MarketCodes.Contains(o.MarketCode)).ToList();
-            }
-
-            public override QuoteSnapshot GetSnapshot(string prodCode, string marketCode, object targetObj = null, Action<QuoteSnapshot> callback = null)
-            {
-                return underlyings.Concat(options).FirstOrDefault(s => s.ProdCode == prodCode && s.MarketCode == marketCode);
-            }
-
-            public override IList<QuoteSnapshot> GetSnapshot(IList<QuoteCode> codes, object targetObj = null, Action<IList<QuoteSnapshot>> callback = null)
-            {
-                return underlyings.Concat(options).Where(s => codes.Contains(new QuoteCode(s.ProdCode, s.MarketCode))).ToList();
-            }
+            Assert.Equal(2, months.Count);
+            Assert.True(months[0].ExpireDate < months[1].ExpireDate);
+            Assert.All(months, m => Assert.Equal(("510050", "XSHG"), (m.Underlying.ProdCode, m.Underlying.MarketCode)));
         }
     }
 }

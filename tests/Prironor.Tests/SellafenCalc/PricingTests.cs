@@ -80,6 +80,27 @@ namespace Prironor.Tests.SellafenCalc
         }
 
         [Fact]
+        public void DeepInTheMoneyPriceAboveTheDiscountedIntrinsicValueHasItsVolatility()
+        {
+            // Call K = 2.70, S = 3.05, 35 days, r = 5%: 0.363043 is the Black-Scholes price at 15%,
+            // above S - K e^(-rt) = 0.362914 though below the forward's S e^(rt) - K = 0.364655.
+            double t = 35 / 365.0;
+            var calc = Calc(PricingModel.BSM);
+            Assert.Equal(0.15, calc.GetIV(0.363043, 3.05, 2.70, 0.05, 0, t, OptionType.Call, 1E-7), 2);
+            Assert.Equal(ErrorType.NO_ERR, calc.Error);
+
+            // Above the intrinsic value S - K but below its discounted value no volatility gives the price.
+            Assert.True(double.IsNaN(calc.GetIV(0.3610, 3.05, 2.70, 0.05, 0, t, OptionType.Call, 1E-7)));
+            Assert.Equal(ErrorType.CALCULATION_ERR, calc.Error);
+
+            // The analysis screens' estimator (029, false position) takes a volatility whose price
+            // stays within 20 epsilon of the price, where it gave NaN.
+            var bs = new SELLAFEN.BSPricingModel();
+            double sigma = new SELLAFEN.BisectionIVEstimator().CalcIV(bs, 0.363043, 3.05, 2.70, 0.05, 0, t, OptionType.CALL, 1E-4);
+            Assert.InRange(Math.Abs(bs.CalcOptionPrice(3.05, 2.70, 0.05, 0, sigma, t, OptionType.CALL, 1E-4) - 0.363043), 0, 20 * 1E-4);
+        }
+
+        [Fact]
         public void PriceBelowIntrinsicValueHasNoImpliedVolatility()
         {
             var calc = Calc(PricingModel.BSM);
