@@ -319,9 +319,9 @@ namespace Prironor.Adapter
 
         private void ClientService_RspEntrustNotice(Prironor.DataModel.Rsponse.RspEntrust rspEntrust)
         {
-            // Any entrust notice is taken to mean failure and clears the flag StockOptionEntrust
-            // reads after its wait.
-            hasOptionEntrust = false;
+            // An answer with an error number clears the flag StockOptionEntrust reads after its
+            // wait; an accepted answer (ErrorNo 0) keeps the order accepted.
+            hasOptionEntrust = rspEntrust.ErrorNo == 0;
             optionEntrustInfo = rspEntrust.ErrorInfo;
         }
 
@@ -800,14 +800,34 @@ namespace Prironor.Adapter
         /// <param name="request"></param>
         public StockEntrustResponse StockEntrust(StockEntrustRequest entrust)
         {
-          
-            // The event is never signalled, so WaitOne blocks the calling thread indefinitely.
+            var entrust_item = new ReqEntrustField
+            {
+                EntrustCode = entrust.StockCode,
+                EntrustBs = (entrust.EntrustBS == EntrustBS.EntrustBuy ? '1' : '2'),
+                EntrustPrice = entrust.EntrustPrice,
+                EntrustAmount = entrust.EntrustAmount,
+                EntrustProp = entrust.EntrustProp,
+                ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType)
+            };
+            // The event is set by the answer to this order (matched by its order reference), or
+            // the wait ends after WaitAnswer with the order reported failed.
             AutoResetEvent auto = new AutoResetEvent(false);
-            var result = new StockEntrustResponse();
+            RspEntrust answer = null;
+            Action<RspEntrust> onAnswer = rsp => { if (rsp.EntrustReference == entrust_item.EntrustReference) { answer = rsp; auto.Set(); } };
+            var result = new StockEntrustResponse { ExchangeType = entrust.ExchangeType, StockCode = entrust.StockCode, StockName = entrust.StockName, EntrustBS = entrust.EntrustBS, EntrustAmount = entrust.EntrustAmount, EntrustPrice = entrust.EntrustPrice, BatchNo = entrust.BatchNo };
+            ClientService.GetInstance().RspEntrustNotice += onAnswer;
             //等待委托
-            auto.WaitOne();
+            bool answered = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer);
+            ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            result.HasError = !answered || answer.ErrorNo != 0;
+            result.ErrorInfo = answer?.ErrorInfo;
+            result.EntrustNo = answer?.EntrustNo ?? 0;
+            result.EntrustState = result.HasError ? EntrustStatus.Invalid : EntrustStatus.Comitted;
             return result;
         }
+
+        /// <summary>How long a stock order or cancel waits for the server's answer.</summary>
+        private static readonly TimeSpan WaitAnswer = TimeSpan.FromSeconds(5);
 
 
 
@@ -821,8 +841,16 @@ namespace Prironor.Adapter
         {
             var result = new StockWithdrawResponse();
             AutoResetEvent auto = new AutoResetEvent(false);
-            // The event is never signalled, so WaitOne blocks the calling thread indefinitely.
-            auto.WaitOne();
+            // The event is set by the first cancel answer after the request is sent.
+            RspWithdraw answer = null;
+            Action<RspWithdraw> onAnswer = rsp => { answer = rsp; auto.Set(); };
+            ClientService.GetInstance().RspWithdrawNotice += onAnswer;
+            var withdraw = new ReqWithdrawField { EntrustNo = request.EntrustNo, EntrustCode = request.Code, ExchangeType = Converts.OptionConvert.ConvertBackExchange(request.Market) };
+            bool answered = ClientService.GetInstance().Withdraw(withdraw, user) && auto.WaitOne(WaitAnswer);
+            ClientService.GetInstance().RspWithdrawNotice -= onAnswer;
+            result.HasError = !answered || answer.ErrorNo != 0;
+            result.ErrorInfo = answer?.ErrorInfo;
+            result.EntrustNo = answer?.EntrustNo ?? request.EntrustNo;
             return result;
         }
 

@@ -1,0 +1,77 @@
+using Prironor.Adapter;
+using Prironor.Business.Core.Services;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.Tests.BusinessCore;
+using SELLAFEN;
+using SELLAFEN.DataCenter;
+using Xunit;
+using EntrustStatus = SELLAFEN.EntrustStatus;
+
+namespace Prironor.Tests.SellafenTrading
+{
+    /// <summary>
+    /// Orders of the SELLAFEN strategy screens: through the data center (SELLAFENContext.EntrustData)
+    /// to 044's OptionAdapter, as App.cs wires them, and ClientService on to the trading server of
+    /// the shipped "secu" entry (T2 stand-in: account 70001 / 111111, 600000 quoted 9.99 / 10.01,
+    /// limits 8.91-10.89). The option login of the shipped "opt" entry comes with its gateway; the
+    /// option path is driven here with the securities login.
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class EntrustDataTests
+    {
+        private static readonly object InitLock = new object();
+        private static UserBase s_user;
+
+        public EntrustDataTests()
+        {
+            lock (InitLock)
+            {
+                if (s_user != null) return;
+                var client = ClientService.GetInstance();
+                if (client.GetUserBaseByStrAcount("70001")?.Stauts != UserStatus.DataInited)
+                {
+                    client.Login(new ReqLoginField { AccountContent = "70001", Password = "111111", ServerKey = "secu", InputContent = '1' });
+                }
+                Assert.True(ClientServiceTests.WaitUntil(() => client.GetUserBaseByStrAcount("70001")?.Stauts == UserStatus.DataInited), "login did not reach data inited");
+                s_user = client.GetUserBaseByStrAcount("70001");
+                SELLAFENContext.EntrustData.SetDataApi(new OptionAdapter(s_user));
+            }
+        }
+
+        [Fact]
+        public void StockOrderAndItsCancelAcceptedByTheServerAreReportedAcceptedAndARefusedOrderWithItsReason()
+        {
+            var stock = new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCK });
+            StockEntrustResponse Buy(double price) => SELLAFENContext.EntrustData.StockEntrust(new StockEntrustRequest
+            {
+                ExchangeType = "1", StockCode = "600000", EntrustBS = EntrustBS.EntrustBuy, EntrustAmount = 100, EntrustPrice = price, EntrustProp = "0",
+            }, stock);
+
+            var accepted = Buy(9.50);
+            Assert.False(accepted.HasError, accepted.ErrorInfo);
+            Assert.Equal(EntrustStatus.Comitted, accepted.EntrustState);
+            Assert.True(accepted.EntrustNo > 0);
+            var cancel = SELLAFENContext.EntrustData.StockWithdraw(new StockWithdrawEntrustRequest { EntrustNo = accepted.EntrustNo, Code = "600000", Market = "1" }, stock);
+            Assert.False(cancel.HasError, cancel.ErrorInfo);
+
+            var refused = Buy(11.50);
+            Assert.True(refused.HasError);
+            Assert.False(string.IsNullOrEmpty(refused.ErrorInfo));
+        }
+
+        [Fact]
+        public void OptionOrderAcceptedByTheServerIsReportedAccepted()
+        {
+            var option = new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCKOPTION });
+
+            var response = SELLAFENContext.EntrustData.StockOptionEntrust(new StockOptionEntrustRequest
+            {
+                ExchangeType = "1", OptionCode = "600000", EntrustBS = EntrustBS.EntrustBuy, EntrustAmount = 100, EntrustPrice = 9.50,
+            }, option);
+
+            Assert.False(response.HasError, response.ErrorInfo);
+            Assert.Equal(EntrustStatus.Comitted, response.EntrustStatus);
+        }
+    }
+}
