@@ -1,0 +1,4 @@
+using System.Windows;
+
+// Theme resources (Themes/Generic.xaml) of this module: the plugin's style, its region and setting views.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
