@@ -1,5 +1,9 @@
 using System.Windows;
 
+using Prironor.Adapter;
+
+using SELLAFEN;
+
 using HsWindow = HSUCF.WPF.Controls.HsWindow;
 
 namespace Prironor.Plugin.OptionStrategy.View
@@ -26,12 +30,24 @@ namespace Prironor.Plugin.OptionStrategy.View
                 DevExpress.Xpf.Core.ThemeManager.ApplicationThemeName = "Office2019White";
             };
 
-            InitializeComponent();            
+            InitializeComponent();
+
+            // As OptionRiskManagerView sets up its control; the hedge accounts come through the helper.
+            this.Multiple.MessageBox = MTMessageBoxAdapter.GetInstance();
+            this.Multiple.WindowType = typeof(HsWindow);
+            this.Multiple.ComponentHelper = this.accounts;
+        }
+
+        private void OnAccountNeed(object sender, AccountNeedEventArgs e)
+        {
+            this.accounts.Give(e.AccountType);
         }
 
         /// <summary>
         /// The view model
         /// </summary>
         private Prironor.Plugin.MultipleCombRiskManager.ViewModel.MultipleCombRiskManagerViewModel viewModel;
+
+        private readonly LoggedInAccounts accounts = new LoggedInAccounts();
     }
 }
