@@ -10,13 +10,13 @@ namespace Prironor.DataModel.Common
         PriceMonitor = 2,
         // Names other callers use; a name that means an existing value shares it.
         Arb = 3,
-        Entrust = 4,
+        Entrust = condition,
         NewBooks = 5,
-        PriceMonitoring = 6,
+        PriceMonitoring = PriceMonitor,
         SeatCrd = 7,
         SeatStk = 8,
-        Stop = 9,
-        StopLossEntrust = 10,
-        User = 11,
+        Stop = lossprofit,
+        StopLossEntrust = lossprofit,
+        User = condition,
     }
 }

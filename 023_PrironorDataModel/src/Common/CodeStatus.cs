@@ -9,7 +9,7 @@ namespace Prironor.DataModel.Common
         Loading = 1,
         Finish = 2,
         // Names other callers use; a name that means an existing value shares it.
-        AlreadyCompletedAll = 3,
+        AlreadyCompletedAll = Finish,
         Init = None,
         QryFinish = Finish,
         Reqing = Loading,

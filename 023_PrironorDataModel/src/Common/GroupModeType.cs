@@ -8,10 +8,10 @@ namespace Prironor.DataModel.Common
         倍率 = 0,
         权重 = 1,
         // Names other callers use; a name that means an existing value shares it.
-        G = 2,
+        G = 倍率,
         MODEL01 = 倍率,
         Mulit = 4,
         Single = 5,
-        V = 6,
+        V = 权重,
     }
 }

@@ -23,7 +23,8 @@ namespace Prironor.DataModel.Common
         SpecifiedLoss = 6,
         [Description("浮动止损")]
         FloatStopLoss = 7,
-        // Names other callers use; a name that means an existing value shares it.
+        // Names other callers use; a name that means an existing value shares it, and its
+        // description (ToString may give the other name).
         Auto = 8,
         AvageMoveLoss = 9,
         AvageTemp = 10,
@@ -46,10 +47,10 @@ namespace Prironor.DataModel.Common
         NearLineTemp = 27,
         NewStayPriceDecrease = 28,
         NewStayPriceIncrease = 29,
-        NONE = 30,
+        [Description("不设置")] NONE = None,
         Normal = 31,
         NORMAL = 32,
-        NULL = 33,
+        [Description("不设置")] NULL = None,
         OCO = 34,
         OCOProfit = 35,
         OrderPrice = 36,

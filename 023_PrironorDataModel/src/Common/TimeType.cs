@@ -16,7 +16,7 @@ namespace Prironor.DataModel.Common
         NULL = 3,
         OnlyToday = Today,
         Permanent = Forever,
-        Session = 4,
+        Session = Today,
         UntilTraded = 5,
     }
 }

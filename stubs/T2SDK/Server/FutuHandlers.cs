@@ -66,7 +66,9 @@ namespace T2SDKStandard
 
         /// <summary>
         /// The trader accounts a request addresses: the one named in trader_account (or
-        /// trade_unit), else all of the operator's.
+        /// trade_unit), else all of the operator's. The client names its login, the operator
+        /// itself, as the trader account: that too addresses all of the operator's accounts (an
+        /// order goes to the first).
         /// </summary>
         private List<Account> AccountsOf(Call c)
         {
@@ -74,7 +76,7 @@ namespace T2SDKStandard
             var id = c.R.Str("trader_account");
             if (id.Length == 0)
                 id = c.R.Str("trade_unit");
-            if (id.Length == 0)
+            if (id.Length == 0 || string.Equals(id, op.D.OperatorNo, StringComparison.OrdinalIgnoreCase))
                 return op.Accounts;
             var acc = op.Accounts.FirstOrDefault(a => string.Equals(a.Id, id, StringComparison.OrdinalIgnoreCase));
             if (acc == null)
@@ -311,10 +313,15 @@ namespace T2SDKStandard
                 .ToList();
         }
 
+        /// <summary>
+        /// The server time per futures exchange, curr_time as HHMMSSmmm (what the client reads).
+        /// </summary>
         private List<Row> FutuExchangeTime(Call c)
         {
+            var n = DateTime.Now;
+            int now = n.Hour * 10000000 + n.Minute * 100000 + n.Second * 1000 + n.Millisecond;
             return instrumentList.Where(i => i.D.Market == "futu").Select(i => i.D.ExchangeType).Distinct()
-                .Select(e => new Row().Set("error_no", 0).Set("error_info", "").Set("futu_exch_type", e).Set("curr_time", Now()).Set("diff_time", 0))
+                .Select(e => new Row().Set("error_no", 0).Set("error_info", "").Set("futu_exch_type", e).Set("curr_time", now).Set("diff_time", 0))
                 .ToList();
         }
 

@@ -2,54 +2,87 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
 using Prironor.Business.Core.Services;
-using Prironor.Common.Config;
+using Prironor.Business.Cmd.Services;
+using Prironor.Common.Public;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Rsponse;
 using Prironor.Tests.Cmd;
 using Prironor.Tests.DBAccess;
+using T2Interface;
 using Xunit;
 using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.Adapters
 {
     /// <summary>
-    /// The option trade interface as the login window and the strategy screens get it:
-    /// TradeUtility loads the ITradeInterface that Config/DataInterface.xml names (060's
-    /// TradeInterImpl in T2Interface.dll), which logs in and sends orders through ClientService
-    /// and the local command engine to the T2 stand-in's trading server (T2Server.json: futures
-    /// operator 8002 / 111111; securities account 70001 / 111111, 600000 offered at 10.01).
+    /// The trade interfaces as the login windows and the strategy screens get them: TradeUtility
+    /// loads the ITradeInterface and ITradeSecInterface that Config/DataInterface.xml names (060's
+    /// TradeInterImpl and TradeSecInterImpl in T2Interface.dll), which log in and send orders
+    /// through ClientService and the local command engine to the T2 stand-in's trading server on
+    /// the shipped "futu" and "secu" servers (T2Server.json: futures operator 8002 / 111111;
+    /// securities account 70001 / 111111, 600000 offered at 10.01).
     /// </summary>
     [Collection("SqlQueueService")]
     public class TradeInterfaceTests
     {
-        private const string ServerKey = "adapters-futu";
+        private const string Operator = "8002";
 
         [Fact]
-        public void Login_goes_through_the_configured_trade_interface()
+        public void Login_goes_through_the_configured_trade_interface_and_its_end_subscribes_the_command_answers()
         {
-            var servers = ServerXmlConfig.GetInstance().TradeServer;
-            lock (servers)
-            {
-                if (!servers.Any(s => s.ServerKey == ServerKey))
-                {
-                    var server = new ServerConfig { ServerKey = ServerKey, Name = ServerKey, IP = "127.0.0.1:9100", Version = "2" };
-                    server.AddParams("SystemType", "2");
-                    servers.Add(server);
-                }
-            }
-
-            ITradeInterface trade = TradeUtility.getInstance();
-            Assert.Equal("T2Interface.TradeInterImpl", trade.GetType().FullName);
+            Assert.Equal("T2Interface.TradeInterImpl", TradeUtility.getInstance().GetType().FullName);
+            // The login window builds the interface before anyone has logged in: no trade date yet,
+            // so the command answers wait for the login's confirmed end.
+            TradeInterImpl trade;
+            int tradeDate = PBoxContext.TradeDate;
+            PBoxContext.TradeDate = 0;
+            try { trade = new TradeInterImpl(); }
+            finally { PBoxContext.TradeDate = tradeDate; }
 
             // The first call sends the login and answers nothing; once the account is in, a login
             // with its password is answered at once and a wrong password is refused.
-            Assert.Null(trade.Login("8002", "111111", ServerKey));
-            Assert.True(WaitUntil(() => trade.Login("8002", "111111", ServerKey)?.ErrorNo == 0), "the login did not succeed");
-            Assert.Equal(-1, trade.Login("8002", "654321", ServerKey).ErrorNo);
+            var client = ClientService.GetInstance();
+            Assert.Null(trade.Login(Operator, "111111", "futu"));
+            Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.Logined), "the login did not succeed");
+            Assert.Equal(0, trade.Login(Operator, "111111", "futu").ErrorNo);
+            Assert.Equal(-1, trade.Login(Operator, "654321", "futu").ErrorNo);
+
+            // The chain waits out the main-account fund query (no operator user), then ends.
+            Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited, 90), "the login did not end");
+            var created = (Delegate)typeof(CMDService).GetField("RspCreateTradeCmdNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CMDService.GetInstance());
+            Assert.Contains(created.GetInvocationList(), d => d.Target == trade);
+        }
+
+        [Fact]
+        public void A_stock_order_through_the_securities_interface_is_sent()
+        {
+            new BusinessCore.ClientServiceTests();
+            // What the securities login window does once the account is in.
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+
+            var answers = new ConcurrentQueue<RspEntrust>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            ClientService.GetInstance().RspEntrustNotice += onAnswer;
+            try
+            {
+                var sent = TradeUtility.getStockInstance().SendEntrust(new CommonEntrustInfo
+                {
+                    AccountID = "70001", OptionCode = "600000", ExchangeType = "1", EntrustBs = '1', EntrustOc = 'O',
+                    EntrustAmount = 100, EntrustPrice = 10.01, EntrustReference = "adapters-stock-1",
+                });
+
+                Assert.Equal(0, sent["600000"].ErroNo);
+                Assert.True(WaitUntil(() => answers.Any(a => a.EntrustCode == "600000" && a.ErrorNo == 0)), "the order did not reach the trade server");
+            }
+            finally
+            {
+                ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            }
         }
 
         [Fact]
@@ -79,6 +112,9 @@ namespace Prironor.Tests.Adapters
                 var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_1", (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo);
                 Assert.Contains(rel, r => r.entrust_reference == "adapters-1" && r.entrust_code == "600000");
                 Assert.True(WaitUntil(() => answers.Any(a => a.EntrustCode == "600000" && a.ErrorNo == 0)), "the order did not reach the trade server");
+                // The command service's answer gives the relation its command id.
+                Assert.True(WaitUntil(() => CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_1", (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo)
+                    .Any(r => r.entrust_reference == "adapters-1" && !string.IsNullOrEmpty(r.cmd_id))), "no command id stored");
             }
             finally
             {

@@ -4,8 +4,11 @@ using System.Linq;
 using System.Threading;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Common.Config;
+using Prironor.Api.HQAPI.Services;
+using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Xunit;
@@ -14,11 +17,12 @@ namespace Prironor.Tests.BusinessCore
 {
     /// <summary>
     /// The business core as the screens call it: ClientService logs an account in through
-    /// UserLoginMgr (its UserAccount runs the login task chain against the T2 stand-in's trading
-    /// server: securities account 70001 / 111111 holding 10000 of 600000, quoted 9.99 / 10.01;
-    /// futures operator 8001 / 111111, from T2Server.json), then orders, cancels and queries go
-    /// through ClientService and come back into its caches and notices. Shares its collection
-    /// with the command tests, which log the same account in through the same singletons.
+    /// UserLoginMgr on the shipped "secu" server (Config/ServerConfig.xml; its UserAccount runs the
+    /// login task chain against the T2 stand-in's trading server: securities account 70001 / 111111
+    /// holding 10000 of 600000, quoted 9.99 / 10.01, from T2Server.json), the program's start runs
+    /// SystemInit, then orders, cancels, queries and quotes go through ClientService and come back
+    /// into its caches and notices. Shares its collection with the command tests, which log the
+    /// same account in through the same singletons.
     /// </summary>
     [Collection("SqlQueueService")]
     public class ClientServiceTests
@@ -32,7 +36,6 @@ namespace Prironor.Tests.BusinessCore
             lock (InitLock)
             {
                 if (s_user != null) return;
-                AddServer("secu", "3", null);
                 var client = ClientService.GetInstance();
                 client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
                 Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
@@ -41,24 +44,10 @@ namespace Prironor.Tests.BusinessCore
             }
         }
 
-        /// <summary>Adds a trade server at the T2 stand-in (127.0.0.1:9100) once; other test classes log in through it too.</summary>
-        internal static void AddServer(string key, string systemType, string version)
+        /// <summary>Waits up to 30 s (or the seconds given) for done; shared by the test classes that log in through ClientService.</summary>
+        internal static bool WaitUntil(Func<bool> done, int seconds = 30)
         {
-            var servers = ServerXmlConfig.GetInstance().TradeServer;
-            lock (servers)
-            {
-                if (servers.Any(s => s.ServerKey == key)) return;
-                var server = new ServerConfig { ServerKey = key, Name = key, IP = "127.0.0.1:9100" };
-                server.AddParams("SystemType", systemType);
-                if (version != null) server.Version = version;
-                servers.Add(server);
-            }
-        }
-
-        /// <summary>Waits up to 30 s for done; shared by the test classes that log in through ClientService.</summary>
-        internal static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
+            for (int i = 0; i < seconds * 40 && !done(); i++) Thread.Sleep(25);
             return done();
         }
 
@@ -154,21 +143,22 @@ namespace Prironor.Tests.BusinessCore
         }
 
         [Fact]
-        public void A_wrong_password_is_refused()
+        public void A_quote_push_reaches_the_subscribers_after_the_system_start()
         {
-            AddServer("futu-bc", "2", "2");
+            // SystemInit has ended the login, so pushes are no longer dropped. The quote manager
+            // hands a quote connection's push on (PushDepthMarketData); this one repeats the
+            // cached snapshot of 600000.
             var client = ClientService.GetInstance();
-            var notices = new ConcurrentQueue<UserStatus>();
-            Action<UserBase, TaskPoolNotice, UserStatus> onLogin = (u, n, s) => { if (u.AccountID == "8001") notices.Enqueue(s); };
-            client.RspLoginNotify += onLogin;
+            var pushed = new ConcurrentQueue<RspQryHQSnapshot>();
+            var subscriber = new QuoteSubscriber { Subscriber = "ClientServiceTests", QuotePushReceived = (hq, isPush) => { if (isPush) pushed.Enqueue(hq); } };
+            RspQryHQSnapshot cached = PublicDataService.GetInstance().GetLastHQ("600000", "1");
+            client.ReqSubHq(subscriber, cached);
             try
             {
-                client.Login(new ReqLoginField { AccountContent = "8001", Password = "999999", ServerKey = "futu-bc", InputContent = '1' });
-                // Progress notices (Logining) come first; the chain ends failed or data inited.
-                Assert.True(WaitUntil(() => notices.Any(s => s == UserStatus.LoginFailed || s == UserStatus.DataInited)), "no login answer");
-                Assert.DoesNotContain(UserStatus.DataInited, notices);
+                HQServiceMgr.GetInstance().PushDepthMarketData(cached.AutoCopy());
+                Assert.True(WaitUntil(() => pushed.Any(h => h.Code == "600000")), "the push did not reach the subscriber");
             }
-            finally { client.RspLoginNotify -= onLogin; }
+            finally { client.ReqCancelSubHq(subscriber, cached); }
         }
     }
 }

@@ -31,7 +31,6 @@ namespace Prironor.Tests.PluginExerciseFund
             lock (InitLock)
             {
                 if (s_user != null) return;
-                AddServer("secu", "3", null);
                 var client = ClientService.GetInstance();
                 if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
                 {

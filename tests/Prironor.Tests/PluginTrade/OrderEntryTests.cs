@@ -35,7 +35,6 @@ namespace Prironor.Tests.PluginTrade
                 var client = ClientService.GetInstance();
                 if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
                 {
-                    AddServer("secu", "3", null);
                     client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
                     Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
                     UserLoginMgr.GetInstance().SystemInit();

@@ -440,6 +440,8 @@ namespace Prironor.Business.Core.Services.Detail
                 // The flag is set only after the calc and greeks modules are initialised.
                 // OnUserStatusChangedNotify relies on it to start per-user calculations.
                 systemInited = true;
+                // The login ends here: quote pushes and the fund timer run from now on.
+                OprStatus = UserStatus.Logined;
             }
         }
         public void Login(ReqLoginField req)

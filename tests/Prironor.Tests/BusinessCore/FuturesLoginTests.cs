@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
+using Prironor.DataModel.Common;
+using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
+using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
+
+namespace Prironor.Tests.BusinessCore
+{
+    /// <summary>
+    /// A futures operator logs in through ClientService on the shipped "futu" server
+    /// (Config/ServerConfig.xml, the T2 stand-in: operator 8001 / 111111 trading F80001, IF2612
+    /// offered at 4000.2, from T2Server.json), first with a wrong password, and orders as the
+    /// order panels do: the fund account is the logged-in account, the operator itself.
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class FuturesLoginTests
+    {
+        private const string Operator = "8001";
+        private static readonly object InitLock = new object();
+        private static UserBase s_user;
+        private static List<UserStatus> s_refused;
+
+        public FuturesLoginTests()
+        {
+            lock (InitLock)
+            {
+                if (s_user != null) return;
+                var client = ClientService.GetInstance();
+                var notices = new ConcurrentQueue<UserStatus>();
+                Action<UserBase, TaskPoolNotice, UserStatus> onLogin = (u, n, s) => { if (u.AccountID == Operator) notices.Enqueue(s); };
+                client.RspLoginNotify += onLogin;
+                try
+                {
+                    client.Login(new ReqLoginField { AccountContent = Operator, Password = "999999", ServerKey = "futu", InputContent = '1' });
+                    Assert.True(WaitUntil(() => notices.Contains(UserStatus.LoginFailed)), "no answer to the wrong password");
+                    s_refused = notices.ToList();
+                    client.Login(new ReqLoginField { AccountContent = Operator, Password = "111111", ServerKey = "futu", InputContent = '1' });
+                    // The chain's main-account fund query finds no operator user to ask and waits
+                    // out its two 15 s timeouts.
+                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited, 90), "login did not reach data inited");
+                }
+                finally { client.RspLoginNotify -= onLogin; }
+                s_user = client.GetUserBaseByStrAcount(Operator);
+            }
+        }
+
+        [Fact]
+        public void A_wrong_password_is_refused()
+        {
+            // Progress notices (Logining) come first; the chain ends failed, never data inited.
+            Assert.Contains(UserStatus.LoginFailed, s_refused);
+            Assert.DoesNotContain(UserStatus.DataInited, s_refused);
+        }
+
+        [Fact]
+        public void The_login_takes_the_servers_time_whatever_the_hour()
+        {
+            // The exchange time answer (8106014) gives the server's clock as HHMMSSmmm.
+            DateTime exchange = PublicDataService.GetInstance().GetCurrentExchangeTime("F4");
+            Assert.InRange(exchange, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+        }
+
+        [Fact]
+        public void An_order_for_the_operator_is_accepted_and_fills()
+        {
+            var client = ClientService.GetInstance();
+            var answers = new ConcurrentQueue<RspEntrust>();
+            var fills = new ConcurrentQueue<RspQryBusiness>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            Action<RspQryBusiness> onFill = fills.Enqueue;
+            client.RspEntrustNotice += onAnswer;
+            client.TradeNotify += onFill;
+            try
+            {
+                var req = new ReqEntrustField
+                {
+                    FundAccount = s_user.AccountID, ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '1', EntrustKp = '1',
+                    Hedge = '0', EntrustAmount = 1, EntrustPrice = 4000.2, OrderCommand = OrderCommand.Limit,
+                };
+                Assert.True(client.Entrust(req, s_user));
+                RspEntrust answer = null;
+                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the order");
+                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                Assert.True(WaitUntil(() => fills.Any(f => f.EntrustNo == answer.EntrustNo && f.BusinessAmount == 1)), "no fill of order " + answer.EntrustNo);
+            }
+            finally
+            {
+                client.RspEntrustNotice -= onAnswer;
+                client.TradeNotify -= onFill;
+            }
+        }
+    }
+}
