@@ -103,7 +103,7 @@ namespace Prironor.Shell
             shell.Show();
         }
 
-        /// <summary>The risk-room business types and their group account types (as 053's view models add them).</summary>
+        /// <summary>The risk-room business types and their group account types (as 053's view models add them); an option login is the room's client, an option account.</summary>
         private static OptionGroupAccountType? AccountTypeOf(BusiType busiType)
         {
             switch (busiType)

@@ -37,7 +37,7 @@ namespace Prironor.DataModel.Common
         COMMON_SECU = BusiSecu,
         COMMON_SFUTU = 21,
         COMMON_SOPT = BusiSopt,
-        E_TF = BusiSecu,
+        E_TF = 22,
         Empty = BusiUnknow,
         Encrypt = 23,
         Fund = 24,
