@@ -35,8 +35,9 @@ namespace Prironor.Tests.SellafenTrading
                 }
                 Assert.True(ClientServiceTests.WaitUntil(() => client.GetUserBaseByStrAcount("70001")?.Stauts == UserStatus.DataInited), "login did not reach data inited");
                 s_user = client.GetUserBaseByStrAcount("70001");
-                SELLAFENContext.EntrustData.SetDataApi(new OptionAdapter(s_user));
             }
+            // Other test classes of the collection hand the data center their own account's adapter.
+            SELLAFENContext.EntrustData.SetDataApi(new OptionAdapter(s_user));
         }
 
         [Fact]
