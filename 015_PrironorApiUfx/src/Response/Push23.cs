@@ -109,6 +109,11 @@ namespace Prironor.Api.Ufx.Response
         public double BusinessPrice { get; set; }
 
         /// <summary>
+        /// 撤单数量
+        /// </summary>
+        public int WithdrawAmount { get; set; }
+
+        /// <summary>
         /// 交易所类型
         /// </summary>
         public string ExchangeType { get; set; }
@@ -194,6 +199,9 @@ namespace Prironor.Api.Ufx.Response
             // A missing direction, order type or status character becomes a space.
             EntrustBs = unPacker.GetChar("entrust_bs", ' ');
             EntrustNo = unPacker.GetInt("entrust_no", 0);
+            BusinessAmount = unPacker.GetInt("business_amount", 0);
+            BusinessPrice = unPacker.GetDouble("business_price", 0d);
+            WithdrawAmount = unPacker.GetInt("withdraw_amount", 0);
             EntrustType = unPacker.GetChar("entrust_type", ' ');
             EntrustStatus = unPacker.GetChar("entrust_status", ' ');
             ReportNo = unPacker.GetInt("report_no", 0);
@@ -204,9 +212,8 @@ namespace Prironor.Api.Ufx.Response
             ReportAccount = unPacker.GetStr("report_account", "");
             // ReportTime is the raw integer from the gateway.
             ReportTime = unPacker.GetInt("report_time", 0);
-            // AlgoOrdid, SchemeNo, SchemedetailNo, DirectNo, the business fields,
-            // Pt_entrust_reference, Pt_session_no, Entrust_serial_no and Combi_no are not filled
-            // by this parser.
+            // AlgoOrdid, SchemeNo, SchemedetailNo, DirectNo, Pt_entrust_reference, Pt_session_no,
+            // Entrust_serial_no and Combi_no are not filled by this parser.
             EntrustProp = unPacker.GetStr("entrust_prop", "");
         }
     }

@@ -241,6 +241,7 @@ namespace Prironor.AlgoOrder.Official.Iceberg
             }
             TradeCmdParam param = new TradeCmdParam();
             param.UserID = stockreq.OperatorNo;
+            param.AccountID = stockreq.FundAccount;
             param.StrategyKey = StringLookup.Lookup.IOKtIE0FRg(4554);
             param.TriggerID = Trigger.SimpleEntrust;
             param.ExecuteID = Execute.FIXEDLIMIT;

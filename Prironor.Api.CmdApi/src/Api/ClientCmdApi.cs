@@ -26,6 +26,9 @@ namespace Prironor.Api.CmdApi.Api
         private Action<TradeCmd> _cmdRtn;
         private Action<TradeCmdOrder> _cmdOrderRtn;
         private Action<TradeCmd, char, string> _cmdRiskRtn;
+        // Guards the push subscription: made once per connection, after the login answer.
+        private readonly object _pushLock = new object();
+        private bool _loggedIn, _subscribed;
 
         public ClientCmdApi(UserBase user, ServerConfig server)
         {
@@ -84,7 +87,11 @@ namespace Prironor.Api.CmdApi.Api
 
         private void OnT2Connect()
         {
-            T2Suber = new SubscriberHelper(T2Comm);
+            lock (_pushLock)
+            {
+                _loggedIn = _subscribed = false;
+                T2Suber = new SubscriberHelper(T2Comm);
+            }
             T2Suber.InitSubscriber(T2Comm.GetT2Name());
             new RequestHelper<Req338510, Rsp338510>(new Req338510() { UserID = User?.OperatorNo, Password = Prironor.Api.Ufx.Extend.Tool.Decrypt(User?.Password) }, (obj, isEnd) =>
             {
@@ -92,7 +99,11 @@ namespace Prironor.Api.CmdApi.Api
                 int errorNo = rsp?.ErrorNo ?? -1;
                 if (errorNo == 0)
                 {
-                    SubscribePush();
+                    lock (_pushLock)
+                    {
+                        _loggedIn = true;
+                        SubscribePush();
+                    }
                 }
                 else
                 {
@@ -128,18 +139,27 @@ namespace Prironor.Api.CmdApi.Api
         /// </summary>
         public int Subscribe(Action<TradeCmd> cmdRtn, Action<TradeCmdOrder> cmdOrderRtn, Action<TradeCmd, char, string> cmdRiskRtn)
         {
-            _cmdRtn = cmdRtn;
-            _cmdOrderRtn = cmdOrderRtn;
-            _cmdRiskRtn = cmdRiskRtn;
-            return IsConnected() ? SubscribePush() : 0;
+            lock (_pushLock)
+            {
+                _cmdRtn = cmdRtn;
+                _cmdOrderRtn = cmdOrderRtn;
+                _cmdRiskRtn = cmdRiskRtn;
+                return _loggedIn ? SubscribePush() : 0;
+            }
         }
 
+        /// <summary>Subscribes "stg.cmd" once per connection; called with _pushLock held.</summary>
         private int SubscribePush()
         {
             if (T2Suber == null || _cmdRtn == null)
             {
                 return -1;
             }
+            if (_subscribed)
+            {
+                return 0;
+            }
+            _subscribed = true;
             Sub33333 sub = new Sub33333()
             {
                 OperatorNo = User?.OperatorNo,
@@ -216,7 +236,8 @@ namespace Prironor.Api.CmdApi.Api
             return Send<Req338511, Rsp338511>(qry, (obj, isEnd) =>
             {
                 TradeCmd cmd = ToTradeCmd(obj as Rsp338511);
-                if (string.IsNullOrEmpty(req.CmdID) || cmd.CmdId == req.CmdID || cmd.ErrorNo != 0)
+                // An answer with no commands comes as one blank row: it is no command.
+                if ((!string.IsNullOrEmpty(cmd.CmdId) && (string.IsNullOrEmpty(req.CmdID) || cmd.CmdId == req.CmdID)) || cmd.ErrorNo != 0)
                 {
                     rows.Add(cmd);
                 }

@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace NativeEngines.TradeCmd
 {
@@ -24,6 +26,7 @@ namespace NativeEngines.TradeCmd
         public int RequestID, EntrustNo, SessionNo, EntrustTime, TradingDay;
         public sbyte Direction, OffsetFlag, HedgeType, Status;
         public double Price, Amount, BusinessAmount, WithdrawAmount;
+        internal DateTime SentAt;
         public CmdOrder Clone() => (CmdOrder)MemberwiseClone();
     }
 
@@ -70,9 +73,74 @@ namespace NativeEngines.TradeCmd
     }
 
     /// <summary>
-    /// Runs each command as one working order for its remaining volume: run ('0') sends it, pause
-    /// ('1') stops sending, terminate ('2') cancels what is working. Fills add up on the command,
-    /// which ends (terminated) once its whole volume has traded.
+    /// How a command is worked, from what the algorithmic orders send: StrategyKey "TwapOrder" is a
+    /// TWAP (ExtraParam: mode, slice percent or amount, interval and retry in seconds, start and end
+    /// as yyyyMMddHHmmss); ExecuteID "FIXEDLIMIT" an iceberg (ExtraParam: min and max shown amount);
+    /// TriggerID "TOP" waits until the latest price reaches the order price (a buy at or below it,
+    /// a sell at or above). Any other command sends its rest at once.
+    /// </summary>
+    internal class CmdPlan
+    {
+        public bool Twap, Iceberg, OnLastPrice;
+        public double SlicePercent, SliceAmount, MinShow, MaxShow;
+        public TimeSpan Interval, Retry;
+        public DateTime Start = DateTime.MinValue, End = DateTime.MaxValue, NextSlice;
+
+        public static CmdPlan Of(Cmd c)
+        {
+            var p = new CmdPlan { Twap = c.StrategyKey == "TwapOrder", Iceberg = c.ExecuteID == "FIXEDLIMIT", OnLastPrice = c.TriggerID == "TOP" };
+            var f = Fields(c.ExtraParam, c.ExtraParamLen);
+            if (p.Twap)
+            {
+                // Mode 0 slices by percent of the volume, 1 by amount.
+                if (Num(f, 1) == 0) p.SlicePercent = Num(f, 2); else p.SliceAmount = Num(f, 3);
+                p.Interval = TimeSpan.FromSeconds(Num(f, 4));
+                p.Retry = TimeSpan.FromSeconds(Num(f, 5));
+                p.Start = Time((long)Num(f, 6), DateTime.MinValue);
+                p.End = Time((long)Num(f, 7), DateTime.MaxValue);
+            }
+            if (p.Iceberg) { p.MinShow = Num(f, 13); p.MaxShow = Num(f, 14); }
+            return p;
+        }
+
+        private static double Num(Dictionary<int, double> f, int field) => f.TryGetValue(field, out var v) ? v : 0;
+
+        private static DateTime Time(long t, DateTime none)
+        {
+            return t > 0 && DateTime.TryParseExact(t.ToString(), "yyyyMMddHHmmss", null, System.Globalization.DateTimeStyles.None, out var d) ? d : none;
+        }
+
+        /// <summary>The numeric fields of a protobuf message (varints, doubles and floats) by field number.</summary>
+        private static Dictionary<int, double> Fields(IntPtr data, int len)
+        {
+            var f = new Dictionary<int, double>();
+            if (data == IntPtr.Zero || len <= 0) return f;
+            var b = new byte[len];
+            Marshal.Copy(data, b, 0, len);
+            int i = 0;
+            Func<ulong> varint = () => { ulong v = 0; for (int s = 0; i < len; s += 7) { byte x = b[i++]; v |= (ulong)(x & 0x7f) << s; if (x < 0x80) break; } return v; };
+            while (i < len)
+            {
+                ulong tag = varint();
+                int field = (int)(tag >> 3);
+                switch ((int)(tag & 7))
+                {
+                    case 0: f[field] = (long)varint(); break;
+                    case 1: f[field] = BitConverter.ToDouble(b, i); i += 8; break;
+                    case 2: { int n = (int)varint(); i += n; break; }
+                    case 5: f[field] = BitConverter.ToSingle(b, i); i += 4; break;
+                    default: return f;
+                }
+            }
+            return f;
+        }
+    }
+
+    /// <summary>
+    /// Runs each command as working orders for its remaining volume, one at a time, as its plan
+    /// says (CmdPlan): run ('0') sends, pause ('1') stops sending, terminate ('2') cancels what is
+    /// working. Fills add up on the command, which ends (terminated) once its whole volume has
+    /// traded.
     /// </summary>
     public class TradeCmdEngine
     {
@@ -86,6 +154,10 @@ namespace NativeEngines.TradeCmd
         private readonly List<CmdFill> _fills = new List<CmdFill>();
         private readonly Dictionary<string, double> _lastPrices = new Dictionary<string, double>();
         private readonly HashSet<string> _halted = new HashSet<string>();
+        private readonly Dictionary<string, CmdPlan> _plans = new Dictionary<string, CmdPlan>();
+        // Pushes of orders whose answer has not come yet, by entrust number.
+        private readonly Dictionary<int, List<Action>> _early = new Dictionary<int, List<Action>>();
+        private Timer _timer;
         private readonly List<KeyValuePair<int, int>> _tradingTimes = new List<KeyValuePair<int, int>>();
         private ICmdSpi _spi;
         private ICmdStore _store;
@@ -131,6 +203,7 @@ namespace NativeEngines.TradeCmd
                 cmd.TradeAmount = cmd.CancelAmount = 0;
                 cmd.TradePrice = 0;
                 _cmds[cmd.CmdID] = cmd;
+                _plans[cmd.CmdID] = CmdPlan.Of(cmd);
             }
             _store?.TradeCmdInsert(cmd.Clone());
             _spi?.OnRspCmdInsert(cmd.Clone(), 0, null, requestId, true);
@@ -143,7 +216,7 @@ namespace NativeEngines.TradeCmd
         public int ReqCmdRestore(Cmd stored, bool run, int requestId)
         {
             Cmd cmd = stored.Clone();
-            lock (_lock) { _cmds[cmd.CmdID] = cmd; }
+            lock (_lock) { _cmds[cmd.CmdID] = cmd; _plans[cmd.CmdID] = CmdPlan.Of(cmd); }
             _md?.SubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
             Notify(cmd);
             if (run && cmd.RunStatus == Run) Work(cmd);
@@ -171,6 +244,7 @@ namespace NativeEngines.TradeCmd
                 if (change.StrategyKey != null) cmd.StrategyKey = change.StrategyKey;
                 if (change.StrategyInfo != null) cmd.StrategyInfo = change.StrategyInfo;
                 cmd.UpdateTime = Now();
+                _plans[cmd.CmdID] = CmdPlan.Of(cmd);
             }
             _spi?.OnRspCmdAction(cmd.Clone(), 0, null, requestId, true);
             Notify(cmd);
@@ -245,14 +319,17 @@ namespace NativeEngines.TradeCmd
             if (cmd == null || order == null) return -1;
             _trade?.ReqOrderAction(order.Clone(), NextRequest());
             double rest = order.Amount - order.BusinessAmount;
-            SendOrder(cmd, price, amount > 0 ? Math.Min(amount, rest) : rest);
+            CmdOrder next;
+            lock (_lock) { next = NewOrder(cmd, price, amount > 0 ? Math.Min(amount, rest) : rest); }
+            SendOrder(cmd, next);
             return 0;
         }
 
         private int NextRequest() { lock (_lock) { return _nextOrderRequest++; } }
 
-        private List<CmdOrder> LiveOrders(string cmdId) =>
-            _orders.Where(o => o.CmdID == cmdId && o.Status != OrderCancelled && o.Status != OrderPartCancelled && o.Status != OrderFilled && o.Status != OrderRejected).ToList();
+        private static bool Ended(sbyte status) => status == OrderCancelled || status == OrderPartCancelled || status == OrderFilled || status == OrderRejected;
+
+        private List<CmdOrder> LiveOrders(string cmdId) => _orders.Where(o => o.CmdID == cmdId && !Ended(o.Status)).ToList();
 
         private bool InTradingTime()
         {
@@ -261,36 +338,83 @@ namespace NativeEngines.TradeCmd
             return _tradingTimes.Any(t => now >= t.Key && now <= t.Value);
         }
 
-        /// <summary>A running command with no working order sends one for its remaining volume.</summary>
+        /// <summary>
+        /// A running command with no working order sends the next one its plan allows: a TWAP a
+        /// slice once its interval has passed (within its start and end), an iceberg its shown
+        /// amount (the whole rest when less than the minimum would be left), a command on the
+        /// latest price its rest once that price is reached, any other its rest. A command without
+        /// a price sends its orders without one (at the market).
+        /// </summary>
         private void Work(Cmd cmd)
         {
-            double rest;
+            CmdOrder order;
             lock (_lock)
             {
                 if (cmd.RunStatus != Run || LiveOrders(cmd.CmdID).Count > 0 || !InTradingTime() || _halted.Contains(cmd.ExchangeID + "." + cmd.InstrumentID)) return;
-                rest = cmd.OrderVolume - cmd.TradeAmount;
+                // Fills are counted from the orders too: an order's push may come before its fill.
+                double rest = cmd.OrderVolume - Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
+                if (rest <= 0) return;
+                _plans.TryGetValue(cmd.CmdID, out var plan);
+                plan = plan ?? new CmdPlan();
+                _lastPrices.TryGetValue(cmd.ExchangeID + "." + cmd.InstrumentID, out double last);
+                DateTime now = DateTime.Now;
+                double amount = rest;
+                if (plan.Twap)
+                {
+                    StartTimer();
+                    if (now < plan.Start || now > plan.End || now < plan.NextSlice) return;
+                    double slice = plan.SliceAmount > 0 ? plan.SliceAmount : Math.Ceiling(cmd.OrderVolume * plan.SlicePercent / 100);
+                    if (slice > 0) amount = Math.Min(rest, slice);
+                    plan.NextSlice = now + plan.Interval;
+                }
+                if (plan.Iceberg && plan.MaxShow > 0 && rest - plan.MaxShow >= Math.Max(plan.MinShow, 1)) amount = plan.MaxShow;
+                if (plan.OnLastPrice && (last <= 0 || (cmd.Direction == (sbyte)'1' ? last > cmd.OrderPrice : last < cmd.OrderPrice))) return;
+                order = NewOrder(cmd, cmd.OrderPrice, amount);
             }
-            if (rest > 0)
-            {
-                double price = cmd.OrderPrice;
-                if (price == 0) lock (_lock) { _lastPrices.TryGetValue(cmd.ExchangeID + "." + cmd.InstrumentID, out price); }
-                SendOrder(cmd, price, rest);
-            }
+            SendOrder(cmd, order);
         }
 
-        private void SendOrder(Cmd cmd, double price, double amount)
+        /// <summary>Books a new order of the command (called with the lock held).</summary>
+        private CmdOrder NewOrder(Cmd cmd, double price, double amount)
         {
             var order = new CmdOrder
             {
                 CmdID = cmd.CmdID, RequestID = NextRequest(), FundAccount = cmd.AccountID, ExchangeID = cmd.ExchangeID,
                 InstrumentID = cmd.InstrumentID, Direction = cmd.Direction, OffsetFlag = cmd.OffsetFlag, HedgeType = cmd.HedgeType, Price = price, Amount = amount, Status = OrderSending,
-                EntrustTime = Now(), TradingDay = cmd.TradingDay
+                EntrustTime = Now(), TradingDay = cmd.TradingDay, SentAt = DateTime.Now
             };
+            order.ChildCmdID = cmd.CmdID + "-" + (_orders.Count(o => o.CmdID == cmd.CmdID) + 1);
+            _orders.Add(order);
+            return order;
+        }
+
+        /// <summary>
+        /// Ticks while a TWAP runs: sends the slices that are due and withdraws a slice still
+        /// working after its retry interval (its rest goes into the later slices).
+        /// </summary>
+        private void StartTimer()
+        {
+            if (_timer == null) _timer = new Timer(_ => Tick(), null, 100, 100);
+        }
+
+        private void Tick()
+        {
+            List<Cmd> due;
+            List<CmdOrder> stale;
             lock (_lock)
             {
-                order.ChildCmdID = cmd.CmdID + "-" + (_orders.Count(o => o.CmdID == cmd.CmdID) + 1);
-                _orders.Add(order);
+                var twaps = _cmds.Values.Where(c => c.RunStatus == Run && _plans.TryGetValue(c.CmdID, out var p) && p.Twap).ToList();
+                if (twaps.Count == 0) { _timer?.Dispose(); _timer = null; return; }
+                due = twaps.Where(c => LiveOrders(c.CmdID).Count == 0).ToList();
+                stale = twaps.SelectMany(c => LiveOrders(c.CmdID).Where(o => o.EntrustNo != 0 && _plans[c.CmdID].Retry > TimeSpan.Zero && DateTime.Now - o.SentAt >= _plans[c.CmdID].Retry)).ToList();
+                foreach (var o in stale) o.SentAt = DateTime.MaxValue;
             }
+            foreach (var o in stale) _trade?.ReqOrderAction(o.Clone(), NextRequest());
+            foreach (var c in due) Work(c);
+        }
+
+        private void SendOrder(Cmd cmd, CmdOrder order)
+        {
             _store?.TradeCmdOrderInsert(order.Clone());
             _spi?.OnRtnCmdOrder(order.Clone());
             _trade?.ReqOrderInsert(cmd.Clone(), order.Clone(), order.RequestID);
@@ -308,6 +432,7 @@ namespace NativeEngines.TradeCmd
         {
             CmdOrder order;
             Cmd cmd;
+            List<Action> early = null;
             lock (_lock)
             {
                 order = _orders.FirstOrDefault(o => o.RequestID == requestId);
@@ -325,9 +450,23 @@ namespace NativeEngines.TradeCmd
                     order.SessionNo = sessionId;
                     order.EntrustReference = orderRef;
                 }
+                if (_early.TryGetValue(entrustNo, out early)) _early.Remove(entrustNo);
+                if (!_orders.Any(o => o.EntrustNo == 0 && o.Status == OrderSending)) _early.Clear();
             }
             _spi?.OnRtnCmdOrder(order.Clone());
             if (errorId != 0 && cmd != null) Notify(cmd);
+            if (errorId == 0) early?.ForEach(a => a());
+        }
+
+        /// <summary>
+        /// A push for no known order is kept while orders wait for their answer: the answer that
+        /// gives its number may come after it.
+        /// </summary>
+        private void KeepEarly(int entrustNo, Action again)
+        {
+            if (entrustNo == 0 || !_orders.Any(o => o.EntrustNo == 0 && o.Status == OrderSending)) return;
+            if (!_early.TryGetValue(entrustNo, out var list)) _early[entrustNo] = list = new List<Action>();
+            list.Add(again);
         }
 
         private CmdOrder FindOrder(int entrustNo, string orderRef) =>
@@ -355,20 +494,25 @@ namespace NativeEngines.TradeCmd
             lock (_lock)
             {
                 order = FindOrder(entrustNo, orderRef);
-                if (order == null) return;
+                if (order == null) { KeepEarly(entrustNo, () => OnRtnOrder(entrustNo, orderRef, status, businessAmount, withdrawAmount, confirmNo)); return; }
                 cmd = Find(order.CmdID);
-                order.Status = status;
+                // Reports may come out of order: one without a status, or one for an order that has
+                // ended, changes no state, and the traded amount only grows.
+                if (status != 0 && !Ended(order.Status)) order.Status = status;
+                businessAmount = Math.Max(order.BusinessAmount, businessAmount);
                 order.BusinessAmount = businessAmount;
+                // A cancelled order's unfilled rest is what was withdrawn.
+                if (status == OrderCancelled || status == OrderPartCancelled) withdrawAmount = Math.Max(withdrawAmount, order.Amount - businessAmount);
                 if (cmd != null && withdrawAmount > order.WithdrawAmount) cmd.CancelAmount += (int)(withdrawAmount - order.WithdrawAmount);
-                order.WithdrawAmount = withdrawAmount;
+                order.WithdrawAmount = Math.Max(order.WithdrawAmount, withdrawAmount);
                 if (!string.IsNullOrEmpty(confirmNo)) order.ConfirmNo = confirmNo;
             }
             _spi?.OnRtnCmdOrder(order.Clone());
             if (cmd != null && (status == OrderCancelled || status == OrderPartCancelled || status == OrderRejected))
-            {
                 Notify(cmd);
+            // An ended order makes room for the command's next one.
+            if (cmd != null && Ended(status))
                 Work(cmd);
-            }
         }
 
         public void OnRtnTrade(int entrustNo, string orderRef, double price, double amount, int time)
@@ -377,7 +521,7 @@ namespace NativeEngines.TradeCmd
             lock (_lock)
             {
                 var order = FindOrder(entrustNo, orderRef);
-                if (order == null) return;
+                if (order == null) { KeepEarly(entrustNo, () => OnRtnTrade(entrustNo, orderRef, price, amount, time)); return; }
                 cmd = Find(order.CmdID);
                 if (cmd == null) return;
                 _fills.Add(new CmdFill { CmdID = cmd.CmdID, FundAccount = order.FundAccount, InstrumentID = order.InstrumentID, Direction = order.Direction, Price = price, Amount = amount, Time = time });
@@ -408,9 +552,17 @@ namespace NativeEngines.TradeCmd
             foreach (var c in waiting) Work(c);
         }
 
+        /// <summary>Keeps the latest price; the running commands that wait for it are worked.</summary>
         public void OnRtnMarketData(string exchangeId, string instrumentId, double lastPrice)
         {
-            lock (_lock) { _lastPrices[exchangeId + "." + instrumentId] = lastPrice; }
+            List<Cmd> waiting;
+            lock (_lock)
+            {
+                string key = exchangeId + "." + instrumentId;
+                if (lastPrice > 0) _lastPrices[key] = lastPrice;
+                waiting = _cmds.Values.Where(c => c.ExchangeID + "." + c.InstrumentID == key && c.RunStatus == Run && _plans.TryGetValue(c.CmdID, out var p) && p.OnLastPrice).ToList();
+            }
+            foreach (var c in waiting) Work(c);
         }
 
         /// <summary>A risk notice for an account goes to each of its commands that has not ended.</summary>

@@ -10,7 +10,7 @@ namespace T2SDKStandard
     /// limits, money or position), freezes what it needs and is reported ('2'); a limit order at
     /// or through the book (buy at or above the ask, sell at or below the bid) fills at once at
     /// the book price ('8') and sets the last price, otherwise it stays pending until withdrawn
-    /// ('6'). Every change is published on the order and trade topics.
+    /// ('6'). Every change is published on the order and trade topics after the request's answer.
     /// </summary>
     public sealed partial class TradingServer
     {
@@ -321,14 +321,22 @@ namespace T2SDKStandard
 
         private void PublishOrder(Order o)
         {
-            var row = OrderRow(o);
-            Publish(row, "secu.entrust_update_notice", "ims.futu.entrustpush");
+            PublishLater(OrderRow(o), "secu.entrust_update_notice", "ims.futu.entrustpush");
         }
 
         private void PublishTrade(Trade t)
         {
-            var row = TradeRow(t);
-            Publish(row, "secu.busin_push", "ims.futu.matchpush");
+            PublishLater(TradeRow(t), "secu.busin_push", "ims.futu.matchpush");
+        }
+
+        /// <summary>
+        /// A server answers before it pushes: the row is taken now and published once the request
+        /// in hand has been answered (the next item of the server's work queue).
+        /// </summary>
+        private void PublishLater(Row row, params string[] topics)
+        {
+            if (!work.IsAddingCompleted)
+                work.Add(() => { lock (gate) Publish(row, topics); });
         }
 
         /// <summary>

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Prironor.Api.CmdApi.Api;
-using Prironor.Api.CmdApi.Mgr;
+using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
 using Xunit;
@@ -10,10 +11,11 @@ using Xunit;
 namespace Prironor.Tests.Cmd
 {
     /// <summary>
-    /// Server-mode trade commands: ClientCmdApi over the T2 stand-in's command server (338510–338514,
-    /// pushes on "stg.cmd"; futures operator 8001 / 111111 from T2Server.json).
+    /// Server-mode trade commands: a ClientCmdApi of its own (the program's one, held by
+    /// ClientCmdApiMgr, stays with the other tests) on the shipped "cmd" server, the T2 stand-in's
+    /// command server (338510–338514, pushes on "stg.cmd"; futures operator 8001 / 111111 from
+    /// T2Server.json).
     /// </summary>
-    [Collection("ClientCmdApiMgr")]
     public class ClientCmdApiTests
     {
         private static bool WaitUntil(Func<bool> done)
@@ -22,13 +24,15 @@ namespace Prironor.Tests.Cmd
             return done();
         }
 
-        private static ConnectStatus Connect(string password)
+        private static ClientCmdApi Connect(string password, out ConnectStatus connected)
         {
             var user = new UserBase { OperatorNo = "8001", Password = password, AccountID = "F80001", ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
-            ConnectStatus connected = null;
-            ClientCmdApiMgr.GetIntance().Init(user, new ServerConfig { ServerKey = "cmd", IP = "127.0.0.1:9100" }, s => connected = s);
-            Assert.True(WaitUntil(() => connected != null), "no login answer");
-            return connected;
+            ConnectStatus status = null;
+            var api = new ClientCmdApi(user, ServerXmlConfig.GetInstance().CmdServer.First(s => s.ServerKey == "cmd"));
+            api.Init(s => status = s);
+            Assert.True(WaitUntil(() => status != null), "no login answer");
+            connected = status;
+            return api;
         }
 
         private static TradeCmd Create(ClientCmdApi api, double price)
@@ -44,10 +48,10 @@ namespace Prironor.Tests.Cmd
         [Fact]
         public void StatusChangeOfAServerCommandComesBackToTheSubscriber()
         {
+            var api = Connect("111111", out var connected);
             try
             {
-                Assert.Equal(ApiStatus.Online, Connect("111111").ApiStatus);
-                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
+                Assert.Equal(ApiStatus.Online, connected.ApiStatus);
                 var pushes = new List<TradeCmd>();
                 api.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { });
 
@@ -61,17 +65,16 @@ namespace Prironor.Tests.Cmd
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
             }
         }
 
         [Fact]
         public void ModifiedServerCommandIsFoundByQuery()
         {
+            var api = Connect("111111", out _);
             try
             {
-                Connect("111111");
-                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
                 TradeCmd created = Create(api, 3990);
                 Create(api, 3980);
 
@@ -90,22 +93,22 @@ namespace Prironor.Tests.Cmd
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
             }
         }
 
         [Fact]
         public void RefusedLoginIsReportedAsFailed()
         {
+            var api = Connect("wrong", out var status);
             try
             {
-                ConnectStatus status = Connect("wrong");
                 Assert.Equal(ApiStatus.Failed, status.ApiStatus);
                 Assert.NotEqual(0, status.ErrorNo);
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
             }
         }
     }

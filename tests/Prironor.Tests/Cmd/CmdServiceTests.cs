@@ -2,37 +2,50 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
+using Prironor.Business.Core.Services.Detail;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
+using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
 using Xunit;
 
 namespace Prironor.Tests.Cmd
 {
     /// <summary>
-    /// Local trade commands through CMDService: the command engine (020 over its stand-in) keeps
-    /// the command in the SQLite store (024) and sends its order through ClientService to the
-    /// trade API (014 over the T2 stand-in server: fund account 70001 / 111111, 600000 quoted
-    /// 9.99 / 10.01, from T2Server.json).
+    /// Trade commands as the program runs them: 70001 / 111111 logs in on the shipped "secu" server
+    /// (the T2 stand-in: 600000 quoted 9.99 / 10.01, limits 8.91–10.89, from T2Server.json),
+    /// UserLoginMgr.SystemInit attaches the shipped "cmd" server, CMDCoreDataService.Init starts
+    /// the local command engine (020 over its stand-in, orders through 017's adapters to
+    /// ClientService) and queries both command sources. Local commands are kept in the SQLite
+    /// store (024).
     /// </summary>
     [Collection("SqlQueueService")]
     public class CmdServiceTests
     {
-        private const string Account = "70001";
+        internal const string Account = "70001";
         private static readonly object InitLock = new object();
         private static bool s_ready;
+        private static DateTime s_started;
 
         public CmdServiceTests()
+        {
+            Start();
+        }
+
+        /// <summary>The program's start, once per test run (shared by the algorithmic order tests).</summary>
+        internal static void Start()
         {
             lock (InitLock)
             {
                 if (s_ready) return;
+                s_started = DateTime.Now.AddSeconds(-1);
                 // A database another test class already made is used as it is (CreateDB would empty it).
                 if (SqlDef.DbFile == Path.Combine("Config", "PBoxClient.db"))
                 {
@@ -41,43 +54,44 @@ namespace Prironor.Tests.Cmd
                     new CreateDBService().CreateDB();
                 }
 
-                var server = new ServerConfig { ServerKey = "secu", Name = "secu", IP = "127.0.0.1:9100" };
-                server.AddParams("SystemType", "3");
-                ServerXmlConfig.GetInstance().TradeServer.Add(server);
-                ClientService.GetInstance().Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
-                Assert.True(WaitUntil(() => !string.IsNullOrEmpty(ClientService.GetInstance().GetUserBaseByStrAcount(Account)?.UserToken)), "login to the trade server");
+                var client = ClientService.GetInstance();
+                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
+                {
+                    client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
+                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login to the trade server");
+                }
+                UserLoginMgr.GetInstance().SystemInit();
 
                 // The shipped trading hours would make the result depend on the clock.
                 var hours = ConfigManager.GetInstance().TradingTimeConfig.TradingTimeConfigInfos;
                 hours.Clear();
                 hours.Add(new TradingTimeConfigInfo { BeginTime = 0, EndTime = 235959 });
-                // What the program's start does after UserLoginMgr.SystemInit (the only start of the
-                // local command engine).
                 CMDCoreDataService.GetInstance().Init();
                 s_ready = true;
             }
         }
 
-        private static bool WaitUntil(Func<bool> done)
+        internal static bool WaitUntil(Func<bool> done)
         {
-            for (int i = 0; i < 400 && !done(); i++) Thread.Sleep(25);
+            for (int i = 0; i < 600 && !done(); i++) Thread.Sleep(25);
             return done();
         }
 
-        private static TradeCmdParam BuyParam(double amount, double price) => new TradeCmdParam
+        internal static TradeCmdParam BuyParam(double amount, double price) => new TradeCmdParam
         {
             AccountID = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1', EntrustKp = '1',
             HedgeType = '0', EntrustAmount = amount, EntrustPrice = price
         };
 
-        private static TradeCmd Create(TradeCmdParam param, bool run, int requestId)
+        /// <summary>Creates a command and returns the answer to it (the one with the caller's request id).</summary>
+        internal static TradeCmd Create(TradeCmdFrameType type, string user, TradeCmdParam param, bool run, int requestId)
         {
             TradeCmd created = null;
             Action<TradeCmd, int, bool> onCreate = (cmd, id, last) => { if (id == requestId) created = cmd; };
             CMDService.GetInstance().RspCreateTradeCmdNotify += onCreate;
             try
             {
-                CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.Local, Account, param, run, requestId);
+                Assert.Equal(0, CMDService.GetInstance().CreateTradeCmd(type, user, param, run, requestId));
                 Assert.True(WaitUntil(() => created != null), "no answer to the command insert");
             }
             finally
@@ -88,33 +102,45 @@ namespace Prironor.Tests.Cmd
             return created;
         }
 
-        [Fact]
-        public void LocalCommandIsStoredAndItsOrderReachesTheTradeApi()
-        {
-            var answers = new List<RspEntrust>();
-            Action<RspEntrust> onEntrust = rsp => { lock (answers) answers.Add(rsp); };
-            ClientService.GetInstance().RspEntrustNotice += onEntrust;
-            try
-            {
-                TradeCmd cmd = Create(BuyParam(200, 10.01), true, 101);
+        /// <summary>The orders the command has sent (one entry per child order, latest report).</summary>
+        internal static List<CmdEntrustInfo> Orders(string cmdId) =>
+            CMDCoreDataService.GetInstance().GetCmdEntrusts(cmdId).GroupBy(o => o.ChildCmdId).Select(g => g.Last()).ToList();
 
-                Assert.True(WaitUntil(() =>
-                    (SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, (int)TableType.TRADERCMD,
-                        new QryCmdAddition { CmdId = "", PositionStr = "", ReqNum = 100 }) as List<TradeCmd>)?.Any(c => c.CmdId == cmd.CmdId) == true),
-                    "command not in the store");
-                Assert.True(WaitUntil(() => { lock (answers) return answers.Any(a => a.EntrustCode == "600000" && a.ErrorNo == 0); }),
-                    "the command's order did not reach the trade server");
-            }
-            finally
-            {
-                ClientService.GetInstance().RspEntrustNotice -= onEntrust;
-            }
+        internal static TradeCmd Held(string cmdId) => CMDCoreDataService.GetInstance().GetTradeCmd(cmdId);
+
+        [Fact]
+        public void LocalCommandFilledAtTheServerIsStoredWithItsTradeAmount()
+        {
+            // 10.01 meets the ask: the server fills the order at once.
+            TradeCmd cmd = Create(TradeCmdFrameType.Local, Account, BuyParam(200, 10.01), true, 101);
+
+            Assert.True(WaitUntil(() => Held(cmd.CmdId)?.TradeAmount == 200), "the fill did not reach the command");
+            Assert.Equal((char)enSTCmdRunStatus.TERMINATE, Held(cmd.CmdId).RunStatus);
+            Assert.Equal(10.01, Held(cmd.CmdId).TradePrice, 6);
+            Assert.True(WaitUntil(() =>
+                (SqlQueueService.GetInstance().Select(ClientService.GetInstance().CurOperatorNo, (int)TableType.TRADERCMD,
+                    new QryCmdAddition { CmdId = "", PositionStr = "", ReqNum = 1000 }) as List<TradeCmd>)?.Any(c => c.CmdId == cmd.CmdId && c.TradeAmount == 200) == true),
+                "the filled command is not in the store");
+        }
+
+        [Fact]
+        public void WithdrawnCommandShowsItsCancelAmount()
+        {
+            // 9.00 is below the ask: the order waits at the server.
+            TradeCmd cmd = Create(TradeCmdFrameType.Local, Account, BuyParam(100, 9.00), true, 105);
+            Assert.True(WaitUntil(() => Orders(cmd.CmdId).Any(o => o.EntrustNo != 0)), "the command's order did not reach the server");
+
+            CMDService.GetInstance().Withdraw(TradeCmdFrameType.Local, Account, cmd.CmdId, 106);
+
+            Assert.True(WaitUntil(() => Held(cmd.CmdId)?.CancelAmount == 100), "the cancel did not reach the command");
+            Assert.Equal((char)enSTCmdRunStatus.TERMINATE, Held(cmd.CmdId).RunStatus);
+            Assert.Equal(0, Held(cmd.CmdId).TradeAmount);
         }
 
         [Fact]
         public void PausingACommandComesBackToTheSubscriber()
         {
-            TradeCmd cmd = Create(BuyParam(100, 9.00), false, 102);
+            TradeCmd cmd = Create(TradeCmdFrameType.Local, Account, BuyParam(100, 9.00), false, 102);
             TradeCmd changed = null;
             Action<TradeCmd, int, string> onStatus = (c, err, msg) => { if (c.CmdId == cmd.CmdId && c.RunStatus == (char)enSTCmdRunStatus.PAUSE) changed = c; };
             CMDService.GetInstance().RspCmdRunStautsNotify += onStatus;
@@ -123,12 +149,54 @@ namespace Prironor.Tests.Cmd
                 CMDService.GetInstance().Run(TradeCmdFrameType.Local, Account, cmd.CmdId, 103);
                 CMDService.GetInstance().Pause(TradeCmdFrameType.Local, Account, cmd.CmdId, 104);
                 Assert.True(WaitUntil(() => changed != null), "the pause did not come back");
-                Assert.Equal((char)enSTCmdRunStatus.PAUSE, CMDCoreDataService.GetInstance().GetTradeCmd(cmd.CmdId)?.RunStatus);
+                Assert.Equal((char)enSTCmdRunStatus.PAUSE, Held(cmd.CmdId)?.RunStatus);
             }
             finally
             {
                 CMDService.GetInstance().RspCmdRunStautsNotify -= onStatus;
+                CMDService.GetInstance().Stop(TradeCmdFrameType.Local, Account, cmd.CmdId, 107);
             }
+        }
+
+        /// <summary>
+        /// A server command's pushes come to the program once each; the start's command queries
+        /// log no FATAL from CMDCoreDataService.
+        /// </summary>
+        [Fact]
+        public void ServerCommandPushesArriveOnceAndTheStartLogsNoFatal()
+        {
+            var pushes = new List<TradeCmd>();
+            Action<TradeCmd, int, string> onPush = (c, err, msg) => { lock (pushes) pushes.Add(c); };
+            TradeCmd queried = null;
+            CMDService.GetInstance().RspCmdRunStautsNotify += onPush;
+            try
+            {
+                TradeCmd cmd = Create(TradeCmdFrameType.Server, Account, BuyParam(100, 9.50), true, 108);
+                Assert.True(cmd.IsServer);
+                CMDService.GetInstance().Pause(TradeCmdFrameType.Server, Account, cmd.CmdId, 109);
+                Assert.True(WaitUntil(() => { lock (pushes) return pushes.Any(p => p.CmdId == cmd.CmdId && p.RunStatus == '1'); }), "no push of the pause");
+
+                // A query answered after the pushes: any second copy of them has come by then.
+                Action<TradeCmd> onQry = c => { if (c.CmdId == cmd.CmdId) queried = c; };
+                CMDService.GetInstance().OnRspQryCmdNotify += onQry;
+                CMDService.GetInstance().QryTradeCmdList(TradeCmdFrameType.Server, Account, "", 1000);
+                Assert.True(WaitUntil(() => queried != null), "no answer to the query");
+                CMDService.GetInstance().OnRspQryCmdNotify -= onQry;
+                lock (pushes)
+                {
+                    Assert.Single(pushes, p => p.CmdId == cmd.CmdId && p.RunStatus == '0');
+                    Assert.Single(pushes, p => p.CmdId == cmd.CmdId && p.RunStatus == '1');
+                }
+            }
+            finally
+            {
+                CMDService.GetInstance().RspCmdRunStautsNotify -= onPush;
+            }
+
+            string log = Path.Combine(NLogger.LogDirectory, "Sys_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
+            var entries = Regex.Split(File.Exists(log) ? File.ReadAllText(log) : "", @"(?m)^(?=\d{4}-\d\d-\d\d )");
+            Assert.DoesNotContain(entries, e => e.Contains("[FATAL]") && e.Contains("CMDCoreDataService")
+                && DateTime.TryParse(e.Substring(0, Math.Min(23, e.Length)), out var at) && at >= s_started);
         }
     }
 }
