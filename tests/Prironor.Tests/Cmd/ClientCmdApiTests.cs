@@ -24,12 +24,14 @@ namespace Prironor.Tests.Cmd
             return done();
         }
 
-        private static ClientCmdApi Connect(string password, out ConnectStatus connected)
+        /// <summary>Logs in; atInit runs right after Init, before the login answer (as SystemInit subscribes).</summary>
+        private static ClientCmdApi Connect(string operatorNo, string password, out ConnectStatus connected, Action<ClientCmdApi> atInit = null)
         {
-            var user = new UserBase { OperatorNo = "8001", Password = password, AccountID = "F80001", ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
+            var user = new UserBase { OperatorNo = operatorNo, Password = password, ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
             ConnectStatus status = null;
             var api = new ClientCmdApi(user, ServerXmlConfig.GetInstance().CmdServer.First(s => s.ServerKey == "cmd"));
             api.Init(s => status = s);
+            atInit?.Invoke(api);
             Assert.True(WaitUntil(() => status != null), "no login answer");
             connected = status;
             return api;
@@ -45,23 +47,33 @@ namespace Prironor.Tests.Cmd
             return created;
         }
 
-        [Fact]
-        public void StatusChangeOfAServerCommandComesBackToTheSubscriber()
+        /// <summary>Waits for the answer of a later request: what the server sent before it has come.</summary>
+        private static void Barrier(ClientCmdApi api)
         {
-            var api = Connect("111111", out var connected);
+            RspCmdStatusActionField answer = null;
+            api.ReqCmdStatusAction(new ReqCmdStatusActionField { CmdID = "no such command", CmdRunStatus = '1' }, (rsp, last) => answer = rsp);
+            Assert.True(WaitUntil(() => answer != null), "no answer to the status action");
+        }
+
+        [Fact]
+        public void StatusChangeOfAServerCommandIsPushedOnceToTheSubscriber()
+        {
+            var pushes = new List<TradeCmd>();
+            var api = Connect("8001", "111111", out var connected, a => a.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { }));
             try
             {
                 Assert.Equal(ApiStatus.Online, connected.ApiStatus);
-                var pushes = new List<TradeCmd>();
-                api.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { });
-
                 TradeCmd created = Create(api, 3990);
                 RspCmdStatusActionField answer = null;
                 api.ReqCmdStatusAction(new ReqCmdStatusActionField { CmdID = created.CmdId, CmdRunStatus = '1' }, (rsp, last) => answer = rsp);
                 Assert.True(WaitUntil(() => answer != null), "no answer to the status action");
                 Assert.Equal(0, answer.ErrorNo);
-                Assert.True(WaitUntil(() => { lock (pushes) return pushes.Exists(p => p.CmdId == created.CmdId && p.RunStatus == '1'); }),
-                    "the paused command was not pushed to the subscriber");
+                Barrier(api);
+                lock (pushes)
+                {
+                    Assert.Single(pushes, p => p.CmdId == created.CmdId && p.RunStatus == '0');
+                    Assert.Single(pushes, p => p.CmdId == created.CmdId && p.RunStatus == '1');
+                }
             }
             finally
             {
@@ -72,7 +84,7 @@ namespace Prironor.Tests.Cmd
         [Fact]
         public void ModifiedServerCommandIsFoundByQuery()
         {
-            var api = Connect("111111", out _);
+            var api = Connect("8001", "111111", out _);
             try
             {
                 TradeCmd created = Create(api, 3990);
@@ -97,10 +109,28 @@ namespace Prironor.Tests.Cmd
             }
         }
 
+        /// <summary>The start's query of a user without commands: its answer holds no command.</summary>
+        [Fact]
+        public void QueryOfAUserWithoutCommandsGivesNoCommand()
+        {
+            var api = Connect("8002", "111111", out _);
+            try
+            {
+                var found = new List<TradeCmd>();
+                Assert.True(api.ReqQryTradeCmd(new ReqQryTradeCmdFeild(), (cmd, last) => { lock (found) found.Add(cmd); }) >= 0);
+                Barrier(api);
+                lock (found) Assert.Empty(found);
+            }
+            finally
+            {
+                api.Release();
+            }
+        }
+
         [Fact]
         public void RefusedLoginIsReportedAsFailed()
         {
-            var api = Connect("wrong", out var status);
+            var api = Connect("8001", "wrong", out var status);
             try
             {
                 Assert.Equal(ApiStatus.Failed, status.ApiStatus);

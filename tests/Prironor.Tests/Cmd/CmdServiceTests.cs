@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
@@ -10,9 +9,7 @@ using Prironor.Business.Core.Services.Detail;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
-using Prironor.DataModel.Rsponse;
 using Prironor.DataModel.TradeCmd;
-using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
 using Xunit;
 
@@ -21,10 +18,10 @@ namespace Prironor.Tests.Cmd
     /// <summary>
     /// Trade commands as the program runs them: 70001 / 111111 logs in on the shipped "secu" server
     /// (the T2 stand-in: 600000 quoted 9.99 / 10.01, limits 8.91–10.89, from T2Server.json),
-    /// UserLoginMgr.SystemInit attaches the shipped "cmd" server, CMDCoreDataService.Init starts
-    /// the local command engine (020 over its stand-in, orders through 017's adapters to
-    /// ClientService) and queries both command sources. Local commands are kept in the SQLite
-    /// store (024).
+    /// UserLoginMgr.SystemInit (it attaches the shipped "cmd" server only when one account is
+    /// logged in, which other test classes of this process may change), CMDCoreDataService.Init
+    /// starts the local command engine (020 over its stand-in, orders through 017's adapters to
+    /// ClientService). Local commands are kept in the SQLite store (024).
     /// </summary>
     [Collection("SqlQueueService")]
     public class CmdServiceTests
@@ -32,7 +29,6 @@ namespace Prironor.Tests.Cmd
         internal const string Account = "70001";
         private static readonly object InitLock = new object();
         private static bool s_ready;
-        private static DateTime s_started;
 
         public CmdServiceTests()
         {
@@ -45,7 +41,6 @@ namespace Prironor.Tests.Cmd
             lock (InitLock)
             {
                 if (s_ready) return;
-                s_started = DateTime.Now.AddSeconds(-1);
                 // A database another test class already made is used as it is (CreateDB would empty it).
                 if (SqlDef.DbFile == Path.Combine("Config", "PBoxClient.db"))
                 {
@@ -156,47 +151,6 @@ namespace Prironor.Tests.Cmd
                 CMDService.GetInstance().RspCmdRunStautsNotify -= onStatus;
                 CMDService.GetInstance().Stop(TradeCmdFrameType.Local, Account, cmd.CmdId, 107);
             }
-        }
-
-        /// <summary>
-        /// A server command's pushes come to the program once each; the start's command queries
-        /// log no FATAL from CMDCoreDataService.
-        /// </summary>
-        [Fact]
-        public void ServerCommandPushesArriveOnceAndTheStartLogsNoFatal()
-        {
-            var pushes = new List<TradeCmd>();
-            Action<TradeCmd, int, string> onPush = (c, err, msg) => { lock (pushes) pushes.Add(c); };
-            TradeCmd queried = null;
-            CMDService.GetInstance().RspCmdRunStautsNotify += onPush;
-            try
-            {
-                TradeCmd cmd = Create(TradeCmdFrameType.Server, Account, BuyParam(100, 9.50), true, 108);
-                Assert.True(cmd.IsServer);
-                CMDService.GetInstance().Pause(TradeCmdFrameType.Server, Account, cmd.CmdId, 109);
-                Assert.True(WaitUntil(() => { lock (pushes) return pushes.Any(p => p.CmdId == cmd.CmdId && p.RunStatus == '1'); }), "no push of the pause");
-
-                // A query answered after the pushes: any second copy of them has come by then.
-                Action<TradeCmd> onQry = c => { if (c.CmdId == cmd.CmdId) queried = c; };
-                CMDService.GetInstance().OnRspQryCmdNotify += onQry;
-                CMDService.GetInstance().QryTradeCmdList(TradeCmdFrameType.Server, Account, "", 1000);
-                Assert.True(WaitUntil(() => queried != null), "no answer to the query");
-                CMDService.GetInstance().OnRspQryCmdNotify -= onQry;
-                lock (pushes)
-                {
-                    Assert.Single(pushes, p => p.CmdId == cmd.CmdId && p.RunStatus == '0');
-                    Assert.Single(pushes, p => p.CmdId == cmd.CmdId && p.RunStatus == '1');
-                }
-            }
-            finally
-            {
-                CMDService.GetInstance().RspCmdRunStautsNotify -= onPush;
-            }
-
-            string log = Path.Combine(NLogger.LogDirectory, "Sys_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
-            var entries = Regex.Split(File.Exists(log) ? File.ReadAllText(log) : "", @"(?m)^(?=\d{4}-\d\d-\d\d )");
-            Assert.DoesNotContain(entries, e => e.Contains("[FATAL]") && e.Contains("CMDCoreDataService")
-                && DateTime.TryParse(e.Substring(0, Math.Min(23, e.Length)), out var at) && at >= s_started);
         }
     }
 }
