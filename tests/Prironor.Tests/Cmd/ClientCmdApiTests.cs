@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Prironor.Api.CmdApi.Api;
-using Prironor.Api.CmdApi.Mgr;
+using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.TradeCmd;
 using Xunit;
@@ -10,10 +11,11 @@ using Xunit;
 namespace Prironor.Tests.Cmd
 {
     /// <summary>
-    /// Server-mode trade commands: ClientCmdApi over the T2 stand-in's command server (338510–338514,
-    /// pushes on "stg.cmd"; futures operator 8001 / 111111 from T2Server.json).
+    /// Server-mode trade commands: a ClientCmdApi of its own (the program's one, held by
+    /// ClientCmdApiMgr, stays with the other tests) on the shipped "cmd" server, the T2 stand-in's
+    /// command server (338510–338514, pushes on "stg.cmd"; futures operator 8001 / 111111 from
+    /// T2Server.json).
     /// </summary>
-    [Collection("ClientCmdApiMgr")]
     public class ClientCmdApiTests
     {
         private static bool WaitUntil(Func<bool> done)
@@ -22,13 +24,17 @@ namespace Prironor.Tests.Cmd
             return done();
         }
 
-        private static ConnectStatus Connect(string password)
+        /// <summary>Logs in; atInit runs right after Init, before the login answer (as SystemInit subscribes).</summary>
+        private static ClientCmdApi Connect(string operatorNo, string password, out ConnectStatus connected, Action<ClientCmdApi> atInit = null)
         {
-            var user = new UserBase { OperatorNo = "8001", Password = password, AccountID = "F80001", ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
-            ConnectStatus connected = null;
-            ClientCmdApiMgr.GetIntance().Init(user, new ServerConfig { ServerKey = "cmd", IP = "127.0.0.1:9100" }, s => connected = s);
-            Assert.True(WaitUntil(() => connected != null), "no login answer");
-            return connected;
+            var user = new UserBase { OperatorNo = operatorNo, Password = password, ServerMapKey = "cmd-test-" + Guid.NewGuid().ToString("N") };
+            ConnectStatus status = null;
+            var api = new ClientCmdApi(user, ServerXmlConfig.GetInstance().CmdServer.First(s => s.ServerKey == "cmd"));
+            api.Init(s => status = s);
+            atInit?.Invoke(api);
+            Assert.True(WaitUntil(() => status != null), "no login answer");
+            connected = status;
+            return api;
         }
 
         private static TradeCmd Create(ClientCmdApi api, double price)
@@ -41,37 +47,46 @@ namespace Prironor.Tests.Cmd
             return created;
         }
 
-        [Fact]
-        public void StatusChangeOfAServerCommandComesBackToTheSubscriber()
+        /// <summary>Waits for the answer of a later request: what the server sent before it has come.</summary>
+        private static void Barrier(ClientCmdApi api)
         {
+            RspCmdStatusActionField answer = null;
+            api.ReqCmdStatusAction(new ReqCmdStatusActionField { CmdID = "no such command", CmdRunStatus = '1' }, (rsp, last) => answer = rsp);
+            Assert.True(WaitUntil(() => answer != null), "no answer to the status action");
+        }
+
+        [Fact]
+        public void StatusChangeOfAServerCommandIsPushedOnceToTheSubscriber()
+        {
+            var pushes = new List<TradeCmd>();
+            var api = Connect("8001", "111111", out var connected, a => a.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { }));
             try
             {
-                Assert.Equal(ApiStatus.Online, Connect("111111").ApiStatus);
-                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
-                var pushes = new List<TradeCmd>();
-                api.Subscribe(cmd => { lock (pushes) pushes.Add(cmd); }, order => { }, (cmd, risk, text) => { });
-
+                Assert.Equal(ApiStatus.Online, connected.ApiStatus);
                 TradeCmd created = Create(api, 3990);
                 RspCmdStatusActionField answer = null;
                 api.ReqCmdStatusAction(new ReqCmdStatusActionField { CmdID = created.CmdId, CmdRunStatus = '1' }, (rsp, last) => answer = rsp);
                 Assert.True(WaitUntil(() => answer != null), "no answer to the status action");
                 Assert.Equal(0, answer.ErrorNo);
-                Assert.True(WaitUntil(() => { lock (pushes) return pushes.Exists(p => p.CmdId == created.CmdId && p.RunStatus == '1'); }),
-                    "the paused command was not pushed to the subscriber");
+                Barrier(api);
+                lock (pushes)
+                {
+                    Assert.Single(pushes, p => p.CmdId == created.CmdId && p.RunStatus == '0');
+                    Assert.Single(pushes, p => p.CmdId == created.CmdId && p.RunStatus == '1');
+                }
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
             }
         }
 
         [Fact]
         public void ModifiedServerCommandIsFoundByQuery()
         {
+            var api = Connect("8001", "111111", out _);
             try
             {
-                Connect("111111");
-                var api = ClientCmdApiMgr.GetIntance().GetCmdApi();
                 TradeCmd created = Create(api, 3990);
                 Create(api, 3980);
 
@@ -90,22 +105,40 @@ namespace Prironor.Tests.Cmd
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
+            }
+        }
+
+        /// <summary>The start's query of a user without commands: its answer holds no command.</summary>
+        [Fact]
+        public void QueryOfAUserWithoutCommandsGivesNoCommand()
+        {
+            var api = Connect("8002", "111111", out _);
+            try
+            {
+                var found = new List<TradeCmd>();
+                Assert.True(api.ReqQryTradeCmd(new ReqQryTradeCmdFeild(), (cmd, last) => { lock (found) found.Add(cmd); }) >= 0);
+                Barrier(api);
+                lock (found) Assert.Empty(found);
+            }
+            finally
+            {
+                api.Release();
             }
         }
 
         [Fact]
         public void RefusedLoginIsReportedAsFailed()
         {
+            var api = Connect("8001", "wrong", out var status);
             try
             {
-                ConnectStatus status = Connect("wrong");
                 Assert.Equal(ApiStatus.Failed, status.ApiStatus);
                 Assert.NotEqual(0, status.ErrorNo);
             }
             finally
             {
-                ClientCmdApiMgr.GetIntance().ReleaseApi();
+                api.Release();
             }
         }
     }
