@@ -195,7 +195,7 @@ namespace Prironor.Api.TradeApi.Extend
             {
                 TopicNmae = rsp.TopicNmae, IssueType = rsp.IssueType, InitDate = rsp.InitDate, AlgoOrdid = rsp.AlgoOrdid, BranchNo = rsp.BranchNo, OperatorNo = rsp.OperatorNo, Code = rsp.StockCode, EntrustBs = rsp.EntrustBs,
                 FuturesDirection = '\0', HedgeType = '-', EntrustStatus = rsp.EntrustStatus, EntrustNo = rsp.EntrustNo, SchemeNo = rsp.SchemeNo, SchemedetailNo = rsp.SchemedetailNo, DirectNo = rsp.DirectNo, EntrustAmount = rsp.EntrustAmount, EntrustPrice = rsp.EntrustPrice,
-                EntrustType = rsp.EntrustType, BusinessAmount = rsp.BusinessAmount, BusinessPrice = rsp.BusinessPrice, ExchangeType = rsp.ExchangeType, EntrustTime = rsp.ReportTime, ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo,
+                EntrustType = rsp.EntrustType, BusinessAmount = rsp.BusinessAmount, BusinessPrice = rsp.BusinessPrice, WithdrawAmount = rsp.WithdrawAmount, ExchangeType = rsp.ExchangeType, EntrustTime = rsp.ReportTime, ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo,
                 ReportTime = rsp.ReportTime, RequestID = rsp.RequestID, Batch_no = rsp.Batch_no, EntrustReference = rsp.Pt_entrust_reference, Pt_session_no = rsp.Pt_session_no, Entrust_serial_no = rsp.Entrust_serial_no, Combi_no = rsp.Combi_no,
                 ReportAccount = rsp.ReportAccount, ReportNo = rsp.ReportNo, ConfirmId = rsp.ReportNo.ToString()
             };
