@@ -120,7 +120,7 @@ namespace CommonDataInterfaceCenter
         /// <summary>
         /// 是否默认样式排版
         /// </summary>
-        public static bool IsDefalutSystem = ReadConfig("DefalutSystem") == "0" ? true : false;
+        public static bool IsDefalutSystem => ReadConfig("DefalutSystem") == "0" ? true : false;
 
         /// <summary>
         /// 当前登录插件数

@@ -61,6 +61,27 @@ namespace OptionsCommonLibs
         }
 
         /// <summary>
+        /// Another leg of a supplement picked: the view model switches the ticket to it.
+        /// </summary>
+        private void OptionCodes_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            optionOrderViewModel.OptionCodeSelectionChanged.Execute(OptionCodes.SelectedIndex);
+        }
+
+        /// <summary>
+        /// Typing a price makes it a limit price that quotes no longer overwrite.
+        /// </summary>
+        private void EntrustPrice_GotFocus(object sender, RoutedEventArgs e)
+        {
+            optionOrderViewModel.EntrustPriceGotFocus.Execute(null);
+        }
+
+        private void EntrustPrice_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
+        {
+            optionOrderViewModel.EntrustPriceUpdated.Execute(null);
+        }
+
+        /// <summary>
         /// 打开配置窗口
         /// </summary>
         /// <param name="sender"></param>

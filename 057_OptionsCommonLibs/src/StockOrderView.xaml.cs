@@ -2,6 +2,8 @@ using CommonDataInterfaceCenter;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using System;
+using System.Windows;
+using System.Windows.Controls;
 
 namespace OptionsCommonLibs
 {
@@ -27,6 +29,27 @@ namespace OptionsCommonLibs
             this.StockOrderViewModel.currentWindow = this;
             this.DataContext = this.StockOrderViewModel;
 
+        }
+
+        /// <summary>
+        /// The view model builds the ticket from the strategy's securities and subscribes to their quotes.
+        /// </summary>
+        private void HsWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            StockOrderViewModel.LoadedCommand.Execute(null);
+        }
+
+        private void selectETF_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            StockOrderViewModel.ETFSelectionChanged.Execute(selectETF.SelectedIndex);
+        }
+
+        /// <summary>
+        /// Typing a price makes it a limit price that quotes no longer overwrite.
+        /// </summary>
+        private void EntrustPrice_GotFocus(object sender, RoutedEventArgs e)
+        {
+            StockOrderViewModel.EntrustPriceGotFocus.Execute(null);
         }
 
         /// <summary>

@@ -22,8 +22,6 @@ namespace StrategicPortfolioManagement
         private StrategicManagementViewModel strategicManagementViewModel = null;
 
         public static bool IsDefalutSystem = "0".Equals(CommonDataInterfaceCenter.CommonFields.ReadConfig("DefalutSystem"));
-        /// <summary>Non-default system: published single-entrust tickets are placed by the trade interface.</summary>
-        private static readonly OptionsCommonLibs.SingleEntrustHandler singleEntrustHandler = OptionsCommonLibs.SingleEntrustHandler.Instance;
 
         public Dictionary<string, DeltaHedge> deltaHedgeDic = new Dictionary<string, DeltaHedge>();
 
@@ -61,6 +59,15 @@ namespace StrategicPortfolioManagement
             {
                 e.Handled = true;
             }
+        }
+
+        /// <summary>
+        /// The selected row goes to the view model: its selectedIndex (the supplement menu's row), the
+        /// edit, delete and Greek buttons, and the situation analysis below.
+        /// </summary>
+        private void StrategicList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            strategicManagementViewModel.StrategicListSelectionChanged.Execute(strategicList.SelectedIndex);
         }
 
         /// <summary>

@@ -69,6 +69,8 @@ namespace StrategicPortfolioTrading
                     new ObservableCollection<StrategicBuildModelVO>();
                 //性能优化——设置定时器，统一更新数据
                 SetTimer();
+                // The quote board above the build: its ticked prices are the legs (TModelSide_Click).
+                buildViewModel.LoadUnderlyings();
             }
             initPageFlag = 2;
         }
@@ -150,6 +152,15 @@ namespace StrategicPortfolioTrading
                filterValue.EventName += new CommonMarketInfoReceivedHander(this.refreashMarketInfo);
                TradeUtility.getInstance().GetAllOptionMarketByFilter(filterValue);
            }));
+        }
+
+        /// <summary>
+        /// A price ticked on the quote board hands its leg to the build, unticked takes it back.
+        /// </summary>
+        private void TModelSide_Click(object sender, RoutedEventArgs e)
+        {
+            var box = (CheckBox)sender;
+            RefreshData(((TModel)box.DataContext).Leg((string)box.Tag), box.IsChecked == true ? 1 : 2);
         }
 
         /// <summary>
@@ -1061,6 +1072,7 @@ namespace StrategicPortfolioTrading
             // This releases the market subscriptions registered under this handle id when the
             // plugin closes.
             TradeUtility.getInstance().T2Uint(currentHandleId);
+            TradeUtility.getInstance().T2Uint(StrategyBuildViewModel.TradeHandleId);
         }
 
 

@@ -28,8 +28,6 @@ namespace StrategicPortfolioTrading
         /// change is not seen until restart.
         /// </summary>
         public static bool IsDefalutSystem = "0".Equals(CommonFields.ReadConfig("DefalutSystem")) ? true : false;
-        /// <summary>Non-default system: published single-entrust tickets are placed by the trade interface.</summary>
-        private static readonly OptionsCommonLibs.SingleEntrustHandler singleEntrustHandler = OptionsCommonLibs.SingleEntrustHandler.Instance;
         /// <summary>
         /// 期权序号(隐含不可编辑列)
         /// </summary>
@@ -708,6 +706,75 @@ namespace StrategicPortfolioTrading
             }
             return null;
 
+        }
+
+        /// <summary>
+        /// A quote of the row's call or put onto its side of the board; other codes are left.
+        /// </summary>
+        public void Fill(CommonMarketInfo value)
+        {
+            bool call = value.OptionCode == CallOptionCode;
+            if (!call && value.OptionCode != PutOptionCode) return;
+            string buyPrice = value.BuyPrice1.ToString("0.0000"), sellPrice = value.SalePrice1.ToString("0.0000");
+            string buyAmount = value.BuyAmount1.ToString(), sellAmount = value.SaleAmount1.ToString();
+            string nowPrice = value.LastPrice.ToString("0.0000"), preSquarePrice = value.PreSquarePrice.ToString("0.0000");
+            if (call)
+            {
+                CallBuyOnePrice = buyPrice; CallBuyOneAmount = buyAmount; CallSellOnePrice = sellPrice; CallSellOneAmount = sellAmount;
+                CallNowPrice = nowPrice; CallPreSquarePrice = preSquarePrice; CallHoldAmount = value.UndropAmount; CallDealAmount = value.BusinessAmount.ToString();
+                CallDelta = value.delta; CallGamma = value.gamma; CallVega = value.vega; CallTheta = value.theta; CallYinBo = value.yinBo;
+            }
+            else
+            {
+                PutBuyOnePrice = buyPrice; PutBuyOneAmount = buyAmount; PutSellOnePrice = sellPrice; PutSellOneAmount = sellAmount;
+                PutNowPrice = nowPrice; PutPreSquarePrice = preSquarePrice; PutHoldAmount = value.UndropAmount; PutDealAmount = value.BusinessAmount.ToString();
+                PutDelta = value.delta; PutGamma = value.gamma; PutVega = value.vega; PutTheta = value.theta; PutYinBo = value.yinBo;
+            }
+        }
+
+        /// <summary>
+        /// The leg a ticked price of the row hands to the strategy build (side CallBuy, CallSale,
+        /// PutBuy or PutSale): one lot; the bid (买1) is taken by a sell (direction 2), the ask
+        /// (卖1) by a buy (1), as the order tickets of these cells above; a sell's Greeks change sign.
+        /// </summary>
+        public StrategicBuildModel Leg(string side)
+        {
+            bool call = side.StartsWith("Call");
+            int direction = side.EndsWith("Buy") ? 2 : 1;
+            int sign = direction == 1 ? 1 : -1;
+            Func<string, string> signed = v => (sign * ObvaVelUtils.StringToDouble(v)).ToString("0.0000");
+            string buyPrice = call ? CallBuyOnePrice : PutBuyOnePrice, buyAmount = call ? CallBuyOneAmount : PutBuyOneAmount;
+            string sellPrice = call ? CallSellOnePrice : PutSellOnePrice, sellAmount = call ? CallSellOneAmount : PutSellOneAmount;
+            return new StrategicBuildModel
+            {
+                OptionCode = call ? CallOptionCode : PutOptionCode,
+                OptionName = call ? CallOptionName : PutOptionName,
+                OptionMonth = call ? CallOptionMonth : PutOptionMonth,
+                OptionType = call ? CallOptionType : PutOptionType,
+                CategoryCode = CategoryCode,
+                CategoryName = CategoryName,
+                DirectionType = direction,
+                OrderAmount = 1,
+                IntervalNum = 1,
+                StrikePrice = StrikePrice,
+                OptPriceStep = OptPriceStep,
+                AmountPerHand = call ? CallAmountPerHand : PutAmountPerHand,
+                PreSquarePrice = call ? CallPreSquarePrice : PutPreSquarePrice,
+                HoldAmount = (call ? CallHoldAmount : PutHoldAmount).ToString(),
+                DealAmount = call ? CallDealAmount : PutDealAmount,
+                BuyOnePrice = buyPrice,
+                BuyOneAmount = buyAmount,
+                SellOnePrice = sellPrice,
+                SellOneAmount = sellAmount,
+                CompetitorsOnePrice = direction == 1 ? sellPrice : buyPrice,
+                CompetitorsOneAmount = direction == 1 ? sellAmount : buyAmount,
+                NowPrice = call ? CallNowPrice : PutNowPrice,
+                YinBo = call ? CallYinBo : PutYinBo,
+                Delta = signed(call ? CallDelta : PutDelta),
+                Gamma = signed(call ? CallGamma : PutGamma),
+                Vega = signed(call ? CallVega : PutVega),
+                Theta = signed(call ? CallTheta : PutTheta)
+            };
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using CommonDataInterfaceCenter;
+using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Combine;
@@ -14,7 +16,7 @@ namespace Prironor.Shell
     /// The main window: a menu of Config/Plugins.xml that publishes OpenPlugined(id), and the tabs the
     /// opened screens are hosted in.
     /// </summary>
-    public class ShellWindow : Window, IHandle<OpenPlugined>
+    public class ShellWindow : HsWindow, IHandle<OpenPlugined>
     {
         private static readonly Dictionary<int, string> GroupNames = new Dictionary<int, string>
         {
@@ -52,6 +54,8 @@ namespace Prironor.Shell
             dock.Children.Add(tabs);
             Content = dock;
             UcfContext.EventAggregator.Subscribe(this);
+            // The parts' dialogs take the trade main window as their owner (CommonFields.currentMainWindow).
+            CommonFields.UpdateCurrentMainWindow(this);
         }
 
         /// <summary>Publishers may be off the UI thread: the screen is opened on it.</summary>

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Threading;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
-using HSUCF.WPF.Core;
-using OptionsCommonLibs;
+using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Rsponse;
+using Prironor.DataModel.TradeCmd;
 using Prironor.Tests.Cmd;
 using Prironor.Tests.DBAccess;
+using Prironor.Tests.OptionLogin;
 using StrategicPortfolioTrading;
 using Xunit;
 using static Prironor.Tests.BusinessCore.ClientServiceTests;
@@ -17,93 +17,67 @@ using static Prironor.Tests.BusinessCore.ClientServiceTests;
 namespace Prironor.Tests.StrategyPortfolio
 {
     /// <summary>
-    /// The strategy screens' orders: the one-key order window's view model stores the strategy
-    /// (010) and sends its legs through the option trade interface TradeUtility loads (060) to the
-    /// T2 stand-in; a single-entrust ticket published on the event aggregator is placed the same
-    /// way. Login of 70001, the local command engine and the database as the command tests make them.
+    /// The strategy screens' orders: the one-key order window's view model (059) stores the
+    /// strategy (010) and sends its legs through the option trade interface TradeUtility loads (060)
+    /// as commands of the local command engine, which orders on the option account 90001 of the
+    /// gateway stand-in (logged in on the shipped "opt" server as OptionLoginTests does).
     /// </summary>
     [Collection("SqlQueueService")]
     public class StrategyOrderTests
     {
-
-        /// <summary>Login, engine and a fresh database; 70001 as the trading account the login window chose.</summary>
-        private static void Prepare()
+        [Fact]
+        public void One_key_order_of_a_board_leg_stores_the_strategy_and_fills_at_the_gateway()
         {
+            // The securities account 70001 of the command tests as the current user: the option
+            // operator is then the logged-in option account (CommonFields.currentTradeLoginOperator).
             new CmdServiceTests();
+            new OptionLoginTests();
             ClientStrategyCRUDTests.UseFreshDatabase();
             ClientService.GetInstance().SetCurUserBase(ClientService.GetInstance().GetUserBaseByStrAcount("70001"));
-            CommonFields.UpdateCurrentTradeLoginOperator(new Operator { OperatorNo = "70001" });
-        }
-
-        private static OneKeyStrategyModel Leg()
-        {
-            return new OneKeyStrategyModel
-            {
-                OptionCode = "600000", OptionName = "SH Bank", CategoryCode = "510050", CategoryName = "50ETF",
-                OptionMonth = DateTime.Today.AddDays(30).ToString("yyyyMMdd"), DirectionType = 1,
-                OrderTotalAmount = 100, CompetitorsOnePrice = "10.01", IsCheck = true
-            };
-        }
-
-        [Fact]
-        public void One_key_order_stores_the_strategy_and_reaches_the_trade_server()
-        {
-            Prepare();
-            var answers = new ConcurrentQueue<RspEntrust>();
-            Action<RspEntrust> onAnswer = answers.Enqueue;
-            ClientService.GetInstance().RspEntrustNotice += onAnswer;
+            Assert.Equal("90001", CommonFields.currentTradeLoginOperator().OperatorNo);
+            // The build's leg: the ask of 10008002 ticked on the quote board, once its quote is pushed.
+            var board = new StrategyBuildViewModel();
+            board.LoadUnderlyings();
+            TModel row = board.TModels.Single(r => r.CallOptionCode == "10008002");
+            Assert.True(WaitUntil(() => ObvaVelUtils.StringToDouble(row.CallSellOnePrice) > 0), "no quote on the board");
+            StrategicBuildModel leg = row.Leg("CallSale");
+            var fills = new ConcurrentQueue<RspQryBusiness>();
+            var runs = new ConcurrentQueue<TradeCmd>();
+            Action<RspQryBusiness> onFill = fills.Enqueue;
+            Action<TradeCmd, int, string> onRun = (c, e, m) => runs.Enqueue(c);
+            ClientService.GetInstance().TradeNotify += onFill;
+            CMDService.GetInstance().RspCmdRunStautsNotify += onRun;
             try
             {
+                // As the build's one-key button hands its legs to the order window (StrategyBuild.strategy_order_submit).
                 var vm = new StrategyOneKeyOrderViewModel();
-                vm.OneKeyETFDataColletcion.Add(Leg());
+                vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel
+                {
+                    OptionCode = leg.OptionCode, OptionName = leg.OptionName, OptionMonth = leg.OptionMonth, CategoryCode = leg.CategoryCode,
+                    CategoryName = leg.CategoryName, DirectionType = leg.DirectionType, OrderAmount = leg.OrderAmount, OrderTotalAmount = leg.OrderAmount,
+                    CompetitorsOnePrice = leg.CompetitorsOnePrice, AmountPerHand = leg.AmountPerHand, IsCheck = true
+                });
                 int id = vm.saveStrategy("one-key", 1, 0);
 
                 Strategy strategy = ClientStrategyCRUD.SelectStrategyByStrategyId(id);
                 Assert.Equal("one-key", strategy.strategy_name);
-                Assert.Equal(DateTime.Today.AddDays(30), strategy.strategic_expire_date);
+                Assert.Equal(DateTime.ParseExact(board.SelectedMonth, "yyyyMMdd", null), strategy.strategic_expire_date);
                 StrategyRecord record = Assert.Single(ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(id));
-                Assert.Equal(100, record.theory_hold_amount);
+                Assert.Equal(1, record.theory_hold_amount);
                 Assert.Equal(vm.OneKeyETFDataColletcion[0].EntrustToken, record.entrust_token);
 
                 var sent = vm.sendT2Strategy("StrategyOneKeyOrder_" + id);
-                Assert.Equal(0, sent["600000"].ErroNo);
-                var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("StrategyOneKeyOrder_" + id, (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo);
+                Assert.Equal(0, sent["10008002"].ErroNo);
+                var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("StrategyOneKeyOrder_" + id, (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, "90001");
                 Assert.Contains(rel, r => r.entrust_reference == record.entrust_token);
-                Assert.True(WaitUntil(() => answers.Any(a => a.EntrustCode == "600000" && a.ErrorNo == 0)), "the order did not reach the trade server");
+                // The command buys at the ask, so the gateway fills it at once.
+                Assert.True(WaitUntil(() => fills.Any(f => f.EntrustCode == "10008002" && f.BusinessPrice == ObvaVelUtils.StringToDouble(leg.CompetitorsOnePrice))), "the leg did not fill at the gateway");
+                Assert.True(WaitUntil(() => runs.Any(r => r.RunStatus == '2' && r.TradeAmount == 1)), "the command did not finish with its fill");
             }
             finally
             {
-                ClientService.GetInstance().RspEntrustNotice -= onAnswer;
-            }
-        }
-
-        [Fact]
-        public void Published_supplement_ticket_orders_the_missing_amount_through_the_trade_interface()
-        {
-            Prepare();
-            int id = ClientStrategyCRUD.saveStrategy(new Strategy { client_id = "c1", strategic_expire_date = DateTime.Today.AddDays(30) });
-            int rec = ClientStrategyCRUD.saveStrategyRecord(new StrategyRecord { strategy_id = id, option_code = "600000", entrust_bs = 1, theory_hold_amount = 300, choose_hold_amount = 100 });
-            var answers = new ConcurrentQueue<RspEntrust>();
-            Action<RspEntrust> onAnswer = answers.Enqueue;
-            ClientService.GetInstance().RspEntrustNotice += onAnswer;
-            try
-            {
-                Assert.NotNull(SingleEntrustHandler.Instance);
-                UcfContext.EventAggregator.Publish(new SingleEnturstTableModel
-                {
-                    StrategicNo = id, IsStrategicSupplement = true,
-                    OptionCodes = new[] { "600000" }, DirectionTypes = new[] { "1" }, RecordIds = new[] { rec }
-                });
-
-                string token = ClientStrategyCRUD.SelectStrategyRecordByRecordId(rec).entrust_token;
-                Assert.StartsWith(id.ToString(), token);
-                var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("error", (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo);
-                Assert.Contains(rel, r => r.entrust_reference == token && r.entrust_amount == 200);
-                Assert.True(WaitUntil(() => answers.Any(a => a.EntrustCode == "600000")), "the order did not reach the trade server");
-            }
-            finally
-            {
-                ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+                ClientService.GetInstance().TradeNotify -= onFill;
+                CMDService.GetInstance().RspCmdRunStautsNotify -= onRun;
             }
         }
 
