@@ -61,11 +61,13 @@ namespace OptionsCommonLibs
         }
 
         /// <summary>
-        /// Another leg of a supplement picked: the view model switches the ticket to it.
+        /// Another leg of a supplement picked: the view model switches the ticket to it (the first
+        /// selection, made when the ticket is bound, leaves the ticket as the view model built it).
         /// </summary>
         private void OptionCodes_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            optionOrderViewModel.OptionCodeSelectionChanged.Execute(OptionCodes.SelectedIndex);
+            if (e.RemovedItems.Count > 0)
+                optionOrderViewModel.OptionCodeSelectionChanged.Execute(OptionCodes.SelectedIndex);
         }
 
         /// <summary>

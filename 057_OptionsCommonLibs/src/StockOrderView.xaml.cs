@@ -39,9 +39,13 @@ namespace OptionsCommonLibs
             StockOrderViewModel.LoadedCommand.Execute(null);
         }
 
+        /// <summary>
+        /// Another security of the strategy picked (the first selection is the one Loaded made).
+        /// </summary>
         private void selectETF_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            StockOrderViewModel.ETFSelectionChanged.Execute(selectETF.SelectedIndex);
+            if (e.RemovedItems.Count > 0)
+                StockOrderViewModel.ETFSelectionChanged.Execute(selectETF.SelectedIndex);
         }
 
         /// <summary>
