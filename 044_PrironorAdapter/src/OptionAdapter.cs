@@ -807,13 +807,15 @@ namespace Prironor.Adapter
                 EntrustPrice = entrust.EntrustPrice,
                 EntrustAmount = entrust.EntrustAmount,
                 EntrustProp = entrust.EntrustProp,
-                ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType)
+                ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType),
+                FundAccount = user?.AccountID
             };
-            // The event is set by the answer to this order (matched by its order reference), or
-            // the wait ends after WaitAnswer with the order reported failed.
+            // The event is set by the answer to this order (matched by its account and order
+            // reference: answers of every account come here, references are per account), or the
+            // wait ends after WaitAnswer with the order reported failed.
             AutoResetEvent auto = new AutoResetEvent(false);
             RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = rsp => { if (rsp.EntrustReference == entrust_item.EntrustReference) { answer = rsp; auto.Set(); } };
+            Action<RspEntrust> onAnswer = rsp => { if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference) { answer = rsp; auto.Set(); } };
             var result = new StockEntrustResponse { ExchangeType = entrust.ExchangeType, StockCode = entrust.StockCode, StockName = entrust.StockName, EntrustBS = entrust.EntrustBS, EntrustAmount = entrust.EntrustAmount, EntrustPrice = entrust.EntrustPrice, BatchNo = entrust.BatchNo };
             ClientService.GetInstance().RspEntrustNotice += onAnswer;
             //等待委托
@@ -841,9 +843,9 @@ namespace Prironor.Adapter
         {
             var result = new StockWithdrawResponse();
             AutoResetEvent auto = new AutoResetEvent(false);
-            // The event is set by the first cancel answer after the request is sent.
+            // The event is set by the answer to the cancel of this order (its old entrust number).
             RspWithdraw answer = null;
-            Action<RspWithdraw> onAnswer = rsp => { answer = rsp; auto.Set(); };
+            Action<RspWithdraw> onAnswer = rsp => { if (rsp.OldEntrustNo == request.EntrustNo) { answer = rsp; auto.Set(); } };
             ClientService.GetInstance().RspWithdrawNotice += onAnswer;
             var withdraw = new ReqWithdrawField { EntrustNo = request.EntrustNo, EntrustCode = request.Code, ExchangeType = Converts.OptionConvert.ConvertBackExchange(request.Market) };
             bool answered = ClientService.GetInstance().Withdraw(withdraw, user) && auto.WaitOne(WaitAnswer);

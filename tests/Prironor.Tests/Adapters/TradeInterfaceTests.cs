@@ -54,8 +54,9 @@ namespace Prironor.Tests.Adapters
 
             // The chain waits out the main-account fund query (no operator user), then ends.
             Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited, 90), "the login did not end");
-            var created = (Delegate)typeof(CMDService).GetField("RspCreateTradeCmdNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CMDService.GetInstance());
-            Assert.Contains(created.GetInvocationList(), d => d.Target == trade);
+            // The login's last notice (CONFIRM) follows the status change that ends it.
+            Delegate Created() => (Delegate)typeof(CMDService).GetField("RspCreateTradeCmdNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CMDService.GetInstance());
+            Assert.True(WaitUntil(() => Created().GetInvocationList().Any(d => d.Target == trade)), "the command answers are not subscribed");
         }
 
         [Fact]
@@ -112,8 +113,9 @@ namespace Prironor.Tests.Adapters
                 var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_1", (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo);
                 Assert.Contains(rel, r => r.entrust_reference == "adapters-1" && r.entrust_code == "600000");
                 Assert.True(WaitUntil(() => answers.Any(a => a.EntrustCode == "600000" && a.ErrorNo == 0)), "the order did not reach the trade server");
-                // The command service's answer gives the relation its command id.
-                Assert.True(WaitUntil(() => CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_1", (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, CommonFields.currentTradeLoginOperator().OperatorNo)
+                // The command service's answer gives the relation its command id; the command's fill
+                // (10.01 meets the ask) then closes it.
+                Assert.True(WaitUntil(() => CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_1", (int)RequestStatusEnum.REQUEST_STATUS_DEAL, CommonFields.currentTradeLoginOperator().OperatorNo)
                     .Any(r => r.entrust_reference == "adapters-1" && !string.IsNullOrEmpty(r.cmd_id))), "no command id stored");
             }
             finally

@@ -11,17 +11,20 @@ using EntrustStatus = SELLAFEN.EntrustStatus;
 namespace Prironor.Tests.SellafenTrading
 {
     /// <summary>
-    /// Orders of the SELLAFEN strategy screens: through the data center (SELLAFENContext.EntrustData)
-    /// to 044's OptionAdapter, as App.cs wires them, and ClientService on to the trading server of
-    /// the shipped "secu" entry (T2 stand-in: account 70001 / 111111, 600000 quoted 9.99 / 10.01,
-    /// limits 8.91-10.89). The option login of the shipped "opt" entry comes with its gateway; the
-    /// option path is driven here with the securities login.
+    /// Orders of the SELLAFEN strategy screens: through the data center (TradeData, the class of
+    /// SELLAFENContext.EntrustData) to 044's OptionAdapter, as App.cs wires them, and ClientService
+    /// on to the trading server of the shipped "secu" entry (T2 stand-in: account 70001 / 111111,
+    /// 600000 quoted 9.99 / 10.01, limits 8.91-10.89). The option login of the shipped "opt" entry
+    /// comes with its gateway; the option path is driven here with the securities login.
     /// </summary>
     [Collection("SqlQueueService")]
     public class EntrustDataTests
     {
         private static readonly object InitLock = new object();
         private static UserBase s_user;
+        // The data center keeps its first adapter, and the option login test wires the shared one
+        // with the option account: this class wires its own with 70001.
+        private static readonly TradeData s_data = new TradeData();
 
         public EntrustDataTests()
         {
@@ -35,16 +38,15 @@ namespace Prironor.Tests.SellafenTrading
                 }
                 Assert.True(ClientServiceTests.WaitUntil(() => client.GetUserBaseByStrAcount("70001")?.Stauts == UserStatus.DataInited), "login did not reach data inited");
                 s_user = client.GetUserBaseByStrAcount("70001");
+                s_data.SetDataApi(new OptionAdapter(s_user));
             }
-            // Other test classes of the collection hand the data center their own account's adapter.
-            SELLAFENContext.EntrustData.SetDataApi(new OptionAdapter(s_user));
         }
 
         [Fact]
         public void StockOrderAndItsCancelAcceptedByTheServerAreReportedAcceptedAndARefusedOrderWithItsReason()
         {
             var stock = new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCK });
-            StockEntrustResponse Buy(double price) => SELLAFENContext.EntrustData.StockEntrust(new StockEntrustRequest
+            StockEntrustResponse Buy(double price) => s_data.StockEntrust(new StockEntrustRequest
             {
                 ExchangeType = "1", StockCode = "600000", EntrustBS = EntrustBS.EntrustBuy, EntrustAmount = 100, EntrustPrice = price, EntrustProp = "0",
             }, stock);
@@ -53,7 +55,7 @@ namespace Prironor.Tests.SellafenTrading
             Assert.False(accepted.HasError, accepted.ErrorInfo);
             Assert.Equal(EntrustStatus.Comitted, accepted.EntrustState);
             Assert.True(accepted.EntrustNo > 0);
-            var cancel = SELLAFENContext.EntrustData.StockWithdraw(new StockWithdrawEntrustRequest { EntrustNo = accepted.EntrustNo, Code = "600000", Market = "1" }, stock);
+            var cancel = s_data.StockWithdraw(new StockWithdrawEntrustRequest { EntrustNo = accepted.EntrustNo, Code = "600000", Market = "1" }, stock);
             Assert.False(cancel.HasError, cancel.ErrorInfo);
 
             var refused = Buy(11.50);
@@ -66,7 +68,7 @@ namespace Prironor.Tests.SellafenTrading
         {
             var option = new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCKOPTION });
 
-            var response = SELLAFENContext.EntrustData.StockOptionEntrust(new StockOptionEntrustRequest
+            var response = s_data.StockOptionEntrust(new StockOptionEntrustRequest
             {
                 ExchangeType = "1", OptionCode = "600000", EntrustBS = EntrustBS.EntrustBuy, EntrustAmount = 100, EntrustPrice = 9.50,
             }, option);

@@ -948,6 +948,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 res.EntrustReference = rsp.EntrustReference;
                 res.SessionNo = rsp.SessionNo;
                 res.EntrustNoOld = rsp.EntrustNoOld;
+                // As the other trade APIs do: the requested number, also on a refused cancel.
+                res.OldEntrustNo = req.EntrustNo;
                 res.ExchangeType = rsp.ExchangeType;
                 res.StockCode = rsp.StockCode;
                 res.MoneyType = rsp.MoneyType;
