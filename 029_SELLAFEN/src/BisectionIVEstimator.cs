@@ -57,15 +57,16 @@ namespace SELLAFEN
 				}
 				if (highPrice != lowPrice)
 				{
-					// Even and odd passes alternate the two algebraically equal forms of the
-					// linear interpolation between the bracket prices.
+					// Even passes interpolate between the bracket prices, odd passes halve the
+					// bracket, so an end that interpolation leaves in place (deep in the money,
+					// where the price barely moves with the volatility) still moves.
 					if (maxIteration % 2 == 0)
 					{
 						sigma = highSigma - (highSigma - lowSigma) * (highPrice - optionPrice) / (highPrice - lowPrice);
 					}
 					else
 					{
-						sigma = lowSigma + (optionPrice - lowPrice) * (highSigma - lowSigma) / (highPrice - lowPrice);
+						sigma = (lowSigma + highSigma) / 2.0;
 					}
 				}
 				else

@@ -38,9 +38,8 @@ namespace SELLAFEN.CalculateModule
             
             //远期价格 与 内在价值
             double middleValue = S * Math.Exp((r - d) * t);
-            // Intrinsic value is measured against the forward S*e^((r-d)t), e.g. S=100, r-d=0.03,
-            // t=1 gives forward about 103.05, so a call struck at 100 needs a price above 3.05.
-            double intrinsicValue = type == SELLAFEN.OptionType.CALL ? (middleValue - K) : (K - middleValue);
+            // The discounted intrinsic value (F - K)e^(-rt) bounds a European price from below.
+            double intrinsicValue = (type == SELLAFEN.OptionType.CALL ? (middleValue - K) : (K - middleValue)) * Math.Exp(-r * t);
             //如果期权价格 不高于内在价值，那么输出 NaN
             if ((optionPrice - intrinsicValue) <= 0)
             {
@@ -93,10 +92,12 @@ namespace SELLAFEN.CalculateModule
          
                     //新设定的 求中间值的 方式 
                     //中间IV=左侧IV+（期权价-左侧价格）/（右侧价格-左侧价格）*（右侧IV-左侧IV）
+                    // Odd passes halve the bracket instead, so an end that interpolation leaves in
+                    // place (deep in the money) still moves.
                     if( maxIteration % 2 == 0 )
                         middleIV = rightIV - (rightIV - leftIV) * (S2 - optionPrice) / (S2 - S1);
                     else
-                        middleIV = leftIV + (optionPrice - S1) * (rightIV - leftIV) / (S2 - S1);
+                        middleIV = (leftIV + rightIV) / 2;
 
                 }
                 else

@@ -93,11 +93,13 @@ namespace Prironor.Tests.SellafenCalc
             Assert.True(double.IsNaN(calc.GetIV(0.3610, 3.05, 2.70, 0.05, 0, t, OptionType.Call, 1E-7)));
             Assert.Equal(ErrorType.CALCULATION_ERR, calc.Error);
 
-            // The analysis screens' estimator (029, false position) takes a volatility whose price
-            // stays within 20 epsilon of the price, where it gave NaN.
-            var bs = new SELLAFEN.BSPricingModel();
-            double sigma = new SELLAFEN.BisectionIVEstimator().CalcIV(bs, 0.363043, 3.05, 2.70, 0.05, 0, t, OptionType.CALL, 1E-4);
-            Assert.InRange(Math.Abs(bs.CalcOptionPrice(3.05, 2.70, 0.05, 0, sigma, t, OptionType.CALL, 1E-4) - 0.363043), 0, 20 * 1E-4);
+            // The bisection estimators find it as well: 029's (the analysis screens', at their
+            // 1E-4) and 030's (at the program's tick / 1000), where interpolation alone crept
+            // from 0.01 and 029 stopped at 0.037.
+            IIVEstimator screens = new SELLAFEN.BisectionIVEstimator();
+            Assert.Equal(0.15, screens.CalcIV(new SELLAFEN.BSPricingModel(), 0.363043, 3.05, 2.70, 0.05, 0, t, OptionType.CALL, 1E-4), 2);
+            IIVEstimator bisection = new SELLAFEN.CalculateModule.BisectionIVEstimator();
+            Assert.Equal(0.15, bisection.CalcIV(GetOptionCalc.GetOptionPricoing(PricingModel.BSM), 0.363043, 3.05, 2.70, 0.05, 0, t, OptionType.CALL, 1E-7), 2);
         }
 
         [Fact]
