@@ -163,8 +163,8 @@ namespace SELLAFEN.OptionAnalysisControl
                 _Infos.Add(item.ProdCode, new OSOptionSimgleData()
                 {
                     Code = item.ProdCode,
-                    IVCode = "IV_" + item.ProdCode,
-                    IsCall = item.CallPut == "购" ? true : false,
+                    IVCode = IVManager.TopicString_IV + item.ProdCode,
+                    IsCall = item.CallPut == "C" || item.CallPut == "购",
                     TotalAmount = item.TotalAmount,
                     InAmount = item.InAmount,
                     OutAmount = item.OutAmount,
@@ -178,8 +178,8 @@ namespace SELLAFEN.OptionAnalysisControl
             ResetInfo();
             try
             {
-                // The IV snapshot is keyed by ProdCode, and each option is looked up by its "IV_"
-                // + code. If any option has no IV entry, the indexer throws, and the catch below
+                // The IV snapshot is keyed by ProdCode, and each option is looked up by its IV
+                // code ("IV" + code). If any option has no IV entry, the indexer throws, and the catch below
                 // shows the message. In that case there is no subscription and the timer stays
                 // stopped.
                 var ivInfo = OptionShotManager.Instance.GetIVSnapShot(_Bread.ToUpper(), this).ToDictionary(item => item.ProdCode);
@@ -229,7 +229,7 @@ namespace SELLAFEN.OptionAnalysisControl
                 // comes after this, so live quotes always start from fully rebuilt baselines.
                 OnSummaryInfoChanged();
 
-                // The subscription uses the option codes themselves, not the "IV_" codes. Quote
+                // The subscription uses the option codes themselves, not the IV codes. Quote
                 // events are therefore filtered against _Infos by ProdCode.
                 IuvContext.QuoteAdapter.Subscribe(codes, this);
                 _Timer.Start();

@@ -387,6 +387,10 @@ namespace SELLAFEN.OptionTOfferManger
         {
 
         }
+        static OptionTOfferOptionQuoteMonitor()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(OptionTOfferOptionQuoteMonitor), new FrameworkPropertyMetadata(typeof(OptionTOfferOptionQuoteMonitor)));
+        }
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();

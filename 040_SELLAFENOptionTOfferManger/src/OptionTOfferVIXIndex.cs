@@ -10,6 +10,15 @@ namespace SELLAFEN.OptionTOfferManger
 {
     public class OptionTOfferVIXIndex : QCControl
     {
+        static OptionTOfferVIXIndex()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(OptionTOfferVIXIndex), new System.Windows.FrameworkPropertyMetadata(typeof(OptionTOfferVIXIndex)));
+        }
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            InitChart();
+        }
         public OptionTOfferVIXIndex()
         {
             // Removing the handler first keeps it from being attached twice to the shared quote
