@@ -22,7 +22,10 @@ namespace IUV.QuoteAdapter.H5SdkImpl
     /// (IVManager code "IV" + option code under market "IV") is computed from the option's and
     /// its underlying's snapshots with the Black-Scholes library (CalcBsModel) at the "iv" data's
     /// riskFreeRate. Market codes are the H5 market identifiers ("XSHG"); a product of the server
-    /// is answered under its market identifier. A code the server does not hold answers empty.
+    /// is answered under its market identifier. The "markets" data names the server's quote type
+    /// of a market name of the platform (key the name, value the type), the "codes" data the
+    /// server's product a continuous or index code stands for (key "market/code", value the
+    /// product's code). A code the server does not hold answers empty.
     /// </summary>
     public class SdkQuoteAdapter : VirtualQuoteBase
     {
@@ -33,6 +36,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         private readonly string appKey = "";
         private readonly string appSecret = "";
         private readonly double riskFreeRate;
+        private readonly Dictionary<string, string> markets;
+        private readonly Dictionary<string, string> codes;
         private readonly ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>> pending = new ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>>();
         private readonly ConcurrentDictionary<QuoteCode, QuoteSnapshot> cache = new ConcurrentDictionary<QuoteCode, QuoteSnapshot>();
         /// <summary>IV codes subscribed, keyed by their option's code.</summary>
@@ -48,6 +53,28 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             appKey = Setting(adapter, "appInfo", "appKey") ?? "";
             appSecret = Setting(adapter, "appInfo", "appSecret") ?? "";
             double.TryParse(Setting(adapter, "iv", "riskFreeRate"), NumberStyles.Float, CultureInfo.InvariantCulture, out riskFreeRate);
+            markets = Group(adapter, "markets");
+            codes = Group(adapter, "codes");
+        }
+
+        private static Dictionary<string, string> Group(AdapterEntry adapter, string group)
+        {
+            Dictionary<string, string> data;
+            return adapter != null && adapter.CustomData.TryGetValue(group, out data) ? data : new Dictionary<string, string>();
+        }
+
+        /// <summary>The server's quote type of a market name ("SHSE.OTC" is "XSHG.OPT"); other names as they are.</summary>
+        private string Market(string marketCode)
+        {
+            string type;
+            return marketCode != null && markets.TryGetValue(marketCode, out type) ? type : marketCode ?? "";
+        }
+
+        /// <summary>The server's code and quote type of a code of the platform.</summary>
+        private QuoteCode Source(string prodCode, string marketCode)
+        {
+            string code;
+            return new QuoteCode(codes.TryGetValue(marketCode + "/" + prodCode, out code) ? code : prodCode, Market(marketCode));
         }
 
         private static string Setting(AdapterEntry adapter, string group, string key)
@@ -285,11 +312,11 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             {
                 m.GetItem(61).SetInt8(1, 0);
                 var g = m.SetGroup(20030);
-                foreach (var c in wanted)
+                foreach (var c in wanted.Select(w => Source(w.ProdCode, w.MarketCode)))
                 {
                     var r = g.AddRecord();
                     r.GetItem(48).SetString(c.ProdCode, 0);
-                    r.GetItem(167).SetString(c.MarketCode ?? "", 0);
+                    r.GetItem(167).SetString(c.MarketCode, 0);
                 }
             });
             return reply == null ? new List<QuoteSnapshot>() : Snapshots(reply.GetGroup(20030));
@@ -301,7 +328,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             var codes = new List<QuoteCode>();
             foreach (var market in (marketCodes ?? Enumerable.Empty<string>()).Where(m => !string.IsNullOrEmpty(m)).Distinct())
             {
-                var reply = Ask(2003, m => m.GetItem(167).SetString(market, 0));
+                var reply = Ask(2003, m => m.GetItem(167).SetString(Market(market), 0));
                 if (reply != null)
                 {
                     codes.AddRange(Records(reply.GetGroup(20030)).Select(r => new QuoteCode(r.GetItem(48).GetString(0), r.GetItem(167).GetString(0))));
@@ -342,12 +369,11 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             return cache.TryGetValue(new QuoteCode(prodCode, marketCode), out snapshot) ? snapshot : null;
         }
 
-        /// <summary>The underlyings of the options of the markets.</summary>
+        /// <summary>The underlyings of the options of the markets (each in its option's exchange).</summary>
         public override IList<QuoteSnapshot> GetUnderlyingList(List<string> marketCodes)
         {
-            var products = MarketProducts(marketCodes);
-            var underlyings = new HashSet<string>(products.Where(p => !string.IsNullOrEmpty(p.Underlying)).Select(p => p.Underlying), StringComparer.OrdinalIgnoreCase);
-            return products.Where(p => underlyings.Contains(p.ProdCode)).ToList();
+            var options = MarketProducts(marketCodes).Where(p => !string.IsNullOrEmpty(p.Underlying));
+            return Query(options.Select(o => new QuoteCode(o.Underlying, o.MarketCode)).Distinct());
         }
 
         /// <summary>The options of the filter's markets, kept by call/put ("C", "P"; "A" or empty both), expiry and underlying.</summary>
@@ -528,10 +554,11 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 return result;
             }
 
+            var source = Source(prodCode, marketCode);
             var reply = Ask(functionId, m =>
             {
-                m.GetItem(48).SetString(prodCode, 0);
-                m.GetItem(167).SetString(marketCode ?? "", 0);
+                m.GetItem(48).SetString(source.ProdCode, 0);
+                m.GetItem(167).SetString(source.MarketCode, 0);
                 m.GetItem(20044).SetInt32((uint)candlePeriod, 0);
                 m.GetItem(20061).SetInt8((byte)mode, 0);
                 fill(m);
@@ -600,8 +627,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             {
                 var reply = Ask(6001, m =>
                 {
-                    m.GetItem(48).SetString(prodCode, 0);
-                    m.GetItem(167).SetString(marketCode ?? "", 0);
+                    m.GetItem(48).SetString(snapshot.ProdCode, 0);
+                    m.GetItem(167).SetString(snapshot.MarketCode, 0);
                     m.GetItem(10014).SetInt32((uint)Math.Max(0, minTime), 0);
                 });
                 int tradingDate = reply == null ? today : (int)reply.GetItem(20041).GetInt32(0);
@@ -645,8 +672,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             {
                 var reply = Ask(6005, m =>
                 {
-                    m.GetItem(48).SetString(prodCode, 0);
-                    m.GetItem(167).SetString(marketCode ?? "", 0);
+                    m.GetItem(48).SetString(snapshot.ProdCode, 0);
+                    m.GetItem(167).SetString(snapshot.MarketCode, 0);
                     // from the latest tick when none is given
                     m.GetItem(50002).SetInt32(startIndex > 0 ? (uint)startIndex : (uint)Math.Max(0, snapshot.TradeMinutes - 1), 0);
                     m.GetItem(20046).SetInt8(direction == SearchDirection.Backward ? (byte)2 : (byte)1, 0);
@@ -676,7 +703,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             {
                 if (!IsIV(code))
                 {
-                    products.Add(code);
+                    products.Add(Source(code.ProdCode, code.MarketCode));
                     continue;
                 }
 
