@@ -34,9 +34,11 @@ namespace Prironor.Common.Public
         }
 
         public static Window ConditianWnd { get; set; }
-        public static Window GroupOrderWnd { get; set; }
-        public static Window OrderIceberg { get; set; }
-        public static Window OrderBatch { get; set; }
+
+        /// <summary>The order windows 056 shows again, kept (AddWindow) under the ids that open them.</summary>
+        public static Window GroupOrderWnd => GetWindow(ConstPluginID.PLUGIN_STRATEGY_GROUPORDER);
+        public static Window OrderIceberg => GetWindow(ConstPluginID.PLUGIN_STRATEGY_ICEBERG);
+        public static Window OrderBatch => GetWindow(ConstPluginID.PLUGIN_STRATEGY_BATCH);
 
         /// <summary>Raised when a screen asks the shell for the risk settings window.</summary>
         public static event Action RiskConfigWndRequested;

@@ -18,6 +18,8 @@ namespace Prironor.Shell
         public string Kind { get; set; }
         public string TypeName { get; set; }
         public string AssemblyName { get; set; }
+        /// <summary>The ConstPluginID name a window is kept under in PBoxContext, or null.</summary>
+        public string Key { get; set; }
 
         public bool IsWindow
         {
@@ -44,6 +46,7 @@ namespace Prironor.Shell
                 Kind = (string)e.Attribute("Kind"),
                 TypeName = (string)e.Attribute("Type"),
                 AssemblyName = (string)e.Attribute("Assembly"),
+                Key = (string)e.Attribute("Key"),
             }).ToList();
         }
 

@@ -7,8 +7,11 @@ using CommonDataInterfaceCenter;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
 using Prironor.Business.Core.Services;
+using Prironor.Common.Public;
 using Prironor.DataModel.Combine;
+using Prironor.DataModel.Common;
 using Prironor.DataModel.Interface;
+using Prironor.Plugin.RiskMonitor.View;
 
 namespace Prironor.Shell
 {
@@ -25,7 +28,8 @@ namespace Prironor.Shell
 
         private readonly PluginCatalog catalog;
         private readonly PluginHost host;
-        private readonly Dictionary<int, PluginBase> opened = new Dictionary<int, PluginBase>();
+        /// <summary>One tab per screen: ids listing the same type (20010 and 20140, Trade Tools) open the same one.</summary>
+        private readonly Dictionary<Type, PluginBase> opened = new Dictionary<Type, PluginBase>();
 
         public ShellWindow(PluginCatalog catalog)
         {
@@ -54,6 +58,10 @@ namespace Prironor.Shell
             dock.Children.Add(tabs);
             Content = dock;
             UcfContext.EventAggregator.Subscribe(this);
+            // 025's T-quote settings button asks for the risk settings (055's, as its risk monitor shows them);
+            // 054's Trade Tools asks for the stock login when its stock placeholder account is picked.
+            PBoxContext.RiskConfigWndRequested += () => new MonitorParamConfigWin { Owner = this }.ShowDialog();
+            PBoxContext.LoginWindowRequested += busiType => { if (busiType == (int)BusiType.BUSI_STOCK) new StockLoginOption { Owner = this }.Show(); };
             // The parts' dialogs take the trade main window as their owner (CommonFields.currentMainWindow).
             CommonFields.UpdateCurrentMainWindow(this);
         }
@@ -75,21 +83,36 @@ namespace Prironor.Shell
             }
             if (entry.IsWindow)
             {
+                // A window the parts look up by its key (018 the notice window, 056 the order windows) is kept
+                // there while it lives, and shown again when its id is opened again.
+                ConstPluginID key = entry.Key == null ? 0 : (ConstPluginID)Enum.Parse(typeof(ConstPluginID), entry.Key);
+                Window kept = entry.Key == null ? null : PBoxContext.GetWindow(key);
+                if (kept != null)
+                {
+                    kept.Show();
+                    kept.Activate();
+                    return;
+                }
                 // A panel (UserControl) listed as a window is shown in one, with the current account.
                 object screen = Activator.CreateInstance(type);
                 var window = screen as Window ?? new Window { Title = entry.Title, Content = screen, SizeToContent = SizeToContent.WidthAndHeight };
                 (screen as IUCPlugin)?.UserChange(ClientService.GetInstance().CurUserBase);
                 window.Owner = this;
+                if (entry.Key != null)
+                {
+                    PBoxContext.AddWindow(key, window);
+                    window.Closed += (s, a) => PBoxContext.AddWindow(key, null);
+                }
                 window.Show();
                 return;
             }
             PluginBase plugin;
-            if (!opened.TryGetValue(id, out plugin))
+            if (!opened.TryGetValue(type, out plugin))
             {
                 plugin = (PluginBase)Activator.CreateInstance(type);
                 if (string.IsNullOrEmpty(plugin.PluginTitle))
                     plugin.PluginTitle = entry.Title;
-                opened[id] = plugin;
+                opened[type] = plugin;
             }
             host.Open(plugin);
         }

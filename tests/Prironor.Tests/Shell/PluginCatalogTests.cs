@@ -58,6 +58,13 @@ namespace Prironor.Tests.Shell
                 Assert.True(Enum.IsDefined(typeof(ConstPluginID), id), id + " is not a ConstPluginID");
                 Assert.True(File.Exists(Path.Combine(Dir, entry.AssemblyName + ".dll")), id + ": " + entry.AssemblyName + " is not built");
             }
+            // 018 and 056 publish these only when PBoxContext has no window under the key they read, so the
+            // shell keeps the window it opens there: WinClientNotice reads OptionTrade_Notise; OrderIceberg,
+            // OrderBatch and GroupOrderWnd read the ids that open them.
+            Assert.Equal(nameof(ConstPluginID.OptionTrade_Notise), catalog.Find(30090).Key);
+            foreach (int id in new[] { 40030, 40040, 40100 })
+                Assert.Equal(((ConstPluginID)id).ToString(), catalog.Find(id).Key);
+            Assert.All(catalog.Entries.Where(e => e.Key != null), e => Assert.True(e.IsWindow && Enum.IsDefined(typeof(ConstPluginID), e.Key), e.Id + ": key " + e.Key));
         }
 
         [Fact]
