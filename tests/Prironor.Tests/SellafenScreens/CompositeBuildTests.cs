@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
 using Xunit;
@@ -9,90 +8,77 @@ using Xunit;
 namespace Prironor.Tests.SellafenScreens
 {
     /// <summary>
-    /// The composite-build source (007 SELLAFEN.QuoteAdapter.Main) joined to the platform adapter, as the
-    /// composite monitor (038) joins it, building one-minute lines of a basket from its legs' one-minute
-    /// bars (market TSTC, one session 09:30-09:32 on 2026-01-05).
+    /// The composite-build source (007 SELLAFEN.QuoteAdapter.Main) behind the platform adapter, as the
+    /// composite monitor's (038, a WPF control) static constructor registers it, building one-minute
+    /// lines of a basket from its legs' one-minute bars as the platform's own source serves them
+    /// (H5Quotes.json: 510050, the call 10008003 and the put 10008008 on XSHG, sessions 09:30-11:30
+    /// and 13:00-15:00).
     /// </summary>
     public class CompositeBuildTests
     {
-        private const string Market = "TSTC";
+        private const string Market = "XSHG";
+
+        // 007 reads a leg's sessions from its snapshot's MarketInfo, pages back with the first bar's
+        // date and time until a page is empty, and combines only days whose bars reach 15:00.
+        private const string Served = "the platform's H5 source does not serve this yet: snapshots without MarketInfo, 6002 answers include the bar at the date and time asked (007's paging never ends), no minute bars of 10008003/10008008 and none to 15:00";
 
         static CompositeBuildTests()
         {
-            IuvContext.QuoteAdapter.Register(new LegSource());
             IuvContext.QuoteAdapter.Register(new SELLAFEN.QuoteAdapter.Main());
         }
 
-        [Fact]
+        private static OptionCompositeBuildMonitorModel Leg(string code, int signal, int hands, bool underlying = false)
+        {
+            var quote = IuvContext.QuoteAdapter.GetSnapshot(code, Market);
+            return new OptionCompositeBuildMonitorModel
+            {
+                ProdCode = code, MarketCode = Market, Mic = Market, Signal = signal, NumberOfHands = hands,
+                ContractUnit = underlying ? 1 : quote.ContractUnit, IsUnderlying = underlying,
+            };
+        }
+
+        /// <summary>The served one-minute closes of a leg by time.</summary>
+        private static Dictionary<int, decimal> Closes(string code)
+        {
+            return IuvContext.QuoteAdapter.GetKLineByOffset(code, Market, KLinePeriod.min1, 0, -1, 1000).ToDictionary(k => k.Time, k => k.ClosePrice);
+        }
+
+        /// <summary>The minutes the legs share, less each session's opening one (a line is the minute that ends at its time).</summary>
+        private static List<int> Minutes(params Dictionary<int, decimal>[] legs)
+        {
+            var sessions = IuvContext.QuoteAdapter.GetMarketList(Market).First().TradeSections;
+            return legs.Select(l => l.Keys.AsEnumerable()).Aggregate((a, b) => a.Intersect(b))
+                .Where(t => sessions.Any(s => t > s.OpenTime && t <= s.CloseTime)).OrderBy(t => t).ToList();
+        }
+
+        [Fact(Skip = Served)]
         public void BasketLineIsTheUnitWeightedAverageOfItsLegs()
         {
-            var legs = new List<OptionCompositeBuildMonitorModel>
-            {
-                new OptionCompositeBuildMonitorModel { ProdCode = "C1", MarketCode = Market, Mic = Market, Signal = 1, ContractUnit = 10000, NumberOfHands = 1 },
-                new OptionCompositeBuildMonitorModel { ProdCode = "U1", MarketCode = Market, Mic = Market, Signal = 1, ContractUnit = 1, NumberOfHands = 100, IsUnderlying = true },
-            };
+            var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 1), Leg("510050", 1, 100, underlying: true) };
+            var call = Closes("10008003");
+            var etf = Closes("510050");
 
             var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1);
 
-            // (0.5 * 10000 + 3.0 * 100) / 10001 and (0.6 * 10000 + 3.1 * 100) / 10001, at the option's 3 places.
-            Assert.Equal(new[] { 0.530m, 0.631m }, lines.Select(k => k.ClosePrice));
-            Assert.Equal(new[] { 931, 932 }, lines.Select(k => k.Time));
+            // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the option's 3 places.
+            var minutes = Minutes(call, etf);
+            Assert.NotEmpty(minutes);
+            Assert.Equal(minutes, lines.Select(k => k.Time));
+            Assert.Equal(minutes.Select(t => Math.Round((call[t] * 10000 + etf[t] * 100) / 10001, 3)), lines.Select(k => k.ClosePrice));
         }
 
-        [Fact]
+        [Fact(Skip = Served)]
         public void LegsWhoseUnitsCancelGiveTheHandWeightedSpread()
         {
-            var legs = new List<OptionCompositeBuildMonitorModel>
-            {
-                new OptionCompositeBuildMonitorModel { ProdCode = "C2", MarketCode = Market, Mic = Market, Signal = 1, ContractUnit = 10000, NumberOfHands = 2 },
-                new OptionCompositeBuildMonitorModel { ProdCode = "P2", MarketCode = Market, Mic = Market, Signal = -1, ContractUnit = 10000, NumberOfHands = 1 },
-            };
+            var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 2), Leg("10008008", -1, 1) };
+            var call = Closes("10008003");
+            var put = Closes("10008008");
 
             var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1);
 
-            // 2 * 0.5 - 0.3 and 2 * 0.6 - 0.35.
-            Assert.Equal(new[] { 0.7m, 0.85m }, lines.Select(k => k.ClosePrice));
-        }
-
-        /// <summary>One-minute bars of the legs and the market's session, for market TSTC only.</summary>
-        private sealed class LegSource : VirtualQuoteBase
-        {
-            private static readonly Dictionary<string, decimal[]> Closes = new Dictionary<string, decimal[]>
-            {
-                { "C1", new[] { 0.5m, 0.6m } }, { "U1", new[] { 3.0m, 3.1m } },
-                { "C2", new[] { 0.5m, 0.6m } }, { "P2", new[] { 0.3m, 0.35m } },
-            };
-
-            public override QuoteSnapshot GetSnapshot(string prodCode, string marketCode, object targetObj = null, Action<QuoteSnapshot> callback = null)
-            {
-                if (marketCode != Market)
-                {
-                    return base.GetSnapshot(prodCode, marketCode, targetObj, callback);
-                }
-
-                var session = new TradeSection { OpenTime = 930, CloseTime = 932 };
-                return new QuoteSnapshot { ProdCode = prodCode, MarketCode = marketCode, MarketInfo = new MarketInfo { MarketCode = Market, TradeSections = new List<TradeSection> { session } } };
-            }
-
-            public override IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200,
-                SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null)
-            {
-                if (marketCode != Market || period != KLinePeriod.min1 || !Closes.ContainsKey(prodCode))
-                {
-                    return new List<KLineInfo>();
-                }
-
-                // Bars before the given date and time (all of them when none is given).
-                var bars = Closes[prodCode].Select((c, i) => new KLineInfo
-                {
-                    Date = 20260105,
-                    Time = 931 + i,
-                    DateTime = new DateTime(2026, 1, 5, 9, 31 + i, 0),
-                    OpenPrice = c, HighPrice = c, LowPrice = c, ClosePrice = c,
-                    PricePricesion = 3,
-                });
-                return bars.Where(k => date == 0 || k.Date * 10000L + k.Time < date * 10000L + time).TakeLast(count).ToList();
-            }
+            var minutes = Minutes(call, put);
+            Assert.NotEmpty(minutes);
+            Assert.Equal(minutes.Select(t => 2 * call[t] - put[t]), lines.Select(k => k.ClosePrice));
         }
     }
 }
