@@ -150,17 +150,17 @@ namespace CMDBridge
 
         public void OnRspOrderAction(CSHSWithdrawAns pWithdrawAns, CSHSAnsInfoField pRspInfo, int nRequestID, bool bIsLast)
         {
-            engine?.OnRspOrderAction(pWithdrawAns?.EntrustNo ?? 0, pWithdrawAns?.EntrustReference, pRspInfo.ErrorID, pRspInfo.ErrorMsg);
+            engine?.OnRspOrderAction(pWithdrawAns?.FundAccount, pWithdrawAns?.EntrustNo ?? 0, pWithdrawAns?.EntrustReference, pRspInfo.ErrorID, pRspInfo.ErrorMsg);
         }
 
         public void OnRtnOrder(CSHSEntrustRsp pOrder)
         {
-            engine?.OnRtnOrder(pOrder.EntrustNo, pOrder.EntrustReference, pOrder.EntrustStatus, pOrder.TotalBusinessAmount, pOrder.WithdrawAmount, pOrder.ConfirmId);
+            engine?.OnRtnOrder(pOrder.FundAccount, pOrder.EntrustNo, pOrder.EntrustReference, pOrder.EntrustStatus, pOrder.TotalBusinessAmount, pOrder.WithdrawAmount, pOrder.ConfirmId);
         }
 
         public void OnRtnTrade(CSHSFillRsp pTrade)
         {
-            engine?.OnRtnTrade(pTrade.EntrustNo, pTrade.EntrustReference, pTrade.FutuBusinessPrice, pTrade.BusinessAmount, pTrade.BusinessTime);
+            engine?.OnRtnTrade(pTrade.FundAccount, pTrade.EntrustNo, pTrade.EntrustReference, pTrade.FutuBusinessPrice, pTrade.BusinessAmount, pTrade.BusinessTime);
         }
     }
 

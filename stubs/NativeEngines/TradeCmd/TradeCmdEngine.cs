@@ -469,17 +469,23 @@ namespace NativeEngines.TradeCmd
             list.Add(again);
         }
 
-        private CmdOrder FindOrder(int entrustNo, string orderRef) =>
-            _orders.FirstOrDefault(o => (entrustNo != 0 && o.EntrustNo == entrustNo) || (!string.IsNullOrEmpty(orderRef) && o.EntrustReference == orderRef));
+        /// <summary>
+        /// Numbers and references are counted per trade server and session, so an order is looked
+        /// for within the report's fund account (when it names one), by number, or by reference
+        /// when the report has no number.
+        /// </summary>
+        private CmdOrder FindOrder(string account, int entrustNo, string orderRef) =>
+            _orders.FirstOrDefault(o => (string.IsNullOrEmpty(account) || o.FundAccount == account)
+                && (entrustNo != 0 ? o.EntrustNo == entrustNo : !string.IsNullOrEmpty(orderRef) && o.EntrustReference == orderRef));
 
         /// <summary>A refused cancel leaves the order working; the command carries the reason.</summary>
-        public void OnRspOrderAction(int entrustNo, string orderRef, int errorId, string errorMsg)
+        public void OnRspOrderAction(string account, int entrustNo, string orderRef, int errorId, string errorMsg)
         {
             if (errorId == 0) return;
             Cmd cmd;
             lock (_lock)
             {
-                var order = FindOrder(entrustNo, orderRef);
+                var order = FindOrder(account, entrustNo, orderRef);
                 cmd = order == null ? null : Find(order.CmdID);
                 if (cmd == null) return;
                 cmd.Message = errorMsg;
@@ -487,14 +493,14 @@ namespace NativeEngines.TradeCmd
             Notify(cmd);
         }
 
-        public void OnRtnOrder(int entrustNo, string orderRef, sbyte status, double businessAmount, double withdrawAmount, string confirmNo)
+        public void OnRtnOrder(string account, int entrustNo, string orderRef, sbyte status, double businessAmount, double withdrawAmount, string confirmNo)
         {
             CmdOrder order;
             Cmd cmd;
             lock (_lock)
             {
-                order = FindOrder(entrustNo, orderRef);
-                if (order == null) { KeepEarly(entrustNo, () => OnRtnOrder(entrustNo, orderRef, status, businessAmount, withdrawAmount, confirmNo)); return; }
+                order = FindOrder(account, entrustNo, orderRef);
+                if (order == null) { KeepEarly(entrustNo, () => OnRtnOrder(account, entrustNo, orderRef, status, businessAmount, withdrawAmount, confirmNo)); return; }
                 cmd = Find(order.CmdID);
                 // Reports may come out of order: one without a status, or one for an order that has
                 // ended, changes no state, and the traded amount only grows.
@@ -515,13 +521,13 @@ namespace NativeEngines.TradeCmd
                 Work(cmd);
         }
 
-        public void OnRtnTrade(int entrustNo, string orderRef, double price, double amount, int time)
+        public void OnRtnTrade(string account, int entrustNo, string orderRef, double price, double amount, int time)
         {
             Cmd cmd;
             lock (_lock)
             {
-                var order = FindOrder(entrustNo, orderRef);
-                if (order == null) { KeepEarly(entrustNo, () => OnRtnTrade(entrustNo, orderRef, price, amount, time)); return; }
+                var order = FindOrder(account, entrustNo, orderRef);
+                if (order == null) { KeepEarly(entrustNo, () => OnRtnTrade(account, entrustNo, orderRef, price, amount, time)); return; }
                 cmd = Find(order.CmdID);
                 if (cmd == null) return;
                 _fills.Add(new CmdFill { CmdID = cmd.CmdID, FundAccount = order.FundAccount, InstrumentID = order.InstrumentID, Direction = order.Direction, Price = price, Amount = amount, Time = time });

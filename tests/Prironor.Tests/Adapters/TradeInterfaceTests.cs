@@ -52,11 +52,19 @@ namespace Prironor.Tests.Adapters
             Assert.Equal(0, trade.Login(Operator, "111111", "futu").ErrorNo);
             Assert.Equal(-1, trade.Login(Operator, "654321", "futu").ErrorNo);
 
-            // The chain waits out the main-account fund query (no operator user), then ends.
-            Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited, 90), "the login did not end");
+            Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited), "the login did not end");
             // The login's last notice (CONFIRM) follows the status change that ends it.
             Delegate Created() => (Delegate)typeof(CMDService).GetField("RspCreateTradeCmdNotify", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(CMDService.GetInstance());
-            Assert.True(WaitUntil(() => Created().GetInvocationList().Any(d => d.Target == trade)), "the command answers are not subscribed");
+            try { Assert.True(WaitUntil(() => Created()?.GetInvocationList().Any(d => d.Target == trade) == true), "the command answers are not subscribed"); }
+            finally
+            {
+                // The program has one interface (TradeUtility's): this one leaves the services, or
+                // the later tests' command fills would reach the strategy records twice.
+                foreach (object service in new object[] { client, CMDService.GetInstance() })
+                    foreach (EventInfo e in service.GetType().GetEvents())
+                        if (service.GetType().GetField(e.Name, BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(service) is Delegate d)
+                            foreach (Delegate h in d.GetInvocationList().Where(h => h.Target == trade)) e.RemoveEventHandler(service, h);
+            }
         }
 
         [Fact]

@@ -73,6 +73,7 @@ namespace Prironor.Tests.StrategyPortfolio
                 // The command buys at the ask, so the gateway fills it at once.
                 Assert.True(WaitUntil(() => fills.Any(f => f.EntrustCode == "10008002" && f.BusinessPrice == ObvaVelUtils.StringToDouble(leg.CompetitorsOnePrice))), "the leg did not fill at the gateway");
                 Assert.True(WaitUntil(() => runs.Any(r => r.RunStatus == '2' && r.TradeAmount == 1)), "the command did not finish with its fill");
+                Assert.True(WaitUntil(() => ClientStrategyCRUD.SelectStrategyRecordByRecordId(record.record_id).choose_hold_amount == 1), "the record was not updated");
             }
             finally
             {
