@@ -41,9 +41,11 @@ namespace Prironor.Tests.BusinessCore
                     Assert.True(WaitUntil(() => notices.Contains(UserStatus.LoginFailed)), "no answer to the wrong password");
                     s_refused = notices.ToList();
                     client.Login(new ReqLoginField { AccountContent = Operator, Password = "111111", ServerKey = "futu", InputContent = '1' });
-                    // The chain's main-account fund query finds no operator user to ask and waits
-                    // out its two 15 s timeouts.
-                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited, 90), "login did not reach data inited");
+                    // The chain's main-account fund step finds no operator user to ask and ends at
+                    // once, well within its two 15 s timeouts.
+                    var sent = DateTime.Now;
+                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Operator)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
+                    Assert.True(DateTime.Now - sent < TimeSpan.FromSeconds(15), "the login waited out a timeout");
                 }
                 finally { client.RspLoginNotify -= onLogin; }
                 s_user = client.GetUserBaseByStrAcount(Operator);

@@ -1068,9 +1068,11 @@ namespace Prironor.Business.Core.Services.Detail
         {
             UserBase user = UserLoginMgr.GetInstance().GetUserOperator();
             var api = Prironor.Api.TradeApi.Mgr.ClientTradeApiMgr.GetIntance().TradeApi(user);
+            // Without an operator login there is no main account to ask for: the step ends at once.
+            if (api == null) { callBack?.Invoke(new RspTaskInfo { Finish = true }); return; }
 
             RspTaskInfo info = new RspTaskInfo();
-            api?.QryMainAccountFund(req, (Prironor.DataModel.Rsponse.RspFutuQryFund rsp, bool isEnd) =>
+            api.QryMainAccountFund(req, (Prironor.DataModel.Rsponse.RspFutuQryFund rsp, bool isEnd) =>
             {
                 UserLoginMgr.GetInstance().RmRequest("ReqQryMainAccountFunds", user, new ResponseInfo() { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = isEnd });
                 // The callback gets the result before the null and error checks below. The same
