@@ -7,7 +7,8 @@ namespace Prironor.Api.CmdApi
     public static class QuotedProductType
     {
         public const char Unknown = '\0';
-        public const char OPTION = '2';
+        // The stock option ('7', PtSopt), as the quotes of the option series carry it.
+        public const char OPTION = '7';
         public const char STOCK = '6';
         public const char GOLD_FUTURES = 'g';
         public const char LOF = 'L';

@@ -261,7 +261,8 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
                 {
                     BindUserBases.Add(userbase);
                 }
-                foreach (var userbase in userbases_stock)
+                // Stock and Option name one account kind (BusiSopt): an account is listed once.
+                foreach (var userbase in userbases_stock.Except(userbases))
                 {
                     BindUserBases.Add(userbase);
                 }

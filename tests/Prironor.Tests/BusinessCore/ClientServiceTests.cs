@@ -4,11 +4,7 @@ using System.Linq;
 using System.Threading;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Api.HQAPI.Services;
-using Prironor.Common.Extend;
 using Prironor.DataModel.Common;
-using Prironor.DataModel.Hq;
-using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Xunit;
@@ -20,7 +16,7 @@ namespace Prironor.Tests.BusinessCore
     /// UserLoginMgr on the shipped "secu" server (Config/ServerConfig.xml; its UserAccount runs the
     /// login task chain against the T2 stand-in's trading server: securities account 70001 / 111111
     /// holding 10000 of 600000, quoted 9.99 / 10.01, from T2Server.json), the program's start runs
-    /// SystemInit, then orders, cancels, queries and quotes go through ClientService and come back
+    /// SystemInit, then orders, cancels, queries and the max-amount check go through ClientService and come back
     /// into its caches and notices. Shares its collection with the command tests, which log the
     /// same account in through the same singletons.
     /// </summary>
@@ -126,6 +122,33 @@ namespace Prironor.Tests.BusinessCore
         }
 
         [Fact]
+        public void A_sells_max_amount_is_the_positions_enable_amount_and_a_buys_what_the_cash_buys()
+        {
+            var client = ClientService.GetInstance();
+            RspCheckAmount Check(char bs)
+            {
+                RspCheckAmount rsp = null;
+                client.ReqCheckAmount(new ReqCheckAmountField { ExchangeType = "1", EntrustCode = "600000", EntrustBs = bs, EntrustPrice = 10.01, EntrustProp = "0" }, s_user, r => rsp = r);
+                Assert.True(WaitUntil(() => rsp != null), "no answer to the max amount of " + bs);
+                Assert.True(rsp.ErrorNo == 0, rsp.ErrorInfo);
+                return rsp;
+            }
+            RspSecuQryFund fund = null;
+            Action<RspSecuQryFund, UserBase> onFund = (f, u) => { if (u.AccountID == Account) fund = f; };
+            client.RspSecuQryFundNotify += onFund;
+            try
+            {
+                int sell = Check('2').EnableAmount;
+                Assert.True(WaitUntil(() => client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "600000").Sum(h => h.EnableAmount) == sell), "sell max " + sell);
+                client.QryFunds(new ReqQryField(), s_user);
+                Assert.True(WaitUntil(() => fund != null), "no fund answer");
+                // Whole lots of 100 at 10.01 plus the 0.03% fee of T2Server.json.
+                Assert.Equal((int)(fund.EnableBalance / (10.01 * 1.0003) / 100) * 100, Check('1').EnableAmount);
+            }
+            finally { client.RspSecuQryFundNotify -= onFund; }
+        }
+
+        [Fact]
         public void A_fund_query_answers_with_the_account_balance()
         {
             var client = ClientService.GetInstance();
@@ -140,25 +163,6 @@ namespace Prironor.Tests.BusinessCore
                 Assert.InRange(fund.CurrentBalance, 900000, 1000000);
             }
             finally { client.RspSecuQryFundNotify -= onFund; }
-        }
-
-        [Fact]
-        public void A_quote_push_reaches_the_subscribers_after_the_system_start()
-        {
-            // SystemInit has ended the login, so pushes are no longer dropped. The quote manager
-            // hands a quote connection's push on (PushDepthMarketData); this one repeats the
-            // cached snapshot of 600000.
-            var client = ClientService.GetInstance();
-            var pushed = new ConcurrentQueue<RspQryHQSnapshot>();
-            var subscriber = new QuoteSubscriber { Subscriber = "ClientServiceTests", QuotePushReceived = (hq, isPush) => { if (isPush) pushed.Enqueue(hq); } };
-            RspQryHQSnapshot cached = PublicDataService.GetInstance().GetLastHQ("600000", "1");
-            client.ReqSubHq(subscriber, cached);
-            try
-            {
-                HQServiceMgr.GetInstance().PushDepthMarketData(cached.AutoCopy());
-                Assert.True(WaitUntil(() => pushed.Any(h => h.Code == "600000")), "the push did not reach the subscriber");
-            }
-            finally { client.ReqCancelSubHq(subscriber, cached); }
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.ObjectModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using CommonDataInterfaceCenter;
 using IUV.Core;
 using Prironor.Adapter;
@@ -8,9 +10,14 @@ using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
 using Prironor.Business.ExpCalc.Service;
+using Prironor.Common.Utilities;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
+using Prironor.Plugin.OptionTrade.ViewModel;
+using Prironor.Plugin.RiskMonitor.ViewModel;
 using Prironor.Tests.Persistence;
 using SELLAFEN.DataCenter;
 using Xunit;
@@ -142,6 +149,52 @@ namespace Prironor.Tests.OptionLogin
                 client.SoptFundNotify -= onFund;
                 client.OrderNotify -= onOrder;
             }
+        }
+
+        [Fact]
+        public void The_option_account_is_listed_by_the_trade_tools_exercise_and_risk_screens_and_reads_connected()
+        {
+            var client = ClientService.GetInstance();
+            // Trade Tools (054 TradeToolsVm, 20140) and the exercise page (050 ExerciseModel: with no
+            // operator login, the overseas and the domestic accounts) hold WPF types: their calls.
+            Assert.Contains(s_user, client.GetUserBasesByBusiType(BusiType.OC));
+            Assert.Null(client.GetOprUsers());
+            Assert.Contains(s_user, client.GetUserBasesByBusiType(BusiType.Cn));
+            // The risk monitor (055) lists its option and stock-option accounts, each once.
+            var risk = (RiskMonitorWinVm)RuntimeHelpers.GetUninitializedObject(typeof(RiskMonitorWinVm));
+            risk.BindUserBases = new ObservableCollection<UserBase>();
+            risk.GetUserInfo();
+            Assert.Single(risk.BindUserBases, u => u == s_user);
+            // The status line (054 SystemStatusViewModel) of the option trade connection.
+            var row = new SystemStatusViewModel().SystemStatusList.Single(r => r.Value.StartsWith(Account + ","));
+            Assert.EndsWith("\t" + ResourceUtility.LoadString("SystemStatus_Connected") + "\t", row.Value);
+        }
+
+        [Fact]
+        public void A_fill_at_the_ask_reaches_the_quote_subscribers_and_the_positions_market_value()
+        {
+            // The put 10008007 (last 0.0263, ask 0.0268 in the data file), which no other test trades,
+            // subscribed as the screens do: the gateway's quote front (the shipped "hq") pushes it.
+            var client = ClientService.GetInstance();
+            RspQryHQSnapshot quote = PublicDataService.GetInstance().GetLastHQ("10008007", "10");
+            var pushed = new ConcurrentQueue<double>();
+            var subscriber = new QuoteSubscriber { Subscriber = nameof(OptionLoginTests), QuotePushReceived = (hq, isPush) => { if (isPush && hq.Code == "10008007") pushed.Enqueue(hq.LastPx); } };
+            client.ReqSubHq(subscriber, quote);
+            try
+            {
+                Assert.True(WaitUntil(() => pushed.Contains(0.0263)), "no quote of the put");
+                Assert.True(client.Entrust(new ReqEntrustField
+                {
+                    FundAccount = Account, ExchangeType = "10", EntrustCode = "10008007", EntrustBs = '1', EntrustKp = '1', Hedge = '0',
+                    EntrustAmount = 1, EntrustPrice = 0.0268, OrderCommand = OrderCommand.Limit,
+                }, s_user));
+                Assert.True(WaitUntil(() => pushed.Contains(0.0268)), "the fill's price did not reach the subscriber: " + string.Join(", ", pushed));
+                Assert.Equal(0.0268, PublicDataService.GetInstance().GetLastHQ("10008007", "10").LastPx);
+                // The new position is valued at that price: 1 x 0.0268 x 10000.
+                Assert.True(WaitUntil(() => client.GetHoldByUserBase(s_user).Any(h => h.EntrustCode == "10008007" && h.HoldAmount == 1 && Math.Abs(h.MarketValue - 268) < 1e-6)),
+                    "market value " + string.Join(", ", client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "10008007").Select(h => h.HoldAmount + " at " + h.MarketValue)));
+            }
+            finally { client.ReqCancelSubHq(subscriber, quote); }
         }
 
         /// <summary>
