@@ -61,11 +61,11 @@ namespace SELLAFEN.OptionTOfferManger
                 ObservableCollection<OTOptionTCode> items = new ObservableCollection<OTOptionTCode>();
                 ObservableCollection<OTOptionTCode> results = new ObservableCollection<OTOptionTCode>();
                 ObservableCollection<OTOptionTCode> results1 = new ObservableCollection<OTOptionTCode>();
-                if (ExercisePriceNumber == "All")
+                if (ExercisePriceNumber == "不限")
                 {
                     foreach (var item in this.TemoOptionTCodeInfos)
                     {
-                        // In "All" mode every strike is kept for any expiration listed in
+                        // In "不限" (unlimited) mode every strike is kept for any expiration listed in
                         // CurOptionExpirations, matched by expiry month (yyMM).
                         if (CurOptionExpirations.Where(o => o.ExpirationDateStr == item.ExerciseDate.ToString().Substring(2, 4)).FirstOrDefault() != null)
                         {

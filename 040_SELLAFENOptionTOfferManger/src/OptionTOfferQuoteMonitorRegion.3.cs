@@ -88,7 +88,7 @@ namespace SELLAFEN.OptionTOfferManger
                 LastMonitorInfos = new Dictionary<string, OTMonitorInfo>();
                 
                 OptionClasss = new List<OTOptionClass>();
-                SetCurrentMarketCode("50ETF");
+                SetCurrentMarketCode("UZ");
                 OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
                 AllOptionClasss = new List<OTOptionClass>();
                 ProductOptionList = new List<QuoteSnapshot>();
@@ -339,7 +339,7 @@ namespace SELLAFEN.OptionTOfferManger
         public void Init()
         {
             this.MarketTypeList = IUVMarketHelper.GetIuvMarketType();
-            this.MarketType = "50ETF";
+            this.MarketType = "UZ";
             this.LoadUnderlyingCodes();
             this.GetColumnClass();
             this.InitDefaultSettings();

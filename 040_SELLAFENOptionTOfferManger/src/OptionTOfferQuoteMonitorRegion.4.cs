@@ -27,17 +27,17 @@ namespace SELLAFEN.OptionTOfferManger
             {
                 OTOptionClass optionClass = null;
                 // On these three markets a class is matched by NameMatching 2, and on the rest by
-                // 0. A ProdCode can contain several class names, and the first match in
+                // 0. An underlying code can contain several class names, and the first match in
                 // AllOptionClasss wins.
                 if (item.Mic == "XSHG" || item.Mic == "XSHE"
                     || item.Mic == "XZCE")
                 {
                     // Names are compared in upper case, so a difference in case does not stop a
                     // match.
-                    optionClass = this.AllOptionClasss.Where(t => item.ProdCode.ToUpper().Contains(t.Name.ToUpper()) && t.NameMatching == 2).FirstOrDefault();
+                    optionClass = this.AllOptionClasss.Where(t => item.Underlying.ToUpper().Contains(t.Name.ToUpper()) && t.NameMatching == 2).FirstOrDefault();
                 }
                 else {
-                    optionClass = this.AllOptionClasss.Where(t => item.ProdCode.ToUpper().Contains(t.Name.ToUpper()) && t.NameMatching == 0).FirstOrDefault();
+                    optionClass = this.AllOptionClasss.Where(t => item.Underlying.ToUpper().Contains(t.Name.ToUpper()) && t.NameMatching == 0).FirstOrDefault();
                 }
 
                 if (optionClass == null)
@@ -120,7 +120,7 @@ namespace SELLAFEN.OptionTOfferManger
                 ObservableCollection<HSQCOTSubjectCode> subjects = new ObservableCollection<HSQCOTSubjectCode>();
                 foreach (var quoteSnapshot in this.AllSublectCodes)
                 {
-                    if (this.MarketType == quoteSnapshot.Mic && quoteSnapshot.ProdCode.ToUpper().Contains(this.CurOptionClass.Name.ToUpper()))
+                    if (this.CurOptionClass.UnderlyingMarketCode == quoteSnapshot.Mic && quoteSnapshot.ProdCode.ToUpper().Contains(this.CurOptionClass.Name.ToUpper()))
                     {
                         HSQCOTSubjectCode subject = new HSQCOTSubjectCode()
                         {

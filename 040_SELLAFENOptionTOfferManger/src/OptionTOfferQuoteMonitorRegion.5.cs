@@ -31,9 +31,9 @@ namespace SELLAFEN.OptionTOfferManger
                 foreach (var item in this.ProductOptionList)
                 {
                     OptionClassInfo classInfo = null;
-                    // For the SH, SZ and SO markets the option class is matched by underlying;
+                    // For the XSHG, XSHE and XZCE markets the option class is matched by underlying;
                     // every other market matches by product code.
-                    if (item.Mic == "SH" || item.Mic == "SZ" || item.Mic == "SO")
+                    if (item.Mic == "XSHG" || item.Mic == "XSHE" || item.Mic == "XZCE")
                     {
                         classInfo = this.OptionClassInfos.Where(n => n.Markets.Contains(item.Mic) && n.Underlyings.Contains(item.Underlying)).FirstOrDefault();
                     }
@@ -570,7 +570,7 @@ namespace SELLAFEN.OptionTOfferManger
         }
 
         /// <summary>
-        /// Returns the at-the-money IV for one contract, scaled by 100.
+        /// Returns the at-the-money IV of an underlying's options, scaled by 100.
         /// </summary>
         private double GetAtmIv(string prodcode)
         {
@@ -581,13 +581,13 @@ namespace SELLAFEN.OptionTOfferManger
             {
                 // Only contracts of the current class that have opened by the trade date are
                 // considered, which means a nonzero open date no later than the trade date.
-                temp = this.ProductOptionList.Where(n => n.ExecutionType == 0 && n.OpenDate <= n.TradeDate && n.OpenDate > 0 && n.ProductClass == Convert.ToInt32(this.CurOptionClass.Value) && prodcode == n.ProdCode).FirstOrDefault();
+                temp = this.ProductOptionList.Where(n => n.ExecutionType == 0 && n.OpenDate <= n.TradeDate && n.OpenDate > 0 && n.ProductClass == Convert.ToInt32(this.CurOptionClass.Value) && prodcode == n.Underlying).FirstOrDefault();
             }
             else
             {
-                temp = this.ProductOptionList.Where(n => n.ExecutionType == 1 && n.OpenDate <= n.TradeDate && n.OpenDate > 0 && n.ProductClass == Convert.ToInt32(this.CurOptionClass.Value) && prodcode == n.ProdCode).FirstOrDefault();
+                temp = this.ProductOptionList.Where(n => n.ExecutionType == 1 && n.OpenDate <= n.TradeDate && n.OpenDate > 0 && n.ProductClass == Convert.ToInt32(this.CurOptionClass.Value) && prodcode == n.Underlying).FirstOrDefault();
             }
-            // The volatility quote is read from QH under the contract code prefixed with "OM". The
+            // The volatility quote is read from QH under the first such option's code prefixed with "OM". The
             // factor of 100 turns a fraction into percent, so 0.215 gives 21.5.
             return (double)(IuvContext.QuoteAdapter.GetSnapshot("OM" + temp.ProdCode, "QH", null, null).ATMIV * 100);
         }

@@ -352,7 +352,7 @@ namespace SELLAFEN.OptionTOfferManger
         private bool IsInCurrentMarket(IUV.Common.Models.QuoteSnapshot shockQuotation)
         {
             // Needs CurOptionClass to be set.
-            return shockQuotation.Mic == CurOptionClass.MarketType;
+            return shockQuotation.Mic == CurOptionClass.UnderlyingMarketCode;
         }
 
         private IUV.Common.Models.QuoteCode ConvertSnapshotToIvCode(IUV.Common.Models.QuoteSnapshot _shockQuotation)

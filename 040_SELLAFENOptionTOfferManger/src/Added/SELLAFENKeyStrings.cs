@@ -1,15 +1,14 @@
-using IUV.Common.Models;
-
 namespace SELLAFEN.OptionTOfferManger
 {
     /// <summary>
-    /// Where an option's implied-volatility quote is published: its code is the option code with
-    /// the IV prefix, under the IV market (the codes the quote platform and OptionShotManager use).
+    /// Where the board reads an option's implied-volatility quote: under the option's own code (no
+    /// head) in the quote platform's option analytics market QH, the market whose snapshots
+    /// OnSnapshotReceived takes as volatility quotes and UpdateOptionIVData matches by option code.
     /// </summary>
     public static class SELLAFENKeyStrings
     {
-        public const string StrSKCodeHead = IVManager.TopicString_IV;
+        public const string StrSKCodeHead = "";
 
-        public const string StrSKMarket = IVManager.MarketCode_IV;
+        public const string StrSKMarket = "QH";
     }
 }

@@ -3,12 +3,16 @@
 // 50ETF (510050) options, quoted by the platform's H5 source in market XSHG, and the Zhengzhou
 // sugar options SR on the future SR701 in market XZCE (CTP exchange CZCE). MarketType is the
 // platform's market type a screen lists the class under (IUVMarketHelper.GetIuvMarketType: "UZ",
-// the one the screens open on, and "ZJ" Zhengzhou).
+// the one the screens open on, and "ZJ" Zhengzhou). The T offer board (040) finds a class's
+// options by their underlying: NameMatching 2 on the markets XSHG, XSHE and XZCE (the underlying's
+// code holds the class name), and the class's Markets and Underlyings.
 [
   { "Name": "510050", "IUVName": "50ETF", "IUVMarketCode": "XSHG", "CTPMarketCode": "XSHG", "MarketType": "UZ", "MainName": "50ETF",
     "MarketCode": "XSHG", "UnderlyingCode": "510050", "UnderlyingMarketCode": "XSHG", "UnderlyingMarketType": "UZ",
-    "MainMarketCode": "XSHG", "MainMarketType": "UZ" },
+    "MainMarketCode": "XSHG", "MainMarketType": "UZ",
+    "NameMatching": 2, "Markets": [ "XSHG" ], "Underlyings": [ "510050" ] },
   { "Name": "SR", "IUVName": "SR", "IUVMarketCode": "XZCE", "CTPMarketCode": "CZCE", "MarketType": "ZJ", "MainName": "SR",
     "MarketCode": "XZCE", "UnderlyingCode": "SR701", "UnderlyingMarketCode": "XZCE", "UnderlyingMarketType": "ZJ",
-    "MainMarketCode": "CZCE", "MainMarketType": "ZJ" }
+    "MainMarketCode": "CZCE", "MainMarketType": "ZJ",
+    "NameMatching": 2, "Markets": [ "XZCE" ], "Underlyings": [ "SR701" ] }
 ]

@@ -130,13 +130,13 @@ namespace IUV.Common.Models
         public double IV { get; set; }
     }
 
-    /// <summary>The request a product-list snapshot answered.</summary>
+    /// <summary>The request an option's snapshot is listed under.</summary>
     public class QuoteRequestInfo
     {
         public QuoteRequestSubject ReqSubject { get; set; }
     }
 
-    /// <summary>The subject of a product-list request.</summary>
+    /// <summary>The subject of the request: the option's underlying ("code.market").</summary>
     public class QuoteRequestSubject
     {
         public string Key { get; set; }

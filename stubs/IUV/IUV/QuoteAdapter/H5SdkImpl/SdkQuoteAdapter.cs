@@ -19,17 +19,24 @@ namespace IUV.QuoteAdapter.H5SdkImpl
     /// lists (2003), markets (2002), code properties (2008), K-lines (6002 by offset, 6003 by
     /// range), trends (6001), ticks (6005), sorted groups (5001), the code wizard (3002) and
     /// subscriptions (4001) are asked of the session; an option's implied-volatility quote
-    /// (IVManager code "IV" + option code under market "IV") is computed from the option's and
-    /// its underlying's snapshots with the Black-Scholes library (CalcBsModel) at the "iv" data's
-    /// riskFreeRate. Market codes are the H5 market identifiers ("XSHG"); a product of the server
-    /// is answered under its market identifier. The "markets" data names the server's quote type
-    /// of a market name of the platform (key the name, value the type), the "codes" data the
-    /// server's product a continuous or index code stands for (key "market/code", value the
-    /// product's code). A code the server does not hold answers empty.
+    /// (IVManager code "IV" + option code under market "IV"; under the platform's option analytics
+    /// market "QH" the option's own code, and "OM" + option code with its expiry's at-the-money IV)
+    /// is computed from the option's and its underlying's snapshots with the Black-Scholes library
+    /// (CalcBsModel) at the "iv" data's riskFreeRate. An option's quote names its underlying as the
+    /// subject it is listed under (ReqInfo.ReqSubject.Key). Market codes are the H5 market
+    /// identifiers ("XSHG"); a product of the server is answered under its market identifier.
+    /// The "markets" data names the server's quote type of a market name of the platform (key the
+    /// name, value the type), the "codes" data the server's product a continuous or index code
+    /// stands for (key "market/code", value the product's code). A code the server does not hold
+    /// answers empty.
     /// </summary>
     public class SdkQuoteAdapter : VirtualQuoteBase
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(5);
+        /// <summary>The option analytics market: an option's IV quote under the option's code.</summary>
+        private const string AnalyticsMarket = "QH";
+        /// <summary>Prefix of an option's quote with its expiry's at-the-money IV (under AnalyticsMarket).</summary>
+        private const string MonthPrefix = "OM";
 
         private readonly object sync = new object();
         private readonly string address = "";
@@ -40,7 +47,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         private readonly Dictionary<string, string> codes;
         private readonly ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>> pending = new ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>>();
         private readonly ConcurrentDictionary<QuoteCode, QuoteSnapshot> cache = new ConcurrentDictionary<QuoteCode, QuoteSnapshot>();
-        /// <summary>IV codes subscribed, keyed by their option's code.</summary>
+        /// <summary>The option of each IV code subscribed.</summary>
         private readonly ConcurrentDictionary<QuoteCode, QuoteCode> ivSubscribed = new ConcurrentDictionary<QuoteCode, QuoteCode>();
         private IH5SdkAdapter sdk;
         private ISession session;
@@ -147,13 +154,12 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             foreach (var snapshot in pushed)
             {
                 RaiseOnPublished(this, snapshot);
-                if (ivSubscribed.ContainsKey(new QuoteCode(snapshot.ProdCode, snapshot.MarketCode)))
+                var key = new QuoteCode(snapshot.ProdCode, snapshot.MarketCode);
+                var names = ivSubscribed.Where(s => s.Value.Equals(key)).Select(s => s.Key).ToList();
+                var iv = names.Count == 0 ? null : IVSnapshot(snapshot);
+                if (iv != null)
                 {
-                    var iv = IVSnapshot(snapshot);
-                    if (iv != null)
-                    {
-                        RaiseOnPublished(this, iv);
-                    }
+                    names.ForEach(name => RaiseOnPublished(this, Named(iv, snapshot, name)));
                 }
             }
         }
@@ -273,6 +279,10 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 };
                 s.TradeDate = s.MarketDate;
                 s.OpenDate = s.StartTradeDate;
+                if (!string.IsNullOrEmpty(s.Underlying))
+                {
+                    s.ReqInfo = new QuoteRequestInfo { ReqSubject = new QuoteRequestSubject { Key = new QuoteCode(s.Underlying, s.MarketCode).ToString() } };
+                }
                 Levels(r.GetGroup(10068), s.BidInfos);
                 Levels(r.GetGroup(10069), s.OfferInfos);
                 if (s.BidInfos.Count > 0)
@@ -294,9 +304,30 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             return list;
         }
 
+        /// <summary>The option code an IV code names ("IV" + code under IV; code or "OM" + code under QH); null for other codes.</summary>
+        private static string IVOptionCode(QuoteCode code)
+        {
+            if (code == null || string.IsNullOrEmpty(code.ProdCode))
+            {
+                return null;
+            }
+
+            if (code.MarketCode == IVManager.MarketCode_IV && code.ProdCode.StartsWith(IVManager.TopicString_IV, StringComparison.Ordinal))
+            {
+                return code.ProdCode.Substring(IVManager.TopicString_IV.Length);
+            }
+
+            if (code.MarketCode == AnalyticsMarket)
+            {
+                return code.ProdCode.StartsWith(MonthPrefix, StringComparison.Ordinal) ? code.ProdCode.Substring(MonthPrefix.Length) : code.ProdCode;
+            }
+
+            return null;
+        }
+
         private static bool IsIV(QuoteCode code)
         {
-            return code.MarketCode == IVManager.MarketCode_IV && code.ProdCode != null && code.ProdCode.StartsWith(IVManager.TopicString_IV, StringComparison.Ordinal);
+            return IVOptionCode(code) != null;
         }
 
         /// <summary>Snapshots of the server's products (IV codes are left out).</summary>
@@ -717,11 +748,11 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 var key = new QuoteCode(option.ProdCode, option.MarketCode);
                 if (subType == SubscribeType.CancelQuote)
                 {
-                    ivSubscribed.TryRemove(key, out _);
+                    ivSubscribed.TryRemove(new QuoteCode(code.ProdCode, code.MarketCode), out _);
                 }
                 else
                 {
-                    ivSubscribed[key] = code;
+                    ivSubscribed[new QuoteCode(code.ProdCode, code.MarketCode)] = key;
                 }
 
                 products.Add(key);
@@ -780,10 +811,10 @@ namespace IUV.QuoteAdapter.H5SdkImpl
 
         #region implied volatility
 
-        /// <summary>The option an IV code names (the code after the IV prefix, in any market); null when none.</summary>
+        /// <summary>The option an IV code names (in any market); null when none.</summary>
         private QuoteSnapshot OptionOf(QuoteCode ivCode)
         {
-            string code = ivCode.ProdCode.Substring(IVManager.TopicString_IV.Length);
+            string code = IVOptionCode(ivCode);
             var reply = Ask(3002, m =>
             {
                 m.GetItem(48).SetString(code, 0);
@@ -797,7 +828,47 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         private QuoteSnapshot IVSnapshot(QuoteCode ivCode)
         {
             var option = OptionOf(ivCode);
-            return option == null ? null : IVSnapshot(option);
+            var iv = option == null ? null : IVSnapshot(option);
+            return iv == null ? null : Named(iv, option, ivCode);
+        }
+
+        /// <summary>The IV quote under the code it was asked by; an "OM" code carries its expiry's at-the-money IV.</summary>
+        private QuoteSnapshot Named(QuoteSnapshot iv, QuoteSnapshot option, QuoteCode ivCode)
+        {
+            var named = QuoteSnapshot.Clone(iv);
+            named.ProdCode = ivCode.ProdCode;
+            named.MarketCode = ivCode.MarketCode;
+            if (ivCode.MarketCode == AnalyticsMarket && ivCode.ProdCode.StartsWith(MonthPrefix, StringComparison.Ordinal))
+            {
+                named.ATMIV = AtmIV(option);
+            }
+
+            return named;
+        }
+
+        /// <summary>
+        /// The at-the-money IV of an option's expiry: the mean IV of the options on the same
+        /// underlying and expiry at the strike nearest the underlying's price (the lower of two as
+        /// near); 0 when none of them has an IV.
+        /// </summary>
+        private double AtmIV(QuoteSnapshot option)
+        {
+            var underlying = Query(new[] { new QuoteCode(option.Underlying, option.MarketCode) }).FirstOrDefault();
+            if (underlying == null)
+            {
+                return 0;
+            }
+
+            double s = (double)(underlying.LastPrice > 0 ? underlying.LastPrice : underlying.PreClose);
+            var series = GetProductList(new OptionFilterParam
+            {
+                MarketCodes = new List<string> { option.MarketCode },
+                ExpireDate = option.ExpireDate,
+                UnderlyingQuoteModels = new List<QuoteCode> { new QuoteCode(option.Underlying, option.MarketCode) },
+            });
+            var atm = series.Select(IVSnapshot).Where(iv => iv != null && iv.TheoIV > 0).GroupBy(iv => iv.ExercisePrice)
+                .OrderBy(g => Math.Abs((double)g.Key - s)).ThenBy(g => g.Key).FirstOrDefault();
+            return atm == null ? 0 : atm.Average(iv => iv.TheoIV);
         }
 
         /// <summary>

@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using HSUCF.WPF.Core;
+using IUV.Adapter.Quote;
+using IUV.Core;
+using IUV.Common.Models;
+using SELLAFEN;
+using SELLAFEN.CalculateModule;
+using SELLAFEN.OptionBase;
+using SELLAFEN.OptionTOfferManger;
+using Xunit;
+
+namespace Prironor.Tests.SellafenAnalysis
+{
+    /// <summary>
+    /// The T offer board (040, plugin 50020): OptionTOfferManger builds its OptionTOfferQuoteMonitorRegion,
+    /// a view model whose constructor sets up its state and runs Init: the classes (device.hs), the
+    /// underlyings and options of the platform's markets, the board of the first market type's (UZ)
+    /// class 510050 at its near expiry, the underlying's volatilities and the subscriptions, all from
+    /// the platform's H5 source.
+    /// </summary>
+    public class TOfferBoardTests
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// The region as its constructor (OptionTOfferQuoteMonitorRegion.3.cs) leaves it. The constructor
+        /// itself can't run on this host (its error path shows a WPF MessageBox, whose assembly the test
+        /// host can't load), so its steps are taken here in its order, ending with its call of Init.
+        /// </summary>
+        private static OptionTOfferQuoteMonitorRegion Region()
+        {
+            var type = typeof(OptionTOfferQuoteMonitorRegion);
+            var region = (OptionTOfferQuoteMonitorRegion)RuntimeHelpers.GetUninitializedObject(type);
+            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
+            Action<string, object> set = (name, value) => type.GetField(name, Private).SetValue(region, value);
+            foreach (var name in new[] { "initLock", "portfolioLock", "optionLock", "snapshotLock", "subscribeLock" })
+            {
+                set(name, new object());
+            }
+
+            foreach (var name in new[] { "pendingSnapshotsByKey", "latestSnapshotsByCode" })
+            {
+                set(name, Activator.CreateInstance(type.GetField(name, Private).FieldType));
+            }
+
+            set("refreshCancellation", new System.Threading.CancellationTokenSource());
+            region.DefaultWindowTemplateName = "OptionTOfferQuoteMonitorRegion";
+            IuvContext.QuoteAdapter.OnPublished += (OnQuotePublishedEventHandler)type.GetMethod("OnSnapshotReceived", Private).CreateDelegate(typeof(OnQuotePublishedEventHandler), region);
+            region.OptionExpirations = new ObservableCollection<OptionExpiration>();
+            region.CurOptionExpirations = new ObservableCollection<OptionExpiration>();
+            region.lastCurOptionExpirations = new ObservableCollection<OptionExpiration>();
+            region.SubjectCodeInfos = new ObservableCollection<HSQCOTSubjectCode>();
+            region.LastMonitorInfos = new Dictionary<string, OTMonitorInfo>();
+            region.OptionClasss = new List<OTOptionClass>();
+            set("currentMarketCode", "UZ");
+            region.OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
+            region.AllOptionClasss = new List<OTOptionClass>();
+            region.ProductOptionList = new List<QuoteSnapshot>();
+            region.OptionTCodeInfos = new ObservableCollection<OTOptionTCode>();
+            region.ExercisePriceNumberList = new ObservableCollection<string>();
+            region.ClassfiyAggregates = new ObservableCollection<FiyAggregateClass>();
+            region.AllColumnSubject = new ObservableCollection<ColumnSubject>();
+            region.BaseOptionQuoteList = new List<QuoteCode>();
+            region.OptionIVQuoteList = new List<QuoteCode>();
+            region.UnderlyingQuoteList = new List<QuoteCode>();
+            set("productSnapshots", new Dictionary<string, QuoteSnapshot>());
+            set("snapshotsByCode", new Dictionary<string, QuoteSnapshot>());
+            set("pendingCount", region.GetHashCode());
+            ((OEventQueue)type.GetField("eventQueue", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).RegisterEventOnce(region.GetHashCode());
+            region.Init();
+            return region;
+        }
+
+        [Fact]
+        public void BoardOfThe50ETFNearExpiryCarriesQuotesVolatilitiesAndTheUnderlyingsHVAndAtmIV()
+        {
+            var region = Region();
+            try
+            {
+                var iv = OptionShotManager.Instance.GetIVSnapShot("510050");
+                int near = iv.Min(o => o.ExpireDate);
+                Assert.Equal(near.ToString().Substring(2, 4), Assert.Single(region.CurOptionExpirations).Month);
+
+                // One row per strike, call and put of the near expiry, with their quotes and the IVs and
+                // greeks of the platform's volatility quotes, as the program's own IV snapshots have them.
+                Assert.Equal(new[] { 2.80, 2.90, 3.00, 3.10, 3.20 }, region.OptionTCodeInfos.Select(r => r.ExercisePrice));
+                var row = region.OptionTCodeInfos.Single(r => r.ExercisePrice == 3.00);
+                Assert.Equal(("10008003", "10008008"), (row.COptionCode.OptionCode, row.POptionCode.OptionCode));
+                Assert.Equal((0.1166m, 0.1161m, 0.1171m), (row.COptionCode.LastPrice, row.COptionCode.BuyPrice, row.COptionCode.SellPrice));
+                foreach (var leg in region.OptionTCodeInfos.SelectMany(r => new[] { r.COptionCode, r.POptionCode }))
+                {
+                    var own = iv.Single(o => o.ProdCode == IVManager.TopicString_IV + leg.OptionCode);
+                    Assert.Equal(own.TheoIV, leg.LastIV, 3);
+                    Assert.Equal(own.Delta, leg.Delta, 3);
+                }
+
+                // The underlying: Garman-Klass HV of its last 20 days and the near expiry's ATM IV, in percent.
+                var subject = Assert.Single(region.SubjectCodeInfos);
+                Assert.Equal(("510050", "XSHG"), (subject.SubjectCode, subject.MarketCode));
+                var days = IuvContext.QuoteAdapter.GetKLineByRange("510050", "XSHG", long.Parse(DateTime.Now.AddDays(-100).ToString("yyyyMMdd")),
+                    long.Parse(DateTime.Now.AddDays(-1).ToString("yyyyMMdd")), KLinePeriod.Daily);
+                var bars = days.Skip(days.Count - 21).ToList();
+                var hv = RealizedVolCalculator.GetLowFreqHisVol(bars.Select(k => (double)k.OpenPrice).ToList(), bars.Select(k => (double)k.ClosePrice).ToList(),
+                    bars.Select(k => (double)k.HighPrice).ToList(), bars.Select(k => (double)k.LowPrice).ToList(), 20, LFHVEstimator.GarmanKlass, 245);
+                Assert.Equal(Math.Round(hv.Last() * 100, 2), subject.HV20Value);
+                Assert.Equal(iv.First(o => o.ExpireDate == near).ATMIV * 100, double.Parse(subject.ATMVol), 1);
+            }
+            finally
+            {
+                region.CancelSubcrib();
+            }
+        }
+    }
+}
