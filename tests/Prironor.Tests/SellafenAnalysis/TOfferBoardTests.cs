@@ -22,7 +22,10 @@ namespace Prironor.Tests.SellafenAnalysis
     /// underlyings and options of the platform's markets, the board of the first market type's (UZ)
     /// class 510050 at its near expiry, the underlying's volatilities and the subscriptions, all from
     /// the platform's H5 source.
+    /// The board's subscriptions reach every platform source, also 044's IUVHQAdapter and through it
+    /// ClientService, so the test runs in the collection of the tests that log in through ClientService.
     /// </summary>
+    [Collection("SqlQueueService")]
     public class TOfferBoardTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
