@@ -104,9 +104,11 @@ namespace H5Sdk
         }
 
         /// <summary>
-        /// 6002: data_count candles from date / min_time (0 = the latest), search_direction 1
-        /// toward earlier ones, otherwise toward later ones; 6003 and 6006: candles from
-        /// start_date to end_date (0 = open end).
+        /// 6002: data_count candles from date / min_time (date 0 = the latest), search_direction 1
+        /// toward earlier ones: the latest before the date and time asked (all up to the latest
+        /// for date 0), so paging on from a page's first candle gives the ones before it; otherwise
+        /// toward later ones, from the date and time asked on (the latest for date 0).
+        /// 6003 and 6006: candles from start_date to end_date (0 = open end).
         /// </summary>
         private void Candles(int function, Record r, Record q)
         {
@@ -121,11 +123,11 @@ namespace H5Sdk
                 int date = (int)r.GetItem(20041).GetInt32(0);
                 int time = (int)r.GetItem(10014).GetInt32(0);
                 int count = (int)r.GetItem(20047).GetInt32(0);
-                int at = date == 0 ? all.Count - 1 : all.FindLastIndex(c => c.Date < date || (c.Date == date && c.Time <= time));
+                int before = date == 0 ? all.Count : all.FindLastIndex(c => c.Date < date || (c.Date == date && c.Time < time)) + 1;
                 if (r.GetItem(20046).GetInt8(0) == 1)
-                    pick = at < 0 ? new List<Candle>() : all.Take(at + 1).Skip(Math.Max(0, at + 1 - (count > 0 ? count : int.MaxValue))).ToList();
+                    pick = all.Take(before).Skip(Math.Max(0, before - (count > 0 ? count : int.MaxValue))).ToList();
                 else
-                    pick = all.Skip(Math.Max(0, at)).Take(count > 0 ? count : int.MaxValue).ToList();
+                    pick = all.Skip(date == 0 ? Math.Max(0, all.Count - 1) : before).Take(count > 0 ? count : int.MaxValue).ToList();
             }
             else
             {

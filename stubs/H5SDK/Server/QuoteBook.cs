@@ -70,6 +70,8 @@ namespace H5Sdk
         public List<double[]> Asks { get; set; } = new List<double[]>();
         /// <summary>[hhmm, price, volume, turnover] a minute.</summary>
         public List<double[]> Trend { get; set; } = new List<double[]>();
+        /// <summary>[until hhmm, price step, volume a minute]: the trend carried on to that minute (Product.Walk); empty for none.</summary>
+        public double[] Walk { get; set; } = new double[0];
         /// <summary>[yyyymmdd, open, high, low, close, volume, turnover]; a date of 0 or below counts weekdays back from the trading date (-1 the weekday before).</summary>
         public List<double[]> Days { get; set; } = new List<double[]>();
     }
@@ -115,6 +117,36 @@ namespace H5Sdk
             return string.IsNullOrEmpty(hqTypeCode)
                 || string.Equals(D.HqTypeCode, hqTypeCode, StringComparison.OrdinalIgnoreCase)
                 || D.HqTypeCode.StartsWith(hqTypeCode + ".", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Carries the trend on (D.Walk: until a minute, a price step, a volume a minute) through the
+        /// sections of the product's quote type, one point a minute after each section's open: a walk
+        /// seeded by the code, of a step up, none or a step down a minute, less its drift, so that it
+        /// comes back to the price it starts from (the trend's last, else the previous close) and the
+        /// last price stays. A minute's volume is 50-150% of the given one, its turnover the price
+        /// times the volume and the contract unit.
+        /// </summary>
+        public void Walk()
+        {
+            var type = Market?.Types.FirstOrDefault(t => string.Equals(t.HqTypeCode, D.HqTypeCode, StringComparison.OrdinalIgnoreCase));
+            if (D.Walk.Length < 3 || type == null)
+                return;
+            int from = LastTime;
+            Func<int, int> minutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
+            var times = type.Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0])))
+                .Select(m => m / 60 * 100 + m % 60).Where(t => t > from && t <= D.Walk[0]).ToList();
+            var random = new Random(D.Code.Aggregate(17, (h, c) => h * 31 + c));
+            var steps = times.Select(t => random.Next(3) - 1).ToList();
+            double start = Last;
+            int walked = 0;
+            for (int i = 0; i < times.Count; i++)
+            {
+                walked += steps[i];
+                double price = Math.Max(D.Walk[1], Math.Round(start + (walked - Math.Round(steps.Sum() * (i + 1.0) / times.Count)) * D.Walk[1], 6));
+                long volume = (long)(D.Walk[2] * (0.5 + random.NextDouble()));
+                Minutes.Add(new Minute { Time = times[i], Price = price, Volume = volume, Turnover = price * volume * Math.Max(1, D.ContractUnit) });
+            }
         }
 
         /// <summary>Today's candle, built from the minutes (null before the first trade).</summary>

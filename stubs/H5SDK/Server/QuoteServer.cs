@@ -34,6 +34,7 @@ namespace H5Sdk
                 var p = new Product { D = d, Market = data.Markets.FirstOrDefault(m => d.HqTypeCode.StartsWith(m.Mic, StringComparison.OrdinalIgnoreCase)) };
                 foreach (var t in d.Trend)
                     p.Minutes.Add(new Minute { Time = (int)t[0], Price = t[1], Volume = (long)t[2], Turnover = t[3] });
+                p.Walk();
                 if (d.Expiry > 0)
                     d.ExpireDate = MonthlyExpiry(TradingDate, d.Expiry);
                 foreach (var k in d.Days)

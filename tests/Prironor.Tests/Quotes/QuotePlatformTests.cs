@@ -96,8 +96,9 @@ namespace Prironor.Tests.Quotes
             Assert.Equal(days.Skip(days.Count - 31).Select(k => k.ClosePrice), last31.Select(k => k.ClosePrice));
 
             IList<KLineInfo> minutes = adapter.GetKLineByRange("510050", "XSHG", today, today, KLinePeriod.Minute);
-            Assert.Equal(8, minutes.Count);
-            Assert.Equal(minutes.Skip(5).Select(k => k.Time), adapter.GetKLineByOffset("510050", "XSHG", KLinePeriod.Minute, 0, -1, 3, SearchDirection.Down).Select(k => k.Time));
+            // 09:30 to 09:37 as given, then a minute each to 11:30 and from 13:01 to the close.
+            Assert.Equal((241, 1500), (minutes.Count, minutes.Last().Time));
+            Assert.Equal(minutes.Skip(238).Select(k => k.Time), adapter.GetKLineByOffset("510050", "XSHG", KLinePeriod.Minute, 0, -1, 3, SearchDirection.Down).Select(k => k.Time));
 
             Assert.Empty(adapter.GetKLineByRange("999999", "XSHG", begin, today, KLinePeriod.Day));
             Assert.Empty(adapter.GetKLineByOffset("999999", "XSHG", KLinePeriod.Minute, 0, -1, 3, SearchDirection.Down));

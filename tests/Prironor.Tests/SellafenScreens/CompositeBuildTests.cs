@@ -12,15 +12,13 @@ namespace Prironor.Tests.SellafenScreens
     /// composite monitor's (038, a WPF control) static constructor registers it, building one-minute
     /// lines of a basket from its legs' one-minute bars as the platform's own source serves them
     /// (H5Quotes.json: 510050, the call 10008003 and the put 10008008 on XSHG, sessions 09:30-11:30
-    /// and 13:00-15:00).
+    /// and 13:00-15:00, minutes to the close). 007 reads a leg's sessions from its snapshot's
+    /// MarketInfo, pages back from the first bar's date and time until a page is empty, and
+    /// combines only days whose bars reach 15:00.
     /// </summary>
     public class CompositeBuildTests
     {
         private const string Market = "XSHG";
-
-        // 007 reads a leg's sessions from its snapshot's MarketInfo, pages back with the first bar's
-        // date and time until a page is empty, and combines only days whose bars reach 15:00.
-        private const string Served = "the platform's H5 source does not serve this yet: snapshots without MarketInfo, 6002 answers include the bar at the date and time asked (007's paging never ends), no minute bars of 10008003/10008008 and none to 15:00";
 
         static CompositeBuildTests()
         {
@@ -51,14 +49,14 @@ namespace Prironor.Tests.SellafenScreens
                 .Where(t => sessions.Any(s => t > s.OpenTime && t <= s.CloseTime)).OrderBy(t => t).ToList();
         }
 
-        [Fact(Skip = Served)]
+        [Fact]
         public void BasketLineIsTheUnitWeightedAverageOfItsLegs()
         {
             var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 1), Leg("510050", 1, 100, underlying: true) };
             var call = Closes("10008003");
             var etf = Closes("510050");
 
-            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1);
+            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
 
             // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the option's 3 places.
             var minutes = Minutes(call, etf);
@@ -67,14 +65,14 @@ namespace Prironor.Tests.SellafenScreens
             Assert.Equal(minutes.Select(t => Math.Round((call[t] * 10000 + etf[t] * 100) / 10001, 3)), lines.Select(k => k.ClosePrice));
         }
 
-        [Fact(Skip = Served)]
+        [Fact]
         public void LegsWhoseUnitsCancelGiveTheHandWeightedSpread()
         {
             var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 2), Leg("10008008", -1, 1) };
             var call = Closes("10008003");
             var put = Closes("10008008");
 
-            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1);
+            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
 
             var minutes = Minutes(call, put);
             Assert.NotEmpty(minutes);

@@ -15,10 +15,11 @@ namespace IUV.QuoteAdapter.H5SdkImpl
 {
     /// <summary>
     /// The platform's own quote source over an H5 SDK session (the server named by the "server"
-    /// data of its configuration entry, key "address" = "host:port"). Snapshots (3001), code
-    /// lists (2003), markets (2002), code properties (2008), K-lines (6002 by offset, 6003 by
-    /// range), trends (6001), ticks (6005), sorted groups (5001), the code wizard (3002) and
-    /// subscriptions (4001) are asked of the session; an option's implied-volatility quote
+    /// data of its configuration entry, key "address" = "host:port"). Snapshots (3001, each with
+    /// its quote type's market and trading sessions), code lists (2003), markets (2002), code
+    /// properties (2008), K-lines (6002 by offset, 6003 by range), trends (6001), ticks (6005),
+    /// sorted groups (5001), the code wizard (3002) and subscriptions (4001) are asked of the
+    /// session; an option's implied-volatility quote
     /// (IVManager code "IV" + option code under market "IV"; under the platform's option analytics
     /// market "QH" the option's own code, and "OM" + option code with its expiry's at-the-money IV)
     /// is computed from the option's and its underlying's snapshots with the Black-Scholes library
@@ -47,6 +48,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         private readonly Dictionary<string, string> codes;
         private readonly ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>> pending = new ConcurrentDictionary<string, TaskCompletionSource<IHsCommMessage>>();
         private readonly ConcurrentDictionary<QuoteCode, QuoteSnapshot> cache = new ConcurrentDictionary<QuoteCode, QuoteSnapshot>();
+        /// <summary>The market and trading sessions of each of the server's quote types ("XSHG.OPT"), asked once (2002).</summary>
+        private readonly ConcurrentDictionary<string, MarketInfo> typeMarkets = new ConcurrentDictionary<string, MarketInfo>();
         /// <summary>The option of each IV code subscribed.</summary>
         private readonly ConcurrentDictionary<QuoteCode, QuoteCode> ivSubscribed = new ConcurrentDictionary<QuoteCode, QuoteCode>();
         private IH5SdkAdapter sdk;
@@ -279,6 +282,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 };
                 s.TradeDate = s.MarketDate;
                 s.OpenDate = s.StartTradeDate;
+                MarketInfo market;
+                s.MarketInfo = typeMarkets.TryGetValue(type, out market) ? market : null;
                 if (!string.IsNullOrEmpty(s.Underlying))
                 {
                     s.ReqInfo = new QuoteRequestInfo { ReqSubject = new QuoteRequestSubject { Key = new QuoteCode(s.Underlying, s.MarketCode).ToString() } };
@@ -339,6 +344,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 return new List<QuoteSnapshot>();
             }
 
+            LoadTypeMarkets();
             var reply = Ask(3001, m =>
             {
                 m.GetItem(61).SetInt8(1, 0);
@@ -457,6 +463,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         /// <summary>Snapshots of the codes, or of the markets' products, sorted by a field and paged (5001).</summary>
         public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> codes, IList<string> marketCodes, SpecialMarker marker, string sortField, IList<string> fields, int start, int count, SortType sortType, Action<IList<QuoteSnapshot>> callback = null)
         {
+            LoadTypeMarkets();
             var reply = Ask(5001, m =>
             {
                 m.GetItem(20066).SetString(sortField ?? "", 0);
@@ -517,35 +524,55 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         /// <summary>The market and its trading sessions (2002); empty for a market the server does not hold.</summary>
         public override IList<MarketInfo> GetMarketList(string mic)
         {
-            var result = new List<MarketInfo>();
             if (string.IsNullOrEmpty(mic))
             {
-                return result;
+                return new List<MarketInfo>();
             }
 
             var reply = Ask(2002, m => m.SetGroup(30065).AddRecord().GetItem(20018).SetString(Mic(mic), 0));
-            foreach (var r in Records(reply?.GetGroup(30065)))
+            return Records(reply?.GetGroup(30065)).Select(r => MarketOf(r, Records(r.GetGroup(20022)).FirstOrDefault())).ToList();
+        }
+
+        /// <summary>A market of a 2002 reply with the trading sessions of one of its quote types.</summary>
+        private static MarketInfo MarketOf(IRecord market, IRecord type)
+        {
+            return new MarketInfo
             {
-                var sections = Records(r.GetGroup(20022)).Take(1).SelectMany(t => Records(t.GetGroup(20025))).Select(x => new TradeSection
+                MarketCode = market.GetItem(20018).GetString(0),
+                Mic = market.GetItem(20018).GetString(0),
+                ExchangeName = market.GetItem(20019).GetString(0),
+                MarketDate = (int)market.GetItem(230).GetInt32(0),
+                InitDate = (int)market.GetItem(75).GetInt32(0),
+                PricePrecision = 3,
+                TradeSections = Records(type?.GetGroup(20025)).Select(x => new TradeSection
                 {
                     OpenTime = (int)x.GetItem(20026).GetInt32(0),
                     CloseTime = (int)x.GetItem(20027).GetInt32(0),
                     OpenMinutes = (int)x.GetItem(74).GetDouble(0),
                     CloseMinutes = (int)x.GetItem(76).GetDouble(0),
-                }).ToList();
-                result.Add(new MarketInfo
-                {
-                    MarketCode = r.GetItem(20018).GetString(0),
-                    Mic = r.GetItem(20018).GetString(0),
-                    ExchangeName = r.GetItem(20019).GetString(0),
-                    MarketDate = (int)r.GetItem(230).GetInt32(0),
-                    InitDate = (int)r.GetItem(75).GetInt32(0),
-                    PricePrecision = 3,
-                    TradeSections = sections,
-                });
+                }).ToList(),
+            };
+        }
+
+        /// <summary>
+        /// The markets of every quote type with their sessions (2002 for all markets), asked once
+        /// before snapshots are: a snapshot carries its quote type's (MarketInfo).
+        /// </summary>
+        private void LoadTypeMarkets()
+        {
+            if (!typeMarkets.IsEmpty)
+            {
+                return;
             }
 
-            return result;
+            var reply = Ask(2002, m => { });
+            foreach (var r in Records(reply?.GetGroup(30065)))
+            {
+                foreach (var t in Records(r.GetGroup(20022)))
+                {
+                    typeMarkets[t.GetItem(167).GetString(0)] = MarketOf(r, t);
+                }
+            }
         }
 
         /// <summary>Authenticate once the session is logged on, else Uninitialized.</summary>
@@ -619,14 +646,17 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             return result;
         }
 
-        /// <summary>count candles from date/time (0 = the latest), direction Forward toward earlier ones (6002).</summary>
+        /// <summary>
+        /// count candles from date/time (0 = the latest; no time = the date's start), direction
+        /// Forward toward earlier ones: those before the date and time asked (6002).
+        /// </summary>
         public override IList<KLineInfo> GetKLineByOffset(string prodCode, string marketCode, KLinePeriod period = KLinePeriod.Day, int date = 0, int time = -1, int count = 200,
             SearchDirection direction = SearchDirection.Forward, RightRecoveryMode mode = RightRecoveryMode.None, Action<string, string, IList<KLineInfo>> callback = null)
         {
             var result = Candles(6002, prodCode, marketCode, period, mode, m =>
             {
                 m.GetItem(20041).SetInt32((uint)Math.Max(0, date), 0);
-                m.GetItem(10014).SetInt32(time < 0 ? 2359u : (uint)time, 0);
+                m.GetItem(10014).SetInt32(time < 0 ? 0u : (uint)time, 0);
                 m.GetItem(20047).SetInt32((uint)Math.Max(0, count), 0);
                 m.GetItem(20046).SetInt8(direction == SearchDirection.Backward ? (byte)2 : (byte)1, 0);
             });
@@ -763,6 +793,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 return;
             }
 
+            LoadTypeMarkets();
             Ask(4001, m =>
             {
                 m.GetItem(61).SetInt8(1, 0);
