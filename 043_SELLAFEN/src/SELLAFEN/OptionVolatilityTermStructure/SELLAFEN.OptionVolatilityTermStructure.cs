@@ -1362,9 +1362,9 @@ namespace SELLAFEN.OptionVolatilityTermStructure
                 ObservableCollection<HSQCOTSubjectCode> subjectCodeInfos = new ObservableCollection<HSQCOTSubjectCode>();
                 foreach (var item in AllSublectCodes)
                 {
-                    // Matches underlyings by MIC and by code containing the class name, ignoring
-                    // case.
-                    if (this.MarketType.Value == item.Mic && item.ProdCode.ToUpper().Contains(CurOptionClass.Name.ToUpper()))
+                    // Matches underlyings by the class's underlying MIC and by code containing the
+                    // class name, ignoring case.
+                    if (CurOptionClass.UnderlyingMarketCode == item.Mic && item.ProdCode.ToUpper().Contains(CurOptionClass.Name.ToUpper()))
                     {
                         HSQCOTSubjectCode subjectCodeInfo = new HSQCOTSubjectCode()
                         {
