@@ -241,8 +241,9 @@ namespace Prironor.Adapter
             // arrives within these 500 ms is seen.
             Thread.Sleep(500);
             var result = new StockOptionWithDrawResponse();
-            // Only the P000 status counts as success. An empty string, meaning no reply arrived
-            // within the wait, is reported as an error with empty info.
+            // Only the P000 status (the empty text of an accepted cancel) counts as success; a
+            // refused cancel's reply carries its reason. As with an entrust, no reply within the
+            // wait leaves the text empty and counts as accepted.
             result.HasError = optionWithdrawInfo != Status.P000;
             result.ErrorInfo = optionWithdrawInfo;
             return result;

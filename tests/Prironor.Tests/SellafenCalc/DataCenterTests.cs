@@ -99,7 +99,11 @@ namespace Prironor.Tests.SellafenCalc
                 Assert.False(resting.HasError, resting.ErrorInfo);
                 Assert.Equal(EntrustStatus.Comitted, listener.Next(e => e.EntrustNo == resting.EntrustNo).EntrustStatus);
                 trade.UnSubscribeAccount(Option);
-                trade.StockOptionWithDraw(new StockOptionWithdrawRequest { EntrustNo = resting.EntrustNo, Code = "10008010", ExchangeType = "10" }, new TriggerInfos(Option) { ModelId = "M1", StrategyID = "S1" });
+                var cancel = trade.StockOptionWithDraw(new StockOptionWithdrawRequest { EntrustNo = resting.EntrustNo, Code = "10008010", ExchangeType = "10" }, new TriggerInfos(Option) { ModelId = "M1", StrategyID = "S1" });
+                Assert.False(cancel.HasError, cancel.ErrorInfo);
+                // A cancel the gateway refuses carries its reason.
+                var refused = trade.StockOptionWithDraw(new StockOptionWithdrawRequest { EntrustNo = 999999, Code = "10008010", ExchangeType = "10" }, new TriggerInfos(Option) { ModelId = "M1", StrategyID = "S1" });
+                Assert.Equal((true, "order not found"), (refused.HasError, refused.ErrorInfo));
                 Assert.True(WaitUntil(() => ClientService.GetInstance().GetOrderByUserBase(user).Any(o => o.EntrustNo == resting.EntrustNo && o.WithdrawAmount == 1)), "the order was not cancelled");
                 listener.None(TimeSpan.FromSeconds(1));
 
