@@ -107,7 +107,8 @@ namespace H5Sdk
         /// 6002: data_count candles from date / min_time (date 0 = the latest), search_direction 1
         /// toward earlier ones: the latest before the date and time asked (all up to the latest
         /// for date 0), so paging on from a page's first candle gives the ones before it; otherwise
-        /// toward later ones, from the date and time asked on (the latest for date 0).
+        /// toward later ones, from the date and time asked on (for date 0, the latest data_count too:
+        /// the callers ask date 0 in either direction for the most recent candles).
         /// 6003 and 6006: candles from start_date to end_date (0 = open end).
         /// </summary>
         private void Candles(int function, Record r, Record q)
@@ -127,7 +128,7 @@ namespace H5Sdk
                 if (r.GetItem(20046).GetInt8(0) == 1)
                     pick = all.Take(before).Skip(Math.Max(0, before - (count > 0 ? count : int.MaxValue))).ToList();
                 else
-                    pick = all.Skip(date == 0 ? Math.Max(0, all.Count - 1) : before).Take(count > 0 ? count : int.MaxValue).ToList();
+                    pick = all.Skip(date == 0 ? Math.Max(0, all.Count - (count > 0 ? count : all.Count)) : before).Take(count > 0 ? count : int.MaxValue).ToList();
             }
             else
             {

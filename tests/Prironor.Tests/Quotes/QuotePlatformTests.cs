@@ -94,6 +94,8 @@ namespace Prironor.Tests.Quotes
 
             IList<KLineInfo> last31 = adapter.GetKLineByOffset("510050", "XSHG", KLinePeriod.Day, 0, 0, 31, SearchDirection.Down);
             Assert.Equal(days.Skip(days.Count - 31).Select(k => k.ClosePrice), last31.Select(k => k.ClosePrice));
+            // With no anchor date the callers (042's latest 30, 005's chain) ask Backward for the most recent ones too.
+            Assert.Equal(last31.Select(k => k.Date), adapter.GetKLineByOffset("510050", "XSHG", KLinePeriod.Day, 0, -1, 31, SearchDirection.Backward).Select(k => k.Date));
 
             IList<KLineInfo> minutes = adapter.GetKLineByRange("510050", "XSHG", today, today, KLinePeriod.Minute);
             // 09:30 to 09:37 as given, then a minute each to 11:30 and from 13:01 to the close.
