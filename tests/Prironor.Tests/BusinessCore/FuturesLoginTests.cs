@@ -61,6 +61,13 @@ namespace Prironor.Tests.BusinessCore
         }
 
         [Fact]
+        public void The_operator_kind_of_the_login_answer_is_kept_on_the_user()
+        {
+            // The instruction service and screen read the role ('A' gives instructions) from the user.
+            Assert.Equal("0", s_user.OperatorKind);
+        }
+
+        [Fact]
         public void The_login_takes_the_servers_time_whatever_the_hour()
         {
             // The exchange time answer (8106014) gives the server's clock as HHMMSSmmm.

@@ -268,6 +268,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                             }
                             this.User.AccountName = rsp.OperatorName;
                             this.User.RoleType = rsp.RoleType;
+                            this.User.OperatorKind = rsp.OperatorKind;
                             this.User.SysStatus = rsp.SysStatus;
                             this.User.UserToken = rsp.UserToken;
                             this.User.SessionID = rsp.PtSessionNo;
