@@ -32,12 +32,24 @@ namespace Prironor.Tests.BusinessCore
             lock (InitLock)
             {
                 if (s_user != null) return;
-                var client = ClientService.GetInstance();
+                s_user = LoginSecu();
+            }
+        }
+
+        /// <summary>
+        /// Logs 70001 in on the shipped "secu" server unless it is already in, then runs SystemInit as
+        /// the start does; shared by the test classes that trade on that account.
+        /// </summary>
+        internal static UserBase LoginSecu()
+        {
+            var client = ClientService.GetInstance();
+            if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
+            {
                 client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
                 Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
                 UserLoginMgr.GetInstance().SystemInit();
-                s_user = client.GetUserBaseByStrAcount(Account);
             }
+            return client.GetUserBaseByStrAcount(Account);
         }
 
         /// <summary>Waits up to 30 s (or the seconds given) for done; shared by the test classes that log in through ClientService.</summary>

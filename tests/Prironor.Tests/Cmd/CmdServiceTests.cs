@@ -49,12 +49,7 @@ namespace Prironor.Tests.Cmd
                     new CreateDBService().CreateDB();
                 }
 
-                var client = ClientService.GetInstance();
-                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
-                {
-                    client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
-                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login to the trade server");
-                }
+                BusinessCore.ClientServiceTests.LoginSecu();
                 UserLoginMgr.GetInstance().SystemInit();
 
                 // The shipped trading hours would make the result depend on the clock.

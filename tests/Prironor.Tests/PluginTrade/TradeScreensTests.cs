@@ -37,14 +37,7 @@ namespace Prironor.Tests.PluginTrade
             lock (InitLock)
             {
                 if (s_user != null) return;
-                var client = ClientService.GetInstance();
-                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
-                {
-                    client.Login(new ReqLoginField { AccountContent = Account, Password = "111111", ServerKey = "secu", InputContent = '1' });
-                    Assert.True(WaitUntil(() => client.GetUserBaseByStrAcount(Account)?.Stauts == UserStatus.DataInited), "login did not reach data inited");
-                    UserLoginMgr.GetInstance().SystemInit();
-                }
-                s_user = client.GetUserBaseByStrAcount(Account);
+                s_user = LoginSecu();
             }
         }
 

@@ -31,13 +31,7 @@ namespace Prironor.Tests.SellafenTrading
             lock (InitLock)
             {
                 if (s_user != null) return;
-                var client = ClientService.GetInstance();
-                if (client.GetUserBaseByStrAcount("70001")?.Stauts != UserStatus.DataInited)
-                {
-                    client.Login(new ReqLoginField { AccountContent = "70001", Password = "111111", ServerKey = "secu", InputContent = '1' });
-                }
-                Assert.True(ClientServiceTests.WaitUntil(() => client.GetUserBaseByStrAcount("70001")?.Stauts == UserStatus.DataInited), "login did not reach data inited");
-                s_user = client.GetUserBaseByStrAcount("70001");
+                s_user = ClientServiceTests.LoginSecu();
                 s_data.SetDataApi(new OptionAdapter(s_user));
             }
         }
