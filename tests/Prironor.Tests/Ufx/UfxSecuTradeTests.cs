@@ -29,7 +29,7 @@ namespace Prironor.Tests.Ufx
 
         private static CommunicationHelper Connect()
         {
-            var cfg = new UfxServerConfig { IP = "127.0.0.1:9100" };
+            var cfg = new UfxServerConfig { IP = Prironor.Common.Config.ServerXmlConfig.GetInstance().TradeServer.First(x => x.ServerKey == "secu").IP };
             var comm = T2Factory.Instance().GetT2Comm("ufx-test-" + Guid.NewGuid().ToString("N"), cfg);
             Assert.True(comm.IsConnected(), comm.LastErrorInfo);
             return comm;
@@ -136,6 +136,22 @@ namespace Prironor.Tests.Ufx
             var order = QueryOrder(s, rsp.EntrustNo);
             Assert.Equal('2', order.EntrustStatus);
             Assert.Equal("600000", order.StockCode);
+        }
+
+        [Fact]
+        public void Push_of_a_filled_order_carries_its_traded_amount()
+        {
+            var s = Login();
+            var pushes = new ConcurrentQueue<Push23>();
+            var suber = new SubscriberHelper(s.Comm);
+            suber.InitSubscriber(s.Comm.GetT2Name());
+            Assert.True(suber.Subscriber<Push23>(new Sub23 { BranchNo = s.Login.BranchNo, FundAccount = s.Login.AccountID }, push => pushes.Enqueue((Push23)push)) > 0);
+
+            // at the ask, so it fills at once; the command engine counts the push's traded amount
+            var rsp = Entrust(s, 100, 10.01);
+
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => pushes.Any(p => p.EntrustNo == rsp.EntrustNo && p.EntrustStatus == '8'), Wait), "no push of the fill");
+            Assert.Equal(100, pushes.Single(p => p.EntrustNo == rsp.EntrustNo && p.EntrustStatus == '8').BusinessAmount);
         }
 
         [Fact]
