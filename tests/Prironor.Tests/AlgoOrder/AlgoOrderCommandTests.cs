@@ -7,6 +7,8 @@ using Prironor.Business.Cmd.Services.Proto;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Extend;
 using Prironor.DataModel.TradeCmd;
+using Prironor.Plugin.TradeCmd.Commands;
+using Prironor.Plugin.TradeCmd.ViewModel;
 using Xunit;
 using static Prironor.Tests.Cmd.CmdServiceTests;
 
@@ -81,6 +83,11 @@ namespace Prironor.Tests.AlgoOrder
                 EntrustPrice = 10.01, EntrustAmount = 500, EntrustBs = "1", MinAmount = 100, MaxAmount = 100, SwapOrderFlag = "Normal"
             });
             TradeCmd cmd = Create(TradeCmdFrameType.MTOAlgoOrderEntrust, "SimpleEntrust", param, true, 202);
+            // The command lists (056) show it as an iceberg, with its shown amounts as the tip.
+            Assert.Equal("IcebergCmd", CmdTypeNames.Of(cmd));
+            var listed = new IcebergCmd(cmd);
+            Assert.Equal("冰山指令", listed.StrategyName);
+            Assert.Equal("最大量:100;最小量:100", listed.Tip);
 
             Assert.True(WaitUntil(() => Held(cmd.CmdId)?.TradeAmount == 500), "the iceberg did not trade its volume");
             var orders = Orders(cmd.CmdId);

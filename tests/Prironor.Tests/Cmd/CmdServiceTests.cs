@@ -125,6 +125,25 @@ namespace Prironor.Tests.Cmd
             Assert.True(WaitUntil(() => Held(cmd.CmdId)?.CancelAmount == 100), "the cancel did not reach the command");
             Assert.Equal((char)enSTCmdRunStatus.TERMINATE, Held(cmd.CmdId).RunStatus);
             Assert.Equal(0, Held(cmd.CmdId).TradeAmount);
+
+            // A new run reads the legs back from the store as CMDCoreDataService.Init asks for them:
+            // the leg's latest row carries what was withdrawn.
+            var stored = new List<CmdEntrustInfo>();
+            Action<CmdEntrustInfo, int, string, int, bool> onLeg = (leg, err, msg, id, last) => { if (leg?.CmdId == cmd.CmdId) stored.Add(leg); };
+            CMDService.GetInstance().RspQryCmdOrderNotify += onLeg;
+            try
+            {
+                Assert.True(WaitUntil(() =>
+                {
+                    stored.Clear();
+                    CMDService.GetInstance().QryEntrusts(TradeCmdFrameType.Local, Account, cmd.CmdId, "", 1000);
+                    return stored.LastOrDefault()?.WithdrawAmount == 100;
+                }), "the stored leg has no withdrawn amount");
+            }
+            finally
+            {
+                CMDService.GetInstance().RspQryCmdOrderNotify -= onLeg;
+            }
         }
 
         [Fact]

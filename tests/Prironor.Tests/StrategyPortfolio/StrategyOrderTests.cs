@@ -26,7 +26,7 @@ namespace Prironor.Tests.StrategyPortfolio
     public class StrategyOrderTests
     {
         [Fact]
-        public void One_key_order_of_a_board_leg_stores_the_strategy_and_fills_at_the_gateway()
+        public void One_key_order_of_option_and_stock_legs_stores_the_strategy_and_fills_every_leg()
         {
             // The securities account 70001 of the command tests as the current user: the option
             // operator is then the logged-in option account (CommonFields.currentTradeLoginOperator).
@@ -35,12 +35,19 @@ namespace Prironor.Tests.StrategyPortfolio
             ClientStrategyCRUDTests.UseFreshDatabase();
             ClientService.GetInstance().SetCurUserBase(ClientService.GetInstance().GetUserBaseByStrAcount("70001"));
             Assert.Equal("90001", CommonFields.currentTradeLoginOperator().OperatorNo);
-            // The build's leg: the ask of 10008002 ticked on the quote board, once its quote is pushed.
+            // What the securities login window does once 70001 is in.
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+            // The build's legs +2 C 3.00 and -1 P 3.00, ticked on the quote board once their
+            // quotes are pushed, and +10000 of the underlying 510050 at its ask, as the build adds it.
             var board = new StrategyBuildViewModel();
             board.LoadUnderlyings();
-            TModel row = board.TModels.Single(r => r.CallOptionCode == "10008002");
-            Assert.True(WaitUntil(() => ObvaVelUtils.StringToDouble(row.CallSellOnePrice) > 0), "no quote on the board");
-            StrategicBuildModel leg = row.Leg("CallSale");
+            // The second expiry: RiskMonitorTests adds a 3.00 call expiring 20261223 to the quote store, which can be the first.
+            board.SelectedMonth = board.Months[1];
+            TModel row = board.TModels.Single(r => r.CallOptionCode == "10008013");
+            Assert.True(WaitUntil(() => ObvaVelUtils.StringToDouble(row.CallSellOnePrice) > 0 && ObvaVelUtils.StringToDouble(row.PutBuyOnePrice) > 0), "no quote on the board");
+            StrategicBuildModel call = row.Leg("CallSale"), put = row.Leg("PutBuy");
+            call.OrderAmount = 2;
+            string stockAsk = ObvaVelUtils.StringToDouble(TradeUtility.getInstance().GetMarketSecData()["510050"].sale_price1).ToString("0.0000");
             var fills = new ConcurrentQueue<RspQryBusiness>();
             var runs = new ConcurrentQueue<TradeCmd>();
             Action<RspQryBusiness> onFill = fills.Enqueue;
@@ -51,29 +58,45 @@ namespace Prironor.Tests.StrategyPortfolio
             {
                 // As the build's one-key button hands its legs to the order window (StrategyBuild.strategy_order_submit).
                 var vm = new StrategyOneKeyOrderViewModel();
+                foreach (StrategicBuildModel leg in new[] { call, put })
+                {
+                    vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel
+                    {
+                        OptionCode = leg.OptionCode, OptionName = leg.OptionName, OptionMonth = leg.OptionMonth, CategoryCode = leg.CategoryCode,
+                        CategoryName = leg.CategoryName, DirectionType = leg.DirectionType, OrderAmount = leg.OrderAmount, OrderTotalAmount = leg.OrderAmount,
+                        CompetitorsOnePrice = leg.CompetitorsOnePrice, AmountPerHand = leg.AmountPerHand, IsCheck = true
+                    });
+                }
                 vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel
                 {
-                    OptionCode = leg.OptionCode, OptionName = leg.OptionName, OptionMonth = leg.OptionMonth, CategoryCode = leg.CategoryCode,
-                    CategoryName = leg.CategoryName, DirectionType = leg.DirectionType, OrderAmount = leg.OrderAmount, OrderTotalAmount = leg.OrderAmount,
-                    CompetitorsOnePrice = leg.CompetitorsOnePrice, AmountPerHand = leg.AmountPerHand, IsCheck = true
+                    OptionCode = "510050", OptionName = call.CategoryName, OptionMonth = call.OptionMonth, CategoryCode = "510050", CategoryName = call.CategoryName,
+                    DirectionType = 1, OrderAmount = 10000, OrderTotalAmount = 10000, CompetitorsOnePrice = stockAsk, IsCheck = true
                 });
                 int id = vm.saveStrategy("one-key", 1, 0);
 
                 Strategy strategy = ClientStrategyCRUD.SelectStrategyByStrategyId(id);
                 Assert.Equal("one-key", strategy.strategy_name);
                 Assert.Equal(DateTime.ParseExact(board.SelectedMonth, "yyyyMMdd", null), strategy.strategic_expire_date);
-                StrategyRecord record = Assert.Single(ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(id));
-                Assert.Equal(1, record.theory_hold_amount);
-                Assert.Equal(vm.OneKeyETFDataColletcion[0].EntrustToken, record.entrust_token);
+                Assert.Equal("70001", strategy.stock_client_id);
+                var records = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(id);
+                Assert.Equal(new[] { 2, 1, 10000 }, records.Select(r => r.theory_hold_amount));
+                Assert.Equal(vm.OneKeyETFDataColletcion[0].EntrustToken, records[0].entrust_token);
 
+                // As OneKey_Click sends them: the option legs, then the stock leg on the securities login.
                 var sent = vm.sendT2Strategy("StrategyOneKeyOrder_" + id);
-                Assert.Equal(0, sent["10008002"].ErroNo);
+                Assert.Equal(0, sent["10008013"].ErroNo);
+                Assert.Equal(0, sent["10008018"].ErroNo);
+                Assert.Equal(0, vm.sendT2SecStrategy()["510050"].ErroNo);
                 var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("StrategyOneKeyOrder_" + id, (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, "90001");
-                Assert.Contains(rel, r => r.entrust_reference == record.entrust_token);
-                // The command buys at the ask, so the gateway fills it at once.
-                Assert.True(WaitUntil(() => fills.Any(f => f.EntrustCode == "10008002" && f.BusinessPrice == ObvaVelUtils.StringToDouble(leg.CompetitorsOnePrice))), "the leg did not fill at the gateway");
-                Assert.True(WaitUntil(() => runs.Any(r => r.RunStatus == '2' && r.TradeAmount == 1)), "the command did not finish with its fill");
-                Assert.True(WaitUntil(() => ClientStrategyCRUD.SelectStrategyRecordByRecordId(record.record_id).choose_hold_amount == 1), "the record was not updated");
+                Assert.Contains(rel, r => r.entrust_reference == records[0].entrust_token);
+                // Every leg goes at the counterparty price, so each fills at once.
+                foreach (OneKeyStrategyModel leg in vm.OneKeyETFDataColletcion)
+                {
+                    Assert.True(WaitUntil(() => fills.Where(f => f.EntrustCode == leg.OptionCode && f.BusinessPrice == ObvaVelUtils.StringToDouble(leg.CompetitorsOnePrice)).Sum(f => f.BusinessAmount) == leg.OrderTotalAmount),
+                        "the leg " + leg.OptionCode + " did not fill");
+                }
+                Assert.True(WaitUntil(() => runs.Any(r => r.RunStatus == '2' && r.TradeAmount == 2)), "the command did not finish with its fill");
+                Assert.True(WaitUntil(() => ClientStrategyCRUD.SelectStrategyRecordByRecordId(records[0].record_id).choose_hold_amount == 2), "the record was not updated");
             }
             finally
             {

@@ -137,6 +137,8 @@ namespace Prironor.Business.Cmd
             // EntrustAmount is truncated to int, so a fractional amount such as 100.7 is stored as
             // 100.
             cmdLegEntrust.EntrustAmount = (int)(csEntrust.EntrustAmount);
+            cmdLegEntrust.BusinessAmount = (int)(csEntrust.BusinessAmount);
+            cmdLegEntrust.WithdrawAmount = (int)(csEntrust.WithdrawAmount);
             // Enum-like fields are stored as single chars, so each value must fit one char code.
             cmdLegEntrust.EntrustBs = (char)csEntrust.EntrustBs;
             cmdLegEntrust.EntrustKp = (char)csEntrust.FuturesDirection;

@@ -5,7 +5,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
     /// <summary>
     /// The command class (by name, as TradeCmdViewModel indexes them) a command is listed as: 017's
     /// commands carry the class name as their strategy key; 045's algorithmic orders carry keys of
-    /// their own, and its snipe and loop orders none, so their trigger tells them apart.
+    /// their own, and its snipe and loop orders none, so their trigger tells them apart; its
+    /// iceberg, whose key is hidden, is told by its execute id.
     /// </summary>
     public static class CmdTypeNames
     {
@@ -30,6 +31,10 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
         public static string Of(Prironor.DataModel.TradeCmd.TradeCmd tradeCmd)
         {
             string name;
+            if (tradeCmd.ExecuteID == "FIXEDLIMIT")
+            {
+                return "IcebergCmd";
+            }
             if (string.IsNullOrEmpty(tradeCmd.StrategyKey))
             {
                 return KeylessTriggers.TryGetValue(tradeCmd.TriggerID ?? "", out name) ? name : "DefaultStrategyKey";
