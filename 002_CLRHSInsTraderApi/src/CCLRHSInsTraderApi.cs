@@ -14,6 +14,9 @@ namespace CLRHSInsTraderApi
 		// order status 2 reported, 6 cancelled, 8 filled, 9 rejected.
 		internal const sbyte Buy = (sbyte)'1', Sell = (sbyte)'2', Open = (sbyte)'1', Close = (sbyte)'2';
 		internal const sbyte Reported = (sbyte)'2', Cancelled = (sbyte)'6', Filled = (sbyte)'8', Rejected = (sbyte)'9';
+		// The gateway keeps no hedge type: its orders, trades and positions are reported as
+		// speculation ('0'), the hedge type the order panels send.
+		internal const sbyte Speculation = (sbyte)'0';
 
 		private TraderSession session;
 		private readonly SpiBridge bridge = new SpiBridge();
@@ -87,6 +90,7 @@ namespace CLRHSInsTraderApi
 			{
 				var rsp = Echo<CSHSInsRspQueryMaxOrderVolumeField>(req);
 				rsp.MaxOrderVolume = volume;
+				rsp.MaxOrderVolumeUnit = volume;
 				Spi?.OnRspQueryMaxOrderVolume(rsp, RspInfo(err), nRequestID, true);
 			}) ?? Closed;
 
@@ -208,6 +212,7 @@ namespace CLRHSInsTraderApi
 			InstrumentID = o.InstrumentID,
 			Direction = o.Side == GwSide.Buy ? Buy : Sell,
 			OffsetFlag = o.Offset == GwOffset.Open ? Open : Close,
+			HedgeType = Speculation,
 			OrderPrice = o.Price,
 			OrderVolume = o.Volume,
 			OrderStatus = Status(o.Status),
@@ -230,6 +235,7 @@ namespace CLRHSInsTraderApi
 			InstrumentID = t.InstrumentID,
 			Direction = t.Side == GwSide.Buy ? Buy : Sell,
 			OffsetFlag = t.Offset == GwOffset.Open ? Open : Close,
+			HedgeType = Speculation,
 			TradeVolume = t.Volume,
 			TradePrice = t.Price,
 			TradingDay = t.TradeDate,
@@ -243,6 +249,7 @@ namespace CLRHSInsTraderApi
 			ExchangeID = p.ExchangeID,
 			InstrumentID = p.InstrumentID,
 			Direction = p.Side == GwSide.Buy ? Buy : Sell,
+			HedgeType = Speculation,
 			PositionVolume = p.Volume,
 			TodayPositionVolume = p.TodayVolume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
@@ -258,6 +265,7 @@ namespace CLRHSInsTraderApi
 			ExchangeID = p.ExchangeID,
 			InstrumentID = p.InstrumentID,
 			Direction = p.Side == GwSide.Buy ? Buy : Sell,
+			HedgeType = Speculation,
 			CurrentPositionVolume = p.Volume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
 			PositionPrice = p.Volume == 0 ? 0 : p.OpenCost / p.Volume,
@@ -354,6 +362,7 @@ namespace CLRHSInsTraderApi
 					InstrumentID = request.InstrumentID,
 					Direction = request.Side == GwSide.Buy ? Buy : Sell,
 					OffsetFlag = request.Offset == GwOffset.Open ? Open : Close,
+					HedgeType = Speculation,
 					OrderPrice = request.Price,
 					OrderVolume = request.Volume,
 					OrderStatus = order == null ? Rejected : Status(order.Status),

@@ -169,9 +169,14 @@ namespace Prironor.Business.Core.Services
             return opr.OperatorNo == value.InstructTraderID;
         }
 
-        private UserBase GetOprUsers()
+        /// <summary>
+        /// The operator user, or else the logged-in user whose login gave an operator kind (the
+        /// futures operator), kept here so that other requests do not go through it.
+        /// </summary>
+        public UserBase GetOprUsers()
         {
-            return UserLoginMgr.GetInstance().GetUserOperator();
+            return UserLoginMgr.GetInstance().GetUserOperator()
+                ?? UserLoginMgr.GetInstance().GetAllLoginUser().FirstOrDefault(u => !string.IsNullOrEmpty(u.OperatorKind));
         }
     }
 }

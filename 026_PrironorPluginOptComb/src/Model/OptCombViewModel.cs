@@ -108,8 +108,8 @@ namespace Prironor.Plugin.OptComb.Model
             ContractList = new ObservableCollection<MtOptCode>();
             StrMaxAmount = "<=0";
             EntrustAmount = 1;
-            ExchangeCodes.Add(new Exchange { ExchangeID = "1", ExchangeName = ResourceUtility.LoadString("strSH") });
-            ExchangeCodes.Add(new Exchange { ExchangeID = "2", ExchangeName = ResourceUtility.LoadString("strSZ") });
+            ExchangeCodes.Add(new Exchange { ExchangeID = "10", ExchangeName = ResourceUtility.LoadString("strSH") });
+            ExchangeCodes.Add(new Exchange { ExchangeID = "20", ExchangeName = ResourceUtility.LoadString("strSZ") });
             ExchCode = ExchangeCodes.FirstOrDefault();
             CombStrategyList.Add(new CombStrategy { CombStrategyCode = "CNSJC", CombStrategyName = ResourceUtility.LoadString("strCNSJC") });
             CombStrategyList.Add(new CombStrategy { CombStrategyCode = "PXSJC", CombStrategyName = ResourceUtility.LoadString("strPXSJC") });

@@ -241,6 +241,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 ExchangeType = SelectedCode.ExchangeType,
                 EntrustCode = SelectedCode.Code,
                 EntrustBs = EntrustBs,
+                // The panel has no open/close choice ('\0'): a buy is asked as an open, a sell as a close.
+                EntrustKp = EntrustKp != '\0' ? EntrustKp : (EntrustBs == '1' ? '1' : '2'),
+                HedgeType = EntrustBs == '1' ? HedgeTypeBuy : HedgeTypeSell,
                 EntrustPrice = EntrustPrice,
             };
             ClientService.GetInstance().ReqCheckAmount(req, BindUserBase, rsp => EnableAmount = (int)rsp.EnableAmount);

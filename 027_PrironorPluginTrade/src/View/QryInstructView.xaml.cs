@@ -33,7 +33,7 @@ namespace Prironor.Plugin.Trade.View
             // btnAdd gets its own DataContext set to the same vm.
             this.btnAdd.DataContext = vm;
 
-            var opr = ClientService.GetInstance().GetOprUsers();
+            var opr = InstructionService.GetInstance().GetOprUsers();
             if (opr != null)
             {
                 // Any operator kind that contains "A" counts as an instructer. Every other value,

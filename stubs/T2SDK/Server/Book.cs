@@ -155,7 +155,7 @@ namespace T2SDKStandard
         /// Checks, freezes and reports an order, then fills it when it meets the book.
         /// </summary>
         internal Order PlaceOrder(Account acc, Instrument inst, char bs, char direction, char hedge, double price, int amount,
-            string prop, string reference, string operatorNo, int sessionNo, int batchNo)
+            string prop, string reference, string operatorNo, int sessionNo, int batchNo, string traderAccount = null)
         {
             if (amount <= 0)
                 throw new ServerError(Err.BadAmount, "entrust amount must be positive");
@@ -172,7 +172,7 @@ namespace T2SDKStandard
                 EntrustNo = ++nextEntrustNo, BatchNo = batchNo > 0 ? batchNo : nextEntrustNo, Date = TradingDate, Time = Now(),
                 Account = acc, Inst = inst, Bs = bs, Direction = acc.Futures ? (direction == '\0' ? '1' : direction) : '\0',
                 Hedge = hedge == '\0' ? '0' : hedge, Prop = string.IsNullOrEmpty(prop) ? "0" : prop, Price = price, Amount = amount,
-                Reference = reference ?? "", OperatorNo = operatorNo ?? "", SessionNo = sessionNo,
+                Reference = reference ?? "", OperatorNo = operatorNo ?? "", SessionNo = sessionNo, TraderAccount = traderAccount ?? acc.Id,
             };
             bool opening = acc.Futures ? order.Direction == '1' : bs == '1';
             if (opening)
@@ -351,7 +351,7 @@ namespace T2SDKStandard
             double margin = o.Direction == '1' ? o.Price * o.Amount * mult * d.MarginRate : 0;
             var r = new Row()
                 .Set("init_date", o.Date).Set("curr_date", o.Date).Set("entrust_date", o.Date)
-                .Set("branch_no", a.BranchNo).Set("fund_account", a.Id).Set("trade_unit", a.Id).Set("trader_account", a.Id)
+                .Set("branch_no", a.BranchNo).Set("fund_account", o.TraderAccount).Set("trade_unit", o.TraderAccount).Set("trader_account", o.TraderAccount)
                 .Set("trader_id", a.TraderId).Set("operator_no", o.OperatorNo.Length > 0 ? o.OperatorNo : a.OperatorNo)
                 .Set("batch_no", o.BatchNo).Set("entrust_no", o.EntrustNo).Set("report_no", o.EntrustNo).Set("order_id", o.EntrustNo.ToString())
                 .Set("exchange_type", d.ExchangeType).Set("stock_code", d.Code).Set("futu_code", d.Code).Set("stock_name", d.Name)
@@ -382,7 +382,7 @@ namespace T2SDKStandard
             var d = o.Inst.D;
             return new Row()
                 .Set("init_date", t.Date).Set("date", t.Date).Set("business_date", t.Date).Set("curr_date", t.Date).Set("curr_time", t.Time)
-                .Set("branch_no", a.BranchNo).Set("fund_account", a.Id).Set("trade_unit", a.Id).Set("trader_account", a.Id)
+                .Set("branch_no", a.BranchNo).Set("fund_account", o.TraderAccount).Set("trade_unit", o.TraderAccount).Set("trader_account", o.TraderAccount)
                 .Set("trader_id", a.TraderId).Set("operator_no", o.OperatorNo.Length > 0 ? o.OperatorNo : a.OperatorNo)
                 .Set("exchange_type", d.ExchangeType).Set("stock_code", d.Code).Set("futu_code", d.Code)
                 .Set("stock_name", d.Name).Set("futu_name", d.Name).Set("stock_type", d.StockType).Set("money_type", a.MoneyType)

@@ -84,6 +84,24 @@ namespace T2SDKStandard
             return new List<Account> { acc };
         }
 
+        /// <summary>
+        /// The name a request's rows are answered and pushed under: the trader account it named,
+        /// else (it named the operator, or no account) the operator number, under which the client
+        /// keeps the login's positions, funds and orders.
+        /// </summary>
+        private string NameOf(Call c, Account a)
+        {
+            var id = c.R.Str("trader_account");
+            if (id.Length == 0)
+                id = c.R.Str("trade_unit");
+            return string.Equals(id, a.Id, StringComparison.OrdinalIgnoreCase) ? a.Id : OperatorOf(c).D.OperatorNo;
+        }
+
+        private static Row Under(Row r, string name)
+        {
+            return r.Set("fund_account", name).Set("trade_unit", name).Set("trader_account", name);
+        }
+
         private Account AccountOf(Call c)
         {
             var list = AccountsOf(c);
@@ -149,7 +167,7 @@ namespace T2SDKStandard
                 double entrustMargin = orders.Where(o => o.Account == a && o.Status == '2').Sum(o => o.FrozenBalance);
                 double enable = Enable(a);
                 rows.Add(new Row()
-                    .Set("trader_account", a.Id).Set("trader_id", a.TraderId).Set("fund_account", a.Id).Set("operator_no", a.OperatorNo)
+                    .Set("trader_account", NameOf(c, a)).Set("trader_id", a.TraderId).Set("fund_account", NameOf(c, a)).Set("operator_no", a.OperatorNo)
                     .Set("money_type", a.MoneyType).Set("asset_prop", '0')
                     .Set("current_balance", a.Balance).Set("enable_balance", enable).Set("fetch_balance", Math.Max(0, enable))
                     .Set("frozen_balance", a.Frozen).Set("unfrozen_balance", 0.0).Set("entrust_balance", entrustMargin)
@@ -169,7 +187,7 @@ namespace T2SDKStandard
             int from = c.R.Int("begin_date"), to = c.R.Int("end_date");
             var rows = OrdersOf(AccountsOf(c), c.R, "futu_code")
                 .Where(o => (from <= 0 || o.Date >= from) && (to <= 0 || o.Date <= to))
-                .Select(o => OrderRow(o).Set("prod_account", o.Account.Id).Set("clear_date", o.Date)
+                .Select(o => Under(OrderRow(o), NameOf(c, o.Account)).Set("prod_account", o.Account.Id).Set("clear_date", o.Date)
                     .Set("position_str", o.EntrustNo.ToString("D10"))).ToList();
             return Page(rows, c.R);
         }
@@ -182,7 +200,7 @@ namespace T2SDKStandard
             var rows = trades.Where(t => set.Contains(t.Order.Account)
                     && Pass(c.R, "exchange_type", t.Order.Inst.D.ExchangeType) && Pass(c.R, "futu_code", t.Order.Inst.D.Code)
                     && (serial <= 0 || t.SerialNo == serial) && (from <= 0 || t.Date >= from) && (to <= 0 || t.Date <= to))
-                .Select(t => TradeRow(t).Set("prod_account", t.Order.Account.Id).Set("clear_date", t.Date)
+                .Select(t => Under(TradeRow(t), NameOf(c, t.Order.Account)).Set("prod_account", t.Order.Account.Id).Set("clear_date", t.Date)
                     .Set("position_str", t.SerialNo.ToString("D10"))).ToList();
             return Page(rows, c.R);
         }
@@ -209,7 +227,7 @@ namespace T2SDKStandard
                     int old = Math.Min(p.BeginAmount, p.Amount);
                     int oldEnable = Math.Min(old, p.Enable);
                     rows.Add(new Row()
-                        .Set("branch_no", a.BranchNo).Set("trader_account", a.Id).Set("trader_id", a.TraderId).Set("prod_account", a.Id)
+                        .Set("branch_no", a.BranchNo).Set("trader_account", NameOf(c, a)).Set("trader_id", a.TraderId).Set("prod_account", a.Id)
                         .Set("operator_no", a.OperatorNo).Set("futures_account", a.Id)
                         .Set("exchange_type", p.ExchangeType).Set("futu_code", p.Code).Set("money_type", a.MoneyType)
                         .Set("entrust_bs", p.Side).Set("hedge_type", p.Hedge)
@@ -359,12 +377,12 @@ namespace T2SDKStandard
             var s = SessionOf(c);
             var o = PlaceOrder(a, i, r.Chr("entrust_bs"), r.Chr("futures_direction"), r.Has("hedge_type") ? r.Chr("hedge_type") : '0',
                 r.Dbl("futu_entrust_price"), r.Int("entrust_amount"), r.Str("pt_entrust_prop"), r.Str("pt_entrust_reference"),
-                s.Operator.D.OperatorNo, s.SessionNo, 0);
+                s.Operator.D.OperatorNo, s.SessionNo, 0, NameOf(c, a));
             return One(new Row()
                 .Set("direct_no", o.EntrustNo).Set("entrust_no", o.EntrustNo).Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo)
                 .Set("exchange_type", i.D.ExchangeType).Set("futu_code", i.D.Code).Set("entrust_bs", o.Bs).Set("futures_direction", o.Direction)
                 .Set("hedge_type", o.Hedge).Set("entrust_amount", o.Amount).Set("futu_entrust_price", o.Price).Set("pt_entrust_prop", o.Prop)
-                .Set("entrust_status", o.Status).Set("entrust_time", o.Time).Set("entrust_type", '0').Set("trader_account", a.Id)
+                .Set("entrust_status", o.Status).Set("entrust_time", o.Time).Set("entrust_type", '0').Set("trader_account", o.TraderAccount)
                 .Set("weave_type", '0').Set("time_condition", '0').Set("volume_condition", '0').Set("init_date", o.Date).Set("fund_risk_flag", '0'));
         }
 
@@ -385,7 +403,7 @@ namespace T2SDKStandard
             var o2 = PlaceOrder(old.Account, old.Inst, old.Bs, old.Direction, old.Hedge,
                 r.Dbl("futu_entrust_price") > 0 ? r.Dbl("futu_entrust_price") : old.Price,
                 r.Int("entrust_amount") > 0 ? r.Int("entrust_amount") : old.Amount,
-                old.Prop, old.Reference, old.OperatorNo, s.SessionNo, 0);
+                old.Prop, old.Reference, old.OperatorNo, s.SessionNo, 0, old.TraderAccount);
             return One(new Row()
                 .Set("entrust_no", o2.EntrustNo).Set("exchange_type", o2.Inst.D.ExchangeType).Set("futu_code", o2.Inst.D.Code)
                 .Set("entrust_status", o2.Status).Set("pt_entrust_reference", o2.Reference).Set("pt_session_no", o2.SessionNo)

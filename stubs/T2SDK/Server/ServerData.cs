@@ -184,6 +184,8 @@ namespace T2SDKStandard
         public string Reference = "";
         public int SessionNo;
         public string OperatorNo = "";
+        /// <summary>The name its request gave the account (futures: the operator number or the trader account); its pushes go under it.</summary>
+        public string TraderAccount;
         public string Error = "";
         public int WithdrawTime;
     }

@@ -68,6 +68,61 @@ namespace Prironor.Tests.BusinessCore
         }
 
         [Fact]
+        public void The_operators_position_and_funds_come_under_its_login_and_a_sell_close_closes()
+        {
+            var client = ClientService.GetInstance();
+            // The position screen (027 QryHoldVM) lists the logged-in user's positions.
+            int Held(char bs) => client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "IF2612" && h.EntrustBs == bs).Sum(h => h.HoldAmount);
+            Assert.True(WaitUntil(() => Held('1') > 0), "no IF2612 position under " + Operator);
+            RspFutuQryFund fund = null;
+            Action<RspFutuQryFund, UserBase> onFund = (f, u) => { if (u == s_user) fund = f; };
+            var answers = new ConcurrentQueue<RspEntrust>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            client.RspFutuQryFundNotify += onFund;
+            client.RspEntrustNotice += onAnswer;
+            try
+            {
+                client.QryFunds(new ReqQryField(), s_user);
+                Assert.True(WaitUntil(() => fund != null), "no fund answer for " + Operator);
+
+                int held = Held('1');
+                var req = new ReqEntrustField
+                {
+                    FundAccount = s_user.AccountID, ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '2', EntrustKp = '2',
+                    Hedge = '0', EntrustAmount = 1, EntrustPrice = 3999.8, OrderCommand = OrderCommand.Limit,
+                };
+                Assert.True(client.Entrust(req, s_user));
+                RspEntrust answer = null;
+                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the sell");
+                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                Assert.True(WaitUntil(() => Held('1') == held - 1), "long " + Held('1') + ", short " + Held('2'));
+                Assert.Equal(0, Held('2'));
+            }
+            finally
+            {
+                client.RspFutuQryFundNotify -= onFund;
+                client.RspEntrustNotice -= onAnswer;
+            }
+        }
+
+        [Fact]
+        public void The_instruction_screens_service_lists_the_operators_instructions()
+        {
+            // QryInstructView reads its role from the same user the service asks through.
+            Assert.Same(s_user, InstructionService.GetInstance().GetOprUsers());
+            var rows = new ConcurrentQueue<RspInstruct>();
+            Action<RspInstruct> onRow = rows.Enqueue;
+            InstructionService.GetInstance().InstructionNotify += onRow;
+            try
+            {
+                Assert.Equal(0, InstructionService.GetInstance().QryInstruction(new ReqQryInstruct()));
+                Assert.True(WaitUntil(() => rows.Any(r => r.InstructNo == "1001") && rows.Any(r => r.InstructNo == "1002")), "instructions: " + string.Join(", ", rows.Select(r => r.InstructNo)));
+                Assert.DoesNotContain(rows, r => r.InstructNo == "2001");
+            }
+            finally { InstructionService.GetInstance().InstructionNotify -= onRow; }
+        }
+
+        [Fact]
         public void The_login_takes_the_servers_time_whatever_the_hour()
         {
             // The exchange time answer (8106014) gives the server's clock as HHMMSSmmm.

@@ -16,9 +16,11 @@ using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
+using Prironor.Plugin.OptComb.Model;
 using Prironor.Plugin.OptionTrade.ViewModel;
 using Prironor.Plugin.RiskMonitor.ViewModel;
 using Prironor.Tests.Persistence;
+using SELLAFEN;
 using SELLAFEN.DataCenter;
 using Xunit;
 using static Prironor.Tests.BusinessCore.ClientServiceTests;
@@ -195,6 +197,119 @@ namespace Prironor.Tests.OptionLogin
                     "market value " + string.Join(", ", client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "10008007").Select(h => h.HoldAmount + " at " + h.MarketValue)));
             }
             finally { client.ReqCancelSubHq(subscriber, quote); }
+        }
+
+        /// <summary>The account's available funds, as the fund query answers them.</summary>
+        private static double Available()
+        {
+            var client = ClientService.GetInstance();
+            SpeedRspQryTradingAccountField fund = null;
+            Action<SpeedRspQryTradingAccountField, UserBase> onFund = (f, u) => { if (u == s_user && f.ErrorNo == 0) fund = f; };
+            client.SoptFundNotify += onFund;
+            try
+            {
+                Assert.Equal(0, client.QryFunds(new ReqQryField(), s_user));
+                Assert.True(WaitUntil(() => fund != null), "no fund answer");
+                return fund.AvailableBalance;
+            }
+            finally { client.SoptFundNotify -= onFund; }
+        }
+
+        private static int Held(string code, char bs) => ClientService.GetInstance().GetHoldByUserBase(s_user).Where(h => h.EntrustCode == code && h.EntrustBs == bs).Sum(h => h.HoldAmount);
+
+        /// <summary>Sends one lot of an option as the order panels do (hedge '0') and waits for its accepted answer.</summary>
+        private static void Order(string code, char bs, char kp, double price)
+        {
+            var client = ClientService.GetInstance();
+            var req = new ReqEntrustField
+            {
+                FundAccount = Account, ExchangeType = "10", EntrustCode = code, EntrustBs = bs, EntrustKp = kp, Hedge = '0',
+                EntrustAmount = 1, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
+            };
+            RspEntrust answer = null;
+            Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
+            client.RspEntrustNotice += onAnswer;
+            try
+            {
+                Assert.True(client.Entrust(req, s_user));
+                Assert.True(WaitUntil(() => answer != null), "no answer to the order of " + code);
+                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+            }
+            finally { client.RspEntrustNotice -= onAnswer; }
+        }
+
+        [Fact]
+        public void Selling_a_call_held_at_login_closes_it_and_brings_the_cash_in()
+        {
+            double before = Available();
+            int held = Held("10008003", '1');
+            Assert.True(held > 0, "no long position of 10008003");
+
+            // A sell at the bid (0.1161) with close chosen; the auto open/close calculation decides.
+            Order("10008003", '2', '2', 0.1161);
+
+            Assert.True(WaitUntil(() => Held("10008003", '1') == held - 1), "long " + Held("10008003", '1') + ", short " + Held("10008003", '2'));
+            Assert.Equal(0, Held("10008003", '2'));
+            Assert.True(Available() > before, "the funds did not rise");
+        }
+
+        [Fact]
+        public void The_max_volume_of_a_buy_is_what_the_cash_buys_and_of_a_sell_what_is_held()
+        {
+            var client = ClientService.GetInstance();
+            // The request as the order panel's 30/50/70 buttons ask it: side, open/close and hedge.
+            int Max(string code, char bs, char kp, double price)
+            {
+                RspCheckAmount rsp = null;
+                client.ReqCheckAmount(new ReqCheckAmountField { ExchangeType = "10", EntrustCode = code, EntrustBs = bs, EntrustKp = kp, HedgeType = '0', EntrustPrice = price }, s_user, r => rsp = r);
+                Assert.True(WaitUntil(() => rsp != null), "no answer to the max volume of " + code);
+                Assert.True(rsp.ErrorNo == 0, rsp.ErrorInfo);
+                return rsp.EnableAmount;
+            }
+            Assert.Equal((int)Math.Floor(Available() / (0.1854 * 10000)), Max("10008002", '1', '1', 0.1854));
+
+            // The free volume the position query answers for the long call.
+            int free = -1;
+            client.QryHold(new ReqQryField { ExchangeType = "10", Code = "10008003" }, s_user, (h, last) => { if (h.EntrustCode == "10008003" && h.EntrustBs == '1') free = h.EnableAmount; });
+            Assert.True(WaitUntil(() => free > 0), "no free volume of 10008003");
+            Assert.Equal(free, Max("10008003", '2', '2', 0.1161));
+        }
+
+        [Fact]
+        public void The_combination_screen_lists_the_accounts_legs_and_a_straddle_is_accepted()
+        {
+            // One more of each leg, so the combined lot leaves the free volume as it was.
+            int put = Held("10008008", '1');
+            Order("10008003", '1', '1', 0.1171);
+            Order("10008008", '1', '1', 0.0581);
+            Assert.True(WaitUntil(() => Held("10008008", '1') == put + 1), "the put was not bought");
+
+            var answers = new ConcurrentQueue<RspCombActionInsertField>();
+            Action<RspCombActionInsertField> onAnswer = answers.Enqueue;
+            ClientService.GetInstance().RspCombActionInsertFieldNotify += onAnswer;
+            try
+            {
+                var vm = new OptCombViewModel { BindUserBase = s_user, EntrustAmount = 1 };
+                vm.SelectedCombStrategy = vm.CombStrategyList.First(s => s.CombStrategyCode == "KS");
+                vm.FirstContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008003");
+                vm.SecondContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008008");
+                Assert.True(vm.FirstContract != null && vm.SecondContract != null, "legs listed: " + string.Join(", ", vm.ContractList.Select(c => c.Code)));
+
+                Assert.Equal(0, vm.ReqComb());
+
+                RspCombActionInsertField rsp = null;
+                Assert.True(WaitUntil(() => (rsp = answers.FirstOrDefault(a => a.InstrumentID == "10008003&10008008")) != null), "no answer to the straddle");
+                Assert.True(rsp.ErrorNo == 0, rsp.ErrorInfo);
+            }
+            finally { ClientService.GetInstance().RspCombActionInsertFieldNotify -= onAnswer; }
+        }
+
+        [Fact]
+        public void The_underlying_shares_of_the_data_file_are_in_the_position_cache_for_the_covered_lock()
+        {
+            // 037's covered lock asks the data center how many of the underlying it may lock.
+            var lockable = SELLAFENContext.EntrustData.StockCoveredAvalibleAmountQuery(null, new StockCoveredAvalibleAmountQueryRequest { ExchangeType = "1", StockCode = "510050", LockDirection = '1' });
+            Assert.Equal(10000, lockable.EnableAmount);
         }
 
         /// <summary>

@@ -283,7 +283,9 @@ namespace Prironor.Business.Core.Services.Detail
             if (user == null)
             {
                 BusiType busiType = PublicDataService.GetInstance().GetCodeType(position.InstrumentID, position.ExchangeID);
-                user = ClientService.GetInstance().GetUserBaseByBusiType(busiType, position.FundAccount);
+                // A position of another business than its account's (an option account's
+                // underlying shares) belongs to the account that holds it.
+                user = ClientService.GetInstance().GetUserBaseByBusiType(busiType, position.FundAccount) ?? UserLoginMgr.GetInstance().GetUserBase(position.FundAccount);
             }
             if (user == null || !user.IsTradeCalc)
             {
