@@ -1224,11 +1224,11 @@ namespace SELLAFEN.OptionVolatilityVertebral
                 foreach (var subjectCode in SubjectCodeList)
                 {
                     // This "market+subject" form matches the MinStartDateTimeDict keys. Only
-                    // subjects whose market code contains the current class's market type are
-                    // fetched, and TryAdd keeps the first list per subject code.
+                    // subjects in the current class's underlying market are fetched (as the term
+                    // structure matches them), and TryAdd keeps the first list per subject code.
                     string marketCode = subjectCode.MarketCode + "+" + subjectCode.SubjectCode;
                     long MinstartDateTime = long.MaxValue;
-                    if (subjectCode.MarketCode.Contains(this.CurOptionClass.MarketType))
+                    if (subjectCode.MarketCode == this.CurOptionClass.UnderlyingMarketCode)
                     {
                         kLineInfoList = GetDayKlineInfoList(subjectCode, marketCode, ref MinstartDateTime);
                         calcSoKLineDict.TryAdd(subjectCode.SubjectCode, kLineInfoList);
@@ -1246,7 +1246,8 @@ namespace SELLAFEN.OptionVolatilityVertebral
         void OptionQuotationListInit()
         {
             // Options of the three listed MICs are grouped by EndTradeDate under the market from
-            // the helper, so each bucket holds one expiry. Other options are grouped by Underlying
+            // the helper, so each bucket holds one expiry, and so are options listed in their
+            // underlying's market, under that market. Other options are grouped by Underlying
             // under the first keyValuePairs key mapped to their market code. An option whose
             // derived key is not already in InitOptionData is dropped.
             var initOption = InitOptionData;
@@ -1259,11 +1260,14 @@ namespace SELLAFEN.OptionVolatilityVertebral
                     SubjectAndOptionMarketDict.Add(item.Underlying, item.MarketCode);
                 }
                 string market = null;
+                // An option listed in its underlying's market (the platform's quote source names
+                // both by MIC) goes under that market by expiry, as the three MICs' options do.
+                bool listedWithUnderlying = SubjectAndSubjectMarketDict.TryGetValue(item.Underlying ?? "", out market) && market == item.MarketCode;
                 if (item.Mic == "XSHG_OPT" || item.Mic == "XSGE_OPT" || item.Mic == "XDCE_OPT")
                 {
                     market = IUVMarketHelper.IUVInterchangeMarket(item.Mic);
                 }
-                else
+                else if (!listedWithUnderlying)
                 {
                     market = keyValuePairs.FirstOrDefault(q => q.Value == item.MarketCode).Key;
                 }
@@ -1271,7 +1275,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
                 if (market != null && initOption.ContainsKey(market))
                 {
                     string Key;
-                    if (item.Mic == "XSHG_OPT" || item.Mic == "XSGE_OPT" || item.Mic == "XDCE_OPT")
+                    if (item.Mic == "XSHG_OPT" || item.Mic == "XSGE_OPT" || item.Mic == "XDCE_OPT" || listedWithUnderlying)
                     {
 
                         Key = item.EndTradeDate.ToString();

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,8 +26,8 @@ namespace SELLAFEN.DataCenter
 
         /// <summary>
         /// Follows the same stale-report rules as the futures version: lower status level or
-        /// smaller filled amount returns null. Otherwise the changes since the stored report are
-        /// applied to holdings.
+        /// smaller filled amount returns null, and so does a repeat of a filled report. Otherwise
+        /// the changes since the stored report are applied to holdings.
         /// </summary>
         public QueryResponse UpdateResponse(OptionEntrustItem entrust)
         {
@@ -57,6 +58,12 @@ namespace SELLAFEN.DataCenter
                     IsNeedUpdate = false;
                 }
                 if (oldEntrustRef.BusinessAmount > entrust.BusinessAmount)
+                {
+                    IsNeedUpdate = false;
+                }
+                // A repeat of a filled report (the order's report after its fill's) is skipped, as
+                // the stock version skips it, so a fill reaches the listeners once.
+                else if (oldEntrustRef.BusinessAmount == entrust.BusinessAmount && entrust.BusinessAmount > 0 && Math.Abs(oldEntrustRef.BusinessBalance - entrust.BusinessBalance) < 0.00000001 && Math.Abs(oldEntrustRef.BusinessPrice - entrust.BusinessPrice) < 0.00000001 && oldEntrustRef.EntrustStatus == entrust.EntrustStatus)
                 {
                     IsNeedUpdate = false;
                 }

@@ -11,8 +11,8 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
     using System.Linq;
 
     /// <summary>
-    /// Holds the loaded one-minute bars per underlying name for the main series and the "AM"
-    /// series.
+    /// Holds the loaded daily bars (KLinePeriod.Min1, a spelling of the day) per underlying name
+    /// for the main series and the "AM" series.
     /// </summary>
     public class GetBaseData
     {

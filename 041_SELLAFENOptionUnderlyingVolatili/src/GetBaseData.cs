@@ -19,7 +19,7 @@ namespace SELLAFEN.OptionUnderlyingVolatility
         /// </summary>
         public Dictionary<string, IList<KLineInfo>> AllSubjectAMKLine;
         /// <summary>
-        /// 标的期货品种 月线
+        /// 标的期货品种 日线
         /// </summary>
         public Dictionary<string, IList<KLineInfo>> AllSubjectKLine;
 

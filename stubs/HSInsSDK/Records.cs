@@ -192,6 +192,7 @@ namespace HSInsSDK
 		public const int NotAnOption = 1009;
 		public const int NoAccount = 1010;
 		public const int OutOfLimits = 1011;
+		public const int NoInstrument = 1012;
 
 		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
 		{
@@ -209,6 +210,7 @@ namespace HSInsSDK
 			{ NotAnOption, "not an option with a strike" },
 			{ NoAccount, "no such account" },
 			{ OutOfLimits, "price outside the day's limits" },
+			{ NoInstrument, "no such instrument" },
 		};
 
 		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;

@@ -114,6 +114,7 @@ namespace HSInsSDK
 				if (req.Volume <= 0) return GwError.BadVolume;
 				if (!req.Market && req.Price <= 0) return GwError.BadPrice;
 				string key = Key(req.ExchangeID, req.InstrumentID);
+				if (!instruments.ContainsKey(key)) return GwError.NoInstrument;
 				quotes.TryGetValue(key, out var quote);
 				double refPrice = req.Price;
 				if (req.Market)

@@ -1,6 +1,7 @@
 // Stand-in for the H5 quote SDK: native-backed SDK not served here, no quote server reachable.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -14,6 +15,8 @@ namespace H5Sdk
         public string ServerName { get; set; } = "";
         public int HeartbeatSeconds { get; set; } = 30;
         public int TradingDate { get; set; }
+        /// <summary>The rate options' day candles are priced at (Product.WalkDays).</summary>
+        public double RiskFreeRate { get; set; }
         public List<MarketData> Markets { get; set; } = new List<MarketData>();
         public List<ProductData> Products { get; set; } = new List<ProductData>();
 
@@ -39,6 +42,8 @@ namespace H5Sdk
         public string HqTypeCode { get; set; } = "";
         public string Name { get; set; } = "";
         public string Unit { get; set; } = "";
+        /// <summary>Decimal places of the type's prices.</summary>
+        public int Precision { get; set; } = 2;
         /// <summary>[open hhmm, close hhmm] pairs.</summary>
         public List<int[]> Sections { get; set; } = new List<int[]>();
     }
@@ -72,6 +77,8 @@ namespace H5Sdk
         public List<double[]> Trend { get; set; } = new List<double[]>();
         /// <summary>[until hhmm, price step, volume a minute]: the trend carried on to that minute (Product.Walk); empty for none.</summary>
         public double[] Walk { get; set; } = new double[0];
+        /// <summary>[days, volatility step]: an option's day candles (Product.WalkDays); empty for none.</summary>
+        public double[] DayWalk { get; set; } = new double[0];
         /// <summary>[yyyymmdd, open, high, low, close, volume, turnover]; a date of 0 or below counts weekdays back from the trading date (-1 the weekday before).</summary>
         public List<double[]> Days { get; set; } = new List<double[]>();
     }
@@ -146,6 +153,43 @@ namespace H5Sdk
                 double price = Math.Max(D.Walk[1], Math.Round(start + (walked - Math.Round(steps.Sum() * (i + 1.0) / times.Count)) * D.Walk[1], 6));
                 long volume = (long)(D.Walk[2] * (0.5 + random.NextDouble()));
                 Minutes.Add(new Minute { Time = times[i], Price = price, Volume = volume, Turnover = price * volume * Math.Max(1, D.ContractUnit) });
+            }
+        }
+
+        /// <summary>
+        /// An option's day candles (D.DayWalk: how many days, a volatility step), one on each of the
+        /// underlying's last days: the close is the option's Black-Scholes price at the underlying's
+        /// close, at the rate and the time to expiry (years of 365 days) of that day, and at a
+        /// volatility walked back from the option's implied volatility at the previous closes (a
+        /// walk seeded by the code, of a step up, none or a step down a day, less its drift, so that
+        /// the last day's is that volatility); the open is the day before's close, the volume a
+        /// day's (240 minutes) of the walk's volume a minute, 50-150% of it.
+        /// </summary>
+        public void WalkDays(Product underlying, int tradingDate, double rate)
+        {
+            if (D.DayWalk.Length < 2 || underlying == null || string.IsNullOrEmpty(D.Underlying))
+                return;
+            bool call = D.CallPut == "C";
+            Func<int, double> years = date => (DateTime.ParseExact(D.ExpireDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture) - DateTime.ParseExact(date.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture)).TotalDays / 365;
+            double s0 = underlying.D.PreClose, k = D.ExercisePrice, t0 = years(tradingDate);
+            double vol = call ? CalcBsModel.Dll.InverseVolCall(s0, k, rate, t0, D.PreClose, 5, 0.0001, 0) : CalcBsModel.Dll.InverseVolPut(s0, k, rate, t0, D.PreClose, 5, 0.0001, 0);
+            var days = underlying.Days.OrderBy(c => c.Date).Where(c => c.Date < tradingDate).ToList();
+            days = days.Skip(Math.Max(0, days.Count - (int)D.DayWalk[0])).ToList();
+            var random = new Random(D.Code.Aggregate(31, (h, c) => h * 17 + c));
+            var steps = days.Select(c => random.Next(3) - 1).ToList();
+            int walked = 0;
+            double open = 0;
+            for (int i = 0; i < days.Count; i++)
+            {
+                walked += steps[i];
+                double v = Math.Max(D.DayWalk[1], vol + (walked - Math.Round(steps.Sum() * (i + 1.0) / days.Count)) * D.DayWalk[1]);
+                double t = years(days[i].Date);
+                double price = call ? CalcBsModel.Dll.OptionPriceCall(days[i].Close, k, rate, v, t, 0) : CalcBsModel.Dll.OptionPricePut(days[i].Close, k, rate, v, t, 0);
+                price = Math.Max(0.0001, Math.Round(price, 4));
+                open = i == 0 ? price : open;
+                long volume = (long)((D.Walk.Length > 2 ? D.Walk[2] : 1) * 240 * (0.5 + random.NextDouble()));
+                Days.Add(new Candle { Date = days[i].Date, Open = open, High = Math.Max(open, price), Low = Math.Min(open, price), Close = price, Volume = volume, Turnover = price * volume * Math.Max(1, D.ContractUnit) });
+                open = price;
             }
         }
 

@@ -41,6 +41,8 @@ namespace H5Sdk
                     p.Days.Add(new Candle { Date = k[0] > 0 ? (int)k[0] : WeekdaysBack(TradingDate, -(int)k[0]), Open = k[1], High = k[2], Low = k[3], Close = k[4], Volume = (long)k[5], Turnover = k[6] });
                 products.Add(p);
             }
+            foreach (var p in products)
+                p.WalkDays(Find("", p.D.Underlying), TradingDate, data.RiskFreeRate);
         }
 
         /// <summary>The n-th monthly option expiry (the month's fourth Wednesday) not before the given day.</summary>
@@ -356,7 +358,7 @@ namespace H5Sdk
                 var tg = mr.SetGroup(20022);
                 foreach (var t in m.Types)
                 {
-                    var tr = tg.Add().Set(167, t.HqTypeCode).Set(20023, t.Name).Set(20154, t.Unit).Set(20024, 1000).Set(71, 2.0).Set(75, TradingDate);
+                    var tr = tg.Add().Set(167, t.HqTypeCode).Set(20023, t.Name).Set(20154, t.Unit).Set(20024, 1000).Set(71, (double)t.Precision).Set(75, TradingDate);
                     var sg = tr.SetGroup(20025);
                     foreach (var sec in t.Sections)
                         sg.Add().Set(20026, sec[0]).Set(20027, sec[1]).Set(74, (double)ToMinutes(sec[0])).Set(76, (double)ToMinutes(sec[1]));
@@ -476,7 +478,7 @@ namespace H5Sdk
                 .Set(20112, 10.0).Set(20113, p.Traded ? "T" : "S").Set(20100, 0.0);
             if (!string.IsNullOrEmpty(d.Underlying))
                 x.Set(20101, d.Underlying).Set(20102, d.ExpireDate).Set(20103, Px(d.ExercisePrice)).Set(20104, d.ContractUnit)
-                    .Set(20106, "E").Set(20107, d.CallPut).Set(20108, TradingDate).Set(20109, d.ExpireDate);
+                    .Set(20106, "E").Set(20107, d.CallPut).Set(20108, p.Days.Count > 0 ? p.Days.Min(c => c.Date) : TradingDate).Set(20109, d.ExpireDate);
             Levels(x.SetGroup(10068), d.Bids, true);
             Levels(x.SetGroup(10069), d.Asks, true);
             x.SetGroup(20122).Add().Set(20119, d.Spelling);

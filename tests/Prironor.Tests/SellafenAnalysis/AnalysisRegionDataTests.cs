@@ -81,22 +81,69 @@ namespace Prironor.Tests.SellafenAnalysis
         }
 
         [Fact]
-        public void UnderlyingVolatilityOfTheSugarClassComesFromItsMonthSeriesAndIVSeries()
+        public void UnderlyingVolatilityOfTheSugarClassComesFromItsDaySeriesAndIVSeries()
         {
-            // 041 OptionUnderlyingVolatilityRegion: monthly bars of the class's series (SR{4,30}) and
-            // of its IV series (SHSR{4,30}) over two years to yesterday; realized windows from 5 bars.
+            // 041 OptionUnderlyingVolatilityRegion: the class's series (SR{4,30}) and its IV series
+            // (SHSR{4,30}) over two years to yesterday, asked by KLinePeriod.Month, the platform's
+            // day for these callers: the realized windows annualize day bars by 245 trading days.
             long start = Day(DateTime.Now.AddYears(-2)), end = Day(DateTime.Now.AddDays(-1));
             var data = new SELLAFEN.OptionUnderlyingVolatility.GetBaseData();
 
-            var months = data.GetAllSubjectKLine(start, end)["SR"];
+            var days = data.GetAllSubjectKLine(start, end)["SR"];
             var iv = data.GetAllSubjectAMKLine(start, end)["SR"];
 
-            Assert.Equal(IuvContext.QuoteAdapter.GetKLineByRange("SR701", "XZCE", start, end, KLinePeriod.Month).Select(k => k.ClosePrice), months.Select(k => k.ClosePrice));
-            Assert.InRange(months.Count, 6, 8);
-            Assert.NotEmpty(Vols(months, 5, LFHVEstimator.CloseToClose));
-            // Each month's IV is its last day's: the series ends at 18.71%.
-            Assert.Equal(0.1871m, iv.Last().ClosePrice);
-            Assert.All(iv, k => Assert.InRange(k.ClosePrice, 0.15m, 0.21m));
+            Assert.Equal(IuvContext.QuoteAdapter.GetKLineByRange("SR701", "XZCE", start, end, KLinePeriod.Day).Select(k => (k.Date, k.ClosePrice)), days.Select(k => (k.Date, k.ClosePrice)));
+            Assert.Equal(130, days.Count);
+            // The 20-day close-to-close volatility stays near the future's daily figure (about 14%).
+            Assert.InRange(Vols(days, 20, LFHVEstimator.CloseToClose).Average(), 0.08, 0.22);
+            Assert.Equal((130, 0.1871m), (iv.Count, iv.Last().ClosePrice));
+        }
+
+        [Fact]
+        public void IVCorrelationOfTheSugarClassPairsItsFutureWithItsIVSeries()
+        {
+            // 033 HistoryImpliedVolatilityCorrelationRegion: the class's series (SR01) and its IV
+            // series (AMSR101 on "510050") over a year; each window's realized volatility is
+            // correlated with the IV of the same days.
+            long start = Day(DateTime.Now.AddYears(-1)), end = Day(DateTime.Now.AddDays(-1));
+            var data = new SELLAFEN.HistoryImpliedVolatilityCorrelation.GetBaseData();
+
+            var days = data.GetAllSubjectKLine(start, end)["SR"];
+            var iv = data.GetAllSubjectAMKLine(start, end)["SR"];
+
+            Assert.Equal(130, days.Count);
+            Assert.Equal(days.Select(k => k.Date), iv.Select(k => k.Date));
+            var vols = Vols(days, 22, new LFHVEstimator());
+            var correlation = MathNet.Numerics.Statistics.Correlation.Pearson(vols, iv.Skip(iv.Count - vols.Count).Select(k => (double)k.ClosePrice));
+            Assert.InRange(correlation, -1, 1);
+        }
+
+        [Fact]
+        public void ConeUnderlyingVolatilityAndStatisticsOfThe50ETFClassComeFrom510050AndItsIVSeries()
+        {
+            // The screens open on the 50ETF class (510050): the cone (006) asks 510050000, the
+            // underlying volatility (041) 510050{4,30} and its IV series SH510050{4,30}, the
+            // statistics (035) 51005099 and the IV series 99510050.
+            long start = Day(DateTime.Now.AddYears(-1)), end = Day(DateTime.Now.AddDays(-1));
+            var etf = IuvContext.QuoteAdapter.GetKLineByRange("510050", "XSHG", start, end, KLinePeriod.Day).Select(k => (k.Date, k.ClosePrice));
+            var data = new SELLAFEN.OptionUnderlyingVolatility.GetBaseData();
+
+            Assert.Equal(60, etf.Count());
+            Assert.Equal(etf, new SELLAFEN.OptionVolatilityVertebral.GetBaseData().GetAllSubjectKLine(start, end)["510050"].Select(k => (k.Date, k.ClosePrice)));
+            Assert.Equal(etf, data.GetAllSubjectKLine(start, end)["510050"].Select(k => (k.Date, k.ClosePrice)));
+            Assert.Equal(0.2025m, data.GetAllSubjectAMKLine(start, end)["510050"].Last().ClosePrice);
+            using (var region = new OptionStatisticsIVRegion())
+            {
+                region.Init("510050");
+                var deadline = DateTime.Now + Wait;
+                while (region.CurrentIV == 0 && DateTime.Now < deadline)
+                {
+                    Thread.Sleep(20);
+                }
+
+                Assert.Equal((0.2256, 0.1958, 0.2025), (region.YearIVHigh, region.YearIVLow, region.CurrentIV));
+                Assert.True(region.YearHistoryIVHigh > region.YearHistoryIVLow && region.YearHistoryIVLow > 0);
+            }
         }
 
         [Fact]

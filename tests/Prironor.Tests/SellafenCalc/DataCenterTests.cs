@@ -69,6 +69,8 @@ namespace Prironor.Tests.SellafenCalc
                 Assert.False(response.HasError, response.ErrorInfo);
                 var fill = listener.Next(e => e.OptionCode == "10008009" && e.EntrustStatus == EntrustStatus.Dealed);
                 Assert.Equal((response.EntrustNo, 1, 0.1076), (fill.EntrustNo, fill.BusinessAmount, fill.BusinessPrice));
+                // The order's own report of the fill, after the fill's, is not delivered again.
+                listener.None(TimeSpan.FromSeconds(1));
                 // A filled opening order of a contract not held adds its holding.
                 Assert.Contains(trade.GetOptionHoldInfos(Option), h => h.ContractCode == fill.ContractCode);
             }
@@ -84,6 +86,17 @@ namespace Prironor.Tests.SellafenCalc
 
             Assert.True(response.HasError);
             Assert.Equal(before, ClientService.GetInstance().GetOrderByUserBase(user).Count);
+        }
+
+        [Fact]
+        public void OrderForAnInstrumentTheGatewayDoesNotHoldIsRefusedWithItsReason()
+        {
+            foreach (var code in new[] { "", "10009999" })
+            {
+                var response = Buy(code, 0.1076, Option);
+
+                Assert.Equal((true, "no such instrument"), (response.HasError, response.ErrorInfo));
+            }
         }
 
         [Fact]

@@ -58,11 +58,13 @@ namespace Prironor.Tests.SellafenScreens
 
             var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
 
-            // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the option's 3 places.
+            // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the 4 places of the
+            // option's quote type (the Shanghai options).
             var minutes = Minutes(call, etf);
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes, lines.Select(k => k.Time));
-            Assert.Equal(minutes.Select(t => Math.Round((call[t] * 10000 + etf[t] * 100) / 10001, 3)), lines.Select(k => k.ClosePrice));
+            Assert.Equal(minutes.Select(t => Math.Round((call[t] * 10000 + etf[t] * 100) / 10001, 4)), lines.Select(k => k.ClosePrice));
+            Assert.Contains(lines, k => k.ClosePrice != Math.Round(k.ClosePrice, 3));
         }
 
         [Fact]

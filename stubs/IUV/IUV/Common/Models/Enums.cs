@@ -5,6 +5,8 @@ namespace IUV.Common.Models
     /// K-line period. Callers written against different platform versions spell a period several ways;
     /// every spelling of one period has the same value. Minute periods equal their minute count and
     /// Day/Week/Month/Year are 10000–10003, the values of the program's own Prironor.DataModel.KLines.KLinePeriod.
+    /// Min1 and Month are the day's: 033 asks Min1 and 041 Month (their only callers) for the daily
+    /// history they annualize by trading days.
     /// </summary>
     public enum KLinePeriod
     {
@@ -12,7 +14,6 @@ namespace IUV.Common.Models
 
         Minute = 1,
         MinuteK = 1,
-        Min1 = 1,
         min1 = 1,
         Minute1 = 1,
         Minute_1 = 1,
@@ -40,11 +41,12 @@ namespace IUV.Common.Models
         KL_DAY = 10000,
         KLINE_DAY = 10000,
         KLINE_PERIOD_1DAY = 10000,
+        Min1 = 10000,
+        Month = 10000,
 
         WEEK = 10001,
         week = 10001,
         MONTH = 10002,
-        Month = 10002,
         month = 10002,
         YEAR = 10003,
         year = 10003,

@@ -23,7 +23,9 @@ namespace IUV.QuoteAdapter.H5SdkImpl
     /// (IVManager code "IV" + option code under market "IV"; under the platform's option analytics
     /// market "QH" the option's own code, and "OM" + option code with its expiry's at-the-money IV)
     /// is computed from the option's and its underlying's snapshots with the Black-Scholes library
-    /// (CalcBsModel) at the "iv" data's riskFreeRate. An option's quote names its underlying as the
+    /// (CalcBsModel) at the "iv" data's riskFreeRate, and so are the daily IV K-lines of an option
+    /// ("OPT" + option code) from its and its underlying's day candles. Candles carry their quote
+    /// type's price precision. An option's quote names its underlying as the
     /// subject it is listed under (ReqInfo.ReqSubject.Key). Market codes are the H5 market
     /// identifiers ("XSHG"); a product of the server is answered under its market identifier.
     /// The "markets" data names the server's quote type of a market name of the platform (key the
@@ -38,6 +40,8 @@ namespace IUV.QuoteAdapter.H5SdkImpl
         private const string AnalyticsMarket = "QH";
         /// <summary>Prefix of an option's quote with its expiry's at-the-money IV (under AnalyticsMarket).</summary>
         private const string MonthPrefix = "OM";
+        /// <summary>Prefix of an option's daily IV K-lines (under the option's market).</summary>
+        private const string DayIVPrefix = "OPT";
 
         private readonly object sync = new object();
         private readonly string address = "";
@@ -543,7 +547,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 ExchangeName = market.GetItem(20019).GetString(0),
                 MarketDate = (int)market.GetItem(230).GetInt32(0),
                 InitDate = (int)market.GetItem(75).GetInt32(0),
-                PricePrecision = 3,
+                PricePrecision = type == null ? 3 : (int)type.GetItem(71).GetDouble(0),
                 TradeSections = Records(type?.GetGroup(20025)).Select(x => new TradeSection
                 {
                     OpenTime = (int)x.GetItem(20026).GetInt32(0),
@@ -612,6 +616,13 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 return result;
             }
 
+            var option = candlePeriod == CandlePeriod(KLinePeriod.Day) && prodCode.StartsWith(DayIVPrefix, StringComparison.Ordinal)
+                ? Query(new[] { new QuoteCode(prodCode.Substring(DayIVPrefix.Length), marketCode) }).FirstOrDefault() : null;
+            if (option != null && !string.IsNullOrEmpty(option.Underlying))
+            {
+                return DayIVs(functionId, option, period, mode, fill);
+            }
+
             var source = Source(prodCode, marketCode);
             var reply = Ask(functionId, m =>
             {
@@ -622,6 +633,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 fill(m);
             });
             decimal preClose = 0;
+            int precision = Precision(reply?.GetItem(167).GetString(0));
             foreach (var r in Records(reply?.GetGroup(20050)))
             {
                 var k = new KLineInfo
@@ -636,11 +648,39 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                     Amount = (long)r.GetItem(387).GetDouble(0),
                     Balance = (decimal)r.GetItem(8504).GetDouble(0),
                     Position = (long)r.GetItem(95).GetDouble(0),
-                    PricePricesion = 3,
+                    PricePricesion = precision,
                 };
                 k.DateTime = At(k.Date, k.Time);
                 preClose = k.ClosePrice;
                 result.Add(k);
+            }
+
+            return result;
+        }
+
+        /// <summary>The decimal places of a quote type's prices (2002); 3 for a type the server does not list.</summary>
+        private int Precision(string hqTypeCode)
+        {
+            LoadTypeMarkets();
+            MarketInfo market;
+            return hqTypeCode != null && typeMarkets.TryGetValue(hqTypeCode, out market) ? market.PricePrecision : 3;
+        }
+
+        /// <summary>
+        /// An option's daily IV K-lines ("OPT" + the option's code): on each day the option and its
+        /// underlying have a candle, the volatility of the option's close at the underlying's close
+        /// and that day's time to the expiry, as an IV quote is priced.
+        /// </summary>
+        private IList<KLineInfo> DayIVs(int functionId, QuoteSnapshot option, KLinePeriod period, RightRecoveryMode mode, Action<IHsCommMessage> fill)
+        {
+            var spots = Candles(functionId, option.Underlying, option.MarketCode, period, mode, fill).ToDictionary(k => k.Date, k => (double)k.ClosePrice);
+            bool call = string.Equals(option.CallPut, "C", StringComparison.OrdinalIgnoreCase);
+            var result = new List<KLineInfo>();
+            foreach (var k in Candles(functionId, option.ProdCode, option.MarketCode, period, mode, fill).Where(k => spots.ContainsKey(k.Date)))
+            {
+                double t = (At(option.ExpireDate, 0) - At(k.Date, 0)).TotalDays / 365.0;
+                decimal iv = (decimal)Math.Round(Volatility(call, spots[k.Date], (double)option.ExercisePrice, riskFreeRate, t, (double)k.ClosePrice), 4);
+                result.Add(new KLineInfo { Date = k.Date, Time = k.Time, DateTime = k.DateTime, OpenPrice = iv, HighPrice = iv, LowPrice = iv, ClosePrice = iv, PreClosePrice = result.LastOrDefault()?.ClosePrice ?? 0, PricePricesion = 4 });
             }
 
             return result;
@@ -706,7 +746,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                         AvgPrice = Px(r, 50),
                         PreClosePrice = snapshot.PreClose,
                         Amount = (decimal)r.GetItem(387).GetDouble(0),
-                        PricePricesion = 3,
+                        PricePricesion = snapshot.MarketInfo?.PricePrecision ?? 3,
                     };
                     total += t.Amount;
                     balance += (decimal)r.GetItem(8504).GetDouble(0);
