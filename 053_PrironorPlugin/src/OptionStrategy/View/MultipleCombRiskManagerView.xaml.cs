@@ -1,6 +1,7 @@
 using System.Windows;
 
 using Prironor.Adapter;
+using Prironor.Plugin.OptionRiskManager.ViewModel;
 
 using SELLAFEN;
 
