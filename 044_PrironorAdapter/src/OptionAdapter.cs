@@ -241,9 +241,8 @@ namespace Prironor.Adapter
             // arrives within these 500 ms is seen.
             Thread.Sleep(500);
             var result = new StockOptionWithDrawResponse();
-            // Only the P000 status (the empty text of an accepted cancel) counts as success; a
-            // refused cancel's reply carries its reason. As with an entrust, no reply within the
-            // wait leaves the text empty and counts as accepted.
+            // Only the P000 status counts as success. An empty string, meaning no reply arrived
+            // within the wait, is reported as an error with empty info.
             result.HasError = optionWithdrawInfo != Status.P000;
             result.ErrorInfo = optionWithdrawInfo;
             return result;
@@ -337,7 +336,7 @@ namespace Prironor.Adapter
 
         private void ClientService_RspWithdrawNotice(Prironor.DataModel.Rsponse.RspWithdraw rspWithdraw)
         {
-            optionWithdrawInfo = rspWithdraw.ErrorInfo;
+            optionWithdrawInfo = rspWithdraw.ErrorNo == 0 ? Status.P000 : rspWithdraw.ErrorInfo;
         }
 
         #endregion
@@ -816,8 +815,24 @@ namespace Prironor.Adapter
             // wait ends after WaitAnswer with the order reported failed.
             AutoResetEvent auto = new AutoResetEvent(false);
             RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = rsp => { if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference) { answer = rsp; auto.Set(); } };
-            var result = new StockEntrustResponse { ExchangeType = entrust.ExchangeType, StockCode = entrust.StockCode, StockName = entrust.StockName, EntrustBS = entrust.EntrustBS, EntrustAmount = entrust.EntrustAmount, EntrustPrice = entrust.EntrustPrice, BatchNo = entrust.BatchNo };
+            Action<RspEntrust> onAnswer = rsp =>
+            {
+                if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference)
+                {
+                    answer = rsp;
+                    auto.Set();
+                }
+            };
+            var result = new StockEntrustResponse
+            {
+                ExchangeType = entrust.ExchangeType,
+                StockCode = entrust.StockCode,
+                StockName = entrust.StockName,
+                EntrustBS = entrust.EntrustBS,
+                EntrustAmount = entrust.EntrustAmount,
+                EntrustPrice = entrust.EntrustPrice,
+                BatchNo = entrust.BatchNo
+            };
             ClientService.GetInstance().RspEntrustNotice += onAnswer;
             //等待委托
             bool answered = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer);
@@ -846,9 +861,21 @@ namespace Prironor.Adapter
             AutoResetEvent auto = new AutoResetEvent(false);
             // The event is set by the answer to the cancel of this order (its old entrust number).
             RspWithdraw answer = null;
-            Action<RspWithdraw> onAnswer = rsp => { if (rsp.OldEntrustNo == request.EntrustNo) { answer = rsp; auto.Set(); } };
+            Action<RspWithdraw> onAnswer = rsp =>
+            {
+                if (rsp.OldEntrustNo == request.EntrustNo)
+                {
+                    answer = rsp;
+                    auto.Set();
+                }
+            };
             ClientService.GetInstance().RspWithdrawNotice += onAnswer;
-            var withdraw = new ReqWithdrawField { EntrustNo = request.EntrustNo, EntrustCode = request.Code, ExchangeType = Converts.OptionConvert.ConvertBackExchange(request.Market) };
+            var withdraw = new ReqWithdrawField
+            {
+                EntrustNo = request.EntrustNo,
+                EntrustCode = request.Code,
+                ExchangeType = Converts.OptionConvert.ConvertBackExchange(request.Market)
+            };
             bool answered = ClientService.GetInstance().Withdraw(withdraw, user) && auto.WaitOne(WaitAnswer);
             ClientService.GetInstance().RspWithdrawNotice -= onAnswer;
             result.HasError = !answered || answer.ErrorNo != 0;
