@@ -66,7 +66,11 @@ namespace StrategicPortfolioTrading
         public string SelectedMonth
         {
             get { return GetValue(() => SelectedMonth); }
-            set { SetValue(() => SelectedMonth, value); LoadTModels(); }
+            set
+            {
+                SetValue(() => SelectedMonth, value);
+                LoadTModels();
+            }
         }
 
         /// <summary>
@@ -135,8 +139,18 @@ namespace StrategicPortfolioTrading
                 }
             }
             TModels = rows;
-            var filter = new CommonOptionMarketFilter { Id = TradeHandleId, Optionlist = codes };
-            filter.EventName += value => { foreach (TModel row in rows) row.Fill(value); };
+            var filter = new CommonOptionMarketFilter
+            {
+                Id = TradeHandleId,
+                Optionlist = codes
+            };
+            filter.EventName += value =>
+            {
+                foreach (TModel row in rows)
+                {
+                    row.Fill(value);
+                }
+            };
             TradeUtility.getInstance().GetAllOptionMarketByFilter(filter);
         }
 
@@ -145,16 +159,33 @@ namespace StrategicPortfolioTrading
         /// </summary>
         public void MsgHandle(OperResult value, string srcHandleID = null)
         {
-            if (value == null || TModels == null) return;
+            if (value == null || TModels == null)
+            {
+                return;
+            }
             foreach (TModel row in TModels)
             {
                 if (value.OptionCode == row.CallOptionCode)
                 {
-                    if (value.DirectionType == 2) row.CallBuyIsChecked = false; else row.CallSaleIsChecked = false;
+                    if (value.DirectionType == 2)
+                    {
+                        row.CallBuyIsChecked = false;
+                    }
+                    else
+                    {
+                        row.CallSaleIsChecked = false;
+                    }
                 }
                 if (value.OptionCode == row.PutOptionCode)
                 {
-                    if (value.DirectionType == 2) row.PutBuyIsChecked = false; else row.PutSaleIsChecked = false;
+                    if (value.DirectionType == 2)
+                    {
+                        row.PutBuyIsChecked = false;
+                    }
+                    else
+                    {
+                        row.PutSaleIsChecked = false;
+                    }
                 }
             }
         }

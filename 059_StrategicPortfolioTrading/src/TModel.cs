@@ -714,21 +714,47 @@ namespace StrategicPortfolioTrading
         public void Fill(CommonMarketInfo value)
         {
             bool call = value.OptionCode == CallOptionCode;
-            if (!call && value.OptionCode != PutOptionCode) return;
-            string buyPrice = value.BuyPrice1.ToString("0.0000"), sellPrice = value.SalePrice1.ToString("0.0000");
-            string buyAmount = value.BuyAmount1.ToString(), sellAmount = value.SaleAmount1.ToString();
-            string nowPrice = value.LastPrice.ToString("0.0000"), preSquarePrice = value.PreSquarePrice.ToString("0.0000");
+            if (!call && value.OptionCode != PutOptionCode)
+            {
+                return;
+            }
+            string buyPrice = value.BuyPrice1.ToString("0.0000");
+            string sellPrice = value.SalePrice1.ToString("0.0000");
+            string buyAmount = value.BuyAmount1.ToString();
+            string sellAmount = value.SaleAmount1.ToString();
+            string nowPrice = value.LastPrice.ToString("0.0000");
+            string preSquarePrice = value.PreSquarePrice.ToString("0.0000");
             if (call)
             {
-                CallBuyOnePrice = buyPrice; CallBuyOneAmount = buyAmount; CallSellOnePrice = sellPrice; CallSellOneAmount = sellAmount;
-                CallNowPrice = nowPrice; CallPreSquarePrice = preSquarePrice; CallHoldAmount = value.UndropAmount; CallDealAmount = value.BusinessAmount.ToString();
-                CallDelta = value.delta; CallGamma = value.gamma; CallVega = value.vega; CallTheta = value.theta; CallYinBo = value.yinBo;
+                CallBuyOnePrice = buyPrice;
+                CallBuyOneAmount = buyAmount;
+                CallSellOnePrice = sellPrice;
+                CallSellOneAmount = sellAmount;
+                CallNowPrice = nowPrice;
+                CallPreSquarePrice = preSquarePrice;
+                CallHoldAmount = value.UndropAmount;
+                CallDealAmount = value.BusinessAmount.ToString();
+                CallDelta = value.delta;
+                CallGamma = value.gamma;
+                CallVega = value.vega;
+                CallTheta = value.theta;
+                CallYinBo = value.yinBo;
             }
             else
             {
-                PutBuyOnePrice = buyPrice; PutBuyOneAmount = buyAmount; PutSellOnePrice = sellPrice; PutSellOneAmount = sellAmount;
-                PutNowPrice = nowPrice; PutPreSquarePrice = preSquarePrice; PutHoldAmount = value.UndropAmount; PutDealAmount = value.BusinessAmount.ToString();
-                PutDelta = value.delta; PutGamma = value.gamma; PutVega = value.vega; PutTheta = value.theta; PutYinBo = value.yinBo;
+                PutBuyOnePrice = buyPrice;
+                PutBuyOneAmount = buyAmount;
+                PutSellOnePrice = sellPrice;
+                PutSellOneAmount = sellAmount;
+                PutNowPrice = nowPrice;
+                PutPreSquarePrice = preSquarePrice;
+                PutHoldAmount = value.UndropAmount;
+                PutDealAmount = value.BusinessAmount.ToString();
+                PutDelta = value.delta;
+                PutGamma = value.gamma;
+                PutVega = value.vega;
+                PutTheta = value.theta;
+                PutYinBo = value.yinBo;
             }
         }
 
@@ -743,8 +769,10 @@ namespace StrategicPortfolioTrading
             int direction = side.EndsWith("Buy") ? 2 : 1;
             int sign = direction == 1 ? 1 : -1;
             Func<string, string> signed = v => (sign * ObvaVelUtils.StringToDouble(v)).ToString("0.0000");
-            string buyPrice = call ? CallBuyOnePrice : PutBuyOnePrice, buyAmount = call ? CallBuyOneAmount : PutBuyOneAmount;
-            string sellPrice = call ? CallSellOnePrice : PutSellOnePrice, sellAmount = call ? CallSellOneAmount : PutSellOneAmount;
+            string buyPrice = call ? CallBuyOnePrice : PutBuyOnePrice;
+            string buyAmount = call ? CallBuyOneAmount : PutBuyOneAmount;
+            string sellPrice = call ? CallSellOnePrice : PutSellOnePrice;
+            string sellAmount = call ? CallSellOneAmount : PutSellOneAmount;
             return new StrategicBuildModel
             {
                 OptionCode = call ? CallOptionCode : PutOptionCode,
