@@ -19,7 +19,7 @@ namespace Prironor.Shell
     /// The main window: a menu of Config/Plugins.xml that publishes OpenPlugined(id), and the tabs the
     /// opened screens are hosted in.
     /// </summary>
-    public class ShellWindow : HsWindow, IHandle<OpenPlugined>
+    public class ShellWindow : HsWindow, IHandle<OpenPlugined>, IHandle<EntrustHq>
     {
         private static readonly Dictionary<int, string> GroupNames = new Dictionary<int, string>
         {
@@ -72,14 +72,27 @@ namespace Prironor.Shell
             Dispatcher.BeginInvoke(new Action(() => Open(value.Id)));
         }
 
-        private void Open(int id)
+        /// <summary>
+        /// A double-clicked quote (025's quote lists) brings the K-line screen forward, opening it if
+        /// needed, before the screen takes the quote: both go through the dispatcher, the shell first,
+        /// as it subscribed first. A screen opened here was not yet subscribed, so it is handed the quote.
+        /// </summary>
+        public void MsgHandle(EntrustHq value, string srcHandleID = null)
+        {
+            if (value.Type != EntrustHqType.DblClickQuote)
+                return;
+            Dispatcher.BeginInvoke(new Action(() => (Open((int)ConstPluginID.PLUGIN_TRADE_FILE_KLINE) as IHandle<EntrustHq>)?.MsgHandle(value)));
+        }
+
+        /// <summary>Opens the screen of the id; returns the tab's screen when it was created now, else null.</summary>
+        private PluginBase Open(int id)
         {
             PluginEntry entry = catalog.Find(id);
             Type type = entry == null ? null : PluginCatalog.Resolve(entry);
             if (type == null)
             {
                 MessageBox.Show(this, (entry == null ? id.ToString() : entry.Title) + ": not available");
-                return;
+                return null;
             }
             if (entry.IsWindow)
             {
@@ -91,7 +104,7 @@ namespace Prironor.Shell
                 {
                     kept.Show();
                     kept.Activate();
-                    return;
+                    return null;
                 }
                 // A panel (UserControl) listed as a window is shown in one, with the current account.
                 object screen = Activator.CreateInstance(type);
@@ -104,17 +117,19 @@ namespace Prironor.Shell
                     window.Closed += (s, a) => PBoxContext.AddWindow(key, null);
                 }
                 window.Show();
-                return;
+                return null;
             }
             PluginBase plugin;
+            PluginBase created = null;
             if (!opened.TryGetValue(type, out plugin))
             {
-                plugin = (PluginBase)Activator.CreateInstance(type);
+                plugin = created = (PluginBase)Activator.CreateInstance(type);
                 if (string.IsNullOrEmpty(plugin.PluginTitle))
                     plugin.PluginTitle = entry.Title;
                 opened[type] = plugin;
             }
             host.Open(plugin);
+            return created;
         }
     }
 }

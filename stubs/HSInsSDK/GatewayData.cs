@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace HSInsSDK
@@ -35,6 +36,8 @@ namespace HSInsSDK
 			public int BidVolume { get; set; }
 			public int AskVolume { get; set; }
 			public double PreClose { get; set; }
+			/// <summary>Previous settlement price; 0: the previous close.</summary>
+			public double PreSettlement { get; set; }
 			public double UpLimit { get; set; }
 			public double DownLimit { get; set; }
 		}
@@ -116,6 +119,7 @@ namespace HSInsSDK
 			InstrumentID = d.Code,
 			LastPrice = d.LastPrice,
 			PreClosePrice = d.PreClose,
+			PreSettlementPrice = d.PreSettlement > 0 ? d.PreSettlement : d.PreClose,
 			BidPrice = d.BidPrice,
 			BidVolume = d.BidVolume,
 			AskPrice = d.AskPrice,
@@ -123,6 +127,13 @@ namespace HSInsSDK
 			UpLimit = d.UpLimit,
 			DownLimit = d.DownLimit,
 			TradingDay = SimGateway.Today,
+			BidPrices = Levels(d.BidPrice, -d.PriceTick),
+			BidVolumes = Enumerable.Repeat(d.BidVolume, 5).ToArray(),
+			AskPrices = Levels(d.AskPrice, d.PriceTick),
+			AskVolumes = Enumerable.Repeat(d.AskVolume, 5).ToArray(),
 		};
+
+		/// <summary>Five levels from the best price, a tick apart (none when there is no best price, nor at or below zero).</summary>
+		static double[] Levels(double best, double tick) => Enumerable.Range(0, 5).Select(i => best > 0 ? Math.Max(0, Math.Round(best + i * tick, 6)) : 0).ToArray();
 	}
 }

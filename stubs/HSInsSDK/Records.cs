@@ -16,6 +16,7 @@ namespace HSInsSDK
 		public string InstrumentID;
 		public double LastPrice;
 		public double PreClosePrice;
+		public double PreSettlementPrice;
 		public double BidPrice;
 		public int BidVolume;
 		public double AskPrice;
@@ -26,6 +27,11 @@ namespace HSInsSDK
 		/// <summary>The day's price limits (0: none); a limit order outside them is refused.</summary>
 		public double UpLimit;
 		public double DownLimit;
+		/// <summary>The book's five levels, best first (the first is BidPrice/BidVolume and AskPrice/AskVolume).</summary>
+		public double[] BidPrices;
+		public int[] BidVolumes;
+		public double[] AskPrices;
+		public int[] AskVolumes;
 
 		internal GwQuote Copy() => (GwQuote)MemberwiseClone();
 	}

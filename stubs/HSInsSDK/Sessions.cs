@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 namespace HSInsSDK
@@ -246,15 +247,27 @@ namespace HSInsSDK
 
 	public sealed class MdSession : GwSession
 	{
+		/// <summary>As an exchange's snapshot cycle, the front sends each subscribed instrument's current quote again this often.</summary>
+		const int SnapshotCycleMs = 3000;
+
 		IGwMdListener listener;
 		readonly HashSet<string> subscribed = new HashSet<string>();
+		Timer snapshotCycle;
 
 		public MdSession(string adapter, string workPath) : base(adapter, workPath) { }
 
 		public void RegisterListener(IGwMdListener l) => listener = l;
 
 		protected override void Attach() => Gateway.Attach(this);
-		protected override void Detach() => Gateway.Detach(this);
+		protected override void Detach()
+		{
+			// Waits for a cycle under way, so that nothing is posted once the session is released.
+			using (var stopped = new ManualResetEvent(false))
+			{
+				if (snapshotCycle != null && snapshotCycle.Dispose(stopped)) stopped.WaitOne();
+			}
+			Gateway.Detach(this);
+		}
 		protected override void RaiseConnected() => listener?.OnConnected();
 
 		public int Login(string accountId, string password, int requestId)
@@ -265,10 +278,11 @@ namespace HSInsSDK
 			return GwError.None;
 		}
 
-		/// <summary>Subscribes instruments; each one with a quote already known gets it at once.</summary>
+		/// <summary>Subscribes instruments; each one with a quote already known gets it at once, and again every snapshot cycle.</summary>
 		public int Subscribe(IList<(string ExchangeID, string InstrumentID)> items, int requestId)
 		{
 			if (!Connected) return GwError.NotConnected;
+			lock (subscribed) snapshotCycle ??= new Timer(_ => SendSnapshots(), null, SnapshotCycleMs, SnapshotCycleMs);
 			for (int i = 0; i < items.Count; i++)
 			{
 				var (exch, inst) = items[i];
@@ -304,6 +318,19 @@ namespace HSInsSDK
 			var rows = Gateway.Query(kind, AccountID, instrumentId);
 			Post(() => answer(rows, GwError.None));
 			return GwError.None;
+		}
+
+		void SendSnapshots()
+		{
+			var gateway = Gateway;
+			string[] keys;
+			lock (subscribed) keys = subscribed.ToArray();
+			foreach (var key in keys)
+			{
+				int bar = key.IndexOf('|');
+				var quote = gateway?.LastQuote(key.Substring(0, bar), key.Substring(bar + 1));
+				if (quote != null) Post(() => listener?.OnRtnQuote(quote));
+			}
 		}
 
 		internal void Deliver(GwQuote quote)

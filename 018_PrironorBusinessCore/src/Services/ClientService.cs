@@ -3067,7 +3067,7 @@ namespace Prironor.Business.Core.Services
         {
             // Cancelling mirrors ReqSubHq. A UserComb drops its synthetic contract, and a '&'
             // combination cancels every leg as well as itself.
-            BusiType busiType = PublicDataService.GetInstance().GetCodeType(code, exchtype);
+            BusiType busiType = QuoteBusiType(code, exchtype);
 
             if (exchtype == "UserComb")
             {
@@ -3132,13 +3132,27 @@ namespace Prironor.Business.Core.Services
         }
 
         /// <summary>
+        /// The business type whose quote connection serves a code. A stock option's underlying, kept
+        /// under its options' server exchange id ("1", "2"), is quoted where its options are: the id
+        /// maps back to theirs ("1" → "10").
+        /// </summary>
+        private static BusiType QuoteBusiType(string code, string exchtype)
+        {
+            if (PublicDataService.GetInstance().GetUnderlyingCodes().ToList().Any(u => u.SubjectCode == code && u.ExchangeType == exchtype))
+            {
+                return PublicDataService.GetInstance().GetCodeType(code, exchtype.ExchangeIdToLocal());
+            }
+            return PublicDataService.GetInstance().GetCodeType(code, exchtype);
+        }
+
+        /// <summary>
         /// 单一代码申请行情
         /// </summary>
         /// <param name="exchtype"></param>
         /// <param name="code"></param>
         private void ReqSubHq(string exchtype = "", string code = "")
         {
-            BusiType busiType = PublicDataService.GetInstance().GetCodeType(code, exchtype);
+            BusiType busiType = QuoteBusiType(code, exchtype);
 
             if (exchtype == "UserComb")
             {
@@ -3267,7 +3281,7 @@ namespace Prironor.Business.Core.Services
             if (!fastSubDic.ContainsKey(code.Code))
             {
                 fastSubDic.TryAdd(code.Code, new List<QuoteSubscriber> { suber });
-                var busiType = PublicDataService.GetInstance().GetCodeType(code.Code, code.ExchangeType);
+                var busiType = QuoteBusiType(code.Code, code.ExchangeType);
                 ReqQuoteQry(code.Code, code.ExchangeType);
                 HQServiceMgr.GetInstance().ReqSubHq(busiType, code.ExchangeType, code.Code, true);
             }

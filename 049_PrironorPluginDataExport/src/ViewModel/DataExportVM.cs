@@ -853,6 +853,7 @@ namespace Prironor.Plugin.DataExport.ViewModel
                                             if (hq == null)
                                             {
                                                 sb.Append("-");
+                                                sb.Append(',');
                                             }
                                             else
                                             {

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Prironor.Common.Utilities;
+using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.DataExport.Model;
 using Xunit;
 
@@ -10,7 +14,7 @@ namespace Prironor.Tests.PluginUserComb
     /// <summary>
     /// The data export (10100). DataExportVM cannot be created on the test host (it holds the
     /// window's HsTimePicker controls, WPF types), so the write path it calls is driven here: once
-    /// the export's assembly is in use, its CSV files are written in GB2312.
+    /// the export's assembly is in use, its CSV files are written in GB2312; and the settings it reads.
     /// </summary>
     public class DataExportTests
     {
@@ -36,6 +40,29 @@ namespace Prironor.Tests.PluginUserComb
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void The_shipped_settings_name_the_properties_each_export_reads()
+        {
+            // DataExportVM reads Config/export_config.xml first and keeps its lists when each has the built-in
+            // length; a column is read by its ParamName from its record, or written by the export itself.
+            var shipped = XmlUtil.Deserialize<ExportConfig>(Path.Combine(AppContext.BaseDirectory, "Config", "export_config.xml"));
+            var builtIn = new ExportConfig();
+            builtIn.InitDefault();
+            string[] own = { "ExchangeType", "OptionsType", "EntrustStatus", "Hedge", "Turnover", "UnderlyingCode", "UnderSecLastPx" };
+            void Check(List<ParamInfo> columns, List<ParamInfo> builtInColumns, Type record)
+            {
+                Assert.Equal(builtInColumns.Count, columns.Count);
+                Assert.All(columns, c => Assert.True(own.Contains(c.ParamName) || record.GetProperty(c.ParamName) != null, record.Name + " has no " + c.ParamName));
+            }
+            Check(shipped.Funds, builtIn.Funds, typeof(SpeedRspQryTradingAccountField));
+            Check(shipped.Orders, builtIn.Orders, typeof(RspQryOrder));
+            Check(shipped.Trades, builtIn.Trades, typeof(RspQryBusiness));
+            Check(shipped.Positions, builtIn.Positions, typeof(RspQryHold));
+            Check(shipped.Snapshots, builtIn.Snapshots, typeof(RspQryHQSnapshot));
+            Assert.Equal(TimeModel.Timer, shipped.TimeModel);
+            Assert.True(shipped.Interval > 0);
         }
     }
 }

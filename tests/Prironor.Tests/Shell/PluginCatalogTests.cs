@@ -50,8 +50,9 @@ namespace Prironor.Tests.Shell
         {
             var catalog = Shipped();
             // OpenPlugined: 20010 order entry (025 CustomCombQuoteView, 027 hold views, 056 QryCombCmdVM),
-            // 30090 notices (018 LoginMgr), 40030 iceberg, 40040 batch, 40100 group order (056 QryCombCmdVM).
-            foreach (int id in new[] { 20010, 30090, 40030, 40040, 40100 })
+            // 30090 notices (018 LoginMgr), 40030 iceberg, 40040 batch, 40100 group order (056 QryCombCmdVM);
+            // the shell's own: 20170 K lines, on a double-clicked quote (025 KLineHelper), which 052 takes.
+            foreach (int id in new[] { 20010, 30090, 40030, 40040, 40100, 20170 })
             {
                 PluginEntry entry = catalog.Find(id);
                 Assert.True(entry != null, id + " is not in the list");
@@ -61,6 +62,7 @@ namespace Prironor.Tests.Shell
             // 018 and 056 publish these only when PBoxContext has no window under the key they read, so the
             // shell keeps the window it opens there: WinClientNotice reads OptionTrade_Notise; OrderIceberg,
             // OrderBatch and GroupOrderWnd read the ids that open them.
+            Assert.Equal("Prironor.Plugin.KLines.KLineFromIUV", catalog.Find((int)ConstPluginID.PLUGIN_TRADE_FILE_KLINE).TypeName);
             Assert.Equal(nameof(ConstPluginID.OptionTrade_Notise), catalog.Find(30090).Key);
             foreach (int id in new[] { 40030, 40040, 40100 })
                 Assert.Equal(((ConstPluginID)id).ToString(), catalog.Find(id).Key);
