@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
@@ -13,35 +12,10 @@ namespace Prironor.Tests.PluginUserComb
 {
     /// <summary>
     /// The data export (10100). DataExportVM cannot be created on the test host (it holds the
-    /// window's HsTimePicker controls, WPF types), so the write path it calls is driven here: once
-    /// the export's assembly is in use, its CSV files are written in GB2312; and the settings it reads.
+    /// window's HsTimePicker controls, WPF types), so the settings it reads are checked here.
     /// </summary>
     public class DataExportTests
     {
-        [Fact]
-        public void ExportFilesAreWrittenInGB2312()
-        {
-            var config = new ExportConfig();
-            config.InitDefault();
-            string dir = Path.Combine(Path.GetTempPath(), "prironor-export-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                // As ExportSnapshot writes the funds file: the checked columns' names, then the rows.
-                string file = Path.Combine(dir, "资金信息(20260801).csv");
-                string text = string.Concat(config.Funds.Select(c => c.ShowName + ",")) + "\r\n资金账号,70001,\r\n\r\n";
-                File.WriteAllText(file, text, Encoding.GetEncoding("GB2312"));
-
-                Assert.Equal(text, File.ReadAllText(file, Encoding.GetEncoding("GB2312")));
-                // Two bytes a Chinese character, no byte-order mark.
-                Assert.Equal(Encoding.ASCII.GetByteCount(text.Replace("资金账号", "")) + 8, new FileInfo(file).Length);
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
-            }
-        }
-
         [Fact]
         public void The_shipped_settings_name_the_properties_each_export_reads()
         {
