@@ -10,7 +10,8 @@ namespace Prironor.DataModel.Common
         Finish = 2,
         // Names other callers use; a name that means an existing value shares it.
         AlreadyCompletedAll = Finish,
-        Init = None,
+        // The code table is initialized (ClientService.IsCodeInfoInit): the state the code query ends in.
+        Init = Finish,
         QryFinish = Finish,
         Reqing = Loading,
     }
