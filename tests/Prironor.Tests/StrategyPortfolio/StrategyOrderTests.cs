@@ -87,7 +87,8 @@ namespace Prironor.Tests.StrategyPortfolio
                 Assert.Equal(0, sent["10008013"].ErroNo);
                 Assert.Equal(0, sent["10008018"].ErroNo);
                 Assert.Equal(0, vm.sendT2SecStrategy()["510050"].ErroNo);
-                var rel = CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("StrategyOneKeyOrder_" + id, (int)RequestStatusEnum.REQUEST_STATUS_UNDEAL, "90001");
+                // Undealt, or dealt already when its command filled and ended before this look (OnCmdRunStatusRsp).
+                var rel = new[] { RequestStatusEnum.REQUEST_STATUS_UNDEAL, RequestStatusEnum.REQUEST_STATUS_DEAL }.SelectMany(s => CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("StrategyOneKeyOrder_" + id, (int)s, "90001"));
                 Assert.Contains(rel, r => r.entrust_reference == records[0].entrust_token);
                 // Every leg goes at the counterparty price, so each fills at once.
                 foreach (OneKeyStrategyModel leg in vm.OneKeyETFDataColletcion)
