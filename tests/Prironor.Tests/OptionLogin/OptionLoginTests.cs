@@ -49,10 +49,7 @@ namespace Prironor.Tests.OptionLogin
             lock (InitLock)
             {
                 if (s_user != null) return;
-                var client = ClientService.GetInstance();
-                if (client.GetUserBaseByStrAcount(Account)?.Stauts != UserStatus.DataInited)
-                    Assert.Contains(LogIn(Account, Password), n => n.Status == UserStatus.DataInited);
-                var user = client.GetUserBaseByStrAcount(Account);
+                var user = LoggedIn(Account, Password);
 
                 // The client database App.OnStartup makes (BusinessContext), as the persistence tests make it.
                 new SqlQueueServiceTests();
@@ -199,16 +196,17 @@ namespace Prironor.Tests.OptionLogin
             finally { client.ReqCancelSubHq(subscriber, quote); }
         }
 
-        /// <summary>The account's available funds, as the fund query answers them.</summary>
-        private static double Available()
+        /// <summary>The account's (90001's unless another is given) available funds, as the fund query answers them.</summary>
+        internal static double Available(UserBase user = null)
         {
             var client = ClientService.GetInstance();
+            user = user ?? s_user;
             SpeedRspQryTradingAccountField fund = null;
-            Action<SpeedRspQryTradingAccountField, UserBase> onFund = (f, u) => { if (u == s_user && f.ErrorNo == 0) fund = f; };
+            Action<SpeedRspQryTradingAccountField, UserBase> onFund = (f, u) => { if (u == user && f.ErrorNo == 0) fund = f; };
             client.SoptFundNotify += onFund;
             try
             {
-                Assert.Equal(0, client.QryFunds(new ReqQryField(), s_user));
+                Assert.Equal(0, client.QryFunds(new ReqQryField(), user));
                 Assert.True(WaitUntil(() => fund != null), "no fund answer");
                 return fund.AvailableBalance;
             }
@@ -217,13 +215,14 @@ namespace Prironor.Tests.OptionLogin
 
         private static int Held(string code, char bs) => ClientService.GetInstance().GetHoldByUserBase(s_user).Where(h => h.EntrustCode == code && h.EntrustBs == bs).Sum(h => h.HoldAmount);
 
-        /// <summary>Sends one lot of an option as the order panels do (hedge '0') and waits for its accepted answer.</summary>
-        private static void Order(string code, char bs, char kp, double price)
+        /// <summary>Sends one lot of an option as the order panels do (hedge '0'), for 90001 unless another account is given, and waits for its accepted answer.</summary>
+        internal static void Order(string code, char bs, char kp, double price, UserBase user = null)
         {
             var client = ClientService.GetInstance();
+            user = user ?? s_user;
             var req = new ReqEntrustField
             {
-                FundAccount = Account, ExchangeType = "10", EntrustCode = code, EntrustBs = bs, EntrustKp = kp, Hedge = '0',
+                FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = code, EntrustBs = bs, EntrustKp = kp, Hedge = '0',
                 EntrustAmount = 1, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
             };
             RspEntrust answer = null;
@@ -231,7 +230,7 @@ namespace Prironor.Tests.OptionLogin
             client.RspEntrustNotice += onAnswer;
             try
             {
-                Assert.True(client.Entrust(req, s_user));
+                Assert.True(client.Entrust(req, user));
                 Assert.True(WaitUntil(() => answer != null), "no answer to the order of " + code);
                 Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
             }
@@ -310,6 +309,15 @@ namespace Prironor.Tests.OptionLogin
             // 037's covered lock asks the data center how many of the underlying it may lock.
             var lockable = SELLAFENContext.EntrustData.StockCoveredAvalibleAmountQuery(null, new StockCoveredAvalibleAmountQueryRequest { ExchangeType = "1", StockCode = "510050", LockDirection = '1' });
             Assert.Equal(10000, lockable.EnableAmount);
+        }
+
+        /// <summary>Logs the account in on the shipped "opt" unless it is in; shared by the tests of a second option account.</summary>
+        internal static UserBase LoggedIn(string account, string password)
+        {
+            var client = ClientService.GetInstance();
+            if (client.GetUserBaseByStrAcount(account)?.Stauts != UserStatus.DataInited)
+                Assert.Contains(LogIn(account, password), n => n.Status == UserStatus.DataInited);
+            return client.GetUserBaseByStrAcount(account);
         }
 
         /// <summary>

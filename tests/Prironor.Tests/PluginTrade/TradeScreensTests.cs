@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Prironor.Api.TradeApi.Mgr;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
-using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
@@ -161,36 +160,26 @@ namespace Prironor.Tests.PluginTrade
         [Fact]
         public void The_instruction_query_answers_the_operators_instructions()
         {
-            // InstructionMng.UpdateInstructions → InstructionService → the operator's trade API.
-            var server = ServerXmlConfig.GetInstance().TradeServer.First(s => s.ServerKey == "futu");
-            var user = new UserBase { AccountID = "8001", OperatorNo = "8001", Password = "111111", OpEntrustWay = '7', ServerKey = server.ServerKey, ServerMapKey = "instruct-" + Guid.NewGuid().ToString("N") };
-            ClientTradeApiMgr.GetIntance().Init(user, server);
-            var api = ClientTradeApiMgr.GetIntance().TradeApi(user);
-            try
+            // InstructionMng.UpdateInstructions → InstructionService → the operator's trade API, that of
+            // the program's login of 8001 (FuturesLoginTests).
+            new Prironor.Tests.BusinessCore.FuturesLoginTests();
+            var api = ClientTradeApiMgr.GetIntance().TradeApi(ClientService.GetInstance().GetUserBaseByStrAcount("8001"));
+            List<RspInstruct> Query(char status)
             {
-                Assert.Equal(0, api.Init("", false));
-                var login = new TaskCompletionSource<RspLogin>(TaskCreationOptions.RunContinuationsAsynchronously);
-                Assert.Equal(0, api.ReqLogin(new ReqLoginField { InputContent = '1', ContentType = "0", AccountContent = "8001", Password = "111111" }, (r, last) => { if (last) login.TrySetResult(r); }));
-                Assert.True(login.Task.Wait(TimeSpan.FromSeconds(20)) && login.Task.Result.ErrorNo == 0, "operator login failed");
-
-                List<RspInstruct> Query(char status)
-                {
-                    var rows = new List<RspInstruct>();
-                    var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-                    Assert.Equal(0, api.ReqQryInstruct(new ReqQryInstruct { InstructStatus = status }, (r, last) => { lock (rows) rows.Add(r); if (last) done.TrySetResult(true); }));
-                    Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "no answer to the instruction query");
-                    return rows;
-                }
-
-                var all = Query('\0');
-                Assert.Equal(new[] { "1001", "1002" }, all.Select(i => i.InstructNo).OrderBy(n => n));
-                var first = all.Single(i => i.InstructNo == "1001");
-                Assert.Equal(('1', "IF2612", "F80001", '1', 2.0, 4000.0, "8001"), (first.InstructStatus, first.EntrustCode, first.FundAccount, first.Direction, first.InstructAmount, first.EntrustPrice, first.InstructOperatorID));
-                Assert.Equal(2.0, first.UnPendingAmount);
-
-                Assert.Equal("1002", Assert.Single(Query('3')).InstructNo);
+                var rows = new List<RspInstruct>();
+                var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                Assert.Equal(0, api.ReqQryInstruct(new ReqQryInstruct { InstructStatus = status }, (r, last) => { lock (rows) rows.Add(r); if (last) done.TrySetResult(true); }));
+                Assert.True(done.Task.Wait(TimeSpan.FromSeconds(20)), "no answer to the instruction query");
+                return rows;
             }
-            finally { ClientTradeApiMgr.GetIntance().ReleaseApi(user); }
+
+            var all = Query('\0');
+            Assert.Equal(new[] { "1001", "1002" }, all.Select(i => i.InstructNo).OrderBy(n => n));
+            var first = all.Single(i => i.InstructNo == "1001");
+            Assert.Equal(('1', "IF2612", "F80001", '1', 2.0, 4000.0, "8001"), (first.InstructStatus, first.EntrustCode, first.FundAccount, first.Direction, first.InstructAmount, first.EntrustPrice, first.InstructOperatorID));
+            Assert.Equal(2.0, first.UnPendingAmount);
+
+            Assert.Equal("1002", Assert.Single(Query('3')).InstructNo);
         }
     }
 }
