@@ -57,7 +57,8 @@ namespace SolsaRio
 		private static CSHSInsRspInfoField RspInfo(int error)
 			=> new CSHSInsRspInfoField { ErrorID = error, ErrorMsg = GwError.Message(error) };
 
-		private static CSHSInsDepthMarketDataField ToField(GwQuote q) => new CSHSInsDepthMarketDataField
+		/// <summary>The gateway's quote as the SDK's depth record (also 002's quote query answer).</summary>
+		public static CSHSInsDepthMarketDataField ToField(GwQuote q) => new CSHSInsDepthMarketDataField
 		{
 			TradingDay = q.TradingDay,
 			ExchangeID = q.ExchangeID,

@@ -313,39 +313,13 @@ namespace CLRHSInsTraderApi
 			EndExerciseDate = i.ExpireDate,
 		};
 
-		static CSHSInsDepthMarketDataField ToDepthMarketData(GwQuote q) => new CSHSInsDepthMarketDataField
+		static CSHSInsDepthMarketDataField ToDepthMarketData(GwQuote q)
 		{
-			TradingDay = q.TradingDay,
-			ExchangeID = q.ExchangeID,
-			InstrumentID = q.InstrumentID,
-			LastPrice = q.LastPrice,
-			PreClosePrice = q.PreClosePrice,
-			PreSettlementPrice = q.PreSettlementPrice,
-			BidPrice1 = q.BidPrice,
-			BidVolume1 = q.BidVolume,
-			AskPrice1 = q.AskPrice,
-			AskVolume1 = q.AskVolume,
-			TradeVolume = q.Volume,
-			UpdateTime = q.UpdateTime,
-			UpperLimitPrice = q.UpLimit,
-			LowerLimitPrice = q.DownLimit,
-			BidPrice2 = q.BidPrices[1],
-			BidVolume2 = q.BidVolumes[1],
-			AskPrice2 = q.AskPrices[1],
-			AskVolume2 = q.AskVolumes[1],
-			BidPrice3 = q.BidPrices[2],
-			BidVolume3 = q.BidVolumes[2],
-			AskPrice3 = q.AskPrices[2],
-			AskVolume3 = q.AskVolumes[2],
-			BidPrice4 = q.BidPrices[3],
-			BidVolume4 = q.BidVolumes[3],
-			AskPrice4 = q.AskPrices[3],
-			AskVolume4 = q.AskVolumes[3],
-			BidPrice5 = q.BidPrices[4],
-			BidVolume5 = q.BidVolumes[4],
-			AskPrice5 = q.AskPrices[4],
-			AskVolume5 = q.AskVolumes[4],
-		};
+			CSHSInsDepthMarketDataField field = SolsaRio.CSolsaRio.ToField(q);
+			field.UpperLimitPrice = q.UpLimit;
+			field.LowerLimitPrice = q.DownLimit;
+			return field;
+		}
 
 		/// <summary>Turns the session's callbacks into the SPI's field records.</summary>
 		private sealed class SpiBridge : IGwTraderListener
