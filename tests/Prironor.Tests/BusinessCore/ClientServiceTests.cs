@@ -5,6 +5,8 @@ using System.Threading;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.DataModel.Rsponse;
 using Xunit;
@@ -114,6 +116,23 @@ namespace Prironor.Tests.BusinessCore
 
             Assert.True(WaitUntil(() => client.GetOrderByUserBase(s_user).Any(o => o.EntrustNo == order.EntrustNo)), "order not in the order cache");
             Assert.True(WaitUntil(() => client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "600000").Sum(h => h.HoldAmount) >= before + 100), "position cache not updated");
+        }
+
+        [Fact]
+        public void A_fill_reaches_the_stocks_quote_subscribers_from_the_entrys_quote_server()
+        {
+            // The login opened its entry's quote server (QuoteKey "secuhq", SystemType 3: 012 QuoteApiUfxSecuImpl on
+            // the T2 stand-in), which pushes a subscribed code again when a fill moves it.
+            var client = ClientService.GetInstance();
+            var pushed = new ConcurrentQueue<RspQryHQSnapshot>();
+            var subscriber = new QuoteSubscriber { Subscriber = nameof(ClientServiceTests), QuotePushReceived = (hq, isPush) => { if (isPush && hq.Code == "600000") pushed.Enqueue(hq); } };
+            client.ReqSubHq(subscriber, "600000", "1");
+            try
+            {
+                EntrustAndWait(10.01, o => o.EntrustStatus == '8');
+                Assert.True(WaitUntil(() => pushed.Any(q => q.LastPx == 10.01)), "no quote of 600000 after the fill");
+            }
+            finally { client.ReqCancelSubHq(subscriber, "600000", "1"); }
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace Prironor.Tests.Quotes
     /// <summary>
     /// Quotes of the option login (OptionLoginTests: 90001 on the shipped "opt") from the gateway's quote
     /// front, the shipped "hq" (HSInsGateway.json: 510050 bid 3.049 / ask 3.051 with 5000 each, a tick of
-    /// 0.001), as the screens take them.
+    /// 0.001), and of its underlying from the connection that subscribed it, as the screens take them.
     /// </summary>
     [Collection("SqlQueueService")]
     public class GatewayQuoteTests
@@ -69,50 +69,33 @@ namespace Prironor.Tests.Quotes
         }
 
         /// <summary>
-        /// Whether 510050's quotes are the option login's quote front's (the shipped "hq") to give. ClientService
-        /// subscribes a code once, under the type of the login that asks first: with the option login alone, the
-        /// front; a securities login in this process (70001 holds 510050) may have asked first, under the securities
-        /// type, whose quotes here (no connection of their own, at most the history one) stream nothing, so the
-        /// screens keep the snapshot.
+        /// 510050's served levels (bid prices, then ask prices) on the quote connection its subscription went to.
+        /// ClientService subscribes a code once, under the business type it has when first asked: with the option
+        /// login's underlyings loaded, the option login's quote front (the shipped "hq": the next ticks); when the
+        /// securities login (70001 holds 510050) asked first, the securities quote server of its entry (the shipped
+        /// "secuhq", the T2 stand-in: one level a side).
         /// </summary>
-        private static bool QuotedOnTheFront()
+        private static string[] ServedLevels()
         {
             var quotes = HQServiceMgr.GetInstance();
-            bool subscribed = quotes.GetSubscribedContracted(quotes.GetQuoteApi(BusiType.Sopt)).Any(r => r.InstrumentID == "510050");
-            return subscribed || ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Secu).Count == 0;
+            if (quotes.GetSubscribedContracted(quotes.GetQuoteApi(BusiType.Sopt)).Any(r => r.InstrumentID == "510050"))
+                return new[] { "3.049", "3.048", "3.047", "3.046", "3.045", "3.051", "3.052", "3.053", "3.054", "3.055" };
+            Assert.Contains(quotes.GetSubscribedContracted(quotes.GetQuoteApi(BusiType.Secu)), r => r.InstrumentID == "510050");
+            return new[] { "3.049", "0", "0", "0", "0", "3.051", "0", "0", "0", "0" };
         }
 
         [Fact]
-        public void The_strategy_screens_get_the_underlyings_spot_from_the_option_logins_quote_front()
+        public void The_strategy_screens_get_the_underlyings_spot_and_five_levels_from_its_quote_connection()
         {
-            // The strategy screens (057-059) subscribe the underlyings through 060 GetAllSecMarket and read
-            // them back with GetMarketSecData. The gateway's book has 5000 at 510050's fifth ask (the H5 book others).
-            var client = ClientService.GetInstance();
-            bool pushed = false;
-            Action<RspQryHQSnapshot, bool> onQuote = (hq, isPush) => { if (isPush && hq.Code == "510050" && hq.OfferGrp.Count == 5 && hq.OfferGrp[4].EntrustCount == 5000) pushed = true; };
-            client.RspQryHQSnapshotNotify += onQuote;
-            try
-            {
-                TradeUtility.getInstance().GetAllSecMarket(new CommonSecOptionMarketFilter { Id = nameof(GatewayQuoteTests) + "Spot" });
-                Assert.True(WaitUntil(() => pushed || !QuotedOnTheFront()), "no quote of 510050 from the gateway's quote front");
-                Assert.Equal("3.05", TradeUtility.getInstance().GetMarketSecData()["510050"].last_price);
-            }
-            finally { client.RspQryHQSnapshotNotify -= onQuote; }
-        }
-
-        [Fact]
-        public void The_underlyings_quote_carries_the_five_levels_the_stock_supplement_shows()
-        {
-            // 057 StockOrderViewModel shows the levels of 060's conversion (ResearchConvert) of 510050's quote.
-            var fromGateway = new ConcurrentQueue<CommonSecMarketInfo>();
-            var filter = new CommonSecOptionMarketFilter { Id = nameof(GatewayQuoteTests) + "Levels" };
-            filter.EventName = info => { if (info.stock_code == "510050" && info.sale_amount5 == "5000") fromGateway.Enqueue(info); };
-            TradeUtility.getInstance().GetAllSecMarket(filter);
-            if (!QuotedOnTheFront()) return;
-            Assert.True(WaitUntil(() => fromGateway.Any()), "no five-level quote of 510050 from the gateway");
-            CommonSecMarketInfo spot = fromGateway.First();
-            Assert.Equal(new[] { "3.049", "3.048", "3.047", "3.046", "3.045" }, new[] { spot.buy_price1, spot.buy_price2, spot.buy_price3, spot.buy_price4, spot.buy_price5 });
-            Assert.Equal(new[] { "3.051", "3.052", "3.053", "3.054", "3.055" }, new[] { spot.sale_price1, spot.sale_price2, spot.sale_price3, spot.sale_price4, spot.sale_price5 });
+            // The strategy screens (057-059) subscribe the underlyings through 060 GetAllSecMarket and read them back
+            // with GetMarketSecData, 060's conversion (ResearchConvert) of the program's quote; 057 StockOrderViewModel
+            // shows its levels.
+            TradeUtility.getInstance().GetAllSecMarket(new CommonSecOptionMarketFilter { Id = nameof(GatewayQuoteTests) + "Spot" });
+            string[] served = ServedLevels();
+            CommonSecMarketInfo spot = null;
+            Func<string[]> levels = () => new[] { spot.buy_price1, spot.buy_price2, spot.buy_price3, spot.buy_price4, spot.buy_price5, spot.sale_price1, spot.sale_price2, spot.sale_price3, spot.sale_price4, spot.sale_price5 };
+            Assert.True(WaitUntil(() => { spot = TradeUtility.getInstance().GetMarketSecData()["510050"]; return levels().SequenceEqual(served); }), "levels of 510050: " + string.Join(", ", levels()));
+            Assert.Equal("3.05", spot.last_price);
         }
     }
 }
