@@ -76,33 +76,41 @@ namespace Prironor.Tests.BusinessCore
             Assert.True(WaitUntil(() => Held('1') > 0), "no IF2612 position under " + Operator);
             RspFutuQryFund fund = null;
             Action<RspFutuQryFund, UserBase> onFund = (f, u) => { if (u == s_user) fund = f; };
-            var answers = new ConcurrentQueue<RspEntrust>();
-            Action<RspEntrust> onAnswer = answers.Enqueue;
             client.RspFutuQryFundNotify += onFund;
-            client.RspEntrustNotice += onAnswer;
             try
             {
                 client.QryFunds(new ReqQryField(), s_user);
                 Assert.True(WaitUntil(() => fund != null), "no fund answer for " + Operator);
+            }
+            finally { client.RspFutuQryFundNotify -= onFund; }
 
-                int held = Held('1');
+            int held = Held('1');
+            Entrust('2', '2', 3999.8);
+            Assert.True(WaitUntil(() => Held('1') == held - 1), "long " + Held('1') + ", short " + Held('2'));
+            Assert.Equal(0, Held('2'));
+        }
+
+        /// <summary>Sends one lot of IF2612 for the operator as the order panels do and returns its accepted answer.</summary>
+        private static RspEntrust Entrust(char bs, char kp, double price)
+        {
+            var client = ClientService.GetInstance();
+            var answers = new ConcurrentQueue<RspEntrust>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            client.RspEntrustNotice += onAnswer;
+            try
+            {
                 var req = new ReqEntrustField
                 {
-                    FundAccount = s_user.AccountID, ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '2', EntrustKp = '2',
-                    Hedge = '0', EntrustAmount = 1, EntrustPrice = 3999.8, OrderCommand = OrderCommand.Limit,
+                    FundAccount = s_user.AccountID, ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = bs, EntrustKp = kp,
+                    Hedge = '0', EntrustAmount = 1, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
                 };
                 Assert.True(client.Entrust(req, s_user));
                 RspEntrust answer = null;
-                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the sell");
+                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the order");
                 Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
-                Assert.True(WaitUntil(() => Held('1') == held - 1), "long " + Held('1') + ", short " + Held('2'));
-                Assert.Equal(0, Held('2'));
+                return answer;
             }
-            finally
-            {
-                client.RspFutuQryFundNotify -= onFund;
-                client.RspEntrustNotice -= onAnswer;
-            }
+            finally { client.RspEntrustNotice -= onAnswer; }
         }
 
         [Fact]
@@ -134,30 +142,15 @@ namespace Prironor.Tests.BusinessCore
         public void An_order_for_the_operator_is_accepted_and_fills()
         {
             var client = ClientService.GetInstance();
-            var answers = new ConcurrentQueue<RspEntrust>();
             var fills = new ConcurrentQueue<RspQryBusiness>();
-            Action<RspEntrust> onAnswer = answers.Enqueue;
             Action<RspQryBusiness> onFill = fills.Enqueue;
-            client.RspEntrustNotice += onAnswer;
             client.TradeNotify += onFill;
             try
             {
-                var req = new ReqEntrustField
-                {
-                    FundAccount = s_user.AccountID, ExchangeType = "F4", EntrustCode = "IF2612", EntrustBs = '1', EntrustKp = '1',
-                    Hedge = '0', EntrustAmount = 1, EntrustPrice = 4000.2, OrderCommand = OrderCommand.Limit,
-                };
-                Assert.True(client.Entrust(req, s_user));
-                RspEntrust answer = null;
-                Assert.True(WaitUntil(() => (answer = answers.FirstOrDefault(a => a.EntrustReference == req.EntrustReference)) != null), "no answer to the order");
-                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                RspEntrust answer = Entrust('1', '1', 4000.2);
                 Assert.True(WaitUntil(() => fills.Any(f => f.EntrustNo == answer.EntrustNo && f.BusinessAmount == 1)), "no fill of order " + answer.EntrustNo);
             }
-            finally
-            {
-                client.RspEntrustNotice -= onAnswer;
-                client.TradeNotify -= onFill;
-            }
+            finally { client.TradeNotify -= onFill; }
         }
     }
 }
