@@ -177,12 +177,13 @@ namespace H5Sdk
             days = days.Skip(Math.Max(0, days.Count - (int)D.DayWalk[0])).ToList();
             var random = new Random(D.Code.Aggregate(31, (h, c) => h * 17 + c));
             var steps = days.Select(c => random.Next(3) - 1).ToList();
+            int drift = steps.Sum();
             int walked = 0;
             double open = 0;
             for (int i = 0; i < days.Count; i++)
             {
                 walked += steps[i];
-                double v = Math.Max(D.DayWalk[1], vol + (walked - Math.Round(steps.Sum() * (i + 1.0) / days.Count)) * D.DayWalk[1]);
+                double v = Math.Max(D.DayWalk[1], vol + (walked - Math.Round(drift * (i + 1.0) / days.Count)) * D.DayWalk[1]);
                 double t = years(days[i].Date);
                 double price = call ? CalcBsModel.Dll.OptionPriceCall(days[i].Close, k, rate, v, t, 0) : CalcBsModel.Dll.OptionPricePut(days[i].Close, k, rate, v, t, 0);
                 price = Math.Max(0.0001, Math.Round(price, 4));

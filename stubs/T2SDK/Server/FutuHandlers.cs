@@ -166,8 +166,9 @@ namespace T2SDKStandard
                 double floating = FloatProfit(a);
                 double entrustMargin = orders.Where(o => o.Account == a && o.Status == '2').Sum(o => o.FrozenBalance);
                 double enable = Enable(a);
+                string name = NameOf(c, a);
                 rows.Add(new Row()
-                    .Set("trader_account", NameOf(c, a)).Set("trader_id", a.TraderId).Set("fund_account", NameOf(c, a)).Set("operator_no", a.OperatorNo)
+                    .Set("trader_account", name).Set("trader_id", a.TraderId).Set("fund_account", name).Set("operator_no", a.OperatorNo)
                     .Set("money_type", a.MoneyType).Set("asset_prop", '0')
                     .Set("current_balance", a.Balance).Set("enable_balance", enable).Set("fetch_balance", Math.Max(0, enable))
                     .Set("frozen_balance", a.Frozen).Set("unfrozen_balance", 0.0).Set("entrust_balance", entrustMargin)
