@@ -605,6 +605,16 @@ namespace Prironor.Business.Core.User
                 return nRetCode;
             }
 
+            nRetCode = tradeApi.SubscribeInstruct(instruct => // 10018 推送
+            {
+                InstructionService.GetInstance().OnRtnInstruction(this, instruct);
+            });
+            if (nRetCode != 0)
+            {
+                taskPool.NtfTask("Subscribe", true, nRetCode, failedInfo);
+                return nRetCode;
+            }
+
             // nRetCode is 0 here, so the task is reported as succeeded.
             taskPool.NtfTask("Subscribe", true, nRetCode, successInfo);
             return nRetCode;

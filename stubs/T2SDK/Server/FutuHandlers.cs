@@ -120,6 +120,7 @@ namespace T2SDKStandard
                 throw new ServerError(Err.BadPassword, "password does not match");
             var s = new Session { Operator = op };
             NewToken(s);
+            c.Session.Operator = op;
             return One(new Row()
                 .Set("op_entrust_way", c.R.Chr("op_entrust_way")).Set("op_station", c.R.Str("op_station"))
                 .Set("init_date", TradingDate).Set("curr_time", Now()).Set("sys_status", '0').Set("branch_no", op.D.BranchNo)

@@ -11,12 +11,13 @@ namespace T2SDKStandard
 {
     /// <summary>
     /// A server-side view of one connection: its MC1.0 issue subscriptions and MC2 topic
-    /// subscriptions.
+    /// subscriptions, and the futures operator last logged in on it.
     /// </summary>
     internal sealed class ServerSession
     {
         public IServerClient Client;
         public string Name;
+        public FutuOperator Operator;
         public readonly List<Mc10Sub> Mc10Subs = new List<Mc10Sub>();
         public readonly List<TopicSub> TopicSubs = new List<TopicSub>();
     }
@@ -346,8 +347,16 @@ namespace T2SDKStandard
         /// </summary>
         private void Publish(Row row, params string[] topics)
         {
+            Publish(row, null, topics);
+        }
+
+        /// <summary>The same, to the connections <paramref name="to"/> accepts (null: all).</summary>
+        private void Publish(Row row, Func<ServerSession, bool> to, params string[] topics)
+        {
             foreach (var s in sessions)
             {
+                if (to != null && !to(s))
+                    continue;
                 foreach (var sub in s.TopicSubs)
                 {
                     if (!topics.Contains(sub.Topic) || !Matches(sub, row))

@@ -235,6 +235,9 @@ namespace T2SDKStandard
         public const int NoOrder = 1009;
         public const int CannotWithdraw = 1010;
         public const int BadSession = 1011;
+        public const int NoInstruction = 1012;
+        public const int InstructionDone = 1013;
+        public const int BadAction = 1014;
         public const int ServerFault = 1098;
         public const int NotServed = 1099;
     }

@@ -173,13 +173,17 @@ namespace Prironor.Tests.PluginTrade
                 return rows;
             }
 
+            // InstructionTests inserts instructions and approves 1001 on the same server; 1002 stays as shipped.
             var all = Query('\0');
-            Assert.Equal(new[] { "1001", "1002" }, all.Select(i => i.InstructNo).OrderBy(n => n));
-            var first = all.Single(i => i.InstructNo == "1001");
-            Assert.Equal(('1', "IF2612", "F80001", '1', 2.0, 4000.0, "8001"), (first.InstructStatus, first.EntrustCode, first.FundAccount, first.Direction, first.InstructAmount, first.EntrustPrice, first.InstructOperatorID));
-            Assert.Equal(2.0, first.UnPendingAmount);
+            Assert.Contains(all, i => i.InstructNo == "1001");
+            Assert.All(all, i => Assert.Equal("8001", i.InstructOperatorID));
+            var second = all.Single(i => i.InstructNo == "1002");
+            Assert.Equal(('3', "IF2612", "F80001", '2', 1.0, 4010.0), (second.InstructStatus, second.EntrustCode, second.FundAccount, second.Direction, second.InstructAmount, second.EntrustPrice));
+            Assert.Equal(1.0, second.UnPendingAmount);
 
-            Assert.Equal("1002", Assert.Single(Query('3')).InstructNo);
+            var approved = Query('3');
+            Assert.Contains(approved, i => i.InstructNo == "1002");
+            Assert.All(approved, i => Assert.Equal('3', i.InstructStatus));
         }
     }
 }

@@ -927,6 +927,15 @@ namespace Prironor.Api.TradeApi.Api
         }
 
         /// <summary>
+        /// 订阅指令推送（期货 10018）
+        /// </summary>
+        public virtual int SubscribeInstruct(Action<RspInstruct> instructRtn)
+        {
+            // Returns 0 by default: only the UFX futures connection carries instructions.
+            return 0;
+        }
+
+        /// <summary>
         /// 订阅详细权利仓对冲平仓结果回报
         /// </summary>
         public virtual int SubscribeOpt(Action<RspOptOffsetSerialQry> OPtOffsetRtnField)
@@ -1011,7 +1020,7 @@ namespace Prironor.Api.TradeApi.Api
             return -841701;
         }
 
-        // Instructions (018 InstructionService): the UFX futures connection serves the query; the rest answer as not served.
+        // Instructions (018 InstructionService): served by the UFX futures connection; others answer as not served.
         public virtual int ReqQryInstruct(ReqQryInstruct req, Action<RspInstruct, bool> callback)
         {
             return -841701;

@@ -1402,6 +1402,195 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 }).Execute(this.T2Comm);
         }
 
+        /// <summary>
+        /// Instruction insert (8021010): given by the operator for the trader named in req.Trader
+        /// (empty: the server takes the operator); the answer carries the new number and status.
+        /// </summary>
+        public override int ReqInsertInstruct(ReqInsertInstruct req, Action<RspInstruct> callback)
+        {
+            var treq = new global::Prironor.Api.Ufx.Request.VELMENIA.Req8021010
+            {
+                RequestID = req.RequestID,
+                UserToken = User.UserToken,
+                OpBranchNo = User.OpBranchNo,
+                OpEntrustWay = User.OpEntrustWay,
+                BranchNo = User.BranchNo,
+                InstrDirectoperId = User.OperatorNo,
+                TradeOper = req.Trader,
+                Password = User.Password,
+                ProdAccount = req.ProdAccount,
+                PtcombiNo = req.CombiNo,
+                TraderAccount = req.FundAccount,
+                ExchangeType = req.ExchangeType,
+                FutuCode = req.EntrustCode,
+                WeaveType = req.WeaveType,
+                HedgeType = req.HedgeType,
+                EntrustBs = req.EntrustBs,
+                FuturesDirection = req.Direction,
+                InstrAmount = req.InstructAmount,
+                FutuEntrustPrice = req.EntrustPrice,
+                PriceType = req.PriceType,
+                TimeCondition = req.TimeCondition,
+                Remark = req.Remark,
+            };
+
+            return new RequestHelper<global::Prironor.Api.Ufx.Request.VELMENIA.Req8021010, global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021010>(treq,
+                (obj, isEnd) =>
+                {
+                    var rsp = obj as global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021010;
+                    callback.Invoke(new RspInstruct
+                    {
+                        ErrorNo = rsp.ErrorNo,
+                        ErrorInfo = rsp.ErrorInfo,
+                        InstructNo = rsp.InstrNoStr,
+                        InstructStatus = rsp.InstrStatus,
+                        ProdAccount = rsp.ProdAccount,
+                        CombiNo = rsp.PtcombiNo,
+                        FundAccount = rsp.TraderAccount,
+                        ExchangeType = rsp.ExchangeType,
+                        EntrustCode = rsp.FutuCode,
+                        WeaveType = rsp.WeaveType,
+                        HedgeType = rsp.HedgeType,
+                        EntrustBs = rsp.EntrustBs,
+                        Direction = rsp.FuturesDirection,
+                        InstructAmount = rsp.InstrAmount,
+                        EntrustPrice = rsp.FutuEntrustPrice,
+                        PriceType = rsp.PriceType,
+                        TimeCondition = rsp.TimeCondition,
+                        Remark = rsp.Remark,
+                        InstructOperatorID = rsp.InstrDirectoperId,
+                        InstructTraderID = rsp.TradeOper,
+                    });
+                }).Execute(this.T2Comm);
+        }
+
+        /// <summary>
+        /// Instruction approval (8021012): req.Action '3' approves, '4' rejects with the reason;
+        /// one answer per instruction.
+        /// </summary>
+        public override int ReqAuditInstruct(ReqAuditInstruct req, Action<RspOperateInstruct> callback)
+        {
+            var treq = new global::Prironor.Api.Ufx.Request.VELMENIA.Req8021012
+            {
+                RequestID = req.RequestID,
+                UserToken = User.UserToken,
+                OpBranchNo = User.OpBranchNo,
+                OpEntrustWay = User.OpEntrustWay,
+                BranchNo = User.BranchNo,
+                TradeOper = User.OperatorNo,
+                Password = User.Password,
+                InstrNoStr = req.InstructNo,
+                ActionType = req.Action,
+                CancelReason = req.CancelReason,
+            };
+
+            return new RequestHelper<global::Prironor.Api.Ufx.Request.VELMENIA.Req8021012, global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021012>(treq,
+                (obj, isEnd) =>
+                {
+                    var rsp = obj as global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021012;
+                    callback.Invoke(new RspOperateInstruct
+                    {
+                        RequestID = rsp.RequestID,
+                        ErrorNo = rsp.ErrorNo,
+                        ErrorInfo = rsp.ErrorInfo,
+                        InstructNo = rsp.InstrNoStr,
+                        InstructStatus = rsp.InstrStatus,
+                        ActionType = rsp.ActionType,
+                        CancelReason = rsp.CancelReason,
+                    });
+                }).Execute(this.T2Comm);
+        }
+
+        /// <summary>
+        /// Instruction cancel (8021011) with its reason; one answer per instruction.
+        /// </summary>
+        public override int ReqCancelInstruct(ReqCancelInstruct req, Action<RspOperateInstruct> callback)
+        {
+            var treq = new global::Prironor.Api.Ufx.Request.VELMENIA.Req8021011
+            {
+                RequestID = req.RequestID,
+                UserToken = User.UserToken,
+                OpBranchNo = User.OpBranchNo,
+                OpEntrustWay = User.OpEntrustWay,
+                BranchNo = User.BranchNo,
+                InstrDirectoperId = User.OperatorNo,
+                Password = User.Password,
+                InstrNoStr = req.InstructNo,
+                CancelReason = req.CancelReason,
+            };
+
+            return new RequestHelper<global::Prironor.Api.Ufx.Request.VELMENIA.Req8021011, global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021011>(treq,
+                (obj, isEnd) =>
+                {
+                    var rsp = obj as global::Prironor.Api.Ufx.Response.VELMENIA.Rsp8021011;
+                    callback.Invoke(new RspOperateInstruct
+                    {
+                        RequestID = rsp.RequestID,
+                        ErrorNo = rsp.ErrorNo,
+                        ErrorInfo = rsp.ErrorInfo,
+                        InstructNo = rsp.InstrNoStr,
+                        InstructStatus = rsp.InstrStatus,
+                        CancelReason = req.CancelReason,
+                    });
+                }).Execute(this.T2Comm);
+        }
+
+        /// <summary>
+        /// Instruction pushes (10018), one RspInstruct each. The counter marks an insert '5' and a
+        /// cancel '6', an approval with its own action ('3', '4'); the program's action types are
+        /// '1' added, '2' cancelled, '3' approved, '4' rejected.
+        /// </summary>
+        public override int SubscribeInstruct(Action<RspInstruct> instructRtn)
+        {
+            if (T2Suber == null)
+            {
+                return -1;
+            }
+            NLogger.LogBusiDebug("Sub10018:" + User.OperatorNo);
+            if (T2Suber.Subscriber<global::Prironor.Api.Ufx.Response.VELMENIA.Push10018>(new global::Prironor.Api.Ufx.Request.VELMENIA.Sub10018(),
+                    (rsppush) =>
+                    {
+                        var push = rsppush as global::Prironor.Api.Ufx.Response.VELMENIA.Push10018;
+                        if (push == null)
+                            return;
+                        instructRtn?.Invoke(new RspInstruct
+                        {
+                            InstructNo = push.InstrNoStr,
+                            InstructStatus = push.InstrStatus,
+                            ProdAccount = push.ProdAccount,
+                            CombiNo = push.PtcombiNo,
+                            FundAccount = push.TraderAccount,
+                            ExchangeType = push.ExchangeType,
+                            EntrustCode = push.FutuCode,
+                            WeaveType = push.WeaveType,
+                            HedgeType = push.HedgeType,
+                            EntrustBs = push.EntrustBs,
+                            Direction = push.FuturesDirection,
+                            InstructAmount = push.InstrAmount,
+                            EntrustPrice = push.FutuEntrustPrice,
+                            PriceType = push.PriceType,
+                            PendingAmount = push.EntrustAmount,
+                            BusinessAmount = push.BusinessAmount,
+                            BusinessBalance = push.BusinessBalance,
+                            BeginBusinessAmount = push.BeginBusinessAmount,
+                            TimeCondition = push.TimeCondition,
+                            CancelReason = push.CancelReason,
+                            Remark = push.Remark,
+                            InstructOperatorID = push.InstrDirectoperId,
+                            InstructOperatorName = push.InstrDirectoperName,
+                            InstructTraderID = push.TradeOper,
+                            InstructTraderName = push.TradeOperName,
+                            InstructDate = push.CurrDate,
+                            InstructTime = push.CurrTime,
+                            ActionType = push.ActionType == '5' ? '1' : push.ActionType == '6' ? '2' : push.ActionType,
+                        });
+                    }, true) <= 0)
+            {
+                return -1;
+            }
+            return 0;
+        }
+
         public override int QryStrategyHold(ReqQryField req, Action<RspStrategyHold, bool> callback)
         {
             var method = new StackFrame(0).GetMethod();
