@@ -5,7 +5,9 @@
 // platform's market type a screen lists the class under (IUVMarketHelper.GetIuvMarketType: "UZ",
 // the one the screens open on, and "ZJ" Zhengzhou). The T offer board (040) finds a class's
 // options by their underlying: NameMatching 2 on the markets XSHG, XSHE and XZCE (the underlying's
-// code holds the class name), and the class's Markets and Underlyings.
+// code holds the class name), and the class's Markets and Underlyings. The Hang Seng Index
+// options HSI (Hong Kong Futures Exchange, market XHKF, platform market HKEX) are listed under
+// "EF", the platform's Hong Kong market type: the 3D smile (042) asks only foreign markets.
 [
   { "Name": "510050", "IUVName": "50ETF", "IUVMarketCode": "XSHG", "CTPMarketCode": "XSHG", "MarketType": "UZ", "MainName": "50ETF",
     "MarketCode": "XSHG", "UnderlyingCode": "510050", "UnderlyingMarketCode": "XSHG", "UnderlyingMarketType": "UZ",
@@ -14,5 +16,9 @@
   { "Name": "SR", "IUVName": "SR", "IUVMarketCode": "XZCE", "CTPMarketCode": "CZCE", "MarketType": "ZJ", "MainName": "SR",
     "MarketCode": "XZCE", "UnderlyingCode": "SR701", "UnderlyingMarketCode": "XZCE", "UnderlyingMarketType": "ZJ",
     "MainMarketCode": "CZCE", "MainMarketType": "ZJ",
-    "NameMatching": 2, "Markets": [ "XZCE" ], "Underlyings": [ "SR701" ] }
+    "NameMatching": 2, "Markets": [ "XZCE" ], "Underlyings": [ "SR701" ] },
+  { "Name": "HSI", "IUVName": "HSI", "IUVMarketCode": "XHKF", "CTPMarketCode": "HKEX", "MarketType": "EF", "MainName": "HSI",
+    "MarketCode": "XHKF", "UnderlyingCode": "HSI", "UnderlyingMarketCode": "XHKF", "UnderlyingMarketType": "EF",
+    "MainMarketCode": "HKEX", "MainMarketType": "EF",
+    "NameMatching": 2, "Markets": [ "XHKF" ], "Underlyings": [ "HSI" ] }
 ]

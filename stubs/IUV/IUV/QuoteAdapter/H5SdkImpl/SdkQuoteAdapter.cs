@@ -525,7 +525,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
             return result;
         }
 
-        /// <summary>The market and its trading sessions (2002); empty for a market the server does not hold.</summary>
+        /// <summary>The market (a market name of the platform: that of its quote type) and its trading sessions (2002); empty for a market the server does not hold.</summary>
         public override IList<MarketInfo> GetMarketList(string mic)
         {
             if (string.IsNullOrEmpty(mic))
@@ -533,7 +533,7 @@ namespace IUV.QuoteAdapter.H5SdkImpl
                 return new List<MarketInfo>();
             }
 
-            var reply = Ask(2002, m => m.SetGroup(30065).AddRecord().GetItem(20018).SetString(Mic(mic), 0));
+            var reply = Ask(2002, m => m.SetGroup(30065).AddRecord().GetItem(20018).SetString(Mic(Market(mic)), 0));
             return Records(reply?.GetGroup(30065)).Select(r => MarketOf(r, Records(r.GetGroup(20022)).FirstOrDefault())).ToList();
         }
 
