@@ -192,7 +192,8 @@ namespace T2Interface
         {
             var currentUserName = CommonFields.currentTradeLoginOperator() == null ? "" : CommonFields.currentTradeLoginOperator().OperatorNo;
             string userName = RspQryHoldEx.GetUserKey(obj);
-            if (userName == currentUserName)
+            // As in the hold lists, only the account's options (product type '7').
+            if (userName == currentUserName && obj.ProductType == '7')
             {
                 lock (_holdLock)
                 {
@@ -1047,7 +1048,9 @@ namespace T2Interface
 
         public List<CommonHoldInfo> GetOptionHold()
         {
-            var hols = ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.OPTION), "");
+            // The option account's positions hold its underlying shares too (for the covered
+            // lock); the option lists take the positions of product type '7' only.
+            var hols = ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.OPTION), "").Where(hold => hold.ProductType == '7').ToList();
             return ResearchConvert.ConvertToHoldInfos(hols);
         }
 
@@ -1071,7 +1074,7 @@ namespace T2Interface
             }
 
             var sopHolds = ClientService.GetInstance().GetHoldByUserBase(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.OPTION), "");
-            var holdList = sopHolds.Select(sopHold => ResearchConvert.ConvertToHoldTable(sopHold)).Where(x => x != null);
+            var holdList = sopHolds.Where(sopHold => sopHold.ProductType == '7').Select(sopHold => ResearchConvert.ConvertToHoldTable(sopHold)).Where(x => x != null);
             result.HoldTables.AddRange(holdList);
 
             // The full strategy resync runs only on the first hold-list request made to this
