@@ -2,18 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Prironor.Business.Core.Services;
 using Prironor.Common.Utilities;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.DataExport.Model;
+using Prironor.Tests.OptionLogin;
 using Xunit;
 
 namespace Prironor.Tests.PluginUserComb
 {
     /// <summary>
     /// The data export (10100). DataExportVM cannot be created on the test host (it holds the
-    /// window's HsTimePicker controls, WPF types), so the settings it reads are checked here.
+    /// window's HsTimePicker controls, WPF types), so the settings and the markets it reads are checked here.
     /// </summary>
+    [Collection("SqlQueueService")]
     public class DataExportTests
     {
         [Fact]
@@ -37,6 +40,18 @@ namespace Prironor.Tests.PluginUserComb
             Check(shipped.Snapshots, builtIn.Snapshots, typeof(RspQryHQSnapshot));
             Assert.Equal(TimeModel.Timer, shipped.TimeModel);
             Assert.True(shipped.Interval > 0);
+        }
+
+        [Fact]
+        public void The_quote_export_finds_the_funds_of_the_option_logins_code_table()
+        {
+            // ExportTimesQry writes one row of 行情快照 per code of the markets "OF" and "LOF"; on the
+            // shipped "opt" they come from the gateway's code table (HSInsGateway.json).
+            new OptionLoginTests();
+            var data = PublicDataService.GetInstance();
+            Assert.Equal(new[] { "000083", "110022", "519674" }, data.GetMarket("OF").Select(c => c.Code).OrderBy(c => c));
+            Assert.Equal(new[] { "161005", "161725", "163402" }, data.GetMarket("LOF").Select(c => c.Code).OrderBy(c => c));
+            Assert.Contains(data.GetMarket("LOF"), c => c.CodeName == "招商中证白酒指数LOF" && c.OptionsType == '\0');
         }
     }
 }
