@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using HSInsSDK;
 
 namespace CLRHSInsTraderApi
@@ -104,6 +105,17 @@ namespace CLRHSInsTraderApi
 		public int ReqQryInvestorInfo(CSHSInsReqQryInvestorInfoField req, int nRequestID) => Rows<GwAccount, CSHSInsRspQryInvestorInfoField>(GwQuery.Account, null, nRequestID, a => new CSHSInsRspQryInvestorInfoField { AccountID = a.AccountID, UserName = a.AccountID }, (r, i, n, l) => Spi?.OnRspQryInvestorInfo(r, i, n, l));
 		public int ReqQryInstrument(CSHSInsReqQryInstrumentField req, int nRequestID) => Rows<GwInstrument, CSHSInsRspQryInstrumentField>(GwQuery.Instruments, req.InstrumentID, nRequestID, ToInstrument, (r, i, n, l) => Spi?.OnRspQryInstrument(r, i, n, l));
 		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => Rows<GwCombPosition, CSHSInsRspQryCombActionPositionField>(GwQuery.CombPositions, req.InstrumentID, nRequestID, ToCombPosition, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
+		/// <summary>The combined volume per legs, direction and hedge type: the gateway's combined positions summed.</summary>
+		public int ReqQryInvestorPositionCombine(CSHSInsReqQryInvestorPositionCombineField req, int nRequestID)
+			=> session?.Query(GwQuery.CombPositions, req.InstrumentID, (rows, err) =>
+			{
+				var sums = rows.Cast<GwCombPosition>().GroupBy(c => (c.ExchangeID, c.InstrumentID, c.Direction, c.HedgeType)).Select(g => new CSHSInsRspQryInvestorPositionCombineField
+				{
+					AccountID = g.First().AccountID, ExchangeID = g.Key.ExchangeID, InstrumentID = g.Key.InstrumentID, Direction = g.Key.Direction, HedgeType = g.Key.HedgeType, PositionVolume = g.Sum(c => c.Volume),
+				}).ToList();
+				if (sums.Count == 0) Spi?.OnRspQryInvestorPositionCombine(null, RspInfo(err), nRequestID, true);
+				for (int i = 0; i < sums.Count; i++) Spi?.OnRspQryInvestorPositionCombine(sums[i], RspInfo(err), nRequestID, i == sums.Count - 1);
+			}) ?? Closed;
 		public int ReqQryDepthMarketData(CSHSInsReqQryDepthMarketDataField req, int nRequestID) => Rows<GwQuote, CSHSInsDepthMarketDataField>(GwQuery.Quotes, req.InstrumentID, nRequestID, ToDepthMarketData, (r, i, n, l) => Spi?.OnRspQryDepthMarketData(r, i, n, l));
 
 		// Queries of kinds the gateway keeps no state for
@@ -128,7 +140,6 @@ namespace CLRHSInsTraderApi
 		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => NoRows<CSHSInsQuoteField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l));
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
 		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
-		public int ReqQryInvestorPositionCombine(CSHSInsReqQryInvestorPositionCombineField req, int nRequestID) => NoRows<CSHSInsRspQryInvestorPositionCombineField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInvestorPositionCombine(r, i, n, l));
 		public int ReqQueryLockVolume(CSHSInsReqQueryLockVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryLockVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
 		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));

@@ -144,8 +144,11 @@ namespace CCalcMgrBridge
             });
         }
 
-        /// <summary>Combined legs are part of the leg positions the engine already holds.</summary>
-        public void OnRtnInvestorPositionCombine(CSCalInvestorPositionCombineField pCombine) { }
+        /// <summary>A combined position's volume is held out of its legs' free volume.</summary>
+        public void OnRtnInvestorPositionCombine(CSCalInvestorPositionCombineField c)
+        {
+            Engine.SetCombined(c.FundAccount, c.ExchangeID, c.InstrumentID, c.Direction, c.HedgeType, c.PositionVolume);
+        }
 
         /// <summary>Details are summed into the positions the counter sends; the engine keeps the sums only.</summary>
         public void OnRtnInvestorPositionDetail(CSCalcInvestorPositionDetailField pDetail) { }

@@ -173,13 +173,17 @@ namespace Prironor.Business.Core.Services
             return null;
         }
         /// <summary>
-        /// Users marked IsTradeCalc are skipped. Fund queries are queued only when real-time fund
-        /// calculation is on or the trigger is the timer.
+        /// Users marked IsTradeCalc get their combined positions queried only: the trade calculation
+        /// keeps their positions and funds, and takes the combined ones from this query. Fund queries
+        /// are queued only when real-time fund calculation is on or the trigger is the timer.
         /// </summary>
         internal void SetHFQrySignal(UserBase user, RefreshTriggerFlag flag = RefreshTriggerFlag.TradeTrigger)
         {
             if (user.IsTradeCalc)
+            {
+                AddQryAction(user, ActionType.CombHold);
                 return;
+            }
             try
             {
                 AddQryAction(user, ActionType.Position);

@@ -135,6 +135,9 @@ namespace TradeCalcNotifications {
       model.TodayPosition = field.TodayPositionVolume;
       model.AvailablePositionVolume = field.AvailablePositionVolume;
       model.TodayAvailablePositionVolume = field.TodayAvailablePositionVolume;
+      // What is not free (frozen, combined) is the frozen volume the position cache takes out.
+      model.PositionFrozen = field.PositionVolume - field.AvailablePositionVolume;
+      model.TodayPositionFrozen = field.TodayPositionVolume - field.TodayAvailablePositionVolume;
       model.ExerciseFrozenVolume = field.ExerciseFrozenVolume;
       model.OpenCost = field.OpenCost;
       model.PositionCost = field.PositionCost;

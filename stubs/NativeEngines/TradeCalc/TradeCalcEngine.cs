@@ -22,10 +22,13 @@ namespace NativeEngines.TradeCalc
         public char Direction, HedgeType;
         public int YdPosition, TodayPosition, ExerciseFrozen;
         public int FrozenYd, FrozenToday;
+        /// <summary>Volume held in combined positions: yesterday's first, as the gateway's position query counts it.</summary>
+        public int Combined;
         public double OpenCost, PositionCost;
         public int Position => YdPosition + TodayPosition;
-        public int AvailableYd => Math.Max(0, YdPosition - FrozenYd - ExerciseFrozen);
-        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday);
+        public int CombinedYd => Math.Min(Combined, YdPosition);
+        public int AvailableYd => Math.Max(0, YdPosition - FrozenYd - ExerciseFrozen - CombinedYd);
+        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday - (Combined - CombinedYd));
         public int Available => AvailableYd + AvailableToday;
         public CalcPosition Clone() => (CalcPosition)MemberwiseClone();
     }
@@ -55,8 +58,8 @@ namespace NativeEngines.TradeCalc
 
     /// <summary>
     /// Keeps positions per account, instrument, direction and hedge type; working close orders
-    /// freeze the position they close; trades move it; cancels are counted per instrument and
-    /// checked against the account's risk thresholds.
+    /// freeze the position they close; combined positions hold their legs' volume; trades move
+    /// it; cancels are counted per instrument and checked against the account's risk thresholds.
     /// </summary>
     public class TradeCalcEngine
     {
@@ -67,6 +70,7 @@ namespace NativeEngines.TradeCalc
         private readonly Dictionary<string, int> _actionCounts = new Dictionary<string, int>();
         private readonly Dictionary<string, double> _multipliers = new Dictionary<string, double>();
         private readonly Dictionary<string, CalcRisk> _risks = new Dictionary<string, CalcRisk>();
+        private readonly Dictionary<string, (List<string> Legs, int Volume)> _combined = new Dictionary<string, (List<string> Legs, int Volume)>();
         private ITradeCalcSpi _spi;
         public int TradingDay { get; private set; }
         public char InitType { get; private set; }
@@ -90,6 +94,7 @@ namespace NativeEngines.TradeCalc
                 foreach (var k in _orders.Where(o => o.Value.FundAccount == account).Select(o => o.Key).ToList()) _orders.Remove(k);
                 foreach (var k in _preFrozen.Where(o => o.Value.FundAccount == account).Select(o => o.Key).ToList()) _preFrozen.Remove(k);
                 foreach (var k in _actionCounts.Keys.Where(k => k.StartsWith(account + "|")).ToList()) _actionCounts.Remove(k);
+                foreach (var k in _combined.Keys.Where(k => k.StartsWith(account + "|")).ToList()) _combined.Remove(k);
             }
             return 0;
         }
@@ -102,7 +107,7 @@ namespace NativeEngines.TradeCalc
         private double Multiplier(string exchange, string instrument) =>
             _multipliers.TryGetValue(InsKey(exchange, instrument), out var m) && m > 0 ? m : 1;
 
-        /// <summary>A position from the counter replaces the engine's; frozen volumes are kept.</summary>
+        /// <summary>A position from the counter replaces the engine's; frozen and combined volumes are kept.</summary>
         public void SetPosition(CalcPosition p)
         {
             CalcPosition pos;
@@ -110,11 +115,45 @@ namespace NativeEngines.TradeCalc
             {
                 string key = PosKey(p.FundAccount, p.ExchangeID, p.InstrumentID, p.Direction, p.HedgeType);
                 pos = p.Clone();
-                if (_positions.TryGetValue(key, out var old)) { pos.FrozenYd = old.FrozenYd; pos.FrozenToday = old.FrozenToday; pos.ExerciseFrozen = old.ExerciseFrozen; }
+                if (_positions.TryGetValue(key, out var old)) { pos.FrozenYd = old.FrozenYd; pos.FrozenToday = old.FrozenToday; pos.ExerciseFrozen = old.ExerciseFrozen; pos.Combined = old.Combined; }
                 _positions[key] = pos;
                 pos = pos.Clone();
             }
             _spi?.OnRtnInvestorPosition(pos);
+        }
+
+        /// <summary>
+        /// A combined position from the counter (its legs' instruments joined by '&amp;') at its new
+        /// volume. Its legs are the first position of each instrument with enough free volume, as the
+        /// gateway combines; more volume is taken out of their free volume, less gives it back.
+        /// </summary>
+        public void SetCombined(string account, string exchange, string instrument, char direction, char hedge, int volume)
+        {
+            var changed = new List<CalcPosition>();
+            lock (_lock)
+            {
+                string key = string.Join("|", account, exchange, instrument, direction, hedge);
+                _combined.TryGetValue(key, out var comb);
+                int more = volume - comb.Volume;
+                var legs = comb.Legs ?? new List<string>();
+                if (comb.Legs == null)
+                {
+                    foreach (string code in (instrument ?? "").Split('&'))
+                    {
+                        string leg = _positions.FirstOrDefault(q => q.Value.FundAccount == account && q.Value.ExchangeID == exchange && q.Value.InstrumentID == code && q.Value.Available >= more && !legs.Contains(q.Key)).Key;
+                        if (leg == null) return;
+                        legs.Add(leg);
+                    }
+                }
+                foreach (string leg in legs)
+                {
+                    if (more == 0 || !_positions.TryGetValue(leg, out var p)) continue;
+                    p.Combined += more;
+                    changed.Add(p.Clone());
+                }
+                _combined[key] = (legs, volume);
+            }
+            foreach (var p in changed) _spi?.OnRtnInvestorPosition(p);
         }
 
         public List<CalcPosition> GetPositions(string brokerId, string account)
@@ -144,7 +183,7 @@ namespace NativeEngines.TradeCalc
             var p = ClosedPosition(o);
             if (p == null || o.OffsetFlag == CalcCodes.Open) return;
             if (o.OffsetFlag == CalcCodes.CloseToday) { p.FrozenToday += volume; return; }
-            int yd = Math.Min(volume, Math.Max(0, p.YdPosition - p.FrozenYd));
+            int yd = Math.Min(volume, Math.Max(0, p.YdPosition - p.FrozenYd - p.CombinedYd));
             p.FrozenYd += yd;
             p.FrozenToday += volume - yd;
         }

@@ -26,8 +26,7 @@ namespace Prironor.Tests.PluginOptComb
             var client = ClientService.GetInstance();
             foreach (string code in new[] { "10008011", "10008012", "10008011", "10008012", "10008011", "10008012" })
                 OptionLoginTests.Order(code, '1', '1', 0.3, user);
-            // The free volume of the first leg as the position query answers it (not the position cache: on
-            // this trade-calculation login the cache takes the calculation stand-in's, which keeps no combined volume).
+            // The free volume of the first leg as the gateway's position query answers it.
             bool Free(int volume)
             {
                 int free = -1;
