@@ -508,7 +508,7 @@ namespace Prironor.Plugin.DataExport.ViewModel
                         ExportTimesQry();
                     }
                 }
-                else if (curSecond % Interval != 0)
+                else if (curSecond++ % Interval != 0)
                 {
                     return;
                 }
@@ -525,8 +525,8 @@ namespace Prironor.Plugin.DataExport.ViewModel
         /// </summary>
         private void ExportSnapshot()
         {
-            // Guards against ticks that overlap. The flag is cleared only in list mode, 60 ms
-            // after the export, so a listed second can fire once more only after that delay.
+            // Guards against ticks that overlap. The flag is cleared 60 ms after the export, so a
+            // listed second can fire once more only after that delay.
             if (IsExportingSnapshot)
             {
                 return;
@@ -758,14 +758,11 @@ namespace Prironor.Plugin.DataExport.ViewModel
 
             // The delayed reset runs on a pool task, so this method returns while the flag is
             // still set.
-            if (IsTimes)
+            Task.Factory.StartNew(() =>
             {
-                Task.Factory.StartNew(() =>
-                {
-                    Thread.Sleep(60);
-                    IsExportingSnapshot = false;
-                });
-            }
+                Thread.Sleep(60);
+                IsExportingSnapshot = false;
+            });
         }
 
 

@@ -9,6 +9,7 @@ using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.DataExport.Model;
 using Prironor.Tests.OptionLogin;
 using Xunit;
+using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
 namespace Prironor.Tests.PluginUserComb
 {
@@ -43,7 +44,7 @@ namespace Prironor.Tests.PluginUserComb
         }
 
         [Fact]
-        public void The_quote_export_finds_the_funds_of_the_option_logins_code_table()
+        public void The_quote_export_finds_the_funds_of_the_option_logins_code_table_and_their_quotes()
         {
             // ExportTimesQry writes one row of 行情快照 per code of the markets "OF" and "LOF"; on the
             // shipped "opt" they come from the gateway's code table (HSInsGateway.json).
@@ -52,6 +53,13 @@ namespace Prironor.Tests.PluginUserComb
             Assert.Equal(new[] { "000083", "110022", "519674" }, data.GetMarket("OF").Select(c => c.Code).OrderBy(c => c));
             Assert.Equal(new[] { "161005", "161725", "163402" }, data.GetMarket("LOF").Select(c => c.Code).OrderBy(c => c));
             Assert.Contains(data.GetMarket("LOF"), c => c.CodeName == "招商中证白酒指数LOF" && c.OptionsType == '\0');
+
+            // Its quote queries (ReqQuoteQry on each row, as ExportTimesQry makes them) bring the H5 book's
+            // prices (H5Quotes.json), to three places: H5 answers carry prices x1000 as whole numbers (047).
+            var served = new Dictionary<string, double> { { "110022", 3.3261 }, { "519674", 4.8562 }, { "000083", 4.137 }, { "161725", 0.958 }, { "163402", 0.681 }, { "161005", 2.312 } };
+            var funds = data.GetMarket("OF").Concat(data.GetMarket("LOF")).ToList();
+            funds.ForEach(c => ClientService.GetInstance().ReqQuoteQry(c.Code, c.ExchangeType));
+            Assert.True(WaitUntil(() => funds.All(c => c.LastPx == Math.Round(served[c.Code], 3)), 10), string.Join(" ", funds.Select(c => c.Code + "=" + c.LastPx)));
         }
     }
 }
