@@ -105,6 +105,16 @@ namespace CLRHSInsTraderApi
 		public int ReqQryInstrument(CSHSInsReqQryInstrumentField req, int nRequestID) => Rows<GwInstrument, CSHSInsRspQryInstrumentField>(GwQuery.Instruments, req.InstrumentID, nRequestID, ToInstrument, (r, i, n, l) => Spi?.OnRspQryInstrument(r, i, n, l));
 		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => Rows<GwCombPosition, CSHSInsRspQryCombActionPositionField>(GwQuery.CombPositions, req.InstrumentID, nRequestID, ToCombPosition, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
 		public int ReqQryDepthMarketData(CSHSInsReqQryDepthMarketDataField req, int nRequestID) => Rows<GwQuote, CSHSInsDepthMarketDataField>(GwQuery.Quotes, req.InstrumentID, nRequestID, ToDepthMarketData, (r, i, n, l) => Spi?.OnRspQryDepthMarketData(r, i, n, l));
+		// Lock type '2' (unlock) asks for the locked shares, any other (lock) for the free ones.
+		public int ReqQueryLockVolume(CSHSInsReqQueryLockVolumeField req, int nRequestID)
+			=> Rows<GwPosition, CSHSInsRspQueryLockVolumeField>(GwQuery.Underlyings, req.UnderlyingInstrID, nRequestID, p => new CSHSInsRspQueryLockVolumeField
+			{
+				AccountID = p.AccountID,
+				ExchangeID = p.ExchangeID,
+				UnderlyingInstrID = p.InstrumentID,
+				LockType = req.LockType,
+				AvailablePositionVolume = req.LockType == (sbyte)'2' ? p.Locked : p.Volume - p.Combined - p.Locked,
+			}, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
 
 		// Queries of kinds the gateway keeps no state for
 		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => NoRows<CSHSInsExerciseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
@@ -129,12 +139,11 @@ namespace CLRHSInsTraderApi
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
 		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
 		public int ReqQryInvestorPositionCombine(CSHSInsReqQryInvestorPositionCombineField req, int nRequestID) => NoRows<CSHSInsRspQryInvestorPositionCombineField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInvestorPositionCombine(r, i, n, l));
-		public int ReqQueryLockVolume(CSHSInsReqQueryLockVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryLockVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
 		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));
 		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => NoRows<CSHSInsRspQueryBankAccountField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l));
 
-		// Combinations and exercises, kept by the gateway
+		// Combinations, exercises and locks, kept by the gateway
 		public int ReqCombActionInsert(CSHSInsReqCombActionInsertField req, int nRequestID)
 			=> session?.CombAction(new GwCombRequest
 			{
@@ -165,10 +174,18 @@ namespace CLRHSInsTraderApi
 				rsp.OrderStatus = id == null ? Rejected : Filled;
 				Spi?.OnRspExerciseOrderInsert(rsp, RspInfo(err), nRequestID, true);
 			}) ?? Closed;
+		public int ReqLockInsert(CSHSInsReqLockInsertField req, int nRequestID)
+			=> session?.Lock(req.UnderlyingInstrID, req.LockType == (sbyte)'2', req.OrderVolume, (id, err) =>
+			{
+				var rsp = Echo<CSHSInsRspLockInsertField>(req);
+				rsp.AccountID = session?.AccountID;
+				rsp.LockOrderSysID = id;
+				rsp.OrderStatus = id == null ? Rejected : Filled;
+				Spi?.OnRspLockInsert(rsp, RspInfo(err), nRequestID, true);
+			}) ?? Closed;
 
 		// Requests of kinds the gateway keeps no state for: answered after the login check
 		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderAction(r, i, n, l));
-		public int ReqLockInsert(CSHSInsReqLockInsertField req, int nRequestID) => Answer<CSHSInsRspLockInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspLockInsert(r, i, n, l));
 		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
 		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
 		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
@@ -253,8 +270,8 @@ namespace CLRHSInsTraderApi
 			PositionVolume = p.Volume,
 			TodayPositionVolume = p.TodayVolume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
-			AvailablePositionVolume = p.Volume - p.Combined,
-			TodayAvailablePositionVolume = Math.Min(p.TodayVolume, p.Volume - p.Combined),
+			AvailablePositionVolume = p.Volume - p.Combined - p.Locked,
+			TodayAvailablePositionVolume = Math.Min(p.TodayVolume, p.Volume - p.Combined - p.Locked),
 			OpenCost = p.OpenCost,
 			PositionCost = p.OpenCost,
 		};

@@ -7,8 +7,8 @@ namespace HSInsSDK
 	public enum GwOffset { Open, Close }
 	public enum GwOrderStatus { Queued, Filled, Cancelled, Rejected }
 
-	/// <summary>Kinds of state a query can ask for; None answers with no rows.</summary>
-	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions }
+	/// <summary>Kinds of state a query can ask for; None answers with no rows. Underlyings: the long positions of instruments options are written on.</summary>
+	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions, Underlyings }
 
 	public sealed class GwQuote
 	{
@@ -120,6 +120,8 @@ namespace HSInsSDK
 		public double OpenCost;
 		/// <summary>Volume held in combined positions (not free to close or combine again).</summary>
 		public int Combined;
+		/// <summary>Shares of an underlying locked for covered calls (not free to sell or lock again).</summary>
+		public int Locked;
 
 		internal GwPosition Copy() => (GwPosition)MemberwiseClone();
 	}
@@ -199,6 +201,7 @@ namespace HSInsSDK
 		public const int NoAccount = 1010;
 		public const int OutOfLimits = 1011;
 		public const int NoInstrument = 1012;
+		public const int NoLockVolume = 1013;
 
 		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
 		{
@@ -217,6 +220,7 @@ namespace HSInsSDK
 			{ NoAccount, "no such account" },
 			{ OutOfLimits, "price outside the day's limits" },
 			{ NoInstrument, "no such instrument" },
+			{ NoLockVolume, "not enough shares to lock or unlock" },
 		};
 
 		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;

@@ -225,6 +225,17 @@ namespace HSInsSDK
 			return GwError.None;
 		}
 
+		/// <summary>Locks or unlocks shares of an underlying (see SimGateway.Lock); answers with the lock's id.</summary>
+		public int Lock(string instrumentId, bool unlock, int volume, Action<string, int> answer)
+		{
+			if (!Connected) return GwError.NotConnected;
+			int err = CheckLogin();
+			string id = null;
+			if (err == GwError.None) err = Gateway.Lock(AccountID, instrumentId, unlock, volume, out id);
+			Post(() => answer(id, err));
+			return GwError.None;
+		}
+
 		/// <summary>Answers with the largest volume the account could order now (funds for opens, position for closes).</summary>
 		public int QueryMaxVolume(GwOrderRequest request, Action<int, int> answer)
 		{

@@ -70,6 +70,7 @@ namespace HSInsSDK
 		int lastTradeId;
 		int lastCombId;
 		int lastExerciseId;
+		int lastLockId;
 		int lastSessionId;
 
 		public static int Today => int.Parse(DateTime.Now.ToString("yyyyMMdd"));
@@ -134,7 +135,7 @@ namespace HSInsSDK
 				else
 				{
 					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					if (held == null || held.Volume - held.Combined - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
+					if (held == null || held.Volume - held.Combined - held.Locked - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
 				}
 				account.FrozenCash += frozen;
 				var order = new GwOrder
@@ -197,6 +198,7 @@ namespace HSInsSDK
 					case GwQuery.Instruments: return instruments.Values.Where(i => Match(i.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Quotes: return quotes.Values.Where(q => Match(q.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && c.Volume > 0 && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
+					case GwQuery.Underlyings: return positions.Where(p => p.AccountID == accountId && p.Side == GwSide.Buy && Match(p.InstrumentID) && instruments.Values.Any(i => i.UnderlyingID == p.InstrumentID)).Select(p => (object)p.Copy()).ToList();
 					default: return new List<object>();
 				}
 			}
@@ -278,6 +280,24 @@ namespace HSInsSDK
 			}
 		}
 
+		/// <summary>
+		/// Locks free shares of an underlying held long for covered calls, or unlocks locked ones
+		/// (unlock). The underlying is found by its code. Returns the lock's id.
+		/// </summary>
+		internal int Lock(string accountId, string instrumentId, bool unlock, int volume, out string lockId)
+		{
+			lockId = null;
+			lock (sync)
+			{
+				if (volume <= 0) return GwError.BadVolume;
+				var pos = positions.FirstOrDefault(p => p.AccountID == accountId && p.InstrumentID == instrumentId && p.Side == GwSide.Buy);
+				if (pos == null || (unlock ? pos.Locked : pos.Volume - pos.Combined - pos.Locked - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
+				pos.Locked += unlock ? -volume : volume;
+				lockId = (++lastLockId).ToString();
+				return GwError.None;
+			}
+		}
+
 		internal int MaxVolume(string accountId, GwOrderRequest req)
 		{
 			lock (sync)
@@ -286,7 +306,7 @@ namespace HSInsSDK
 				if (req.Offset == GwOffset.Close)
 				{
 					var held = FindPosition(accountId, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					return held == null ? 0 : Math.Max(0, held.Volume - held.Combined - PendingClose(accountId, key, req.Side));
+					return held == null ? 0 : Math.Max(0, held.Volume - held.Combined - held.Locked - PendingClose(accountId, key, req.Side));
 				}
 				double price = req.Price;
 				if (req.Market && quotes.TryGetValue(key, out var q))

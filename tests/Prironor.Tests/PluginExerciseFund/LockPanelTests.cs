@@ -14,9 +14,11 @@ namespace Prironor.Tests.PluginExerciseFund
     /// <summary>
     /// The lock panel (050 UCOptionView/CoveredView, DataContext Trading.LockVolume.LockViewModel):
     /// its 锁定 button runs ILock, which locks the code and amount typed in the panel, beside its
-    /// click, which opens the covered-position window. The view model's commands need WPF (its
-    /// views and the message box), so the test reads the panel's button and sends the request
-    /// ILock makes for option account 90001 logged in on the shipped "opt" (OptionLoginTests).
+    /// click, which opens the covered-position window. ILock sends only for a code the panel's
+    /// lock-volume list holds, filled from the lock-volume queries the panel sends when it opens.
+    /// The view model's commands need WPF (its views and the message box), so the test reads the
+    /// panel's button and sends the requests the view model makes for option account 90001
+    /// logged in on the shipped "opt" (OptionLoginTests), whose 510050 shares the gateway locks.
     /// </summary>
     [Collection("SqlQueueService")]
     public class LockPanelTests
@@ -33,19 +35,56 @@ namespace Prironor.Tests.PluginExerciseFund
             new OptionLoginTests();
             var client = ClientService.GetInstance();
             UserBase user = client.GetUserBaseByStrAcount("90001");
-            // ILock's request for 510050 and 1000 typed in the panel.
-            var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = 1000, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = '1' };
-            RspLockInsertField answer = null;
-            Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
-            client.RspLockInsertFieldNotify += onAnswer;
+            // The panel's first query (QueryLockData: exchange "20", lock type '1'): the shares of 510050 free to lock.
+            double Lockable()
+            {
+                var req = new ReqQryLockVolumeField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, ExchangeID = "20", LockType = '1' };
+                RspQryLockVolumeField row = null;
+                Action<RspQryLockVolumeField> onRow = r => { if (r.RequestID == req.RequestID && r.UnderlyingInstrID == "510050") row = r; };
+                client.RspQryLockVolumeFieldNotify += onRow;
+                try
+                {
+                    client.ReqQryLockVolume(req, user);
+                    Assert.True(WaitUntil(() => row != null), "510050 is not listed");
+                    Assert.Equal(new object[] { "90001", "1", '1' }, new object[] { row.AccountID, row.ExchangeID, row.LockType });
+                    return row.AvailablePositionVolume;
+                }
+                finally { client.RspQryLockVolumeFieldNotify -= onRow; }
+            }
+            // ILock's (IUnLock's with '2') request for 510050 and the amount typed in the panel.
+            RspLockInsertField Lock(double volume, char type)
+            {
+                var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = volume, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = type };
+                RspLockInsertField answer = null;
+                Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
+                client.RspLockInsertFieldNotify += onAnswer;
+                try
+                {
+                    client.ReqLockInsert(req, user);
+                    Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
+                    return answer;
+                }
+                finally { client.RspLockInsertFieldNotify -= onAnswer; }
+            }
+
+            double free = Lockable();
+            Assert.True(free >= 1000, "lockable " + free);
+            var locked = Lock(1000, '1');
             try
             {
-                client.ReqLockInsert(req, user);
-                Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
-                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
-                Assert.Equal(new object[] { '1', "510050", 1000.0 }, new object[] { answer.LockType, answer.UnderlyingInstrID, answer.OrderVolume });
+                Assert.True(locked.ErrorNo == 0, locked.ErrorInfo);
+                Assert.Equal(new object[] { '1', "510050", 1000.0, "90001" }, new object[] { locked.LockType, locked.UnderlyingInstrID, locked.OrderVolume, locked.AccountID });
+                Assert.Equal(free - 1000, Lockable());
+                // The position query answers the same free shares.
+                int held = -1;
+                client.QryHold(new ReqQryField { ExchangeType = "1", Code = "510050" }, user, (h, last) => { if (h.EntrustCode == "510050") held = h.EnableAmount; });
+                Assert.True(WaitUntil(() => held == free - 1000), "free shares in the position answer " + held);
+
+                var refused = Lock(free, '1');
+                Assert.Contains("not enough shares to lock", refused.ErrorInfo);
             }
-            finally { client.RspLockInsertFieldNotify -= onAnswer; }
+            finally { Assert.True(Lock(1000, '2').ErrorNo == 0, "the shares were not unlocked"); }
+            Assert.Equal(free, Lockable());
         }
     }
 }
