@@ -127,10 +127,23 @@ namespace CLRHSInsTraderApi
 				LockType = req.LockType,
 				AvailablePositionVolume = req.LockType == (sbyte)'2' ? p.Locked : p.Volume - p.Combined - p.Locked,
 			}, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
+		// The gateway keeps only the lock orders it granted: they are filled.
+		public int ReqQryLock(CSHSInsReqQryLockField req, int nRequestID)
+			=> Rows<GwLock, CSHSInsLockField>(GwQuery.Locks, req.UnderlyingInstrID, nRequestID, k => new CSHSInsLockField
+			{
+				AccountID = k.AccountID,
+				LockOrderSysID = k.LockOrderSysID,
+				ExchangeID = k.ExchangeID,
+				UnderlyingInstrID = k.InstrumentID,
+				LockType = (sbyte)(k.Unlock ? '2' : '1'),
+				OrderVolume = k.Volume,
+				OrderStatus = Filled,
+				TradingDay = k.InsertDate,
+				InsertTime = k.InsertTime,
+			}, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
 
 		// Queries of kinds the gateway keeps no state for
 		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => NoRows<CSHSInsExerciseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
-		public int ReqQryLock(CSHSInsReqQryLockField req, int nRequestID) => NoRows<CSHSInsLockField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
 		public int ReqQryCombActionInstrument(CSHSInsReqQryCombActionInstrumentField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionInstrumentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionInstrument(r, i, n, l));
 		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
 		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => NoRows<CSHSInsRspQryCoveredShortField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));

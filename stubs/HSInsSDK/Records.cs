@@ -7,8 +7,8 @@ namespace HSInsSDK
 	public enum GwOffset { Open, Close }
 	public enum GwOrderStatus { Queued, Filled, Cancelled, Rejected }
 
-	/// <summary>Kinds of state a query can ask for; None answers with no rows. Underlyings: the long positions of instruments options are written on.</summary>
-	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions, Underlyings }
+	/// <summary>Kinds of state a query can ask for; None answers with no rows. Underlyings: the long positions of instruments options are written on. Locks: the granted lock and unlock orders.</summary>
+	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions, Underlyings, Locks }
 
 	public sealed class GwQuote
 	{
@@ -143,6 +143,19 @@ namespace HSInsSDK
 		internal List<GwPosition> Legs;
 
 		internal GwCombPosition Copy() => (GwCombPosition)MemberwiseClone();
+	}
+
+	/// <summary>A granted lock (Unlock false) or unlock of shares of an underlying.</summary>
+	public sealed class GwLock
+	{
+		public string LockOrderSysID;
+		public string AccountID;
+		public string ExchangeID;
+		public string InstrumentID;
+		public bool Unlock;
+		public int Volume;
+		public int InsertDate;
+		public int InsertTime;
 	}
 
 	/// <summary>A combine (Split false) of the free volume of the legs in InstrumentID, or a split of CombPositionID.</summary>

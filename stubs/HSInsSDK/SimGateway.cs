@@ -62,6 +62,7 @@ namespace HSInsSDK
 		readonly List<GwTrade> trades = new List<GwTrade>();
 		readonly List<GwPosition> positions = new List<GwPosition>();
 		readonly List<GwCombPosition> combPositions = new List<GwCombPosition>();
+		readonly List<GwLock> locks = new List<GwLock>();
 		readonly Dictionary<string, GwQuote> quotes = new Dictionary<string, GwQuote>();
 		readonly Dictionary<string, GwInstrument> instruments = new Dictionary<string, GwInstrument>();
 		readonly List<TraderSession> traders = new List<TraderSession>();
@@ -198,6 +199,7 @@ namespace HSInsSDK
 					case GwQuery.Instruments: return instruments.Values.Where(i => Match(i.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Quotes: return quotes.Values.Where(q => Match(q.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && c.Volume > 0 && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
+					case GwQuery.Locks: return locks.Where(l => l.AccountID == accountId && Match(l.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Underlyings: return positions.Where(p => p.AccountID == accountId && p.Side == GwSide.Buy && Match(p.InstrumentID) && instruments.Values.Any(i => i.UnderlyingID == p.InstrumentID)).Select(p => (object)p.Copy()).ToList();
 					default: return new List<object>();
 				}
@@ -282,7 +284,7 @@ namespace HSInsSDK
 
 		/// <summary>
 		/// Locks free shares of an underlying held long for covered calls, or unlocks locked ones
-		/// (unlock). The underlying is found by its code. Returns the lock's id.
+		/// (unlock). The underlying is found by its code. Keeps the granted order; returns its id.
 		/// </summary>
 		internal int Lock(string accountId, string instrumentId, bool unlock, int volume, out string lockId)
 		{
@@ -294,6 +296,7 @@ namespace HSInsSDK
 				if (pos == null || (unlock ? pos.Locked : pos.Volume - pos.Combined - pos.Locked - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
 				pos.Locked += unlock ? -volume : volume;
 				lockId = (++lastLockId).ToString();
+				locks.Add(new GwLock { LockOrderSysID = lockId, AccountID = accountId, ExchangeID = pos.ExchangeID, InstrumentID = instrumentId, Unlock = unlock, Volume = volume, InsertDate = Today, InsertTime = Now });
 				return GwError.None;
 			}
 		}

@@ -75,6 +75,14 @@ namespace Prironor.Tests.PluginExerciseFund
                 Assert.True(locked.ErrorNo == 0, locked.ErrorInfo);
                 Assert.Equal(new object[] { '1', "510050", 1000.0, "90001" }, new object[] { locked.LockType, locked.UnderlyingInstrID, locked.OrderVolume, locked.AccountID });
                 Assert.Equal(free - 1000, Lockable());
+                // The panel's lock-order query (QueryLockData: every lock order of the account) lists the lock.
+                RspQryLockField order = null;
+                Action<RspQryLockField> onOrder = r => { if (r.LockOrderSysID == locked.LockOrderSysID) order = r; };
+                client.RspQryLockFieldNotify += onOrder;
+                client.ReqQryLock(new ReqQryLockField { ExchangeID = string.Empty, LockOrderSysID = string.Empty, UnderlyingInstrID = string.Empty }, user);
+                Assert.True(WaitUntil(() => order != null), "the lock order is not listed");
+                client.RspQryLockFieldNotify -= onOrder;
+                Assert.Equal(new object[] { "90001", "510050", '1', 1000.0, '8' }, new object[] { order.AccountID, order.UnderlyingInstrID, order.LockType, order.LockVolume, order.OrderStatus });
                 // The position query answers the same free shares.
                 int held = -1;
                 client.QryHold(new ReqQryField { ExchangeType = "1", Code = "510050" }, user, (h, last) => { if (h.EntrustCode == "510050") held = h.EnableAmount; });
