@@ -71,8 +71,6 @@ namespace Prironor.Tests.BusinessCore
         public void The_operators_position_and_funds_come_under_its_login_and_a_sell_close_closes()
         {
             var client = ClientService.GetInstance();
-            // The position screen (027 QryHoldVM) lists the logged-in user's positions.
-            int Held(char bs) => client.GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "IF2612" && h.EntrustBs == bs).Sum(h => h.HoldAmount);
             Assert.True(WaitUntil(() => Held('1') > 0), "no IF2612 position under " + Operator);
             RspFutuQryFund fund = null;
             Action<RspFutuQryFund, UserBase> onFund = (f, u) => { if (u == s_user) fund = f; };
@@ -88,6 +86,12 @@ namespace Prironor.Tests.BusinessCore
             Entrust('2', '2', 3999.8);
             Assert.True(WaitUntil(() => Held('1') == held - 1), "long " + Held('1') + ", short " + Held('2'));
             Assert.Equal(0, Held('2'));
+        }
+
+        /// <summary>The operator's IF2612 lots on one side, as the position screen (027 QryHoldVM) lists the logged-in user's positions.</summary>
+        private static int Held(char bs)
+        {
+            return ClientService.GetInstance().GetHoldByUserBase(s_user).Where(h => h.EntrustCode == "IF2612" && h.EntrustBs == bs).Sum(h => h.HoldAmount);
         }
 
         /// <summary>Sends one lot of IF2612 for the operator as the order panels do and returns its accepted answer.</summary>
@@ -147,8 +151,11 @@ namespace Prironor.Tests.BusinessCore
             client.TradeNotify += onFill;
             try
             {
+                int held = Held('1');
                 RspEntrust answer = Entrust('1', '1', 4000.2);
                 Assert.True(WaitUntil(() => fills.Any(f => f.EntrustNo == answer.EntrustNo && f.BusinessAmount == 1)), "no fill of order " + answer.EntrustNo);
+                // The fill reaches the position cache too (the sell-close test reads it after this one).
+                Assert.True(WaitUntil(() => Held('1') == held + 1), "long " + Held('1') + " after the fill, " + held + " before");
             }
             finally { client.TradeNotify -= onFill; }
         }
