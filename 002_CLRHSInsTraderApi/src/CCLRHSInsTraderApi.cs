@@ -70,10 +70,15 @@ namespace CLRHSInsTraderApi
 
 		/// <summary>A query answered from the gateway's state, one reply per row (one empty reply when none).</summary>
 		int Rows<TRow, T>(GwQuery kind, string instrumentId, int id, Func<TRow, T> convert, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
+			=> Rows<TRow, T>(kind, instrumentId, id, rows => rows.Select(convert), rsp);
+
+		/// <summary>As above, with the replies made from all the rows at once.</summary>
+		int Rows<TRow, T>(GwQuery kind, string instrumentId, int id, Func<IEnumerable<TRow>, IEnumerable<T>> convert, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
 			=> session?.Query(kind, instrumentId, (rows, err) =>
 			{
-				if (rows.Count == 0) { rsp(null, RspInfo(err), id, true); return; }
-				for (int i = 0; i < rows.Count; i++) rsp(convert((TRow)rows[i]), RspInfo(err), id, i == rows.Count - 1);
+				var replies = convert(rows.Cast<TRow>()).ToList();
+				if (replies.Count == 0) { rsp(null, RspInfo(err), id, true); return; }
+				for (int i = 0; i < replies.Count; i++) rsp(replies[i], RspInfo(err), id, i == replies.Count - 1);
 			}) ?? Closed;
 
 		// Session and password
@@ -107,15 +112,10 @@ namespace CLRHSInsTraderApi
 		public int ReqQryCombActionPosition(CSHSInsReqQryCombActionPositionField req, int nRequestID) => Rows<GwCombPosition, CSHSInsRspQryCombActionPositionField>(GwQuery.CombPositions, req.InstrumentID, nRequestID, ToCombPosition, (r, i, n, l) => Spi?.OnRspQryCombActionPosition(r, i, n, l));
 		/// <summary>The combined volume per legs, direction and hedge type: the gateway's combined positions summed.</summary>
 		public int ReqQryInvestorPositionCombine(CSHSInsReqQryInvestorPositionCombineField req, int nRequestID)
-			=> session?.Query(GwQuery.CombPositions, req.InstrumentID, (rows, err) =>
+			=> Rows<GwCombPosition, CSHSInsRspQryInvestorPositionCombineField>(GwQuery.CombPositions, req.InstrumentID, nRequestID, rows => rows.GroupBy(c => (c.ExchangeID, c.InstrumentID, c.Direction, c.HedgeType)).Select(g => new CSHSInsRspQryInvestorPositionCombineField
 			{
-				var sums = rows.Cast<GwCombPosition>().GroupBy(c => (c.ExchangeID, c.InstrumentID, c.Direction, c.HedgeType)).Select(g => new CSHSInsRspQryInvestorPositionCombineField
-				{
-					AccountID = g.First().AccountID, ExchangeID = g.Key.ExchangeID, InstrumentID = g.Key.InstrumentID, Direction = g.Key.Direction, HedgeType = g.Key.HedgeType, PositionVolume = g.Sum(c => c.Volume),
-				}).ToList();
-				if (sums.Count == 0) Spi?.OnRspQryInvestorPositionCombine(null, RspInfo(err), nRequestID, true);
-				for (int i = 0; i < sums.Count; i++) Spi?.OnRspQryInvestorPositionCombine(sums[i], RspInfo(err), nRequestID, i == sums.Count - 1);
-			}) ?? Closed;
+				AccountID = g.First().AccountID, ExchangeID = g.Key.ExchangeID, InstrumentID = g.Key.InstrumentID, Direction = g.Key.Direction, HedgeType = g.Key.HedgeType, PositionVolume = g.Sum(c => c.Volume),
+			}), (r, i, n, l) => Spi?.OnRspQryInvestorPositionCombine(r, i, n, l));
 		public int ReqQryDepthMarketData(CSHSInsReqQryDepthMarketDataField req, int nRequestID) => Rows<GwQuote, CSHSInsDepthMarketDataField>(GwQuery.Quotes, req.InstrumentID, nRequestID, ToDepthMarketData, (r, i, n, l) => Spi?.OnRspQryDepthMarketData(r, i, n, l));
 		// Lock type '2' (unlock) asks for the locked shares, any other (lock) for the free ones.
 		public int ReqQueryLockVolume(CSHSInsReqQueryLockVolumeField req, int nRequestID)
@@ -125,7 +125,7 @@ namespace CLRHSInsTraderApi
 				ExchangeID = p.ExchangeID,
 				UnderlyingInstrID = p.InstrumentID,
 				LockType = req.LockType,
-				AvailablePositionVolume = req.LockType == (sbyte)'2' ? p.Locked : p.Volume - p.Combined - p.Locked,
+				AvailablePositionVolume = req.LockType == (sbyte)'2' ? p.Locked : p.Free,
 			}, (r, i, n, l) => Spi?.OnRspQueryLockVolume(r, i, n, l));
 		// The gateway keeps only the lock orders it granted: they are filled.
 		public int ReqQryLock(CSHSInsReqQryLockField req, int nRequestID)
@@ -294,8 +294,8 @@ namespace CLRHSInsTraderApi
 			PositionVolume = p.Volume,
 			TodayPositionVolume = p.TodayVolume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
-			AvailablePositionVolume = p.Volume - p.Combined - p.Locked,
-			TodayAvailablePositionVolume = Math.Min(p.TodayVolume, p.Volume - p.Combined - p.Locked),
+			AvailablePositionVolume = p.Free,
+			TodayAvailablePositionVolume = Math.Min(p.TodayVolume, p.Free),
 			OpenCost = p.OpenCost,
 			PositionCost = p.OpenCost,
 		};

@@ -122,6 +122,8 @@ namespace HSInsSDK
 		public int Combined;
 		/// <summary>Shares of an underlying locked for covered calls (not free to sell or lock again).</summary>
 		public int Locked;
+		/// <summary>Volume neither combined nor locked.</summary>
+		public int Free => Volume - Combined - Locked;
 
 		internal GwPosition Copy() => (GwPosition)MemberwiseClone();
 	}

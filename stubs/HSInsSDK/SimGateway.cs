@@ -136,7 +136,7 @@ namespace HSInsSDK
 				else
 				{
 					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					if (held == null || held.Volume - held.Combined - held.Locked - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
+					if (held == null || held.Free - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
 				}
 				account.FrozenCash += frozen;
 				var order = new GwOrder
@@ -293,7 +293,7 @@ namespace HSInsSDK
 			{
 				if (volume <= 0) return GwError.BadVolume;
 				var pos = positions.FirstOrDefault(p => p.AccountID == accountId && p.InstrumentID == instrumentId && p.Side == GwSide.Buy);
-				if (pos == null || (unlock ? pos.Locked : pos.Volume - pos.Combined - pos.Locked - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
+				if (pos == null || (unlock ? pos.Locked : pos.Free - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
 				pos.Locked += unlock ? -volume : volume;
 				lockId = (++lastLockId).ToString();
 				locks.Add(new GwLock { LockOrderSysID = lockId, AccountID = accountId, ExchangeID = pos.ExchangeID, InstrumentID = instrumentId, Unlock = unlock, Volume = volume, InsertDate = Today, InsertTime = Now });
@@ -309,7 +309,7 @@ namespace HSInsSDK
 				if (req.Offset == GwOffset.Close)
 				{
 					var held = FindPosition(accountId, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					return held == null ? 0 : Math.Max(0, held.Volume - held.Combined - held.Locked - PendingClose(accountId, key, req.Side));
+					return held == null ? 0 : Math.Max(0, held.Free - PendingClose(accountId, key, req.Side));
 				}
 				double price = req.Price;
 				if (req.Market && quotes.TryGetValue(key, out var q))
