@@ -26,9 +26,7 @@ namespace Prironor.Tests.PluginExerciseFund
         [Fact]
         public void The_lock_button_locks_the_typed_510050_with_lock_type_1_and_still_opens_the_window()
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "Prironor.sln"))) dir = dir.Parent;
-            string button = File.ReadLines(Path.Combine(dir.FullName, "050_PrironorPluginExercise", "src", "UCOptionView", "CoveredView.xaml")).Single(l => l.Contains("x:Name=\"btnLock\""));
+            string button = File.ReadLines(Path.Combine(SellafenScreens.ThemeTemplateTests.Root, "050_PrironorPluginExercise", "src", "UCOptionView", "CoveredView.xaml")).Single(l => l.Contains("x:Name=\"btnLock\""));
             Assert.Contains("Command=\"{Binding ILock}\"", button);
             Assert.Contains("Click=\"btnLock_Click\"", button);
 

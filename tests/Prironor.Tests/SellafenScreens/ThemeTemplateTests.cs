@@ -16,7 +16,8 @@ namespace Prironor.Tests.SellafenScreens
     /// </summary>
     public class ThemeTemplateTests
     {
-        private static readonly string Root = FindRoot();
+        /// <summary>The source tree's root (the folder of Prironor.sln).</summary>
+        internal static readonly string Root = FindRoot();
 
         private static string FindRoot()
         {
