@@ -15,9 +15,9 @@ namespace CLRHSInsTraderApi
 		// order status 2 reported, 6 cancelled, 8 filled, 9 rejected.
 		internal const sbyte Buy = (sbyte)'1', Sell = (sbyte)'2', Open = (sbyte)'1', Close = (sbyte)'2';
 		internal const sbyte Reported = (sbyte)'2', Cancelled = (sbyte)'6', Filled = (sbyte)'8', Rejected = (sbyte)'9';
-		// The gateway keeps no hedge type: its orders, trades and positions are reported as
-		// speculation ('0'), the hedge type the order panels send.
-		internal const sbyte Speculation = (sbyte)'0';
+		// The gateway keeps one hedge type besides speculation ('0', the one the order panels
+		// send): covered ('4'); its orders, trades and positions are reported with the one they have.
+		internal const sbyte Speculation = (sbyte)'0', Covered = (sbyte)'4';
 
 		private TraderSession session;
 		private readonly SpiBridge bridge = new SpiBridge();
@@ -143,11 +143,11 @@ namespace CLRHSInsTraderApi
 			}, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
 
 		// Queries of kinds the gateway keeps no state for
-		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => NoRows<CSHSInsExerciseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
+		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => Rows<GwExercise, CSHSInsExerciseField>(GwQuery.Exercises, req.InstrumentID, nRequestID, ToExercise, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
 		public int ReqQryCombActionInstrument(CSHSInsReqQryCombActionInstrumentField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionInstrumentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionInstrument(r, i, n, l));
 		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
-		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => NoRows<CSHSInsRspQryCoveredShortField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));
-		public int ReqQryExerciseAssign(CSHSInsReqQryExerciseAssignField req, int nRequestID) => NoRows<CSHSInsRspQryExerciseAssignField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExerciseAssign(r, i, n, l));
+		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => Rows<GwCoveredShort, CSHSInsRspQryCoveredShortField>(GwQuery.CoveredShorts, null, nRequestID, ToCoveredShort, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));
+		public int ReqQryExerciseAssign(CSHSInsReqQryExerciseAssignField req, int nRequestID) => Rows<GwAssignment, CSHSInsRspQryExerciseAssignField>(GwQuery.Assignments, req.InstrumentID, nRequestID, ToAssignments, (r, i, n, l) => Spi?.OnRspQryExerciseAssign(r, i, n, l));
 		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => NoRows<CSHSInsTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l));
 		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => NoRows<CSHSInsRspQryFundFlowField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l));
 		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => NoRows<CSHSInsRspQryBillContentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryBillContent(r, i, n, l));
@@ -191,13 +191,7 @@ namespace CLRHSInsTraderApi
 				Spi?.OnRspCombActionInsert(rsp, RspInfo(err), nRequestID, true);
 			}) ?? Closed;
 		public int ReqExerciseOrderInsert(CSHSInsReqExerciseOrderInsertField req, int nRequestID)
-			=> session?.Exercise(req.ExchangeID, req.InstrumentID, req.OrderVolume, (id, err) =>
-			{
-				var rsp = Echo<CSHSInsRspExerciseOrderInsertField>(req);
-				rsp.ExerciseOrderSysID = id;
-				rsp.OrderStatus = id == null ? Rejected : Filled;
-				Spi?.OnRspExerciseOrderInsert(rsp, RspInfo(err), nRequestID, true);
-			}) ?? Closed;
+			=> session?.Exercise(req.ExchangeID, req.InstrumentID, req.OrderVolume, req.ExerciseType == Abandon, req.HedgeType, (ex, err) => Spi?.OnRspExerciseOrderInsert(ToExerciseAnswer(req, ex), RspInfo(err), nRequestID, true)) ?? Closed;
 		public int ReqLockInsert(CSHSInsReqLockInsertField req, int nRequestID)
 			=> session?.Lock(req.UnderlyingInstrID, req.LockType == (sbyte)'2', req.OrderVolume, (id, err) =>
 			{
@@ -209,7 +203,8 @@ namespace CLRHSInsTraderApi
 			}) ?? Closed;
 
 		// Requests of kinds the gateway keeps no state for: answered after the login check
-		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderAction(r, i, n, l));
+		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID)
+			=> session?.CancelExercise(string.IsNullOrEmpty(req.ExerciseOrderSysID) ? req.BrokerOrderID : req.ExerciseOrderSysID, (ex, err) => Spi?.OnRspExerciseOrderAction(ToExerciseActionAnswer(req, ex), RspInfo(err), nRequestID, true)) ?? Closed;
 		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
 		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
 		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
@@ -237,6 +232,7 @@ namespace CLRHSInsTraderApi
 			var r = ToGateway(req.ExchangeID, req.InstrumentID, req.Direction, req.OffsetFlag, req.OrderCommand, req.OrderPrice, req.OrderVolume);
 			r.AccountID = req.AccountID;
 			r.OrderRef = req.OrderRef;
+			r.Covered = req.HedgeType == Covered;
 			return r;
 		}
 
@@ -253,7 +249,7 @@ namespace CLRHSInsTraderApi
 			InstrumentID = o.InstrumentID,
 			Direction = o.Side == GwSide.Buy ? Buy : Sell,
 			OffsetFlag = o.Offset == GwOffset.Open ? Open : Close,
-			HedgeType = Speculation,
+			HedgeType = o.Covered ? Covered : Speculation,
 			OrderPrice = o.Price,
 			OrderVolume = o.Volume,
 			OrderStatus = Status(o.Status),
@@ -276,7 +272,7 @@ namespace CLRHSInsTraderApi
 			InstrumentID = t.InstrumentID,
 			Direction = t.Side == GwSide.Buy ? Buy : Sell,
 			OffsetFlag = t.Offset == GwOffset.Open ? Open : Close,
-			HedgeType = Speculation,
+			HedgeType = t.Covered ? Covered : Speculation,
 			TradeVolume = t.Volume,
 			TradePrice = t.Price,
 			TradingDay = t.TradeDate,
@@ -290,7 +286,7 @@ namespace CLRHSInsTraderApi
 			ExchangeID = p.ExchangeID,
 			InstrumentID = p.InstrumentID,
 			Direction = p.Side == GwSide.Buy ? Buy : Sell,
-			HedgeType = Speculation,
+			HedgeType = p.Covered ? Covered : Speculation,
 			PositionVolume = p.Volume,
 			TodayPositionVolume = p.TodayVolume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
@@ -306,7 +302,7 @@ namespace CLRHSInsTraderApi
 			ExchangeID = p.ExchangeID,
 			InstrumentID = p.InstrumentID,
 			Direction = p.Side == GwSide.Buy ? Buy : Sell,
-			HedgeType = Speculation,
+			HedgeType = p.Covered ? Covered : Speculation,
 			CurrentPositionVolume = p.Volume,
 			YdPositionVolume = p.Volume - p.TodayVolume,
 			PositionPrice = p.Volume == 0 ? 0 : p.OpenCost / p.Volume,
@@ -394,7 +390,7 @@ namespace CLRHSInsTraderApi
 					InstrumentID = request.InstrumentID,
 					Direction = request.Side == GwSide.Buy ? Buy : Sell,
 					OffsetFlag = request.Offset == GwOffset.Open ? Open : Close,
-					HedgeType = Speculation,
+					HedgeType = request.Covered ? Covered : Speculation,
 					OrderPrice = request.Price,
 					OrderVolume = request.Volume,
 					OrderStatus = order == null ? Rejected : Status(order.Status),
@@ -424,6 +420,7 @@ namespace CLRHSInsTraderApi
 
 			public void OnRtnOrder(GwOrder order) => Spi?.OnRtnOrder(ToOrder(order));
 			public void OnRtnTrade(GwTrade trade) => Spi?.OnRtnTrade(ToTrade(trade));
+			public void OnRtnExercise(GwExercise exercise) => Spi?.OnRtnExercise(ToExercise(exercise));
 		}
 	}
 }

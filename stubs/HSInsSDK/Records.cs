@@ -7,8 +7,8 @@ namespace HSInsSDK
 	public enum GwOffset { Open, Close }
 	public enum GwOrderStatus { Queued, Filled, Cancelled, Rejected }
 
-	/// <summary>Kinds of state a query can ask for; None answers with no rows. Underlyings: the long positions of instruments options are written on. Locks: the granted lock and unlock orders.</summary>
-	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions, Underlyings, Locks }
+	/// <summary>Kinds of state a query can ask for; None answers with no rows. Underlyings: the long positions of instruments options are written on. Locks: the granted lock and unlock orders. Exercises, Assignments (of the account's short positions) and CoveredShorts (per underlying): SimGateway.Exercise.cs.</summary>
+	public enum GwQuery { None, Orders, Trades, Positions, Account, Instruments, Quotes, CombPositions, Underlyings, Locks, Exercises, Assignments, CoveredShorts }
 
 	public sealed class GwQuote
 	{
@@ -67,6 +67,8 @@ namespace HSInsSDK
 		/// <summary>True for a market order: it trades at the opposite side of the quote.</summary>
 		public bool Market;
 		public string OrderRef;
+		/// <summary>Covered (hedge '4'): a call written on locked shares of its underlying, or the close of one.</summary>
+		public bool Covered;
 	}
 
 	public sealed class GwOrder
@@ -88,6 +90,7 @@ namespace HSInsSDK
 		public int InsertDate;
 		public int InsertTime;
 		public string StatusMsg;
+		public bool Covered;
 
 		internal GwOrder Copy() => (GwOrder)MemberwiseClone();
 	}
@@ -106,6 +109,7 @@ namespace HSInsSDK
 		public int Volume;
 		public int TradeDate;
 		public int TradeTime;
+		public bool Covered;
 	}
 
 	public sealed class GwPosition
@@ -122,8 +126,12 @@ namespace HSInsSDK
 		public int Combined;
 		/// <summary>Shares of an underlying locked for covered calls (not free to sell or lock again).</summary>
 		public int Locked;
-		/// <summary>Volume neither combined nor locked.</summary>
-		public int Free => Volume - Combined - Locked;
+		/// <summary>Volume held by exercises (or abandons) not yet settled.</summary>
+		public int Exercising;
+		/// <summary>A covered short (written on locked shares): kept apart from an uncovered short of the same option.</summary>
+		public bool Covered;
+		/// <summary>Volume neither combined, locked nor exercising.</summary>
+		public int Free => Volume - Combined - Locked - Exercising;
 
 		internal GwPosition Copy() => (GwPosition)MemberwiseClone();
 	}
@@ -217,6 +225,7 @@ namespace HSInsSDK
 		public const int OutOfLimits = 1011;
 		public const int NoInstrument = 1012;
 		public const int NoLockVolume = 1013;
+		public const int NoCoverVolume = 1014;
 
 		static readonly Dictionary<int, string> texts = new Dictionary<int, string>
 		{
@@ -236,6 +245,7 @@ namespace HSInsSDK
 			{ OutOfLimits, "price outside the day's limits" },
 			{ NoInstrument, "no such instrument" },
 			{ NoLockVolume, "not enough shares to lock or unlock" },
+			{ NoCoverVolume, "not enough locked shares to cover" },
 		};
 
 		public static string Message(int code) => texts.TryGetValue(code, out var text) ? text : "error " + code;

@@ -16,6 +16,8 @@ namespace HSInsSDK
 		void OnRspOrderAction(GwOrder order, int error, int requestId);
 		void OnRtnOrder(GwOrder order);
 		void OnRtnTrade(GwTrade trade);
+		/// <summary>An exercise's new state; an API with no exercise push leaves it out.</summary>
+		void OnRtnExercise(GwExercise exercise) { }
 	}
 
 	public interface IGwMdListener
@@ -214,14 +216,27 @@ namespace HSInsSDK
 			return GwError.None;
 		}
 
-		/// <summary>Exercises a long option position (see SimGateway.Exercise); answers with the exercise's id.</summary>
-		public int Exercise(string exchangeId, string instrumentId, int volume, Action<string, int> answer)
+		/// <summary>Exercises or abandons long option volume (see SimGateway.Exercise); answers with the exercise, then pushes it to the account's sessions.</summary>
+		public int Exercise(string exchangeId, string instrumentId, int volume, bool abandon, sbyte hedgeType, Action<GwExercise, int> answer)
 		{
 			if (!Connected) return GwError.NotConnected;
 			int err = CheckLogin();
-			string id = null;
-			if (err == GwError.None) err = Gateway.Exercise(AccountID, exchangeId, instrumentId, volume, out id);
-			Post(() => answer(id, err));
+			GwExercise booked = null;
+			if (err == GwError.None) err = Gateway.Exercise(AccountID, SessionID, exchangeId, instrumentId, volume, abandon, hedgeType, out booked);
+			Post(() => answer(booked, err));
+			if (booked != null) Gateway.NotifyExercise(booked);
+			return GwError.None;
+		}
+
+		/// <summary>Cancels an exercise not yet settled (see SimGateway.CancelExercise); answers, then pushes its new state.</summary>
+		public int CancelExercise(string exerciseId, Action<GwExercise, int> answer)
+		{
+			if (!Connected) return GwError.NotConnected;
+			int err = CheckLogin();
+			GwExercise cancelled = null;
+			if (err == GwError.None) err = Gateway.CancelExercise(AccountID, exerciseId, out cancelled);
+			Post(() => answer(cancelled, err));
+			if (cancelled != null) Gateway.NotifyExercise(cancelled);
 			return GwError.None;
 		}
 
@@ -245,6 +260,8 @@ namespace HSInsSDK
 			Post(() => answer(volume, err));
 			return GwError.None;
 		}
+
+		internal void DeliverExercise(GwExercise exercise) => Post(() => listener?.OnRtnExercise(exercise));
 
 		internal void DeliverFill(GwOrder order, GwTrade trade)
 		{

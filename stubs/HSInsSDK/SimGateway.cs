@@ -10,7 +10,7 @@ namespace HSInsSDK
 	/// orders against the last quote of their instrument. One gateway per host, so that the
 	/// trade and quote fronts of a host share one book; each starts from the data file.
 	/// </summary>
-	public sealed class SimGateway
+	public sealed partial class SimGateway
 	{
 		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
 
@@ -128,14 +128,18 @@ namespace HSInsSDK
 					return GwError.OutOfLimits;
 				var account = accounts[session.AccountID];
 				double frozen = 0;
-				if (req.Offset == GwOffset.Open)
+				if (req.Offset == GwOffset.Open && req.Covered)
+				{
+					if (req.Side != GwSide.Sell || req.Volume * Multiplier(key) > CoverableShares(session.AccountID, instruments[key].UnderlyingID)) return GwError.NoCoverVolume;
+				}
+				else if (req.Offset == GwOffset.Open)
 				{
 					frozen = refPrice * req.Volume * Multiplier(key);
 					if (frozen > account.Available) return GwError.NoFunds;
 				}
 				else
 				{
-					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
+					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side), req.Covered);
 					if (held == null || held.Free - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
 				}
 				account.FrozenCash += frozen;
@@ -156,6 +160,7 @@ namespace HSInsSDK
 					SessionID = session.SessionID,
 					InsertDate = Today,
 					InsertTime = Now,
+					Covered = req.Covered,
 				};
 				orders.Add(order);
 				accepted = order.Copy();
@@ -190,6 +195,7 @@ namespace HSInsSDK
 			bool Match(string inst) => string.IsNullOrEmpty(instrumentId) || inst == instrumentId;
 			lock (sync)
 			{
+				SettleExercises();
 				switch (kind)
 				{
 					case GwQuery.Orders: return orders.Where(o => o.AccountID == accountId && Match(o.InstrumentID)).Select(o => (object)o.Copy()).ToList();
@@ -201,6 +207,9 @@ namespace HSInsSDK
 					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && c.Volume > 0 && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
 					case GwQuery.Locks: return locks.Where(l => l.AccountID == accountId && Match(l.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Underlyings: return positions.Where(p => p.AccountID == accountId && p.Side == GwSide.Buy && Match(p.InstrumentID) && instruments.Values.Any(i => i.UnderlyingID == p.InstrumentID)).Select(p => (object)p.Copy()).ToList();
+					case GwQuery.Exercises: return exercises.Where(e => e.AccountID == accountId && Match(e.InstrumentID)).Select(e => (object)e.Copy()).ToList();
+					case GwQuery.Assignments: return assignments.Where(a => a.AccountID == accountId && Match(a.InstrumentID)).Cast<object>().ToList();
+					case GwQuery.CoveredShorts: return CoveredShorts(accountId, instrumentId);
 					default: return new List<object>();
 				}
 			}
@@ -254,35 +263,6 @@ namespace HSInsSDK
 		}
 
 		/// <summary>
-		/// Exercises free volume of a long option position, settled at once: a call pays
-		/// strike × volume × multiplier out of the funds, a put pays it in. Returns the exercise's id.
-		/// </summary>
-		internal int Exercise(string accountId, string exchangeId, string instrumentId, int volume, out string exerciseId)
-		{
-			exerciseId = null;
-			lock (sync)
-			{
-				if (volume <= 0) return GwError.BadVolume;
-				string key = Key(exchangeId, instrumentId);
-				if (!instruments.TryGetValue(key, out var option) || option.StrikePrice <= 0) return GwError.NotAnOption;
-				var pos = FindPosition(accountId, exchangeId, instrumentId, GwSide.Buy);
-				if (pos == null || pos.Volume - pos.Combined - PendingClose(accountId, key, GwSide.Sell) < volume) return GwError.NoPosition;
-				var account = accounts[accountId];
-				double amount = option.StrikePrice * volume * Multiplier(key);
-				if (!option.Put && amount > account.Available) return GwError.NoFunds;
-				double premium = pos.OpenCost / pos.Volume * volume;
-				pos.Volume -= volume;
-				pos.TodayVolume = Math.Min(pos.TodayVolume, pos.Volume);
-				pos.OpenCost -= premium;
-				account.PositionCost -= premium;
-				account.CloseProfit -= premium;
-				account.ExerciseCash += option.Put ? amount : -amount;
-				exerciseId = (++lastExerciseId).ToString();
-				return GwError.None;
-			}
-		}
-
-		/// <summary>
 		/// Locks free shares of an underlying held long for covered calls, or unlocks locked ones
 		/// (unlock). The underlying is found by its code. Keeps the granted order; returns its id.
 		/// </summary>
@@ -293,7 +273,7 @@ namespace HSInsSDK
 			{
 				if (volume <= 0) return GwError.BadVolume;
 				var pos = positions.FirstOrDefault(p => p.AccountID == accountId && p.InstrumentID == instrumentId && p.Side == GwSide.Buy);
-				if (pos == null || (unlock ? pos.Locked : pos.Free - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
+				if (pos == null || (unlock ? pos.Locked - CoveringShares(accountId, instrumentId) : pos.Free - PendingClose(accountId, Key(pos.ExchangeID, instrumentId), GwSide.Sell)) < volume) return GwError.NoLockVolume;
 				pos.Locked += unlock ? -volume : volume;
 				lockId = (++lastLockId).ToString();
 				locks.Add(new GwLock { LockOrderSysID = lockId, AccountID = accountId, ExchangeID = pos.ExchangeID, InstrumentID = instrumentId, Unlock = unlock, Volume = volume, InsertDate = Today, InsertTime = Now });
@@ -348,8 +328,8 @@ namespace HSInsSDK
 
 		int Multiplier(string key) => instruments.TryGetValue(key, out var i) && i.VolumeMultiple > 0 ? i.VolumeMultiple : 1;
 
-		GwPosition FindPosition(string accountId, string exchangeId, string instrumentId, GwSide side)
-			=> positions.FirstOrDefault(p => p.AccountID == accountId && p.ExchangeID == exchangeId && p.InstrumentID == instrumentId && p.Side == side);
+		GwPosition FindPosition(string accountId, string exchangeId, string instrumentId, GwSide side, bool covered = false)
+			=> positions.FirstOrDefault(p => p.AccountID == accountId && p.ExchangeID == exchangeId && p.InstrumentID == instrumentId && p.Side == side && p.Covered == covered);
 
 		void Cancel(GwOrder order, string message)
 		{
@@ -363,6 +343,7 @@ namespace HSInsSDK
 
 		double FrozenOf(GwOrder order)
 		{
+			if (order.Covered) return 0;
 			double price = order.Price;
 			if (order.Market)
 			{
@@ -392,25 +373,26 @@ namespace HSInsSDK
 			quotes[key] = moved;
 			if (order.Offset == GwOffset.Open)
 			{
-				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, order.Side);
+				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, order.Side, order.Covered);
 				if (pos == null)
 				{
-					pos = new GwPosition { AccountID = order.AccountID, ExchangeID = order.ExchangeID, InstrumentID = order.InstrumentID, Side = order.Side };
+					pos = new GwPosition { AccountID = order.AccountID, ExchangeID = order.ExchangeID, InstrumentID = order.InstrumentID, Side = order.Side, Covered = order.Covered };
 					positions.Add(pos);
 				}
 				pos.Volume += volume;
 				pos.TodayVolume += volume;
 				pos.OpenCost += px * volume * mult;
-				account.PositionCost += px * volume * mult;
+				// A covered short's premium is credited (its shares are locked, so it holds no margin).
+				account.PositionCost += (order.Covered ? -1 : 1) * px * volume * mult;
 			}
 			else
 			{
-				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, Opposite(order.Side));
+				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, Opposite(order.Side), order.Covered);
 				double released = pos.OpenCost / pos.Volume * volume;
 				pos.Volume -= volume;
 				pos.TodayVolume = Math.Min(pos.TodayVolume, pos.Volume);
 				pos.OpenCost -= released;
-				account.PositionCost -= released;
+				account.PositionCost -= (pos.Covered ? -1 : 1) * released;
 				double value = px * volume * mult;
 				account.CloseProfit += pos.Side == GwSide.Buy ? value - released : released - value;
 			}
@@ -431,6 +413,7 @@ namespace HSInsSDK
 				Volume = volume,
 				TradeDate = Today,
 				TradeTime = Now,
+				Covered = order.Covered,
 			};
 			trades.Add(trade);
 			return trade;

@@ -128,6 +128,21 @@ namespace Prironor.Api.TradeApi.Message
 			if (onReceivedCallbackHandler != null)
 			{
 				RspExerciseOrderInsertField rspExerciseOrderInsertField = new RspExerciseOrderInsertField();
+				if (mRspExerciseOrderInsert != null)
+				{
+					rspExerciseOrderInsertField.AccountID = mRspExerciseOrderInsert.AccountID;
+					rspExerciseOrderInsertField.ExchangeID = Util.ExchangeIdToLocal(mRspExerciseOrderInsert.ExchangeID);
+					rspExerciseOrderInsertField.BrokerOrderID = mRspExerciseOrderInsert.BrokerOrderID;
+					rspExerciseOrderInsertField.ExerciseOrderSysID = mRspExerciseOrderInsert.ExerciseOrderSysID;
+					rspExerciseOrderInsertField.ExerciseRef = mRspExerciseOrderInsert.ExerciseRef;
+					rspExerciseOrderInsertField.HedgeType = (char)mRspExerciseOrderInsert.HedgeType;
+					rspExerciseOrderInsertField.InsertTime = mRspExerciseOrderInsert.InsertTime;
+					rspExerciseOrderInsertField.InstrumentID = mRspExerciseOrderInsert.InstrumentID;
+					rspExerciseOrderInsertField.OrderStatus = (char)mRspExerciseOrderInsert.OrderStatus;
+					rspExerciseOrderInsertField.OrderVolume = mRspExerciseOrderInsert.OrderVolume;
+					rspExerciseOrderInsertField.SessionID = mRspExerciseOrderInsert.SessionID;
+					rspExerciseOrderInsertField.CloseFlag = (char)mRspExerciseOrderInsert.CloseFlag;
+				}
 				rspExerciseOrderInsertField.ErrorNo = mRspInfo.ErrorID;
 				rspExerciseOrderInsertField.ErrorInfo = mRspInfo.ErrorMsg;
 				rspExerciseOrderInsertField.RequestID = (int)onReceivedCallbackHandler.param;
@@ -477,6 +492,7 @@ namespace Prironor.Api.TradeApi.Message
 					rspExpireSerialQry.AccountID = mRspQryExercise.AccountID;
 					rspExpireSerialQry.ExchangeID = Util.ExchangeIdToLocal(mRspQryExercise.ExchangeID);
 					rspExpireSerialQry.ExerciseOrderSysID = mRspQryExercise.ExerciseOrderSysID;
+					rspExpireSerialQry.BrokerOrderID = mRspQryExercise.BrokerOrderID;
 					rspExpireSerialQry.ExerciseRef = mRspQryExercise.ExerciseRef;
 					rspExpireSerialQry.ExerciseType = (char)mRspQryExercise.ExerciseType;
 					rspExpireSerialQry.HedgeType = (char)mRspQryExercise.HedgeType;
@@ -1173,6 +1189,7 @@ namespace Prironor.Api.TradeApi.Message
 				ErrorMsg = mRtnExercise.ErrorMsg,
 				ExchangeID = Util.ExchangeIdToLocal(mRtnExercise.ExchangeID),
 				ExerciseOrderSysID = mRtnExercise.ExerciseOrderSysID,
+				BrokerOrderID = mRtnExercise.BrokerOrderID,
 				ExerciseRef = mRtnExercise.ExerciseRef,
 				ExerciseType = (char)mRtnExercise.ExerciseType,
 				HedgeType = (char)mRtnExercise.HedgeType,
