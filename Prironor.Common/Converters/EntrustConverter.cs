@@ -63,13 +63,13 @@ namespace Prironor.Common.Converters
         public static string GetWeaveType(char weave) { return Text("Weave", weave); }
         public static char GetWeavebyName(string name) { return Code("Weave", WeaveCodes, name); }
 
-        /// <summary>行权交易所: '0' 上交所, '1' 深交所 (local exchange types).</summary>
+        /// <summary>行权交易所: '0' 上交所, '1' 深交所 (the local exchange types stock-option positions carry).</summary>
         public static string GetExcType(char exchange)
         {
             switch (exchange)
             {
-                case '0': return "1";
-                case '1': return "2";
+                case '0': return "10";
+                case '1': return "20";
                 default: return exchange.ToString();
             }
         }
