@@ -80,9 +80,10 @@ namespace CCalcMgrBridge
             return 0;
         }
 
+        /// <summary>The first argument is the operator number, as 048's TradeCalcService names it.</summary>
         public int GetCalcInvestorPosition(string sBrokerID, string sAccountID, List<CSCalcInvestorPositionField> pPositions)
         {
-            pPositions.AddRange(Engine.GetPositions(sBrokerID, sAccountID).Select(TradeCalcConvert.ToField));
+            pPositions.AddRange(Engine.GetOperatorPositions(sBrokerID, sAccountID).Select(TradeCalcConvert.ToField));
             return 0;
         }
 
@@ -170,7 +171,7 @@ namespace CCalcMgrBridge
         {
             Engine.OnTrade(new CalcOrder
             {
-                BrokerID = t.BrokerID, FundAccount = t.FundAccount, ExchangeID = t.ExchangeID, InstrumentID = t.InstrumentID,
+                BrokerID = t.BrokerID, OperatorNo = t.OperatorNo, FundAccount = t.FundAccount, ExchangeID = t.ExchangeID, InstrumentID = t.InstrumentID,
                 Direction = t.Direction, OffsetFlag = t.OffsetFlag, HedgeType = t.HedgeType, BrokerOrderID = t.BrokerOrderID
             }, t.TradePrice, t.TradeVolume);
             Spi?.OnRtnTrade(t);

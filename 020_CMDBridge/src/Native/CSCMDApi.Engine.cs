@@ -265,7 +265,9 @@ namespace CMDBridge
         {
             TradeAddress = c.TradeAddress, OperatorNo = c.OperatorID, FundAccount = c.AccountID, ExchangeType = o.ExchangeID,
             EntrustCode = o.InstrumentID, EntrustBs = o.Direction, EntrustKp = o.OffsetFlag, Hedge = o.HedgeType, EntrustAmount = o.Amount, EntrustPrice = o.Price,
-            TraderId = c.TraderId, ProdAccount = c.ProdAccount, CombiNo = c.CombiNo
+            TraderId = c.TraderId, ProdAccount = c.ProdAccount, CombiNo = c.CombiNo,
+            // An order without a price goes at the market (6, the program's OrderCommand.Market).
+            OrderCommand = o.Price > 0 ? 0 : 6
         }, requestId);
 
         public int ReqOrderAction(CmdOrder o, int requestId) => _adapter.ReqOrderAction(new CSHSReqWithdrawField

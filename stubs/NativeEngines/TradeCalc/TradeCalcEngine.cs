@@ -35,7 +35,7 @@ namespace NativeEngines.TradeCalc
 
     public class CalcOrder
     {
-        public string BrokerID, FundAccount, ExchangeID, InstrumentID, BrokerOrderID, OrderRef;
+        public string BrokerID, OperatorNo, FundAccount, ExchangeID, InstrumentID, BrokerOrderID, OrderRef;
         public int SessionID;
         public char Direction, OffsetFlag, HedgeType, Status;
         public int Volume, Traded, Cancelled;
@@ -165,6 +165,16 @@ namespace NativeEngines.TradeCalc
             }
         }
 
+        /// <summary>The account's positions under the operator number the caller names (none named: all of them).</summary>
+        public List<CalcPosition> GetOperatorPositions(string operatorNo, string account)
+        {
+            lock (_lock)
+            {
+                return _positions.Values.Where(p => (string.IsNullOrEmpty(account) || p.FundAccount == account) && (string.IsNullOrEmpty(operatorNo) || p.OperatorNo == operatorNo))
+                    .Select(p => p.Clone()).ToList();
+            }
+        }
+
         /// <summary>Pushes the broker's positions again.</summary>
         public void ShowPositions(string brokerId)
         {
@@ -271,7 +281,7 @@ namespace NativeEngines.TradeCalc
                     string key = PosKey(o.FundAccount, o.ExchangeID, o.InstrumentID, o.Direction, o.HedgeType);
                     if (!_positions.TryGetValue(key, out var p))
                     {
-                        p = new CalcPosition { BrokerID = o.BrokerID, FundAccount = o.FundAccount, ExchangeID = o.ExchangeID, InstrumentID = o.InstrumentID, Direction = o.Direction, HedgeType = o.HedgeType };
+                        p = new CalcPosition { BrokerID = o.BrokerID, OperatorNo = o.OperatorNo, FundAccount = o.FundAccount, ExchangeID = o.ExchangeID, InstrumentID = o.InstrumentID, Direction = o.Direction, HedgeType = o.HedgeType };
                         _positions[key] = p;
                     }
                     p.TodayPosition += volume;

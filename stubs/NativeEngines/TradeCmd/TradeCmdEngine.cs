@@ -75,7 +75,7 @@ namespace NativeEngines.TradeCmd
     /// <summary>
     /// How a command is worked, from what the algorithmic orders send: StrategyKey "TwapOrder" is a
     /// TWAP (ExtraParam: mode, slice percent or amount, interval and retry in seconds, start and end
-    /// as yyyyMMddHHmmss); ExecuteID "FIXEDLIMIT" an iceberg (ExtraParam: min and max shown amount);
+    /// as yyyyMMddHHmmss; ExecuteID "TWAPEXE" the same); ExecuteID "FIXEDLIMIT" an iceberg (ExtraParam: min and max shown amount);
     /// TriggerID "TOP" waits until the latest price reaches the order price (a buy at or below it,
     /// a sell at or above). Any other command sends its rest at once.
     /// </summary>
@@ -88,7 +88,7 @@ namespace NativeEngines.TradeCmd
 
         public static CmdPlan Of(Cmd c)
         {
-            var p = new CmdPlan { Twap = c.StrategyKey == "TwapOrder", Iceberg = c.ExecuteID == "FIXEDLIMIT", OnLastPrice = c.TriggerID == "TOP" };
+            var p = new CmdPlan { Twap = c.StrategyKey == "TwapOrder" || c.ExecuteID == "TWAPEXE", Iceberg = c.ExecuteID == "FIXEDLIMIT", OnLastPrice = c.TriggerID == "TOP" };
             var f = Fields(c.ExtraParam, c.ExtraParamLen);
             if (p.Twap)
             {
@@ -142,7 +142,7 @@ namespace NativeEngines.TradeCmd
     /// working. Fills add up on the command, which ends (terminated) once its whole volume has
     /// traded.
     /// </summary>
-    public class TradeCmdEngine
+    public partial class TradeCmdEngine
     {
         public const sbyte Run = (sbyte)'0', Pause = (sbyte)'1', Terminate = (sbyte)'2';
         // Order states as the trade adapters report them.
@@ -204,6 +204,7 @@ namespace NativeEngines.TradeCmd
                 cmd.TradePrice = 0;
                 _cmds[cmd.CmdID] = cmd;
                 _plans[cmd.CmdID] = CmdPlan.Of(cmd);
+                Retarget(cmd, null);
             }
             _store?.TradeCmdInsert(cmd.Clone());
             _spi?.OnRspCmdInsert(cmd.Clone(), 0, null, requestId, true);
@@ -244,7 +245,9 @@ namespace NativeEngines.TradeCmd
                 if (change.StrategyKey != null) cmd.StrategyKey = change.StrategyKey;
                 if (change.StrategyInfo != null) cmd.StrategyInfo = change.StrategyInfo;
                 cmd.UpdateTime = Now();
+                _plans.TryGetValue(cmd.CmdID, out var before);
                 _plans[cmd.CmdID] = CmdPlan.Of(cmd);
+                Retarget(cmd, before);
             }
             _spi?.OnRspCmdAction(cmd.Clone(), 0, null, requestId, true);
             Notify(cmd);
@@ -535,9 +538,10 @@ namespace NativeEngines.TradeCmd
                 cmd.TradeAmount += (int)amount;
                 cmd.TradePrice = cmd.TradeAmount == 0 ? 0 : value / cmd.TradeAmount;
                 cmd.UpdateTime = Now();
-                if (cmd.TradeAmount >= cmd.OrderVolume) cmd.RunStatus = Terminate;
+                if (cmd.TradeAmount >= cmd.OrderVolume && cmd.TriggerID != PositionSync) cmd.RunStatus = Terminate;
             }
             Notify(cmd);
+            if (cmd.TriggerID == PositionSync && cmd.TradeAmount >= cmd.OrderVolume && cmd.TradeAmount - (int)amount < cmd.OrderVolume) _spi?.OnRtnCmd(cmd.Clone(), SyncDone, "position synced");
             if (cmd.RunStatus == Terminate) _md?.UnSubscribeQuote(cmd.ExchangeID, cmd.InstrumentID);
         }
 
