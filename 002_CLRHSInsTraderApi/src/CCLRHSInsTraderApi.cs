@@ -159,8 +159,8 @@ namespace CLRHSInsTraderApi
 		public int ReqQryHisTransfer(CSHSInsReqQryHisTransferField req, int nRequestID) => NoRows<CSHSInsRspQryHisTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTransfer(r, i, n, l));
 		public int ReqQryHisDeliver(CSHSInsReqQryHisDeliverField req, int nRequestID) => NoRows<CSHSInsRspQryHisDeliverField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisDeliver(r, i, n, l));
 		public int ReqQryOptOffsetResult(CSHSInsReqQryOptOffsetResultField req, int nRequestID) => NoRows<CSHSInsRspQryOptOffsetResultField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptOffsetResult(r, i, n, l));
-		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => NoRows<CSHSInsOptionSelfCloseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l));
-		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => NoRows<CSHSInsQuoteField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l));
+		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => QrySelfCloses(req, nRequestID);
+		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => QryQuotes(req, nRequestID);
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
 		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
@@ -214,10 +214,10 @@ namespace CLRHSInsTraderApi
 		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
 		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
 		public int ReqFundTrans(CSHSInsReqFundTransField req, int nRequestID) => Answer<CSHSInsRspFundTransField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspFundTrans(r, i, n, l));
-		public int ReqOptionSelfCloseInsert(CSHSInsReqOptionSelfCloseInsertField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseInsert(r, i, n, l));
+		public int ReqOptionSelfCloseInsert(CSHSInsReqOptionSelfCloseInsertField req, int nRequestID) => SetSelfClose(req, nRequestID);
 		public int ReqOptionSelfCloseAction(CSHSInsReqOptionSelfCloseActionField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseAction(r, i, n, l));
-		public int ReqQuoteInsert(CSHSInsReqQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspQuoteInsert(r, i, n, l));
-		public int ReqQuoteAction(CSHSInsReqQuoteActionField req, int nRequestID) => Answer<CSHSInsRspQuoteActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspQuoteAction(r, i, n, l));
+		public int ReqQuoteInsert(CSHSInsReqQuoteInsertField req, int nRequestID) => InsertQuote(req, nRequestID);
+		public int ReqQuoteAction(CSHSInsReqQuoteActionField req, int nRequestID) => CancelQuote(req, nRequestID);
 
 		static bool IsMarket(int orderCommand) => orderCommand >= 6 && orderCommand <= 25 && orderCommand != 20;
 
@@ -348,7 +348,8 @@ namespace CLRHSInsTraderApi
 			MinLimitOrderVolume = i.LotSize,
 			UnderlyingInstrID = i.UnderlyingID,
 			ExercisePrice = i.StrikePrice,
-			OptionsType = i.StrikePrice > 0 ? (sbyte)(i.Put ? 'P' : 'C') : (sbyte)0,
+			// A futures option (product type '2') is typed '1' call / '2' put, a stock option 'C' / 'P'.
+			OptionsType = i.StrikePrice <= 0 ? (sbyte)0 : i.ProductType == (sbyte)'2' ? (sbyte)(i.Put ? '2' : '1') : (sbyte)(i.Put ? 'P' : 'C'),
 			ExpireDate = i.ExpireDate,
 			BeginExerciseDate = i.ExpireDate,
 			EndExerciseDate = i.ExpireDate,

@@ -48,6 +48,7 @@ namespace HSInsSDK
 			public string Password { get; set; } = "";
 			public double Funds { get; set; }
 			public List<PositionData> Positions { get; set; } = new List<PositionData>();
+			public List<QuoteData> Quotes { get; set; } = new List<QuoteData>();
 		}
 
 		public sealed class PositionData
@@ -58,6 +59,18 @@ namespace HSInsSDK
 			public string Side { get; set; } = "buy";
 			public int Volume { get; set; }
 			public double CostPrice { get; set; }
+		}
+
+		/// <summary>A market maker's standing quote: its reference, bid and ask (both opening).</summary>
+		public sealed class QuoteData
+		{
+			public string ExchangeId { get; set; } = "";
+			public string Code { get; set; } = "";
+			public string QuoteRef { get; set; } = "";
+			public double BidPrice { get; set; }
+			public int BidVolume { get; set; }
+			public double AskPrice { get; set; }
+			public int AskVolume { get; set; }
 		}
 
 		/// <summary>The data file beside this assembly.</summary>

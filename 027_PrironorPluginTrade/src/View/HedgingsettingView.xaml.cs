@@ -40,6 +40,19 @@ namespace Prironor.Plugin.Trade.View
 			this.Owner?.Focus();
 		}
 
+		/// <summary>A new exchange rebuilds the hedge types (SwitchExchangeCommand).</summary>
+		private void Exchange_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			vm?.SwitchExchangeCommand.Execute(null);
+		}
+
+		/// <summary>A new hedge type enables or disables the code box (HsTypeChangeCommand); the list being emptied to be rebuilt selects none.</summary>
+		private void HsType_SelectionChanged(object sender, SelectionChangedEventArgs e)
+		{
+			if (e.AddedItems.Count > 0)
+				vm?.HsTypeChangeCommand.Execute(null);
+		}
+
 		private void Sure_Click(object sender, RoutedEventArgs e)
 		{
 			vm.BtnokCommand.Execute(null);

@@ -2166,7 +2166,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             int nRequestID = dc.GetDlgID();
             dc.AddOnReceivedCallbackHandler(nRequestID.ToString(), new DelegateInfo(callback, req.RequestID));
             var tt = new CSHSInsReqOptionSelfCloseInsertField();
-            tt.ExchangeID = req.FutuExchType;
+            tt.ExchangeID = req.FutuExchType.ExchangeIdToServer();
             tt.InstrumentID = req.FutuCode;
             tt.OrderVolume = req.EntrustAmount;
             tt.SelfCloseType = (sbyte)req.OffsetType;
@@ -2197,7 +2197,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             int nRequestID = dc.GetDlgID();
             dc.AddOnReceivedCallbackHandler(nRequestID.ToString(), new DelegateInfo(callback, req.RequestID));
             var tt = new CSHSInsReqOptionSelfCloseActionField();
-            tt.ExchangeID = req.FutuExchType;
+            tt.ExchangeID = req.FutuExchType.ExchangeIdToServer();
             tt.InstrumentID = req.FutuCode;
             tt.SelfCloseType = (sbyte)req.OffsetType;
 
@@ -2226,7 +2226,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             var nRequestID = dc.GetDlgID();
             dc.AddOnReceivedCallbackHandler(nRequestID.ToString(), new DelegateInfo(callback, req.RequestID));
             var tt = new CSHSInsReqQryOptOffsetResultField();
-            tt.ExchangeID = req.FutuExchType;
+            tt.ExchangeID = req.FutuExchType.ExchangeIdToServer();
             tt.InstrumentID = req.FutuCode;
             int? nRet = TradeApi?.ReqQryOptOffsetResult(tt, nRequestID);
             if (nRet == null)
@@ -2251,7 +2251,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             var nRequestID = dc.GetDlgID();
             dc.AddOnReceivedCallbackHandler(nRequestID.ToString(), new DelegateInfo(callback, req.RequestID));
             var tt = new CSHSInsReqQryOptionSelfCloseField();
-            tt.ExchangeID = req.FutuExchType;
+            tt.ExchangeID = req.FutuExchType.ExchangeIdToServer();
             tt.InstrumentID = req.FutuCode;
             int? nRet = TradeApi?.ReqQryOptionSelfClose(tt, nRequestID);
             if (nRet == null)

@@ -1590,7 +1590,7 @@ namespace Prironor.Api.TradeApi.Message
 				if (pRspOptionSelfCloseInsert != null)
 				{
 					rsp.FundAccount = pRspOptionSelfCloseInsert.AccountID;
-					rsp.FutuExchType = pRspOptionSelfCloseInsert.ExchangeID;
+					rsp.FutuExchType = Util.ExchangeIdToLocal(pRspOptionSelfCloseInsert.ExchangeID);
 					rsp.FutuCode = pRspOptionSelfCloseInsert.InstrumentID;
 					rsp.EntrustAmount = pRspOptionSelfCloseInsert.OrderVolume;
 					rsp.OffsetType = (char)pRspOptionSelfCloseInsert.SelfCloseType;
@@ -1611,7 +1611,7 @@ namespace Prironor.Api.TradeApi.Message
 				if (pRspOptionSelfCloseAction != null)
 				{
 					rsp.FundAccount = pRspOptionSelfCloseAction.AccountID;
-					rsp.FutuExchType = pRspOptionSelfCloseAction.ExchangeID;
+					rsp.FutuExchType = Util.ExchangeIdToLocal(pRspOptionSelfCloseAction.ExchangeID);
 					rsp.FutuCode = pRspOptionSelfCloseAction.InstrumentID;
 					rsp.OffsetType = (char)pRspOptionSelfCloseAction.SelfCloseType;
 				}
@@ -1631,7 +1631,7 @@ namespace Prironor.Api.TradeApi.Message
 				if (pRspQryOptOffsetResult != null)
 				{
 					rsp.FundAccount = pRspQryOptOffsetResult.AccountID;
-					rsp.FutuExchType = pRspQryOptOffsetResult.ExchangeID;
+					rsp.FutuExchType = Util.ExchangeIdToLocal(pRspQryOptOffsetResult.ExchangeID);
 					rsp.FutuCode = pRspQryOptOffsetResult.InstrumentID;
 					rsp.EntrustAmount = pRspQryOptOffsetResult.OrderVolume;
 					rsp.OffsetType = (char)pRspQryOptOffsetResult.SelfCloseType;
@@ -1654,7 +1654,7 @@ namespace Prironor.Api.TradeApi.Message
 					rsp.FundAccount = pOptionSelfClose.AccountID;
 					int.TryParse(pOptionSelfClose.BrokerOrderID, out int entrustNo);
 					rsp.EntrustNo = entrustNo;
-					rsp.FutuExchType = pOptionSelfClose.ExchangeID;
+					rsp.FutuExchType = Util.ExchangeIdToLocal(pOptionSelfClose.ExchangeID);
 					rsp.FutuCode = pOptionSelfClose.InstrumentID;
 					rsp.EntrustAmount = pOptionSelfClose.OrderVolume;
 					rsp.OffsetType = (char)pOptionSelfClose.SelfCloseType;
