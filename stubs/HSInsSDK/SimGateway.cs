@@ -53,6 +53,7 @@ namespace HSInsSDK
 					account.PreBalance += cost;
 					account.PositionCost += cost;
 				}
+				KeepQuotes(a);
 			}
 		}
 
