@@ -16,6 +16,7 @@ namespace Prironor.Plugin.Trade.View
             // finished.
             vm = new ConditionImportVM(orders, closeWnd);
             this.DataContext = vm;
+            Loaded += (s, e) => vm.LoadedCommand.Execute(null);
         }
 
         void closeWnd()

@@ -13,7 +13,9 @@ namespace Prironor.Plugin.Trade.View
         public OrderImportWnd(List<OrderImportInfo> orders)
         {
             InitializeComponent();
-            DataContext = new OrderImportVM(orders, Close);
+            var vm = new OrderImportVM(orders, Close);
+            DataContext = vm;
+            Loaded += (s, e) => vm.LoadedCommand.Execute(null);
         }
     }
 }
