@@ -17,6 +17,8 @@ namespace Prironor.Plugin.Trade.ViewModel
     public class QryTradeVMBase : ViewModelBase
     {
         private readonly object _dataLock = new object();
+        /// <summary>The thread the view model was made on (the screen's), where pushed fills are listed.</summary>
+        private readonly System.Threading.SynchronizationContext _ui = System.Threading.SynchronizationContext.Current;
         private readonly Dictionary<string, RspQryBusiness> _fills = new Dictionary<string, RspQryBusiness>();
         private UserBase _user;
         private bool _loaded;
@@ -103,10 +105,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 _fills[fill.MatchKey] = fill;
             }
-            var app = System.Windows.Application.Current;
-            if (app != null)
+            if (_ui != null)
             {
-                app.Dispatcher.BeginInvoke(new Action(Rebuild));
+                _ui.Post(_ => Rebuild(), null);
             }
             else
             {
@@ -161,16 +162,24 @@ namespace Prironor.Plugin.Trade.ViewModel
     {
     }
 
-    /// <summary>Fill query of the stock screen.</summary>
+    /// <summary>Fill query of the stock screen: its view only hands it the account, so it loads and follows the fills from the start.</summary>
     public class SecuQryTradeVM : QryTradeVMBase
     {
+        public SecuQryTradeVM()
+        {
+            Loading();
+        }
     }
 }
 
 namespace Prironor.Plugin.Trade.ViewModel.QueryVM
 {
-    /// <summary>Fill query of the QryBusiness plugin.</summary>
+    /// <summary>Fill query of the QryBusiness plugin: its view calls none of the loading members, so it loads and follows the fills from the start.</summary>
     public class QryTradeVM2 : Prironor.Plugin.Trade.ViewModel.QryTradeVMBase
     {
+        public QryTradeVM2()
+        {
+            Loading();
+        }
     }
 }
