@@ -17,6 +17,8 @@ namespace T2SDKStandard
         public int HeartbeatSeconds { get; set; } = 30;
         public int TradingDate { get; set; }
         public string CompanyName { get; set; } = "";
+        /// <summary>The company's number at the margin monitoring center (330855).</summary>
+        public string CfmmcCompanyId { get; set; } = "";
         public List<InstrumentData> Instruments { get; set; } = new List<InstrumentData>();
         public List<SecuAccountData> SecuAccounts { get; set; } = new List<SecuAccountData>();
         public List<FutuOperatorData> FutuOperators { get; set; } = new List<FutuOperatorData>();
