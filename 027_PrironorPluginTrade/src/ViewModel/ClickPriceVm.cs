@@ -24,6 +24,8 @@ namespace Prironor.Plugin.Trade.ViewModel
         private static readonly Lazy<ClickPriceVm> instance = new Lazy<ClickPriceVm>(() => new ClickPriceVm());
         private readonly QuoteSubscriber subscriber = new QuoteSubscriber { Subscriber = "ClickPriceVm" };
         private int requestId = 20050;
+        /// <summary>The contract's quote once it has arrived (null until then); the ladder is built from it.</summary>
+        private RspQryHQSnapshot quoted;
 
         public static ClickPriceVm Instance
         {
@@ -63,6 +65,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             set
             {
                 UnSubscribe();
+                quoted = null;
                 SetValue(() => CurHQ, value);
                 BuildLadder();
                 Subscribe();
@@ -157,13 +160,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
         }
 
-        /// <summary>Follows the contract's quotes (the window shown).</summary>
+        /// <summary>Follows the contract's quotes (the window shown); the subscription's first quote builds the ladder.</summary>
         public void Subscribe()
         {
             if (CurHQ != null)
             {
                 ClientService.GetInstance().ReqSubHq(subscriber, CurHQ);
-                OnQuote(PublicDataService.GetInstance().GetLastHQ(CurHQ.Code, CurHQ.ExchangeType) ?? CurHQ);
             }
         }
 
@@ -180,9 +182,9 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             Model?.StopMonitor();
             Model = null;
-            if (CurUser != null && CurHQ != null)
+            if (CurUser != null && quoted != null)
             {
-                var model = new ClickPriceModel(CurUser, PublicDataService.GetInstance().GetLastHQ(CurHQ.Code, CurHQ.ExchangeType) ?? CurHQ);
+                var model = new ClickPriceModel(CurUser, quoted);
                 model.StartMonitor();
                 Model = model;
             }
@@ -194,6 +196,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             if (hq == null || CurHQ == null || hq.Code != CurHQ.Code || hq.ExchangeType != CurHQ.ExchangeType)
             {
                 return;
+            }
+            quoted = hq;
+            if (model == null)
+            {
+                BuildLadder();
+                model = Model;
             }
             if (model != null)
             {
@@ -218,8 +226,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            double tick = PublicDataService.GetInstance().GetStepPrice(CurHQ.Code, CurHQ.ExchangeType);
-            double price = (double)row.Price + (bs == '1' ? 1 : -1) * Offset * tick;
+            decimal tick = (decimal)PublicDataService.GetInstance().GetStepPrice(CurHQ.Code, CurHQ.ExchangeType);
+            double price = (double)(row.Price + (bs == '1' ? 1 : -1) * Offset * tick);
             OrderEntry.Send(new ReqEntrustField
             {
                 RequestID = requestId++,
