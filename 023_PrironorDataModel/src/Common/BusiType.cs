@@ -40,7 +40,7 @@ namespace Prironor.DataModel.Common
         E_TF = 22,
         Empty = BusiUnknow,
         Encrypt = 23,
-        Fund = 24,
+        Fund = BusiSecu,
         fundcompany = 25,
         Fut = BusiFutu,
         Fut_Combo = 26,
