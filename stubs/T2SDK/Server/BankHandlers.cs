@@ -6,7 +6,8 @@ namespace T2SDKStandard
 {
     /// <summary>
     /// Bank transfers of a securities account: its banks (331157), a transfer in or out (332200),
-    /// which moves the account's balance at once, and the transfer list (332250).
+    /// which checks the fund and bank passwords, moves the account's balance at once and is written
+    /// to the account's journal (read by the statement and capital-flow queries), and the transfer list (332250).
     /// </summary>
     public sealed partial class TradingServer
     {
@@ -36,6 +37,8 @@ namespace T2SDKStandard
                 throw new ServerError(Err.NoAccount, "no bank " + c.R.Str("bank_no") + " for account " + acc.Id);
             if (c.R.Has("fund_password") && c.R.Password("fund_password") != acc.Password)
                 throw new ServerError(Err.BadPassword, "fund password does not match");
+            if (c.R.Has("bank_password") && c.R.Password("bank_password") != bank.BankPassword)
+                throw new ServerError(Err.BadPassword, "bank password does not match");
             char direction = c.R.Chr("transfer_direction");
             double amount = c.R.Dbl("occur_balance");
             if (amount <= 0 || (direction != '1' && direction != '2'))
@@ -49,9 +52,28 @@ namespace T2SDKStandard
                 .Set("trans_name", direction == '1' ? "bank to securities" : "securities to bank").Set("transfer_direction", direction)
                 .Set("occur_balance", amount).Set("money_type", acc.MoneyType).Set("entrust_status", '2').Set("bktrans_status", '2')
                 .Set("entrust_time", Now()).Set("fund_account", acc.Id).Set("remark", "").Set("position_str", no.ToString("D10")));
+            acc.Journals.Add(new Journal
+            {
+                SerialNo = nextSerial++, Date = TradingDate, Time = Now(), BusinessFlag = direction == '1' ? 2041 : 2042,
+                BusinessName = direction == '1' ? "bank to securities" : "securities to bank", Occur = direction == '1' ? amount : -amount, Post = acc.Balance, Bank = bank,
+            });
             return One(new Row().Set("error_no", 0).Set("error_info", "").Set("entrust_no", no).Set("bank_no", bank.BankNo)
                 .Set("transfer_direction", direction).Set("occur_balance", amount).Set("money_type", acc.MoneyType).Set("entrust_occasion", ""));
         }
+
+        /// <summary>A transfer's journal row, with the fields of a fill's row left empty.</summary>
+        private static Row TransferJournalRow(Account acc, Journal j) => new Row()
+            .Set("init_date", j.Date).Set("date_back", j.Date).Set("business_date", j.Date).Set("entrust_date", j.Date).Set("serial_no", j.SerialNo)
+            .Set("business_flag", j.BusinessFlag).Set("business_name", j.BusinessName).Set("business_type", '0').Set("business_status", '0')
+            .Set("client_id", acc.Id).Set("fund_account", acc.Id).Set("client_name", acc.Name).Set("money_type", acc.MoneyType)
+            .Set("exchange_type", "").Set("stock_account", "").Set("seat_no", "").Set("stock_code", "").Set("stock_name", "")
+            .Set("entrust_bs", ' ').Set("entrust_no", 0).Set("report_no", 0).Set("order_id", "").Set("business_no", j.SerialNo).Set("business_id", "").Set("business_times", 0)
+            .Set("business_price", 0.0).Set("business_amount", 0.0).Set("occur_amount", 0.0).Set("business_balance", 0.0)
+            .Set("occur_balance", j.Occur).Set("clear_balance", j.Occur).Set("post_balance", j.Post).Set("post_amount", 0.0)
+            .Set("business_time", j.Time).Set("report_time", j.Time)
+            .Set("fare0", 0.0).Set("standard_fare0", 0.0).Set("clear_fare0", 0.0).Set("fare1", 0.0).Set("fare2", 0.0).Set("fare3", 0.0).Set("farex", 0.0)
+            .Set("exchange_rate", 1.0).Set("remark", j.Bank.BankName).Set("bank_no", j.Bank.BankNo).Set("uncome_flag", '0').Set("entrust_way", '7')
+            .Set("asset_prop", '0').Set("position_str", j.SerialNo.ToString("D10"));
 
         private List<Row> BankTransfers(Call c)
         {

@@ -358,6 +358,10 @@ namespace T2SDKStandard
             var rows = new List<Row>();
             foreach (var j in acc.Journals.Where(x => InDates(c.R, x.Date)))
             {
+                if (j.Trade == null && Pass(c.R, "exchange_type", "") && Pass(c.R, "stock_code", "") && Pass(c.R, "money_type", acc.MoneyType))
+                    rows.Add(TransferJournalRow(acc, j));
+                if (j.Trade == null)
+                    continue;
                 var t = j.Trade;
                 var d = t.Order.Inst.D;
                 if (!Pass(c.R, "exchange_type", d.ExchangeType) || !Pass(c.R, "stock_code", d.Code) || !Pass(c.R, "money_type", acc.MoneyType))
@@ -383,7 +387,7 @@ namespace T2SDKStandard
         private List<Row> SecuJournal(Call c)
         {
             var acc = SecuAccountOf(c);
-            var rows = acc.Journals.Select(j => new Row()
+            var rows = acc.Journals.Select(j => j.Trade == null ? TransferJournalRow(acc, j) : new Row()
                 .Set("business_date", j.Date).Set("serial_no", j.SerialNo).Set("business_flag", j.BusinessFlag)
                 .Set("business_name", j.BusinessName).Set("occur_balance", j.Occur).Set("post_balance", j.Post)
                 .Set("money_type", acc.MoneyType).Set("remark", "").Set("entrust_bs", j.Trade.Order.Bs).Set("occur_amount", j.Trade.Amount)

@@ -84,6 +84,7 @@ namespace T2SDKStandard
         public string BankNo { get; set; } = "";
         public string BankName { get; set; } = "";
         public string BankAccount { get; set; } = "";
+        public string BankPassword { get; set; } = "";
     }
 
     public sealed class FutuAccountData
@@ -213,6 +214,8 @@ namespace T2SDKStandard
         public double Occur;
         public double Post;
         public Trade Trade;
+        /// <summary>The bank of a transfer (Trade null).</summary>
+        public BankData Bank;
     }
 
     internal sealed class Session
