@@ -148,24 +148,24 @@ namespace CLRHSInsTraderApi
 		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
 		public int ReqQryCoveredShort(CSHSInsReqQryCoveredShortField req, int nRequestID) => NoRows<CSHSInsRspQryCoveredShortField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCoveredShort(r, i, n, l));
 		public int ReqQryExerciseAssign(CSHSInsReqQryExerciseAssignField req, int nRequestID) => NoRows<CSHSInsRspQryExerciseAssignField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExerciseAssign(r, i, n, l));
-		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => NoRows<CSHSInsTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l));
-		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => NoRows<CSHSInsRspQryFundFlowField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l));
-		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => NoRows<CSHSInsRspQryBillContentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryBillContent(r, i, n, l));
+		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => session?.QueryTransfers(req.TransferSerialID, (rows, err) => Reply(rows, ToTransfer, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l))) ?? Closed;
+		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => session?.QueryFundFlow((rows, err) => Reply(rows, ToFundFlow, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l))) ?? Closed;
+		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => QueryBillContent(req, nRequestID);
 		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => NoRows<CSHSInsRspQryCombVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombVolume(r, i, n, l));
 		public int ReqQryInstrumentStatus(CSHSInsReqQryInstrumentStatusField req, int nRequestID) => NoRows<CSHSInsInstrumentStatusField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInstrumentStatus(r, i, n, l));
 		public int ReqQryExchangeTime(CSHSInsReqQryExchangeTimeField req, int nRequestID) => NoRows<CSHSInsRspQryExchangeTimeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExchangeTime(r, i, n, l));
-		public int ReqQryHisOrder(CSHSInsReqQryHisOrderField req, int nRequestID) => NoRows<CSHSInsRspQryHisOrderField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisOrder(r, i, n, l));
-		public int ReqQryHisTrade(CSHSInsReqQryHisTradeField req, int nRequestID) => NoRows<CSHSInsRspQryHisTradeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTrade(r, i, n, l));
-		public int ReqQryHisTransfer(CSHSInsReqQryHisTransferField req, int nRequestID) => NoRows<CSHSInsRspQryHisTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTransfer(r, i, n, l));
-		public int ReqQryHisDeliver(CSHSInsReqQryHisDeliverField req, int nRequestID) => NoRows<CSHSInsRspQryHisDeliverField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisDeliver(r, i, n, l));
+		public int ReqQryHisOrder(CSHSInsReqQryHisOrderField req, int nRequestID) => session?.HistoryOrders(req.BeginDate, req.EndDate, (rows, err) => Reply(rows, ToHisOrder, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryHisOrder(r, i, n, l))) ?? Closed;
+		public int ReqQryHisTrade(CSHSInsReqQryHisTradeField req, int nRequestID) => session?.HistoryTrades(req.InstrumentID, req.BeginDate, req.EndDate, (rows, err) => Reply(rows, ToHisTrade, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTrade(r, i, n, l))) ?? Closed;
+		public int ReqQryHisTransfer(CSHSInsReqQryHisTransferField req, int nRequestID) => session?.HistoryTransfers(req.BeginDate, req.EndDate, (rows, err) => Reply(rows, ToHisTransfer, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryHisTransfer(r, i, n, l))) ?? Closed;
+		public int ReqQryHisDeliver(CSHSInsReqQryHisDeliverField req, int nRequestID) => session?.HistoryTrades(req.InstrumentID, req.BeginDate, req.EndDate, (rows, err) => Reply(rows, ToHisDeliver, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryHisDeliver(r, i, n, l))) ?? Closed;
 		public int ReqQryOptOffsetResult(CSHSInsReqQryOptOffsetResultField req, int nRequestID) => NoRows<CSHSInsRspQryOptOffsetResultField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptOffsetResult(r, i, n, l));
 		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => NoRows<CSHSInsOptionSelfCloseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l));
 		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => NoRows<CSHSInsQuoteField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l));
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
 		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
-		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));
-		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => NoRows<CSHSInsRspQueryBankAccountField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l));
+		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => session?.QueryBankBalance(req.BankID, req.FundPassword, req.BankPassword, (serial, err) => Spi?.OnRspQueryBankBalance(new CSHSInsRspQueryBankBalanceField { AccountID = session?.AccountID, TransferSerialID = serial }, RspInfo(err), nRequestID, true)) ?? Closed;
+		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => session?.QueryBanks(req.BankID, (rows, err) => Reply(rows, ToBankAccount, err, nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l))) ?? Closed;
 
 		// Combinations, exercises and locks, kept by the gateway
 		public int ReqCombActionInsert(CSHSInsReqCombActionInsertField req, int nRequestID)
@@ -211,9 +211,9 @@ namespace CLRHSInsTraderApi
 		// Requests of kinds the gateway keeps no state for: answered after the login check
 		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID) => Answer<CSHSInsRspExerciseOrderActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspExerciseOrderAction(r, i, n, l));
 		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
-		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Answer<CSHSInsRspTransferField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspTransfer(r, i, n, l));
-		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => Answer<CSHSInsRspBillConfirmField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspBillConfirm(r, i, n, l));
-		public int ReqFundTrans(CSHSInsReqFundTransField req, int nRequestID) => Answer<CSHSInsRspFundTransField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspFundTrans(r, i, n, l));
+		public int ReqTransfer(CSHSInsReqTransferField req, int nRequestID) => Transfer(req, nRequestID);
+		public int ReqBillConfirm(CSHSInsReqBillConfirmField req, int nRequestID) => ConfirmBill(nRequestID);
+		public int ReqFundTrans(CSHSInsReqFundTransField req, int nRequestID) => FundTrans(req, nRequestID);
 		public int ReqOptionSelfCloseInsert(CSHSInsReqOptionSelfCloseInsertField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseInsert(r, i, n, l));
 		public int ReqOptionSelfCloseAction(CSHSInsReqOptionSelfCloseActionField req, int nRequestID) => Answer<CSHSInsRspOptionSelfCloseActionField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspOptionSelfCloseAction(r, i, n, l));
 		public int ReqQuoteInsert(CSHSInsReqQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspQuoteInsert(r, i, n, l));
@@ -380,6 +380,9 @@ namespace CLRHSInsTraderApi
 					FrontID = info.FrontID,
 					SessionID = info.SessionID,
 					MaxOrderRef = info.MaxOrderRef,
+					PreTradingDay = info.PreTradingDay,
+					// '1': the previous day's bill waits for the account's confirmation.
+					BillConfirmFlag = (sbyte)(info.BillConfirmed ? '0' : '1'),
 				};
 				Spi?.OnRspOperLogin(rsp, RspInfo(error), requestId, true);
 			}

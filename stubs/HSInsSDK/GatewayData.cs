@@ -48,6 +48,31 @@ namespace HSInsSDK
 			public string Password { get; set; } = "";
 			public double Funds { get; set; }
 			public List<PositionData> Positions { get; set; } = new List<PositionData>();
+			public List<BankData> Banks { get; set; } = new List<BankData>();
+			public List<PastTradeData> PreviousDayTrades { get; set; } = new List<PastTradeData>();
+		}
+
+		/// <summary>A bank linked to an account, with the bank password a transfer checks.</summary>
+		public sealed class BankData
+		{
+			public string BankId { get; set; } = "";
+			public string BankName { get; set; } = "";
+			public string BankAccount { get; set; } = "";
+			public string BankPassword { get; set; } = "";
+		}
+
+		/// <summary>A trade of the previous trading day (already in the positions and funds).</summary>
+		public sealed class PastTradeData
+		{
+			public string ExchangeId { get; set; } = "";
+			public string Code { get; set; } = "";
+			public string Side { get; set; } = "buy";
+			/// <summary>"open" or "close".</summary>
+			public string Offset { get; set; } = "open";
+			public int Volume { get; set; }
+			public double Price { get; set; }
+			/// <summary>HHMMSS.</summary>
+			public int Time { get; set; }
 		}
 
 		public sealed class PositionData

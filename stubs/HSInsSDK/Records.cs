@@ -183,8 +183,10 @@ namespace HSInsSDK
 		public double FrozenCash;
 		/// <summary>Cash paid in (put) or out (call) by exercises, settled at once.</summary>
 		public double ExerciseCash;
-		public double Available => PreBalance + CloseProfit + ExerciseCash - PositionCost - FrozenCash;
-		public double Balance => PreBalance + CloseProfit + ExerciseCash;
+		/// <summary>Cash moved in (positive) or out by bank and speed transfers.</summary>
+		public double TransferCash;
+		public double Available => PreBalance + CloseProfit + ExerciseCash + TransferCash - PositionCost - FrozenCash;
+		public double Balance => PreBalance + CloseProfit + ExerciseCash + TransferCash;
 
 		internal GwAccount Copy() => (GwAccount)MemberwiseClone();
 	}
@@ -196,6 +198,9 @@ namespace HSInsSDK
 		public int FrontID;
 		public int SessionID;
 		public string MaxOrderRef;
+		/// <summary>The trading day before TradingDay, and whether its bill has been confirmed.</summary>
+		public int PreTradingDay;
+		public bool BillConfirmed;
 	}
 
 	/// <summary>Error codes of the simulated gateway and their texts.</summary>

@@ -97,7 +97,7 @@ namespace HSInsSDK
 			if (err == GwError.None)
 			{
 				AccountID = accountId ?? "";
-				info = new GwLoginInfo { AccountID = AccountID, TradingDay = TradingDay, FrontID = FrontID, SessionID = SessionID, MaxOrderRef = "0" };
+				info = new GwLoginInfo { AccountID = AccountID, TradingDay = TradingDay, FrontID = FrontID, SessionID = SessionID, MaxOrderRef = "0", PreTradingDay = SimGateway.PreTradingDay, BillConfirmed = Gateway.BillConfirmed(AccountID) };
 			}
 			return err;
 		}
@@ -119,7 +119,7 @@ namespace HSInsSDK
 		}
 	}
 
-	public sealed class TraderSession : GwSession
+	public sealed partial class TraderSession : GwSession
 	{
 		IGwTraderListener listener;
 

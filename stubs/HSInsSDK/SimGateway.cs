@@ -10,7 +10,7 @@ namespace HSInsSDK
 	/// orders against the last quote of their instrument. One gateway per host, so that the
 	/// trade and quote fronts of a host share one book; each starts from the data file.
 	/// </summary>
-	public sealed class SimGateway
+	public sealed partial class SimGateway
 	{
 		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
 
@@ -46,6 +46,7 @@ namespace HSInsSDK
 			{
 				var account = new GwAccount { AccountID = a.AccountId, Password = a.Password, PreBalance = a.Funds };
 				accounts[a.AccountId] = account;
+				LoadBanksAndPastTrades(a);
 				foreach (var p in a.Positions)
 				{
 					double cost = p.CostPrice * p.Volume * Multiplier(Key(p.ExchangeId, p.Code));
