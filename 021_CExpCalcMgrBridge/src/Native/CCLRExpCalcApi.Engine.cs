@@ -1,9 +1,10 @@
-// The managed half of the bridge that the decompile lost: requests go to the engine stand-in, its answers come back through CCLRExpCalcSpi.
+// The managed half of the bridge that the decompile lost: requests go to the engine stand-in (with the user's spread formula compiled by 023), its answers come back through CCLRExpCalcSpi.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using NativeEngines.ExpCalc;
+using Prironor.DataModel.UserComb.Spread;
 
 namespace CExpCalcMgrBridge
 {
@@ -150,8 +151,20 @@ namespace CExpCalcMgrBridge
             Legs = (f.LegInstrument ?? new List<CSExpLegInstrumentField>()).Select(l => new ExpLeg
             {
                 ExchangeID = l.ExchangeID, InstrumentID = l.InstrumentID, Direction = l.Direction, Ratio = l.VolumeMultiple
-            }).ToList()
+            }).ToList(),
+            Formula = ToFormula(f.SpreadFormula)
         };
+
+        /// <summary>The user's spread formula compiled by 023's SpreadCalcCompiler (p1..p12: the legs' prices); null when there is none or it does not compile.</summary>
+        private static Func<double[], double> ToFormula(string formula)
+        {
+            if (string.IsNullOrWhiteSpace(formula) || !new SpreadCalcCompiler().Compile(formula, out IUserCombSpreadCalc calc, out _)) return null;
+            return p =>
+            {
+                double P(int i) => i < p.Length ? p[i] : 0;
+                return calc.Calculate(P(0), P(1), P(2), P(3), P(4), P(5), P(6), P(7), P(8), P(9), P(10), P(11));
+            };
+        }
 
         public static ExpQuote ToEngine(CSExpDepthMarketDataField f) => new ExpQuote
         {

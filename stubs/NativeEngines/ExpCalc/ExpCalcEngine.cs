@@ -19,6 +19,11 @@ namespace NativeEngines.ExpCalc
     {
         public string TradeAddress, OperatorNo, UserInstrumentID, ExchangeID, InstrumentID, ProductID;
         public List<ExpLeg> Legs = new List<ExpLeg>();
+        /// <summary>The user's spread formula over the legs' prices (p1, p2, ... in leg order); null: the weighted sum.</summary>
+        public Func<double[], double> Formula;
+
+        /// <summary>The spread's price from one price of each leg, in leg order.</summary>
+        public double Price(double[] legPrices) => Formula != null ? Formula(legPrices) : Legs.Select((l, i) => l.Weight * legPrices[i]).Sum();
     }
 
     public class ExpQuote
@@ -55,9 +60,9 @@ namespace NativeEngines.ExpCalc
     }
 
     /// <summary>
-    /// Keeps the user instruments and the legs' last quotes. A spread price is the weighted sum of
-    /// the legs' prices; its bid buys the added legs at their bid and sells the subtracted legs at
-    /// their ask (the ask the other way round).
+    /// Keeps the user instruments and the legs' last quotes. A spread price is the user's formula
+    /// over the legs' prices (the weighted sum of the legs' prices when it has none); its bid takes
+    /// the added legs at their bid and the subtracted legs at their ask (the ask the other way round).
     /// </summary>
     public class ExpCalcEngine
     {
@@ -145,15 +150,12 @@ namespace NativeEngines.ExpCalc
         private ExpQuote CalcSpread(ExpUserInstrument ins)
         {
             var s = new ExpQuote { ExchangeID = ins.ExchangeID, InstrumentID = ins.InstrumentID, BidVolume1 = double.MaxValue, AskVolume1 = double.MaxValue };
+            var quotes = new List<ExpQuote>();
             foreach (var leg in ins.Legs)
             {
                 if (!_legQuotes.TryGetValue(Key(leg.ExchangeID, leg.InstrumentID), out var q)) return null;
+                quotes.Add(q);
                 double w = leg.Weight, size = Math.Abs(leg.Ratio);
-                s.LastPrice += w * q.LastPrice;
-                s.PreClosePrice += w * q.PreClosePrice;
-                s.PreSettlementPrice += w * q.PreSettlementPrice;
-                s.BidPrice1 += w * (w > 0 ? q.BidPrice1 : q.AskPrice1);
-                s.AskPrice1 += w * (w > 0 ? q.AskPrice1 : q.BidPrice1);
                 if (size > 0)
                 {
                     s.BidVolume1 = Math.Min(s.BidVolume1, Math.Floor((w > 0 ? q.BidVolume1 : q.AskVolume1) / size));
@@ -168,6 +170,11 @@ namespace NativeEngines.ExpCalc
             }
             if (s.BidVolume1 == double.MaxValue) s.BidVolume1 = 0;
             if (s.AskVolume1 == double.MaxValue) s.AskVolume1 = 0;
+            s.LastPrice = ins.Price(quotes.Select(q => q.LastPrice).ToArray());
+            s.PreClosePrice = ins.Price(quotes.Select(q => q.PreClosePrice).ToArray());
+            s.PreSettlementPrice = ins.Price(quotes.Select(q => q.PreSettlementPrice).ToArray());
+            s.BidPrice1 = ins.Price(quotes.Select((q, i) => ins.Legs[i].Weight > 0 ? q.BidPrice1 : q.AskPrice1).ToArray());
+            s.AskPrice1 = ins.Price(quotes.Select((q, i) => ins.Legs[i].Weight > 0 ? q.AskPrice1 : q.BidPrice1).ToArray());
             return s;
         }
 
@@ -191,15 +198,16 @@ namespace NativeEngines.ExpCalc
                 string t = first.TradingDay + "|" + first.UpdateTime;
                 if (byTime.Any(d => !d.ContainsKey(t))) continue;
                 var s = new ExpBar { TradingDay = first.TradingDay, UpdateTime = first.UpdateTime, ExchangeID = exchangeId, InstrumentID = instrumentId, Volume = double.MaxValue, TotalVolume = double.MaxValue };
+                var bars = byTime.Select(d => d[t]).ToList();
+                s.OpenPrice = ins.Price(bars.Select(b => b.OpenPrice).ToArray());
+                s.ClosePrice = ins.Price(bars.Select(b => b.ClosePrice).ToArray());
+                s.AveragePrice = ins.Price(bars.Select(b => b.AveragePrice).ToArray());
+                s.PreClosePrice = ins.Price(bars.Select(b => b.PreClosePrice).ToArray());
+                s.PreSettlementPrice = ins.Price(bars.Select(b => b.PreSettlementPrice).ToArray());
                 for (int i = 0; i < ins.Legs.Count; i++)
                 {
                     var b = byTime[i][t];
-                    double w = ins.Legs[i].Weight, size = Math.Abs(ins.Legs[i].Ratio);
-                    s.OpenPrice += w * b.OpenPrice;
-                    s.ClosePrice += w * b.ClosePrice;
-                    s.AveragePrice += w * b.AveragePrice;
-                    s.PreClosePrice += w * b.PreClosePrice;
-                    s.PreSettlementPrice += w * b.PreSettlementPrice;
+                    double size = Math.Abs(ins.Legs[i].Ratio);
                     s.Turnover += b.Turnover;
                     s.TotalTurnover += b.TotalTurnover;
                     if (size > 0)

@@ -57,5 +57,25 @@ namespace Prironor.Tests.Engines
             finally { client.RspQryHQSnapshotNotify -= onQuote; }
             Assert.Equal(0, spread.LastPx);
         }
+
+        [Fact]
+        public void A_spread_with_a_formula_is_priced_by_its_formula()
+        {
+            var pds = PublicDataService.GetInstance();
+            // Buy the call 10008002, sell the call 10008003, quoted as (p1 - p2) * 100.
+            var comb = new UserCombContractModel { LocalID = 1503, ProductID = "FCS", ExpireDate = "2612", CombName = "formula spread", MinPriceStep = 0.0001, MaxBatchNum = 10, SpreadFormula = "(p1-p2)*100" };
+            comb.AddUserCombLeg(new UserCombLegModel { Contract = "10008002", ExchangeType = "10", Direction = '1', BaseSize = 1 });
+            comb.AddUserCombLeg(new UserCombLegModel { Contract = "10008003", ExchangeType = "10", Direction = '2', BaseSize = 1 });
+            var snapshot = new UserCombContractMarketData(comb);
+            pds.ReqSubUserCombContract(snapshot);
+            try
+            {
+                var spread = pds.GetLastHQ(comb.CombCode, comb.ExchangeType);
+                RspQryHQSnapshot first = pds.GetLastHQ("10008002", "10"), second = pds.GetLastHQ("10008003", "10");
+                Assert.True(WaitUntil(() => spread.BuyAmount > 0 && first.LastPx > 0 && second.LastPx > 0 && Math.Abs(spread.LastPx - (first.LastPx - second.LastPx) * 100) < 1e-6), "the spread is not quoted by its formula: " + spread.LastPx);
+                Assert.Equal((first.BuyPx - second.SalePx) * 100, spread.BuyPx, 6);
+            }
+            finally { pds.ReqUnSubUserCombContract(snapshot); }
+        }
     }
 }
