@@ -142,7 +142,7 @@ namespace NativeEngines.TradeCmd
     /// working. Fills add up on the command, which ends (terminated) once its whole volume has
     /// traded.
     /// </summary>
-    public class TradeCmdEngine
+    public partial class TradeCmdEngine
     {
         public const sbyte Run = (sbyte)'0', Pause = (sbyte)'1', Terminate = (sbyte)'2';
         // Order states as the trade adapters report them.
@@ -347,6 +347,7 @@ namespace NativeEngines.TradeCmd
         /// </summary>
         private void Work(Cmd cmd)
         {
+            if (cmd.ExecuteID == UserCombExecuteID) { WorkLegs(cmd); return; }
             CmdOrder order;
             lock (_lock)
             {
