@@ -16,7 +16,7 @@ namespace Prironor.Tests.Engines
     /// <summary>
     /// A user-combination order as the combination order panel (027 OrderInsertUserCombViewModel,
     /// 40010) sends it: CMDClientService.EntrustUserComb on the local command engine (020 over its
-    /// stand-in, started by CmdServiceTests.Start), for option account 90003 / 333333 logged in on
+    /// stand-in, started by CmdServiceTests.Start), for option account 90001 / 111111 logged in on
     /// the shipped "opt" (HSInsGateway.json: calls 10008004 last 0.0664 and 10008005 last 0.0339).
     /// </summary>
     [Collection("SqlQueueService")]
@@ -29,7 +29,7 @@ namespace Prironor.Tests.Engines
             CmdServiceTests.Start();
             // The client database 060's command answers look up (010's DefaultDB of the app's config).
             ClientStrategyCRUDTests.UseFreshDatabase();
-            UserBase user = OptionLoginTests.LoggedIn("90003", "333333");
+            UserBase user = OptionLoginTests.LoggedIn("90001", "111111");
             var client = ClientService.GetInstance();
             // Buy one call 10008004, sell one call 10008005.
             var comb = new UserCombContractModel { LocalID = 1504, ProductID = "CBS", ExpireDate = "2612", CombName = "call bull spread", MinPriceStep = 0.0001, MaxBatchNum = 10, SpreadFormula = "p1-p2" };
@@ -57,7 +57,9 @@ namespace Prironor.Tests.Engines
             finally
             {
                 CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
+                // Stopping the command withdraws the resting leg orders, which the later tests of 90001's funds must not see.
                 if (created != null) CMDService.GetInstance().Stop(TradeCmdFrameType.Local, ClientService.GetInstance().CurOperatorNo, created.CmdId, 402);
+                Assert.True(WaitUntil(() => client.GetOrderByUserBase(user).Where(o => o.EntrustCode == "10008004" || o.EntrustCode == "10008005").All(o => o.IsFinalState)), "the legs' orders were not withdrawn");
             }
         }
     }
