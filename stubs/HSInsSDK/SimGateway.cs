@@ -46,6 +46,7 @@ namespace HSInsSDK
 			{
 				var account = new GwAccount { AccountID = a.AccountId, Password = a.Password, PreBalance = a.Funds };
 				accounts[a.AccountId] = account;
+				LoadBanksAndPastTrades(a);
 				foreach (var p in a.Positions)
 				{
 					double cost = p.CostPrice * p.Volume * Multiplier(Key(p.ExchangeId, p.Code));

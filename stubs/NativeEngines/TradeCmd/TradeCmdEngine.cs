@@ -350,6 +350,7 @@ namespace NativeEngines.TradeCmd
         /// </summary>
         private void Work(Cmd cmd)
         {
+            if (cmd.ExecuteID == UserCombExecuteID) { WorkLegs(cmd); return; }
             CmdOrder order;
             lock (_lock)
             {
