@@ -106,10 +106,11 @@ namespace Prironor.Shell
                     kept.Activate();
                     return null;
                 }
-                // A panel (UserControl) listed as a window is shown in one, with the current account.
+                // A panel (UserControl) listed as a window is shown in one, with the current account; so are the
+                // account panels a window holds (40050's combine and split tabs).
                 object screen = Activator.CreateInstance(type);
                 var window = screen as Window ?? new Window { Title = entry.Title, Content = screen, SizeToContent = SizeToContent.WidthAndHeight };
-                (screen as IUCPlugin)?.UserChange(ClientService.GetInstance().CurUserBase);
+                HandAccount(window);
                 window.Owner = this;
                 if (entry.Key != null)
                 {
@@ -130,6 +131,15 @@ namespace Prironor.Shell
             }
             host.Open(plugin);
             return created;
+        }
+
+        /// <summary>Hands the current account to the element and to each account panel (IUCPlugin) inside it.</summary>
+        private static void HandAccount(object element)
+        {
+            (element as IUCPlugin)?.UserChange(ClientService.GetInstance().CurUserBase);
+            if (element is DependencyObject node)
+                foreach (object child in LogicalTreeHelper.GetChildren(node))
+                    HandAccount(child);
         }
     }
 }
