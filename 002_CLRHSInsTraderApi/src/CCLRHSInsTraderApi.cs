@@ -151,7 +151,7 @@ namespace CLRHSInsTraderApi
 		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => NoRows<CSHSInsTransferField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l));
 		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => NoRows<CSHSInsRspQryFundFlowField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l));
 		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => NoRows<CSHSInsRspQryBillContentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryBillContent(r, i, n, l));
-		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => NoRows<CSHSInsRspQryCombVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombVolume(r, i, n, l));
+		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => QueryCombVolume(req, nRequestID);
 		public int ReqQryInstrumentStatus(CSHSInsReqQryInstrumentStatusField req, int nRequestID) => NoRows<CSHSInsInstrumentStatusField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInstrumentStatus(r, i, n, l));
 		public int ReqQryExchangeTime(CSHSInsReqQryExchangeTimeField req, int nRequestID) => NoRows<CSHSInsRspQryExchangeTimeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExchangeTime(r, i, n, l));
 		public int ReqQryHisOrder(CSHSInsReqQryHisOrderField req, int nRequestID) => NoRows<CSHSInsRspQryHisOrderField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryHisOrder(r, i, n, l));
@@ -237,6 +237,7 @@ namespace CLRHSInsTraderApi
 			var r = ToGateway(req.ExchangeID, req.InstrumentID, req.Direction, req.OffsetFlag, req.OrderCommand, req.OrderPrice, req.OrderVolume);
 			r.AccountID = req.AccountID;
 			r.OrderRef = req.OrderRef;
+			r.CombPositionID = req.OffsetFlag == (sbyte)'6' ? req.CombPositionID : null;
 			return r;
 		}
 

@@ -62,6 +62,8 @@ namespace HSInsSDK
 		public string InstrumentID;
 		public GwSide Side;
 		public GwOffset Offset;
+		/// <summary>A close of a combined position's leg (the program's offset '6'): the combined position's id.</summary>
+		public string CombPositionID;
 		public double Price;
 		public int Volume;
 		/// <summary>True for a market order: it trades at the opposite side of the quote.</summary>
@@ -78,6 +80,7 @@ namespace HSInsSDK
 		public string InstrumentID;
 		public GwSide Side;
 		public GwOffset Offset;
+		public string CombPositionID;
 		public double Price;
 		public bool Market;
 		public int Volume;
@@ -199,7 +202,7 @@ namespace HSInsSDK
 	}
 
 	/// <summary>Error codes of the simulated gateway and their texts.</summary>
-	public static class GwError
+	public static partial class GwError
 	{
 		public const int None = 0;
 		public const int NotConnected = -1;

@@ -10,7 +10,7 @@ namespace HSInsSDK
 	/// orders against the last quote of their instrument. One gateway per host, so that the
 	/// trade and quote fronts of a host share one book; each starts from the data file.
 	/// </summary>
-	public sealed class SimGateway
+	public sealed partial class SimGateway
 	{
 		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
 
@@ -136,7 +136,7 @@ namespace HSInsSDK
 				else
 				{
 					var held = FindPosition(session.AccountID, req.ExchangeID, req.InstrumentID, Opposite(req.Side));
-					if (held == null || held.Free - PendingClose(session.AccountID, key, req.Side) < req.Volume) return GwError.NoPosition;
+					if (held == null || (req.CombPositionID == null ? held.Free - PendingClose(session.AccountID, key, req.Side) : CombinedVolume(session.AccountID, req.CombPositionID, held)) < req.Volume) return GwError.NoPosition;
 				}
 				account.FrozenCash += frozen;
 				var order = new GwOrder
@@ -151,6 +151,7 @@ namespace HSInsSDK
 					Price = req.Price,
 					Market = req.Market,
 					Volume = req.Volume,
+					CombPositionID = req.CombPositionID,
 					Status = GwOrderStatus.Queued,
 					FrontID = session.FrontID,
 					SessionID = session.SessionID,
@@ -198,7 +199,7 @@ namespace HSInsSDK
 					case GwQuery.Account: return accounts.TryGetValue(accountId ?? "", out var a) ? new List<object> { a.Copy() } : new List<object>();
 					case GwQuery.Instruments: return instruments.Values.Where(i => Match(i.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Quotes: return quotes.Values.Where(q => Match(q.InstrumentID)).Cast<object>().ToList();
-					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && c.Volume > 0 && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
+					case GwQuery.CombPositions: return combPositions.Where(c => c.AccountID == accountId && Match(c.InstrumentID)).Select(c => (object)c.Copy()).ToList();
 					case GwQuery.Locks: return locks.Where(l => l.AccountID == accountId && Match(l.InstrumentID)).Cast<object>().ToList();
 					case GwQuery.Underlyings: return positions.Where(p => p.AccountID == accountId && p.Side == GwSide.Buy && Match(p.InstrumentID) && instruments.Values.Any(i => i.UnderlyingID == p.InstrumentID)).Select(p => (object)p.Copy()).ToList();
 					default: return new List<object>();
@@ -207,8 +208,9 @@ namespace HSInsSDK
 		}
 
 		/// <summary>
-		/// Combines the same free volume of each leg position into a new combined position, or
-		/// splits volume of a combined position back into its legs.
+		/// Combines the same free volume of each leg position, as its strategy takes them
+		/// (StrategyLegs), into a new combined position, or splits volume of a combined position
+		/// back into its legs. A combined position split or closed to 0 stays listed, at 0.
 		/// </summary>
 		internal int CombAction(string accountId, GwCombRequest req, out GwCombPosition result)
 		{
@@ -226,13 +228,9 @@ namespace HSInsSDK
 					result = comb.Copy();
 					return GwError.None;
 				}
-				var legs = new List<GwPosition>();
-				foreach (var instrument in (req.InstrumentID ?? "").Split('&'))
-				{
-					var leg = positions.FirstOrDefault(p => p.AccountID == accountId && p.ExchangeID == req.ExchangeID && p.InstrumentID == instrument && p.Volume - p.Combined >= req.Volume && !legs.Contains(p));
-					if (leg == null) return GwError.NoPosition;
-					legs.Add(leg);
-				}
+				int refused = StrategyLegs(accountId, req, out var legs);
+				if (refused != GwError.None) return refused;
+				if (legs.Any(l => l.Free < req.Volume)) return GwError.NoPosition;
 				foreach (var leg in legs) leg.Combined += req.Volume;
 				var made = new GwCombPosition
 				{
@@ -406,6 +404,7 @@ namespace HSInsSDK
 			else
 			{
 				var pos = FindPosition(order.AccountID, order.ExchangeID, order.InstrumentID, Opposite(order.Side));
+				CloseCombined(order, volume);
 				double released = pos.OpenCost / pos.Volume * volume;
 				pos.Volume -= volume;
 				pos.TodayVolume = Math.Min(pos.TodayVolume, pos.Volume);

@@ -11,7 +11,8 @@ namespace Prironor.Tests.OptionLogin
     /// The position cache of a trade-calculation login ("opt", TradeCalc="True": the 016 engine keeps
     /// the positions) after a combination and its split on the combination screens (026), for option
     /// account 90002 / 222222, with legs that CombSplitTests leaves alone: the call 10008003 and the
-    /// put 10008008 (offered at 0.1171 and 0.0581), two of each bought through ClientService.
+    /// put 10008008 (strike 3.00, bid 0.1161 and 0.0571), two of each sold through ClientService, as
+    /// a short straddle (KS) takes them.
     /// </summary>
     [Collection("SqlQueueService")]
     public class CombinedLegsTests
@@ -22,11 +23,11 @@ namespace Prironor.Tests.OptionLogin
             new OptionLoginTests();
             UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
             var client = ClientService.GetInstance();
-            int Free(string code) => client.GetHoldByUserBase(user).Where(h => h.EntrustCode == code && h.EntrustBs == '1').Sum(h => h.EnableAmount);
+            int Free(string code) => client.GetHoldByUserBase(user).Where(h => h.EntrustCode == code && h.EntrustBs == '2').Sum(h => h.EnableAmount);
             int call = Free("10008003"), put = Free("10008008");
             foreach (string code in new[] { "10008003", "10008008", "10008003", "10008008" })
-                OptionLoginTests.Order(code, '1', '1', 0.2, user);
-            Assert.True(WaitUntil(() => Free("10008003") == call + 2 && Free("10008008") == put + 2), "the legs were not bought");
+                OptionLoginTests.Order(code, '2', '1', 0.05, user);
+            Assert.True(WaitUntil(() => Free("10008003") == call + 2 && Free("10008008") == put + 2), "the legs were not sold");
 
             var comb = new OptCombViewModel { BindUserBase = user, EntrustAmount = 2 };
             comb.SelectedCombStrategy = comb.CombStrategyList.Single(s => s.CombStrategyCode == "KS");

@@ -277,11 +277,13 @@ namespace Prironor.Tests.OptionLogin
         [Fact]
         public void The_combination_screen_lists_the_accounts_legs_and_a_straddle_is_accepted()
         {
-            // One more of each leg, so the combined lot leaves the free volume as it was.
-            int put = Held("10008008", '1');
-            Order("10008003", '1', '1', 0.1171);
-            Order("10008008", '1', '1', 0.0581);
-            Assert.True(WaitUntil(() => Held("10008008", '1') == put + 1), "the put was not bought");
+            // A short straddle (KS) takes a short call and a short put of one strike: the call 10008004 and
+            // the put 10008009 (strike 3.10, bid 0.0659 and 0.1066) are sold, one more of each leg, so the
+            // combined lot leaves the free volume as it was.
+            int put = Held("10008009", '2');
+            Order("10008004", '2', '1', 0.0659);
+            Order("10008009", '2', '1', 0.1066);
+            Assert.True(WaitUntil(() => Held("10008009", '2') == put + 1), "the put was not sold");
 
             var answers = new ConcurrentQueue<RspCombActionInsertField>();
             Action<RspCombActionInsertField> onAnswer = answers.Enqueue;
@@ -290,14 +292,14 @@ namespace Prironor.Tests.OptionLogin
             {
                 var vm = new OptCombViewModel { BindUserBase = s_user, EntrustAmount = 1 };
                 vm.SelectedCombStrategy = vm.CombStrategyList.First(s => s.CombStrategyCode == "KS");
-                vm.FirstContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008003");
-                vm.SecondContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008008");
+                vm.FirstContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008004");
+                vm.SecondContract = vm.ContractList.FirstOrDefault(c => c.Code == "10008009");
                 Assert.True(vm.FirstContract != null && vm.SecondContract != null, "legs listed: " + string.Join(", ", vm.ContractList.Select(c => c.Code)));
 
                 Assert.Equal(0, vm.ReqComb());
 
                 RspCombActionInsertField rsp = null;
-                Assert.True(WaitUntil(() => (rsp = answers.FirstOrDefault(a => a.InstrumentID == "10008003&10008008")) != null), "no answer to the straddle");
+                Assert.True(WaitUntil(() => (rsp = answers.FirstOrDefault(a => a.InstrumentID == "10008004&10008009")) != null), "no answer to the straddle");
                 Assert.True(rsp.ErrorNo == 0, rsp.ErrorInfo);
             }
             finally { ClientService.GetInstance().RspCombActionInsertFieldNotify -= onAnswer; }

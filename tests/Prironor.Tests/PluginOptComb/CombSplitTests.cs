@@ -11,8 +11,9 @@ namespace Prironor.Tests.PluginOptComb
 {
     /// <summary>
     /// The combination and split screens' view models (026) on option account 90002 / 222222
-    /// (HSInsGateway.json, funds only) logged in on the shipped "opt" after 90001; the legs, the
-    /// calls 10008011 and 10008012 (offered at 0.2945 and 0.2192), are bought through ClientService.
+    /// (HSInsGateway.json, funds only) logged in on the shipped "opt" after 90001; the legs of a bull
+    /// call spread (CNSJC, the screen's first strategy), the call 10008011 (strike 2.80, offered at
+    /// 0.2945) bought and the call 10008012 (strike 2.90, bid 0.2182) sold, go through ClientService.
     /// OptionLoginTests has the straddle accepted; this follows the legs' free volume.
     /// </summary>
     [Collection("SqlQueueService")]
@@ -24,8 +25,11 @@ namespace Prironor.Tests.PluginOptComb
             new OptionLoginTests();
             UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
             var client = ClientService.GetInstance();
-            foreach (string code in new[] { "10008011", "10008012", "10008011", "10008012", "10008011", "10008012" })
-                OptionLoginTests.Order(code, '1', '1', 0.3, user);
+            for (int i = 0; i < 3; i++)
+            {
+                OptionLoginTests.Order("10008011", '1', '1', 0.3, user);
+                OptionLoginTests.Order("10008012", '2', '1', 0.2, user);
+            }
             // The free volume of the first leg as the gateway's position query answers it.
             bool Free(int volume)
             {
