@@ -55,10 +55,10 @@ namespace CCalcMgrBridge
             OffsetFlag = f.OffsetFlag, HedgeType = f.HedgeType, Volume = f.OrderVolume, OrderRef = f.OrderRef, SessionID = f.SessionID
         });
 
-        /// <summary>Fills the request's OffsetFlag, when it is an automatic one ('A' to 'D'), with the single offset the order should take.</summary>
+        /// <summary>Fills the request's OffsetFlag, when it is none or an automatic one ('A' to 'D'), with the single offset the order should take.</summary>
         public int GetAutoClosePosition(CSCalcAutoOffsetField pAutoOffset)
         {
-            if (pAutoOffset.OffsetFlag < 'A' || pAutoOffset.OffsetFlag > 'D') return 0;
+            if (pAutoOffset.OffsetFlag != '\0' && (pAutoOffset.OffsetFlag < 'A' || pAutoOffset.OffsetFlag > 'D')) return 0;
             var parts = Engine.AutoOffset(pAutoOffset.FundAccount, pAutoOffset.ExchangeID, pAutoOffset.InstrumentID, pAutoOffset.Direction,
                 pAutoOffset.HedgeType, pAutoOffset.OrderVolume, CalcCodes.AutoSingle);
             pAutoOffset.OffsetFlag = parts[0].Key;
