@@ -151,7 +151,7 @@ namespace CLRHSInsTraderApi
 		public int ReqQryTransfer(CSHSInsReqQryTransferField req, int nRequestID) => session?.QueryTransfers(req.TransferSerialID, (rows, err) => Reply(rows, ToTransfer, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryTransfer(r, i, n, l))) ?? Closed;
 		public int ReqQryFundFlow(CSHSInsReqQryFundFlowField req, int nRequestID) => session?.QueryFundFlow((rows, err) => Reply(rows, ToFundFlow, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryFundFlow(r, i, n, l))) ?? Closed;
 		public int ReqQryBillContent(CSHSInsReqQryBillContentField req, int nRequestID) => QueryBillContent(req, nRequestID);
-		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => NoRows<CSHSInsRspQryCombVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombVolume(r, i, n, l));
+		public int ReqQryCombVolume(CSHSInsReqQryCombVolumeField req, int nRequestID) => QueryCombVolume(req, nRequestID);
 		public int ReqQryInstrumentStatus(CSHSInsReqQryInstrumentStatusField req, int nRequestID) => NoRows<CSHSInsInstrumentStatusField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryInstrumentStatus(r, i, n, l));
 		public int ReqQryExchangeTime(CSHSInsReqQryExchangeTimeField req, int nRequestID) => NoRows<CSHSInsRspQryExchangeTimeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryExchangeTime(r, i, n, l));
 		public int ReqQryHisOrder(CSHSInsReqQryHisOrderField req, int nRequestID) => session?.HistoryOrders(req.BeginDate, req.EndDate, (rows, err) => Reply(rows, ToHisOrder, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryHisOrder(r, i, n, l))) ?? Closed;
@@ -233,6 +233,7 @@ namespace CLRHSInsTraderApi
 			r.AccountID = req.AccountID;
 			r.OrderRef = req.OrderRef;
 			r.Covered = req.HedgeType == Covered;
+			r.CombPositionID = req.OffsetFlag == (sbyte)'6' ? req.CombPositionID : null;
 			return r;
 		}
 
