@@ -162,7 +162,7 @@ namespace CLRHSInsTraderApi
 		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => NoRows<CSHSInsOptionSelfCloseField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l));
 		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => NoRows<CSHSInsQuoteField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l));
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
-		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
+		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => session?.QueryNotices((rows, err) => Notices(rows, err, nRequestID)) ?? Closed;
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
 		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => NoRows<CSHSInsRspQueryBankBalanceField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankBalance(r, i, n, l));
 		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => NoRows<CSHSInsRspQueryBankAccountField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l));
@@ -363,7 +363,7 @@ namespace CLRHSInsTraderApi
 		}
 
 		/// <summary>Turns the session's callbacks into the SPI's field records.</summary>
-		private sealed class SpiBridge : IGwTraderListener
+		private sealed partial class SpiBridge : IGwTraderListener
 		{
 			public CCLRHSInsTraderSpi Spi;
 

@@ -22,6 +22,9 @@ namespace Prironor.Common.Extend
         {
             { "1", "SSE", "XSHG" },
             { "2", "SZSE", "XSHE" },
+            // 沪、深期权: the fronts keep the type itself; the options quote on their exchange's market
+            { "10", "10", "XSHG" },
+            { "20", "20", "XSHE" },
             { "F1", "CZCE", "XZCE" },
             { "F2", "DCE", "XDCE" },
             { "F3", "SHFE", "XSGE" },

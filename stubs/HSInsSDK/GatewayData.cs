@@ -48,6 +48,7 @@ namespace HSInsSDK
 			public string Password { get; set; } = "";
 			public double Funds { get; set; }
 			public List<PositionData> Positions { get; set; } = new List<PositionData>();
+			public List<GwNotice> Notices { get; set; } = new List<GwNotice>();
 		}
 
 		public sealed class PositionData

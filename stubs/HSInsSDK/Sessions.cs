@@ -119,7 +119,7 @@ namespace HSInsSDK
 		}
 	}
 
-	public sealed class TraderSession : GwSession
+	public sealed partial class TraderSession : GwSession
 	{
 		IGwTraderListener listener;
 

@@ -10,7 +10,7 @@ namespace HSInsSDK
 	/// orders against the last quote of their instrument. One gateway per host, so that the
 	/// trade and quote fronts of a host share one book; each starts from the data file.
 	/// </summary>
-	public sealed class SimGateway
+	public sealed partial class SimGateway
 	{
 		static readonly Dictionary<string, SimGateway> gateways = new Dictionary<string, SimGateway>(StringComparer.OrdinalIgnoreCase);
 
@@ -54,6 +54,7 @@ namespace HSInsSDK
 					account.PositionCost += cost;
 				}
 			}
+			LoadNotices(data);
 		}
 
 		readonly object sync = new object();

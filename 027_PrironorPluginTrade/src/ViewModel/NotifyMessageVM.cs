@@ -42,6 +42,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 AddMsg(new NotificationInfo(string.Format("{0}/{1}", rspClientNotice.Date, rspClientNotice.Time), rspClientNotice.Title,
                     rspClientNotice.Content , true, rspClientNotice.FundAccount));
             }
+            // Notices answered or pushed later are added as they come, while the window is open.
+            ClientService.GetInstance().RspClientNoticeNotify += rspClientNotice => AddMsg(new NotificationInfo(string.Format("{0}/{1}", rspClientNotice.Date, rspClientNotice.Time),
+                rspClientNotice.Title, rspClientNotice.Content, true, rspClientNotice.FundAccount));
         }
 
         #region 属性

@@ -20,6 +20,7 @@ namespace T2SDKStandard
         public List<InstrumentData> Instruments { get; set; } = new List<InstrumentData>();
         public List<SecuAccountData> SecuAccounts { get; set; } = new List<SecuAccountData>();
         public List<FutuOperatorData> FutuOperators { get; set; } = new List<FutuOperatorData>();
+        public List<NoticeData> Notices { get; set; } = new List<NoticeData>();
 
         public static ServerDataFile Load(string path)
         {

@@ -246,6 +246,7 @@ namespace T2SDKStandard
                 lock (gate)
                 {
                     PushQuotes(s, msg.GetIssueType() != 0 ? msg.GetIssueType() : ReqRow.Read(body)[0].Int("issue_type"), null);
+                    PushNotices(s, msg.GetIssueType() != 0 ? msg.GetIssueType() : ReqRow.Read(body)[0].Int("issue_type"));
                 }
             }
         }

@@ -29,6 +29,7 @@ namespace Prironor.Api.TradeApi.Message
 		public event Action<PushTradeRtn> TradeRtn;
 		public event Action<RspExpireSerialQry> ExerciseRtn;
 		public event Action<RspCombActionField> CombRtn;
+		public event Action<RspClientNotice> ClientNoticeRtn;
 		// The native API has no push for these; they stay for the subscribers of ClientTradeApiRenreFenImpl.
 		public event Action<RspExchangeStatus> ExchStatusRtn;
 		public event Action<RspQryLockField> LockRtn;
@@ -36,7 +37,6 @@ namespace Prironor.Api.TradeApi.Message
 		public event Action<PushQuoteField> QryQuoteRtn;
 		public event Action<PushRiskRtn> RiskRtn;
 		public event Action<PushFundTransfer> FundTransferRtn;
-		public event Action<RspClientNotice> ClientNoticeRtn;
 		/// <summary>Raised with the last row of an instrument-status query.</summary>
 		public event Action ExchStatusQryEndEvent;
 
@@ -1285,6 +1285,12 @@ namespace Prironor.Api.TradeApi.Message
 					rspClientNotice.Time = pRspQryClientNotice.MsgTime;
 					(onReceivedCallbackHandler.callback as Action<RspClientNotice, bool>)?.Invoke(rspClientNotice, bIsLast);
 				}
+			}
+			else if (nRequestID == 0 && pRspQryClientNotice != null)
+			{
+				// A notice the counter pushes comes as a reply to no request.
+				ClientNoticeRtn?.Invoke(new RspClientNotice { FundAccount = pRspQryClientNotice.AccountID, Type = (char)pRspQryClientNotice.MsgType, Title = pRspQryClientNotice.MsgTitle,
+					Content = pRspQryClientNotice.MsgBody, Date = pRspQryClientNotice.MsgDate, Time = pRspQryClientNotice.MsgTime });
 			}
 		}
 
