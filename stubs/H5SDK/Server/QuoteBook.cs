@@ -132,7 +132,8 @@ namespace H5Sdk
         /// seeded by the code, of a step up, none or a step down a minute, less its drift, so that it
         /// comes back to the price it starts from (the trend's last, else the previous close) and the
         /// last price stays. A minute's volume is 50-150% of the given one, its turnover the price
-        /// times the volume and the contract unit.
+        /// times the volume and the contract unit. It goes up to the present minute; before the
+        /// day's first minute, the whole day (the last day's).
         /// </summary>
         public void Walk()
         {
@@ -143,6 +144,9 @@ namespace H5Sdk
             Func<int, int> minutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
             var times = type.Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0])))
                 .Select(m => m / 60 * 100 + m % 60).Where(t => t > from && t <= D.Walk[0]).ToList();
+            int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
+            if (times.Any(t => t <= now))
+                times = times.Where(t => t <= now).ToList();
             var random = new Random(D.Code.Aggregate(17, (h, c) => h * 31 + c));
             var steps = times.Select(t => random.Next(3) - 1).ToList();
             double start = Last;

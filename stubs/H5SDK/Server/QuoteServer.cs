@@ -159,9 +159,12 @@ namespace H5Sdk
             return true;
         }
 
+        /// <summary>The product, its trend carried on to the present minute.</summary>
         private Product Find(string hqTypeCode, string code)
         {
-            return products.FirstOrDefault(p => string.Equals(p.D.Code, (code ?? "").Trim(), StringComparison.OrdinalIgnoreCase) && p.IsOf(hqTypeCode));
+            var found = products.FirstOrDefault(p => string.Equals(p.D.Code, (code ?? "").Trim(), StringComparison.OrdinalIgnoreCase) && p.IsOf(hqTypeCode));
+            found?.Walk();
+            return found;
         }
 
         /// <summary>A price x1000; a fourth decimal (option prices) stays as the tenth.</summary>

@@ -2,8 +2,10 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
+using System.Linq;
 using System.Windows.Controls;
 using IUV.Common.Models;
+using IUV.Core;
 
 namespace IUV.Component.Quote
 {
@@ -59,7 +61,7 @@ namespace IUV.Component.Quote
 
     /// <summary>
     /// A quote component showing one product (StockCodeKey) or a group of products (GroupStockCodeKey).
-    /// The stand-in holds the codes; it draws no quote data.
+    /// The stand-in holds the codes; it draws no quote data (the stock chart keeps its product's).
     /// </summary>
     public class IuvQuoteControl : Control
     {
@@ -82,15 +84,79 @@ namespace IUV.Component.Quote
         }
     }
 
-    /// <summary>The stock chart: a price panel above an optional volume panel.</summary>
+    /// <summary>
+    /// The stock chart: a price panel above an optional volume panel. When its product
+    /// (StockCodeKey) or its chart type (the period, set by the chart type selector beside it)
+    /// changes, it asks the quote platform for the period's candles, or for the trend, and keeps them.
+    /// </summary>
     public class IuvQuoteStockChart : IuvQuoteControl
     {
+        public static readonly DependencyProperty ChartTypeProperty = DependencyProperty.Register(
+            "ChartType", typeof(StockChartType), typeof(IuvQuoteStockChart), new PropertyMetadata(StockChartType.KLine, (d, e) => ((IuvQuoteStockChart)d).Load()));
+
+        static IuvQuoteStockChart()
+        {
+            StockCodeKeyProperty.OverrideMetadata(typeof(IuvQuoteStockChart), new PropertyMetadata(null, (d, e) => ((IuvQuoteStockChart)d).Load()));
+        }
+
         public IuvQuoteStockChart()
         {
             Chart = new StockChartSurface();
         }
 
         public StockChartSurface Chart { get; private set; }
+
+        public StockChartType ChartType
+        {
+            get { return (StockChartType)GetValue(ChartTypeProperty); }
+            set { SetValue(ChartTypeProperty, value); }
+        }
+
+        /// <summary>The candles of the product's period (empty while the chart shows a trend).</summary>
+        public IList<KLineInfo> KLines { get; private set; } = new List<KLineInfo>();
+
+        /// <summary>The product's trend (empty while the chart shows candles).</summary>
+        public IList<TrendInfo> Trend { get; private set; } = new List<TrendInfo>();
+
+        /// <summary>The chart types that draw the day's trend; the others draw candles.</summary>
+        private static bool IsTrend(StockChartType type)
+        {
+            return type == StockChartType.Fenshi || type == StockChartType.TodayMinute || type == StockChartType.Line || type == StockChartType.Mountain;
+        }
+
+        /// <summary>The candle period of a chart type: minutes for the minute types, else the day, week or month.</summary>
+        private static KLinePeriod Period(StockChartType type)
+        {
+            switch (type)
+            {
+                case StockChartType.KLineMinutes:
+                case StockChartType.MinuteK: return KLinePeriod.min1;
+                case StockChartType.KLine5Minutes: return KLinePeriod.min5;
+                case StockChartType.KLine15Minutes: return KLinePeriod.min15;
+                case StockChartType.KLine30Minutes: return KLinePeriod.min30;
+                case StockChartType.KLine60Minutes: return KLinePeriod.min60;
+                case StockChartType.KLineWeekly: return KLinePeriod.WEEK;
+                case StockChartType.KLineMonthly: return KLinePeriod.MONTH;
+                default: return KLinePeriod.Day;
+            }
+        }
+
+        private void Load()
+        {
+            var key = StockCodeKey;
+            if (key == null)
+                return;
+            if (IsTrend(ChartType))
+            {
+                KLines = new List<KLineInfo>();
+                Trend = IuvContext.QuoteAdapter.GetTrend(key.ProdCode, key.MarketCode) ?? new List<TrendInfo>();
+            }
+            else
+            {
+                Trend = new List<TrendInfo>();
+                KLines = IuvContext.QuoteAdapter.GetKLineByOffset(key.ProdCode, key.MarketCode, Period(ChartType)) ?? new List<KLineInfo>();
+            }
+        }
     }
 
     /// <summary>The panels of a stock chart, top to bottom.</summary>
@@ -120,7 +186,16 @@ namespace IUV.Component.Quote
 
         public static readonly DependencyProperty ChartTypeProperty = DependencyProperty.Register(
             "ChartType", typeof(StockChartType), typeof(IuvQuoteChartTypeSelector),
-            new PropertyMetadata(StockChartType.KLine, (d, e) => ((UIElement)d).RaiseEvent(new RoutedEventArgs(ChartTypeChangedEvent, d))));
+            new PropertyMetadata(StockChartType.KLine, OnChartTypeChanged));
+
+        /// <summary>The stock charts beside the selector take its type, then ChartTypeChanged is raised.</summary>
+        private static void OnChartTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var selector = (IuvQuoteChartTypeSelector)d;
+            foreach (var chart in ((selector.Parent as Panel)?.Children.OfType<IuvQuoteStockChart>() ?? Enumerable.Empty<IuvQuoteStockChart>()))
+                chart.ChartType = selector.ChartType;
+            selector.RaiseEvent(new RoutedEventArgs(ChartTypeChangedEvent, d));
+        }
 
         public static readonly DependencyProperty ChartTypeCollectionProperty = DependencyProperty.Register(
             "ChartTypeCollection", typeof(ObservableCollection<StockChartType>), typeof(IuvQuoteChartTypeSelector), new PropertyMetadata(null));
