@@ -57,5 +57,18 @@ namespace Prironor.Tests.Quotes
             double expected = Math.Round(Math.Sqrt(252) * Math.Sqrt(r.Sum(x => (x - mean) * (x - mean)) / (r.Length - 1)), 4);
             Assert.Equal(expected, OptionUtility.GetHistoricalVolatility("510050", "1"), 4);
         }
+
+        [Fact]
+        public void AnOptionsDayKLinesAreServedUnderItsExchangeType()
+        {
+            // 052 and 044 key an option by its exchange type "10" (Shanghai options): its candles are
+            // those of its market, 60 days before today and today.
+            var got = new BlockingCollection<List<KLineData>>();
+            ClientService.GetInstance().ReQryHistoryKLines(new ReqKLineField { Code = "10008003", ExchangeType = "10", KLinePeriod = Prironor.DataModel.KLines.KLinePeriod.Day, Count = 100, Direction = KLineDirection.Forward }, got.Add);
+            List<KLineData> klines;
+            Assert.True(got.TryTake(out klines, Wait), "no K-lines");
+            Assert.Equal(61, klines.Count);
+            Assert.All(klines, k => Assert.Equal(("10008003", "10"), (k.Code, k.ExchangeType)));
+        }
     }
 }
