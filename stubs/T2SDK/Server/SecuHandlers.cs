@@ -38,6 +38,7 @@ namespace T2SDKStandard
             RegisterCmdHandlers();
             RegisterBankHandlers();
             RegisterInstructHandlers();
+            RegisterCombHandlers();
         }
 
         private static List<Row> One(Row r)

@@ -21,6 +21,7 @@ namespace T2SDKStandard
         public List<SecuAccountData> SecuAccounts { get; set; } = new List<SecuAccountData>();
         public List<FutuOperatorData> FutuOperators { get; set; } = new List<FutuOperatorData>();
         public List<NoticeData> Notices { get; set; } = new List<NoticeData>();
+        public List<CombinationData> Combinations { get; set; } = new List<CombinationData>();
 
         public static ServerDataFile Load(string path)
         {

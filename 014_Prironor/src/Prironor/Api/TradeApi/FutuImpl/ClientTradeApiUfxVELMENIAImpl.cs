@@ -30,7 +30,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
     /// through callbacks, so the int each method returns only reports whether the send was
     /// accepted.
     /// </summary>
-    public class ClientTradeApiUfxVELMENIAImpl: ClientTradeApi {
+    public partial class ClientTradeApiUfxVELMENIAImpl: ClientTradeApi {
         protected ServerConfig _server;
         protected CommunicationHelper T2Comm;
         protected SubscriberHelper T2Suber;
