@@ -162,7 +162,7 @@ namespace CLRHSInsTraderApi
 		public int ReqQryOptionSelfClose(CSHSInsReqQryOptionSelfCloseField req, int nRequestID) => QrySelfCloses(req, nRequestID);
 		public int ReqQryQuote(CSHSInsReqQryQuoteField req, int nRequestID) => QryQuotes(req, nRequestID);
 		public int ReqQryTradingAccountRisk(CSHSInsReqQryTradingAccountRiskField req, int nRequestID) => NoRows<CSHSInsTradingAccountRiskField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryTradingAccountRisk(r, i, n, l));
-		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => NoRows<CSHSInsClientNoticeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
+		public int ReqQryClientNotice(CSHSInsReqQryClientNoticeField req, int nRequestID) => session?.QueryNotices((rows, err) => Notices(rows, err, nRequestID)) ?? Closed;
 		public int ReqQueryExerciseVolume(CSHSInsReqQueryExerciseVolumeField req, int nRequestID) => NoRows<CSHSInsRspQueryExerciseVolumeField>(nRequestID, (r, i, n, l) => Spi?.OnRspQueryExerciseVolume(r, i, n, l));
 		public int ReqQueryBankBalance(CSHSInsReqQueryBankBalanceField req, int nRequestID) => session?.QueryBankBalance(req.BankID, req.FundPassword, req.BankPassword, (serial, err) => Spi?.OnRspQueryBankBalance(new CSHSInsRspQueryBankBalanceField { AccountID = session?.AccountID, TransferSerialID = serial }, RspInfo(err), nRequestID, true)) ?? Closed;
 		public int ReqQueryBankAccount(CSHSInsReqQueryBankAccountField req, int nRequestID) => session?.QueryBanks(req.BankID, (rows, err) => Reply(rows, ToBankAccount, err, nRequestID, (r, i, n, l) => Spi?.OnRspQueryBankAccount(r, i, n, l))) ?? Closed;
@@ -361,7 +361,7 @@ namespace CLRHSInsTraderApi
 		}
 
 		/// <summary>Turns the session's callbacks into the SPI's field records.</summary>
-		private sealed class SpiBridge : IGwTraderListener
+		private sealed partial class SpiBridge : IGwTraderListener
 		{
 			public CCLRHSInsTraderSpi Spi;
 

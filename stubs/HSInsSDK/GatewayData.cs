@@ -49,6 +49,7 @@ namespace HSInsSDK
 			public double Funds { get; set; }
 			public List<PositionData> Positions { get; set; } = new List<PositionData>();
 			public List<QuoteData> Quotes { get; set; } = new List<QuoteData>();
+			public List<GwNotice> Notices { get; set; } = new List<GwNotice>();
 			public List<BankData> Banks { get; set; } = new List<BankData>();
 			public List<PastTradeData> PreviousDayTrades { get; set; } = new List<PastTradeData>();
 		}

@@ -56,6 +56,7 @@ namespace HSInsSDK
 				}
 				KeepQuotes(a);
 			}
+			LoadNotices(data);
 		}
 
 		readonly object sync = new object();

@@ -39,6 +39,7 @@ namespace T2SDKStandard
             RegisterBankHandlers();
             RegisterInstructHandlers();
             RegisterCfmmcHandlers();
+            RegisterCombHandlers();
         }
 
         private static List<Row> One(Row r)
