@@ -171,12 +171,14 @@ namespace Prironor.Business.Core.Services
 
         /// <summary>
         /// The operator user, or else the logged-in user whose login gave an operator kind (the
-        /// futures operator), kept here so that other requests do not go through it.
+        /// futures operator: of several, the one the latest login named, else the first), kept here
+        /// so that other requests do not go through it.
         /// </summary>
         public UserBase GetOprUsers()
         {
+            var oprs = UserLoginMgr.GetInstance().GetAllLoginUser().Where(u => !string.IsNullOrEmpty(u.OperatorKind)).ToList();
             return UserLoginMgr.GetInstance().GetUserOperator()
-                ?? UserLoginMgr.GetInstance().GetAllLoginUser().FirstOrDefault(u => !string.IsNullOrEmpty(u.OperatorKind));
+                ?? oprs.FirstOrDefault(u => u.AccountID == UserLoginMgr.GetInstance().LastLoginAccount) ?? oprs.FirstOrDefault();
         }
     }
 }

@@ -125,7 +125,7 @@ namespace T2SDKStandard
                 .Set("op_entrust_way", c.R.Chr("op_entrust_way")).Set("op_station", c.R.Str("op_station"))
                 .Set("init_date", TradingDate).Set("curr_time", Now()).Set("sys_status", '0').Set("branch_no", op.D.BranchNo)
                 .Set("operator_no", op.D.OperatorNo).Set("operator_name", op.D.OperatorName).Set("oper_status", '0')
-                .Set("operator_kind", "0").Set("role_type", '0').Set("pt_session_no", s.SessionNo).Set("user_token", s.Token)
+                .Set("operator_kind", op.D.OperatorKind).Set("role_type", '0').Set("pt_session_no", s.SessionNo).Set("user_token", s.Token)
                 .Set("action_in", 0).Set("login_remark", ""));
         }
 

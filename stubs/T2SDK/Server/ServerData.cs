@@ -102,6 +102,8 @@ namespace T2SDKStandard
         public string OperatorName { get; set; } = "";
         public string TraderId { get; set; } = "";
         public int BranchNo { get; set; } = 1;
+        /// <summary>The login's operator_kind: one containing 'A' gives instructions, any other trades them.</summary>
+        public string OperatorKind { get; set; } = "0";
         public List<FutuAccountData> Accounts { get; set; } = new List<FutuAccountData>();
     }
 

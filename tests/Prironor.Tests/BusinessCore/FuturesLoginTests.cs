@@ -120,7 +120,9 @@ namespace Prironor.Tests.BusinessCore
         [Fact]
         public void The_instruction_screens_service_lists_the_operators_instructions()
         {
-            // QryInstructView reads its role from the same user the service asks through.
+            // QryInstructView reads its role from the same user the service asks through, the
+            // futures operator logged in last.
+            Assert.Same(s_user, InstructionTests.LoginAs(Operator));
             Assert.Same(s_user, InstructionService.GetInstance().GetOprUsers());
             var rows = new ConcurrentQueue<RspInstruct>();
             Action<RspInstruct> onRow = rows.Enqueue;

@@ -68,6 +68,8 @@ namespace Prironor.Business.Core.Services.Detail
         public String MainOperatorNo { get; set; }
         public String MainAccountName { get; set; }
         public String MainAccountID { get; set; }
+        /// <summary>The account of the latest single login asked for (the login window's).</summary>
+        internal String LastLoginAccount { get; private set; }
 
         public List<TraderInfo> AllTraderInfos
         {
@@ -470,6 +472,7 @@ namespace Prironor.Business.Core.Services.Detail
                 }
                 BusiType = SystemType.SystemType2BusiType();
             }
+            LastLoginAccount = req.AccountContent;
             AccountLogin(req);
         }
         public void Login(List<ReqLoginField> reqs)
