@@ -162,6 +162,10 @@ namespace Prironor.DataModel.Rsponse
         /// </summary>
         public String FuturesAccount { get; set; }
         /// <summary>
+        ///指令编号 (instr_no_str)
+        /// </summary>
+        public String InstructNo { get; set; }
+        /// <summary>
         ///申报序号
         /// </summary>
         public String ReportId { get; set; }

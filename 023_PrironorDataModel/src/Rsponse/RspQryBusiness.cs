@@ -52,6 +52,7 @@ namespace Prironor.DataModel.Rsponse
             ErrorNo = rsp.ErrorNo;
             ErrorInfo = rsp.ErrorInfo;
             CombiNo = rsp.CombiNo;
+            InstructNo = rsp.InstructNo;
             PositionStr = rsp.PositionStr;
             RealType = rsp.RealType;
             RealStatus = rsp.RealStatus;

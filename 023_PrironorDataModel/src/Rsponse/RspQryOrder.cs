@@ -56,6 +56,7 @@ namespace Prironor.DataModel.Rsponse
             DirectNo = rsp.DirectNo;
             ConfirmId = rsp.ConfirmId;
             CombiNo = rsp.CombiNo;
+            InstructNo = rsp.InstructNo;
             PositionStr = rsp.PositionStr;
             WeaveType = rsp.WeaveType;
             VolumeCondition = rsp.VolumeCondition;

@@ -155,7 +155,7 @@ namespace T2SDKStandard
         /// Checks, freezes and reports an order, then fills it when it meets the book.
         /// </summary>
         internal Order PlaceOrder(Account acc, Instrument inst, char bs, char direction, char hedge, double price, int amount,
-            string prop, string reference, string operatorNo, int sessionNo, int batchNo, string traderAccount = null)
+            string prop, string reference, string operatorNo, int sessionNo, int batchNo, string traderAccount = null, string instrNo = null)
         {
             if (amount <= 0)
                 throw new ServerError(Err.BadAmount, "entrust amount must be positive");
@@ -173,6 +173,7 @@ namespace T2SDKStandard
                 Account = acc, Inst = inst, Bs = bs, Direction = acc.Futures ? (direction == '\0' ? '1' : direction) : '\0',
                 Hedge = hedge == '\0' ? '0' : hedge, Prop = string.IsNullOrEmpty(prop) ? "0" : prop, Price = price, Amount = amount,
                 Reference = reference ?? "", OperatorNo = operatorNo ?? "", SessionNo = sessionNo, TraderAccount = traderAccount ?? acc.Id,
+                InstrNo = instrNo ?? "",
             };
             bool opening = acc.Futures ? order.Direction == '1' : bs == '1';
             if (opening)
@@ -322,6 +323,8 @@ namespace T2SDKStandard
         private void PublishOrder(Order o)
         {
             PublishLater(OrderRow(o), "secu.entrust_update_notice", "ims.futu.entrustpush");
+            if (o.InstrNo.Length > 0)
+                InstructionOrderChanged(o);
         }
 
         private void PublishTrade(Trade t)
@@ -364,7 +367,7 @@ namespace T2SDKStandard
                 .Set("business_price", o.Business == 0 ? 0.0 : o.BusinessBalance / o.Business / mult)
                 .Set("entrust_status", o.Status).Set("entrust_time", o.Time).Set("report_time", o.Time).Set("feedback_time", Now())
                 .Set("entrust_margin", margin).Set("curr_entrust_margin", o.Status == '2' ? margin : 0.0)
-                .Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo)
+                .Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("instr_no_str", o.InstrNo)
                 .Set("entrust_serial_no", o.EntrustNo).Set("direct_no", o.EntrustNo)
                 .Set("time_condition", '0').Set("volume_condition", '0').Set("weave_type", '0')
                 .Set("withdraw_time", o.WithdrawTime).Set("cancel_info", o.Status == '6' || o.Status == '5' ? "withdrawn" : "")
@@ -399,7 +402,7 @@ namespace T2SDKStandard
                 .Set("business_no", t.SerialNo).Set("serial_no", t.SerialNo).Set("business_serial_no", t.SerialNo).Set("record_no", t.SerialNo)
                 .Set("real_type", '0').Set("real_status", '0')
                 .Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("entrust_serial_no", o.EntrustNo)
-                .Set("join_init_date", t.Date).Set("futucode_type", d.CodeType)
+                .Set("instr_no_str", o.InstrNo).Set("join_init_date", t.Date).Set("futucode_type", d.CodeType)
                 .Set("issue_type", 10001);
         }
     }

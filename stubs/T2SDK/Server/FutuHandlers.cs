@@ -377,15 +377,17 @@ namespace T2SDKStandard
             var a = AccountOf(c);
             var i = Need(r.Str("exchange_type"), r.Str("futu_code"));
             var s = SessionOf(c);
+            OrderableInstruction(c, r.Str("instr_no_str"));
             var o = PlaceOrder(a, i, r.Chr("entrust_bs"), r.Chr("futures_direction"), r.Has("hedge_type") ? r.Chr("hedge_type") : '0',
                 r.Dbl("futu_entrust_price"), r.Int("entrust_amount"), r.Str("pt_entrust_prop"), r.Str("pt_entrust_reference"),
-                s.Operator.D.OperatorNo, s.SessionNo, 0, NameOf(c, a));
+                s.Operator.D.OperatorNo, s.SessionNo, 0, NameOf(c, a), r.Str("instr_no_str"));
             return One(new Row()
                 .Set("direct_no", o.EntrustNo).Set("entrust_no", o.EntrustNo).Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo)
                 .Set("exchange_type", i.D.ExchangeType).Set("futu_code", i.D.Code).Set("entrust_bs", o.Bs).Set("futures_direction", o.Direction)
                 .Set("hedge_type", o.Hedge).Set("entrust_amount", o.Amount).Set("futu_entrust_price", o.Price).Set("pt_entrust_prop", o.Prop)
                 .Set("entrust_status", o.Status).Set("entrust_time", o.Time).Set("entrust_type", '0').Set("trader_account", o.TraderAccount)
-                .Set("weave_type", '0').Set("time_condition", '0').Set("volume_condition", '0').Set("init_date", o.Date).Set("fund_risk_flag", '0'));
+                .Set("weave_type", '0').Set("time_condition", '0').Set("volume_condition", '0').Set("init_date", o.Date).Set("fund_risk_flag", '0')
+                .Set("instr_no_str", o.InstrNo));
         }
 
         /// <summary>
@@ -405,7 +407,7 @@ namespace T2SDKStandard
             var o2 = PlaceOrder(old.Account, old.Inst, old.Bs, old.Direction, old.Hedge,
                 r.Dbl("futu_entrust_price") > 0 ? r.Dbl("futu_entrust_price") : old.Price,
                 r.Int("entrust_amount") > 0 ? r.Int("entrust_amount") : old.Amount,
-                old.Prop, old.Reference, old.OperatorNo, s.SessionNo, 0, old.TraderAccount);
+                old.Prop, old.Reference, old.OperatorNo, s.SessionNo, 0, old.TraderAccount, old.InstrNo);
             return One(new Row()
                 .Set("entrust_no", o2.EntrustNo).Set("exchange_type", o2.Inst.D.ExchangeType).Set("futu_code", o2.Inst.D.Code)
                 .Set("entrust_status", o2.Status).Set("pt_entrust_reference", o2.Reference).Set("pt_session_no", o2.SessionNo)

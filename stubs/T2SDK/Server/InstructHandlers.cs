@@ -37,8 +37,9 @@ namespace T2SDKStandard
     /// <summary>
     /// The instructions of the futures implementations: insert (8021010), cancel (8021011),
     /// approval (8021012) and query (8021013), each on the instructions of the logged-in operator,
-    /// as the one who gave them or the one who trades them. Every change is pushed on 10018 to the
-    /// connections logged in as one of its two operators.
+    /// as the one who gave them or the one who trades them. The futures orders that name an
+    /// approved instruction (instr_no_str) count against it. Every change is pushed on 10018 to
+    /// the connections logged in as one of its two operators.
     /// </summary>
     public sealed partial class TradingServer
     {
@@ -186,6 +187,35 @@ namespace T2SDKStandard
         }
 
         /// <summary>
+        /// The instruction a futures order names (none: ""), which must be the operator's and
+        /// approved ('3') or executing ('5').
+        /// </summary>
+        private void OrderableInstruction(Call c, string no)
+        {
+            if (no.Length == 0)
+                return;
+            var i = Instructions.FirstOrDefault(x => x.InstrNo == no && Concerns(x, OperatorOf(c).D.OperatorNo));
+            if (i == null)
+                throw new ServerError(Err.NoInstruction, "instruction " + no + " not found");
+            if (i.Status != "3" && i.Status != "5")
+                throw new ServerError(Err.InstructionDone, string.Format("instruction {0} has status '{1}' and cannot be ordered", no, i.Status));
+        }
+
+        /// <summary>
+        /// An order of an instruction was placed, filled or withdrawn: the instruction is executing
+        /// ('5') until its fills reach its amount, then finished ('6'), and is pushed with its new
+        /// counts (action_type '0': neither an insert, a cancel nor an approval).
+        /// </summary>
+        private void InstructionOrderChanged(Order o)
+        {
+            var i = Instructions.FirstOrDefault(x => x.InstrNo == o.InstrNo);
+            if (i == null)
+                return;
+            i.Status = orders.Where(x => x.InstrNo == i.InstrNo).Sum(x => x.Business) >= i.Amount ? "6" : "5";
+            PushInstruction(i, '0');
+        }
+
+        /// <summary>
         /// Pushes the instruction on 10018, after the answer in hand, to the connections logged in
         /// as the operator who gave it or the one who trades it.
         /// </summary>
@@ -203,6 +233,7 @@ namespace T2SDKStandard
             operators.TryGetValue(i.TraderNo, out trader);
             var acc = operators.Values.SelectMany(o => o.Accounts).FirstOrDefault(a => string.Equals(a.Id, i.TraderAccount, StringComparison.OrdinalIgnoreCase));
             var inst = Find(i.ExchangeType, i.Code);
+            var ordered = orders.Where(o => o.InstrNo == i.InstrNo).ToList();
             return new Row()
                 .Set("init_date", TradingDate).Set("curr_date", TradingDate).Set("curr_time", Now())
                 .Set("prod_account", i.TraderAccount).Set("ptcombi_no", i.CombiNo)
@@ -214,9 +245,9 @@ namespace T2SDKStandard
                 .Set("futucode_type", inst == null ? "" : inst.D.CodeType).Set("futu_code", i.Code).Set("weave_type", '0')
                 .Set("hedge_type", i.Hedge.Length > 0 ? i.Hedge[0] : '0').Set("entrust_bs", i.EntrustBs.Length > 0 ? i.EntrustBs[0] : '1')
                 .Set("futures_direction", i.Direction.Length > 0 ? i.Direction[0] : '1')
-                .Set("instr_amount", i.Amount).Set("entrust_amount", 0.0).Set("futu_entrust_price", i.Price)
+                .Set("instr_amount", i.Amount).Set("entrust_amount", (double)ordered.Sum(o => o.Amount - o.Business - o.Withdrawn)).Set("futu_entrust_price", i.Price)
                 .Set("price_type", i.PriceType.Length > 0 ? i.PriceType[0] : '0')
-                .Set("begin_business_amount", 0.0).Set("business_amount", 0.0).Set("business_balance", 0.0)
+                .Set("begin_business_amount", 0.0).Set("business_amount", (double)ordered.Sum(o => o.Business)).Set("business_balance", ordered.Sum(o => o.BusinessBalance))
                 .Set("time_condition", i.TimeCondition.Length > 0 ? i.TimeCondition[0] : '0')
                 .Set("remark", i.Remark).Set("cancel_reason", i.CancelReason).Set("position_str", i.InstrNo);
         }

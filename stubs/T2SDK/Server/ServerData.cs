@@ -188,6 +188,8 @@ namespace T2SDKStandard
         public string OperatorNo = "";
         /// <summary>The name its request gave the account (futures: the operator number or the trader account); its pushes go under it.</summary>
         public string TraderAccount;
+        /// <summary>The instruction it executes (instr_no_str), counted against it; "" for none.</summary>
+        public string InstrNo = "";
         public string Error = "";
         public int WithdrawTime;
     }

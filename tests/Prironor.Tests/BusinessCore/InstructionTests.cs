@@ -100,26 +100,61 @@ namespace Prironor.Tests.BusinessCore
         }
 
         [Fact]
-        public void The_trader_approves_and_rejects_waiting_instructions()
+        public void The_trader_rejects_a_waiting_instruction()
         {
             // QryInstructView offers approve, reject and order to any other kind.
             var opr = LoginAs("8001");
             Assert.Same(opr, service.GetOprUsers());
             Assert.DoesNotContain("A", opr.OperatorKind);
 
-            Assert.Equal('3', Answer(5201, service.AuditInstruction(new ReqAuditInstruct { RequestID = 5201, InstructNo = "1001", Action = '3' })).InstructStatus);
-            Noticed("1001", '3', '3');
             Assert.Equal('4', Answer(5202, service.AuditInstruction(new ReqAuditInstruct { RequestID = 5202, InstructNo = "1003", Action = '4', CancelReason = "too late" })).InstructStatus);
             Noticed("1003", '4', '4');
-            Assert.Equal(('3', '4'), (Listed("1001"), Listed("1003")));
+            Assert.Equal('4', Listed("1003"));
 
             // An unknown number, and an instruction no longer waiting, are refused with the server's message.
             var unknown = Answer(5204, service.AuditInstruction(new ReqAuditInstruct { RequestID = 5204, InstructNo = "9999", Action = '3' }));
             Assert.NotEqual(0, unknown.ErrorNo);
             Assert.Contains("9999", unknown.ErrorInfo);
-            var again = Answer(5205, service.CancelInstruction(new ReqCancelInstruct { RequestID = 5205, InstructNo = "1001" }));
+            var again = Answer(5205, service.CancelInstruction(new ReqCancelInstruct { RequestID = 5205, InstructNo = "1003" }));
             Assert.Contains("no longer waiting", again.ErrorInfo);
+            Assert.Equal('4', Listed("1003"));
+        }
+
+        [Fact]
+        public void An_approved_instruction_is_ordered_from_the_window_and_its_orders_count_against_it()
+        {
+            var opr = LoginAs("8001");
+            Assert.Equal('3', Answer(5201, service.AuditInstruction(new ReqAuditInstruct { RequestID = 5201, InstructNo = "1001", Action = '3' })).InstructStatus);
+            Noticed("1001", '3', '3');
             Assert.Equal('3', Listed("1001"));
+            var row = rows.First(r => r.InstructNo == "1001");
+
+            var client = ClientService.GetInstance();
+            var orders = new ConcurrentQueue<RspQryOrder>();
+            Action<RspQryOrder> onOrder = orders.Enqueue;
+            client.OrderNotify += onOrder;
+            try
+            {
+                // QryInstructVM.OrderFunc fills the window from the row; its OK (OrderInsertInstructWnd,
+                // InstructOrder mode) sends the order on the instruction screen's user for the row's
+                // account, here one lot at the ask (4000.2) of the two.
+                void Order(double filled, char status)
+                {
+                    var req = new ReqEntrustField
+                    {
+                        FundAccount = row.FundAccount, ExchangeType = row.ExchangeType, EntrustCode = row.EntrustCode, EntrustBs = row.EntrustBs,
+                        EntrustKp = row.Direction, Hedge = row.HedgeType, EntrustPrice = 4000.2, EntrustAmount = 1, InstructNo = row.InstructNo,
+                    };
+                    Assert.True(client.Entrust(req, service.GetOprUsers()));
+                    Assert.True(WaitUntil(() => orders.Any(o => o.EntrustReference == req.EntrustReference && o.InstructNo == "1001")), "no order push of 1001");
+                    Assert.True(WaitUntil(() => rows.Any(r => r.InstructNo == "1001" && r.BusinessAmount == filled && r.InstructStatus == status)), "1001 not counted " + filled + " with status " + status);
+                }
+                Assert.Equal("F80001", row.FundAccount);
+                Assert.Same(opr, service.GetOprUsers());
+                Order(1, '5');
+                Order(2, '6');
+            }
+            finally { client.OrderNotify -= onOrder; }
         }
     }
 }

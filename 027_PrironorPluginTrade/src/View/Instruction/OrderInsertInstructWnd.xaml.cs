@@ -83,7 +83,7 @@ namespace Prironor.Plugin.Trade.View.Instruction
             }
             else
             {
-                var user = ClientService.GetInstance().GetUserBaseByStrAcount(Order.FundAccount);
+                var user = InstructionService.GetInstance().GetOprUsers();
                 ClientService.GetInstance().Entrust(new ReqEntrustField
                 {
                     FundAccount = Order.FundAccount,

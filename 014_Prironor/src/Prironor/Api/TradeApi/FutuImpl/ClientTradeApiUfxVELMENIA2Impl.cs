@@ -439,6 +439,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             treq.TraderId = req.TraderId;
             treq.TraderAccount = req.FundAccount;
             treq.ProdAccount = req.ProdAccount;
+            treq.InstructNo = req.InstructNo;
             treq.ManualOrderIndicator = (char)req.ManualOrderIndicator;
             treq.MifidAlgorithmId = req.MifidAlgorithmId;
             treq.MifidAlgorithmIdType = (int)req.MifidAlgorithmIdType;
@@ -917,6 +918,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     tinfo.BrokerId = rsp.BrokerId;
                     tinfo.AccessPlatType = rsp.AccessPlatType;
                     tinfo.CombiNo = rsp.PtcombiNo;
+                    tinfo.InstructNo = rsp.InstrNoStr;
 
                     tinfo.JoinInitDate = rsp.JoinInitDate;
                     tinfo.PositionStr = rsp.PositionStr;
@@ -1621,6 +1623,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 itrade.SessionNo = push10001.PtSessionNo;
                 itrade.EntrustSerialNo = push10001.EntrustSerialNo;
                 itrade.CombiNo = push10001.CombiNo;
+                itrade.InstructNo = push10001.InstrNoStr;
                 itrade.FuturesAccount = push10001.FuturesAccount;
                 itrade.JoinInitDate = push10001.JoinInitDate;
 
@@ -1765,6 +1768,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             rinfo.BrokerId = rsp.BrokerId;
             rinfo.AccessPlatType = rsp.AccessPlatType;
             rinfo.CombiNo = rsp.PtcombiNo;
+            rinfo.InstructNo = rsp.InstrNoStr;
             rinfo.PositionStr = rsp.PositionStr;
             rinfo.WeaveType = rsp.WeaveType;
             rinfo.EntrustProp = rsp.PtEntrustProp;
@@ -1857,6 +1861,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             rs.SessionNo = push.PtSessionNo;
             rs.SerialNo = push.EntrustSerialNo;
             rs.CombiNo = push.CombiNo;
+            rs.InstructNo = push.InstrNoStr;
             rs.CurrDate = push.CurrDate;
             Prironor.DataModel.Common.OrderCommand tmp = OrderCommand.LimitOrder;
             // This uses the same reverse lookup as Rsp8106001ToRspQryOrder. An unmatched

@@ -450,6 +450,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     ntfy.EntrustSerialNo = ex.EntrustSerialNo;
 
                     ntfy.CombiNo = ex.CombiNo;
+                    ntfy.InstructNo = ex.InstrNoStr;
 
 
                     ntfy.JoinInitDate = ex.JoinInitDate;
