@@ -107,6 +107,8 @@ namespace T2SDKStandard
         public string OperatorName { get; set; } = "";
         public string TraderId { get; set; } = "";
         public int BranchNo { get; set; } = 1;
+        /// <summary>The login's operator_kind: one containing 'A' gives instructions, any other trades them.</summary>
+        public string OperatorKind { get; set; } = "0";
         public List<FutuAccountData> Accounts { get; set; } = new List<FutuAccountData>();
     }
 
@@ -191,6 +193,8 @@ namespace T2SDKStandard
         public string OperatorNo = "";
         /// <summary>The name its request gave the account (futures: the operator number or the trader account); its pushes go under it.</summary>
         public string TraderAccount;
+        /// <summary>The instruction it executes (instr_no_str), counted against it; "" for none.</summary>
+        public string InstrNo = "";
         public string Error = "";
         public int WithdrawTime;
     }
