@@ -127,7 +127,7 @@ namespace CMDBridge
 
         public void OnRtnMarketData(CSHSMarketSnapshot pMarketData)
         {
-            engine?.OnRtnMarketData(pMarketData.ExchangeID, pMarketData.InstrumentID, pMarketData.LastPrice);
+            engine?.OnRtnMarketData(pMarketData.ExchangeID, pMarketData.InstrumentID, pMarketData.LastPrice, pMarketData.UpperLimitPrice, pMarketData.LowerLimitPrice);
         }
 
         public void OnRtnTradingAccountRisk(CSHSRtnTradingAccountRiskField pRisk)

@@ -153,6 +153,8 @@ namespace NativeEngines.TradeCmd
         private readonly List<CmdOrder> _orders = new List<CmdOrder>();
         private readonly List<CmdFill> _fills = new List<CmdFill>();
         private readonly Dictionary<string, double> _lastPrices = new Dictionary<string, double>();
+        // The day's lower and upper limit prices by instrument, from its quotes.
+        private readonly Dictionary<string, KeyValuePair<double, double>> _limits = new Dictionary<string, KeyValuePair<double, double>>();
         private readonly HashSet<string> _halted = new HashSet<string>();
         private readonly Dictionary<string, CmdPlan> _plans = new Dictionary<string, CmdPlan>();
         // Pushes of orders whose answer has not come yet, by entrust number.
@@ -223,7 +225,11 @@ namespace NativeEngines.TradeCmd
             return 0;
         }
 
-        /// <summary>Takes the new price, volume, remarks, parameters and strategy of the command from change.</summary>
+        /// <summary>
+        /// Takes the new price, volume, remarks, parameters and strategy of the command from change;
+        /// a price outside the day's limits (from the instrument's quote) is refused. A working
+        /// order at another price is replaced at the new one, as ModifyOrderPrice does.
+        /// </summary>
         public int ReqCmdAction(Cmd change, int requestId)
         {
             Cmd cmd = Find(change.CmdID);
@@ -232,8 +238,18 @@ namespace NativeEngines.TradeCmd
                 _spi?.OnRspCmdAction(change.Clone(), 1, "command not found", requestId, true);
                 return -1;
             }
+            KeyValuePair<double, double> limits;
+            bool limited;
+            lock (_lock) { limited = _limits.TryGetValue(cmd.ExchangeID + "." + cmd.InstrumentID, out limits); }
+            if (limited && change.OrderPrice > 0 && (change.OrderPrice < limits.Key || change.OrderPrice > limits.Value))
+            {
+                _spi?.OnRspCmdAction(change.Clone(), 3, "price outside the day's limits", requestId, true);
+                return -1;
+            }
+            List<CmdOrder> repriced;
             lock (_lock)
             {
+                repriced = LiveOrders(cmd.CmdID).Where(o => o.Price != change.OrderPrice).ToList();
                 cmd.OrderPrice = change.OrderPrice;
                 cmd.OrderVolume = change.OrderVolume;
                 if (change.Remarks != null) cmd.Remarks = change.Remarks;
@@ -248,6 +264,7 @@ namespace NativeEngines.TradeCmd
             }
             _spi?.OnRspCmdAction(cmd.Clone(), 0, null, requestId, true);
             Notify(cmd);
+            foreach (var o in repriced) ModifyOrderPrice(cmd.CmdID, o.ChildCmdID, o.SessionNo, o.EntrustReference, cmd.OrderPrice, 0);
             if (cmd.RunStatus == Run) Work(cmd);
             return 0;
         }
@@ -559,13 +576,14 @@ namespace NativeEngines.TradeCmd
         }
 
         /// <summary>Keeps the latest price; the running commands that wait for it are worked.</summary>
-        public void OnRtnMarketData(string exchangeId, string instrumentId, double lastPrice)
+        public void OnRtnMarketData(string exchangeId, string instrumentId, double lastPrice, double upperLimit = 0, double lowerLimit = 0)
         {
             List<Cmd> waiting;
             lock (_lock)
             {
                 string key = exchangeId + "." + instrumentId;
                 if (lastPrice > 0) _lastPrices[key] = lastPrice;
+                if (upperLimit > 0) _limits[key] = new KeyValuePair<double, double>(lowerLimit, upperLimit);
                 waiting = _cmds.Values.Where(c => c.ExchangeID + "." + c.InstrumentID == key && c.RunStatus == Run && _plans.TryGetValue(c.CmdID, out var p) && p.OnLastPrice).ToList();
             }
             foreach (var c in waiting) Work(c);
