@@ -83,6 +83,22 @@ namespace StrategicPortfolioManagement
             {
                 currentShowChartType = AnalysisObservableCollection[0].CategoryCode;
             }
+            // 期权腿订阅行情（同策略交易的报价板），推送的最新价更新腿的现价并重算
+            List<OneKeyStrategyModel> legs = AnalysisObservableCollection.ToList();
+            var filter = new CommonOptionMarketFilter
+            {
+                Id = currentHandleId,
+                Optionlist = legs.Where(l => !l.OptionCode.Equals(l.CategoryCode)).Select(l => l.OptionCode).ToList()
+            };
+            filter.EventName += info =>
+            {
+                foreach (OneKeyStrategyModel leg in legs.Where(l => l.OptionCode == info.OptionCode))
+                {
+                    leg.NowPrice = info.LastPrice.ToString();
+                }
+                AsyncMethod();
+            };
+            TradeUtility.getInstance().GetAllOptionMarketByFilter(filter);
             SelectedAnalysisModel.ExpireDate = value.strategic_expire_date;
             AsyncMethod();
         }
