@@ -398,7 +398,7 @@ namespace StrategicPortfolioManagement
                                     continue;
                                 }
                                 // Direction 1 is used above the band and 2 below it.
-                                deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(1);
+                                deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(1, CaculateAmountToHedge());
                                 // Both flags block further orders and pushes until
                                 // MsgHandle(StrategicModel) has applied the fills and the waiting
                                 // counters are back to zero.
@@ -417,7 +417,7 @@ namespace StrategicPortfolioManagement
                                     Stop();
                                     continue;
                                 }
-                                deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(2);
+                                deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(2, CaculateAmountToHedge());
                                 deltaHedgeViewModel.allowHedge = false;
                                 allowUpdateData = false;
                             }
@@ -745,7 +745,7 @@ namespace StrategicPortfolioManagement
                                         // on and still publishes and resets firstAllowHedge below.
                                         continue;
                                     }
-                                    deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(1);
+                                    deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(1, tolBuySaleAmo);
                                     deltaHedgeViewModel.allowHedge = false;
                                     allowUpdateData = false;
                                 }
@@ -771,7 +771,7 @@ namespace StrategicPortfolioManagement
                                         Stop();
                                         continue;
                                     }
-                                    deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(2);
+                                    deltaHedgeViewModel.SaleOrBuyToRepairCurrentDelta(2, tolBuySaleAmo);
                                     deltaHedgeViewModel.allowHedge = false;
                                     allowUpdateData = false;
                                 }

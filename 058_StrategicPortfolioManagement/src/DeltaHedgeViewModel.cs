@@ -83,17 +83,13 @@ namespace StrategicPortfolioManagement
             get { return Page.OptionCode == Page.CategoryCode; }
         }
 
-        /// <summary>对冲合约每手 Delta：合约 Delta × 合约乘数（证券按 1）。</summary>
+        /// <summary>
+        /// 对冲合约每手 Delta：页面的合约 Delta（期权为每份 Delta，证券为 100 股的 0.01），与策略净 Delta、
+        /// 容忍度同一口径（每份 Delta × 手数）。
+        /// </summary>
         public double HedgeDeltaPerLot()
         {
-            double delta = ObvaVelUtils.StringToDouble(Page.Delta);
-            if (IsStockHedge)
-            {
-                return delta;
-            }
-            Dictionary<string, CommonMarketInfo> market = TradeUtility.getInstance().GetMarketData();
-            int multiple = market != null && market.ContainsKey(Page.OptionCode) && market[Page.OptionCode].AmountPerHand > 0 ? market[Page.OptionCode].AmountPerHand : 1;
-            return delta * multiple;
+            return ObvaVelUtils.StringToDouble(Page.Delta);
         }
 
         /// <summary>
@@ -107,9 +103,9 @@ namespace StrategicPortfolioManagement
 
         /// <summary>
         /// 下对冲单：type 1 净 Delta 高于上限（需减 Delta），type 2 低于下限（需加 Delta）。
-        /// 手数 = |净 Delta − 对冲目标| / 每手 Delta（四舍五入，至少 1 手）；合约 Delta 为正时减 Delta 卖出、加 Delta 买入，为负时相反。
+        /// amount 为窗口算出并提示的数量（期权为张数，证券为股数）；合约 Delta 为正时减 Delta 卖出、加 Delta 买入，为负时相反。
         /// </summary>
-        public void SaleOrBuyToRepairCurrentDelta(int type)
+        public void SaleOrBuyToRepairCurrentDelta(int type, int amount)
         {
             double perLot = HedgeDeltaPerLot();
             if (perLot == 0)
@@ -117,8 +113,6 @@ namespace StrategicPortfolioManagement
                 addLog("对冲失败：对冲合约Delta为0", true);
                 return;
             }
-            double total = ObvaVelUtils.StringToDouble(CurrentGreekDataModel.DeltaTotal);
-            int amount = Math.Max(1, (int)Math.Round(Math.Abs(total - Page.HedgeGoal) / Math.Abs(perLot)));
             bool buy = type == 1 ? perLot < 0 : perLot > 0;
             char bs = buy ? '1' : '2';
             double price = HedgePrice(buy);
