@@ -58,6 +58,9 @@ namespace StrategicPortfolioTrading
             dispatcherTimer.Tick += (s, e) => AsyncMethod();
             RefreshTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(3) };
             RefreshTimer.Tick += (s, e) => RefreshUnderlying();
+            // 图表打开即跟随行情：定时取标的现价并重画（关闭时 livechart 停止）
+            dispatcherTimer.Start();
+            RefreshTimer.Start();
             UcfContext.EventAggregator.Subscribe(this, currentHandleId);
         }
 
