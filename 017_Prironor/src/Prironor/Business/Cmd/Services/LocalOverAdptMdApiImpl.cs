@@ -75,6 +75,13 @@ namespace Prironor.Business.Cmd.Services
                 else
                 {
                     Core.Services.ClientService.GetInstance().ReqFastSubHq(QuoteSubscriber, item.InstrumentID, item.ExchangeID);
+                    // The fast pushes carry no limit prices for securities: the engine first gets the
+                    // held snapshot, whose day's limits come with the code table.
+                    var last = Core.Services.PublicDataService.GetInstance().GetLastHQ(item.InstrumentID, item.ExchangeID);
+                    if (last != null)
+                    {
+                        NtfExpDepthMarketData(last, false);
+                    }
                 }
             }
             // Always returns 0, whatever happened to each individual subscription request.
