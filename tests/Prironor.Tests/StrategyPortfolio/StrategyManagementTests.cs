@@ -43,10 +43,12 @@ namespace Prironor.Tests.StrategyPortfolio
             filter.EventName += info => { foreach (var leg in legs.Where(l => l.OptionCode == info.OptionCode)) leg.NowPrice = info.LastPrice.ToString(); };
             TradeUtility.getInstance().GetAllOptionMarketByFilter(filter);
 
-            Assert.True(WaitUntil(() => legs[1].NowPrice == "0.0576"), "10008008 is priced at " + legs[1].NowPrice);
+            // The gateway's last price (0.0576 in the data file, moved by the fills of other tests).
+            Func<double> served = () => TradeUtility.getInstance().GetSingleMarketInfo("10008008").LastPrice;
+            Assert.True(WaitUntil(() => served() > 0 && legs[1].NowPrice == served().ToString()), "10008008 is priced at " + legs[1].NowPrice);
             // At expiry well above the strike the put is worthless: the short put earns its price on 10000 shares.
             double[] put = StrategicPortfolioTrading.SituationAnalysisViewModel.Evaluate(new[] { PayoffLeg.From(legs[1]) }, 3.5, 3.05, DateTime.ParseExact(legs[1].OptionMonth, "yyyyMMdd", null), 0.2, 0.03, 0);
-            Assert.Equal(576, put[0], 6);
+            Assert.Equal(ObvaVelUtils.StringToDouble(legs[1].NowPrice) * 10000, put[0], 6);
         }
 
         [Fact]
