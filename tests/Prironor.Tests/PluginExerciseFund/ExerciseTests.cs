@@ -92,7 +92,7 @@ namespace Prironor.Tests.PluginExerciseFund
             finally { client.SpeedExerciseFieldNotify -= onRow; }
         }
 
-        /// <summary>050 ExerciseAssignVM's query lists what 90004's covered short of 10008004 is assigned when 90005 exercises the call.</summary>
+        /// <summary>050 ExerciseAssignVM's query lists what 90004's covered short of 10008002 (a call no other test writes) is assigned when 90005 exercises it.</summary>
         [Fact]
         public void An_exercise_is_assigned_to_the_short_position_of_another_account()
         {
@@ -100,16 +100,16 @@ namespace Prironor.Tests.PluginExerciseFund
             UserBase writer = OptionLoginTests.LoggedIn("90004", "444444");
             UserBase holder = OptionLoginTests.LoggedIn("90005", "555555");
             Assert.True(CoveredTests.Lock(writer, 10000).ErrorNo == 0);
-            Assert.True(CoveredTests.Write("10008004", 1, 0.0659, writer).ErrorNo == 0);
-            OptionLoginTests.Order("10008004", '1', '1', 0.0669, holder);
-            var answer = Exercise(new ReqExecOrderInsert { ExchangeType = "10", Code = "10008004", ApplyAmount = 1, ApplyFlag = '1', HedgeType = '0' }, holder);
+            Assert.True(CoveredTests.Write("10008002", 1, 0.1500, writer).ErrorNo == 0);
+            OptionLoginTests.Order("10008002", '1', '1', 0.2500, holder);
+            var answer = Exercise(new ReqExecOrderInsert { ExchangeType = "10", Code = "10008002", ApplyAmount = 1, ApplyFlag = '1', HedgeType = '0' }, holder);
             Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
 
             var client = ClientService.GetInstance();
             RspQryExerciseAssignField row = null;
-            client.ReqQryExerciseAssign(new ReqQryExerciseAssignField(), writer, (r, last) => { if (r.InstrumentID == "10008004") row = r; });
+            client.ReqQryExerciseAssign(new ReqQryExerciseAssignField(), writer, (r, last) => { if (r.InstrumentID == "10008002") row = r; });
             Assert.True(WaitUntil(() => row != null), "no assignment listed");
-            Assert.Equal(new object[] { "90004", "10", "510050", '2', 'C', 3.1, 1.0, 10000.0 }, new object[] { row.AccountID, row.ExchangeID, row.UnderlyingInstrID, row.PositionType, row.OptionsType, row.ExercisePrice, row.ExerciseVolume, row.DeliveryVolume });
+            Assert.Equal(new object[] { "90004", "10", "510050", '2', 'C', 2.9, 1.0, 10000.0 }, new object[] { row.AccountID, row.ExchangeID, row.UnderlyingInstrID, row.PositionType, row.OptionsType, row.ExercisePrice, row.ExerciseVolume, row.DeliveryVolume });
         }
 
         /// <summary>
