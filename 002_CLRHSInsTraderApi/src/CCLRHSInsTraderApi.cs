@@ -142,7 +142,7 @@ namespace CLRHSInsTraderApi
 				InsertTime = k.InsertTime,
 			}, (r, i, n, l) => Spi?.OnRspQryLock(r, i, n, l));
 
-		// Queries of kinds the gateway keeps no state for
+		// Further queries: those answered by NoRows are of kinds the gateway keeps no state for
 		public int ReqQryExercise(CSHSInsReqQryExerciseField req, int nRequestID) => Rows<GwExercise, CSHSInsExerciseField>(GwQuery.Exercises, req.InstrumentID, nRequestID, ToExercise, (r, i, n, l) => Spi?.OnRspQryExercise(r, i, n, l));
 		public int ReqQryCombActionInstrument(CSHSInsReqQryCombActionInstrumentField req, int nRequestID) => NoRows<CSHSInsRspQryCombActionInstrumentField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombActionInstrument(r, i, n, l));
 		public int ReqQryCombAction(CSHSInsReqQryCombActionField req, int nRequestID) => NoRows<CSHSInsCombActionField>(nRequestID, (r, i, n, l) => Spi?.OnRspQryCombAction(r, i, n, l));
@@ -202,7 +202,7 @@ namespace CLRHSInsTraderApi
 				Spi?.OnRspLockInsert(rsp, RspInfo(err), nRequestID, true);
 			}) ?? Closed;
 
-		// Requests of kinds the gateway keeps no state for: answered after the login check
+		// Further requests: those answered by Answer are of kinds the gateway keeps no state for (answered after the login check)
 		public int ReqExerciseOrderAction(CSHSInsReqExerciseOrderActionField req, int nRequestID)
 			=> session?.CancelExercise(string.IsNullOrEmpty(req.ExerciseOrderSysID) ? req.BrokerOrderID : req.ExerciseOrderSysID, (ex, err) => Spi?.OnRspExerciseOrderAction(ToExerciseActionAnswer(req, ex), RspInfo(err), nRequestID, true)) ?? Closed;
 		public int ReqForQuoteInsert(CSHSInsReqForQuoteInsertField req, int nRequestID) => Answer<CSHSInsRspForQuoteInsertField>(req, nRequestID, (r, i, n, l) => Spi?.OnRspForQuoteInsert(r, i, n, l));
