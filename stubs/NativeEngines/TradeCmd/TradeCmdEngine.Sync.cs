@@ -55,20 +55,10 @@ namespace NativeEngines.TradeCmd
             if (data == IntPtr.Zero || len <= 0) return f;
             var b = new byte[len];
             Marshal.Copy(data, b, 0, len);
-            int i = 0;
-            Func<ulong> varint = () => { ulong v = 0; for (int s = 0; i < len; s += 7) { byte x = b[i++]; v |= (ulong)(x & 0x7f) << s; if (x < 0x80) break; } return v; };
-            while (i < len)
+            foreach (var (field, wire, value, at) in CmdPlan.Walk(b, 0, len))
             {
-                ulong tag = varint();
-                int field = (int)(tag >> 3);
-                switch ((int)(tag & 7))
-                {
-                    case 0: f[field] = (long)varint(); break;
-                    case 1: i += 8; break;
-                    case 2: { int n = (int)varint(); f[field] = Encoding.UTF8.GetString(b, i, Math.Min(n, len - i)); i += n; break; }
-                    case 5: i += 4; break;
-                    default: return f;
-                }
+                if (wire == 0) f[field] = value;
+                if (wire == 2) f[field] = Encoding.UTF8.GetString(b, at, Math.Min((int)value, len - at));
             }
             return f;
         }

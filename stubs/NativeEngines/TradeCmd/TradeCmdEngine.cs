@@ -117,22 +117,35 @@ namespace NativeEngines.TradeCmd
             if (data == IntPtr.Zero || len <= 0) return f;
             var b = new byte[len];
             Marshal.Copy(data, b, 0, len);
-            int i = 0;
-            Func<ulong> varint = () => { ulong v = 0; for (int s = 0; i < len; s += 7) { byte x = b[i++]; v |= (ulong)(x & 0x7f) << s; if (x < 0x80) break; } return v; };
-            while (i < len)
+            foreach (var (field, wire, value, at) in Walk(b, 0, len))
             {
-                ulong tag = varint();
+                if (wire == 0) f[field] = value;
+                if (wire == 1) f[field] = BitConverter.ToDouble(b, at);
+                if (wire == 5) f[field] = BitConverter.ToSingle(b, at);
+            }
+            return f;
+        }
+
+        /// <summary>
+        /// The fields of the protobuf message in b from i to end, in order: number, wire type, value
+        /// (a varint's own; a length-delimited one's length) and where the value's bytes start.
+        /// </summary>
+        internal static IEnumerable<(int Field, int Wire, long Value, int At)> Walk(byte[] b, int i, int end)
+        {
+            ulong Varint() { ulong v = 0; for (int s = 0; i < end; s += 7) { byte x = b[i++]; v |= (ulong)(x & 0x7f) << s; if (x < 0x80) break; } return v; }
+            while (i < end)
+            {
+                ulong tag = Varint();
                 int field = (int)(tag >> 3);
                 switch ((int)(tag & 7))
                 {
-                    case 0: f[field] = (long)varint(); break;
-                    case 1: f[field] = BitConverter.ToDouble(b, i); i += 8; break;
-                    case 2: { int n = (int)varint(); i += n; break; }
-                    case 5: f[field] = BitConverter.ToSingle(b, i); i += 4; break;
-                    default: return f;
+                    case 0: yield return (field, 0, (long)Varint(), i); break;
+                    case 1: yield return (field, 1, 0, i); i += 8; break;
+                    case 2: { int n = (int)Varint(); yield return (field, 2, n, i); i += n; break; }
+                    case 5: yield return (field, 5, 0, i); i += 4; break;
+                    default: yield break;
                 }
             }
-            return f;
         }
     }
 
