@@ -104,23 +104,6 @@ namespace NativeEngines.TradeCmd
 
         /// <summary>A protobuf message's fields: number, start and length of a length-delimited value; a double's start with length -1; others skipped.</summary>
         private static IEnumerable<(int, int, int)> Fields(byte[] b, int i, int end)
-        {
-            ulong Varint() { ulong v = 0; for (int s = 0; i < end; s += 7) { byte x = b[i++]; v |= (ulong)(x & 0x7f) << s; if (x < 0x80) break; } return v; }
-            var found = new List<(int, int, int)>();
-            while (i < end)
-            {
-                ulong tag = Varint();
-                int field = (int)(tag >> 3);
-                switch ((int)(tag & 7))
-                {
-                    case 0: Varint(); break;
-                    case 1: found.Add((field, i, -1)); i += 8; break;
-                    case 2: { int n = (int)Varint(); found.Add((field, i, n)); i += n; break; }
-                    case 5: i += 4; break;
-                    default: return found;
-                }
-            }
-            return found;
-        }
+            => CmdPlan.Walk(b, i, end).Where(f => f.Wire == 1 || f.Wire == 2).Select(f => (f.Field, f.At, f.Wire == 1 ? -1 : (int)f.Value)).ToList();
     }
 }
