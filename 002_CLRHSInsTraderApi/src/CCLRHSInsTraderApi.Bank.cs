@@ -16,7 +16,7 @@ namespace CLRHSInsTraderApi
 		const sbyte BankToAccount = (sbyte)'1', ToSpeed = (sbyte)'0';
 
 		/// <summary>One reply per row (one empty reply when none), the last one flagged.</summary>
-		void Reply<TRow, T>(IList<TRow> rows, Func<TRow, T> convert, int err, int id, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
+		void Reply<TRow, T>(IReadOnlyList<TRow> rows, Func<TRow, T> convert, int err, int id, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
 		{
 			if (rows == null || rows.Count == 0) { rsp(null, RspInfo(err), id, true); return; }
 			for (int i = 0; i < rows.Count; i++) rsp(convert(rows[i]), RspInfo(err), id, i == rows.Count - 1);

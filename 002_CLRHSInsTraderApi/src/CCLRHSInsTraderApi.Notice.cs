@@ -18,10 +18,7 @@ namespace CLRHSInsTraderApi
 
 		/// <summary>One reply per published notice of the account (one empty reply when none).</summary>
 		void Notices(IReadOnlyList<GwNotice> rows, int err, int nRequestID)
-		{
-			if (rows.Count == 0) { Spi?.OnRspQryClientNotice(null, RspInfo(err), nRequestID, true); return; }
-			for (int i = 0; i < rows.Count; i++) Spi?.OnRspQryClientNotice(ToNotice(rows[i]), RspInfo(err), nRequestID, i == rows.Count - 1);
-		}
+			=> Reply(rows, ToNotice, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryClientNotice(r, i, n, l));
 
 		/// <summary>The SDK has no notice callback of its own: a pushed notice comes as a notice reply to no request (id 0).</summary>
 		private sealed partial class SpiBridge : IGwNoticeListener

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using HSInsSDK;
 
 namespace CLRHSInsTraderApi
@@ -19,15 +17,8 @@ namespace CLRHSInsTraderApi
 			return s?.Request(err => work(err == GwError.None ? SimGateway.ForFront(s.FrontAddress) : null, s, err)) ?? Closed;
 		}
 
-		/// <summary>One reply per row, the last marked last (one empty reply when none).</summary>
-		static void Each<T>(IReadOnlyList<T> replies, int err, int id, Action<T, CSHSInsRspInfoField, int, bool> rsp) where T : class
-		{
-			if (replies.Count == 0) { rsp(null, RspInfo(err), id, true); return; }
-			for (int i = 0; i < replies.Count; i++) rsp(replies[i], RspInfo(err), id, i == replies.Count - 1);
-		}
-
 		int QryQuotes(CSHSInsReqQryQuoteField req, int nRequestID)
-			=> OnGateway((gw, s, err) => Each(gw == null ? new List<CSHSInsQuoteField>() : gw.AccountQuotes(s.AccountID, req.InstrumentID, req.QuoteSysID).Select(ToQuote).ToList(), err, nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l)));
+			=> OnGateway((gw, s, err) => Reply(gw?.AccountQuotes(s.AccountID, req.InstrumentID, req.QuoteSysID), ToQuote, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryQuote(r, i, n, l)));
 
 		int InsertQuote(CSHSInsReqQuoteInsertField req, int nRequestID)
 			=> OnGateway((gw, s, err) =>

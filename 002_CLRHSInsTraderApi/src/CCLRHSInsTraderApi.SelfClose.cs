@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using HSInsSDK;
 
 namespace CLRHSInsTraderApi
@@ -17,7 +15,7 @@ namespace CLRHSInsTraderApi
 			});
 
 		int QrySelfCloses(CSHSInsReqQryOptionSelfCloseField req, int nRequestID)
-			=> OnGateway((gw, s, err) => Each(gw == null ? new List<CSHSInsOptionSelfCloseField>() : gw.SelfCloses(s.AccountID, req.ExchangeID, req.InstrumentID).Select(c => new CSHSInsOptionSelfCloseField
+			=> OnGateway((gw, s, err) => Reply(gw?.SelfCloses(s.AccountID, req.ExchangeID, req.InstrumentID), c => new CSHSInsOptionSelfCloseField
 			{
 				AccountID = c.AccountID,
 				BrokerOrderID = c.SettingID,
@@ -26,6 +24,6 @@ namespace CLRHSInsTraderApi
 				OrderVolume = c.Volume,
 				SelfCloseType = c.SelfCloseType,
 				OrderStatus = Filled,
-			}).ToList(), err, nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l)));
+			}, err, nRequestID, (r, i, n, l) => Spi?.OnRspQryOptionSelfClose(r, i, n, l)));
 	}
 }
