@@ -93,13 +93,6 @@ namespace HSInsSDK
 	{
 		/// <summary>Answers with the most a combination or split could take now (see SimGateway.CombMaxVolume).</summary>
 		public int QueryCombMaxVolume(GwCombRequest request, Action<int, int> answer)
-		{
-			if (!Connected) return GwError.NotConnected;
-			int err = CheckLogin();
-			int volume = 0;
-			if (err == GwError.None) err = Gateway.CombMaxVolume(AccountID, request, out volume);
-			Post(() => answer(volume, err));
-			return GwError.None;
-		}
+			=> Run(a => (Gateway.CombMaxVolume(a, request, out int volume), volume), answer);
 	}
 }

@@ -68,13 +68,7 @@ namespace HSInsSDK
 	{
 		/// <summary>Answers with the logged-in account's published notices.</summary>
 		public int QueryNotices(Action<IReadOnlyList<GwNotice>, int> answer)
-		{
-			if (!Connected) return GwError.NotConnected;
-			int err = CheckLogin();
-			IReadOnlyList<GwNotice> rows = err == GwError.None ? Gateway.Notices(AccountID) : new List<GwNotice>();
-			Post(() => answer(rows, err));
-			return GwError.None;
-		}
+			=> Run<IReadOnlyList<GwNotice>>(a => (GwError.None, Gateway.Notices(a)), answer);
 
 		internal void DeliverNotice(GwNotice notice) => Post(() => (listener as IGwNoticeListener)?.OnRtnNotice(notice));
 	}
