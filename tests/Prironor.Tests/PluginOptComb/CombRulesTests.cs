@@ -25,14 +25,8 @@ namespace Prironor.Tests.PluginOptComb
         [Fact]
         public void A_spread_is_combined_a_wrong_pair_refused_the_split_rows_leave_the_list_and_a_combined_leg_closes()
         {
-            new OptionLoginTests();
-            UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
+            UserBase user = CombSplitTests.Spread("10008014", 0.11, "10008015", 0.06);
             var client = ClientService.GetInstance();
-            for (int i = 0; i < 3; i++)
-            {
-                OptionLoginTests.Order("10008014", '1', '1', 0.11, user);
-                OptionLoginTests.Order("10008015", '2', '1', 0.06, user);
-            }
             // A leg's held and free volume of one side, as the gateway's position query answers it.
             (int Held, int Free) Leg(string code, char bs)
             {

@@ -22,14 +22,8 @@ namespace Prironor.Tests.PluginOptComb
         [Fact]
         public void Combining_takes_the_legs_free_volume_and_splitting_the_selected_or_ticked_positions_gives_it_back()
         {
-            new OptionLoginTests();
-            UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
+            UserBase user = Spread("10008011", 0.3, "10008012", 0.2);
             var client = ClientService.GetInstance();
-            for (int i = 0; i < 3; i++)
-            {
-                OptionLoginTests.Order("10008011", '1', '1', 0.3, user);
-                OptionLoginTests.Order("10008012", '2', '1', 0.2, user);
-            }
             // The free volume of the first leg as the gateway's position query answers it.
             bool Free(int volume)
             {
@@ -70,6 +64,19 @@ namespace Prironor.Tests.PluginOptComb
                 p.Checked = true;
             Assert.Equal(2, split.ReqSplit());
             Assert.True(Free(3), "the ticked positions were not split whole");
+        }
+
+        /// <summary>90002 (logged in after 90001) buys three of the lower call and sells three of the higher one.</summary>
+        internal static UserBase Spread(string lower, double buy, string higher, double sell)
+        {
+            new OptionLoginTests();
+            UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
+            for (int i = 0; i < 3; i++)
+            {
+                OptionLoginTests.Order(lower, '1', '1', buy, user);
+                OptionLoginTests.Order(higher, '2', '1', sell, user);
+            }
+            return user;
         }
     }
 }
