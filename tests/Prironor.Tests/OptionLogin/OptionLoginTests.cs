@@ -218,21 +218,27 @@ namespace Prironor.Tests.OptionLogin
         /// <summary>Sends one lot of an option as the order panels do (hedge '0'), for 90001 unless another account is given, and waits for its accepted answer.</summary>
         internal static void Order(string code, char bs, char kp, double price, UserBase user = null)
         {
-            var client = ClientService.GetInstance();
             user = user ?? s_user;
-            var req = new ReqEntrustField
+            var answer = Answer(new ReqEntrustField
             {
                 FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = code, EntrustBs = bs, EntrustKp = kp, Hedge = '0',
                 EntrustAmount = 1, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
-            };
+            }, user);
+            Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+        }
+
+        /// <summary>Sends an order through ClientService for the account and waits for its answer.</summary>
+        internal static RspEntrust Answer(ReqEntrustField req, UserBase user)
+        {
+            var client = ClientService.GetInstance();
             RspEntrust answer = null;
             Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
             client.RspEntrustNotice += onAnswer;
             try
             {
                 Assert.True(client.Entrust(req, user));
-                Assert.True(WaitUntil(() => answer != null), "no answer to the order of " + code);
-                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                Assert.True(WaitUntil(() => answer != null), "no answer to the order of " + req.EntrustCode);
+                return answer;
             }
             finally { client.RspEntrustNotice -= onAnswer; }
         }

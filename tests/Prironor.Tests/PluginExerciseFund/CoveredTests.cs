@@ -66,23 +66,10 @@ namespace Prironor.Tests.PluginExerciseFund
 
         /// <summary>Writes a covered call (sell to open, hedge '4') and waits for the answer.</summary>
         internal static RspEntrust Write(string code, int lots, double price, UserBase user)
-        {
-            var client = ClientService.GetInstance();
-            var req = new ReqEntrustField
+            => OptionLoginTests.Answer(new ReqEntrustField
             {
                 FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = code, EntrustBs = '2', EntrustKp = '1', Hedge = '4',
                 EntrustAmount = lots, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
-            };
-            RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
-            client.RspEntrustNotice += onAnswer;
-            try
-            {
-                Assert.True(client.Entrust(req, user));
-                Assert.True(WaitUntil(() => answer != null), "no answer to the covered order of " + code);
-                return answer;
-            }
-            finally { client.RspEntrustNotice -= onAnswer; }
-        }
+            }, user);
     }
 }

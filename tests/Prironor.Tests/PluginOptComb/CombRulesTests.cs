@@ -93,16 +93,8 @@ namespace Prironor.Tests.PluginOptComb
                     FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = "10008015", EntrustBs = '1', EntrustKp = '6', Hedge = '0',
                     EntrustAmount = 1, EntrustPrice = 0.07, OrderCommand = OrderCommand.Limit, CombPositionID = left.CombPositionID, EntrustProp = "0",
                 };
-                RspEntrust closed = null;
-                Action<RspEntrust> onClose = a => { if (a.EntrustReference == close.EntrustReference) closed = a; };
-                client.RspEntrustNotice += onClose;
-                try
-                {
-                    Assert.True(client.Entrust(close, user));
-                    Assert.True(WaitUntil(() => closed != null), "no answer to the close");
-                    Assert.True(closed.ErrorNo == 0, closed.ErrorInfo);
-                }
-                finally { client.RspEntrustNotice -= onClose; }
+                RspEntrust closed = OptionLoginTests.Answer(close, user);
+                Assert.True(closed.ErrorNo == 0, closed.ErrorInfo);
                 Assert.True(WaitUntil(() => Leg("10008015", '2') == (2, 2)), "short leg after the close: " + Leg("10008015", '2'));
                 Assert.Equal((0, 0), Leg("10008015", '1'));
                 Assert.Equal((3, 3), Leg("10008014", '1'));

@@ -11,6 +11,7 @@ using Prironor.DataModel.Rsponse;
 using Prironor.Plugin.Trade.Model;
 using Prironor.Plugin.Trade.ViewModel;
 using Prironor.Plugin.Trade.ViewModel.QueryVM;
+using Prironor.Tests.OptionLogin;
 using Xunit;
 using static Prironor.Tests.BusinessCore.ClientServiceTests;
 
@@ -88,15 +89,7 @@ namespace Prironor.Tests.PluginTrade
             {
                 Assert.Equal(client.GetAllTrades().Select(t => t.MatchKey).Distinct().Count(), all.Businesses.Count);
                 var req = new ReqEntrustField { FundAccount = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1', EntrustAmount = 100, EntrustPrice = 10.01, EntrustProp = "0" };
-                RspEntrust answer = null;
-                Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
-                client.RspEntrustNotice += onAnswer;
-                try
-                {
-                    Assert.True(client.Entrust(req, s_user));
-                    Assert.True(WaitUntil(() => answer != null), "no answer to the order");
-                }
-                finally { client.RspEntrustNotice -= onAnswer; }
+                RspEntrust answer = OptionLoginTests.Answer(req, s_user);
                 Assert.True(WaitUntil(() => all.Businesses.ToList().Any(b => b.EntrustNo == answer.EntrustNo)), "the fill is not in 20220's list");
                 Assert.True(WaitUntil(() => stock.Businesses.ToList().Any(b => b.EntrustNo == answer.EntrustNo)), "the fill is not in the stock panel's list");
             }
