@@ -27,17 +27,9 @@ namespace Prironor.Tests.PluginTrade
     public class ImportAndFillListTests
     {
         private const string Account = "70001";
-        private static readonly object InitLock = new object();
         private static UserBase s_user;
 
-        public ImportAndFillListTests()
-        {
-            lock (InitLock)
-            {
-                if (s_user != null) return;
-                s_user = LoginSecu();
-            }
-        }
+        public ImportAndFillListTests() => s_user = LoginSecu();
 
         private static OrderImportInfo Row(string account, double price, double amount) => new OrderImportInfo
         {
