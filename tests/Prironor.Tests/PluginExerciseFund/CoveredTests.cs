@@ -34,7 +34,7 @@ namespace Prironor.Tests.PluginExerciseFund
                 return row;
             }
 
-            Assert.True(Lock(user, 10000).ErrorNo == 0);
+            Assert.True(LockPanelTests.Lock(user, 10000, '1').ErrorNo == 0);
             var locked = Covered();
             Assert.True(locked.CoveredEstimateShortVolume >= 10000, "free to cover " + locked.CoveredEstimateShortVolume);
             int lots = (int)(locked.CoveredEstimateShortVolume / 10000);
@@ -45,23 +45,6 @@ namespace Prironor.Tests.PluginExerciseFund
             Assert.True(WaitUntil(() => Math.Abs(OptionLoginTests.Available(user) - (before + 0.0334 * 10000)) < 1e-6), "the premium is not credited");
             var after = Covered();
             Assert.Equal(new[] { locked.CoveredLockVolume, locked.CoveredShortVolume + 10000 }, new[] { after.CoveredLockVolume, after.CoveredShortVolume });
-        }
-
-        /// <summary>Locks shares of 510050 as the lock button does.</summary>
-        internal static RspLockInsertField Lock(UserBase user, double volume)
-        {
-            var client = ClientService.GetInstance();
-            var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = volume, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = '1' };
-            RspLockInsertField answer = null;
-            Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
-            client.RspLockInsertFieldNotify += onAnswer;
-            try
-            {
-                client.ReqLockInsert(req, user);
-                Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
-                return answer;
-            }
-            finally { client.RspLockInsertFieldNotify -= onAnswer; }
         }
 
         /// <summary>Writes a covered call (sell to open, hedge '4') and waits for the answer.</summary>

@@ -99,7 +99,7 @@ namespace Prironor.Tests.PluginExerciseFund
             new OptionLoginTests();
             UserBase writer = OptionLoginTests.LoggedIn("90004", "444444");
             UserBase holder = OptionLoginTests.LoggedIn("90005", "555555");
-            Assert.True(CoveredTests.Lock(writer, 10000).ErrorNo == 0);
+            Assert.True(LockPanelTests.Lock(writer, 10000, '1').ErrorNo == 0);
             Assert.True(CoveredTests.Write("10008002", 1, 0.1500, writer).ErrorNo == 0);
             OptionLoginTests.Order("10008002", '1', '1', 0.2500, holder);
             var answer = Exercise(new ReqExecOrderInsert { ExchangeType = "10", Code = "10008002", ApplyAmount = 1, ApplyFlag = '1', HedgeType = '0' }, holder);

@@ -49,25 +49,9 @@ namespace Prironor.Tests.PluginExerciseFund
                 }
                 finally { client.RspQryLockVolumeFieldNotify -= onRow; }
             }
-            // ILock's (IUnLock's with '2') request for 510050 and the amount typed in the panel.
-            RspLockInsertField Lock(double volume, char type)
-            {
-                var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = volume, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = type };
-                RspLockInsertField answer = null;
-                Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
-                client.RspLockInsertFieldNotify += onAnswer;
-                try
-                {
-                    client.ReqLockInsert(req, user);
-                    Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
-                    return answer;
-                }
-                finally { client.RspLockInsertFieldNotify -= onAnswer; }
-            }
-
             double free = Lockable();
             Assert.True(free >= 1000, "lockable " + free);
-            var locked = Lock(1000, '1');
+            var locked = Lock(user, 1000, '1');
             try
             {
                 Assert.True(locked.ErrorNo == 0, locked.ErrorInfo);
@@ -86,11 +70,28 @@ namespace Prironor.Tests.PluginExerciseFund
                 client.QryHold(new ReqQryField { ExchangeType = "1", Code = "510050" }, user, (h, last) => { if (h.EntrustCode == "510050") held = h.EnableAmount; });
                 Assert.True(WaitUntil(() => held == free - 1000), "free shares in the position answer " + held);
 
-                var refused = Lock(free, '1');
+                var refused = Lock(user, free, '1');
                 Assert.Contains("not enough shares to lock", refused.ErrorInfo);
             }
-            finally { Assert.True(Lock(1000, '2').ErrorNo == 0, "the shares were not unlocked"); }
+            finally { Assert.True(Lock(user, 1000, '2').ErrorNo == 0, "the shares were not unlocked"); }
             Assert.Equal(free, Lockable());
+        }
+
+        /// <summary>ILock's (IUnLock's with '2') request for 510050 and the amount typed in the panel.</summary>
+        internal static RspLockInsertField Lock(UserBase user, double volume, char type)
+        {
+            var client = ClientService.GetInstance();
+            var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = volume, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = type };
+            RspLockInsertField answer = null;
+            Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
+            client.RspLockInsertFieldNotify += onAnswer;
+            try
+            {
+                client.ReqLockInsert(req, user);
+                Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
+                return answer;
+            }
+            finally { client.RspLockInsertFieldNotify -= onAnswer; }
         }
     }
 }
