@@ -34,7 +34,7 @@ namespace Prironor.Tests.PluginExerciseFund
                 return row;
             }
 
-            Assert.True(Lock(user, 10000).ErrorNo == 0);
+            Assert.True(LockPanelTests.Lock(user, 10000, '1').ErrorNo == 0);
             var locked = Covered();
             Assert.True(locked.CoveredEstimateShortVolume >= 10000, "free to cover " + locked.CoveredEstimateShortVolume);
             int lots = (int)(locked.CoveredEstimateShortVolume / 10000);
@@ -47,42 +47,12 @@ namespace Prironor.Tests.PluginExerciseFund
             Assert.Equal(new[] { locked.CoveredLockVolume, locked.CoveredShortVolume + 10000 }, new[] { after.CoveredLockVolume, after.CoveredShortVolume });
         }
 
-        /// <summary>Locks shares of 510050 as the lock button does.</summary>
-        internal static RspLockInsertField Lock(UserBase user, double volume)
-        {
-            var client = ClientService.GetInstance();
-            var req = new ReqLockInsertField { RequestID = PublicDataService.GetInstance().Scaler.RequestID, OrderVolume = volume, ExchangeID = "11", UnderlyingInstrID = "510050", LockType = '1' };
-            RspLockInsertField answer = null;
-            Action<RspLockInsertField> onAnswer = a => { if (a.RequestID == req.RequestID) answer = a; };
-            client.RspLockInsertFieldNotify += onAnswer;
-            try
-            {
-                client.ReqLockInsert(req, user);
-                Assert.True(WaitUntil(() => answer != null), "no answer to the lock");
-                return answer;
-            }
-            finally { client.RspLockInsertFieldNotify -= onAnswer; }
-        }
-
         /// <summary>Writes a covered call (sell to open, hedge '4') and waits for the answer.</summary>
         internal static RspEntrust Write(string code, int lots, double price, UserBase user)
-        {
-            var client = ClientService.GetInstance();
-            var req = new ReqEntrustField
+            => OptionLoginTests.Answer(new ReqEntrustField
             {
                 FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = code, EntrustBs = '2', EntrustKp = '1', Hedge = '4',
                 EntrustAmount = lots, EntrustPrice = price, OrderCommand = OrderCommand.Limit,
-            };
-            RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = a => { if (a.EntrustReference == req.EntrustReference) answer = a; };
-            client.RspEntrustNotice += onAnswer;
-            try
-            {
-                Assert.True(client.Entrust(req, user));
-                Assert.True(WaitUntil(() => answer != null), "no answer to the covered order of " + code);
-                return answer;
-            }
-            finally { client.RspEntrustNotice -= onAnswer; }
-        }
+            }, user);
     }
 }

@@ -25,14 +25,8 @@ namespace Prironor.Tests.PluginOptComb
         [Fact]
         public void A_spread_is_combined_a_wrong_pair_refused_the_split_rows_leave_the_list_and_a_combined_leg_closes()
         {
-            new OptionLoginTests();
-            UserBase user = OptionLoginTests.LoggedIn("90002", "222222");
+            UserBase user = CombSplitTests.Spread("10008014", 0.11, "10008015", 0.06);
             var client = ClientService.GetInstance();
-            for (int i = 0; i < 3; i++)
-            {
-                OptionLoginTests.Order("10008014", '1', '1', 0.11, user);
-                OptionLoginTests.Order("10008015", '2', '1', 0.06, user);
-            }
             // A leg's held and free volume of one side, as the gateway's position query answers it.
             (int Held, int Free) Leg(string code, char bs)
             {
@@ -99,16 +93,8 @@ namespace Prironor.Tests.PluginOptComb
                     FundAccount = user.AccountID, ExchangeType = "10", EntrustCode = "10008015", EntrustBs = '1', EntrustKp = '6', Hedge = '0',
                     EntrustAmount = 1, EntrustPrice = 0.07, OrderCommand = OrderCommand.Limit, CombPositionID = left.CombPositionID, EntrustProp = "0",
                 };
-                RspEntrust closed = null;
-                Action<RspEntrust> onClose = a => { if (a.EntrustReference == close.EntrustReference) closed = a; };
-                client.RspEntrustNotice += onClose;
-                try
-                {
-                    Assert.True(client.Entrust(close, user));
-                    Assert.True(WaitUntil(() => closed != null), "no answer to the close");
-                    Assert.True(closed.ErrorNo == 0, closed.ErrorInfo);
-                }
-                finally { client.RspEntrustNotice -= onClose; }
+                RspEntrust closed = OptionLoginTests.Answer(close, user);
+                Assert.True(closed.ErrorNo == 0, closed.ErrorInfo);
                 Assert.True(WaitUntil(() => Leg("10008015", '2') == (2, 2)), "short leg after the close: " + Leg("10008015", '2'));
                 Assert.Equal((0, 0), Leg("10008015", '1'));
                 Assert.Equal((3, 3), Leg("10008014", '1'));
