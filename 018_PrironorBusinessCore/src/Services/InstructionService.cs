@@ -176,7 +176,7 @@ namespace Prironor.Business.Core.Services
         /// </summary>
         public UserBase GetOprUsers()
         {
-            var oprs = UserLoginMgr.GetInstance().GetAllLoginUser().Where(u => !string.IsNullOrEmpty(u.OperatorKind)).ToList();
+            var oprs = UserLoginMgr.GetInstance().GetAllLoginUser().Where(u => !string.IsNullOrEmpty(u.OperatorKind));
             return UserLoginMgr.GetInstance().GetUserOperator()
                 ?? oprs.FirstOrDefault(u => u.AccountID == UserLoginMgr.GetInstance().LastLoginAccount) ?? oprs.FirstOrDefault();
         }
