@@ -40,6 +40,12 @@ namespace Prironor.Plugin.Trade.UCOptionView
             vm.ReqBillInfo();
         }
 
+        /// <summary>A new account shows or hides the monitoring-center button (UserChangedCommand).</summary>
+        private void User_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            vm?.UserChangedCommand.Execute(((ComboBox)sender).SelectedItem);
+        }
+
         /// <summary>
         /// DialogResult may only be set while the window is shown modally, which throws otherwise.
         /// The modal check guards that, and a non-modal window just closes.

@@ -29,8 +29,8 @@ namespace Prironor.Plugin.Exercise.Model
             this._coveredShortList = new ObservableCollection<RspQryCoveredShortField>();
             this._recordTipStr = ResourceUtility.LoadString(PluginConst.CoveredShort_Plugin_S_ItemCount);
             this.RecordTip = string.Format(this._recordTipStr, this.CoveredShortList.Count);
-            this.BindUserBases = new List<UserBase>(ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Future));
-            // Falls back to the first futures account when none is passed; with no futures
+            this.BindUserBases = new List<UserBase>(ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Option));
+            // Falls back to the first option account when none is passed; with no option
             // accounts this is null and the first query goes out with a null account.
             this.BindUserBase = user == null ? this.BindUserBases.FirstOrDefault() : user;
             // Removing before adding keeps exactly one handler from this instance on the service

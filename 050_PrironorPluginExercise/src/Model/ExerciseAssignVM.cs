@@ -33,7 +33,7 @@ namespace Prironor.Plugin.Exercise.Model
             this._exerciseAssignList = new ObservableCollection<RspQryExerciseAssignField>();
             this._conditionStr = string.Empty;
             this.RecordTip = string.Format(this._recordTipStr, this.ExerciseAssignList.Count);
-            this.BindUserBases = new List<UserBase>(ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Future));
+            this.BindUserBases = new List<UserBase>(ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Option));
             this.BindUserBase = user == null ? this.BindUserBases.FirstOrDefault() : user;
             // Removing before adding keeps exactly one handler from this instance on the service
             // event.

@@ -19,5 +19,12 @@ namespace Prironor.Plugin.Exercise.View
 
             this.DataContext = new Model.CoveredShortVM(user);             
         }      
+
+        /// <summary>An account the user picks is queried again (SwitchFundAccountCommand); the first selection is the one the view model already queried.</summary>
+        private void FundAccounts_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (e.RemovedItems.Count > 0)
+                (this.DataContext as Model.CoveredShortVM)?.SwitchFundAccountCommand.Execute(null);
+        }
      } 
 }

@@ -21,6 +21,13 @@ namespace Prironor.Plugin.Exercise.View
             this.DataContext = new Model.ExerciseAssignVM(user); 
         }
 
+        /// <summary>An account the user picks is queried again (SwitchFundAccountCommand); the first selection is the one the view model already queried.</summary>
+        private void FundAccounts_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (e.RemovedItems.Count > 0)
+                (this.DataContext as Model.ExerciseAssignVM)?.SwitchFundAccountCommand.Execute(null);
+        }
+
         #region 表格菜单事件
         
         /// <summary>

@@ -37,5 +37,11 @@ namespace Prironor.Plugin.Fund.UCOptionView
                 fundDrawerVM.LoadedCommand.Execute(null);
             }
         }
+
+        /// <summary>A new direction shows its transferable balance (SwitchDirection).</summary>
+        private void Direction_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            fundDrawerVM.SwitchDirection.Execute(null);
+        }
     }
 }
