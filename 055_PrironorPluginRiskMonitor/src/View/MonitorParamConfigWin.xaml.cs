@@ -29,6 +29,12 @@ namespace Prironor.Plugin.RiskMonitor.View
             alertSound.IsChecked = MtObjectLocator.GetOrDefault<StaticModel>().IsAlertSound;
         }
 
+        /// <summary>A rule chosen in the table fills the editor below it (GridMonitorSelectedChangeCmd).</summary>
+        private void MonitorsTable_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            _vm.GridMonitorSelectedChangeCmd.Execute(null);
+        }
+
         private void alertSound_Click(object sender, RoutedEventArgs e)
         {
             // Checked and Unchecked both land here; an indeterminate state is stored as false, and

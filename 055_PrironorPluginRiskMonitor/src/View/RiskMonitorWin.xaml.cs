@@ -55,6 +55,12 @@ namespace Prironor.Plugin.RiskMonitor.View
             }
         }
 
+        /// <summary>Another account drops the positions shown, and the next refresh loads the new account's (ChangeFundAccountCommand).</summary>
+        private void FundAccounts_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            _vm.ChangeFundAccountCommand.Execute(null);
+        }
+
         private void MinBtn_Click(object sender, RoutedEventArgs e)
         {
             this.WindowState = WindowState.Minimized;
