@@ -28,6 +28,20 @@ namespace Prironor.Plugin.TradeCmd.View
             this.DataContext = new TradeSummaryViewModel(orders);
         }
 
+        /// <summary>A double-clicked order is summed up alone (MouseDoubleClickCommand).</summary>
+        private void dgCombCmd_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var vm = (TradeSummaryViewModel)this.DataContext;
+            vm.MouseDoubleClickCommand.Execute(new ExCommandParameter { Sender = sender, EventArgs = e, Parameter = this.dgCombCmd.SelectedItem });
+        }
+
+        /// <summary>A clicked instruction position lists its fills in 组合成交 (CmdPositionClickCommand).</summary>
+        private void dgCombHold_PreviewMouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var vm = (TradeSummaryViewModel)this.DataContext;
+            vm.CmdPositionClickCommand.Execute(new ExCommandParameter { Sender = sender, EventArgs = e, Parameter = this.dgCombHold.SelectedItem });
+        }
+
         private void Export(object sender, RoutedEventArgs e)
         {
             var saveDlg = new SaveFileDialog

@@ -15,10 +15,27 @@ namespace Prironor.Plugin.TradeCmd.View
     /// </summary>
     public partial class TradeCmdImportView : HsWindow
     {
+        private CombEntrustViewModel vm;
+
         public TradeCmdImportView(List<CombCmd> cmds)
         {
             InitializeComponent();
-            this.DataContext = new CombEntrustViewModel(cmds,this.Close);
+            vm = new CombEntrustViewModel(cmds,this.Close);
+            this.DataContext = vm;
+        }
+
+        /// <summary>Focus leaving a price cell hands it to EntrustPriceLostFocusCommand.</summary>
+        private void EntrustPrice_FocusWithinChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (!(bool)e.NewValue)
+                vm.EntrustPriceLostFocusCommand.Execute(sender);
+        }
+
+        /// <summary>Focus leaving an amount cell hands it to EntrustAmountLostFocusCommand.</summary>
+        private void UnfilledAmount_FocusWithinChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if (!(bool)e.NewValue)
+                vm.EntrustAmountLostFocusCommand.Execute(sender);
         }
         /// <summary>
         /// 限价单的价格控制
