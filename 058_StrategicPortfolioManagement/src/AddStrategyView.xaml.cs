@@ -1,6 +1,9 @@
 using CommonDataInterfaceCenter;
 using HSUCF.WPF.Controls;
 using HSUCF.WPF.Core;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace StrategicPortfolioManagement
@@ -49,6 +52,8 @@ namespace StrategicPortfolioManagement
             // The view model gets this window so it can close or own dialogs from its side.
             this.addStrategyViewModel.currentHsWindow = this;
             this.DataContext = this.addStrategyViewModel;
+            // Holdings, the chosen legs (in an edit) and the summary are built when the window loads.
+            Loaded += (s, e) => this.addStrategyViewModel.LoadedCommand.Execute(null);
         }
         /// <summary>
         /// string 消息处理函数
@@ -105,6 +110,88 @@ namespace StrategicPortfolioManagement
                 }
             }
         }
+        /// <summary>
+        /// The chosen leg selected goes to the view model (NewStrategyHoldAmountSelectionChanged).
+        /// </summary>
+        private void NewStrategyHoldAmount_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            this.addStrategyViewModel.NewStrategyHoldAmountSelectionChanged.Execute(this.NewStrategyHoldAmount.SelectedIndex);
+        }
+
+        /// <summary>
+        /// The holding selected goes to the view model (ClientHoldAmountSelectionChanged).
+        /// </summary>
+        private void ClientHoldAmount_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            this.addStrategyViewModel.ClientHoldAmountSelectionChanged.Execute(this.ClientHoldAmount.SelectedIndex);
+        }
+
+        /// <summary>
+        /// 选入/取消选入 acts on its own row: the row is selected first, since the button keeps the click from the grid.
+        /// </summary>
+        private void OperatorButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.ClientHoldAmount.SelectedItem = ((FrameworkElement)sender).DataContext;
+            this.addStrategyViewModel.AddOneStrategy.Execute(null);
+        }
+
+        /// <summary>
+        /// Stock legs step by 100 shares, option legs by 1.
+        /// </summary>
+        private void HoldAmount_Loaded(object sender, RoutedEventArgs e)
+        {
+            var row = ((FrameworkElement)sender).DataContext as OpenInterestModel;
+            if (row != null)
+                ((HsNumericUpDown)sender).Interval = row.CollapsedComboBox ? 1 : 100;
+        }
+
+        private void ChooseHoldAmount_ValueIncremented(object sender, NumericUpDownChangedRoutedEventArgs e)
+        {
+            RunForRow(sender, this.addStrategyViewModel.ChooseHoldAmountValueIncremented1, this.addStrategyViewModel.ChooseHoldAmountValueIncremented2);
+        }
+
+        private void ChooseHoldAmount_ValueDecremented(object sender, NumericUpDownChangedRoutedEventArgs e)
+        {
+            RunForRow(sender, this.addStrategyViewModel.ChooseHoldAmountValueDecremented1, this.addStrategyViewModel.ChooseHoldAmountValueDecremented2);
+        }
+
+        private void ChooseHoldAmount_FocusWithinChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+                RunForRow(sender, this.addStrategyViewModel.ChooseHoldAmountGotFocus1, this.addStrategyViewModel.ChooseHoldAmountGotFocus2);
+            else
+                RunForRow(sender, this.addStrategyViewModel.ChooseHoldAmountLostFocus1, this.addStrategyViewModel.ChooseHoldAmountLostFocus2);
+        }
+
+        private void ChooseHoldAmount_SourceUpdated(object sender, DataTransferEventArgs e)
+        {
+            RunForRow(sender, this.addStrategyViewModel.ChooseHoldAmountUpdated1, this.addStrategyViewModel.ChooseHoldAmountUpdated2);
+        }
+
+        private void TheoryHoldAmount_ValueDecremented(object sender, NumericUpDownChangedRoutedEventArgs e)
+        {
+            RunForRow(sender, this.addStrategyViewModel.ChooseTheoryAmountValueDecremented1, this.addStrategyViewModel.ChooseTheoryAmountValueDecremented2);
+        }
+
+        private void TheoryHoldAmount_SourceUpdated(object sender, DataTransferEventArgs e)
+        {
+            RunForRow(sender, this.addStrategyViewModel.TheoryHoldAmountUpdated1, this.addStrategyViewModel.TheoryHoldAmountUpdated2);
+        }
+
+        /// <summary>
+        /// Runs an amount cell's command for its leg: the option one (…1) for an option leg, the stock one (…2) for a stock leg.
+        /// </summary>
+        private static void RunForRow(object sender, ICommand optionCommand, ICommand stockCommand)
+        {
+            var row = ((FrameworkElement)sender).DataContext as OpenInterestModel;
+            if (row == null)
+                return;
+            if (row.CollapsedComboBox)
+                optionCommand.Execute(row.UniqueIdentification);
+            else
+                stockCommand.Execute(row.UniqueIdentification);
+        }
+
         /// <summary>
         /// 点击窗口外获取焦点
         /// </summary>
