@@ -11,7 +11,7 @@ namespace StrategicPortfolioManagement
 {
     /// <summary>
     /// Delta 对冲：策略净 Delta 超出 对冲目标 ± 容忍度 时，用所选对冲合约下单把它拉回目标。
-    /// 下单前把对冲单记入 strategy_record_hedge（成交回报按委托令牌累加实控量），
+    /// 下单前把对冲单作为开仓记入 strategy_record（060 按开仓的委托令牌在此表累加实控量并发成交通知），
     /// 委托经 TradeUtility 的交易接口发出，页面号为 deltaHedgeCsId（成交回报据此回到本窗口）。
     /// </summary>
     public class DeltaHedgeViewModel : ViewModelBase
@@ -119,7 +119,7 @@ namespace StrategicPortfolioManagement
 
             Strategy strategy = ClientStrategyCRUD.SelectStrategyByStrategyId(CurrentStrategicModel.StrategicNo);
             string token = strategy.strategy_id + DateTime.Now.ToString("yyMMddHHmmss") + "1001";
-            StrategyRecordHedge hedge = new StrategyRecordHedge()
+            StrategyRecord hedge = new StrategyRecord()
             {
                 strategy_id = strategy.strategy_id,
                 strategy_name = strategy.strategy_name,
@@ -133,7 +133,7 @@ namespace StrategicPortfolioManagement
                 theory_hold_amount = amount,
                 entrust_token = token
             };
-            hedge.record_id = ClientStrategyCRUD.saveStrategyRecordHedge(hedge);
+            hedge.record_id = ClientStrategyCRUD.saveStrategyRecord(hedge);
 
             if (buy) waitBuyCallNum += amount; else waitSaleCallNum += amount;
             addLog((buy ? "买入开仓 " : "卖出开仓 ") + Page.OptionCode + " " + amount + "手，价格 " + price, false);
@@ -169,7 +169,7 @@ namespace StrategicPortfolioManagement
             {
                 // 委托未受理：撤回等待手数与对冲记录，允许下次再触发
                 if (buy) waitBuyCallNum -= amount; else waitSaleCallNum -= amount;
-                ClientStrategyCRUD.updateStrategyRecordHedgesByStrategyId(strategy.strategy_id, new List<StrategyRecordHedge>() { hedge });
+                ClientStrategyCRUD.updateStrategyRecordsByStrategyId(strategy.strategy_id, new List<StrategyRecord>() { hedge }, new List<StrategyRecord>(), new List<StrategyRecord>());
                 addLog("对冲委托失败：" + (result != null && result.ContainsKey(Page.OptionCode) ? result[Page.OptionCode].T2ErroInfo : ""), false);
                 allowHedge = true;
             }

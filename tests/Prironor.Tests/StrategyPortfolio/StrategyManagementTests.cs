@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CommonDataInterfaceCenter;
 using GALRONOR.DBAccess;
+using HSUCF.WPF.Core;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.TradeCmd;
@@ -26,6 +27,13 @@ namespace Prironor.Tests.StrategyPortfolio
     [Collection("SqlQueueService")]
     public class StrategyManagementTests
     {
+        private class Notices : IHandle<Dictionary<string, object>>
+        {
+            public readonly ConcurrentQueue<Dictionary<string, object>> Got = new ConcurrentQueue<Dictionary<string, object>>();
+            // 060 clears and refills one dictionary for every listener: a copy is kept.
+            public void MsgHandle(Dictionary<string, object> value, string srcHandleID = null) { Got.Enqueue(new Dictionary<string, object>(value)); }
+        }
+
         [Fact]
         public void The_analysis_prices_a_leg_that_is_not_held_at_its_served_quote()
         {
@@ -89,6 +97,10 @@ namespace Prironor.Tests.StrategyPortfolio
             var created = new ConcurrentQueue<TradeCmd>();
             Action<TradeCmd, int, bool> onCreate = (cmd, requestId, last) => created.Enqueue(cmd);
             CMDService.GetInstance().RspCreateTradeCmdNotify += onCreate;
+            // A listener registered as the strategy screen registers (StrategicManagementViewModel's constructor).
+            var notices = new Notices();
+            UcfContext.EventAggregator.Subscribe(notices, "DeltaHedgeNotices_" + id);
+            TradeUtility.getInstance().GetEvent("DeltaHedgeNotices_" + id);
             try
             {
                 vm.SaleOrBuyToRepairCurrentDelta(1, count);
@@ -96,13 +108,16 @@ namespace Prironor.Tests.StrategyPortfolio
                 Assert.True(WaitUntil(() => created.Any(c => c.EntrustCode == "10008004")), "no hedge order");
                 TradeCmd hedge = created.First(c => c.EntrustCode == "10008004");
                 Assert.Equal(new object[] { '2', (double)count }, new object[] { hedge.EntrustBs, hedge.EntrustAmount });
-                Assert.Equal(count, ClientStrategyCRUD.SelectStrategyRecordsHedgeByStrategyId(id).Single().theory_hold_amount);
+                Assert.Equal(count, ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(id).Single().theory_hold_amount);
                 // At the bid it fills, before the tests after this one read the account.
                 Assert.True(WaitUntil(() => CmdServiceTests.Held(hedge.CmdId)?.TradeAmount == count), "the hedge did not fill");
+                // Its fill is published for the strategy as an open's (statuNo 2), which re-arms the hedge window.
+                Assert.True(WaitUntil(() => notices.Got.Any(n => n["strategy_no"].Equals(id) && n["statuNo"].Equals(2) && n["option_code"].Equals("10008004") && n["BusinessAmount"].Equals(count))), "no fill notice of the hedge");
             }
             finally
             {
                 CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
+                UcfContext.EventAggregator.Unsubscribe(notices);
             }
         }
     }
