@@ -27,6 +27,8 @@ namespace NativeEngines.TradeCmd
         public sbyte Direction, OffsetFlag, HedgeType, Status;
         public double Price, Amount, BusinessAmount, WithdrawAmount;
         internal DateTime SentAt;
+        // Set when the order is cancelled to be replaced: its cancel is neither counted nor worked again.
+        internal bool Replaced;
         public CmdOrder Clone() => (CmdOrder)MemberwiseClone();
     }
 
@@ -242,7 +244,8 @@ namespace NativeEngines.TradeCmd
         /// <summary>
         /// Takes the new price, volume, remarks, parameters and strategy of the command from change;
         /// a price outside the day's limits (from the instrument's quote) is refused. A working
-        /// order at another price is replaced at the new one, as ModifyOrderPrice does.
+        /// order at another price, or larger than the new remaining volume, is replaced at the new
+        /// price and size, as ModifyOrderPrice does.
         /// </summary>
         public int ReqCmdAction(Cmd change, int requestId)
         {
@@ -257,13 +260,15 @@ namespace NativeEngines.TradeCmd
             lock (_lock) { limited = _limits.TryGetValue(cmd.ExchangeID + "." + cmd.InstrumentID, out limits); }
             if (limited && change.OrderPrice > 0 && (change.OrderPrice < limits.Key || change.OrderPrice > limits.Value))
             {
-                _spi?.OnRspCmdAction(change.Clone(), 3, "price outside the day's limits", requestId, true);
+                _spi?.OnRspCmdAction(cmd.Clone(), 3, "price outside the day's limits", requestId, true);
                 return -1;
             }
             List<CmdOrder> repriced;
+            double rest;
             lock (_lock)
             {
-                repriced = LiveOrders(cmd.CmdID).Where(o => o.Price != change.OrderPrice).ToList();
+                rest = change.OrderVolume - Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
+                repriced = LiveOrders(cmd.CmdID).Where(o => o.Price != change.OrderPrice || o.Amount - o.BusinessAmount > rest).ToList();
                 cmd.OrderPrice = change.OrderPrice;
                 cmd.OrderVolume = change.OrderVolume;
                 if (change.Remarks != null) cmd.Remarks = change.Remarks;
@@ -280,7 +285,11 @@ namespace NativeEngines.TradeCmd
             }
             _spi?.OnRspCmdAction(cmd.Clone(), 0, null, requestId, true);
             Notify(cmd);
-            foreach (var o in repriced) ModifyOrderPrice(cmd.CmdID, o.ChildCmdID, o.SessionNo, o.EntrustReference, cmd.OrderPrice, 0);
+            foreach (var o in repriced)
+            {
+                if (rest > 0) ModifyOrderPrice(cmd.CmdID, o.ChildCmdID, o.SessionNo, o.EntrustReference, cmd.OrderPrice, rest);
+                else _trade?.ReqOrderAction(o.Clone(), NextRequest());
+            }
             if (cmd.RunStatus == Run) Work(cmd);
             return 0;
         }
@@ -340,20 +349,23 @@ namespace NativeEngines.TradeCmd
             }
         }
 
-        /// <summary>Cancels the working order and sends the rest again at the new price.</summary>
+        /// <summary>
+        /// Cancels the working order and sends the rest again at the new price (no more than amount,
+        /// when one is given). The new order is booked before the cancel goes out.
+        /// </summary>
         public int ModifyOrderPrice(string cmdId, string childCmdId, int sessionNo, string entrustRef, double price, double amount)
         {
             Cmd cmd = Find(cmdId);
-            CmdOrder order;
+            CmdOrder order, next;
             lock (_lock)
             {
-                order = LiveOrders(cmdId).FirstOrDefault(o => o.ChildCmdID == childCmdId || (o.SessionNo == sessionNo && o.EntrustReference == entrustRef));
+                order = LiveOrders(cmdId).FirstOrDefault(o => !o.Replaced && (o.ChildCmdID == childCmdId || (o.SessionNo == sessionNo && o.EntrustReference == entrustRef)));
+                if (cmd == null || order == null) return -1;
+                order.Replaced = true;
+                double rest = order.Amount - order.BusinessAmount;
+                next = NewOrder(cmd, price, amount > 0 ? Math.Min(amount, rest) : rest);
             }
-            if (cmd == null || order == null) return -1;
             _trade?.ReqOrderAction(order.Clone(), NextRequest());
-            double rest = order.Amount - order.BusinessAmount;
-            CmdOrder next;
-            lock (_lock) { next = NewOrder(cmd, price, amount > 0 ? Math.Min(amount, rest) : rest); }
             SendOrder(cmd, next);
             return 0;
         }
@@ -543,7 +555,7 @@ namespace NativeEngines.TradeCmd
                 order.BusinessAmount = businessAmount;
                 // A cancelled order's unfilled rest is what was withdrawn.
                 if (status == OrderCancelled || status == OrderPartCancelled) withdrawAmount = Math.Max(withdrawAmount, order.Amount - businessAmount);
-                if (cmd != null && withdrawAmount > order.WithdrawAmount) cmd.CancelAmount += (int)(withdrawAmount - order.WithdrawAmount);
+                if (cmd != null && !order.Replaced && withdrawAmount > order.WithdrawAmount) cmd.CancelAmount += (int)(withdrawAmount - order.WithdrawAmount);
                 order.WithdrawAmount = Math.Max(order.WithdrawAmount, withdrawAmount);
                 if (!string.IsNullOrEmpty(confirmNo)) order.ConfirmNo = confirmNo;
             }
@@ -551,7 +563,7 @@ namespace NativeEngines.TradeCmd
             if (cmd != null && (status == OrderCancelled || status == OrderPartCancelled || status == OrderRejected))
                 Notify(cmd);
             // An ended order makes room for the command's next one.
-            if (cmd != null && Ended(status))
+            if (cmd != null && Ended(status) && !order.Replaced)
                 Work(cmd);
         }
 
