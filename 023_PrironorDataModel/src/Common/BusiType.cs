@@ -80,7 +80,7 @@ namespace Prironor.DataModel.Common
         SECU = BusiSecu,
         SingleOption = 47,
         Sopt = BusiSopt,
-        SOPT = BusiSopt,
+        SOPT = BusiSecu,
         Spot = BusiSopt,
         Stock = BusiSopt,
         STOCK = BusiSecu,

@@ -61,12 +61,12 @@ namespace T2SDKStandard
                 .Set("transfer_direction", direction).Set("occur_balance", amount).Set("money_type", acc.MoneyType).Set("entrust_occasion", ""));
         }
 
-        /// <summary>A transfer's journal row, with the fields of a fill's row left empty.</summary>
+        /// <summary>A transfer's journal row: the account set as on a fill's row, the fill's other fields left empty.</summary>
         private static Row TransferJournalRow(Account acc, Journal j) => new Row()
             .Set("init_date", j.Date).Set("date_back", j.Date).Set("business_date", j.Date).Set("entrust_date", j.Date).Set("serial_no", j.SerialNo)
             .Set("business_flag", j.BusinessFlag).Set("business_name", j.BusinessName).Set("business_type", '0').Set("business_status", '0')
             .Set("client_id", acc.Id).Set("fund_account", acc.Id).Set("client_name", acc.Name).Set("money_type", acc.MoneyType)
-            .Set("exchange_type", "").Set("stock_account", "").Set("seat_no", "").Set("stock_code", "").Set("stock_name", "")
+            .Set("exchange_type", "").Set("stock_account", acc.Id).Set("seat_no", "").Set("stock_code", "").Set("stock_name", "")
             .Set("entrust_bs", ' ').Set("entrust_no", 0).Set("report_no", 0).Set("order_id", "").Set("business_no", j.SerialNo).Set("business_id", "").Set("business_times", 0)
             .Set("business_price", 0.0).Set("business_amount", 0.0).Set("occur_amount", 0.0).Set("business_balance", 0.0)
             .Set("occur_balance", j.Occur).Set("clear_balance", j.Occur).Set("post_balance", j.Post).Set("post_amount", 0.0)

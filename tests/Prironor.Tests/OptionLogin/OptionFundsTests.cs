@@ -77,6 +77,12 @@ namespace Prironor.Tests.OptionLogin
         }
 
         [Fact]
+        public void The_bank_statement_lists_a_transfer()
+        {
+            Assert.True(PluginExerciseFund.FundScreensTests.StatementListsTransferIn(User()), "the statement of 90001 does not list the transfer");
+        }
+
+        [Fact]
         public void The_previous_day_s_bill_is_served_and_confirmed()
         {
             var user = User();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using Prironor.Business.Core.Services;
@@ -48,6 +49,68 @@ namespace Prironor.Tests.PluginExerciseFund
                 return fund.CurrentBalance;
             }
             finally { client.RspSecuQryFundNotify -= onFund; }
+        }
+
+        /// <summary>
+        /// Moves 5000 from the bank into the account (what BankTransferVM.SureCommand sends) and
+        /// asks for the statement as the VM does after the answer; true when a row that the VM's
+        /// RspjourQryRecv keeps (StockAccount the bound account; its list needs WPF) is the transfer.
+        /// </summary>
+        internal static bool StatementListsTransferIn(UserBase user)
+        {
+            var client = ClientService.GetInstance();
+            RspBankTransfer answer = null;
+            Action<RspBankTransfer> onAnswer = r => answer = r;
+            var kept = new ConcurrentQueue<RspjourQry>();
+            Action<RspjourQry> onRow = r => { if (r.StockAccount == user.AccountID) kept.Enqueue(r); };
+            client.RspBankTransferNotify += onAnswer;
+            client.RspjourQryNotify += onRow;
+            try
+            {
+                client.ReqBankTransfer(new ReqBankTransfer { BankNo = "1", TransferDirection = '1', MoneyType = "0", FundPassword = "111111", BankPassword = "123456", OccurBalance = 5000 }, user);
+                Assert.True(WaitUntil(() => answer != null), "no answer to the transfer");
+                Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+                client.ReqjourQry(new ReqjourQry(), user);
+                return WaitUntil(() => kept.Any(r => r.OccurBalance == 5000));
+            }
+            finally
+            {
+                client.RspBankTransferNotify -= onAnswer;
+                client.RspjourQryNotify -= onRow;
+            }
+        }
+
+        [Fact]
+        public void The_bank_statement_lists_a_transfer_beside_the_fills()
+        {
+            Assert.True(StatementListsTransferIn(s_user), "the statement of " + Account + " does not list the transfer");
+        }
+
+        [Fact]
+        public void The_history_fill_window_offers_the_account_and_lists_its_fill_of_today()
+        {
+            var client = ClientService.GetInstance();
+            // The accounts SecuHistoryRealtimeView (30060) offers (the view needs WPF).
+            Assert.Contains(s_user, client.GetUserBasesByBusiType(BusiType.SOPT));
+            Assert.True(client.Entrust(new ReqEntrustField
+            {
+                FundAccount = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1',
+                EntrustAmount = 100, EntrustPrice = 10.01, EntrustProp = "0",
+            }, s_user));
+            var rows = new ConcurrentQueue<RspHisRealtime>();
+            Action<RspHisRealtime, UserBase> onRow = (r, u) => { if (u.AccountID == Account) rows.Enqueue(r); };
+            client.RspHisRealtimeNotify += onRow;
+            try
+            {
+                var vm = new SecuHistoryRealtimeVM { BindUserBase = s_user };
+                Assert.True(WaitUntil(() =>
+                {
+                    vm.QryBtnCommand.Execute(null);
+                    Thread.Sleep(100);
+                    return rows.Any(r => r.ErrorNo == 0 && r.StockCode == "600000" && r.BusinessPrice == 10.01);
+                }), "the history fill query did not list today's fill");
+            }
+            finally { client.RspHisRealtimeNotify -= onRow; }
         }
 
         [Fact]

@@ -1447,6 +1447,7 @@ namespace Prironor.Api.TradeApi.Message
 				RspjourQry rsp = new RspjourQry();
 				if (pRspQryFundFlow != null)
 				{
+					rsp.StockAccount = pRspQryFundFlow.AccountID;
 					rsp.SerialNo = pRspQryFundFlow.FundSerialID;
 					rsp.BusinessDate = pRspQryFundFlow.CurrDate;
 					rsp.BusinessTime = pRspQryFundFlow.CurrTime;
