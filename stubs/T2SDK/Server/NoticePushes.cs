@@ -23,7 +23,8 @@ namespace T2SDKStandard
 
         /// <summary>
         /// 33113: on subscription, the account's notices of the data file are pushed (620003), one
-        /// a message: "QH" holds date, time, account, type, title and content, split by \x01.
+        /// a message: "QH" holds date, time, account, type, title and content, split by \x01. A
+        /// futures operator's number, which its login subscribes under, names its trader accounts.
         /// </summary>
         private void PushNotices(ServerSession s, int issue)
         {
@@ -31,7 +32,9 @@ namespace T2SDKStandard
                 return;
             foreach (var sub in s.Mc10Subs.Where(x => x.IssueType == issue))
             {
-                foreach (var n in data.Notices.Where(n => n.Account == sub.Account))
+                FutuOperator op;
+                operators.TryGetValue(sub.Account, out op);
+                foreach (var n in data.Notices.Where(n => n.Account == sub.Account || (op != null && op.Accounts.Any(a => a.Id == n.Account))))
                 {
                     var m = new CT2BizMessage();
                     m.SetFunction(620003);

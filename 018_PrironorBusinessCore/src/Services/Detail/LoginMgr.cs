@@ -107,7 +107,14 @@ namespace Prironor.Business.Core.Services.Detail
             }
 
             ClientService.GetInstance().SetRspQryClientNotice(info);
+            // The window is WPF's: where WPF is not loaded (the services without the shell), the
+            // notice stays in the cache and with the notice's listeners.
+            if (AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == "PresentationFramework"))
+                ShowWindow();
+        }
 
+        private static void ShowWindow()
+        {
             // The window is touched on the UI thread; if it was never created, publishing
             // OpenPlugined asks for it to be opened instead, and a visible window is left alone.
             System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => {

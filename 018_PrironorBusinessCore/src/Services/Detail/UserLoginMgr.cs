@@ -945,6 +945,9 @@ namespace Prironor.Business.Core.Services.Detail
                     ClientService.GetInstance().SetDataInitedNotify(user);
                 }
             }
+            // The account is loaded: its notices are asked for once (later ones are pushed).
+            if (status == UserStatus.DataInited)
+                ClientNoticeMsg.GetInstance().QryClientNotice(user);
 
             ClientService.GetInstance().PushUserStatusChangedNotify(user, status);
         }
