@@ -39,7 +39,7 @@ namespace H5Sdk
                 bal += m.Turnover;
                 if (m.Time < from)
                     continue;
-                var x = g.Add().Set(10014, m.Time).Set(44, (long)Px(m.Price)).Set(50, vol == 0 ? 0.0 : Px(bal / vol)).Set(387, m.Volume).Set(8504, (long)Math.Round(m.Turnover));
+                var x = g.Add().Set(10014, m.Time).Set(44, Px(m.Price)).Set(50, vol == 0 ? 0.0 : Px(bal / vol)).Set(387, m.Volume).Set(8504, (long)Math.Round(m.Turnover));
                 if (function == 6001)
                     x.Set(230, TradingDate).Set(49, vol == 0 ? 0.0 : Px(bal / vol));
                 else
@@ -186,7 +186,7 @@ namespace H5Sdk
             foreach (var i in idx)
             {
                 var m = ms[i];
-                var x = g.Add().Set(20014, m.Time * 100).Set(44, (long)Px(m.Price)).Set(387, m.Volume).Set(8504, (long)Math.Round(m.Turnover))
+                var x = g.Add().Set(20014, m.Time * 100).Set(44, Px(m.Price)).Set(387, m.Volume).Set(8504, (long)Math.Round(m.Turnover))
                     .Set(8503, 1).Set(109, 0.0).Set(95, 0.0);
                 if (function == 6009)
                     x.Set(20041, TradingDate);

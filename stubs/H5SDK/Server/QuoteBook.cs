@@ -142,10 +142,11 @@ namespace H5Sdk
                 return;
             int from = LastTime;
             Func<int, int> minutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
-            var times = type.Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0])))
-                .Select(m => m / 60 * 100 + m % 60).Where(t => t > from && t <= D.Walk[0]).ToList();
+            var day = type.Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0])))
+                .Select(m => m / 60 * 100 + m % 60).Where(t => t <= D.Walk[0]).ToList();
+            var times = day.Where(t => t > from).ToList();
             int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
-            if (times.Any(t => t <= now))
+            if (day.Any(t => t <= now))
                 times = times.Where(t => t <= now).ToList();
             var random = new Random(D.Code.Aggregate(17, (h, c) => h * 31 + c));
             var steps = times.Select(t => random.Next(3) - 1).ToList();

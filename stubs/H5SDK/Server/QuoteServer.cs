@@ -526,7 +526,7 @@ namespace H5Sdk
                     if (function == 3005)
                         t.Set(10178, (long)Stamp(m.Time)).Set(20113, "T").Set(31, Px(m.Price)).Set(107, i + 1).Set(20151, 0.0);
                     else
-                        t.Set(44, (long)Px(m.Price)).Set(8503, 1).Set(20135, 0.0);
+                        t.Set(44, Px(m.Price)).Set(8503, 1).Set(20135, 0.0);
                 }
             }
         }

@@ -70,5 +70,22 @@ namespace Prironor.Tests.Quotes
             Assert.Equal(61, klines.Count);
             Assert.All(klines, k => Assert.Equal(("10008003", "10"), (k.Code, k.ExchangeType)));
         }
+
+        [Fact]
+        public void AnOptionsTrendEndsAtThePresentMinuteAndItsLastTickIsItsLastPrice()
+        {
+            // 10008001 (0.2682) walks to 15:00: during the session up to the present minute, else to the close.
+            var got = new BlockingCollection<List<TrendData>>();
+            ClientService.GetInstance().ReQryHistorTrends(new ReqTrendField { Code = "10008001", ExchangeType = "10" }, got.Add);
+            List<TrendData> trend;
+            Assert.True(got.TryTake(out trend, Wait), "no trend");
+            int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
+            if (now > 930 && now < 1500)
+                Assert.InRange(trend.Last().Time, 931, now);
+            else
+                Assert.Equal(1500, trend.Last().Time);
+            var tick = IuvContext.QuoteAdapter.GetTick("10008001", "XSHG", 0, 0, SearchDirection.Forward, 0).Last();
+            Assert.Equal(IuvContext.QuoteAdapter.GetSnapshot("10008001", "XSHG").LastPrice, tick.Price);
+        }
     }
 }
