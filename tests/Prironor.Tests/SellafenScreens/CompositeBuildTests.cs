@@ -12,7 +12,7 @@ namespace Prironor.Tests.SellafenScreens
     /// composite monitor's (038, a WPF control) static constructor registers it, building one-minute
     /// lines of a basket from its legs' one-minute bars as the platform's own source serves them
     /// (H5Quotes.json: 510050, the call 10008003 and the put 10008008 on XSHG, sessions 09:30-11:30
-    /// and 13:00-15:00, minutes to the close). 007 reads a leg's sessions from its snapshot's
+    /// and 13:00-15:00, minutes up to the present one during the session, else to the close). 007 reads a leg's sessions from its snapshot's
     /// MarketInfo, pages back from the first bar's date and time until a page is empty, and
     /// combines only days whose bars reach 15:00.
     /// </summary>
@@ -49,6 +49,15 @@ namespace Prironor.Tests.SellafenScreens
                 .Where(t => sessions.Any(s => t > s.OpenTime && t <= s.CloseTime)).OrderBy(t => t).ToList();
         }
 
+        /// <summary>
+        /// Whether every leg's served bars reach the close (15:00): 007 combines only such days, and the
+        /// stand-in serves today's minutes alone, up to the present one, so during the session there is no line.
+        /// </summary>
+        private static bool Closed(params Dictionary<int, decimal>[] legs)
+        {
+            return legs.All(l => l.Keys.DefaultIfEmpty().Max() >= 1500);
+        }
+
         [Fact]
         public void BasketLineIsTheUnitWeightedAverageOfItsLegs()
         {
@@ -60,6 +69,11 @@ namespace Prironor.Tests.SellafenScreens
 
             // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the 4 places of the
             // option's quote type (the Shanghai options).
+            if (!Closed(call, etf))
+            {
+                Assert.Empty(lines);
+                return;
+            }
             var minutes = Minutes(call, etf);
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes, lines.Select(k => k.Time));
@@ -76,6 +90,11 @@ namespace Prironor.Tests.SellafenScreens
 
             var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
 
+            if (!Closed(call, put))
+            {
+                Assert.Empty(lines);
+                return;
+            }
             var minutes = Minutes(call, put);
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes.Select(t => 2 * call[t] - put[t]), lines.Select(k => k.ClosePrice));
