@@ -136,13 +136,15 @@ namespace CCalcMgrBridge
 
         public void OnRtnTradingAccount(CSCalcTradingAccountField pTradingAccount) { Spi?.OnRtnTradingAccount(pTradingAccount); }
 
+        /// <summary>The volume the counter holds out of the free volume goes in as ExerciseFrozen: the engine keeps what its frozen and combined volumes leave of it.</summary>
         public void OnRtnInvestorPosition(CSCalcInvestorPositionField p)
         {
             Engine.SetPosition(new CalcPosition
             {
                 BrokerID = p.BrokerID, BranchNo = p.BranchNo, OperatorNo = p.OperatorNo, FundAccount = p.FundAccount, ExchangeID = p.ExchangeID,
                 InstrumentID = p.InstrumentID, Direction = p.Direction, HedgeType = p.HedgeType, TodayPosition = p.TodayPositionVolume,
-                YdPosition = p.PositionVolume - p.TodayPositionVolume, OpenCost = p.OpenCost, PositionCost = p.PositionCost
+                YdPosition = p.PositionVolume - p.TodayPositionVolume, OpenCost = p.OpenCost, PositionCost = p.PositionCost,
+                ExerciseFrozen = p.PositionVolume - p.AvailablePositionVolume
             });
         }
 

@@ -561,6 +561,7 @@ namespace Prironor.Business.Core.User
                 ClientService.GetInstance().SetRspCombActionField(comb);
             }, exes => // 06038 推送
             {
+                TradeCalcService.GetInstance().OnRtnExercise(null, this, exes);
                 ClientService.GetInstance().SetSpeedExerciseField(exes);
             }, loc => // 06140 推送
             {

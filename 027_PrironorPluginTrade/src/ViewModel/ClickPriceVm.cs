@@ -94,7 +94,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             set { SetValue(() => Amount, value); }
         }
 
-        /// <summary>Orders close ('2') instead of open ('1').</summary>
+        /// <summary>Orders close ('2') instead of open ('1'); a stock account's orders take no offset.</summary>
         public bool IsClose
         {
             get { return GetValue(() => IsClose); }
@@ -234,7 +234,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 ExchangeType = CurHQ.ExchangeType,
                 EntrustCode = CurHQ.Code,
                 EntrustBs = bs,
-                EntrustKp = IsClose ? '2' : '1',
+                // A stock order goes without an offset, as the stock panel (OrderInsertSecuVm) sends it.
+                EntrustKp = CurUser?.BusiType == BusiType.BusiSecu ? '\0' : IsClose ? '2' : '1',
                 Hedge = '0',
                 EntrustPrice = price,
                 EntrustAmount = Amount,

@@ -5,10 +5,10 @@ using System.Linq;
 
 namespace NativeEngines.TradeCalc
 {
-    /// <summary>Codes the engine works with: direction '1' buy/long, '2' sell/short; offset '1' open, '2' close, '4' close today.</summary>
+    /// <summary>Codes the engine works with: direction '1' buy/long, '2' sell/short; offset '1' open, '2' close, '4' close today, '6' close a combined leg.</summary>
     public static class CalcCodes
     {
-        public const char Buy = '1', Sell = '2', Open = '1', Close = '2', CloseToday = '4';
+        public const char Buy = '1', Sell = '2', Open = '1', Close = '2', CloseToday = '4', CombClose = '6';
         public const char AutoSingle = '1', AutoBothClose = '2', AutoAll = '3';
         public const char StatusPartCancelled = '5', StatusCancelled = '6', StatusFilled = '8', StatusRejected = '9';
         public static bool Ended(char status) => status == StatusPartCancelled || status == StatusCancelled || status == StatusFilled || status == StatusRejected;
@@ -24,11 +24,14 @@ namespace NativeEngines.TradeCalc
         public int FrozenYd, FrozenToday;
         /// <summary>Volume held in combined positions: yesterday's first, as the gateway's position query counts it.</summary>
         public int Combined;
+        /// <summary>Combined volume that working combined-leg closes ('6') keep frozen.</summary>
+        public int FrozenCombined;
         public double OpenCost, PositionCost;
         public int Position => YdPosition + TodayPosition;
         public int CombinedYd => Math.Min(Combined, YdPosition);
         public int AvailableYd => Math.Max(0, YdPosition - FrozenYd - ExerciseFrozen - CombinedYd);
-        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday - (Combined - CombinedYd));
+        /// <summary>Today's free volume: exercises take what yesterday's free volume cannot give.</summary>
+        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday - (Combined - CombinedYd) - Math.Max(0, ExerciseFrozen - Math.Max(0, YdPosition - FrozenYd - CombinedYd)));
         public int Available => AvailableYd + AvailableToday;
         public CalcPosition Clone() => (CalcPosition)MemberwiseClone();
     }
@@ -107,7 +110,11 @@ namespace NativeEngines.TradeCalc
         private double Multiplier(string exchange, string instrument) =>
             _multipliers.TryGetValue(InsKey(exchange, instrument), out var m) && m > 0 ? m : 1;
 
-        /// <summary>A position from the counter replaces the engine's; frozen and combined volumes are kept.</summary>
+        /// <summary>
+        /// A position from the counter replaces the engine's; frozen and combined volumes are kept. The
+        /// counter's held-out volume (in ExerciseFrozen) beyond them is what its exercises hold; a position
+        /// new to the engine starts with none, as its combined volume comes after it.
+        /// </summary>
         public void SetPosition(CalcPosition p)
         {
             CalcPosition pos;
@@ -115,7 +122,8 @@ namespace NativeEngines.TradeCalc
             {
                 string key = PosKey(p.FundAccount, p.ExchangeID, p.InstrumentID, p.Direction, p.HedgeType);
                 pos = p.Clone();
-                if (_positions.TryGetValue(key, out var old)) { pos.FrozenYd = old.FrozenYd; pos.FrozenToday = old.FrozenToday; pos.ExerciseFrozen = old.ExerciseFrozen; pos.Combined = old.Combined; }
+                if (_positions.TryGetValue(key, out var old)) { pos.FrozenYd = old.FrozenYd; pos.FrozenToday = old.FrozenToday; pos.ExerciseFrozen = Math.Max(0, p.ExerciseFrozen - old.FrozenYd - old.FrozenToday - old.Combined); pos.Combined = old.Combined; pos.FrozenCombined = old.FrozenCombined; }
+                else pos.ExerciseFrozen = 0;
                 _positions[key] = pos;
                 pos = pos.Clone();
             }
@@ -192,6 +200,7 @@ namespace NativeEngines.TradeCalc
         {
             var p = ClosedPosition(o);
             if (p == null || o.OffsetFlag == CalcCodes.Open) return;
+            if (o.OffsetFlag == CalcCodes.CombClose) { p.FrozenCombined += volume; return; }
             if (o.OffsetFlag == CalcCodes.CloseToday) { p.FrozenToday += volume; return; }
             int yd = Math.Min(volume, Math.Max(0, p.YdPosition - p.FrozenYd - p.CombinedYd));
             p.FrozenYd += yd;
@@ -202,6 +211,7 @@ namespace NativeEngines.TradeCalc
         {
             var p = ClosedPosition(o);
             if (p == null || o.OffsetFlag == CalcCodes.Open) return;
+            if (o.OffsetFlag == CalcCodes.CombClose) { p.FrozenCombined = Math.Max(0, p.FrozenCombined - volume); return; }
             if (o.OffsetFlag == CalcCodes.CloseToday) { p.FrozenToday = Math.Max(0, p.FrozenToday - volume); return; }
             int today = Math.Min(volume, p.FrozenToday);
             p.FrozenToday -= today;
@@ -216,7 +226,8 @@ namespace NativeEngines.TradeCalc
                 if (o.OffsetFlag != CalcCodes.Open)
                 {
                     var p = ClosedPosition(o);
-                    int available = p == null ? 0 : (o.OffsetFlag == CalcCodes.CloseToday ? p.AvailableToday : p.Available);
+                    // A combined-leg close takes combined lots; until the next combined-position query tells the engine of a new combination, its lots still count as free.
+                    int available = p == null ? 0 : (o.OffsetFlag == CalcCodes.CombClose ? p.Available + p.Combined - p.FrozenCombined : o.OffsetFlag == CalcCodes.CloseToday ? p.AvailableToday : p.Available);
                     if (available < o.Volume)
                     {
                         _spi?.OnRtnOrderPreFrozenError(o, string.Format("not enough position to close: {0} available, {1} ordered", available, o.Volume));
@@ -306,7 +317,7 @@ namespace NativeEngines.TradeCalc
             _spi?.OnRtnInvestorPosition(changed);
         }
 
-        /// <summary>Exercise requests keep yesterday's position frozen while they are working.</summary>
+        /// <summary>Exercise requests keep the position frozen while they are working: yesterday's first, then today's.</summary>
         public void OnExercise(string account, string exchange, string instrument, char hedge, int volume, bool working)
         {
             CalcPosition changed = null;

@@ -112,6 +112,26 @@ namespace Prironor.Tests.PluginExerciseFund
             Assert.Equal(new object[] { "90004", "10", "510050", '2', 'C', 2.9, 1.0, 10000.0 }, new object[] { row.AccountID, row.ExchangeID, row.UnderlyingInstrID, row.PositionType, row.OptionsType, row.ExercisePrice, row.ExerciseVolume, row.DeliveryVolume });
         }
 
+        /// <summary>The position cache follows an exercise and its cancel, as the gateway does: 90005's put 10008006 (strike 2.80, offered at 0.0103), which no other test exercises.</summary>
+        [Fact]
+        public void An_exercise_lowers_the_cached_free_volume_and_its_cancel_restores_it()
+        {
+            new OptionLoginTests();
+            UserBase user = OptionLoginTests.LoggedIn("90005", "555555");
+            var client = ClientService.GetInstance();
+            int Free() => client.GetHoldByUserBase(user).Where(h => h.EntrustCode == "10008006" && h.EntrustBs == '1').Sum(h => h.EnableAmount);
+            int before = Free();
+            OptionLoginTests.Order("10008006", '1', '1', 0.0103, user);
+            Assert.True(WaitUntil(() => Free() == before + 1), "the put was not bought");
+
+            var answer = Exercise(new ReqExecOrderInsert { ExchangeType = "10", Code = "10008006", ApplyAmount = 1, ApplyFlag = '1', HedgeType = '0' }, user);
+            Assert.True(answer.ErrorNo == 0, answer.ErrorInfo);
+            Assert.True(WaitUntil(() => Free() == before), "free after the exercise: " + Free());
+            var cancel = new ReqExerciseOrderActionField { ExchangeType = "10", RequestID = PublicDataService.GetInstance().Scaler.RequestID, BrokerOrderID = answer.BrokerOrderID, ExerciseOrderSysID = answer.ExerciseOrderSysID, SessionNo = answer.SessionID };
+            Assert.Equal(0, client.ReqExerciseOrderAction(cancel, user));
+            Assert.True(WaitUntil(() => Free() == before + 1), "free after the cancel: " + Free());
+        }
+
         /// <summary>
         /// 20070 OptimalComboExerciseVM pairs the holds of exchange EntrustConverter.GetExcType('0')
         /// (a call below a put's strike) and sends each pair as "call&amp;put" with ApplyFlag '1'.

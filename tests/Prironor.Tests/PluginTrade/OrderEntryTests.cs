@@ -65,5 +65,37 @@ namespace Prironor.Tests.PluginTrade
                 ClientService.GetInstance().RspEntrustNotice -= onAnswer;
             }
         }
+
+        /// <summary>
+        /// The click-price ladder (ClickPriceVm) sends a stock order as the stock panel does: its sell with
+        /// close chosen, above the offer so that it rests, is answered accepted with no refusal first.
+        /// </summary>
+        [Fact]
+        public void The_ladders_stock_close_draws_no_refusal()
+        {
+            var client = ClientService.GetInstance();
+            var answers = new ConcurrentQueue<RspEntrust>();
+            Action<RspEntrust> onAnswer = a => { if (a.EntrustCode == "600000" && a.EntrustBs == '2') answers.Enqueue(a); };
+            var ladder = ClickPriceVm.Instance;
+            client.RspEntrustNotice += onAnswer;
+            try
+            {
+                ladder.CurUser = s_user;
+                ladder.CurHQ = PublicDataService.GetInstance().GetLastHQ("600000", "1");
+                ladder.IsClose = true;
+                ladder.Amount = 100;
+                ladder.SellCmd.Execute(new Prironor.Plugin.Trade.Model.PriceUnit { Price = 10.50m });
+                Assert.True(WaitUntil(() => answers.Any(a => a.ErrorNo == 0)), "no accepted answer to the ladder's sell");
+                Assert.All(answers, a => Assert.True(a.ErrorNo == 0, a.ErrorInfo));
+            }
+            finally
+            {
+                client.RspEntrustNotice -= onAnswer;
+                ladder.UnSubscribe();
+                WaitUntil(() => client.GetOrderByUserBase(s_user).Any(o => o.EntrustCode == "600000" && o.EntrustBs == '2' && !o.IsFinalState), 5);
+                foreach (var order in client.GetOrderByUserBase(s_user).Where(o => o.EntrustCode == "600000" && o.EntrustBs == '2' && !o.IsFinalState).ToList())
+                    OrderEntry.Withdraw(order, s_user, 1);
+            }
+        }
     }
 }
