@@ -3826,6 +3826,55 @@ namespace Prironor.Api.TradeApi.FutuImpl
         }
 
         /// <summary>
+        /// Subscribes the client notices (33113) of the user over the MC1.0 subscription and hands
+        /// each push to noticeRtn as a RspClientNotice; a refused subscription is only logged.
+        /// </summary>
+        internal static void SubscribeNotice(CommunicationHelper comm, UserBase user, Action<RspClientNotice> noticeRtn)
+        {
+            var ReqSub = new ReqSubcriber();
+            ReqSub.OpBranchNo = user.OpBranchNo;
+            ReqSub.OpEntrustWay = user.OpEntrustWay;
+            ReqSub.BranchNo = user.BranchNo;
+            ReqSub.Password = user.Password;
+            ReqSub.UserToken = user.UserToken;
+            ReqSub.FundAccount = user.AccountID;
+            ReqSub.IssueType = 33113;
+
+            Mc10Mgr.Instance().Subscribe<RspSubcriber, Push33113>(comm, ReqSub,
+                rsp =>
+                {
+                    RspSubcriber cb = rsp as RspSubcriber;
+                    if (cb.ErrorNo != 0)
+                    {
+                        NLogger.LogSysError("系统消息通知订阅失败:" + cb.ErrorNo + "," + cb.ErrorInfo);
+                        return;
+                    }
+                    else
+                    {
+                        NLogger.LogSysInfo(string.Format("消息通知订阅成功  分支机构：{0}  资产账号：{1} ",
+                            ReqSub.BranchNo, ReqSub.FundAccount));
+                    }
+                },
+                rspobj =>
+                {
+                    Push33113 _rsp = rspobj as Push33113;
+                    if (_rsp == null)
+                    {
+                        return;
+                    }
+                    var rspValue = new RspClientNotice();
+                    rspValue.FundAccount = _rsp.FundAccount;
+                    // The numeric message type is cast straight to char.
+                    rspValue.Type = (char)_rsp.MessageType;
+                    rspValue.Title = _rsp.MessageTitle;
+                    rspValue.Content = _rsp.Content;
+                    rspValue.Date = _rsp.InitDate;
+                    rspValue.Time = _rsp.UpdateTime; //时分秒
+                    noticeRtn?.Invoke(rspValue);
+                });
+        }
+
+        /// <summary>
         /// 消息订阅
         /// </summary>
         /// <param name="orderRtn"></param>
@@ -3888,47 +3937,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     }
                 });
 
-            var ReqSub = new ReqSubcriber();
-            ReqSub.OpBranchNo = User.OpBranchNo;
-            ReqSub.OpEntrustWay = User.OpEntrustWay;
-            ReqSub.BranchNo = User.BranchNo;
-            ReqSub.Password = User.Password;
-            ReqSub.UserToken = User.UserToken;
-            ReqSub.FundAccount = User.AccountID;
-            ReqSub.IssueType = 33113;
-
-            Mc10Mgr.Instance().Subscribe<RspSubcriber, Push33113>(T2Comm, ReqSub,
-                rsp =>
-                {
-                    RspSubcriber cb = rsp as RspSubcriber;
-                    if (cb.ErrorNo != 0)
-                    {
-                        NLogger.LogSysError("系统消息通知订阅失败:" + cb.ErrorNo + "," + cb.ErrorInfo);
-                        return;
-                    }
-                    else
-                    {
-                        NLogger.LogSysInfo(string.Format("消息通知订阅成功  分支机构：{0}  资产账号：{1} ",
-                            ReqSub.BranchNo, ReqSub.FundAccount));
-                    }
-                },
-                rspobj =>
-                {
-                    Push33113 _rsp = rspobj as Push33113;
-                    if (_rsp == null)
-                    {
-                        return;
-                    }
-                    var rspValue = new RspClientNotice();
-                    rspValue.FundAccount = _rsp.FundAccount;
-                    // The numeric message type is cast straight to char.
-                    rspValue.Type = (char)_rsp.MessageType;
-                    rspValue.Title = _rsp.MessageTitle;
-                    rspValue.Content = _rsp.Content;
-                    rspValue.Date = _rsp.InitDate;
-                    rspValue.Time = _rsp.UpdateTime; //时分秒
-                    noticeRtn?.Invoke(rspValue);
-                });
+            SubscribeNotice(T2Comm, User, noticeRtn);
 
             var nreq1 = new SubI33118();
             nreq1.OpBranchNo = User.OpBranchNo;

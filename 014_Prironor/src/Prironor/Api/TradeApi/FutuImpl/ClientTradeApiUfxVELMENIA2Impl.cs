@@ -1668,39 +1668,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             }
 
             // Client notices (33113) over the MC1.0 subscription, as ClientTradeApiUfxFutuImpl subscribes them.
-            var ReqSub = new Prironor.Api.Ufx.Request.ReqSubcriber();
-            ReqSub.OpBranchNo = User.OpBranchNo;
-            ReqSub.OpEntrustWay = User.OpEntrustWay;
-            ReqSub.BranchNo = User.BranchNo;
-            ReqSub.Password = User.Password;
-            ReqSub.UserToken = User.UserToken;
-            ReqSub.FundAccount = User.AccountID;
-            ReqSub.IssueType = 33113;
-            Mc10Mgr.Instance().Subscribe<Prironor.Api.Ufx.Response.RspSubcriber, Prironor.Api.Ufx.Response.Push33113>(T2Comm, ReqSub,
-                rsp =>
-                {
-                    var cb = rsp as Prironor.Api.Ufx.Response.RspSubcriber;
-                    if (cb.ErrorNo != 0)
-                    {
-                        NLogger.LogSysError("系统消息通知订阅失败:" + cb.ErrorNo + "," + cb.ErrorInfo);
-                    }
-                },
-                rspobj =>
-                {
-                    var _rsp = rspobj as Prironor.Api.Ufx.Response.Push33113;
-                    if (_rsp == null)
-                    {
-                        return;
-                    }
-                    var rspValue = new RspClientNotice();
-                    rspValue.FundAccount = _rsp.FundAccount;
-                    rspValue.Type = (char)_rsp.MessageType;
-                    rspValue.Title = _rsp.MessageTitle;
-                    rspValue.Content = _rsp.Content;
-                    rspValue.Date = _rsp.InitDate;
-                    rspValue.Time = _rsp.UpdateTime;
-                    noticeRtn?.Invoke(rspValue);
-                });
+            ClientTradeApiUfxFutuImpl.SubscribeNotice(T2Comm, User, noticeRtn);
 
             return 0;
         }
