@@ -2788,15 +2788,22 @@ namespace Prironor.Api.TradeApi.FutuImpl
         public override int ReqCFMMCTradingAccountKeyQry(ReqCFMMCTradingAccountKeyQry req,
             Action<RspCFMMCTradingAccountKeyQry, bool> callback)
         {
+            return QryCfmmcKey(T2Comm, User, req, callback);
+        }
+
+        /// <summary>330855, the account's CFMMC key, over the connection of the user.</summary>
+        internal static int QryCfmmcKey(CommunicationHelper comm, UserBase user, ReqCFMMCTradingAccountKeyQry req,
+            Action<RspCFMMCTradingAccountKeyQry, bool> callback)
+        {
             return new RequestHelper<Req330855, Rsp330855>(new Req330855()
             {
                 RequestID = req.RequestID,
-                UserToken = User.UserToken,
-                OpBranchNo = User.OpBranchNo,
-                OpEntrustWay = User.OpEntrustWay,
-                BranchNo = User.BranchNo,
-                FundAccount = User.AccountID,
-                Password = User.Password,
+                UserToken = user.UserToken,
+                OpBranchNo = user.OpBranchNo,
+                OpEntrustWay = user.OpEntrustWay,
+                BranchNo = user.BranchNo,
+                FundAccount = user.AccountID,
+                Password = user.Password,
                 DealFlag = req.DealFlag
             },
                 (obj, isEnd) =>
@@ -2810,7 +2817,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rspvalue.CfmmcKeyNo = rsp.CfmmcKeyNo;
                     rspvalue.CfmmcKey = rsp.CfmmcKey;
                     callback.Invoke(rspvalue, isEnd);
-                }).Execute(T2Comm);
+                }).Execute(comm);
         }
 
         /// <summary>

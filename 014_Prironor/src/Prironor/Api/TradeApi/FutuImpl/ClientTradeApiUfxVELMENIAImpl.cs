@@ -574,32 +574,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 }).Execute(this.T2Comm);
         }
 
-        // 监控中心查询：账户的保证金监控中心密钥（330855，如 ClientTradeApiUfxFutuImpl 所发）
+        // 监控中心查询：账户的保证金监控中心密钥（330855，ClientTradeApiUfxFutuImpl 的请求）
         public override int ReqCFMMCTradingAccountKeyQry(ReqCFMMCTradingAccountKeyQry req, Action<RspCFMMCTradingAccountKeyQry, bool> callback)
         {
-            return new RequestHelper<Req330855, Rsp330855>(new Req330855()
-            {
-                RequestID = req.RequestID,
-                UserToken = User.UserToken,
-                OpBranchNo = User.OpBranchNo,
-                OpEntrustWay = User.OpEntrustWay,
-                BranchNo = User.BranchNo,
-                FundAccount = User.AccountID,
-                Password = User.Password,
-                DealFlag = req.DealFlag
-            },
-                (obj, isEnd) =>
-                {
-                    Rsp330855 rsp = obj as Rsp330855;
-                    RspCFMMCTradingAccountKeyQry rspvalue = new RspCFMMCTradingAccountKeyQry();
-                    rspvalue.RequestID = rsp.RequestID;
-                    rspvalue.ErrorNo = rsp.ErrorNo;
-                    rspvalue.ErrorInfo = rsp.ErrorInfo;
-                    rspvalue.CompanyId = rsp.CompanyId;
-                    rspvalue.CfmmcKeyNo = rsp.CfmmcKeyNo;
-                    rspvalue.CfmmcKey = rsp.CfmmcKey;
-                    callback.Invoke(rspvalue, isEnd);
-                }).Execute(this.T2Comm);
+            return ClientTradeApiUfxFutuImpl.QryCfmmcKey(T2Comm, User, req, callback);
         }
 
         public override int QryHisOrder(ReqHisOrderField req, Action<RspHisOrder, bool> callback)
