@@ -62,21 +62,8 @@ namespace CLRHSInsTraderApi
 			Remarks = t.BankName,
 		};
 
-		static CSHSInsRspQryHisTransferField ToHisTransfer(GwTransfer t) => new CSHSInsRspQryHisTransferField
-		{
-			AccountID = t.AccountID,
-			TransferSerialID = t.SerialID,
-			BankID = t.BankID,
-			BankName = t.BankName,
-			BusinessName = t.BusinessName,
-			OccurBalance = t.In ? t.Amount : -t.Amount,
-			TransferTime = t.Time,
-			TransferStatus = TransferDone,
-			TransferSource = ClientSource,
-			CurrencyID = Rmb,
-			OrderSourceDate = t.Date,
-			TradingDay = t.Date,
-		};
+		// The history's record carries the transfer's members of the same name (all but the balance after it).
+		static CSHSInsRspQryHisTransferField ToHisTransfer(GwTransfer t) => Echo<CSHSInsRspQryHisTransferField>(ToTransfer(t));
 
 		static CSHSInsRspQryHisOrderField ToHisOrder(GwOrder o)
 		{
