@@ -29,9 +29,11 @@ namespace NativeEngines.TradeCalc
         public double OpenCost, PositionCost;
         public int Position => YdPosition + TodayPosition;
         public int CombinedYd => Math.Min(Combined, YdPosition);
-        public int AvailableYd => Math.Max(0, YdPosition - FrozenYd - ExerciseFrozen - CombinedYd);
+        /// <summary>Yesterday's volume that no close and no combination holds (exercises come out of it first).</summary>
+        public int FreeYd => Math.Max(0, YdPosition - FrozenYd - CombinedYd);
+        public int AvailableYd => Math.Max(0, FreeYd - ExerciseFrozen);
         /// <summary>Today's free volume: exercises take what yesterday's free volume cannot give.</summary>
-        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday - (Combined - CombinedYd) - Math.Max(0, ExerciseFrozen - Math.Max(0, YdPosition - FrozenYd - CombinedYd)));
+        public int AvailableToday => Math.Max(0, TodayPosition - FrozenToday - (Combined - CombinedYd) - Math.Max(0, ExerciseFrozen - FreeYd));
         public int Available => AvailableYd + AvailableToday;
         public CalcPosition Clone() => (CalcPosition)MemberwiseClone();
     }
@@ -202,7 +204,7 @@ namespace NativeEngines.TradeCalc
             if (p == null || o.OffsetFlag == CalcCodes.Open) return;
             if (o.OffsetFlag == CalcCodes.CombClose) { p.FrozenCombined += volume; return; }
             if (o.OffsetFlag == CalcCodes.CloseToday) { p.FrozenToday += volume; return; }
-            int yd = Math.Min(volume, Math.Max(0, p.YdPosition - p.FrozenYd - p.CombinedYd));
+            int yd = Math.Min(volume, p.FreeYd);
             p.FrozenYd += yd;
             p.FrozenToday += volume - yd;
         }

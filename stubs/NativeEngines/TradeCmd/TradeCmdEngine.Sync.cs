@@ -43,8 +43,7 @@ namespace NativeEngines.TradeCmd
             cmd.ProductID = product as string ?? "";
             cmd.InstrumentID = instrument as string ?? "";
             if (gap != 0) cmd.Direction = side;
-            double traded = Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
-            cmd.OrderVolume = (int)traded + Math.Abs(gap);
+            cmd.OrderVolume = (int)Traded(cmd) + Math.Abs(gap);
             if (before != null) _plans[cmd.CmdID].NextSlice = before.NextSlice;
         }
 

@@ -267,7 +267,7 @@ namespace NativeEngines.TradeCmd
             double rest;
             lock (_lock)
             {
-                rest = change.OrderVolume - Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
+                rest = change.OrderVolume - Traded(cmd);
                 repriced = LiveOrders(cmd.CmdID).Where(o => o.Price != change.OrderPrice || o.Amount - o.BusinessAmount > rest).ToList();
                 cmd.OrderPrice = change.OrderPrice;
                 cmd.OrderVolume = change.OrderVolume;
@@ -383,6 +383,9 @@ namespace NativeEngines.TradeCmd
             return _tradingTimes.Any(t => now >= t.Key && now <= t.Value);
         }
 
+        /// <summary>The command's traded volume, under _lock: fills are counted from the orders too, as an order's push may come before its fill.</summary>
+        private double Traded(Cmd cmd) => Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
+
         /// <summary>
         /// A running command with no working order sends the next one its plan allows: a TWAP a
         /// slice once its interval has passed (within its start and end), an iceberg its shown
@@ -397,8 +400,7 @@ namespace NativeEngines.TradeCmd
             lock (_lock)
             {
                 if (cmd.RunStatus != Run || LiveOrders(cmd.CmdID).Count > 0 || !InTradingTime() || _halted.Contains(cmd.ExchangeID + "." + cmd.InstrumentID)) return;
-                // Fills are counted from the orders too: an order's push may come before its fill.
-                double rest = cmd.OrderVolume - Math.Max(cmd.TradeAmount, _orders.Where(o => o.CmdID == cmd.CmdID).Sum(o => o.BusinessAmount));
+                double rest = cmd.OrderVolume - Traded(cmd);
                 if (rest <= 0) return;
                 _plans.TryGetValue(cmd.CmdID, out var plan);
                 plan = plan ?? new CmdPlan();
