@@ -49,7 +49,8 @@ namespace H5Sdk
 
         /// <summary>
         /// Candles of a period (candle_period: 1, 2, 3, 4, 5 = 1, 5, 15, 30, 60 minutes from the
-        /// day's minutes; 6 day, 7 week, 8 month, 9 year from the daily candles and today).
+        /// minutes walked from the earlier daily candles (Product.WalkDay), oldest first, then from
+        /// today's minutes; 6 day, 7 week, 8 month, 9 year from the daily candles and today).
         /// </summary>
         private List<Candle> CandlesOf(Product p, int period)
         {
@@ -58,15 +59,14 @@ namespace H5Sdk
             {
                 int n = minutes[period];
                 var list = new List<Candle>();
-                if (!p.Traded)
-                    return list;
-                int open = ToMinutes(p.Minutes[0].Time);
-                foreach (var bucket in p.Minutes.GroupBy(m => (ToMinutes(m.Time) - open) / n))
+                var walked = p.Days.Where(c => c.Date < TradingDate).OrderBy(c => c.Date).Select(c => Tuple.Create(c.Date, p.WalkDay(c))).ToList();
+                walked.Add(Tuple.Create(TradingDate, p.Minutes));
+                foreach (var bucket in walked.SelectMany(d => d.Item2.GroupBy(m => (ToMinutes(m.Time) - ToMinutes(d.Item2[0].Time)) / n, (k, b) => Tuple.Create(d.Item1, b.ToList()))))
                 {
-                    var ms = bucket.ToList();
+                    var ms = bucket.Item2;
                     list.Add(new Candle
                     {
-                        Date = TradingDate, Time = ms[ms.Count - 1].Time, Open = ms[0].Price, Close = ms[ms.Count - 1].Price,
+                        Date = bucket.Item1, Time = ms[ms.Count - 1].Time, Open = ms[0].Price, Close = ms[ms.Count - 1].Price,
                         High = ms.Max(m => m.Price), Low = ms.Min(m => m.Price), Volume = ms.Sum(m => m.Volume), Turnover = ms.Sum(m => m.Turnover),
                     });
                 }

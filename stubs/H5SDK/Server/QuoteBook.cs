@@ -162,6 +162,37 @@ namespace H5Sdk
         }
 
         /// <summary>
+        /// An earlier day's minutes (its day candle), one a minute after each section's open of the
+        /// product's quote type: a walk seeded by the code and the date, of a step (the type's last
+        /// decimal) up, none or down a minute, less its drift, on the line from the day's open to its
+        /// close, so that it opens at the open and closes at the close, kept within the day's high and
+        /// low. A minute's volume is 50-150% of the day's a minute, its turnover the price times the
+        /// volume and the contract unit.
+        /// </summary>
+        public List<Minute> WalkDay(Candle day)
+        {
+            var minutes = new List<Minute>();
+            var type = Market?.Types.FirstOrDefault(t => string.Equals(t.HqTypeCode, D.HqTypeCode, StringComparison.OrdinalIgnoreCase));
+            if (type == null)
+                return minutes;
+            Func<int, int> toMinutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
+            var times = type.Sections.SelectMany(x => Enumerable.Range(toMinutes(x[0]) + 1, toMinutes(x[1]) - toMinutes(x[0]))).Select(m => m / 60 * 100 + m % 60).ToList();
+            var random = new Random(D.Code.Aggregate(day.Date, (h, c) => h * 31 + c));
+            var steps = times.Select((t, i) => i == 0 ? 0 : random.Next(3) - 1).ToList();
+            int walked = 0;
+            for (int i = 0; i < times.Count; i++)
+            {
+                walked += steps[i];
+                double f = i / Math.Max(1.0, times.Count - 1);
+                double price = Math.Round(day.Open + (day.Close - day.Open) * f + (walked - Math.Round(steps.Sum() * f)) * Math.Pow(10, -type.Precision), type.Precision);
+                price = Math.Min(day.High, Math.Max(day.Low, price));
+                long volume = (long)(day.Volume / times.Count * (0.5 + random.NextDouble()));
+                minutes.Add(new Minute { Time = times[i], Price = price, Volume = volume, Turnover = price * volume * Math.Max(1, D.ContractUnit) });
+            }
+            return minutes;
+        }
+
+        /// <summary>
         /// An option's day candles (D.DayWalk: how many days, a volatility step), one on each of the
         /// underlying's last days: the close is the option's Black-Scholes price at the underlying's
         /// close, at the rate and the time to expiry (years of 365 days) of that day, and at a

@@ -12,9 +12,10 @@ namespace Prironor.Tests.SellafenScreens
     /// composite monitor's (038, a WPF control) static constructor registers it, building one-minute
     /// lines of a basket from its legs' one-minute bars as the platform's own source serves them
     /// (H5Quotes.json: 510050, the call 10008003 and the put 10008008 on XSHG, sessions 09:30-11:30
-    /// and 13:00-15:00, minutes up to the present one during the session, else to the close). 007 reads a leg's sessions from its snapshot's
-    /// MarketInfo, pages back from the first bar's date and time until a page is empty, and
-    /// combines only days whose bars reach 15:00.
+    /// and 13:00-15:00, the earlier days' minutes, then today's up to the present one during the
+    /// session, else to the close). 007 reads a leg's sessions from its snapshot's MarketInfo, pages
+    /// back from the first bar's date and time until a page is empty, and combines only days whose
+    /// bars reach 15:00, so at any hour the lines of the last full day are checked.
     /// </summary>
     public class CompositeBuildTests
     {
@@ -35,10 +36,22 @@ namespace Prironor.Tests.SellafenScreens
             };
         }
 
-        /// <summary>The served one-minute closes of a leg by time.</summary>
-        private static Dictionary<int, decimal> Closes(string code)
+        /// <summary>The latest served one-minute bars of a leg.</summary>
+        private static IList<KLineInfo> Bars(string code)
         {
-            return IuvContext.QuoteAdapter.GetKLineByOffset(code, Market, KLinePeriod.min1, 0, -1, 1000).ToDictionary(k => k.Time, k => k.ClosePrice);
+            return IuvContext.QuoteAdapter.GetKLineByOffset(code, Market, KLinePeriod.min1, 0, -1, 1000);
+        }
+
+        /// <summary>The last day on which every leg's bars reach the close (15:00): the last day 007 combines.</summary>
+        private static int LastFullDay(params IList<KLineInfo>[] legs)
+        {
+            return legs.Min(l => l.Where(k => k.Time >= 1500).Max(k => k.Date));
+        }
+
+        /// <summary>A leg's one-minute closes on a day by time.</summary>
+        private static Dictionary<int, decimal> Closes(IList<KLineInfo> bars, int day)
+        {
+            return bars.Where(k => k.Date == day).ToDictionary(k => k.Time, k => k.ClosePrice);
         }
 
         /// <summary>The minutes the legs share, less each session's opening one (a line is the minute that ends at its time).</summary>
@@ -49,31 +62,20 @@ namespace Prironor.Tests.SellafenScreens
                 .Where(t => sessions.Any(s => t > s.OpenTime && t <= s.CloseTime)).OrderBy(t => t).ToList();
         }
 
-        /// <summary>
-        /// Whether every leg's served bars reach the close (15:00): 007 combines only such days, and the
-        /// stand-in serves today's minutes alone, up to the present one, so during the session there is no line.
-        /// </summary>
-        private static bool Closed(params Dictionary<int, decimal>[] legs)
-        {
-            return legs.All(l => l.Keys.DefaultIfEmpty().Max() >= 1500);
-        }
-
         [Fact]
         public void BasketLineIsTheUnitWeightedAverageOfItsLegs()
         {
             var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 1), Leg("510050", 1, 100, underlying: true) };
-            var call = Closes("10008003");
-            var etf = Closes("510050");
+            var callBars = Bars("10008003");
+            var etfBars = Bars("510050");
+            int day = LastFullDay(callBars, etfBars);
+            var call = Closes(callBars, day);
+            var etf = Closes(etfBars, day);
 
-            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
+            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000).Where(k => k.Date == day).ToList();
 
             // (call x 10000 + 50ETF x 100) / (10000 + 1) at each minute, at the 4 places of the
             // option's quote type (the Shanghai options).
-            if (!Closed(call, etf))
-            {
-                Assert.Empty(lines);
-                return;
-            }
             var minutes = Minutes(call, etf);
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes, lines.Select(k => k.Time));
@@ -85,16 +87,14 @@ namespace Prironor.Tests.SellafenScreens
         public void LegsWhoseUnitsCancelGiveTheHandWeightedSpread()
         {
             var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 2), Leg("10008008", -1, 1) };
-            var call = Closes("10008003");
-            var put = Closes("10008008");
+            var callBars = Bars("10008003");
+            var putBars = Bars("10008008");
+            int day = LastFullDay(callBars, putBars);
+            var call = Closes(callBars, day);
+            var put = Closes(putBars, day);
 
-            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000);
+            var lines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 1000).Where(k => k.Date == day).ToList();
 
-            if (!Closed(call, put))
-            {
-                Assert.Empty(lines);
-                return;
-            }
             var minutes = Minutes(call, put);
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes.Select(t => 2 * call[t] - put[t]), lines.Select(k => k.ClosePrice));
