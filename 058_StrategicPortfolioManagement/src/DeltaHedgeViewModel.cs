@@ -12,6 +12,7 @@ namespace StrategicPortfolioManagement
     /// <summary>
     /// Delta 对冲：策略净 Delta 超出 对冲目标 ± 容忍度 时，用所选对冲合约下单把它拉回目标。
     /// 下单前把对冲单作为开仓记入 strategy_record（060 按开仓的委托令牌在此表累加实控量并发成交通知），
+    /// 证券卖出只能平仓，记入 strategy_record_hedge（060 按证券卖出的委托令牌在此表累加并发平仓成交通知），
     /// 委托经 TradeUtility 的交易接口发出，页面号为 deltaHedgeCsId（成交回报据此回到本窗口）。
     /// </summary>
     public class DeltaHedgeViewModel : ViewModelBase
@@ -114,6 +115,7 @@ namespace StrategicPortfolioManagement
                 return;
             }
             bool buy = type == 1 ? perLot < 0 : perLot > 0;
+            bool close = IsStockHedge && !buy;
             char bs = buy ? '1' : '2';
             double price = HedgePrice(buy);
 
@@ -133,10 +135,24 @@ namespace StrategicPortfolioManagement
                 theory_hold_amount = amount,
                 entrust_token = token
             };
-            hedge.record_id = ClientStrategyCRUD.saveStrategyRecord(hedge);
+            StrategyRecordHedge closing = new StrategyRecordHedge()
+            {
+                strategy_id = hedge.strategy_id,
+                strategy_name = hedge.strategy_name,
+                entrust_price_type = hedge.entrust_price_type,
+                entrust_bs = hedge.entrust_bs,
+                category_code = hedge.category_code,
+                category_name = hedge.category_name,
+                option_code = hedge.option_code,
+                option_name = hedge.option_name,
+                order_quantity = hedge.order_quantity,
+                theory_hold_amount = amount,
+                entrust_token = token
+            };
+            if (close) closing.record_id = ClientStrategyCRUD.saveStrategyRecordHedge(closing); else hedge.record_id = ClientStrategyCRUD.saveStrategyRecord(hedge);
 
-            if (buy) waitBuyCallNum += amount; else waitSaleCallNum += amount;
-            addLog((buy ? "买入开仓 " : "卖出开仓 ") + Page.OptionCode + " " + amount + "手，价格 " + price, false);
+            if (buy) waitBuyCallNum += amount; else if (close) waitSalePutNum += amount; else waitSaleCallNum += amount;
+            addLog((buy ? "买入开仓 " : close ? "卖出平仓 " : "卖出开仓 ") + Page.OptionCode + " " + amount + "手，价格 " + price, false);
 
             Dictionary<string, CommonEntrustReturn> result;
             if (IsStockHedge)
@@ -168,8 +184,8 @@ namespace StrategicPortfolioManagement
             if (result == null || !result.ContainsKey(Page.OptionCode) || result[Page.OptionCode].ErroNo != 0)
             {
                 // 委托未受理：撤回等待手数与对冲记录，允许下次再触发
-                if (buy) waitBuyCallNum -= amount; else waitSaleCallNum -= amount;
-                ClientStrategyCRUD.updateStrategyRecordsByStrategyId(strategy.strategy_id, new List<StrategyRecord>() { hedge }, new List<StrategyRecord>(), new List<StrategyRecord>());
+                if (buy) waitBuyCallNum -= amount; else if (close) waitSalePutNum -= amount; else waitSaleCallNum -= amount;
+                if (close) ClientStrategyCRUD.updateStrategyRecordHedgesByStrategyId(strategy.strategy_id, new List<StrategyRecordHedge>() { closing }); else ClientStrategyCRUD.updateStrategyRecordsByStrategyId(strategy.strategy_id, new List<StrategyRecord>() { hedge }, new List<StrategyRecord>(), new List<StrategyRecord>());
                 addLog("对冲委托失败：" + (result != null && result.ContainsKey(Page.OptionCode) ? result[Page.OptionCode].T2ErroInfo : ""), false);
                 allowHedge = true;
             }

@@ -120,5 +120,50 @@ namespace Prironor.Tests.StrategyPortfolio
                 UcfContext.EventAggregator.Unsubscribe(notices);
             }
         }
+
+        [Fact]
+        public void A_delta_hedge_that_sells_510050_is_published_as_a_close()
+        {
+            new CmdServiceTests();
+            new OptionLoginTests();
+            ClientStrategyCRUDTests.UseFreshDatabase();
+            ClientService.GetInstance().SetCurUserBase(ClientService.GetInstance().GetUserBaseByStrAcount("70001"));
+            // What the securities login window does once 70001 (10000 of 510050) is in.
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+            int id = ClientStrategyCRUD.saveStrategy(new Strategy { client_id = "90001", strategy_name = "hedge", stock_client_id = "70001", strategic_expire_date = DateTime.Today.AddDays(30) });
+            // Bought 1 10008003: the strategy delta is its per-share delta, above the band.
+            TradeUtility.getInstance().GetAllOptionMarketByFilter(new CommonOptionMarketFilter { Id = "DeltaHedge_" + id, Optionlist = new List<string> { "10008003" } });
+            Func<double> total = () => ObvaVelUtils.StringToDouble(TradeUtility.getInstance().GetSingleMarketInfo("10008003").delta);
+            Assert.True(WaitUntil(() => total() > 0.1 && TradeUtility.getInstance().GetMarketSecData()?.ContainsKey("510050") == true), "no delta or no quote of 510050");
+            // A stock picked in the window (DeltaHedge.MsgHandle(OptionInfo)): 0.01 a 100 shares.
+            var vm = new DeltaHedgeViewModel
+            {
+                CurrentStrategicModel = new StrategicModel { StrategicNo = id, StrategicName = "hedge" },
+                CurrentGreekDataModel = new GreekDataModel
+                {
+                    DeltaTotal = total().ToString("0.0000"),
+                    CurrentPageModel = new DeltaHedgeModel { OptionCode = "510050", CategoryCode = "510050", Delta = "0.01", HedgeGoal = 0, ForwardTolerateBoundary = 0.1, ReverseTolerateBoundary = 0.1 }
+                },
+                deltaHedgeCsId = "DeltaHedge_" + id
+            };
+            // The window's count (CaculateAmountToHedge): the gap in shares at 0.0001 a share, to the nearest 100.
+            int count = Math.Max(100, (int)Math.Round(ObvaVelUtils.StringToDouble(vm.CurrentGreekDataModel.DeltaTotal) * 100) * 100);
+            // A listener registered as the strategy screen registers it with the securities interface.
+            var notices = new Notices();
+            UcfContext.EventAggregator.Subscribe(notices, "DeltaHedgeNotices_" + id);
+            TradeUtility.getStockInstance().GetEvent("DeltaHedgeNotices_" + id);
+            try
+            {
+                vm.SaleOrBuyToRepairCurrentDelta(1, count);
+
+                // A stock sale closes: it waits as a close (卖出平仓) and its fill is published as a hedge record's (statuNo 3).
+                Assert.Equal(count, vm.waitSalePutNum);
+                Assert.True(WaitUntil(() => notices.Got.Where(n => n["strategy_no"].Equals(id) && n["statuNo"].Equals(3) && n["option_code"].Equals("510050")).Sum(n => (int)n["BusinessAmount"]) == count), "no close notice of the hedge");
+            }
+            finally
+            {
+                UcfContext.EventAggregator.Unsubscribe(notices);
+            }
+        }
     }
 }
