@@ -15,25 +15,24 @@ namespace Prironor.Plugin.RiskMonitor.Model
         /// <summary>
         /// 比较方向：大于、小于、大于等于、小于等于 
         /// </summary>
-        public Dictionary<string, string> CompareDirectionDict = new Dictionary<string, string> { { "大于", ">" }, { "小于", "<" }, { "大于等于", ">=" }, { "小于等于", "<=" } };
+        public Dictionary<string, string> CompareDirectionDict = new Dictionary<string, string> { { "1", ">" }, { "2", "<" }, { "3", ">=" }, { "4", "<=" } };
 
         /// <summary>
-        /// 监控方法：监控结算价比较方向、监控收盘价比较方向、监控最新价比较方向、监控持仓大户情况、监控开盘价比较方向
-        /// , 最大价与最小价之差、 标的物持仓数、 标的物成交额、 标的物成交额大于标的物持仓, 什么也不监控监控最高价比较方向、监控最低价比较方向
+        /// 监控指标：键为 OptionRiskMonitorModel.UpdataAlter 读取的监控序号
         /// </summary>
         public Dictionary<string, string> MonitorDict = new Dictionary<string, string>
-        { { "大于", "监控结算价比较方向" }
-          , { "小于", "监控收盘价比较方向" }
-          , { "大于等于", "监控最新价比较方向" }
-          , { "小于等于", "监控持仓大户情况" }
-          , { "=", "监控开盘价比较方向" }
-          , { "注：", "最大价与最小价之差" }
-          , { "变动比例大于", "标的物持仓数" }
-          , { "行使价比例大于", "标的物成交额" }
-          , { "行使价比例大于标的物持仓", "标的物成交额大于标的物持仓" }
-          , { "不计算", "什么也不监控" }
-          , { "平（不计算", "监控最高价比较方向" }
-          , { "百分比大于", "监控最低价比较方向" }
+        { { "1", "Delta" }
+          , { "2", "CashDelta" }
+          , { "3", "Gamma" }
+          , { "4", "P1Gamma" }
+          , { "5", "CashGamma" }
+          , { "6", "P1CashGamma" }
+          , { "7", "Rho" }
+          , { "8", "Theta" }
+          , { "9", "TdTheta" }
+          , { "10", "PositionTheta" }
+          , { "11", "Vega" }
+          , { "12", "PositionVega" }
         };
 
         /// <summary>
