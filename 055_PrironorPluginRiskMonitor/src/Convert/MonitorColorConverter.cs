@@ -11,8 +11,9 @@ namespace Prironor.Plugin.RiskMonitor.Convert
 {
     /// <summary>
     /// Picks the alert colour for a monitor parameter row; White is the neutral colour.
+    /// A cell binds the rule with its AlertState and AlertColor after it, so that it is asked again when they change.
     /// </summary>
-    public class MonitorColorConverter : IValueConverter
+    public class MonitorColorConverter : IValueConverter, IMultiValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -26,12 +27,22 @@ namespace Prironor.Plugin.RiskMonitor.Convert
                 }
                 else
                 {
-                    return Colors.White;
+                    return Brushes.White;
                 }
             }
             
             // Values that are not MonitorParamModel, including null, also get White.
-            return Colors.White;
+            return Brushes.White;
+        }
+
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            return Convert(values[0], targetType, parameter, culture);
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
