@@ -289,18 +289,7 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
             }
             else
             {
-                // A snapshot for a code that is not a held position is cached only when
-                // GetOptionType reports optionCall. Because of the TryGetValue check, the first
-                // snapshot stored for a key is kept and later pushes for that key are not written
-                // here.
-                if (HQExtend.GetOptionType(a) == OptionType.optionCall)
-                {
-                    RspQryHQSnapshot existing;
-                    if (!mHoldsMap.TryGetValue(key, out existing))
-                    {
-                        mHoldsMap.TryAdd(key, a);
-                    }
-                }
+                mHoldsMap[key] = a;
             }
         }
 
@@ -328,6 +317,7 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
         /// <param name="a"></param>
         private void RspQryHoldNotifyDo(RspQryHold a)
         {
+            if (a.FundAccount != BindUserBase?.AccountID) return;
             OptionRiskMonitorModel model;
             UpdatMonitorByHold(a, out model);
         }
@@ -353,6 +343,7 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
             }
             //新插入 
             model = new OptionRiskMonitorModel(hold);
+            if (model.HoldKey == null) return false;
             mRiskUnitOptionMap.TryAdd(riskKey, model);
             // With no cached quote, the position is neither subscribed nor given greeks until
             // something else supplies a snapshot.
