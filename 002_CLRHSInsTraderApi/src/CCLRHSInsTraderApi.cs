@@ -268,6 +268,7 @@ namespace CLRHSInsTraderApi
 			TradeID = t.TradeID,
 			OrderSysID = t.OrderSysID,
 			BrokerOrderID = t.OrderSysID,
+			SessionID = t.SessionID,
 			OrderRef = t.OrderRef,
 			ExchangeID = t.ExchangeID,
 			InstrumentID = t.InstrumentID,

@@ -103,6 +103,7 @@ namespace HSInsSDK
 		public string TradeID;
 		public string OrderSysID;
 		public string OrderRef;
+		public int SessionID;
 		public string AccountID;
 		public string ExchangeID;
 		public string InstrumentID;

@@ -406,6 +406,7 @@ namespace HSInsSDK
 				TradeID = (++lastTradeId).ToString(),
 				OrderSysID = order.OrderSysID,
 				OrderRef = order.OrderRef,
+				SessionID = order.SessionID,
 				AccountID = order.AccountID,
 				ExchangeID = order.ExchangeID,
 				InstrumentID = order.InstrumentID,
