@@ -90,11 +90,12 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("entrust_price", T2PackerFieldType.TYPE_DOUBLE, 16000000, 4);
             packer.AddField("entrust_bs", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("entrust_prop", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("entrust_reference", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("batch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("meeting_seq", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
-            // Each value lines up with its field by position. DirectNo, EntrustReference and
-            // OperatorNo are set on this class but never packed.
+            // Each value lines up with its field by position. DirectNo and OperatorNo are set on
+            // this class but never packed.
             packer.AddValue(this.OpBranchNo);
             packer.AddValue(this.OpEntrustWay);
             packer.AddValue(this.OpStation);
@@ -109,6 +110,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(this.EntrustPrice);
             packer.AddValue(this.EntrustBs);
             packer.AddValue(this.EntrustProp);
+            packer.AddValue(this.EntrustReference);
             // batch_no and meeting_seq come last, so BatchNo and MeetingSeq must stay in the final
             // two positions.
             packer.AddValue(this.BatchNo);

@@ -294,9 +294,10 @@ namespace Prironor.Api.Ufx.Response
             BusinessBalance = unPacker.GetDouble("business_balance", 0d);
             StockName = unPacker.GetStr("stock_name", "");
             EntrustProp = unPacker.GetStr("entrust_prop", "");
-            // TopicName, IssueType, OperatorNo, OfFlag, CodeName, RequestID, PtEntrustReference,
-            // PtSessionNo, the serial numbers, CombiNo and BusinessSerialNo are not set by this
-            // parser and keep their defaults.
+            PtEntrustReference = unPacker.GetStr("pt_entrust_reference", "");
+            // TopicName, IssueType, OperatorNo, OfFlag, CodeName, RequestID, PtSessionNo, the
+            // serial numbers, CombiNo and BusinessSerialNo are not set by this parser and keep
+            // their defaults.
             ClearBalance = unPacker.GetDouble("clear_balance", 0d);
         }
     }

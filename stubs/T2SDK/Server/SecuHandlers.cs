@@ -255,7 +255,7 @@ namespace T2SDKStandard
             var i = Need(r.Str("exchange_type"), r.Str("stock_code"));
             var s = SessionOf(c);
             var o = PlaceOrder(acc, i, r.Chr("entrust_bs"), '\0', '0', r.Dbl("entrust_price"), r.Int("entrust_amount"),
-                r.Str("entrust_prop"), "", "", s.SessionNo, r.Int("batch_no"));
+                r.Str("entrust_prop"), r.Str("entrust_reference"), "", s.SessionNo, r.Int("batch_no"));
             return One(new Row().Set("error_no", 0).Set("error_info", "").Set("init_date", o.Date).Set("entrust_no", o.EntrustNo)
                 .Set("batch_no", o.BatchNo).Set("report_no", o.EntrustNo).Set("seat_no", "").Set("entrust_time", o.Time)
                 .Set("order_id", o.EntrustNo.ToString()).Set("orig_order_id", ""));
