@@ -167,9 +167,7 @@ namespace TradeSummary
             }
             StringBuilder sb = new StringBuilder();
             string endSeprate = "\r\n";
-            // The header and the first row have no separator between them, so the first row starts
-            // on the header line.
-            sb.Append("SI_PG_CMD_STRATEGY_SUMMARY");
+            sb.Append("SI_PG_CMD_STRATEGY_SUMMARY" + endSeprate);
 
             foreach (var item in this.SummaryStrategyColl)
             {
