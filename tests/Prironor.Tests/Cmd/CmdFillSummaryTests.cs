@@ -1,0 +1,77 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
+using Prironor.Business.Cmd.Services;
+using Prironor.Business.Core.Services;
+using Prironor.DataModel.TradeCmd;
+using Prironor.Plugin.TradeCmd.Model;
+using Prironor.Tests.DBAccess;
+using Prironor.Tests.OptionLogin;
+using Xunit;
+using static Prironor.Tests.Cmd.CmdServiceTests;
+
+namespace Prironor.Tests.Cmd
+{
+    /// <summary>
+    /// The order summary (056 TradeSummaryViewModel, opened by 汇总 of the command list 20310) of a
+    /// local command filled at once: on 90001 / 111111 of the shipped "opt" a buy of 1 put 10008009
+    /// at its ask 0.1076 (HSInsGateway.json), on 70001 of "secu" a buy of 100 of 600000 at its ask
+    /// 10.01 (T2Server.json). The command list hands the summary each command as its CombCmd
+    /// (CMDClientService.TradeCmdToCombCmd), whose fills are those carrying its command id.
+    /// </summary>
+    [Collection("SqlQueueService")]
+    public class CmdFillSummaryTests
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        private static object Get(object o, string name) => o.GetType().GetProperty(name).GetValue(o);
+
+        [Fact]
+        public void A_filled_command_s_fill_carries_its_id_and_the_strategy_summary_lists_it_under_the_account()
+        {
+            new OptionLoginTests();
+            Start();
+            // The client database 060's command answers look up (010's DefaultDB of the app's config).
+            ClientStrategyCRUDTests.UseFreshDatabase();
+            var option = new TradeCmdParam
+            {
+                AccountID = "90001", ExchangeType = "10", EntrustCode = "10008009", EntrustBs = '1', EntrustKp = '1',
+                HedgeType = '0', EntrustAmount = 1, EntrustPrice = 0.1076
+            };
+            foreach (var (param, requestId) in new[] { (option, 7901), (BuyParam(100, 10.01), 7902) })
+            {
+                TradeCmd cmd = Create(TradeCmdFrameType.Local, param.AccountID, param, true, requestId);
+                Assert.True(WaitUntil(() => Held(cmd.CmdId)?.TradeAmount == param.EntrustAmount), "the command on " + param.AccountID + " was not filled");
+                int entrustNo = Orders(cmd.CmdId).Single().EntrustNo;
+                Func<List<(string CmdId, int SessionNo, string EntrustReference)>> fills = () => ClientService.GetInstance().GetAllTrades("")
+                    .Where(b => b.FundAccount == param.AccountID && b.EntrustNo == entrustNo).Select(b => (b.CmdId, b.SessionNo, b.EntrustReference)).ToList();
+                Assert.True(WaitUntil(() => fills().Count == 1 && fills()[0].CmdId == cmd.CmdId),
+                    "the fill on " + param.AccountID + " does not carry the command's id: " + string.Join(", ", fills()));
+
+                // 汇总 of the command list: the command as a strategy row, summed by the view model.
+                CombCmd comb = CMDClientService.GetInstance().TradeCmdToCombCmd(Held(cmd.CmdId));
+                var info = new OrderInfo(comb.GetBusinesses, comb.GetStatusName)
+                {
+                    OrderKind = OrderKind.Strategy, OrderNo = comb.EntrustHandle, ContractCode = comb.Code, BuySell = comb.EntrustBs,
+                    BusinessAmount = comb.TradeAmount, BusinessPrice = comb.TradePrice, UpdateTime = comb.UpdateTime, Remark = comb.Remark
+                };
+                Type type = typeof(OrderInfo).Assembly.GetType("TradeSummary.TradeSummaryViewModel");
+                object vm = Activator.CreateInstance(type, new ObservableCollection<OrderInfo> { info });
+                type.GetMethod("RefreshSummary", Private).Invoke(vm, new object[] { new List<OrderInfo> { info } });
+                object row = Assert.Single(((IEnumerable)Get(vm, "SummaryStrategyColl")).Cast<object>());
+                object sub = Assert.Single(((IEnumerable)Get(row, "SubInfos")).Cast<object>());
+                Assert.Equal(new object[] { param.AccountID, param.EntrustCode, param.EntrustAmount },
+                    new[] { Get(sub, "FundAccount"), Get(sub, "ContractCode"), Get(sub, "BusinessAmount") });
+
+                // The export: the header on a line of its own, then the command's row and its account's.
+                string[] lines = ((string)type.GetMethod("GenerateCsvContent", Private).Invoke(vm, null)).Split("\r\n");
+                Assert.Equal("SI_PG_CMD_STRATEGY_SUMMARY", lines[0]);
+                Assert.StartsWith(cmd.CmdId + ", ", lines[1]);
+                Assert.StartsWith(param.EntrustCode + ", ", lines[3]);
+            }
+        }
+    }
+}
