@@ -88,6 +88,7 @@ namespace OBVITIX
 			AccountID = t.AccountID,
 			TradeID = t.TradeID,
 			OrderSysID = t.OrderSysID,
+			SessionID = t.SessionID,
 			OrderRef = t.OrderRef,
 			ExchangeID = t.ExchangeID,
 			InstrumentID = t.InstrumentID,

@@ -176,9 +176,8 @@ namespace Prironor.Api.Ufx.Response
 			ErrorInfo =  unPacker.GetStr("error_info","");
 
 
-            // InitDate, BranchNo, SchemeNo, SchemedetailNo, EntrustReference, SessionNo,
-            // BusinessSerialNo, CombiNo, PtEntrustProp and DirectNo are not read here and keep
-            // their defaults after parsing.
+            // InitDate, BranchNo, SchemeNo, SchemedetailNo, SessionNo, BusinessSerialNo, CombiNo,
+            // PtEntrustProp and DirectNo are not read here and keep their defaults after parsing.
             SerialNo =  unPacker.GetInt("serial_no",0);
 			InitDate =  unPacker.GetInt("date",0);
 			ExchangeType =  unPacker.GetStr("exchange_type","");
@@ -203,6 +202,7 @@ namespace Prironor.Api.Ufx.Response
 			// the default 0 or as whatever GetInt does with it.
 			ReportNo =  unPacker.GetInt("report_no",0);
 			EntrustProp =  unPacker.GetStr("entrust_prop","");
+			EntrustReference =  unPacker.GetStr("entrust_reference","");
 			BusinessNo =  unPacker.GetInt("business_no",0);
 			PositionStr =  unPacker.GetStr("position_str","");
 			OrderId =  unPacker.GetStr("order_id","");

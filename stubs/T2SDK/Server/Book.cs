@@ -401,7 +401,7 @@ namespace T2SDKStandard
                 .Set("business_time", t.Time).Set("business_times", 1).Set("business_id", t.BusinessId)
                 .Set("business_no", t.SerialNo).Set("serial_no", t.SerialNo).Set("business_serial_no", t.SerialNo).Set("record_no", t.SerialNo)
                 .Set("real_type", '0').Set("real_status", '0')
-                .Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("entrust_serial_no", o.EntrustNo)
+                .Set("entrust_reference", o.Reference).Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("entrust_serial_no", o.EntrustNo)
                 .Set("instr_no_str", o.InstrNo).Set("join_init_date", t.Date).Set("futucode_type", d.CodeType)
                 .Set("issue_type", 10001);
         }
