@@ -46,6 +46,13 @@ namespace H5Sdk
         public int Precision { get; set; } = 2;
         /// <summary>[open hhmm, close hhmm] pairs.</summary>
         public List<int[]> Sections { get; set; } = new List<int[]>();
+
+        /// <summary>The type's trading minutes (hhmm), one a minute after each section's open.</summary>
+        public List<int> Times()
+        {
+            Func<int, int> minutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
+            return Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0]))).Select(m => m / 60 * 100 + m % 60).ToList();
+        }
     }
 
     public sealed class ProductData
@@ -126,6 +133,9 @@ namespace H5Sdk
                 || D.HqTypeCode.StartsWith(hqTypeCode + ".", StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>The product's quote type in its market, if the market lists it.</summary>
+        private QuoteTypeData QuoteType => Market?.Types.FirstOrDefault(t => string.Equals(t.HqTypeCode, D.HqTypeCode, StringComparison.OrdinalIgnoreCase));
+
         /// <summary>
         /// Carries the trend on (D.Walk: until a minute, a price step, a volume a minute) through the
         /// sections of the product's quote type, one point a minute after each section's open: a walk
@@ -137,13 +147,11 @@ namespace H5Sdk
         /// </summary>
         public void Walk()
         {
-            var type = Market?.Types.FirstOrDefault(t => string.Equals(t.HqTypeCode, D.HqTypeCode, StringComparison.OrdinalIgnoreCase));
+            var type = QuoteType;
             if (D.Walk.Length < 3 || type == null)
                 return;
             int from = LastTime;
-            Func<int, int> minutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
-            var day = type.Sections.SelectMany(x => Enumerable.Range(minutes(x[0]) + 1, minutes(x[1]) - minutes(x[0])))
-                .Select(m => m / 60 * 100 + m % 60).Where(t => t <= D.Walk[0]).ToList();
+            var day = type.Times().Where(t => t <= D.Walk[0]).ToList();
             var times = day.Where(t => t > from).ToList();
             int now = DateTime.Now.Hour * 100 + DateTime.Now.Minute;
             if (day.Any(t => t <= now))
@@ -172,11 +180,10 @@ namespace H5Sdk
         public List<Minute> WalkDay(Candle day)
         {
             var minutes = new List<Minute>();
-            var type = Market?.Types.FirstOrDefault(t => string.Equals(t.HqTypeCode, D.HqTypeCode, StringComparison.OrdinalIgnoreCase));
+            var type = QuoteType;
             if (type == null)
                 return minutes;
-            Func<int, int> toMinutes = hhmm => hhmm / 100 * 60 + hhmm % 100;
-            var times = type.Sections.SelectMany(x => Enumerable.Range(toMinutes(x[0]) + 1, toMinutes(x[1]) - toMinutes(x[0]))).Select(m => m / 60 * 100 + m % 60).ToList();
+            var times = type.Times();
             var random = new Random(D.Code.Aggregate(day.Date, (h, c) => h * 31 + c));
             var steps = times.Select((t, i) => i == 0 ? 0 : random.Next(3) - 1).ToList();
             int walked = 0;
