@@ -67,11 +67,12 @@ namespace T2Interface
         }
 
         /// <summary>
-        /// Only successful replies are recorded; a repeated entrust number keeps the latest reference.
+        /// Only successful replies that carry a strategy reference are recorded, so an order sent
+        /// without one keeps its own reference; a repeated entrust number keeps the latest reference.
         /// </summary>
         private void TradeSecInterImpl_RspEntrustNotice(RspEntrust obj)
         {
-            if (obj.ErrorNo == 0)
+            if (obj.ErrorNo == 0 && !string.IsNullOrEmpty(obj.StpOrderRef))
             {
                 _entrustReferenceDic[obj.EntrustNo] = obj.StpOrderRef;
             }

@@ -212,9 +212,10 @@ namespace Prironor.Api.Ufx.Response
             ReportAccount = unPacker.GetStr("report_account", "");
             // ReportTime is the raw integer from the gateway.
             ReportTime = unPacker.GetInt("report_time", 0);
-            // AlgoOrdid, SchemeNo, SchemedetailNo, DirectNo, Pt_entrust_reference, Pt_session_no,
-            // Entrust_serial_no and Combi_no are not filled by this parser.
+            // AlgoOrdid, SchemeNo, SchemedetailNo, DirectNo, Pt_session_no, Entrust_serial_no and
+            // Combi_no are not filled by this parser.
             EntrustProp = unPacker.GetStr("entrust_prop", "");
+            Pt_entrust_reference = unPacker.GetStr("pt_entrust_reference", "");
         }
     }
 }

@@ -60,7 +60,7 @@ namespace Prironor.Api.Ufx.Response
 		/// <summary>
 		/// Of the properties, only those assigned below are filled. BranchNo, OperatorNo, DirectNo,
 		/// SchemeNo, SchemedetailNo, BusinessBalance, WithdrawFlag, AssetProp, CashgroupProp,
-		/// EntrustReference, SessionNo, SerialNo and CombiNo keep their defaults.
+		/// SessionNo, SerialNo and CombiNo keep their defaults.
 		/// </summary>
 		public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
 		{
@@ -89,6 +89,7 @@ namespace Prironor.Api.Ufx.Response
 			this.EntrustTime = unPacker.GetInt("entrust_time", 0);
 			this.EntrustDate = unPacker.GetInt("entrust_date", 0);
 			this.EntrustProp = unPacker.GetStr("entrust_prop", "");
+			this.EntrustReference = unPacker.GetStr("entrust_reference", "");
 			this.StockName = unPacker.GetStr("stock_name", "");
 			this.CancelInfo = unPacker.GetStr("cancel_info", "");
 			this.WithdrawAmount = unPacker.GetInt("withdraw_amount", 0);

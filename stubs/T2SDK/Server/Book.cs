@@ -367,7 +367,7 @@ namespace T2SDKStandard
                 .Set("business_price", o.Business == 0 ? 0.0 : o.BusinessBalance / o.Business / mult)
                 .Set("entrust_status", o.Status).Set("entrust_time", o.Time).Set("report_time", o.Time).Set("feedback_time", Now())
                 .Set("entrust_margin", margin).Set("curr_entrust_margin", o.Status == '2' ? margin : 0.0)
-                .Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("instr_no_str", o.InstrNo)
+                .Set("entrust_reference", o.Reference).Set("pt_entrust_reference", o.Reference).Set("pt_session_no", o.SessionNo).Set("instr_no_str", o.InstrNo)
                 .Set("entrust_serial_no", o.EntrustNo).Set("direct_no", o.EntrustNo)
                 .Set("time_condition", '0').Set("volume_condition", '0').Set("weave_type", '0')
                 .Set("withdraw_time", o.WithdrawTime).Set("cancel_info", o.Status == '6' || o.Status == '5' ? "withdrawn" : "")

@@ -45,11 +45,18 @@ namespace Prironor.Tests.Cmd
             {
                 TradeCmd cmd = Create(TradeCmdFrameType.Local, param.AccountID, param, true, requestId);
                 Assert.True(WaitUntil(() => Held(cmd.CmdId)?.TradeAmount == param.EntrustAmount), "the command on " + param.AccountID + " was not filled");
-                int entrustNo = Orders(cmd.CmdId).Single().EntrustNo;
+                CmdEntrustInfo leg = Orders(cmd.CmdId).Single();
+                int entrustNo = leg.EntrustNo;
                 Func<List<(string CmdId, int SessionNo, string EntrustReference)>> fills = () => ClientService.GetInstance().GetAllTrades("")
                     .Where(b => b.FundAccount == param.AccountID && b.EntrustNo == entrustNo).Select(b => (b.CmdId, b.SessionNo, b.EntrustReference)).ToList();
                 Assert.True(WaitUntil(() => fills().Count == 1 && fills()[0].CmdId == cmd.CmdId),
                     "the fill on " + param.AccountID + " does not carry the command's id: " + string.Join(", ", fills()));
+                // The order the details window (056 OrderMonitorViewModel) lists: the command's id and the leg's reference.
+                Func<List<(string CmdId, string EntrustReference)>> orders = () => ClientService.GetInstance().GetAllOrders("")
+                    .Where(o => o.FundAccount == param.AccountID && o.EntrustNo == entrustNo).Select(o => (o.CmdId, o.EntrustReference)).ToList();
+                Assert.False(string.IsNullOrEmpty(leg.EntrustReference));
+                Assert.True(WaitUntil(() => orders().Count > 0 && orders().All(o => o == (cmd.CmdId, leg.EntrustReference))),
+                    "the order on " + param.AccountID + " does not carry the command's id " + cmd.CmdId + " and reference " + leg.EntrustReference + " of " + entrustNo + ": " + string.Join(", ", orders()));
 
                 // 汇总 of the command list: the command as a strategy row, summed by the view model.
                 CombCmd comb = CMDClientService.GetInstance().TradeCmdToCombCmd(Held(cmd.CmdId));
