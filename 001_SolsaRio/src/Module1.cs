@@ -940,10 +940,9 @@ internal unsafe partial class Module1
 					}
 					catch (OutOfMemoryException)
 					{
-						// Fallback when the doubling realloc fails: grow by only 8 bytes, yet
-						// capacity is raised by 4 slots, so the recorded size and the block size
-						// differ after this path.
-						IntPtr newList = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
+						// Fallback when the doubling realloc fails: grow by only 16 bytes, which
+						// matches the 4 slots added to the capacity.
+						IntPtr newList = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size * 4 + 16)));
 						end = (delegate*<void>*)((byte*)newList.ToPointer() + used);
 						begin = (delegate*<void>*)newList.ToPointer();
 						*__pexit_list_size = *__pexit_list_size + 4;
