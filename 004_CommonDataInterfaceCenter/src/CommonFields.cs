@@ -321,7 +321,7 @@ namespace CommonDataInterfaceCenter
         /// </summary>
         public static void deleteCurrentStrategyList(string optionCode, string msgHandId)
         {
-            if (strategyListDic.ContainsKey(msgHandId) && !strategyListDic[msgHandId].Contains(optionCode))
+            if (strategyListDic.ContainsKey(msgHandId) && strategyListDic[msgHandId].Contains(optionCode))
             {
                 strategyListDic[msgHandId].Remove(optionCode);
             }
