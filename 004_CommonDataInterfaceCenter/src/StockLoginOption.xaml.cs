@@ -208,7 +208,15 @@ namespace CommonDataInterfaceCenter
             }
 
             ServerConfig selectedServerConfig = (ServerConfig)cmbCommunication.CheckedItem;
-            CurrentOperator.OperatorNo = operatorNo;
+            if (selectedServerConfig == null)
+            {
+                cmbCommunication.Focus();
+                msg.Content = "请选择服务器";
+                btn.Opacity = 1;
+                btn.Background = new SolidColorBrush(Colors.Purple);
+                return;
+            }
+            CurrentOperator = new Operator() { OperatorNo = operatorNo, ServerKey = selectedServerConfig.ServerKey };
             // SecLogin answers synchronously, and ErrorNo 0 means the sign-in succeeded.
             CommonErrorInfo rspErrorInfo = TradeUtility.getStockInstance().SecLogin(operatorNo, password, selectedServerConfig.ServerKey);
             if (rspErrorInfo != null)
