@@ -54,11 +54,11 @@ namespace CommonDataInterfaceCenter
             HSUCF.Tools.HSXmlReader hsXmlReader = new HSUCF.Tools.HSXmlReader();
             hsXmlReader.Load("Config/DataInterface.xml");
             XmlNode xmlNode = hsXmlReader.GetXmlNode("Configs", 0);
-            // Text or comment nodes have no attributes, so Attributes is null for them and the
-            // indexer would throw.
+            // Text or comment nodes have no attributes, so Attributes is null for them and they
+            // are skipped.
             for (var i = 0; i < xmlNode.ChildNodes.Count; i++)
             {
-                if (xmlNode.ChildNodes[i].Attributes["Name"] != null && xmlNode.ChildNodes[i].Attributes["Name"].Value == NodeName)
+                if (xmlNode.ChildNodes[i].Attributes != null && xmlNode.ChildNodes[i].Attributes["Name"] != null && xmlNode.ChildNodes[i].Attributes["Name"].Value == NodeName)
                 {
                     // Throws when a matching node lacks a Value attribute.
                     return xmlNode.ChildNodes[i].Attributes["Value"].Value;
