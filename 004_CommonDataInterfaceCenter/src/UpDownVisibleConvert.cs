@@ -15,6 +15,7 @@ namespace CommonDataInterfaceCenter
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             if (values == null || values.Count() < 2) return Visibility.Hidden;
+            if (!(values[1] is int) || !(values[0] is int)) return Visibility.Hidden;
             var totalCount = (int)values[1];
             // With zero or one message, both arrows are hidden.
             if (totalCount <= 1) return Visibility.Hidden;
