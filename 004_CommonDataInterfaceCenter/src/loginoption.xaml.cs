@@ -225,6 +225,14 @@ namespace CommonDataInterfaceCenter
                 return;
             }
             var selectTrdServer = (ServerConfig)cmbCommunication.CheckedItem;
+            if (selectTrdServer == null)
+            {
+                cmbCommunication.Focus();
+                msg.Content = "服务器不能为空";
+                btn.Opacity = 1;
+                btn.Background = new SolidColorBrush(Colors.Purple);
+                return;
+            }
             // The account name is trimmed here, but the empty check above ran on the untrimmed
             // text.
             var error = TradeUtility.getInstance().Login(cmbOperator.InnerText.Trim(), HsSecureTextBox.Decode(this.txtPasswd.Value), selectTrdServer.ServerKey);//同步发送登录
