@@ -329,7 +329,7 @@ namespace App.OptionChain
 		
 		public List<QuoteSnapshot> GetCallQuotes(object c)
 		{
-			if (allQuoteSnapshotDic == null || allQuoteSnapshotDic.Count == 0)
+			if (allQuoteSnapshotDic == null || allQuoteSnapshotDic.Count == 0 || waitDictionary.Count == 0)
 			{
 				AllContarts(false);
 			}
@@ -422,6 +422,13 @@ namespace App.OptionChain
 			{
 				// remove event handler
 				((IQuoteBase)IuvContext.QuoteAdapter).OnPublished-=_Instance_OnPublished;
+				lock (locktag)
+				{
+					if (QuoteSnapshotList != null)
+						((IQuoteBase)IuvContext.QuoteAdapter).CancelSubscribe(QuoteSnapshotList, this);
+					if (quoteCodeListOf1 != null)
+						((IQuoteBase)IuvContext.QuoteAdapter).CancelSubscribe(quoteCodeListOf1, this);
+				}
 
 				allQuoteSnapshotDic=null;
 				allQuoteSnapshotDicRival=null;
