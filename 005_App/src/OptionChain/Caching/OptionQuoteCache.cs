@@ -260,6 +260,7 @@ namespace OptionChain.Caching
 
                     //订阅
                     IuvContext.QuoteAdapter.Subscribe(originalOptions_IV, this, SubscribeType.WinForm);
+                    subscribeReleased = false;
                 }
                 else
                 {
@@ -279,6 +280,7 @@ namespace OptionChain.Caching
 
                     //订阅
                     IuvContext.QuoteAdapter.Subscribe(originalOptions, this, SubscribeType.WinForm);
+                    pollReleased = false;
                 }
             }
         }
@@ -379,9 +381,9 @@ namespace OptionChain.Caching
 
         public List<QuoteSnapshot> GetPolledSnapshots(object user)
         {
-            // The option quotes are reloaded and resubscribed if they are empty, for example after
-            // every consumer was released.
-            if (symbolQuotes == null || symbolQuotes.Count == 0)
+            // The option quotes are reloaded and resubscribed if they are empty, or after every
+            // consumer was released.
+            if (symbolQuotes == null || symbolQuotes.Count == 0 || pollReleased)
             {
                 this.initTradeQuots(false);
             }
@@ -407,7 +409,7 @@ namespace OptionChain.Caching
         {
             // Lazily reloads the implied-volatility set, the same way GetPolledSnapshots reloads
             // the option set.
-            if (symbolQuotes2 == null || symbolQuotes2.Count == 0)
+            if (symbolQuotes2 == null || symbolQuotes2.Count == 0 || subscribeReleased)
             {
                 this.initTradeQuots(true);
             }
@@ -455,6 +457,7 @@ namespace OptionChain.Caching
                     if (SubscribeRequestTimes.Count == 0)
                     {
                         IuvContext.QuoteAdapter.CancelSubscribe(originalOptions_IV, this);
+                        subscribeReleased = true;
                     }
                 }
             }
@@ -472,6 +475,7 @@ namespace OptionChain.Caching
                     {
                         //取消订阅
                         IuvContext.QuoteAdapter.CancelSubscribe(originalOptions, this);
+                        pollReleased = true;
                     }
                 }
             }
@@ -509,6 +513,8 @@ namespace OptionChain.Caching
 
 
         List<QuoteCode> originalOptions;
+        private volatile bool pollReleased;
+        private volatile bool subscribeReleased;
         List<QuoteCode> originalOptions_IV;
 
         /// <summary>
