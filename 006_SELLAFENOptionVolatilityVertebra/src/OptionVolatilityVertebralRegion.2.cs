@@ -538,8 +538,8 @@ namespace SELLAFEN.OptionVolatilityVertebral
             InitMinStartDate();
             // InitIVData and InitShowValueData only start tasks. OnExpirationChanged below does
             // not wait for them, so implied lines appear later through OnChartChecked.
-            InitIVData();
             GetSubjectCode();
+            InitIVData();
             InitOptionDic();
             InitShowValueData();
             ChartInit();
@@ -1382,9 +1382,10 @@ namespace SELLAFEN.OptionVolatilityVertebral
                 {
                     if (item.MarketCode == "M156")
                     {
-                        // When nothing matches, FirstOrDefault on a dictionary returns a pair with
-                        // a null Key, which the check below catches.
-                        var optionMarketCode = keyValuePairs.FirstOrDefault(q => q.Value == item.MarketCode + item.Name).Key;
+                        // When the underlying has no subject market code, optionMarketCode stays
+                        // null, which the check below catches.
+                        string optionMarketCode;
+                        SubjectAndSubjectMarketDict.TryGetValue(item.Underlying, out optionMarketCode);
                         if (optionMarketCode == null)
                         {
                             continue;
