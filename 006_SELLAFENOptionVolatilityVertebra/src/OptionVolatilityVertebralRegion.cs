@@ -516,8 +516,37 @@ namespace SELLAFEN.OptionVolatilityVertebral
                 OptionExpirations.Clear();
                 // 初始化期权到期日
                 OptionExpirationInit();
+                if (IsInitCalcIVOver == CommonText.CALCULATED_TRUE)
+                {
+                    IsInitCalcIVOver = CommonText.CALCULATED_FALSE;
+                    IsFirstCheck = true;
+                    Task.Factory.StartNew(RecalcOptionClassData);
+                }
                 OnExpirationChanged();
             }
+        }
+        /// <summary>
+        /// 重新计算当前期权类型的标的K线、行权价组合与插值数据
+        /// </summary>
+        private void RecalcOptionClassData()
+        {
+            try
+            {
+                lock (asyncLock)
+                {
+                    foreach (var subjectCode in SubjectCodeList.Where(s => s.MarketCode == CurOptionClass.UnderlyingMarketCode && !calcSoKLineDict.ContainsKey(s.SubjectCode)).ToList())
+                    {
+                        long minStartDateTime = long.MaxValue;
+                        calcSoKLineDict.TryAdd(subjectCode.SubjectCode, GetDayKlineInfoList(subjectCode, subjectCode.MarketCode + "+" + subjectCode.SubjectCode, ref minStartDateTime));
+                    }
+                    GetStrategyOptionsks();
+                }
+            }
+            catch (Exception ex)
+            {
+                UcfContext.LogException(ex);
+            }
+            CalcShowKeyValue();
         }
         /// <summary>
         /// 更新查询日期
@@ -1086,8 +1115,8 @@ namespace SELLAFEN.OptionVolatilityVertebral
                                     {
                                         (VolatilityCone.Series[i] as LineSeries).Points.Add(new DataPoint(itemCount.Value.Count, itemCount.Value.Value * 100));
                                     }
+                                    i++;
                                 }
-                                i++;
                             }
                         }
                         catch
