@@ -906,7 +906,10 @@ namespace SELLAFEN.QuoteAdapter
             }
 
             //等待所有异步操作结束  
-            WaitHandle.WaitAll(mreList.ToArray());
+            foreach (var handle in mreList)
+            {
+                handle.WaitOne();
+            }
 
             // Work items finish in any order, so they are sorted by StartIndex before
             // concatenating.
