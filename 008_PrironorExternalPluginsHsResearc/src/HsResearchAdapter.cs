@@ -190,11 +190,11 @@ namespace Prironor.ExternalPlugins.HsResearchAdapter
         {
             // Holdings are always read for CurrentUser, never for an account passed in.
             var holds = AdapterBase.GetInstance().GetHolds(AdapterBase.GetInstance().CurrentUser);
-            // Only the first holding whose EntrustCode equals optionCode and whose OptionType
-            // equals optholdType is used, so the returned list always holds exactly one entry.
-            // With the default arguments the match needs an empty code and a space type.
-            var item = holds.Find((h) => { return h.EntrustCode == optionCode && optholdType == h.OptionType; });
-            return new List<CommonHoldInfo>() { ResearchConvert.ConvertToHoldInfo(item) };
+            // Every holding whose EntrustCode equals optionCode and whose OptionType equals
+            // optholdType is returned; an empty code or a space type matches any value, and no
+            // match gives an empty list.
+            var items = holds.FindAll((h) => { return (optionCode == "" || h.EntrustCode == optionCode) && (optholdType == ' ' || optholdType == h.OptionType); });
+            return items.Select((h) => { return ResearchConvert.ConvertToHoldInfo(h); }).ToList();
         }
 
         public CommonOptionDealTableFilter GetOptionTradeDealList(string id)
@@ -282,13 +282,12 @@ namespace Prironor.ExternalPlugins.HsResearchAdapter
         {
             Dictionary<string, CommonEntrustReturn> result = new Dictionary<string, CommonEntrustReturn>();
             // Orders are sent one at a time under CurrentUser. Results are keyed by OptionCode, so
-            // two orders for the same option make Add throw after the second order has already
-            // been sent, and later orders are then skipped.
+            // for two orders on the same option the result of the later one is kept.
             foreach (var item in entrustInfos)
             {
                 var entryustRequest = ResearchConvert.ConvertToReqEntrustField(item);
                 int errno = AdapterBase.GetInstance().Entrust(entryustRequest, AdapterBase.GetInstance().CurrentUser);
-                result.Add(item.OptionCode, new CommonEntrustReturn() { ErroNo = errno });
+                result[item.OptionCode] = new CommonEntrustReturn() { ErroNo = errno };
             }
             return result;
         }
