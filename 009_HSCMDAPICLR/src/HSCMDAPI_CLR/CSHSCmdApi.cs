@@ -15,6 +15,7 @@ namespace HSCMDAPI_CLR{
             if (spi != null){
                 Module1.er((NativeSpiBase*)((byte*)spi + 4));
                 Module1.delete(spi);
+                m_hsCmdSpi = null;
             }
         }
         /// <summary>
