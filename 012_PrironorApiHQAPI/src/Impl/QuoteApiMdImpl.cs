@@ -385,9 +385,9 @@ namespace Prironor.Api.HQAPI.Impl
             // The change is measured from the previous close. With a last price of 10.5 and a
             // previous close of 10.0, PxChange is 0.5.
             hqSnapshot.PxChange = hqSnapshot.LastPx - hqSnapshot.PreClosePx;
-            // The rate is a fraction rounded to two decimals. With a close of 10.2 and a previous
+            // The rate is a fraction rounded to two decimals. With a last price of 10.2 and a previous
             // close of 10.0, (10.2 - 10.0) / 10.0 gives 0.02.
-            hqSnapshot.PxChangeRate = Math.Round((hqSnapshot.ClosePx - hqSnapshot.PreClosePx) / hqSnapshot.PreClosePx, 2);
+            hqSnapshot.PxChangeRate = Math.Round((hqSnapshot.LastPx - hqSnapshot.PreClosePx) / hqSnapshot.PreClosePx, 2);
 
             // The snapshot is built in full before it is raised, so listeners never see a partly
             // filled object.
