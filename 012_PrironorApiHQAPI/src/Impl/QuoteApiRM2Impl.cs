@@ -61,6 +61,12 @@ namespace Prironor.Api.HQAPI.Impl
                         NLogger.LogSysDebug("QuoteApiRM2Impl Connect Failed!", "QuoteApiRM2Impl.()");
                     }
 
+                    if (T2Comm == null)
+                    {
+                        System.Threading.Thread.Sleep(3000);
+                        continue;
+                    }
+
                     //同一个verb不需要重复注册
                     T2Comm.OnT2Connect -= OnT2Connect;
                     T2Comm.OnT2Connect += OnT2Connect;
