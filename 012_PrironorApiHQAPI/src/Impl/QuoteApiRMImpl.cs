@@ -126,11 +126,16 @@ namespace Prironor.Api.HQAPI.Impl
                             return;
                         }
 
-                        // A nonzero error is only logged. The upper layer hears nothing, so a
-                        // failed subscribe raises no event at all.
+                        // A nonzero error is logged and then passed to the upper layer through
+                        // the same response event.
                         if (rsp.ErrorNo != 0)
                         {
                             NLogger.LogBusiError("行情订阅失败：" + rsp.ErrorNo + rsp.ErrorInfo, "");
+                            OnRspDepthMarketDataSubscribe?.Invoke(new RspInfoField()
+                            {
+                                ErrorNo = rsp.ErrorNo,
+                                ErrorInfo = rsp.ErrorInfo
+                            }, true);
                             return;
                         }
 
@@ -150,7 +155,7 @@ namespace Prironor.Api.HQAPI.Impl
                         if (depth != null)
                         {
                             RspQryHQSnapshot rspField = HqTool.HQTranstfer(depth.Quota);
-                            OnRtnDepthMarketData.Invoke(rspField);
+                            OnRtnDepthMarketData?.Invoke(rspField);
                         }
                     });
             return -1;
