@@ -44,6 +44,7 @@ namespace Prironor.Api.HQAPI.Impl
                 T2Comm.OnT2Disconnected -= this.OnT2Disconnected;
                 T2Comm.OnT2Disconnected += this.OnT2Disconnected;
             });
+            tri.ContinueWith(t => NLogger.LogSysError(t.Exception.GetBaseException(), "QuoteApiUfxImpl::ctor"), TaskContinuationOptions.OnlyOnFaulted);
         }
         #region 连接管理
         public override event Action<ConnectStatus> OnConnected;
