@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Prironor.DataModel.Common;
@@ -129,12 +130,12 @@ namespace Prironor.Api.HQAPI.Impl
         /// </summary>
         public override int ReqDepthMarketDataSubscribe(List<ReqDepthMarketDataField> pReqDepthMarketDataSubscribe)
         {
-            ReqSubcriber req = new ReqSubcriber();
-            foreach (var item in pReqDepthMarketDataSubscribe)
+            foreach (var group in pReqDepthMarketDataSubscribe.GroupBy(i => i.ExchangeID))
             {
-                // The request carries only one ExchangeType, and each loop pass overwrites it.
-                // With codes from several exchanges, the last item's exchange is sent for all of
-                // them.
+            ReqSubcriber req = new ReqSubcriber();
+            foreach (var item in group)
+            {
+                // The request carries only one ExchangeType, so one request is sent per exchange.
                 req.ExchangeType = item.ExchangeID;
                 req.list.Add(item.InstrumentID);
             }
@@ -172,6 +173,7 @@ namespace Prironor.Api.HQAPI.Impl
                 }
                 #endregion
             });
+            }
             return -1;
         }
         public override event Action<RspInfoField, bool> OnRspDepthMarketDataSubscribe;
