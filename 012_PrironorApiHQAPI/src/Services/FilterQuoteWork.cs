@@ -49,10 +49,9 @@ namespace Prironor.Api.HQAPI.Services
                 {
                     foreach (var item in hqSnapshotQueue.GetConsumingEnumerable())
                     {
-                        // The event is raised without a null check, so a handler must be attached
-                        // before the first snapshot arrives.
+                        // Snapshots dequeued while no handler is attached are discarded.
                         if (item.Invalid)
-                            QuoteSnapshotEvent(item.SnapShot);
+                            QuoteSnapshotEvent?.Invoke(item.SnapShot);
                     }
                 });
                 filterThread.IsBackground = true;
