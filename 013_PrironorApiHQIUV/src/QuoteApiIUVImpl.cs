@@ -505,9 +505,9 @@ namespace Prironor.Api.HQIUV
                                                                      {
                                                                          var m = new CandleGrp();
                                                                          m.Amount = kline.Amount;
-                                                                         // BusinessAmount takes the kline's Position, not its
-                                                                         // volume; the cast to ulong wraps negative values.
-                                                                         m.BusinessAmount = (ulong)kline.Position;
+                                                                         // BusinessAmount takes the kline's traded amount;
+                                                                         // the cast to ulong wraps negative values.
+                                                                         m.BusinessAmount = (ulong)kline.Amount;
                                                                          m.BusinessBalance = (ulong)kline.Balance;
                                                                          m.ClosePx = decimal.ToDouble(kline.ClosePrice);
                                                                          m.HighPx = decimal.ToDouble(kline.HighPrice);
