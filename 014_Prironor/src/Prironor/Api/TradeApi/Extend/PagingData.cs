@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Collections.Concurrent;
 using System.Reflection;
+using Prironor.Log;
 
 namespace Prironor.Api.TradeApi.Extend
 {
@@ -55,7 +56,15 @@ namespace Prironor.Api.TradeApi.Extend
                 // Null entries are skipped.
                 if (item != null)
                 {
-                    item.method.Invoke(item.owner, item.param);
+                    try
+                    {
+                        item.method.Invoke(item.owner, item.param);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failing call is logged and does not stop the later queued calls.
+                        NLogger.LogSysError(ex, "PagingData.SubsequentPaging");
+                    }
                 }
             }
         }
