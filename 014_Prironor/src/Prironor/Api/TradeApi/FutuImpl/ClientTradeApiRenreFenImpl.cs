@@ -1437,11 +1437,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 return -1;
             }
 
-            // Every path in this method returns -1, including when the request is accepted. Only
-            // the callback tells a caller whether the request was sent.
+            // An accepted request returns 0. A failed send returns -1 rather than the native code,
+            // and the callback carries the failure details.
             if (nRet == 0)
             {
-                return -1;
+                return (int)nRet;
             }
             var rsp = new RspQryCombActionInstrumentField();
             rsp.RequestID = req.RequestID;
@@ -2296,10 +2296,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
             {
                 return -1;
             }
-            // As in ReqCombActionInstrument, this returns -1 even when the request is accepted.
+            // As in ReqCombActionInstrument, a failed send returns -1 rather than the native code.
             if (nRet == 0)
             {
-                return -1;
+                return (int)nRet;
             }
 
             var rsp = new RspQuoteInsert();
