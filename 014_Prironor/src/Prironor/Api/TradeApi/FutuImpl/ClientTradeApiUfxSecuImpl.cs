@@ -898,7 +898,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                 res.SeatNo = rsp.SeatNo;
                 res.OrderId = rsp.OrderId;
                 res.OrigOrderId = rsp.OrigOrderId;
-                if (string.IsNullOrWhiteSpace(req.EntrustCode))
+                if (!string.IsNullOrWhiteSpace(req.EntrustCode))
                 {
                     res.EntrustCode = req.EntrustCode;//反复申报需返回
                 }
@@ -1115,7 +1115,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     rspjourQry.OccurAmount = rsp.OccurAmount;
                     rspjourQry.ExchangeType = rsp.ExchangeType;
                     rspjourQry.StockAccount = rsp.StockAccount;
-                    rspjourQry.StockCode = string.IsNullOrWhiteSpace(rsp.StockAccount) ? User.AccountID : rsp.StockAccount;
+                    rspjourQry.StockCode = rsp.StockCode;
                     rspjourQry.StockName = rsp.StockName;
                     rspjourQry.BusinessPrice = rsp.BusinessPrice;
                     rspjourQry.BusinessTime = rsp.BusinessTime;
