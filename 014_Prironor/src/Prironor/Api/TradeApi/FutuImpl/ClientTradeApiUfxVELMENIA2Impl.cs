@@ -859,12 +859,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
 
 
 
-            // A cursor saved for this function id replaces the caller's PositionStr. A later call
-            // therefore resumes after the last page fetched, instead of starting from
-            // req.PositionStr.
+            // The cursor saved for this function id is set to the caller's PositionStr, so every
+            // call starts from req.PositionStr.
             if (_positionStrDictionary.ContainsKey(treq.FunctionID))
             {
-                treq.PositionStr = _positionStrDictionary[treq.FunctionID];
+                _positionStrDictionary[treq.FunctionID] = treq.PositionStr;
             }
 
             return new RequestHelper<Req8106002, Rsp8106002>(
@@ -875,8 +874,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
 
                     bool cb = isEnd;
                     // The saved cursor is updated only when another page follows. When the server
-                    // returns an empty cursor the entry stays as it was, so the next call resumes
-                    // from the last known position.
+                    // returns an empty cursor the entry stays as it was.
                     if (isEnd && !string.IsNullOrEmpty(rsp.PositionStr))
                     {
                         cb = false;
