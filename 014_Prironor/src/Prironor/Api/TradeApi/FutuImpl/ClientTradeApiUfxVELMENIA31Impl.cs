@@ -309,6 +309,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     PagingData.GetInstance().EnterQueue(this, methodInfo, req, callback);
 
                 }
+                else if (isEnd)
+                {
+                    _positionStrDictionary.Remove(nreq.FunctionID);
+                }
                 var rspRiskWarnningInfo = new RspRiskWarnningInfo();
 
                 rspRiskWarnningInfo.TraderAccount = rspL.TraderAccount;
