@@ -7,6 +7,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
 {
     class ClientTradeApiUfxVELMENIA3Impl : ClientTradeApiUfxVELMENIA2Impl
     {
+        private string _businessPositionOwner;
         public ClientTradeApiUfxVELMENIA3Impl(UserBase user, ServerConfig server) : base(user, server)
         {
         }
@@ -239,10 +240,11 @@ namespace Prironor.Api.TradeApi.FutuImpl
             treq.RetransType = req.RetransType;
             treq.PtcombiNo = req.CombiNo;
 
-            // A position string saved by an earlier trade query overrides the one the caller
-            // supplied. This way repeated calls continue from the last known point instead of
-            // rereading trades that were already delivered.
-            if (this._positionStrDictionary.ContainsKey(treq.FunctionID))
+            // A position string saved by an earlier trade query for the same account and code
+            // overrides the one the caller supplied. This way repeated calls continue from the
+            // last known point instead of rereading trades that were already delivered.
+            string positionOwner = treq.TraderId + "|" + treq.TraderAccount + "|" + treq.ExchangeType + "|" + treq.FutuCode + "|" + treq.PtcombiNo;
+            if (positionOwner == this._businessPositionOwner && this._positionStrDictionary.ContainsKey(treq.FunctionID))
             {
                 treq.PositionStr = this._positionStrDictionary[treq.FunctionID];
             }
@@ -267,6 +269,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     {
                         this._positionStrDictionary.Add(treq.FunctionID, rsp.PositionStr);
                     }
+                    this._businessPositionOwner = positionOwner;
                     if (recordCount >= treq.RequestNum)
                     {
                         bEnd = false;
