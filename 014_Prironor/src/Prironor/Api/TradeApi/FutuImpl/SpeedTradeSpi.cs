@@ -63,11 +63,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
 		public void OnRspAuthenticate(CSHSRspAuthenticateField mRspAuthenticate, CSHSRspInfoField mRspInfo, int nRequestID, bool bIsLast)
 		{
 			// The auth code is masked in the console output, and only the error info and IDs are
-			// printed. This method dereferences mRspAuthenticate here before its null check below,
-			// so a null field throws.
+			// printed. A null mRspAuthenticate prints empty account and app values here.
 			Console.WriteLine("ErrorID = " + mRspInfo.ErrorID + "\tErrorMsg = " + mRspInfo.ErrorMsg);
-			Console.WriteLine("AccountID = " + mRspAuthenticate.AccountID);
-			Console.WriteLine("AppID = " + mRspAuthenticate.AppID);
+			Console.WriteLine("AccountID = " + mRspAuthenticate?.AccountID);
+			Console.WriteLine("AppID = " + mRspAuthenticate?.AppID);
 			Console.WriteLine("AuthCode = " + "******");
 			// The handler is looked up by the request ID as a string and passed bIsLast, so the
 			// container can decide when to release the entry. Every response method below follows
@@ -395,11 +394,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
 			{
 				return;
 			}
-			// A failed depth query is logged and dropped, so the waiting callback is never invoked
-			// for it. The handler lookup above has already been done with this bIsLast.
+			// A failed depth query is logged and the waiting callback receives an empty snapshot
+			// carrying the error. The handler lookup above has already been done with this bIsLast.
 			if (mRspInfo.ErrorID != 0)
 			{
 				NLogger.LogSysError(mRspInfo.ErrorID + mRspInfo.ErrorMsg, "");
+				(onReceivedCallbackHandler.callback as Action<RspQryHQSnapshot, bool>)?.Invoke(new RspQryHQSnapshot { ErrorNo = mRspInfo.ErrorID, ErrorInfo = mRspInfo.ErrorMsg }, bIsLast);
 				return;
 			}
 			RspQryHQSnapshot rspQryHQSnapshot = new RspQryHQSnapshot();
@@ -1451,8 +1451,8 @@ namespace Prironor.Api.TradeApi.FutuImpl
 					rspClientNotice.Content = pRspQryClientNotice.MsgContent;
 					rspClientNotice.Date = pRspQryClientNotice.MsgDate;
 					rspClientNotice.Time = pRspQryClientNotice.MsgTime;
-					(onReceivedCallbackHandler.callback as Action<RspClientNotice, bool>)?.Invoke(rspClientNotice, bIsLast);
 				}
+				(onReceivedCallbackHandler.callback as Action<RspClientNotice, bool>)?.Invoke(rspClientNotice, bIsLast);
 			}
 		}
 
