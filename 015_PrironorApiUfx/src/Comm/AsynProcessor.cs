@@ -65,10 +65,13 @@ namespace Prironor.Api.Ufx.Comm
                 doEvent.Dispose();//Releases all resources used by the WaitHandle.
                 doEvent = null;
             }
-            if (pendingMsgs != null)
+            lock (qLock)
             {
-                pendingMsgs.Clear();
-                pendingMsgs = null;
+                if (pendingMsgs != null)
+                {
+                    pendingMsgs.Clear();
+                    pendingMsgs = null;
+                }
             }
         }
 
@@ -160,7 +163,15 @@ namespace Prironor.Api.Ufx.Comm
                         {
                             // OnReceived is invoked without a null check, so a handler must be
                             // attached before Start.
-                            OnReceived(this, msg);
+                            try
+                            {
+                                OnReceived(this, msg);
+                            }
+                            catch (Exception ex)
+                            {
+                                NLogger.LogSysInfo(string.Format("OnReceived 处理异常: {0}, 连接名:{1}", ex,
+                                    t2name == null ? "" : t2name), "");
+                            }
                             //处置采用了Delegate机制
                             //一种是发送队列，一种是OnReceived，都需要处理
                             if (OnMessageDone != null)
