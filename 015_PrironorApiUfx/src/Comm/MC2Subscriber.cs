@@ -64,7 +64,7 @@ namespace Prironor.Api.Ufx.Comm
 
             hundsun.t2sdk.CT2UnPacker bizUnPack = null;
             
-            int ret = lpSuber.SubscribeTopicEx(mgrSubPara, 5000, out bizUnPack, null);
+            int ret = lpSuber.SubscribeTopicEx(mgrSubPara, (int)timeout, out bizUnPack, null);
 
             if (bizUnPack != null)
             {
