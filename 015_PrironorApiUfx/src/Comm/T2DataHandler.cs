@@ -491,6 +491,10 @@ namespace Prironor.Api.Ufx.Comm
             T2DataHandler t2 = new T2DataHandler();
             try
             {
+                if (!string.IsNullOrWhiteSpace(this.ConfigFile))
+                    t2.Init(this.ConfigFile);
+                else
+                    t2.Init(this.Configuration);
                 t2.Connect(timeout);
             }
             catch (Exception e)
