@@ -155,13 +155,20 @@ namespace Prironor.Api.Ufx.Impl
                 {
                     NLogger.LogBusiError($"功能号:{esbmsg.FunctionID},unPacker为null");
 
-                    // A null unpacker with ErrorNo 0 yields no Rsp, so the callback is never
-                    // called.
+                    // A null unpacker with ErrorNo 0 still yields one Rsp, so the callback is
+                    // always called.
                     if (esbmsg.ErrorNo != 0)
                     {
                         Rsp rspData = new Rsp();
                         var errorno = esbmsg.ErrorNo != 0 ? esbmsg.ErrorNo : esbmsg.ReturnCode;
                         rspData.ErrorNo = errorno;
+                        rspData.ErrorInfo = esbmsg.ErrorInfo;
+                        rspData.RequestID = esbmsg.SenderID;
+                        rsps.Add(rspData);
+                    }
+                    else
+                    {
+                        Rsp rspData = new Rsp();
                         rspData.ErrorInfo = esbmsg.ErrorInfo;
                         rspData.RequestID = esbmsg.SenderID;
                         rsps.Add(rspData);
@@ -276,6 +283,7 @@ namespace Prironor.Api.Ufx.Impl
                     rsps.Add(rspData);
                     unPacker.Next();
                 }
+                CommHelper.ReleaseT2UnPacker(unPacker);
             }
 
             if (rsps.Count == 0)
