@@ -158,7 +158,10 @@ namespace MessageDispatch
                             if (esbmsg != null)
                             {
                                 // 响应者: 接收响应数据
-                                this.Received(this, esbmsg);
+                                if (this.Received != null)
+                                {
+                                    this.Received(this, esbmsg);
+                                }
                                 if (this.Dispatched != null)
                                 {
                                     this.Dispatched(this, esbmsg);
