@@ -83,8 +83,8 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("exchange_type", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            // The field is named stock_account, yet the value added in this position is
-            // OperatorNo, not PtinvestAccount.
+            // The field is named stock_account, and the value added in this position is
+            // PtinvestAccount.
             packer.AddField("stock_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("stock_code", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("entrust_price", T2PackerFieldType.TYPE_DOUBLE, 16000000, 4);
@@ -102,7 +102,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(this.PasswordType);
             packer.AddValue(this.UserToken);
             packer.AddValue(this.ExchangeType);
-            packer.AddValue(this.OperatorNo);
+            packer.AddValue(this.PtinvestAccount);
             packer.AddValue(this.StockCode);
             // The double EntrustPrice pairs with entrust_price, which is declared as TYPE_DOUBLE.
             packer.AddValue(this.EntrustPrice);
