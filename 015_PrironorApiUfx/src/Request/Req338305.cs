@@ -188,9 +188,8 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(this.OpStation);
             packer.AddValue(this.BranchNo);
             packer.AddValue(this.ClientId);
-            // This value fills the sixth slot, which is declared as fund_account; the FundAccount
-            // property is not packed here.
-            packer.AddValue(this.TradeUnit);
+            // This value fills the sixth slot, which is declared as fund_account.
+            packer.AddValue(this.FundAccount);
             packer.AddValue(this.Pwd);
             packer.AddValue(this.UserToken);
             packer.AddValue(this.HedgeType);
