@@ -231,7 +231,7 @@ namespace Prironor.Api.Ufx.Request
             // The reference and audit fields come last. Their wire names differ from the property
             // names: EntrustReference goes to pt_entrust_reference and CombiNo goes to ptcombi_no.
             packer.AddField("pt_entrust_reference", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            packer.AddField("pord_audit_operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("prod_audit_operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("prod_audit_op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("ptcombi_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
 
