@@ -72,7 +72,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("op_entrust_way", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("op_station", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
-            packer.AddField("trader_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("trade_unit", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("operator_no", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             // Declared as TYPE_RAW because Pwd is a byte array, not text. The gateway receives
             // only the encoded bytes, never the plain Password.
