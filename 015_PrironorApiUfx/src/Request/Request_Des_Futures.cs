@@ -237,7 +237,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddField("branch_no", T2PackerFieldType.TYPE_INT, 16000000, 4);
             packer.AddField("client_id", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("fund_account", T2PackerFieldType.TYPE_STRING, 16000000, 4);
-            packer.AddField("password", T2PackerFieldType.TYPE_STRING, 16000000, 4);
+            packer.AddField("password", T2PackerFieldType.TYPE_RAW, 16000000, 4);
             packer.AddField("password_type", T2PackerFieldType.TYPE_CHAR, 16000000, 4);
             packer.AddField("user_token", T2PackerFieldType.TYPE_STRING, 16000000, 4);
             packer.AddField("futu_exch_type", T2PackerFieldType.TYPE_STRING, 16000000, 4);
@@ -259,7 +259,7 @@ namespace Prironor.Api.Ufx.Request
             packer.AddValue(BranchNo);
             packer.AddValue(ClientId);
             packer.AddValue(TradeUnit);
-            packer.AddValue(Password);
+            packer.AddValue(Pwd);
             packer.AddValue(PasswordType);
             packer.AddValue(UserToken);
             packer.AddValue(ExchangeType);
