@@ -422,7 +422,7 @@ namespace Prironor.Api.Ufx.Request
         /// <summary>
         /// 交易类型
         /// </summary>
-        public int IssueType { get { return 33101; } }
+        public int IssueType { get { return 33113; } }
 
         /// <summary>
         /// 订阅功能号 固定为620001 资金查询
