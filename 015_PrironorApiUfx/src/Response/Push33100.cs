@@ -150,9 +150,9 @@ namespace Prironor.Api.Ufx.Response
             quota.BusinessBalance = double_value;
             double.TryParse(buffer[26], out double_value);
             quota.ClosePx = double_value;
-            // The rate uses the close price, not the last price, and is rounded to 2 decimals. For
+            // The rate uses the last price, like PxChange, and is rounded to 2 decimals. For
             // example (3535-3500)/3500 = 0.01. A previous close of 0 gives NaN or infinity.
-            quota.PxChangeRate = System.Math.Round((quota.ClosePx - quota.PreClosePx) / quota.PreClosePx, 2);
+            quota.PxChangeRate = System.Math.Round((quota.LastPx - quota.PreClosePx) / quota.PreClosePx, 2);
             double.TryParse(buffer[27], out double_value);
             quota.Settlement = double_value;
             // The parsed [28] value is not used; DataTimestamp is copied from UpdateTime.
