@@ -104,10 +104,10 @@ namespace Prironor.Api.Ufx.Response
                 ord_rtn.FutuCode = strs[3];
                 char.TryParse(strs[4], out char_value);
                 ord_rtn.EntrustBs = char_value;
-                // Indexing [0] throws if this field is empty or absent. The trade branch uses
-                // char.TryParse for the same field instead.
-                ord_rtn.FuturesDirection = strs[5][0];
-                ord_rtn.HedgeType = strs[6][0];
+                // The first character is taken; an empty or absent field gives '\0'. The trade
+                // branch uses char.TryParse for the same field instead.
+                ord_rtn.FuturesDirection = string.IsNullOrEmpty(strs[5]) ? '\0' : strs[5][0];
+                ord_rtn.HedgeType = string.IsNullOrEmpty(strs[6]) ? '\0' : strs[6][0];
                 ord_rtn.TradeUnit = strs[7];
                 ord_rtn.ReportId = strs[8];
                 ord_rtn.FirmId = strs[9];
