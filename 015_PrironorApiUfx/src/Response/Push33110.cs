@@ -123,12 +123,12 @@ namespace Prironor.Api.Ufx.Response
                 OptExecOrder.SessionNo = int_value4;
                 double tmphand2;
                 double.TryParse(rsp[30], out tmphand2);
-                // The comment layout lists [30] as fee and [31] as margin, but [30] is stored as
-                // margin and [31] as fare.
-                OptExecOrder.ExecPreFrozenMargin = tmphand2;
+                // The comment layout lists [30] as fee and [31] as margin; [30] is stored as
+                // fare and [31] as margin.
+                OptExecOrder.ExecPreFrozenFare = tmphand2;
                 double tmphand3;
                 double.TryParse(rsp[31], out tmphand3);
-                OptExecOrder.ExecPreFrozenFare = tmphand3;
+                OptExecOrder.ExecPreFrozenMargin = tmphand3;
 
             }
         }
