@@ -13,13 +13,13 @@ namespace Prironor.Api.Ufx.Response
         /// </summary>
         private static char split = '\x01';
         /// <summary>
-        /// These scratch values are static, so every instance and every thread shares them. Each
+        /// These scratch values belong to each instance, so separate instances do not share them. Each
         /// TryParse overwrites them before the next read, and a failed parse leaves 0, 0.0 or '\0'
         /// rather than the previous field's value.
         /// </summary>
-        private static int iValue = 0;
-        private static double dValue = 0;
-        private static char cValue = '\0';
+        private int iValue = 0;
+        private double dValue = 0;
+        private char cValue = '\0';
 
         public string ErrorInfo { get; set; }
         public int ErrorNo { get; set; }
