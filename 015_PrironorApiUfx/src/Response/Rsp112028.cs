@@ -330,9 +330,9 @@ namespace Prironor.Api.Ufx.Response
             ReportUnit = unPacker.GetInt("report_unit", 0);
             BuyUnit = unPacker.GetInt("buy_unit", 0);
             SellUnit = unPacker.GetInt("sell_unit", 0);
-            // PriceStep is a double but is read with GetInt, so any fraction in the field is lost;
-            // a step of 0.01 may arrive as 0.
-            PriceStep = unPacker.GetInt("price_step", 0);
+            // PriceStep is a double and is read with GetDouble, so a fractional step such as
+            // 0.01 is kept.
+            PriceStep = unPacker.GetDouble("price_step", 0);
             PriceGrade = unPacker.GetInt("price_grade", 0);
             ReportDirection = unPacker.GetChar("report_direction", ' ');
             StockDirection = unPacker.GetChar("stock_direction", ' ');
