@@ -99,7 +99,7 @@ namespace Prironor.Api.Ufx.Response
         public int EntrustTime { get; set; }
 
         /// <summary>
-        /// EntrustTime is declared but not read, so it stays 0 after parsing.
+        /// Reads the exercise reply fields, EntrustTime included, by name.
         /// </summary>
         public void Parser(IT2UnPacker unPacker, IT2DataHandler t2 = null)
         {
@@ -142,6 +142,8 @@ namespace Prironor.Api.Ufx.Response
             ApplyReserveFoptFlag = unPacker.GetChar("apply_reserve_fopt_flag", ' ');
 
             EntrustOccasion = unPacker.GetStr("entrust_occasion", "");
+
+            EntrustTime = unPacker.GetInt("entrust_time", 0);
 
             // ExecReportType is read last; field order here has no effect, since each read is by
             // name.
