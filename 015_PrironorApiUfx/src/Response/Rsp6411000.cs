@@ -163,9 +163,16 @@ namespace Prironor.Api.Ufx.Response
 		    UplimitedPrice = unPacker.GetDouble("uplimited_price", 0);
 		    DownlimitedPrice = unPacker.GetDouble("downlimited_price", 0);
 		    FutuLastPrice = unPacker.GetDouble("futu_last_price", 0);
-		    // The high buy and low sell prices are the last fields read from this reply.
+		    // The high buy and low sell prices are read along with the balance and hedge fields.
 		    BuyHighPrice = unPacker.GetDouble("buy_high_price", 0);
 		    SaleLowPrice = unPacker.GetDouble("sale_low_price", 0);
+		    EnableBalance = unPacker.GetDouble("enable_balance", 0);
+		    HighBuyPrice = unPacker.GetDouble("high_buy_price", 0);
+		    HighBuyAmount = unPacker.GetDouble("high_buy_amount", 0);
+		    LowSellPrice = unPacker.GetDouble("low_sell_price", 0);
+		    LowSellAmount = unPacker.GetDouble("low_sell_amount", 0);
+		    FutuOpenPrice = unPacker.GetDouble("futu_open_price", 0);
+		    HedgeType = unPacker.GetChar("hedge_type", ' ');
 		}
 	}
 }
