@@ -46,6 +46,8 @@ namespace Prironor.Api.Ufx.T2Conn
         private string _ErrorInfo;
 
         private Timer timer;
+
+        private int reconnecting;
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -66,7 +68,7 @@ namespace Prironor.Api.Ufx.T2Conn
                 {
                     // A null handler means the first connect failed; the timer then does nothing,
                     // because reconnect needs an initialised handler.
-                    if (t2DataHandler != null && !t2DataHandler.IsConnected)
+                    if (t2DataHandler != null && !t2DataHandler.IsConnected && System.Threading.Interlocked.CompareExchange(ref reconnecting, 1, 0) == 0)
                     {
                         Prironor.Log.NLogger.LogSysInfo(string.Format("T2断线重连中...{0}", t2Name));
                         try
@@ -77,6 +79,10 @@ namespace Prironor.Api.Ufx.T2Conn
                         {
                             string error = string.Format("ReConnect ", t2Name);
                             Prironor.Log.NLogger.LogSysError(T2, error);
+                        }
+                        finally
+                        {
+                            System.Threading.Interlocked.Exchange(ref reconnecting, 0);
                         }
                     }
                 });
@@ -408,7 +414,7 @@ namespace Prironor.Api.Ufx.T2Conn
             Rsp data = new Rsp();
             IT2UnPacker un = GetT2UnPacker(esbmsg.GetContent());
     
-            if (un != null && esbmsg.ReturnCode == 0 && un.IsEOF == true)
+            if (un != null && esbmsg.ReturnCode == 0 && un.IsEOF == false)
             {
                 data.Parser(un, t2DataHandler);
             }
