@@ -112,11 +112,11 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
             this.quota.Settlement = v;
             Double.TryParse(array[23], out v);
             this.quota.CurrDelta = v;
-            // PxChange uses LastPx, but PxChangeRate below uses ClosePx. For example, ClosePx 105
+            // PxChange and PxChangeRate below both use LastPx. For example, LastPx 105
             // and PreClosePx 100 give (105-100)/100 = 0.05, which rounds to 0.05.
             this.quota.PxChange = this.quota.LastPx - this.quota.PreClosePx;
             // If PreClosePx is 0, double division gives NaN or Infinity, not an exception.
-            this.quota.PxChangeRate = Math.Round((this.quota.ClosePx - this.quota.PreClosePx) / this.quota.PreClosePx, 2);
+            this.quota.PxChangeRate = Math.Round((this.quota.LastPx - this.quota.PreClosePx) / this.quota.PreClosePx, 2);
             // If BusinessAmount is 0, AvgPx becomes NaN or Infinity. For example, balance 5000
             // over amount 10 gives 500.
             this.quota.AvgPx = this.quota.BusinessBalance / this.quota.BusinessAmount;
