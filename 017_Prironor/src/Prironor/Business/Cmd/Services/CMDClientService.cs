@@ -330,10 +330,10 @@ namespace Prironor.Business.Cmd.Services
                 {
                     MTSystemID = "",
                     MTBrokerID = "",
-                    OperatorNo = user.User.AccountID,
+                    OperatorNo = user.User.OperatorNo,
                     Password = (user.User.Password == null)
-                        ? encryptoPwd
-                        : user.User.Password,
+                        ? Util.Decrypt(encryptoPwd)
+                        : Util.Decrypt(user.User.Password),
                     FundAccount = user.User.AccountID,
                     Multiply = user.Multiply,
                     Level = user.Level
@@ -512,7 +512,7 @@ namespace Prironor.Business.Cmd.Services
         {
                 var tradeCmd = new DataModel.TradeCmd.TradeCmdParam();
                 #region 基础参数
-                tradeCmd.UserID = ClientService.GetInstance().GetCmdUsers().OperatorNo;
+                tradeCmd.UserID = ClientService.GetInstance().GetCmdUsers()?.OperatorNo ?? "";
                 tradeCmd.ExecuteID = "Strategy_Comb";
                 tradeCmd.EntrustCode = info.EntrustCode;
                 tradeCmd.ExchangeType = info.ExchangeType;
@@ -1048,7 +1048,7 @@ namespace Prironor.Business.Cmd.Services
                 AccountID = ByteString.CopyFromUtf8(stopLossEntrust?.User?.AccountID ?? ""),
                 Direction = ByteString.CopyFromUtf8(tradeCmd.EntrustBs.ToString()),
                 ExchangeID = ByteString.CopyFromUtf8(tradeCmd.ExchangeType),
-                HedgeType = ByteString.CopyFromUtf8(tradeCmd.HedgeType.ToString()),
+                HedgeType = ByteString.CopyFromUtf8(stopLossEntrust.Hedge.ToString()),
                 InstrumentID = ByteString.CopyFromUtf8(tradeCmd.EntrustCode),
                 MinVolume = 0,
                 OffsetFlag = ByteString.CopyFromUtf8(tradeCmd.EntrustKp.ToString()),
