@@ -54,7 +54,7 @@ namespace Prironor.Business.Cmd.Services
 
         /// <summary>
         /// Instructions withdrawn at exit: -1 while waiting for the final status, 0 once the
-        /// withdraw is confirmed.
+        /// instruction has ended.
         /// </summary>
         private ConcurrentDictionary<string, int> exitWithdraw = new ConcurrentDictionary<string, int>();
 
@@ -178,12 +178,9 @@ namespace Prironor.Business.Cmd.Services
             {
                 if (cmdRunStatus == CmdRunStatus.CMD_RUN_END)
                 {
-                    if (strategyStatus == StrategyStatus.STS_REMAIN_WITHDRAW || strategyStatus == StrategyStatus.STS_TRADE_WITHDRAW)
-                    {
-                        // Marks the instruction done only when it has ended in one of the two
-                        // withdraw states; it is set from -1 to 0 at most once.
-                        exitWithdraw.TryUpdate(cmdHandle, 0, exiting);
-                    }
+                    // Marks the instruction done once it has ended, withdrawn or otherwise (e.g.
+                    // fully traded); it is set from -1 to 0 at most once.
+                    exitWithdraw.TryUpdate(cmdHandle, 0, exiting);
                 }
 
                 // When no instruction is still waiting, the exit task manager is told this task
