@@ -122,7 +122,7 @@ namespace Prironor.Business.Cmd.Services
                     objCmd.TriggerExtraParam = CCmdTools.CopyData(pRspCmdAction.TriggerExtraParam, pRspCmdAction.TriggerExtraParamLen);
                 }
                 objCmd.CmdRunStatus = (char)pRspCmdAction.CmdRunStatus;
-                objCmd.StrategyStatus = (char)pRspCmdAction.CmdRunStatus;
+                objCmd.StrategyStatus = (char)pRspCmdAction.StrategyStatus;
                 objCmd.StrategyKey = pRspCmdAction.StrategyKey;
                 objCmd.StrategyInfo = pRspCmdAction.StrategyInfo;
             }
