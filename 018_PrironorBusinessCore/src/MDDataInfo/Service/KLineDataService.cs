@@ -424,7 +424,7 @@ namespace Prironor.Business.Core.MDDataInfo.Service
                 {
                     RspKLinesField data = dicKLineType[KLineType];
 
-                    if (nBeginDate >= data.Req.BeginDate && nEndDate <= data.Req.EndDate)
+                    if (data.Req != null && nBeginDate >= data.Req.BeginDate && nEndDate <= data.Req.EndDate)
                     {
                         ret = true;
                     }
