@@ -188,6 +188,10 @@ namespace Prironor.Business.Core.Pub
                     detail.CurrMonth = groupOpt.Key.CurrMonth;
                     detail.ExePrice = groupOpt.Key.ExePrice;
                     detail.ExeEndDate = groupOpt.Key.ExeEndDate;
+                    detail.ExchangeID = exchangeID;
+                    var m = PublicDataService.GetInstance().Month.FirstOrDefault(x => x.ExeEndDate == exeEndDate && x.InstrumentID == UnderlyingCode && x.ExchangeType == exchangeID);
+                    detail.RemainingDays = m?.RemainingDays ?? 0;
+                    detail.ExpirationTime = (detail.RemainingDays + 1f) / 365f;
                     foreach (var hq in groupOpt)
                     {
                         if (hq.OptionsType == '1' || hq.OptionsType == 'C')
@@ -418,6 +422,7 @@ namespace Prironor.Business.Core.Pub
                     if (hq.ExchangeType == "F4")
                     {
                         CalcUnderlyPx(riskInfo);
+                        riskInfo.CalcTargetPrice = riskInfo.TargetPrice;
                     }
                     var targetQuote = PublicDataService.GetInstance().GetLastHQ(hq.UnderlyingCode, hq.ExchangeType.ExchangeIdToServer());
                     if (targetQuote != null)
@@ -668,17 +673,23 @@ namespace Prironor.Business.Core.Pub
                         lock (hisVolatilityDict)
                         {
                             this.WaitEvent.Reset();
+                            double seeded;
+                            this.HisVolatilityDic.TryRemove(code, out seeded);
                             this.GetHistoryVolatility(code, exchange, days, vol =>
                             {
                                 volatility = vol;
-                                // TryUpdate only replaces the value if it still equals the seeded
-                                // default, so a value written by another path is not overwritten.
-                                this.HisVolatilityDic.TryUpdate(code, vol, ConstVolatility);
+                                // TryUpdate only replaces the value if it still equals the
+                                // default, so a computed value is not overwritten by it.
+                                if (!this.HisVolatilityDic.TryAdd(code, vol))
+                                {
+                                    this.HisVolatilityDic.TryUpdate(code, vol, ConstVolatility);
+                                }
                                 this.WaitEvent.Set();
                             });
                             // Holding the lock while waiting up to five seconds serialises
                             // background history queries one at a time.
                             this.WaitEvent.WaitOne(5000);
+                            this.HisVolatilityDic.TryAdd(code, this.ConstVolatility);
                         }
                     });
                 // The first call for a code always returns the constant 0.2; the computed value is
