@@ -747,14 +747,14 @@ namespace Prironor.Business.Core.Services
         /// <returns></returns>
         public UserBase GetUserBaseByBusiType(BusiType type, string user = "")
         {
-            // The current user wins whenever its business type matches, even if a different
-            // account was asked for. The second check makes the first one have no extra effect.
+            // The current user wins when its business type matches and it is either the account
+            // asked for or no account was asked for.
             if ((!string.IsNullOrWhiteSpace(user)) && (CurUserBase != null) && (user == CurUserBase.AccountID)
                 && (CurUserBase.BusiType == type))
             {
                 return CurUserBase;
             }
-            if ((CurUserBase != null) && (CurUserBase.BusiType == type))
+            if (string.IsNullOrWhiteSpace(user) && (CurUserBase != null) && (CurUserBase.BusiType == type))
             {
                 return CurUserBase;
             }
@@ -1830,7 +1830,7 @@ namespace Prironor.Business.Core.Services
                 {
                     req.OrderCommand = OrderCommand.Condition;
                 }
-                else if (lastHQ.ProductType == HqProductType.FexComb)
+                else if (lastHQ?.ProductType == HqProductType.FexComb)
                 {
                     if (req.ExchangeType == "10")
                     {
@@ -2315,6 +2315,7 @@ namespace Prironor.Business.Core.Services
 
         public void ReqClientPwdMod(ReqClientPwdMod req, UserBase user)
         {
+            UserBase fundUser = user;
             UserBase userOpr = GetOprUsers();
             if (userOpr != null)
             {
@@ -2375,7 +2376,7 @@ namespace Prironor.Business.Core.Services
                                             // encrypted like at login.
                                             if (rspPwdMod.ErrorNo == 0 && req.PasswordType == '2')
                                             {
-                                                user.Password = Util.Encrypt(req.NewPassword);
+                                                fundUser.Password = Util.Encrypt(req.NewPassword);
                                             }
                                             RspClientPwdModNotify?.Invoke(rspPwdMod);
                                         });
@@ -2389,7 +2390,7 @@ namespace Prironor.Business.Core.Services
                 {
                     if (rsp.ErrorNo == 0 && req.PasswordType == '2')
                     {
-                        user.Password = Util.Encrypt(req.NewPassword);
+                        fundUser.Password = Util.Encrypt(req.NewPassword);
                     }
                     RspClientPwdModNotify?.Invoke(rsp);
                 });
