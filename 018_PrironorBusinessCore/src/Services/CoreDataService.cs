@@ -204,14 +204,17 @@ namespace Prironor.Business.Core.Services
             QryAction action = GetAction(user, type);
             // A busy action is already queued, so Reset only clears its failure count, giving it a
             // full set of retries again.
-            if (action.IsFree())
+            lock (action)
             {
-                action.Reset();
-                QryQueue.Enqueue(action);
-            }
-            else
-            {
-                action.Reset();
+                if (action.IsFree())
+                {
+                    action.Reset();
+                    QryQueue.Enqueue(action);
+                }
+                else
+                {
+                    action.Reset();
+                }
             }
         }
         #endregion
@@ -269,7 +272,10 @@ namespace Prironor.Business.Core.Services
             }
             if (success)
             {
-                free = true;
+                lock (this)
+                {
+                    free = true;
+                }
             }
             return success;
         }
@@ -300,7 +306,10 @@ namespace Prironor.Business.Core.Services
             }
             if (success)
             {
-                free = true;
+                lock (this)
+                {
+                    free = true;
+                }
             }
             return success;
         }
@@ -327,7 +336,10 @@ namespace Prironor.Business.Core.Services
             }
             if (success)
             {
-                free = true;
+                lock (this)
+                {
+                    free = true;
+                }
             }
             return success;
         }
