@@ -566,13 +566,14 @@ namespace Prironor.Business.Core.Services.Detail
             else
             {
                 List<RspFutuQryFund> items;
+                futuFundRsp = new RspFutuQryFund();
                 if (FutuFunds.TryGetValue(ClientService.GetInstance().CurUserBase, out items))
                 {
                     var tempFutuItem = items.Find(x => x.MoneyType == "0");
                     if (tempFutuItem != null)
                     {
-                        // If the selected account has no currency "0" entry, the last record shown
-                        // is drawn again.
+                        // If the selected account has no currency "0" entry, a blank record is
+                        // shown.
                         futuFundRsp = tempFutuItem;
                     }
                 }
