@@ -152,10 +152,10 @@ namespace Prironor.Business.Core.Services.Detail
                         else
                         {
                             // Sell-side positions carry a negative market value. HoldIncomeFloat
-                            // below subtracts cost from this signed value.
+                            // below is cost minus market value for them.
                             item.MarketValue = -mValue;
                         }
-                        item.HoldIncomeFloat = Math.Round(item.MarketValue - item.CostPrice * item.HoldAmount * value.ContractUnit, value.Digits == 0 ? 4 : value.Digits);
+                        item.HoldIncomeFloat = Math.Round((item.EntrustBs == EntrustBsType.BSBS_Buy ? 1 : -1) * (mValue - item.CostPrice * item.HoldAmount * value.ContractUnit), value.Digits == 0 ? 4 : value.Digits);
                         busiType = BusiType.BUSINESS_LOF;
                         break;
                     case QuotedProductType.OPTION: //期权
@@ -220,9 +220,11 @@ namespace Prironor.Business.Core.Services.Detail
                 {
                     hold.HoldIncomeFloat = (((calcPrice - hold.CostPrice) * hold.HoldAmount) - asrgellocIncome) * contractUnit;
                 }
-                // On the buy side HoldIncome is computed even when AveragePrice is 0. On the sell
-                // side below, it is guarded by AveragePrice > 0.
-                hold.HoldIncome = (((calcPrice - hold.AveragePrice) * hold.HoldAmount) - asrgellocIncome) * contractUnit;
+                // HoldIncome is computed only when AveragePrice > 0, as on the sell side below.
+                if (hold.AveragePrice > 0)
+                {
+                    hold.HoldIncome = (((calcPrice - hold.AveragePrice) * hold.HoldAmount) - asrgellocIncome) * contractUnit;
+                }
             }
             else if (hold.EntrustBs == EntrustBsType.BSBS_Sell)
             {
@@ -429,9 +431,9 @@ namespace Prironor.Business.Core.Services.Detail
         {
             lock (AllUserHold)
             {
-                // Only the flat list is cleared. HoldTDic still holds the old entries, so a hold
-                // whose key already exists there is not added back to this list.
+                // The flat list and HoldTDic are both cleared, so later holds are added back.
                 AllUserHold.Clear();
+                HoldTDic.Clear();
             }
         }
 
