@@ -17,8 +17,8 @@ namespace Prironor.Business.Core.Services.Detail
     internal class ClientNoticeMsg
     {
         /// <summary>
-        /// Lists are plain List instances: the dictionary is concurrent but adding to a list it
-        /// holds is not synchronized.
+        /// Lists are plain List instances, so adding to them and enumerating them is done under a
+        /// lock on the dictionary.
         /// </summary>
         public ConcurrentDictionary<UserBase, List<RspClientNotice>> noticeColl; 
         public static ClientNoticeMsg GetInstance()
@@ -45,6 +45,8 @@ namespace Prironor.Business.Core.Services.Detail
                     if (rsp == null || rsp.ErrorNo != 0 || string.IsNullOrEmpty(rsp.FundAccount))
                         return;
 
+                    lock (noticeColl)
+                    {
                     List<RspClientNotice> list;
                     if (noticeColl.TryGetValue(user, out list))
                     {
@@ -55,6 +57,7 @@ namespace Prironor.Business.Core.Services.Detail
                         list = new List<RspClientNotice>();
                         list.Add(rsp);
                         noticeColl.TryAdd(user, list);
+                    }
                     }
 
                     ClientService.GetInstance().SetRspQryClientNotice(rsp);
@@ -72,12 +75,15 @@ namespace Prironor.Business.Core.Services.Detail
             if (user == null)
             {
                 var result = new List<RspClientNotice>();
+                lock (noticeColl)
+                {
                 foreach (var pa in noticeColl)
                 {
                     foreach (var info in pa.Value)
                     {
                         result.Add(info);
                     }
+                }
                 }
                 return result;
             }
@@ -94,6 +100,8 @@ namespace Prironor.Business.Core.Services.Detail
 
         public void SetClientNotice(UserBase user, RspClientNotice info)
         {
+            lock (noticeColl)
+            {
             List<RspClientNotice> list;
             if (noticeColl.TryGetValue(user, out list))
             {
@@ -104,6 +112,7 @@ namespace Prironor.Business.Core.Services.Detail
                 list = new List<RspClientNotice>();
                 list.Add(info);
                 noticeColl.TryAdd(user, list);
+            }
             }
 
             ClientService.GetInstance().SetRspQryClientNotice(info);
@@ -159,9 +168,9 @@ namespace Prironor.Business.Core.Services.Detail
 
             if (info != null)
             {
-                // This locks HoldTDic while the readers lock AllUserHoldDetail, so an add here is
-                // not excluded by those locks.
-                lock (HoldTDic)
+                // This takes the same lock as the readers, so an add here is excluded by their
+                // locks.
+                lock (AllUserHoldDetail)
                 {
                     string key = RspFutuQryHoldDetailEx.GetHoldDetailKey(rsp);
                     if (HoldTDic.ContainsKey(info))
@@ -184,14 +193,15 @@ namespace Prironor.Business.Core.Services.Detail
         }
 
         /// <summary>
-        /// Only the flat list is cleared; HoldTDic keeps its keys, so a detail seen before stays
-        /// filtered out as a duplicate on the next query.
+        /// Both the flat list and HoldTDic are cleared, so a detail seen before is added again on
+        /// the next query.
         /// </summary>
         internal void ClearAllHolds()
         {
             lock (AllUserHoldDetail)
             {
                 AllUserHoldDetail.Clear();
+                HoldTDic.Clear();
             }
         }
 
@@ -249,11 +259,11 @@ namespace Prironor.Business.Core.Services.Detail
                 info.Finish = isEnd;
                 info.ErrorNo = rsp.ErrorNo;
                 info.ErrorInfo = rsp.ErrorInfo;
+                SetHoldDetailQry(user, rsp, isEnd);
                   if (callBack != null)
                   {
                       callBack(info);
                   }
-                SetHoldDetailQry(user, rsp, isEnd);
             });
 
             // result is null when the user has no trade API, and is logged as -1.
