@@ -427,7 +427,7 @@ namespace Prironor.Business.Core.Services.Detail
 
                 var user = lstUsers.FirstOrDefault();
                 ClientTradeApiMgr.GetIntance().TradeApi(user)
-                .ReqEntrust(new ReqEntrustField(), (a, b) => { });
+                ?.ReqEntrust(new ReqEntrustField(), (a, b) => { });
 
                 // 1.2.获取所有代码表
                 CoreDataService.GetCoreDataInstance().ThreadStart();
