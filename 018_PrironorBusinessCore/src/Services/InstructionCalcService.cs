@@ -202,9 +202,9 @@ namespace Prironor.Business.Core.Services
             if (!InstructColl.TryGetValue(instructNo, out instructInfo))
             {
                 instructInfo = new InstructOrderInfo(instructNo);
-                // If another thread added the key first, TryAdd fails and this call returns its
-                // own unregistered object, whose updates are lost.
-                InstructColl.TryAdd(instructNo, instructInfo);
+                // If another thread added the key first, GetOrAdd returns that registered object
+                // instead of this one.
+                instructInfo = InstructColl.GetOrAdd(instructNo, instructInfo);
             }
             return instructInfo;
         }
