@@ -666,7 +666,7 @@ namespace Prironor.Business.Core.Services
             {
                 var records = CombiTempStocks[modelCode];
                 var saveRecords = from a in records where a.StockCode == code select a;
-                lock (saveRecords)
+                lock (CombiTempStocks)
                 {
                     // Copied to a list before removal so the ObservableCollection is not changed
                     // under its own enumerator.
