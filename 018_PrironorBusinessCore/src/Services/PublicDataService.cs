@@ -1944,6 +1944,13 @@ namespace Prironor.Business.Core.Services
             {
                 if (rsp.ErrorNo != 0)
                 {
+                    UserLoginMgr.GetInstance().RmRequest("ReqExchStatus", user, new ResponseInfo()
+                    { ErrorNo = rsp.ErrorNo, ErrorInfo = rsp.ErrorInfo, isFinish = true });
+
+                    task.Finish = true;
+                    task.ErrorNo = rsp.ErrorNo;
+                    task.ErrorInfo = rsp.ErrorInfo;
+                    callBack?.Invoke(task);
                     return;
                 }
 
@@ -2252,7 +2259,8 @@ namespace Prironor.Business.Core.Services
             if (Double.TryParse(arrayDatas[12], out value))
                 codeInfo.ExePrice = value;
             //期权类型
-            codeInfo.OptionsType = arrayDatas[13].ElementAt(0);
+            if (!String.IsNullOrEmpty(arrayDatas[13]))
+                codeInfo.OptionsType = arrayDatas[13].ElementAt(0);
             //交易状态
             codeInfo.TradeStatus = arrayDatas[14];
             //市场日期
@@ -2652,9 +2660,9 @@ namespace Prironor.Business.Core.Services
                     isFinish = isEnd
                 }, false);
 
-                if (obj.ErrorNo != 0 | isEnd)
+                if ((obj != null && obj.ErrorNo != 0) | isEnd)
                 {
-                    callBack?.Invoke(new Api.Ufx.Impl.RspInfo() { ErrorNo = obj.ErrorNo, ErrorInfo = obj.ErrorInfo }
+                    callBack?.Invoke(new Api.Ufx.Impl.RspInfo() { ErrorNo = obj?.ErrorNo ?? 0, ErrorInfo = obj?.ErrorInfo ?? string.Empty }
                     );
                 }
             }) == -841701)
