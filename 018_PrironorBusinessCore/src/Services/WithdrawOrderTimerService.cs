@@ -118,10 +118,10 @@ namespace Prironor.Business.Core.Services
                     {
                         currentTask.TimeDiff = timeDiff;
                     }
-                    else
+                    else if (idx != count - 1)
                     {
-                        // An unparseable time leaves the previous task without a TimeDiff and
-                        // skips the first-task and last-task steps for this group.
+                        // An unparseable time leaves the previous task without a TimeDiff and,
+                        // except for the last group, skips the first-task and last-task steps.
                         currentTask = task;
 
                         idx += 1;
