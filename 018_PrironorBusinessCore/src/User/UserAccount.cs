@@ -127,6 +127,7 @@ namespace Prironor.Business.Core.User
             tradeApi.OnHeartCalled += this.OnApiHeartCalled;
 
             tobeConnected = true;
+            connectedEvent.Reset();
             // The second argument is passed as false to the API's Init. A return of 0 only means
             // the request started; the outcome arrives through OnApiConnected or
             // OnApiDisconnected, which set connectedEvent.
@@ -346,7 +347,7 @@ namespace Prironor.Business.Core.User
             });
 
             // Order and trade queries are skipped in Simulate mode. In that mode nothing sets
-            // reqBusinessFinishedEvent, which OnLoginNotify waits on.
+            // reqBusinessFinishedEvent, so OnLoginNotify does not wait on it.
             if (SysAction != SysAction.Simulate)
             {
                 taskPool.AddTask(new TaskInfo
@@ -1039,7 +1040,10 @@ namespace Prironor.Business.Core.User
             if (status == TaskPoolStatus.Finished)
             {
                 // 等待成交查询处理完成
-                reqBusinessFinishedEvent.WaitOne();
+                if (SysAction != SysAction.Simulate)
+                {
+                    reqBusinessFinishedEvent.WaitOne();
+                }
                 SetUserStatus(UserStatus.Normal);
             }
             else if (status == TaskPoolStatus.Error)
