@@ -2306,7 +2306,7 @@ internal partial class Module1
 					catch (OutOfMemoryException)
 					{
 						// If the large grow fails, it falls back to 4 extra slots (16 bytes).
-						IntPtr intPtr = new IntPtr((int)(*__pexit_list_size * 4U + 8U));
+						IntPtr intPtr = new IntPtr((int)(*__pexit_list_size * 4U + 16U));
 						IntPtr intPtr2 = new IntPtr(ptr);
 						IntPtr intPtr3 = Marshal.ReAllocHGlobal(intPtr2, intPtr);
 						ptr2 = (delegate*<void>*)((byte*)intPtr3.ToPointer() + ((byte*)ptr2 - (byte*)ptr));
