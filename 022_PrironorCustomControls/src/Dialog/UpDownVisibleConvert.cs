@@ -17,6 +17,10 @@ namespace Prironor.CustomControls.Dialog
             {
                 return System.Windows.Visibility.Hidden;
             }
+            if (!(values[0] is int) || !(values[1] is int))
+            {
+                return System.Windows.Visibility.Hidden;
+            }
             var cnt = (int) values[1];
             // With one item or none, no arrows are shown.
             if (cnt<=1)
