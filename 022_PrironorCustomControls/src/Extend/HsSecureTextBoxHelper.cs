@@ -17,7 +17,7 @@ namespace Prironor.CustomControls.Extend
         public static readonly DependencyProperty PasswordProperty =
             DependencyProperty.RegisterAttached("Password",
                                                  typeof (string),
-                                                 typeof (HsSecureTextBoxHelper), new PropertyMetadata(null));
+                                                 typeof (HsSecureTextBoxHelper), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
      
     }
     /// <summary>
