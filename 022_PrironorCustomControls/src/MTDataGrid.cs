@@ -19,6 +19,9 @@ namespace Prironor.CustomControls
         /// </summary>
         private ConcurrentDictionary<DataGridRow, int> CurrShowRows = new ConcurrentDictionary<DataGridRow, int>();
 
+        private ICollectionView _rowNoView;
+        private NotifyCollectionChangedEventHandler _rowNoHandler;
+
         /// <summary>
         /// 是否显示行号
         /// </summary>
@@ -51,7 +54,8 @@ namespace Prironor.CustomControls
                 ICollectionView icv = CollectionViewSource.GetDefaultView(ItemsSource);
                 if (icv != null)
                 {
-                    icv.CollectionChanged += (sender, e) =>
+                    _rowNoView = icv;
+                    _rowNoHandler = (sender, e) =>
                     {
                         // An insert at index 0 leaves the numbers already set to the other rows
                         // unchanged, because numbering counts down from the end, so the
@@ -65,6 +69,11 @@ namespace Prironor.CustomControls
                                 rowItem.RowNo = Items.Count - r.GetIndex();
                         }
                     };
+                    icv.CollectionChanged += _rowNoHandler;
+                    Loaded -= MTDataGrid_Loaded;
+                    Loaded += MTDataGrid_Loaded;
+                    Unloaded -= MTDataGrid_Unloaded;
+                    Unloaded += MTDataGrid_Unloaded;
                 }
             }
         }
@@ -125,6 +134,18 @@ namespace Prironor.CustomControls
         {
             int temp;
             CurrShowRows.TryRemove(e.Row, out temp);
+        }
+
+        private void MTDataGrid_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (_rowNoView == null) return;
+            _rowNoView.CollectionChanged -= _rowNoHandler;
+            _rowNoView.CollectionChanged += _rowNoHandler;
+        }
+
+        private void MTDataGrid_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (_rowNoView != null) _rowNoView.CollectionChanged -= _rowNoHandler;
         }
     }
 }
