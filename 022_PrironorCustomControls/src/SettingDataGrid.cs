@@ -243,6 +243,12 @@ namespace Prironor.CustomControls
             }
             else
             {
+                if (null == _dataGridInfo.Columns)
+                {
+                    NLogger.LogSysError(_dataGridInfo.OwnerClass + "  表格" + _dataGridInfo.SourceName + " 列为空");
+                    _dataGridInfo.Columns = new List<ColumnInfo>();
+                }
+
                 // A column count that differs from the saved count throws away the saved layout
                 // and rebuilds it from defaults.
                 if (_dataGridInfo.Columns.Count != dg.Columns.Count)
