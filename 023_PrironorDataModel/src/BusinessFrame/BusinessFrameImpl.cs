@@ -110,12 +110,14 @@ namespace Prironor.DataModel.BusinessFrame
                             // Units without a msgWork are dequeued and dropped.
                             if (mu.msgWork != null)
                             {
+                                MsgUnitDict.TryAdd(mu.WorkID, mu);
                                 mu.msgWork.Init(mu);
-                                // Only units still not IsOk after Init are stored for later
+                                // Only units still not IsOk after Init stay stored for later
                                 // responses; the return value of Init is not read.
-                                if (!mu.IsOk)
+                                if (mu.IsOk)
                                 {
-                                    MsgUnitDict.TryAdd(mu.WorkID, mu);
+                                    MsgUnit removed = null;
+                                    MsgUnitDict.TryRemove(mu.WorkID, out removed);
                                 }
                             }
                         }
