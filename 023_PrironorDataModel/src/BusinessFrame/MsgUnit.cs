@@ -20,8 +20,7 @@ namespace Prironor.DataModel.BusinessFrame
         public string WorkID;       //工作ID
         public string PreSubID = null; //原请求SubId
         /// <summary>
-        /// olock guards the response collections. subLock guards only sub-request registration, so
-        /// AddSubReq and AddSubRspBase do not block each other.
+        /// olock guards the response collections and SubDict, including sub-request registration.
         /// </summary>
         object olock;
         public IMsgWork msgWork;  //工作对象,当异步请求数据都回来后，调用工作对象的Ready接口
@@ -46,7 +45,7 @@ namespace Prironor.DataModel.BusinessFrame
 
         public void AddSubReq<T>(T rd) where T : IRequest
         {
-            lock (subLock)
+            lock (olock)
             {
                 // Any RequestID the sub-request already carried is replaced by a fresh one, which
                 // becomes its SubDict key.
@@ -254,11 +253,11 @@ namespace Prironor.DataModel.BusinessFrame
             BusinessFrameImpl.GetInstance().DelMsgUnit(this.WorkID);
             if (PreSubID != null)
             {
-                UcfContext.EventAggregator.Publish(list, true, msgWork.SubID, PreSubID);
+                UcfContext.EventAggregator.Publish(msg, true, msgWork.SubID, PreSubID);
             }
             else
             {
-                UcfContext.EventAggregator.Publish(list, true, this.msgWork.SubID);
+                UcfContext.EventAggregator.Publish(msg, true, this.msgWork.SubID);
             }
         }
 
@@ -269,11 +268,11 @@ namespace Prironor.DataModel.BusinessFrame
             BusinessFrameImpl.GetInstance().DelMsgUnit(this.WorkID);
             if (PreSubID != null)
             {
-                UcfContext.EventAggregator.Publish(dict, true, msgWork.SubID, PreSubID);
+                UcfContext.EventAggregator.Publish(msg, true, msgWork.SubID, PreSubID);
             }
             else
             {
-                UcfContext.EventAggregator.Publish(dict, true, this.msgWork.SubID);
+                UcfContext.EventAggregator.Publish(msg, true, this.msgWork.SubID);
             }
         }
         public void Push<T>(ObservableCollection<T> coll)
@@ -283,11 +282,11 @@ namespace Prironor.DataModel.BusinessFrame
             BusinessFrameImpl.GetInstance().DelMsgUnit(this.WorkID);
             if (PreSubID != null)
             {
-                UcfContext.EventAggregator.Publish(coll, true, msgWork.SubID, PreSubID);
+                UcfContext.EventAggregator.Publish(msg, true, msgWork.SubID, PreSubID);
             }
             else
             {
-                UcfContext.EventAggregator.Publish(coll, true, this.msgWork.SubID);
+                UcfContext.EventAggregator.Publish(msg, true, this.msgWork.SubID);
             }
         }
     }
