@@ -473,7 +473,7 @@ namespace Prironor.DataModel.Common
         /// <summary>
         /// 白色自定义组合资源集合
         /// </summary>
-        public const string LightIUVRes = "DarkIUVRes";
+        public const string LightIUVRes = "LightIUVRes";
         /// <summary>
         /// 自定义皮肤加载集合
         /// </summary>
