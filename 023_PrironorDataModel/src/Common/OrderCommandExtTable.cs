@@ -64,7 +64,7 @@ namespace Prironor.DataModel.Common
                 VolumeCondition.All, TimeCondition.Fok)},
             {OrderCommandExt.MarketSelfToLimit, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(
                 OrderCommand.MarketSelfToLimit, EntrustProp.BestPrice, ResourceHelper.LoadString("strMarketSelfToLimit"),
-                VolumeCondition.Any, TimeCondition.Fok)},
+                VolumeCondition.Any, TimeCondition.Gfd)},
             {OrderCommandExt.LimitFAKV, new Tuple<OrderCommand, string, string, VolumeCondition, TimeCondition>(
                 OrderCommand.LimitFAKV, EntrustProp.LimitOrder, ResourceHelper.LoadString("strLimitFAKV"),
                 VolumeCondition.Min, TimeCondition.Fok)},
