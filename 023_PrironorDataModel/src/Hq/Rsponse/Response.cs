@@ -187,7 +187,7 @@ namespace Prironor.DataModel.Hq.Rsponse
                 first.Date = first.Date != 0 ? first.Date : second.Date;
                 first.MinTime = first.MinTime != 0 ? first.MinTime : second.MinTime;
                 first.Settlement = first.Settlement - second.Settlement;
-                first.BusinessBalance = first.BusinessBalance - second.BusinessBalance;
+                first.BusinessBalance = first.BusinessBalance > second.BusinessBalance ? first.BusinessBalance - second.BusinessBalance : 0;
                 first.Amount = Math.Min(first.Amount, second.Amount);
                 first.BusinessAmount = Math.Min(first.BusinessAmount, second.BusinessAmount);
             }
