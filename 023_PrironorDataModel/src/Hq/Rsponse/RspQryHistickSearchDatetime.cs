@@ -137,7 +137,7 @@ namespace Prironor.DataModel.Hq.Rsponse
         }
 
         /// <summary>
-        /// Copies only the code, start and end, trade count and balance. Every other QuoteSnapshot
+        /// Copies only the code, start and end, traded quantity and balance. Every other QuoteSnapshot
         /// member keeps its default, and a null argument throws NullReferenceException at the first
         /// read.
         /// </summary>
@@ -150,9 +150,9 @@ namespace Prironor.DataModel.Hq.Rsponse
             // -2147483648.
             quote.StartTradeDate = (int)histick.StartDateTime;
             quote.EndTradeDate = (int)histick.EndDateTime;
-            // TotalAmount receives BusinessCount, the number of trades. BusinessAmount, HqPx and
+            // TotalAmount receives BusinessAmount, the traded quantity. BusinessCount, HqPx and
             // Amount are not carried over.
-            quote.TotalAmount = histick.BusinessCount;
+            quote.TotalAmount = histick.BusinessAmount;
             // Still scaled by 10000, so a balance of 12.5 passes on as 125000.
             quote.TotalBalance = histick.BusinessBalance;
             return quote;
