@@ -53,35 +53,35 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 交易方向/// 交易方向
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char EntrustBs { get; set; }
 
         /// <summary>
         /// 开平标志/// 开平标志
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char EntrustKp { get; set; }
 
         /// <summary>
         /// 投机套保/// 投机套保
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char HedgeType { get; set; }
         
         /// <summary>
         /// 接入平台类型/// 接入平台类型
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char AccessPlatType { get; set; }
 
         /// <summary>
         /// 委托价格/// 委托价格
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(DataType = "double", IsNullable = false)]
         [DataMember]
         public double EntrustPrice { get; set; }
 
@@ -102,7 +102,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 交易命令
         /// </summary>
-        [XmlElementAttribute(DataType = "OrderCommand", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public OrderCommand OrderCommand { get; set; }
 
@@ -116,21 +116,21 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 机构属性
         /// </summary>
-        [XmlElementAttribute(DataType = "int", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char OrganProp { get; set; }
 
         /// <summary>
         /// 委托类型
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char EntrustType { get; set; }
 
         /// <summary>
         /// 资金组属性
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char CashgroupProp { get; set; }
     }
