@@ -46,7 +46,7 @@ namespace Mt.DataModel.Rsponse
         behindn = code.Substring(idx + 1);
         var bTag = beforen.Split(separator);
         var bTagBehind = behindn.Split(separator);
-        if (beforen.Count() == 2 && bTagBehind.Count() == 2)
+        if (bTag.Count() == 2 && bTagBehind.Count() == 2)
         {
           beforen = $"{beforen + bTagBehind[1]}";
           behindn = $"{bTag[0] + behindn}";
