@@ -240,16 +240,16 @@ namespace Prironor.DataModel.Rsponse
     {
         /// <summary>
         /// Builds the key for one hold-detail row by joining exchange type, open date, serial
-        /// number, business id and buy/sell side with no separator. For example, exchange "F1",
-        /// date 20240105, serial 12, business id "B7" and side '1' give "F12024010512B71". Because
-        /// there is no separator, different field values can join into the same text, so adding or
+        /// number, business id and buy/sell side with a '|' separator. For example, exchange "F1",
+        /// date 20240105, serial 12, business id "B7" and side '1' give "F1|20240105|12|B7|1". The
+        /// separator keeps field boundaries apart in the joined text, and adding or
         /// reordering fields changes every existing key.
         /// </summary>
         public static string GetHoldDetailKey(this RspFutuQryHoldDetail hold)
         {
             // A null ExchangeType or BusinessId is formatted as an empty string and does not
             // throw. The two int fields are always written in full as digits.
-            return string.Format("{0}{1}{2}{3}{4}", hold.ExchangeType, hold.OpenDate, hold.SerialNo, hold.BusinessId, hold.EntrustBs);
+            return string.Format("{0}|{1}|{2}|{3}|{4}", hold.ExchangeType, hold.OpenDate, hold.SerialNo, hold.BusinessId, hold.EntrustBs);
         }
         
         /// <summary>
