@@ -308,6 +308,7 @@ namespace App.Trading.Combinations
             if (!InsertUserCombLegs(model.GetUserCombLegList(), model.LocalID))
             {
                 DeleteUserCombContract(model);
+                return false;
             }
 
             return true;
