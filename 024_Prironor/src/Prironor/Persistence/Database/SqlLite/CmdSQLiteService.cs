@@ -367,9 +367,8 @@ namespace Prironor.Persistence.Database.SqlLite
                     item.EntrustPrice = this.getDouble(@record, "Price");
                     item.EntrustAmount = this.getDouble(@record, "Amount");
                     item.TraderId = this.getString(@record, "TraderId");
-                    // This second assignment overwrites the one above, so TraderId ends up holding
-                    // ProdAccount.
-                    item.TraderId = this.getString(@record, "ProdAccount");
+                    // The product account column is read into its own field.
+                    item.ProdAccount = this.getString(@record, "ProdAccount");
                     item.CombiNo = this.getString(@record, "CombiNo");
                     item.ExtraParamLen = (int) this.getDouble(@record, "ExtraParamLen");
                     item.ExtraParam = this.getRaw(@record, "ExtraParam");
