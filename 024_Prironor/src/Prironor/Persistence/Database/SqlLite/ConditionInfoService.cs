@@ -209,7 +209,7 @@ namespace Prironor.Persistence.Database.SqlLite
                     // rather than failing.
                     con.AccessPlatType = (char)(rdr["accessplattype"] == null ? 0 : (int.TryParse(rdr["accessplattype"].ToString(), out temp) ? (ushort)temp : 0));
                     con.CombiNo = rdr["combino"]?.ToString() ?? "";
-                    con.IsOverTickAdded = rdr["isovertickadded"] != null && (bool)rdr["isovertickadded"];
+                    con.IsOverTickAdded = rdr["isovertickadded"] != null && !(rdr["isovertickadded"] is DBNull) && (bool)rdr["isovertickadded"];
                     con.OverTick = rdr["overtick"] == null ? 0 : int.TryParse(rdr["overtick"].ToString(), out temp) ? temp : 0;
                     // The column is read as double and then truncated, so "12.7" gives 12 and an
                     // unparseable value gives 0.
