@@ -87,8 +87,10 @@ namespace Prironor.Persistence.Database.SqlLite
             }
             SQLiteCommand command = new SQLiteCommand(connection)
             {
-                CommandText = "delete from MonitorInfo where  FundAccount='7800029' and Data ='10'"
+                CommandText = "delete from MonitorInfo where  FundAccount=@FundAccount and Data =@Data"
             };
+            command.Parameters.AddWithValue("@FundAccount", account);
+            command.Parameters.AddWithValue("@Data", Data);
 
             command.ExecuteNonQuery();
             command.Dispose();
@@ -108,7 +110,7 @@ namespace Prironor.Persistence.Database.SqlLite
             }
             List<MonitorInfo> infoList = new List<MonitorInfo>();
             SQLiteCommand command = new SQLiteCommand(connection);
-            command.CommandText = "select * from MonitorInfo where FundAccount = '7800029' " +
+            command.CommandText = "select * from MonitorInfo where FundAccount = @FundAccount " +
                 " and  TradeDate == @TradeDate " +
                 "and Data != '0' order by UpdateTime desc";
             command.Parameters.AddWithValue("@FundAccount", account);
@@ -160,9 +162,8 @@ namespace Prironor.Persistence.Database.SqlLite
             try
             {
                 SQLiteCommand command = new SQLiteCommand(connection);
-                command.CommandText = string.Format(
-                    "select UpdateData from MonitorInfo where FundAccount='{0}'", "7800029"
-                    );
+                command.CommandText = "select UpdateData from MonitorInfo where FundAccount=@FundAccount";
+                command.Parameters.AddWithValue("@FundAccount", account);
                 SQLiteDataReader reader = command.ExecuteReader();
                 int data = 0;
                 // Only the first matching row is read. With no rows the stored value counts as 0,
@@ -180,10 +181,8 @@ namespace Prironor.Persistence.Database.SqlLite
                 // lower value leaves the table unchanged.
                 if (initdata > data)
                 {
-                    command.CommandText = string.Format(
-                        "insert or replace into MonitorInfo( FundAccount,Type , UpdateData ,UpdateTime) values ('{0}',10,{1},datetime('now','localtime'))",
-                        "3221176201", "7800029"
-                        );
+                    command.CommandText = "insert or replace into MonitorInfo( FundAccount,Type , UpdateData ,UpdateTime) values (@FundAccount,10,@UpdateData,datetime('now','localtime'))";
+                    command.Parameters.AddWithValue("@UpdateData", initdata);
                     command.ExecuteNonQuery();
                     // Runs after the insert-or-replace and resets UpdateData to 0 on every row for
                     // the account, including the row just written.
