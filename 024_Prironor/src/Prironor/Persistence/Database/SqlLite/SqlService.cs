@@ -58,6 +58,8 @@ namespace Prironor.Persistence.Database.SqlLite
                 return null;
             }
 
+            lock (ThreadId_ConnectionMap)
+            {
 			if(!ThreadId_ConnectionMap.ContainsKey(threadid))
             {
 				var sqlconn = new SQLiteConnection(SqlDef.mConnstr);
@@ -72,6 +74,7 @@ namespace Prironor.Persistence.Database.SqlLite
 			}
 
             return ThreadId_ConnectionMap[threadid];
+            }
 		}
 
         void sqlconn_StateChange(object sender, System.Data.StateChangeEventArgs e)
