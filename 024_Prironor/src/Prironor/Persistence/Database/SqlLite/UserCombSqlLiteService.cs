@@ -219,6 +219,7 @@ namespace Prironor.Persistence.Database.SqlLite
             if (!InsertCombLegs(userCombModel.GetUserCombLegList(), userCombModel.LocalID))
             {
                 Delete(userCombModel);
+                return false;
             }
             return true;
         }
@@ -350,9 +351,23 @@ namespace Prironor.Persistence.Database.SqlLite
             cmd.Dispose();
             // Legs are replaced wholesale rather than matched: all rows for this LocalID are
             // deleted, then the model's current list is written. A leg dropped from the model
-            // disappears, and SequenceIDs come from the model as they stand.
-            DeleteUserCombLegs(userCombModel.LocalID);
-            InsertCombLegs(userCombModel.GetUserCombLegList(), userCombModel.LocalID);
+            // disappears, and SequenceIDs come from the model as they stand. If any leg fails,
+            // the old legs are kept.
+            // Disposing the transaction rolls it back unless it was committed, so an error in
+            // the delete leaves no transaction open on this thread's connection.
+            using (SQLiteTransaction trans = conn.BeginTransaction())
+            {
+                DeleteUserCombLegs(userCombModel.LocalID);
+                if (!InsertCombLegs(userCombModel.GetUserCombLegList(), userCombModel.LocalID))
+                {
+                    trans.Rollback();
+                    NLogger.LogSysError(string.Format("Update data in table {0} failed, LocalID {1} ", UserCombLegsTableName, userCombModel.LocalID), "");
+                }
+                else
+                {
+                    trans.Commit();
+                }
+            }
         }
     }
 }
