@@ -35,9 +35,9 @@ namespace Prironor.Persistence.FnBaseClass
         public static bool ReadBool(SQLiteDataReader dataReader, string filedName)
         {
             // Only the text "True" or "False" is accepted, in any letter case. An empty or
-            // whitespace value is replaced with "0", which bool.Parse rejects with a
-            // FormatException, as it does stored values like 0 or 1.
-            return bool.Parse(string.IsNullOrWhiteSpace(dataReader[filedName].ToString()) ? "0" : dataReader[filedName].ToString());
+            // whitespace value is replaced with "False"; bool.Parse rejects with a
+            // FormatException stored values like 0 or 1.
+            return bool.Parse(string.IsNullOrWhiteSpace(dataReader[filedName].ToString()) ? "False" : dataReader[filedName].ToString());
         }
 
         /// <summary>
