@@ -108,11 +108,14 @@ namespace UserCombSortStore
                 return -1;
 
             int affected = 0;
+            SQLiteTransaction transaction = null;
             try
             {
+                transaction = tempConn.BeginTransaction();
                 SQLiteCommand command = new SQLiteCommand(tempConn);
-                // The table is emptied first, inside the same try, so a later insert error returns
-                // -1 after the old rows are already gone.
+                command.Transaction = transaction;
+                // The table is emptied first, inside the same transaction, so a later insert error
+                // returns -1 with the old rows restored.
                 command.CommandText = string.Format(@"delete from {0}", SqlTableNames.UserCombSort);
                 command.ExecuteNonQuery();
                 foreach (UserCombSortItem theDeleteItem in lstWriteItems)
@@ -125,9 +128,12 @@ namespace UserCombSortStore
                     affected = command.ExecuteNonQuery();
                 }
                 command.Dispose();
+                transaction.Commit();
             }
             catch (Exception ex)
             {
+                if (transaction != null)
+                    transaction.Rollback();
                 NLogger.LogSysError(ex, "ExecuteInsertOrReplaceProductIDSortItem");
                 return -1;
             }
