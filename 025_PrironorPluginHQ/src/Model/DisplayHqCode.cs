@@ -334,9 +334,10 @@ namespace Prironor.Plugin.HQ.Model
              this.ReportFlag = rsp.ReportFlag;
              this.PxCompareBase = rsp.PxCompareBase;
              this.Digits = rsp.Digits;
-             // Depth entries are appended as new FiveRangeHQ copies without clearing first. Every
-             // recopy, whether through ChangeCode or turning IsLoaded on, adds the source's
-             // entries after the existing ones.
+             // Depth entries are cleared and then refilled with new FiveRangeHQ copies. Every
+             // recopy, whether through ChangeCode or turning IsLoaded on, replaces the existing
+             // entries with the source's.
+             this.BidGrd.Clear();
              foreach (var item in rsp.BidGrd)
              {
                  FiveRangeHQ grd = new FiveRangeHQ();
@@ -345,6 +346,7 @@ namespace Prironor.Plugin.HQ.Model
                  grd.TotalEntrustAmount = item.TotalEntrustAmount;
                  this.BidGrd.Add(grd);
              }
+             this.OfferGrp.Clear();
              foreach (var item in rsp.OfferGrp)
              {
                  FiveRangeHQ grd = new FiveRangeHQ();
