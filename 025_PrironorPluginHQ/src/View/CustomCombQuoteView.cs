@@ -292,7 +292,7 @@ namespace Prironor.Plugin.HQ.View
                     {
                         UserCombPageModel pageModel = tabCombDict[searchItem];
 
-                        if (HsMessageBox.Show(ResourceUtility.LoadString("strDeleteConfirmation") + "：[" + pageModel.PageName + "]", ResourceUtility.LoadString("strPrompt"), MessageBoxButton.OKCancel) == MessageBoxResult.None)
+                        if (HsMessageBox.Show(ResourceUtility.LoadString("strDeleteConfirmation") + "：[" + pageModel.PageName + "]", ResourceUtility.LoadString("strPrompt"), MessageBoxButton.OKCancel) != MessageBoxResult.OK)
                         {
                             return;
                         }
