@@ -204,9 +204,10 @@ namespace Prironor.Plugin.HQ.View
         {
             // Snapshot of the current dictionary, passed to the dialog as a copy of the state.
             List<ColumnInfo> columnInfos = new List<ColumnInfo>();
+            int displayIndex = 0;
             foreach(var item in this.CustomColumns)
             {
-                columnInfos.Add(new ColumnInfo() { ColumnName = item.Key, IsShow = item.Value });
+                columnInfos.Add(new ColumnInfo() { ColumnName = item.Key, IsShow = item.Value, DisplayIndex = displayIndex++ });
             }
             NTQuotesColumnSettingView columnSettingView = new NTQuotesColumnSettingView(columnInfos);
             columnSettingView.Owner = PBoxContext.MainWindow;
