@@ -227,18 +227,15 @@ namespace Prironor.Plugin.HQ.ViewModel
             }
 
             // The first successful check queues an insert and moves the row to UnSubmit. Later
-            // checks queue updates instead. The queued item is SelectedPriceMonitoring, not info,
-            // so the two must refer to the same row when this runs.
+            // checks queue updates instead. The queued item is the checked row, info.
             if (info.CDStatu == ConditionStatu.Send)
             {
                 info.CDStatu = ConditionStatu.UnSubmit;
-                // Once a check has failed, the setter calls above point SelectedPriceMonitoring
-                // back at the row being checked.
-                SqlQueueService.GetInstance().Add(SelectedPriceMonitoring, ClientService.GetInstance().CurOperatorNo, 16);
+                SqlQueueService.GetInstance().Add(info, ClientService.GetInstance().CurOperatorNo, 16);
             }
             else if (info.CDStatu == ConditionStatu.UnSubmit)
             {
-                SqlQueueService.GetInstance().Update(SelectedPriceMonitoring, ClientService.GetInstance().CurOperatorNo, 16);
+                SqlQueueService.GetInstance().Update(info, ClientService.GetInstance().CurOperatorNo, 16);
             }
 
 
