@@ -26,8 +26,8 @@ namespace Prironor.Plugin.HQ.ViewModel
     public class SelfHQSettingsVM : ViewModelBase
     {
         /// <summary>
-        /// Created once, for the first list assigned to MarketsToAddList. Later assignments of
-        /// other lists keep this view.
+        /// Created for each list assigned to MarketsToAddList, so it always shows the current
+        /// list.
         /// </summary>
         private ListCollectionView _marketCollectionView;        /*List用于数据绑定到Grid控件显示行情列表*/
         /// <summary>
@@ -62,6 +62,10 @@ namespace Prironor.Plugin.HQ.ViewModel
                         ExChangeList.Insert(0, new HqExchangeOpr() { Exchange = "All", ExchangeName = itemName });
                     }
                 }
+            }
+            else
+            {
+                ExChangeList = new List<HqExchangeOpr>() { new HqExchangeOpr() { Exchange = "All", ExchangeName = ResourceUtility.LoadString("strAll") } };
             }
 
             // Dictionary setup must run before selection. Selecting calls UpdateExchangeInfo,
@@ -151,7 +155,7 @@ namespace Prironor.Plugin.HQ.ViewModel
                     this._marketsToAddList = value;                   
                     OnPropertyChanged("MarketsToAddList");
 
-                    if (_marketCollectionView == null)
+                    if (MarketsToAddList != null)
                     {
                         _marketCollectionView = (ListCollectionView)CollectionViewSource.GetDefaultView(MarketsToAddList);
                         if (_marketCollectionView != null)
@@ -461,7 +465,7 @@ namespace Prironor.Plugin.HQ.ViewModel
             }
 
             MarketsToAddList = MarketsDictionary[SelectedExChange];
-            // Relies on _marketCollectionView having been created by the first MarketsToAddList
+            // Relies on _marketCollectionView having been created by the MarketsToAddList
             // assignment.
             _marketCollectionView.Refresh();
         }
