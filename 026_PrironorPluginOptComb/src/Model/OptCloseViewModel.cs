@@ -455,6 +455,8 @@ namespace Prironor.Plugin.OptComb.Model
                         // CombPositionID instead of adding a duplicate.
                         if (obj.AvailablePositionVolume.IsZero())
                             PositionCombCloseList.Remove(oOPCClose);
+                        else if (BindUserBase == null || oOPCClose.AccountID == BindUserBase.AccountID)
+                            UpdatePositionCombCloseList(oOPCClose);
                     }
                 }
                 catch (Exception e)
@@ -542,6 +544,7 @@ namespace Prironor.Plugin.OptComb.Model
                     values = exchResults.Where(x => x.CombStrategyID == CloseStrategy.CombStrategyCode);
                 }
             }
+            values = values.Where(x => BindUserBase == null || x.AccountID == BindUserBase.AccountID);
 
             // The selection is cleared when the new filter hides it, so the grid never points at a
             // row that is no longer listed.
