@@ -441,7 +441,7 @@ namespace Prironor.Plugin.Trade.Common
                     }
                     else
                     {
-                        timeout = (int)(minWait / TimeSpan.TicksPerMillisecond);
+                        timeout = (int)Math.Max(0, Math.Min(minWait / TimeSpan.TicksPerMillisecond, 60 * 1000));
 
                         if (timeout <= 0)
                         {
@@ -458,13 +458,11 @@ namespace Prironor.Plugin.Trade.Common
                         }
                     }
 
+                    // Registered under the lock, so Stop always unregisters the current handle.
+                    this.currentWait = ThreadPool.RegisterWaitForSingleObject(this.workingEvent, ThreadEntry, null, timeout, true);
                     break;
                 }
             }
-
-            // Registered outside the lock; a Stop racing this point may unregister the previous
-            // handle rather than this one.
-            this.currentWait = ThreadPool.RegisterWaitForSingleObject(this.workingEvent, ThreadEntry, null, timeout, true);
         }
 
         public void Clear()
