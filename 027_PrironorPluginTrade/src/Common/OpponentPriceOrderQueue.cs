@@ -102,7 +102,12 @@ namespace Prironor.Plugin.Trade.Common
 
                 //获取改单队列
                 ConcurrentDictionary<BusinessOrderKey, OpponentPriceOrderParam> opponentPriceDic;
-                if (!ordersToChangingDic.TryRemove(key, out opponentPriceDic))
+                bool removed;
+                lock (lockObj)
+                {
+                    removed = ordersToChangingDic.TryRemove(key, out opponentPriceDic);
+                }
+                if (!removed)
                 {
                     return;
                 }
@@ -255,10 +260,13 @@ namespace Prironor.Plugin.Trade.Common
 
             // The handler is detached only when no contract has anything queued, and the flag is
             // reset so the next add attaches it again.
-            if (ordersToChangingDic.IsEmpty)
+            lock (lockObj)
             {
-                ClientService.GetInstance().RspQryHQSnapshotNotify -= new Action<RspQryHQSnapshot, bool>(QuoteReceived);
-                EventAttached = false;
+                if (ordersToChangingDic.IsEmpty)
+                {
+                    ClientService.GetInstance().RspQryHQSnapshotNotify -= new Action<RspQryHQSnapshot, bool>(QuoteReceived);
+                    EventAttached = false;
+                }
             }
         }
     }
