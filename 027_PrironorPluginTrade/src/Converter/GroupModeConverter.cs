@@ -24,6 +24,7 @@ namespace Prironor.Plugin.Trade.Converter
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
+            if (value is bool && !(bool)value) return Binding.DoNothing;
             return (GroupModeType)int.Parse(parameter.ToString());
 
         }
