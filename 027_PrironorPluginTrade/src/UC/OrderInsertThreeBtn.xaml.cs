@@ -55,12 +55,12 @@ namespace Prironor.Plugin.Trade.UC
         private void NumLostFocus(object sender, RoutedEventArgs e)
         {
             HsNumericUpDown input = sender as HsNumericUpDown;
-            if (input == null)
+            if (input == null || input.Value == null)
             {
                 return;
             }
-            // Truncates any fractional quantity to a whole number. An explicit cast of a null
-            // Value would throw here.
+            // Truncates any fractional quantity to a whole number. A null Value is left
+            // untouched.
             var v = (int)input.Value;
             // Setting the value to 0 first makes sure the next assignment counts as a change, so
             // the displayed text refreshes even when v equals the current value.
