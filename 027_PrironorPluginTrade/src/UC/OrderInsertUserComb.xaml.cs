@@ -57,7 +57,7 @@ namespace Prironor.Plugin.Trade.UC
         private void NumLostFocus(object sender, RoutedEventArgs e)
         {
             HsNumericUpDown input = sender as HsNumericUpDown;
-            if (input == null)
+            if (input == null || input.Value == null)
             {
                 return;
             }
