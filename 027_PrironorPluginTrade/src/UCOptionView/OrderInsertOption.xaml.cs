@@ -98,6 +98,10 @@ namespace Prironor.Plugin.Trade.UCOptionView
                         {
                             return;
                         }
+                        if (e.KeyStates != Keyboard.GetKeyStates(Key.Up))
+                        {
+                            FocusHelper.ToDownFocus();
+                        }
                     }
                     else
                     {
