@@ -97,7 +97,7 @@ namespace Prironor.Plugin.Trade.UCSecuView
                             return;//就不要在走下面的按键的了
                         }
                     }
-                    else if (e.KeyStates == Keyboard.GetKeyStates(System.Windows.Input.Key.Up))
+                    if (e.KeyStates == Keyboard.GetKeyStates(System.Windows.Input.Key.Up))
                     {
                         FocusHelper.ToUpFocus();
                     }
