@@ -46,20 +46,20 @@ namespace Prironor.Plugin.Trade.UcExtend
         {
             if (values.Length == 3)
             {
-                string code = values[0].ToString();
+                string code = values[0]?.ToString() ?? string.Empty;
                 OrderInsertUserCombViewModel dataContext = values[1] as OrderInsertUserCombViewModel;
                 HsComboBox cmb = values[2] as HsComboBox;
                 if (null != cmb)
                 {
                     CombEntrustLeg leg = cmb.DataContext as CombEntrustLeg;
-                    // leg may be null here, but the branches below dereference it when the source
-                    // list changes.
+                    // leg or the view model may be null here; the list is then left as it is
+                    // until both are available.
                     var acccount = leg?.Account;
                     if (ExchangeConvert.IsOverseasExchange(code))
                     {
                         // The list is swapped only when it differs, so the account is not reset on
                         // every re-evaluation of the binding.
-                        if (cmb.ItemsSource != dataContext.OverseaAccounts)
+                        if (null != dataContext && null != leg && cmb.ItemsSource != dataContext.OverseaAccounts)
                         {
                             cmb.ItemsSource = dataContext.OverseaAccounts;
 
@@ -72,7 +72,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                     }
                     else
                     {
-                        if (cmb.ItemsSource != dataContext.InterAccounts)
+                        if (null != dataContext && null != leg && cmb.ItemsSource != dataContext.InterAccounts)
                         {
                             cmb.ItemsSource = dataContext.InterAccounts;
 
