@@ -71,7 +71,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 }
             }
             // Row indexes other than 1 or 2 leave the cell's state untouched.
-            return "Transparent";
+            return value.Length > 0 && value[0] != null ? value[0].ToString() : string.Empty;
         }
 
         public object[] ConvertBack(object value, Type[] targetType, object parameter, System.Globalization.CultureInfo culture)
