@@ -84,9 +84,9 @@ namespace Prironor.Plugin.Trade.UcExtend
             {
                 return defaultStr;
             }
-            if (string.IsNullOrEmpty(values[0].ToString()) ||
-                string.IsNullOrEmpty(values[1].ToString()) ||
-                string.IsNullOrEmpty(values[2].ToString()))
+            if (string.IsNullOrEmpty(System.Convert.ToString(values[0])) ||
+                string.IsNullOrEmpty(System.Convert.ToString(values[1])) ||
+                string.IsNullOrEmpty(System.Convert.ToString(values[2])))
             {
                 return defaultStr;
             }
