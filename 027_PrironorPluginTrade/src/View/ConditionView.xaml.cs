@@ -55,8 +55,8 @@ namespace Prironor.Plugin.Trade.View
 		public ConditionView()
 		{
 			InitializeComponent();
-			// Removing the handler before adding it keeps a single subscription on the shared
-			// ClientService instance when several windows are opened in turn.
+			// Removing the handler before adding it keeps this window subscribed once on the
+			// shared ClientService instance; Window_Closed removes the subscription.
 			ClientService.GetInstance().TraderInfoNotify -= SetTraderInfo;
 			ClientService.GetInstance().TraderInfoNotify += SetTraderInfo;
 			instacne = this;
@@ -275,6 +275,7 @@ namespace Prironor.Plugin.Trade.View
 				ClientService.GetInstance().ReqCancelSubHq(QuoteSubscriber, LastCode.Code, LastCode.ExchangeType);
 			}
 			QuoteSubscriber.QuotePushReceived -= HQSnapshotRecv;
+			ClientService.GetInstance().TraderInfoNotify -= SetTraderInfo;
 			UcfContext.EventAggregator.Unsubscribe(this);
 			base.Owner?.Focus();
 		}
