@@ -331,6 +331,10 @@ namespace Prironor.Plugin.Trade.View
                                     // Re-arming is offered only for triggered conditional orders.
                                     this._miReStart.Visibility = Visibility.Visible;
                                 }
+                                else
+                                {
+                                    this._miReStart.Visibility = Visibility.Collapsed;
+                                }
 
                                 this._miSend.Visibility = Visibility.Collapsed;
                                 this._miStop.Visibility = Visibility.Collapsed;
