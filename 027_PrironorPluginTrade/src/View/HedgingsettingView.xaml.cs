@@ -17,9 +17,9 @@ namespace Prironor.Plugin.Trade.View
 	{
 
 		/// <summary>
-		/// Static, so every new window replaces the view model that older open instances also use.
+		/// Per-instance view model, so each open window keeps its own.
 		/// </summary>
-		static HedgingsettingVM vm;
+		HedgingsettingVM vm;
 		public HedgingsettingView()
 		{
 			this.InitializeComponent();
