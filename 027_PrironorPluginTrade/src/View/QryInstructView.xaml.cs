@@ -48,8 +48,10 @@ namespace Prironor.Plugin.Trade.View
             }
             else
             {
-                // With no operator user there is no role, so creating an instruction is hidden.
+                // With no operator user there is no role, so creating an instruction is hidden
+                // and the grid context menu offers only Refresh.
                 this.btnAdd.Visibility = Visibility.Collapsed;
+                operatorKind = OperatorKind.None;
             }
         }
 
@@ -63,7 +65,7 @@ namespace Prironor.Plugin.Trade.View
             // RowHeight of 20, 10 items and scroll offset 4, anything below 120 counts as empty
             // space. A null selection is treated the same way, and then only "new" is offered, to
             // instructers.
-            if (this.dgInstruction.RowHeight * (this.dgInstruction.Items.Count - this.dgInstruction.VerticalScrollBar.Value) < e.CursorTop || this.dgInstruction.SelectedItem == null)
+            if (this.dgInstruction.RowHeight * (this.dgInstruction.Items.Count - this.dgInstruction.VerticalScrollBar.Value) < e.CursorTop || this.dgInstruction.SelectedItem == null || operatorKind == OperatorKind.None)
             {
                 mnNew.Visibility = operatorKind == OperatorKind.Instructer ? Visibility.Visible : Visibility.Collapsed;
                 mnCancel.Visibility = Visibility.Collapsed;
@@ -165,6 +167,7 @@ namespace Prironor.Plugin.Trade.View
         {
             Instructer,
             Trader,
+            None,
         }
     }
 }
