@@ -61,6 +61,7 @@ namespace Prironor.Plugin.Trade.View
         private void PluginBase_PluginClosed(object sender, EventArgs e)
         {
             this.queryQuote.UnLoading();
+            ClientService.GetInstance().UserChangeNotify -= UserChangedRecv;
         }
 
         private void btOpttool_Click(object sender, RoutedEventArgs e)
