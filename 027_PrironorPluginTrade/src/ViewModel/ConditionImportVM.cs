@@ -342,7 +342,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
 
 
-                if (!string.IsNullOrEmpty(info.LastExpress))
+                if (!string.IsNullOrEmpty(info.LastPriceEx))
                 {
                     try
                     {
