@@ -387,6 +387,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         int RowMax = xls.LastRow;
                         if (r < 0)
                         {
+                            xls.Close();
                             HsMessageBox.Show(ResourceHelper.LoadString("strNoData"));
                             return;
                         }
@@ -489,6 +490,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                             info.LastPriceEx = rowData[d].ToString();
                             listImport.Add(info);
                         }
+                        xls.Close();
                         ConditionImportWnd Import = new ConditionImportWnd(listImport);
                         Import.Show();
                     }
@@ -993,7 +995,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 ExtraParamLen = info.ExtraParamLen,
                 ExtraParam = info.ExtraParam,
                 IsCondition = info.IsCondition,
-                HedgeType = info.HedgeType
+                HedgeType = info.HedgeType,
+                Weavetype = info.Weavetype
             };
             if (info.IsComboShift && info.ShiftVisibility == 0)
             {
@@ -1021,7 +1024,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Waiting orders are forced to NotTrigg so that the NotTrigg guards in the send
             // methods let a manual trigger through. A missing snapshot returns before any state
             // changes.
-            if (info.CDStatu == ConditionStatu.Waiting)
+            bool wasWaiting = info.CDStatu == ConditionStatu.Waiting;
+            if (wasWaiting)
             {
                 // 手工触发时,有些状态的条件单不一定正确,这里强制改一下条件单状态
                 info.CDStatu = ConditionStatu.NotTrigg;
@@ -1035,6 +1039,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             else
             {
                 ConditionEntrust(info, GetEntrustPrice(hq, info), hq, true);
+            }
+            // An order that was paused and was not sent returns to Waiting.
+            if (wasWaiting && info.CDStatu == ConditionStatu.NotTrigg)
+            {
+                info.CDStatu = ConditionStatu.Waiting;
             }
         }
 
@@ -1055,7 +1064,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 if (NeedTriggLossProfit(info, msg))
                 {
                     // 日内平今修正
-                    if (info.EntrustKp == '4' && info.GenerateData > PBoxContext.TradeDate)
+                    if (info.EntrustKp == '4' && info.GenerateData < PBoxContext.TradeDate)
                     {
                         info.EntrustKp = '2';
                     }
@@ -1316,7 +1325,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
 
             // 日内平今修正
-            if (info.EntrustKp == '4' && info.GenerateData > PBoxContext.TradeDate)
+            if (info.EntrustKp == '4' && info.GenerateData < PBoxContext.TradeDate)
             {
                 info.EntrustKp = '2';
             }
@@ -1431,6 +1440,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Status becomes Trigged before the order is sent. A later quote or timer pass that
             // reaches the same order then stops at the NotTrigg check above, and no second order
             // goes out. A declined confirmation returns earlier and leaves the status unchanged.
+            if (info.CDStatu != ConditionStatu.NotTrigg)
+            {
+                return;
+            }
             info.CDStatu = ConditionStatu.Trigged;
 
             info.EntrustTime = PublicDataService.GetInstance().GetCurrentExchangeTime(hq.ExchangeType == "combcode" ? hq.OriginalExchangeType : hq.ExchangeType); // 记录委托时间，最新交易日程用委托时间排序
@@ -1598,13 +1611,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                 //委托成交之后,生成止损单
                 ConditionInfo stopInfo = new ConditionInfo
                 {
-                    CDType = info.CDType,
+                    CDType = info.CDType == CoditionType.TimeCondition ? CoditionType.PriceCondition : info.CDType,
                     EntrustCode = info.EntrustCode,
                     ExchangeType = info.ExchangeType,
                     LastExpress = info.LastExpress,
                     LastPriceEx = info.LastPriceEx,
                     BookType=BooksType.Stop,
-                    EntrustPrice = "对手价", 
+                    EntrustPrice = ResourceUtility.LoadString("strArbOpponetPrice"),
                     EntrustAmount = value.BusinessAmount,
                     timetype= TimeType.Permanent,
                     //增加附加表达
@@ -1688,6 +1701,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                     if (hq == null || hq.Code != info.Value.EntrustCode)
                     {
                         hq = PublicDataService.GetInstance().GetLastHQ(info.Value.EntrustCode, info.Value.ExchangeType);
+                    }
+                    if (hq == null)
+                    {
+                        continue;
                     }
                     // 组合合约交易所状态不是开盘的情况下不触发
                     if (PublicDataService.GetInstance().IsExchCombCode(hq.Code))
