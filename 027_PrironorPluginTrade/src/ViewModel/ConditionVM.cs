@@ -187,6 +187,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             + "开平:" + e.EntrustKP.ToString(), "");
           
         }      
+        private bool CanConditionSend(ConditionItem e)
+        {
+            return e != null
+                && !string.IsNullOrEmpty(e.EntrustCode)
+                && e.EntrustAmount > 0
+                && ClientService.GetInstance().CurUserMgrBase != null
+                && ClientService.GetInstance().GetAllUsers().Count != 0;
+        }
         private void ConditionItemSend()
         {
           for (int i = 0; i < ConditionList.Count; i++)
@@ -201,8 +209,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                    {
                        if (SelectCondition.Status == '0')
                        {
+                           bool canSend = CanConditionSend(e);
                            ConditionSend(e);
-                           e.Status = '1';
+                           if (canSend)
+                           {
+                               e.Status = '1';
+                           }
                        }
                        else if (HsMessageBox.Show("条件单不为未触发无法暂停", "提示", MessageBoxButton.OK) != MessageBoxResult.None)
                        {
@@ -431,11 +443,11 @@ namespace Prironor.Plugin.Trade.ViewModel
                         {
                             // The count only grows when the triggering price differs from the last
                             // touching price by more than 0.000001, so repeated quotes at the same
-                            // price do not count again. The increment adds the count to itself, so
-                            // successive distinct touches give 1, 2, 4, 8.
+                            // price do not count again. Each distinct touch adds one, so
+                            // successive distinct touches give 1, 2, 3, 4.
                             if ((Math.Abs(price - k.LastTouchPrice) > 0.000001))
                             {
-                                k.AlreadyTouchCount += k.AlreadyTouchCount;
+                                k.AlreadyTouchCount += 1;
                             }           
                         }
                         k.LastTouchPrice = price;
@@ -553,6 +565,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 k.EntrustPrice = e.DownPx;
                             }
                             #endregion
+                            if (!CanConditionSend(k))
+                            {
+                                continue;
+                            }
                             ConditionSend(k);
                             // ConnectID is a one-based position in ConditionList, not an ItemId.
                             // The linked item is cancelled ('2') only while it is still
