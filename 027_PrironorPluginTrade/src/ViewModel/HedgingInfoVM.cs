@@ -167,6 +167,14 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     // Subscribing after the first query means an account switch message can only
                     // arrive once the view is loaded. Each Loaded event subscribes again.
+                    ClientService.GetInstance().RspOptOffsetResultQryNotify -= RspOffsetResultQry;
+                    ClientService.GetInstance().RspOptOffsetSerialQryNotify -= RspOffsetSerialQry;
+                    ClientService.GetInstance().SetOptOffseResultFieldNotify -= PushOffset;
+                    ClientService.GetInstance().RspOptOffsetActionNotify -= RspOptOffsetAction;
+                    ClientService.GetInstance().RspOptOffsetResultQryNotify += RspOffsetResultQry;
+                    ClientService.GetInstance().RspOptOffsetSerialQryNotify += RspOffsetSerialQry;
+                    ClientService.GetInstance().SetOptOffseResultFieldNotify += PushOffset;
+                    ClientService.GetInstance().RspOptOffsetActionNotify += RspOptOffsetAction;
                     ReqQry(BindUserBase);
 
                     UcfContext.EventAggregator.Subscribe(this);
@@ -220,8 +228,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
 
                     // Unloading also detaches the service handlers attached in the constructor. If
-                    // the view loads again without a new view model, no service replies will reach
-                    // it.
+                    // the view loads again without a new view model, loading attaches them once
+                    // more.
                     UcfContext.EventAggregator.Unsubscribe(this); 
                     ClientService.GetInstance().RspOptOffsetResultQryNotify-= RspOffsetResultQry;
                     ClientService.GetInstance().RspOptOffsetSerialQryNotify-= RspOffsetSerialQry;
@@ -437,11 +445,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                 var tmp = BindUserBases.FirstOrDefault(p => p.AccountID == user.AccountID);
 
 
-                // Only BindUserBase is changed. The lists are not requeried here, and an account
+                // BindUserBase is changed and the lists are requeried for it. An account
                 // that is not in the list is ignored.
                 if (tmp != null)
                 {
                     BindUserBase = tmp;
+                    ReqQry(tmp);
 
                 }
 
