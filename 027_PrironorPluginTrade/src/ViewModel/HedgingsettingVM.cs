@@ -415,8 +415,13 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return new RelayCommand(() =>
                 {
 
-                    // Exch and HsType must not be null here, or this throws. Amount must be
-                    // positive except on F2 and F6.
+                    // Nothing is sent when no exchange is set. HsType must not be null here, or
+                    // this throws. Amount must be positive except on F2 and F6.
+                    if (Exch == null)
+                    {
+                        HsMessageBox.Show(ResourceUtility.LoadString("strHintSelect"));
+                        return;
+                    }
                     if (EntrustAmount <= 0 && Exch.ExchangeID != "F2" && Exch.ExchangeID != "F6")
                     {
                         HsMessageBox.Show(ResourceUtility.LoadString("strNotzero"));
