@@ -216,8 +216,15 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // RunTimes is incremented before the order is sent, so error messages report
                     // the leg in progress, counted from 1.
                     info.RunTimes++;
-                    EntrustLoopOrder(info, info.EntrustPrice);
-                    info.ErrorMessage = $"第{info.RunTimes}次，正向执行.";
+                    if (EntrustLoopOrder(info, info.EntrustPrice))
+                    {
+                        info.ErrorMessage = $"第{info.RunTimes}次，正向执行.";
+                    }
+                    else
+                    {
+                        info.RunStatus = CmdRunStatus.Exceptioned;
+                        info.ErrorMessage = $"第{info.RunTimes}次，正向报单失败.";
+                    }
                     NLogger.LogSysInfo($"[LoopOrder]循环单:{info.EntrustHandle},{info.ErrorMessage}");
 
                 }
