@@ -131,6 +131,7 @@ public void RaisePropertyChanged(string propertyName)
                     UpdateQuote(_CurrentCode);
                     // Subscribe only after the initial fill, so later "UpdateHq" and "Code"
                     // notifications drive the rows.
+                    _CurrentCode.PropertyChanged -= CurCode_PropertyChanged;
                     _CurrentCode.PropertyChanged += CurCode_PropertyChanged;
                 }
             }
