@@ -220,11 +220,12 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            // An empty selection clears the grid but keeps the previous currentUserInfo and
-            // currentTraderID.
+            // An empty selection clears the grid and currentUserInfo, so selecting the same
+            // account again reloads. The previous currentTraderID is kept.
             if (userInfo == null || string.IsNullOrWhiteSpace(userInfo?.AccountID))
             {
                 GuaDanList.Clear();
+                currentUserInfo = null;
                 return;
             }
 
@@ -555,6 +556,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                             else if (ConstDef.NotAllowModifyPriceOrder.Contains((OrderCommandExt)dataContext.OrderCommand) || ConstDef.NotAllowModifyPriceOrderProp.Contains(dataContext.EntrustProp))
                             {
                                 HsMessageBox.Show(ResourceUtility.LoadString("strStopLossProfitOrderNotSupportChange"));
+                                dataContext.NewEntrustPrice = dataContext.EntrustPrice;
                             }
                             else if (HsMessageBox.Show(string.Format("修改委托价格为[{0}]？", dataContext.NewEntrustPrice),
                                                     "提示", System.Windows.MessageBoxButton.OKCancel,
