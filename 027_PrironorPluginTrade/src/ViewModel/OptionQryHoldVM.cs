@@ -760,6 +760,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             if (userInfo == null || string.IsNullOrWhiteSpace(userInfo?.AccountID))
             {
+                currentUserInfo = null;
                 Holds.Clear();
                 return;
             }
@@ -861,8 +862,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            // Each match is warned about at most once. TryTake removes an arbitrary bag element,
-            // which need not be this item, and cancels the underlying subscription for it. The
+            // Each match is warned about at most once. The matched item is taken out of the bag
+            // and the underlying subscription is cancelled for it. The
             // "10"/"20" check mirrors the one used when subscribing.
             foreach (var item in SoptRealTip.Where(p => p.UnderlyingCode == value.Code))
             {
@@ -884,7 +885,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
 
                 RspQryHQSnapshot rsp = item;
-                if (SoptRealTip.TryTake(out rsp))
+                if (TryRemoveTip(SoptRealTip, rsp))
                 {
                     if (!string.IsNullOrWhiteSpace(rsp.UnderlyingCode))
                     {
@@ -904,10 +905,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                      lock (LockObj)
                      {
                          {
-                             // Matched by exchange and code. Only the first matching position is
+                             // Matched by exchange and code. Every matching position is
                              // updated, so when long and short positions in one contract both
-                             // exist, only one of them is refreshed.
-                             OptionPositionInfo holdinfo = DicHold.Values.ToList().Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code).FirstOrDefault();
+                             // exist, both of them are refreshed.
+                             foreach (OptionPositionInfo holdinfo in DicHold.Values.ToList().Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code))
                              if (holdinfo != null)
                              {
                                  // 刷新最新价
@@ -923,9 +924,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                                  {
                                      holdinfo.MarketValue = -MktValue;
                                  }
-                                 // Floating P&L = signed market value − cost × quantity × unit.
+                                 // Floating P&L = market value − cost × quantity × unit, negated for a short position.
                                  // For example, 12340 − 0.1 × 10 × 10000 = 2340.
-                                 holdinfo.HoldIncomeFloat = Math.Round(holdinfo.MarketValue - holdinfo.CostPrice * holdinfo.HoldAmount * value.ContractUnit
+                                 holdinfo.HoldIncomeFloat = Math.Round((holdinfo.EntrustBs == (char)EntrustBs.Bid ? 1 : -1) * (MktValue - holdinfo.CostPrice * holdinfo.HoldAmount * value.ContractUnit)
                                      , value.Digits == 0 ? 4 : value.Digits);
                                  //希腊值
                                  holdinfo.Delta = value.Delta * holdinfo.HoldAmount;
@@ -952,6 +953,28 @@ namespace Prironor.Plugin.Trade.ViewModel
 
                      }
                  }));
+        }
+        internal static bool TryRemoveTip(ConcurrentBag<RspQryHQSnapshot> tips, RspQryHQSnapshot target)
+        {
+            lock (tips)
+            {
+                List<RspQryHQSnapshot> kept = new List<RspQryHQSnapshot>();
+                bool removed = false;
+                while (tips.TryTake(out RspQryHQSnapshot tip))
+                {
+                    if (!removed && ReferenceEquals(tip, target))
+                    {
+                        removed = true;
+                        continue;
+                    }
+                    kept.Add(tip);
+                }
+                foreach (RspQryHQSnapshot tip in kept)
+                {
+                    tips.Add(tip);
+                }
+                return removed;
+            }
         }
         /// <summary>
         /// Once code info is ready, each option position is checked against the trade date. One of
