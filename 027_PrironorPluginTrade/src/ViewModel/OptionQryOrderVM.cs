@@ -206,11 +206,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            // Null clears the rows but keeps the previous account and trader fields, so a later
-            // switch back to that same instance returns at the first check.
+            // Null clears the rows and the account and trader fields, so pushed orders are
+            // dropped and a later switch to any account reloads it.
             if (userInfo == null)
             {
                 NLogger.LogSysDebug("UserChanged1：ClientService.GetInstance().CurUserBase == null", "QryOrderVM.UserChanged");
+                currentUserInfo = null;
+                currentTraderID = null;
                 EntrustList.Clear();
                 return;
             }
@@ -238,6 +240,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 lock (_lockobject)
                 {
+                    if (currentUserInfo == null)
+                    {
+                        return;
+                    }
                     List<RspQryOrder> ordercache;
                     if (currentUserInfo?.AccountID == "all")
                     {
