@@ -39,6 +39,7 @@ namespace Prironor.Plugin.Trade.ViewModel
     {
 
         private bool _isChangingCodeFromCMD = false;
+        private RspQryHQSnapshot _codeFromCMD = null;
 
         private bool _nameModified = false;
 
@@ -166,6 +167,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // taken.
                     if (_nameModified || (orgLocalId == newUserCformContractModel.LocalID))
                     {
+                        _nameModified = false;
                         SelectedCode = newUserCombContractMarketData;
                         if (FollowPriceType == '0' && newUserCombContractMarketData.PriceStep != 0)
                         {
@@ -757,11 +759,14 @@ namespace Prironor.Plugin.Trade.ViewModel
         }
 
         /// <summary>
-        /// Runs on the worker thread. Product and strategy selection, row adds and removes, and the
-        /// account refresh for existing rows are posted to the UI dispatcher.
+        /// Runs on the worker thread. Product and strategy selection are posted to the UI
+        /// dispatcher; the leg rows are built and updated on it while the worker waits.
         /// </summary>
         private void ExcuteEntrustCodeChanged(RspQryHQSnapshot code)
         {
+            // A contract that EntrustFromCombCMD set with legs keeps the command's legs; the mark
+            // is taken by the next change processed.
+            bool legsFromCMD = ReferenceEquals(Interlocked.Exchange(ref _codeFromCMD, null), code);
             // While EntrustFromCombCMD runs, the legs come from the command, so the rebuild from
             // the contract definition is skipped.
             if (_isChangingCodeFromCMD)
@@ -805,6 +810,12 @@ namespace Prironor.Plugin.Trade.ViewModel
             // Taken before any row changes. Example: 4 rows shown and 2 legs defined give 2, so
             // the last two rows are removed. 1 row and 3 legs give -2, so the two legs in
             // addedLegs are appended.
+            Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+            if (legsFromCMD)
+            {
+                return;
+            }
             int diffRowCount = CombEntrustLegsList.Count - userCombLegModels.Count;
             for (int i = 0; i < userCombLegModels.Count; i++)
             {
@@ -871,7 +882,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     legModel.Mode = combLeg.Mode;
                     legModel.BaseSize = combLeg.BaseSize;
                     legModel.ToleranceTick = combLeg.ToleranceTick;
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         legModel.FundAccountOptions = GetUserOptions(combLeg.ExchangeType);
                         UserBase fundAccount = null;
@@ -888,7 +899,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             if (diffRowCount > 0)
             {
-                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     for (int i = diffRowCount; i > 0; i--)
                     {
@@ -902,7 +913,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             else if(diffRowCount < 0)
             {
-                Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     foreach (CombEntrustLegModel legModel in addedLegs)
                     {
@@ -910,6 +921,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     }
                 }));
             }
+            }));
 
             PriceStep = code.PriceStep;
             // Example: Digits 2 gives "{0:F2}".
@@ -990,6 +1002,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             }
             foreach (var temp in entrustLegInfo)
             {
+                if (temp.Account == null)
+                {
+                    continue;
+                }
                 ConfigInfos.Code = temp.Code;
                 ConfigInfos.FundAccount = temp.Account.AccountID;
                 ConfigInfos.Oporate = temp.Account.OperatorNo;
@@ -1119,10 +1135,11 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            // ExcuteEntrustCodeChanged returns early while this is set, so the legs come from
-            // value.LegInfo.
+            // ExcuteEntrustCodeChanged returns early while this is set, and skips the legs when it
+            // runs later for this contract, so the legs come from value.LegInfo.
             _isChangingCodeFromCMD = true;
             RspQryHQSnapshot hq = PublicDataService.GetInstance().GetLastHQ(value.EntrustCode, value.ExchangeType);
+            _codeFromCMD = value.LegInfo != null ? hq : null;
             SelectedCode = hq;
 
             EntrustBs = value.EntrustBs;
@@ -1280,7 +1297,13 @@ namespace Prironor.Plugin.Trade.ViewModel
             tmpConcondInfo.ExchangeType = SelectedCode.ExchangeType;
             tmpConcondInfo.EntrustBs = EntrustBs;
             tmpConcondInfo.EntrustAmount = EntrustAmount;
-            tmpConcondInfo.LastPriceEx = Convert.ToDouble(LastPriceEx);
+            double lastPriceEx = 0;
+            if (LastPriceEx != null && !double.TryParse(LastPriceEx, out lastPriceEx))
+            {
+                HsMessageBox.Show("触发价格无效!");
+                return;
+            }
+            tmpConcondInfo.LastPriceEx = lastPriceEx;
             tmpConcondInfo.LastExpress = LastExpress;
             tmpConcondInfo.EntrustPrice = EntrustPrice.ToString();
             tmpConcondInfo.BookType = BooksType.NewBooks;
@@ -1527,8 +1550,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 foreach (var it in combEntrust.entrustLegInfo)
                 {
-                    string account = it.Account.AccountID;
-                    if (UserLoginMgr.GetInstance().GetStrategysByFundAccount(account).Where(s => s.CombiNo == SelectStrategy.CombNo).Count() < 1)
+                    string account = it.Account?.AccountID;
+                    if (it.Account == null || UserLoginMgr.GetInstance().GetStrategysByFundAccount(account).Where(s => s.CombiNo == SelectStrategy.CombNo).Count() < 1)
                     {
                         HsMessageBox.Show(string.Format(ResourceUtility.LoadString("strStrategyNotMatchAccount"), it.Code));
                         return false;
@@ -1589,8 +1612,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 foreach (var it in loopEntrust.entrustLegInfo)
                 {
-                    string account = it.Account.AccountID;
-                    if (UserLoginMgr.GetInstance().GetStrategysByFundAccount(account).Where(s => s.CombiNo == SelectStrategy.CombNo).Count() < 1)
+                    string account = it.Account?.AccountID;
+                    if (it.Account == null || UserLoginMgr.GetInstance().GetStrategysByFundAccount(account).Where(s => s.CombiNo == SelectStrategy.CombNo).Count() < 1)
                     {
                         HsMessageBox.Show(string.Format(ResourceUtility.LoadString("strStrategyNotMatchAccount"), it.Code));
                         return false;
