@@ -334,7 +334,7 @@ namespace Prironor.Plugin.Trade.ViewModel
         {
             // The values are copied first, so replies arriving during the loop do not affect it.
             // Final-state quotes are skipped.
-            foreach (RspQryQuoteField quote in SrcDict.Values.ToList().Where(x => viewsource.Contains(x)).ToList())
+            foreach (RspQryQuoteField quote in SrcDict.Values.ToList().Where(x => DestDict.TryGetValue(GetKey(x), out var row) && viewsource.Contains(row)).ToList())
             {
                 if (quote.IsFinalState())
                     continue;
