@@ -87,6 +87,8 @@ namespace Prironor.Plugin.Trade.ViewModel.QueryVM
         {
             // With no trader selected, an order is dropped when a single account is chosen and the
             // order's user key differs. The "all" account lets every order through.
+            if (currentUserInfo == null)
+                return;
             if (string.IsNullOrWhiteSpace(currentTraderID) && currentUserInfo.AccountID != "all" && 
                 currentUserInfo.GetUserKey() != item.GetUserKey())
             {//表示是看单个账户的单子
