@@ -246,7 +246,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // For product type '6' the amount is raised to at least 100 and then capped at
                     // the available amount. A holding under 100 is therefore sold in full rather
                     // than sent as 100.
-                    if (last.ProductType == '6')
+                    if (last != null && last.ProductType == '6')
                     {
                         if (realEnableAmount < 100)
                         {
@@ -266,7 +266,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                         EntrustAmount = realEnableAmount,
                         ExchangeType = SelectedHoldInfo.ExchangeType,
                         EntrustCode = SelectedHoldInfo.EntrustCode,
-                        EntrustPrice = last.BuyPx,
+                        EntrustPrice = last != null ? last.BuyPx : SelectedHoldInfo.LastPrice,
                         EntrustBs = '2',
                         EntrustProp = "0",
                     });
@@ -511,11 +511,22 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return;
             }
 
-            // An empty or missing account clears the view but keeps the previous user. Choosing
-            // that same user again is then ignored by the check above.
+            // An empty or missing account clears the view and forgets the previous user, so
+            // choosing that same user again reloads it.
             if (userInfo == null || string.IsNullOrWhiteSpace(userInfo?.AccountID))
             {
-                Holds.Clear();
+                lock (LockObj)
+                {
+                    foreach (var item in DicHold.Values.ToList())
+                    {
+                        ClientService.GetInstance().ReqCancelSubHq(QuoteSubscriber, item.EntrustCode, item.ExchangeType);
+                    }
+                    DicHold.Clear();
+                    Holds.Clear();
+                }
+                currentUserInfo = null;
+                currentTraderID = null;
+                SumHoldInfo(true);
                 return;
             }
 
@@ -612,9 +623,8 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             var dics = DicHold.Values.ToList();
             var source = dics;
-            var opt =
-                source.FirstOrDefault(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code);
-            if (opt != null)
+            foreach (var opt in
+                source.Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code))
             {
                 UiUpdata(() =>
                 {
