@@ -400,6 +400,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
                         _mCodeSort[localId] = sequence++;
                     }
                     PublicDataService.GetInstance().SetCodeSort(_mCodeSort);
+                    AllUserCombMdList = new ObservableCollection<RspQryHQSnapshot>(AllUserCombMdList.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
                 });
             }
         }
