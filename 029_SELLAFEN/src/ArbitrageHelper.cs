@@ -268,14 +268,14 @@ namespace SELLAFEN
 
             if (OffsetType.Percent == offsetType)
             {
-                // price_offSet is computed here, but the call below still passes offSet with
+                // price_offSet converts the percent into ticks and is passed with
                 // OffsetType.Value.
                 var price_offSet = ((double)snapshot.LastPrice * offSet) / lowLimit;
 
                 entrustPrice = QuoteHelper.GetHandicapPrice(
                     snapshot
                     , handicap
-                    , direction, OffsetType.Value,offSet, lowLimit);
+                    , direction, OffsetType.Value,price_offSet, lowLimit);
 
             }
             else
@@ -1055,12 +1055,12 @@ namespace SELLAFEN
                 if ((PropertyType.GetInterface("IList") != null))
                 {
                     System.Collections.IList oList = Obj as System.Collections.IList;
-                    if (oList.Count != 0)
+                    if (oList != null && oList.Count != 0)
                     {
                         System.Collections.IList Results = Activator.CreateInstance(oList.GetType()) as System.Collections.IList;
                         foreach (var item in oList)
                         {
-                            object oV = ArbitrageHelper.Clone<object>(item);
+                            object oV = item == null ? null : GetValue(item, item.GetType());
                             Results.Add(oV);
                         }
                         Obj = Results;
