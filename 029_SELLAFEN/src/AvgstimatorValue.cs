@@ -49,9 +49,11 @@ namespace SELLAFEN
 				return;
 			}else {
 				// Here the window holds Min+1 values, and preValue is its oldest one, so the
-				// oldest drops out and x comes in. For example, with Min=3, an average of 2 and
-				// x=5: (6-1+5)/3.
-				preAvg = (Min * preAvg - preValue + x) / Min;
+				// oldest drops out and x comes in. The newest Min values are summed again, so the
+				// average never builds on an already truncated one.
+				dynamic sum = default(T);
+				foreach (var item in listArray.Skip(1)) sum += item;
+				preAvg = sum / Min;
 				LastValue = (T)preAvg;
 				valueList.Add(LastValue);
 				// Trimming after the average keeps the window at Min values.
@@ -92,13 +94,14 @@ namespace SELLAFEN
 				return;
 			}
 
-			T last = listArray.Last();
 			listArray.RemoveAt(listArray.Count - 1);
 			listArray.Add(x);
 			
 			valueList.RemoveAt(valueList.Count - 1);
-			// Swaps the newest value's share without re-summing.
-			preAvg = (preAvg * Min - last + x) / Min;
+			// The window is summed again, so the average never builds on a truncated one.
+			dynamic sum = default(T);
+			listArray.ForEach(item => sum += item);
+			preAvg = sum / Min;
 
 			LastValue = (T)preAvg;
 			valueList.Add(LastValue);
