@@ -47,9 +47,9 @@ namespace SELLAFEN
 			double n = 2.0 * carry / variance;
 			double k = 8.0 * r / variance;
 			double nSquared = (n - 1.0) * (n - 1.0);
-			// Finite-horizon exponent; the 1 - exp(-r*t) term goes to zero as r*t does, which
-			// makes this divide toward infinity.
-			double exponent = 0.5 * (1.0 - n + Math.Sqrt(nSquared + k / (1.0 - Math.Exp(-r * t))));
+			// Finite-horizon exponent; the 1 - exp(-r*t) term is zero at r = 0, where its
+			// limit 8 / (variance * t) is used.
+			double exponent = 0.5 * (1.0 - n + Math.Sqrt(nSquared + (r == 0.0 ? 8.0 / (variance * t) : k / (1.0 - Math.Exp(-r * t)))));
 			double exponentInf = 0.5 * (1.0 - n + Math.Sqrt(nSquared + k));
 			// Uses the perpetual exponent to get the critical price for infinite maturity, minus
 			// K, which bounds how far the seed can sit above the strike.
@@ -119,7 +119,7 @@ namespace SELLAFEN
 			double nSquared = (n - 1.0) * (n - 1.0);
 			// For puts the exponent takes the negative root, so it is below zero and the limit
 			// sits below K.
-			double exponent = 0.5 * (1.0 - n - Math.Sqrt(nSquared + k / (1.0 - Math.Exp(-r * t))));
+			double exponent = 0.5 * (1.0 - n - Math.Sqrt(nSquared + (r == 0.0 ? 8.0 / (variance * t) : k / (1.0 - Math.Exp(-r * t)))));
 			double exponentInf = 0.5 * (1.0 - n - Math.Sqrt(nSquared + k));
 			double limit = K / (1.0 - 1.0 / exponentInf);
 			double h = (carry * t - 2.0 * sigma * sqrtT) * (K / (K - limit));
