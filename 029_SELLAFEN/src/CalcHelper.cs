@@ -42,7 +42,7 @@ namespace SELLAFEN
 
             if (value < 0)
             {
-                return Math.Round(value + 5.0 / Math.Pow(10, (decimals + 1)),
+                return Math.Round(value,
                                            decimals, MidpointRounding.AwayFromZero);
             }
             // A midpoint rounds away from zero, so Round(2.345, 2) aims for 2.35 instead of the
