@@ -168,7 +168,7 @@ namespace SELLAFEN
                     // If the time is already past today, the next firing is the same time
                     // tomorrow. For example, at 10:00:00 with TimerValue 93000 the wait is 23.5
                     // hours.
-                    if (_NowDateTime <= _NextDateTime)
+                    if (_NowDateTime < _NextDateTime)
                     {
                         return _NextDateTime.Subtract(_NowDateTime).TotalMilliseconds;
                     }
@@ -213,8 +213,14 @@ namespace SELLAFEN
                     break;
                 case 2:
                     // The daily interval is recomputed from the clock on each firing, not set to
-                    // 24 hours, so drift does not build up.
-                    TimerObject.Interval = CalTimerInterval();
+                    // 24 hours, so drift does not build up. A firing read slightly before the
+                    // target still counts as today's, so the next one is a day later.
+                    Double _Interval = CalTimerInterval();
+                    if (_Interval < TimeSpan.FromMinutes(1).TotalMilliseconds)
+                    {
+                        _Interval += TimeSpan.FromDays(1).TotalMilliseconds;
+                    }
+                    TimerObject.Interval = _Interval;
                     TimerObject.Start();
                     break;
                 default:
