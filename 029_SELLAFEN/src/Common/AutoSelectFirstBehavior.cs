@@ -28,6 +28,15 @@ namespace SELLAFEN.Common
                                 .AddValueChanged(AssociatedObject, AssociatedObject_DataContextChanged);
         }
 
+        protected override void OnDetaching()
+        {
+            DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, typeof(Selector))
+                                .RemoveValueChanged(AssociatedObject, AssociatedObject_ItemsSourceChanged);
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.DataContextProperty, typeof(Selector))
+                                .RemoveValueChanged(AssociatedObject, AssociatedObject_DataContextChanged);
+            base.OnDetaching();
+        }
+
         /// <summary>
         /// 指定绑定数据源发生改变的事件
         /// </summary>
