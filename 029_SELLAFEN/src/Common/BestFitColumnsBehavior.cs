@@ -29,6 +29,10 @@ namespace SELLAFEN.Common
         protected override void OnDetaching()
         {
             this._TableView.IsVisibleChanged -= IsVisibleChanged;
+            DependencyPropertyDescriptor.FromProperty(DevExpress.Xpf.Grid.GridControl.ItemsSourceProperty, typeof(GridControl)).
+                RemoveValueChanged(this._TableView.Grid, Grid_ItemsSourceChanged);
+            DependencyPropertyDescriptor.FromProperty(GridControl.DataContextProperty, typeof(GridControl)).
+                RemoveValueChanged(this._TableView.Grid, Grid_DataContextSourceChanged);
             base.OnDetaching();
         }
 
