@@ -125,7 +125,7 @@ namespace SELLAFEN.Common
         /// <summary>
         /// 区域图表
         /// </summary> 
-        public static string FaAreaChart { get { return $"{(char)0xF1FB}"; } }
+        public static string FaAreaChart { get { return $"{(char)0xF1FE}"; } }
         /// <summary>
         /// 圆箭头
         /// </summary> 
