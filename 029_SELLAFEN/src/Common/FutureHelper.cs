@@ -95,7 +95,7 @@ namespace SELLAFEN.Common
                     // 810.
                     temp1.OpenMinutes = list[i - 1].CloseMinutes;
                     temp1.CloseMinutes = list[i].OpenMinutes;
-                    unTradeSection.Add(temp);
+                    unTradeSection.Add(temp1);
                 }
             }
 
@@ -113,7 +113,7 @@ namespace SELLAFEN.Common
                 }
             }
             foreach (var item in unTradeSection) {
-                if (zeroTime < item.OpenMinutes && zeroTime > item.CloseMinutes) {
+                if (zeroTime > item.OpenMinutes && zeroTime < item.CloseMinutes) {
                     return false;
                 }
             }
