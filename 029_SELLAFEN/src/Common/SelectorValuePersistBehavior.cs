@@ -18,6 +18,13 @@ namespace SELLAFEN.Common
                 AddValueChanged(AssociatedObject, SelectorValueChanged);
         }
 
+        protected override void OnDetaching()
+        {
+            DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, typeof(Selector)).
+                RemoveValueChanged(AssociatedObject, SelectorValueChanged);
+            base.OnDetaching();
+        }
+
         void SelectorValueChanged(object sender, System.EventArgs e)
         {
             string val = AssociatedObject.SelectedValuePath;
