@@ -39,9 +39,9 @@ namespace SELLAFEN.Common
                 {
                     str = "000000";
                 }
-                else if (str.Length == 5)
+                else if (str.Length == 4)
                 {
-                    str = str.PadLeft(6, '0');
+                    str = str + "00";
                 }
                 else if (str.Length > 6)
                 {
