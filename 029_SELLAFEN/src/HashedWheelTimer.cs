@@ -75,8 +75,8 @@ namespace SELLAFEN
         {
               
 
-            // Fractional spans such as 0.5 ms pass this check, because it looks at
-            // TotalMilliseconds before the value is truncated to whole milliseconds.
+            // Fractional spans such as 0.5 ms pass this check; they are raised to one
+            // millisecond below.
             if (tickDuration.TotalMilliseconds <= 0)
             {
                 throw new ArgumentOutOfRangeException("tickDuration", "must be greater than 0");
@@ -94,7 +94,7 @@ namespace SELLAFEN
             this.mask = this.wheel.Length - 1;
 
             // Convert tickDuration to milliseconds.
-            this.tickDuration = (long)tickDuration.TotalMilliseconds;
+            this.tickDuration = Math.Max(1L, (long)tickDuration.TotalMilliseconds);
 
             // This keeps tickDuration * wheel.Length below long.MaxValue.
             if (this.tickDuration >= long.MaxValue / wheel.Length)
