@@ -52,7 +52,7 @@ namespace SELLAFEN
             var List = IUV.Core.IuvContext.QuoteAdapter.GetSortGroup(null, new List<string>() { C510050() }, IUV.Common.Models.SpecialMarker.CTPOIOutQuoteSample, DateTime.Now.ToShortDateString(), null, 0, 100, IUV.Common.Models.SortType.By24Chg);
 
             //筛选
-            var MainQC = List.FirstOrDefault(p => System.Text.RegularExpressions.Regex.Match(p.ProdCode, @"[0-9]+").ToString().ToUpper() == IH01().ToUpper());
+            var MainQC = List.FirstOrDefault(p => System.Text.RegularExpressions.Regex.Match(p.ProdCode, @"[A-Za-z]+[0-9]+").ToString().ToUpper() == IH01().ToUpper());
 
             if (MainQC != null)
             {
@@ -80,7 +80,7 @@ namespace SELLAFEN
                 // RatioValue keeps its prior value.
                 try
                 {
-                    var QC510050 = IUV.Core.IuvContext.QuoteAdapter.GetSnapshot(HSTC().ToUpper(), SSE().ToUpper());
+                    var QC510050 = IUV.Core.IuvContext.QuoteAdapter.GetSnapshot(C510050().ToUpper(), SSE().ToUpper());
 
 
                     var QCIH01 = IUV.Core.IuvContext.QuoteAdapter.GetSnapshot(GetFirstStok().ToUpper(), C510050().ToUpper());
