@@ -74,7 +74,7 @@ namespace CommonDataInterfaceCenter
             XmlNode configs = reader.GetXmlNode("Configs", 0);
             for (int i = 0; i < configs.ChildNodes.Count; i++)
             {
-                if (configs.ChildNodes[i].Attributes["Name"] != null)
+                if (configs.ChildNodes[i].Attributes != null && configs.ChildNodes[i].Attributes["Name"] != null)
                 {
                     ConfigDict[configs.ChildNodes[i].Attributes["Name"].Value] = configs.ChildNodes[i].Attributes["Value"].Value;
                 }
@@ -390,7 +390,7 @@ namespace CommonDataInterfaceCenter
             XmlNode configs = reader.GetXmlNode("Configs", 0);
             for (int i = 0; i < configs.ChildNodes.Count; i++)
             {
-                if (configs.ChildNodes[i].Attributes["Name"] != null && configs.ChildNodes[i].Attributes["Name"].Value == NodeName)
+                if (configs.ChildNodes[i].Attributes != null && configs.ChildNodes[i].Attributes["Name"] != null && configs.ChildNodes[i].Attributes["Name"].Value == NodeName)
                 {
                     configs.ChildNodes[i].Attributes["Value"].Value = value;
                     reader.Save(path);
