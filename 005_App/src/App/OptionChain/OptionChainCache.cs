@@ -343,7 +343,7 @@ namespace App.OptionChain
 		}
 		public List<QuoteSnapshot> GetPutQuotes(object c) 
 		{
-			if (allQuoteSnapshotDicRival == null || allQuoteSnapshotDicRival.Count == 0) 
+			if (allQuoteSnapshotDicRival == null || allQuoteSnapshotDicRival.Count == 0 || waitDictionaryUnderlying.Count == 0) 
 			{
 				AllContarts(true);
 			}
