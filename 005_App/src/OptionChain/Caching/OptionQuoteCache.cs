@@ -498,6 +498,17 @@ namespace OptionChain.Caching
 
             //取消报价事件
             IuvContext.QuoteAdapter.OnPublished -= QuotePublished;
+            lock (operateLocker)
+            {
+                if (originalOptions != null)
+                {
+                    IuvContext.QuoteAdapter.CancelSubscribe(originalOptions, this);
+                }
+                if (originalOptions_IV != null)
+                {
+                    IuvContext.QuoteAdapter.CancelSubscribe(originalOptions_IV, this);
+                }
+            }
 
             symbolQuotes = null;
             symbolQuotes2 = null;
