@@ -252,9 +252,10 @@ namespace CommonDataInterfaceCenter
                     {
                         XmlWriter();
                     }
-                    // The stored operator is updated in place, so CommonFields receives the same
-                    // instance this window holds.
-                    _operator.OperatorNo = cmbOperator.InnerText.Trim();
+                    // A new operator carries the account and server signed in with, so the first
+                    // saved entry is left as it is. CommonFields receives the instance this window
+                    // holds.
+                    _operator = new Operator() { OperatorNo = cmbOperator.InnerText.Trim(), ServerKey = selectTrdServer.ServerKey };
                     CommonFields.UpdateCurrentTradeLoginOperator(_operator);
 
                     this.SecondLoginOperate(BusiType.OPTION_T);
