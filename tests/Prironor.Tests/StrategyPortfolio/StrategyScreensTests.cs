@@ -39,6 +39,17 @@ namespace Prironor.Tests.StrategyPortfolio
         }
 
         [Fact]
+        public void A_deleted_replace_row_frees_its_option_code_for_another_pick()
+        {
+            // The strategy replace window's row delete (058 StrategiesReplace.Delete_click) on a
+            // code the option dropdown recorded for the window's handle.
+            string handle = nameof(A_deleted_replace_row_frees_its_option_code_for_another_pick);
+            CommonFields.addCurrentStrategyList("10008003", handle);
+            CommonFields.deleteCurrentStrategyList("10008003", handle);
+            Assert.DoesNotContain("10008003", CommonFields.currentStrategyList(handle));
+        }
+
+        [Fact]
         public void A_selected_strategy_is_the_supplements_row_and_reaches_the_situation_analysis()
         {
             var vm = new StrategicManagementViewModel();
