@@ -29,8 +29,8 @@ namespace Prironor.Api.HQAPI.Impl
         public QuoteApiRMImpl(ServerConfig server)
         : base(server)
         {
-            // The task handle is not kept or awaited, so an exception thrown inside this setup
-            // never reaches the caller.
+            // The task is not awaited, so an exception thrown inside this setup never reaches the
+            // caller; it is logged.
             Task tri = System.Threading.Tasks.Task.Factory.StartNew(() => {
                 UfxServerConfig ufxconfig = new UfxServerConfig();
                 foreach (var par in server.Params)
@@ -63,6 +63,7 @@ namespace Prironor.Api.HQAPI.Impl
                     base.connectInfo.Status = ApiStatus.Disconnect;
                 }
             });
+            tri.ContinueWith(t => NLogger.LogSysError(t.Exception.GetBaseException(), "QuoteApiRMImpl::ctor"), TaskContinuationOptions.OnlyOnFaulted);
         }
         public override event Action<ConnectStatus> OnConnected;
         public override event Action<ConnectStatus> OnDisconnected;

@@ -52,6 +52,7 @@ namespace Prironor.Api.HQAPI.Impl
                 // initial status is read directly here and no OnConnected is raised.
                 base.connectInfo.Status = T2Comm.IsConnected() ? ApiStatus.Connected : ApiStatus.Disconnect;
             });
+            tri.ContinueWith(t => NLogger.LogSysError(t.Exception.GetBaseException(), "QuoteApiUfxSecuImpl::ctor"), TaskContinuationOptions.OnlyOnFaulted);
         }
         #region 连接管理
         public override event Action<ConnectStatus> OnConnected;
