@@ -87,6 +87,32 @@ namespace Prironor.Tests.PluginExerciseFund
         }
 
         [Fact]
+        public void The_statement_row_of_a_fill_names_the_stock_traded()
+        {
+            var client = ClientService.GetInstance();
+            Assert.True(client.Entrust(new ReqEntrustField
+            {
+                FundAccount = Account, ExchangeType = "1", EntrustCode = "600000", EntrustBs = '1',
+                EntrustAmount = 100, EntrustPrice = 10.01, EntrustProp = "0",
+            }, s_user));
+            var rows = new ConcurrentQueue<RspjourQry>();
+            Action<RspjourQry> onRow = r => { if (r.StockAccount == Account) rows.Enqueue(r); };
+            client.RspjourQryNotify += onRow;
+            try
+            {
+                // The statement FundDrawerVM lists: a fill's row names the stock it traded.
+                Assert.True(WaitUntil(() =>
+                {
+                    client.ReqjourQry(new ReqjourQry(), s_user);
+                    Thread.Sleep(100);
+                    return rows.Any(r => r.OccurAmount == 100 && r.BusinessPrice == 10.01);
+                }), "the statement does not list the fill");
+                Assert.Contains(rows, r => r.OccurAmount == 100 && r.BusinessPrice == 10.01 && r.StockCode == "600000");
+            }
+            finally { client.RspjourQryNotify -= onRow; }
+        }
+
+        [Fact]
         public void The_history_fill_window_offers_the_account_and_lists_its_fill_of_today()
         {
             var client = ClientService.GetInstance();
