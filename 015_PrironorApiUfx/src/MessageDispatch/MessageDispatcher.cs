@@ -62,10 +62,13 @@ namespace MessageDispatch
                 this.signal = null;
             }
 
-            if (this.queue != null)
+            lock (this.syncRoot)
             {
-                this.queue.Clear();
-                this.queue = null;
+                if (this.queue != null)
+                {
+                    this.queue.Clear();
+                    this.queue = null;
+                }
             }
         }
         #endregion
@@ -160,7 +163,15 @@ namespace MessageDispatch
                                 // 响应者: 接收响应数据
                                 if (this.Received != null)
                                 {
-                                    this.Received(this, esbmsg);
+                                    try
+                                    {
+                                        this.Received(this, esbmsg);
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        NLogger.LogSysInfo(string.Format("Received 处理异常: {0}, corrname={1}", ex, name ?? ""),
+                                            GetType().Name);
+                                    }
                                 }
                                 if (this.Dispatched != null)
                                 {
