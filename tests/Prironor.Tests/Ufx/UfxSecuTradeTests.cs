@@ -198,6 +198,29 @@ namespace Prironor.Tests.Ufx
         }
 
         [Fact]
+        public void A_push_handler_that_throws_does_not_stop_later_pushes()
+        {
+            var comm = Connect();
+            var quotes = new BlockingCollection<Push11>();
+            var req = new ReqSubcriber { IssueType = 11, ExchangeType = "1" };
+            req.list.Add("600000");
+            req.list.Add("510050");
+            int pushes = 0;
+
+            // the handler fails on the first snapshot; the second must still be delivered
+            int ret = Mc10Mgr.Instance().Subscribe<RspSubcriber, Push11>(comm, req, ack => { }, push =>
+            {
+                if (System.Threading.Interlocked.Increment(ref pushes) == 1)
+                    throw new InvalidOperationException("handler fault");
+                quotes.Add((Push11)push);
+            });
+
+            Assert.Equal(0, ret);
+            Assert.True(quotes.TryTake(out var quote, Wait), "no push after the failing one");
+            Assert.Equal("510050", quote.Code);
+        }
+
+        [Fact]
         public void Entrust_beyond_the_enable_balance_comes_back_as_an_error()
         {
             var s = Login();
