@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Google.Protobuf.Group;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
 using Prironor.Business.Core.Services.Detail;
@@ -144,6 +146,34 @@ namespace Prironor.Tests.Cmd
             {
                 CMDService.GetInstance().RspQryCmdOrderNotify -= onLeg;
             }
+        }
+
+        [Fact]
+        public void GroupCommandCarriesEachUsersOperatorAndPlainPassword()
+        {
+            // CMDClientService.EntrustGroup (the group order window): the users' logins go into the
+            // command's GroupEntrustProto; the password the client keeps encrypted is sent decrypted.
+            UserBase user = ClientService.GetInstance().GetUserBaseByStrAcount(Account);
+            var group = new GroupUser("G1", new ObservableCollection<UserBase> { user });
+            group.Users.Add(new GroupUserBase(user));
+            TradeCmd created = null;
+            Action<TradeCmd, int, bool> onCreate = (c, id, last) => { if (id == 108) created = c; };
+            CMDService.GetInstance().RspCreateTradeCmdNotify += onCreate;
+            try
+            {
+                Assert.True(CMDClientService.GetInstance().EntrustGroup(new GroupEntrust
+                {
+                    GroupUser = group, Exchange = "1", Code = "600000", Direction = "1", Offset = "1", Hedge = "0", Volume = 100, Price = 9.00, Weave_type = ""
+                }, false, 108));
+                Assert.True(WaitUntil(() => created != null), "no answer to the group command");
+            }
+            finally
+            {
+                CMDService.GetInstance().RspCreateTradeCmdNotify -= onCreate;
+                if (created != null) CMDService.GetInstance().Stop(TradeCmdFrameType.Local, Account, created.CmdId, 109);
+            }
+            var sent = Assert.Single(GroupEntrustProto.Parser.ParseFrom(created.ExtraParam).Users);
+            Assert.Equal((user.OperatorNo, "111111", Account), (sent.OperatorNo, sent.Password, sent.FundAccount));
         }
 
         [Fact]
