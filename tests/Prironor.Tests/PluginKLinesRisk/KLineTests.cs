@@ -67,6 +67,11 @@ namespace Prironor.Tests.PluginKLinesRisk
             double mean = r.Average();
             double expected = Math.Sqrt(252) * Math.Sqrt(r.Sum(x => (x - mean) * (x - mean)) / (r.Length - 1));
             Assert.Equal(expected, vol, 6);
+
+            // The synchronous overload (060's quote conversion) answers 0.2 at first, then the computed value.
+            OptionGreeksCalc.GetInstance().GetHistoryVolatility("510050", "1", 30);
+            Assert.True(SpinWait.SpinUntil(() => Math.Abs(OptionGreeksCalc.GetInstance().GetHistoryVolatility("510050", "1", 30) - expected) < 1e-6, Wait),
+                "synchronous volatility: " + OptionGreeksCalc.GetInstance().GetHistoryVolatility("510050", "1", 30));
         }
     }
 }
