@@ -211,9 +211,7 @@ namespace Prironor.DataModel.Hq.Rsponse
                 first.MinTime = first.MinTime != 0 ? first.MinTime : second.MinTime;
                 // Settlement and balance are subtracted here, not divided.
                 first.Settlement = first.Settlement - second.Settlement;
-                // BusinessBalance is a ulong, so if second is larger the result wraps around
-                // instead of going negative.
-                first.BusinessBalance = first.BusinessBalance - second.BusinessBalance;
+                first.BusinessBalance = first.BusinessBalance > second.BusinessBalance ? first.BusinessBalance - second.BusinessBalance : 0;
                 first.Amount = Math.Min(first.Amount, second.Amount);
                 first.BusinessAmount = Math.Min(first.BusinessAmount, second.BusinessAmount);
             }
