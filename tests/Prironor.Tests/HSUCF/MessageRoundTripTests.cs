@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using HSUCF.WPF.Core;
@@ -28,6 +29,15 @@ namespace Prironor.Tests.HSUCF
             public bool Answer(double price)
             {
                 return BusinessFrameImpl.GetInstance().AddMsgRspData(new MsgInfo<QuoteReply>(new QuoteReply { Price = price }) { RequestID = _query.RequestID });
+            }
+        }
+
+        /// <summary>A service that answers each QuoteQuery at once, while the query is still being published.</summary>
+        private class InstantQuoteService : IHandle<QuoteQuery>
+        {
+            public void MsgHandle(QuoteQuery value, string srcHandleID = null)
+            {
+                BusinessFrameImpl.GetInstance().AddMsgRspData(new MsgInfo<QuoteReply>(new QuoteReply { Price = 4.25 }) { RequestID = value.RequestID });
             }
         }
 
@@ -81,6 +91,50 @@ namespace Prironor.Tests.HSUCF
                 UcfContext.EventAggregator.Unsubscribe(service);
                 UcfContext.EventAggregator.Unsubscribe(screen);
                 UcfContext.EventAggregator.Unsubscribe(otherScreen);
+            }
+        }
+
+        [Fact]
+        public void AServiceThatAnswersAtOnceStillCompletesTheWork()
+        {
+            var service = new InstantQuoteService();
+            var screen = new Recorder<MsgInfo<double>>();
+            UcfContext.EventAggregator.Subscribe(service);
+            UcfContext.EventAggregator.Subscribe(screen, "InstantScreen");
+            try
+            {
+                var unit = new MsgUnit(new ResultRequest(), "InstantScreen", new QuoteWork());
+                BusinessFrameImpl.GetInstance().AddMsgUnit(unit);
+
+                Assert.True(screen.Got.Wait(5000));
+                Assert.Equal(4.25, screen.Value.DataObj);
+                Assert.Equal(unit.Req.RequestID, screen.Value.RequestID);
+            }
+            finally
+            {
+                UcfContext.EventAggregator.Unsubscribe(service);
+                UcfContext.EventAggregator.Unsubscribe(screen);
+            }
+        }
+
+        [Fact]
+        public void SeveralResultsReachTheScreenAsOneMessageWithTheirRequestId()
+        {
+            var screen = new Recorder<MsgInfo<ObservableCollection<ResultRequest>>>();
+            UcfContext.EventAggregator.Subscribe(screen, "CollectScreen");
+            try
+            {
+                var unit = new MsgUnit(new ResultRequest(), "CollectScreen", new QuoteWork());
+                unit.SetRsponse(new ResultRequest { RequestID = 1 }, false);
+                unit.SetRsponse(new ResultRequest { RequestID = 2 }, true);
+
+                Assert.True(screen.Got.IsSet);
+                Assert.Equal(2, screen.Value.DataObj.Count);
+                Assert.Equal(unit.Req.RequestID, screen.Value.RequestID);
+            }
+            finally
+            {
+                UcfContext.EventAggregator.Unsubscribe(screen);
             }
         }
 
