@@ -251,9 +251,14 @@ namespace Prironor.Plugin.Trade.Common
                 ConcurrentDictionary<BusinessOrderKey, OpponentPriceOrderParam> tempDic;
                 foreach (var removeKey in removeKeys1)
                 {
-                    if (!ordersToChangingDic.TryRemove(removeKey, out tempDic))
+                    // Under the lock, and only while still empty, so an order just added to this
+                    // contract's queue is not dropped with it.
+                    lock (lockObj)
                     {
-                        NLogger.LogSysError("移除失败, codeKey:" + removeKey, "OpponentPriceOrderQueue.CheckEventAttch");
+                        if (ordersToChangingDic.TryGetValue(removeKey, out tempDic) && tempDic.IsEmpty && !ordersToChangingDic.TryRemove(removeKey, out tempDic))
+                        {
+                            NLogger.LogSysError("移除失败, codeKey:" + removeKey, "OpponentPriceOrderQueue.CheckEventAttch");
+                        }
                     }
                 }
             }
