@@ -61,11 +61,11 @@ namespace Prironor.Plugin.Trade.UcExtend
             if (values != null &&
                 values.Length == 2)
             {
-                string value = values[0].ToString();
+                string value = System.Convert.ToString(values[0]);
                 int result;
                 if (int.TryParse(value, out result))
                 {
-                    if (values[1].ToString() == "UserComb" &&
+                    if (System.Convert.ToString(values[1]) == "UserComb" &&
                         result == 0)
                     {
                         value = "-";
