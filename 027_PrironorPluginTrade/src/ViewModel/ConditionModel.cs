@@ -1738,6 +1738,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                         {
                             hq = PublicDataService.GetInstance().GetLastHQ(info.Value.EntrustCode, info.Value.ExchangeType);
                         }
+                        if (hq == null)
+                        {
+                            continue;
+                        }
                         EntrustAction(info.Value, hq);
                     }
                 }
