@@ -245,8 +245,15 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return;
             }
-            EntrustLoopOrder(info, info.ReversePrice);
-            info.ErrorMessage = $"第{info.RunTimes}次，反向执行.";
+            if (EntrustLoopOrder(info, info.ReversePrice))
+            {
+                info.ErrorMessage = $"第{info.RunTimes}次，反向执行.";
+            }
+            else
+            {
+                info.RunStatus = CmdRunStatus.Exceptioned;
+                info.ErrorMessage = $"第{info.RunTimes}次，反向报单失败.";
+            }
             NLogger.LogSysInfo($"[LoopOrder]循环单:{info.EntrustHandle},{info.ErrorMessage}");
         }
         /// <summary>
