@@ -66,9 +66,9 @@ namespace SELLAFEN.CalculateModule
             double M = 2 * b / sigmaSq;
             double N = 8 * r / sigmaSq;
             double temp = (M - 1) * (M - 1);
-            // This is the positive root for a finite expiry. The divisor 1 - e^(-rt) must be
-            // nonzero, so r·t must not be zero.
-            double q2 = 0.5 * (1 - M + Math.Sqrt(temp + N / (1 - Math.Exp(-r * t))));
+            // This is the positive root for a finite expiry. At r = 0 the divisor 1 - e^(-rt) is
+            // zero, so the term takes its limit 8 / (sigma²·t).
+            double q2 = 0.5 * (1 - M + Math.Sqrt(temp + (r == 0 ? 8 / (sigmaSq * t) : N / (1 - Math.Exp(-r * t)))));
             double q2Inf = 0.5 * (1 - M + Math.Sqrt(temp + N));
             // This is the critical price for an infinite expiry. It needs q2Inf > 1 so that the
             // divisor stays positive.
@@ -167,7 +167,7 @@ namespace SELLAFEN.CalculateModule
             double N = 8 * r / sigmaSq;
             double temp = (M - 1) * (M - 1);
             // Takes the negative root, so q1 < 0, which makes the boundary below K.
-            double q1 = 0.5 * (1 - M - Math.Sqrt(temp + N / (1 - Math.Exp(-r * t))));
+            double q1 = 0.5 * (1 - M - Math.Sqrt(temp + (r == 0 ? 8 / (sigmaSq * t) : N / (1 - Math.Exp(-r * t)))));
             double q1Inf = 0.5 * (1 - M - Math.Sqrt(temp + N));
             double Sstar_inf = K / (1 - 1 / q1Inf);
             double h1 = (b * t - 2 * sigma * sigmaSqrtT) * (K / (K - Sstar_inf));
