@@ -53,11 +53,10 @@ namespace SELLAFEN.CalculateModule
 
         public static double Round(double value, int decimals)
         {
-            // Negative values get half a unit of the next digit added before rounding away from
-            // zero, e.g. Round(-1.25, 1) becomes Math.Round(-1.2, 1) = -1.2 rather than -1.3.
+            // A midpoint rounds away from zero on both sides, e.g. Round(-1.25, 1) = -1.3.
             if (value < 0)
             {
-                return Math.Round(value + (5 / Math.Pow(10, decimals + 1)), decimals, MidpointRounding.AwayFromZero);
+                return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
             }
             else
             {
