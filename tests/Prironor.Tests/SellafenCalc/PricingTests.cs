@@ -50,6 +50,9 @@ namespace Prironor.Tests.SellafenCalc
             // With no dividend an American call is never exercised early: the BAW call is the
             // European price.
             Assert.Equal(10.4506, Calc(PricingModel.BAW).GetTheroeticalPrice(100, 100, 0.05, 0, 0.2, 1, OptionType.Call), 3);
+            // At r = 0 a put is never exercised early either: the BAW put is the European price
+            // (11.9235), not 0.
+            Assert.Equal(11.9235, Calc(PricingModel.BAW).GetTheroeticalPrice(100, 100, 0, 0, 0.3, 1, OptionType.Put), 2);
         }
 
         [Fact]
