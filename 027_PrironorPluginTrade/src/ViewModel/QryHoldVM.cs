@@ -1139,10 +1139,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 }
 
                 RspQryHQSnapshot dltHQ = item;
-                // TryTake on a ConcurrentBag removes some element, not necessarily the item just
-                // checked. The unsubscribe therefore goes to whichever entry was taken, and the
+                // The checked item is taken out of the bag and its underlying unsubscribed; the
                 // first character of its exchange type is passed as the market.
-                if (this.SoptRealTip.TryTake(out dltHQ) && !string.IsNullOrWhiteSpace(dltHQ.UnderlyingCode))
+                if (OptionQryHoldVM.TryRemoveTip(this.SoptRealTip, dltHQ) && !string.IsNullOrWhiteSpace(dltHQ.UnderlyingCode))
                 {
                     if (dltHQ.ExchangeType == "10" || dltHQ.ExchangeType == "20")
                     {
