@@ -85,9 +85,9 @@ namespace Prironor.Plugin.UserComb.ViewModel
                 }
             }
 
-            // Modes other than 1 and 2, or a wrong binding count, return this text and leave the
-            // cell untouched.
-            return "Transparent";
+            // Modes other than 1 and 2, or a wrong binding count, return the display value and
+            // leave the cell untouched.
+            return value.Length > 0 && value[0] != null ? value[0].ToString() : string.Empty;
         }
 
         public object[] ConvertBack(object value, Type[] targetType, object parameter, CultureInfo culture)
