@@ -147,6 +147,11 @@ namespace CombEntrustViews
                     HsNumericUpDown ctrl = obj as HsNumericUpDown;
                     ctrl.IsReadOnly = true;
                     ctrl.HideUpDownButtons = HideUpDownButtons.Both;
+                    // A cleared box leaves the amount untouched.
+                    if (ctrl.Value == null)
+                    {
+                        return;
+                    }
                     // Negative input becomes 0 and fractions are cut toward zero, so 3.7 becomes
                     // 3.
                     ctrl.Value = ctrl.Value < 0 ? 0 : (int)ctrl.Value;
