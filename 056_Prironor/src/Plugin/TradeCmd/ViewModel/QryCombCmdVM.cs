@@ -642,8 +642,11 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             }
             numb.IsReadOnly = true;
             // Amounts are truncated toward zero, so 10.7 becomes 10 before comparison and
-            // confirmation.
-            numb.Value = (int)numb.Value;
+            // confirmation. A cleared box is left as it is.
+            if (numb.Value != null)
+            {
+                numb.Value = (int)numb.Value;
+            }
             numb.HideUpDownButtons = HideUpDownButtons.Both;
             CombCmd combCmd = numb.DataContext as CombCmd;
             // Same rules as the price edit: only NotRun or Pause orders, a confirmation dialog,
