@@ -623,7 +623,10 @@ namespace Prironor.Business.Core.Pub
                     if (IntPtr.Size == 8)
                         GetHistoryVolatility(value.UnderlyingCode, value.ExchangeID, 30, rspVal =>
                                {
-                                   hisVolatilityDict.TryAdd(underlyKey, rspVal);
+                                   if (!hisVolatilityDict.TryAdd(underlyKey, rspVal))
+                                   {
+                                       hisVolatilityDict.TryUpdate(underlyKey, rspVal, ConstVolatility);
+                                   }
                                    CalcInverseVolatility(value);
                                    CalcCallGreeks(value, rspVal);
                                    CalcPutGreeks(value, rspVal);
@@ -631,7 +634,10 @@ namespace Prironor.Business.Core.Pub
                     else
                         this.GetHisVolatility?.Invoke(value.UnderlyingCode, value.ExchangeID, rspVal =>
                           {
-                              hisVolatilityDict.TryAdd(underlyKey, rspVal);
+                              if (!hisVolatilityDict.TryAdd(underlyKey, rspVal))
+                              {
+                                  hisVolatilityDict.TryUpdate(underlyKey, rspVal, ConstVolatility);
+                              }
                               CalcInverseVolatility(value);
                               CalcCallGreeks(value, rspVal);
                               CalcPutGreeks(value, rspVal);
