@@ -443,7 +443,8 @@ namespace Prironor.Plugin.OptComb.Model
                         item.InstrumentID2 = codeList[1];
                         item.InstrumentID2Name = cls == null ? null : cls.CodeName;
                         AllPositionCombCloseList.Add(item);
-                        UpdatePositionCombCloseList(item);
+                        if (BindUserBase == null || item.AccountID == BindUserBase.AccountID)
+                            UpdatePositionCombCloseList(item);
                     }
                     else
                     {
