@@ -47,7 +47,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 被停单委托引用
         /// </summary>
-        [XmlElementAttribute(DataType = "Decimal", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public string StpOrderRef { get; set; }
 
@@ -90,21 +90,21 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 交易方向
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char EntrustBs { get; set; }
 
         /// <summary>
         /// 开平标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char EntrustKp { get; set; }
 
         /// <summary>
         /// 投机套保
         /// </summary>
-        [XmlElementAttribute(DataType = "character", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char Hedge { get; set; }
 
@@ -125,7 +125,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 交易命令
         /// </summary>
-        [XmlElementAttribute(DataType = "OrderCommand", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public OrderCommand OrderCommand { get; set; }
 
@@ -139,7 +139,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 执行价格
         /// </summary>
-        [XmlElementAttribute(DataType = "int", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public double SpringPrice { get; set; }
 
@@ -153,7 +153,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// Weave类型
         /// </summary>
-        [XmlElementAttribute(DataType = "int", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char Weave_type { get; set; }
 
@@ -167,14 +167,14 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 委托条件
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char Time_condition { get; set; }
 
         /// <summary>
         /// 成交条件/// 成交条件
         /// </summary>
-        [XmlElementAttribute(DataType = "string", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char Volume_condition { get; set; }
 
@@ -195,7 +195,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 交易命令扩张字段
         /// </summary>
-        [XmlElementAttribute(DataType = "OrderCommandExt", IsNullable = true)]
+        [XmlElementAttribute(IsNullable = true)]
         [DataMember]
         public OrderCommandExt? OrderCommandExt { get; set; }
 
@@ -209,7 +209,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 价格类型
         /// </summary>
-        [XmlElementAttribute(DataType = "PriceType", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public PriceType Pt { get; set; }
 
@@ -284,7 +284,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 接入平台类型/// 接入平台类型
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char AccessPlatType { get; set; }
 
@@ -314,7 +314,7 @@ namespace Prironor.DataModel.Request
         /// LME字段
         /// </summary>
         /// <value>The manual order indicator.</value>
-        [XmlElementAttribute(DataType = "LMEManualOrderIndicator", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public LMEManualOrderIndicator ManualOrderIndicator { get; set; }
 
@@ -325,7 +325,7 @@ namespace Prironor.DataModel.Request
         [DataMember]
         public string MifidAlgorithmId { get; set; }
 
-        [XmlElementAttribute(DataType = "LMEMifidAlgorithmIdType", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public LMEMifidAlgorithmIdType MifidAlgorithmIdType { get; set; }
          
