@@ -33,7 +33,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 操作标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ApplyFlag { get; set; }
 
@@ -61,21 +61,21 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 自动行权
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char AutoDropFlag { get; set; }
 
         /// <summary>
         /// 申请期货持仓预留标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ApplyReserveFlag { get; set; }
 
         /// <summary>
         /// 申请期权持仓预留标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ApplyReserveFoptFlag { get; set; }
 
@@ -89,28 +89,28 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 投机套保
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char HedgeType { get; set; }
 
         /// <summary>
         /// 交易方向
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char FuturesDirection { get; set; }
 
         /// <summary>
         /// 持仓标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char PositionFlag { get; set; }
 
         /// <summary>
         /// 申请类型 0-正常行权 1-放弃行权
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ExecReportType { get; set; }
     }
