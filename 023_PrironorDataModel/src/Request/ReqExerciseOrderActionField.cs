@@ -63,7 +63,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 操作标志
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ApplyFlag { get; set; }
 
@@ -119,7 +119,7 @@ namespace Prironor.DataModel.Request
         /// <summary>
         /// 申请类型 0-正常行权 1-放弃行权
         /// </summary>
-        [XmlElementAttribute(DataType = "char", IsNullable = false)]
+        [XmlElementAttribute(IsNullable = false)]
         [DataMember]
         public char ExecReportType { get; set; }
     }
