@@ -369,6 +369,7 @@ namespace Prironor.Api.TradeApi.Message
 			if (mRspInfo.ErrorID != 0)
 			{
 				NLogger.LogSysError(mRspInfo.ErrorID + mRspInfo.ErrorMsg, "");
+				(onReceivedCallbackHandler.callback as Action<RspQryHQSnapshot, bool>)?.Invoke(new RspQryHQSnapshot { ErrorNo = mRspInfo.ErrorID, ErrorInfo = mRspInfo.ErrorMsg }, bIsLast);
 				return;
 			}
 			RspQryHQSnapshot rspQryHQSnapshot = new RspQryHQSnapshot();
@@ -1300,8 +1301,8 @@ namespace Prironor.Api.TradeApi.Message
 					rspClientNotice.Content = pRspQryClientNotice.MsgBody;
 					rspClientNotice.Date = pRspQryClientNotice.MsgDate;
 					rspClientNotice.Time = pRspQryClientNotice.MsgTime;
-					(onReceivedCallbackHandler.callback as Action<RspClientNotice, bool>)?.Invoke(rspClientNotice, bIsLast);
 				}
+				(onReceivedCallbackHandler.callback as Action<RspClientNotice, bool>)?.Invoke(rspClientNotice, bIsLast);
 			}
 			else if (nRequestID == 0 && pRspQryClientNotice != null)
 			{
