@@ -491,9 +491,9 @@ namespace Prironor.Api.HQAPI.Impl
             rsp.OpenRestriction = pDepthMarketData.OpenRestriction;//开仓限制
             // PxChange is last minus previous close, e.g. 105 - 100 = 5.
             rsp.PxChange = rsp.LastPx - rsp.PreClosePx;
-            // The rate uses ClosePx, not LastPx, and is rounded to 2 places, e.g. (105-100)/100 =
+            // The rate uses LastPx, like PxChange, and is rounded to 2 places, e.g. (105-100)/100 =
             // 0.05; a PreClosePx of zero gives a division by zero.
-            rsp.PxChangeRate = Math.Round((rsp.ClosePx - rsp.PreClosePx) / rsp.PreClosePx, 2);
+            rsp.PxChangeRate = Math.Round((rsp.LastPx - rsp.PreClosePx) / rsp.PreClosePx, 2);
             rsp.AuctionPrice = pDepthMarketData.AuctionPrice;
             if (this.Api != null) Api.OnRtnDepthMarketDataFunc(rsp);
         }
