@@ -489,11 +489,16 @@ namespace App.Trading.Combinations
 
             // The legs are replaced, not changed one by one. All stored legs for this id are
             // deleted, and then the model's current legs are inserted again. Legs removed from the
-            // model therefore disappear from the store.
-            DeleteUserCombLegsByCombID(item.LocalID);
-            // The result of the leg insert is not passed back. If it fails partway, only the legs
-            // written before the failure remain.
-            InsertUserCombLegs(item.GetUserCombLegList(), item.LocalID);
+            // model therefore disappear from the store. If a leg insert fails, the transaction is
+            // not committed and disposing it rolls back, so the old legs are kept.
+            using (SQLiteTransaction trans = conn.BeginTransaction())
+            {
+                DeleteUserCombLegsByCombID(item.LocalID);
+                if (InsertUserCombLegs(item.GetUserCombLegList(), item.LocalID))
+                {
+                    trans.Commit();
+                }
+            }
         }
 
         #endregion
