@@ -95,10 +95,12 @@ namespace Prironor.Tests.Persistence
         [Fact]
         public void TradeCommand_AddUpdateSelectDelete()
         {
-            var cmd = new TradeCmd { CmdId = "C-crud", StrategyKey = "S1", EntrustCode = "IF2606", EntrustBs = '1', EntrustPrice = 3500, EntrustAmount = 2, RunStatus = '1', InitDate = 20260105 };
+            var cmd = new TradeCmd { CmdId = "C-crud", StrategyKey = "S1", EntrustCode = "IF2606", EntrustBs = '1', EntrustPrice = 3500, EntrustAmount = 2, RunStatus = '1', InitDate = 20260105, TraderId = "T1", ProdAccount = "P1" };
             Queue.Add(cmd, Op, (int)TableType.TRADERCMD);
             var stored = WaitFor(Cmds, list => list.Any(c => c.CmdId == "C-crud")).Single(c => c.CmdId == "C-crud");
             Assert.Equal("IF2606", stored.EntrustCode);
+            Assert.Equal("T1", stored.TraderId);
+            Assert.Equal("P1", stored.ProdAccount);
             Assert.StartsWith("20260105", cmd.PositionStr);
             Assert.Equal(1, (int)Queue.Select(Op, (int)TableType.LASTSEQUENCE, 20260105));
 
