@@ -45,6 +45,25 @@ namespace Prironor.Tests.PluginHQ
         }
 
         [Fact]
+        public void RowShownAgainKeepsOneSetOfDepthLevels()
+        {
+            var vm = new MtHQVM();
+            vm.Loading();
+            HqExchangeOpr shanghai = vm.Exchanges.Single(e => e.Exchange == "1");
+            shanghai.ExchangeCmd.Execute(shanghai);
+            DisplayHqCode row = vm.AllCode.Single(r => r.Code == "510050");
+            int bids = row.GetHQSnapshot().BidGrd.Count;
+            Assert.NotEqual(0, bids);
+
+            // The grid scrolls the row in, out and in again.
+            row.IsLoaded = true;
+            row.IsLoaded = false;
+            row.IsLoaded = true;
+            Assert.Equal(bids, row.BidGrd.Count);
+            Assert.Equal(row.GetHQSnapshot().OfferGrp.Count, row.OfferGrp.Count);
+        }
+
+        [Fact]
         public void SelfSelectedTabShowsTheStoredList()
         {
             var service = PublicDataService.GetInstance();
