@@ -101,11 +101,15 @@ namespace Prironor.Persistence.Database.SqlLite
             if (conn == null) return -1;
 
             int ret = 0;
+            SQLiteTransaction transaction = null;
             try
             {
+                transaction = conn.BeginTransaction();
                 SQLiteCommand command = new SQLiteCommand(conn);
-                // Everything is removed before the new rows go in, so the table ends up holding
-                // only the given items. An empty list leaves it empty and returns 0.
+                command.Transaction = transaction;
+                // Everything is removed before the new rows go in, in one transaction, so the
+                // table ends up holding only the given items, or the old ones if an insert fails.
+                // An empty list leaves it empty and returns 0.
                 command.CommandText = String.Format("DELETE FROM {0}", UserCombCodeSortTableName);
                 command.ExecuteNonQuery();
                 foreach (UserCombSortItem item in items)
@@ -119,9 +123,12 @@ namespace Prironor.Persistence.Database.SqlLite
                     ret = command.ExecuteNonQuery();
                 }
                 command.Dispose();
+                transaction.Commit();
             }
             catch (Exception e)
             {
+                if (transaction != null)
+                    transaction.Rollback();
                 NLogger.LogSysError(e, "UserCombProductSortService.Insert");
                 return -1;
             }
