@@ -15,6 +15,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return Visibility.Hidden;
             }
+            if (!(values[0] is int) || !(values[1] is int))
+            {
+                return Visibility.Hidden;
+            }
             int nTotalCount = (int)values[1];
             // With one item or none, there is nothing to move, so both buttons hide.
             if (nTotalCount <= 1)
