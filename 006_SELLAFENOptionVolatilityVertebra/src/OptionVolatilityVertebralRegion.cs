@@ -534,11 +534,7 @@ namespace SELLAFEN.OptionVolatilityVertebral
             {
                 lock (asyncLock)
                 {
-                    foreach (var subjectCode in SubjectCodeList.Where(s => s.MarketCode == CurOptionClass.UnderlyingMarketCode && !calcSoKLineDict.ContainsKey(s.SubjectCode)).ToList())
-                    {
-                        long minStartDateTime = long.MaxValue;
-                        calcSoKLineDict.TryAdd(subjectCode.SubjectCode, GetDayKlineInfoList(subjectCode, subjectCode.MarketCode + "+" + subjectCode.SubjectCode, ref minStartDateTime));
-                    }
+                    LoadSubjectKLines();
                     GetStrategyOptionsks();
                 }
             }
@@ -1249,24 +1245,26 @@ namespace SELLAFEN.OptionVolatilityVertebral
             }
             try
             {
-                IList<KLineInfo> kLineInfoList = null;
-                foreach (var subjectCode in SubjectCodeList)
-                {
-                    // This "market+subject" form matches the MinStartDateTimeDict keys. Only
-                    // subjects in the current class's underlying market are fetched (as the term
-                    // structure matches them), and TryAdd keeps the first list per subject code.
-                    string marketCode = subjectCode.MarketCode + "+" + subjectCode.SubjectCode;
-                    long MinstartDateTime = long.MaxValue;
-                    if (subjectCode.MarketCode == this.CurOptionClass.UnderlyingMarketCode)
-                    {
-                        kLineInfoList = GetDayKlineInfoList(subjectCode, marketCode, ref MinstartDateTime);
-                        calcSoKLineDict.TryAdd(subjectCode.SubjectCode, kLineInfoList);
-                    }
-                }
+                LoadSubjectKLines();
             }
             catch
             {
 
+            }
+        }
+        /// <summary>
+        /// Fetches the daily K-lines of the subjects that have none yet. The "market+subject" form
+        /// matches the MinStartDateTimeDict keys. Only subjects in the current class's underlying
+        /// market are fetched (as the term structure matches them), and a subject keeps the first
+        /// list fetched for it.
+        /// </summary>
+        private void LoadSubjectKLines()
+        {
+            foreach (var subjectCode in SubjectCodeList.Where(s => s.MarketCode == this.CurOptionClass.UnderlyingMarketCode && !calcSoKLineDict.ContainsKey(s.SubjectCode)).ToList())
+            {
+                string marketCode = subjectCode.MarketCode + "+" + subjectCode.SubjectCode;
+                long MinstartDateTime = long.MaxValue;
+                calcSoKLineDict.TryAdd(subjectCode.SubjectCode, GetDayKlineInfoList(subjectCode, marketCode, ref MinstartDateTime));
             }
         }
         /// <summary>
