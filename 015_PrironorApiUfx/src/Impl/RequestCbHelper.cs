@@ -155,24 +155,13 @@ namespace Prironor.Api.Ufx.Impl
                 {
                     NLogger.LogBusiError($"功能号:{esbmsg.FunctionID},unPacker为null");
 
-                    // A null unpacker with ErrorNo 0 still yields one Rsp, so the callback is
-                    // always called.
-                    if (esbmsg.ErrorNo != 0)
-                    {
-                        Rsp rspData = new Rsp();
-                        var errorno = esbmsg.ErrorNo != 0 ? esbmsg.ErrorNo : esbmsg.ReturnCode;
-                        rspData.ErrorNo = errorno;
-                        rspData.ErrorInfo = esbmsg.ErrorInfo;
-                        rspData.RequestID = esbmsg.SenderID;
-                        rsps.Add(rspData);
-                    }
-                    else
-                    {
-                        Rsp rspData = new Rsp();
-                        rspData.ErrorInfo = esbmsg.ErrorInfo;
-                        rspData.RequestID = esbmsg.SenderID;
-                        rsps.Add(rspData);
-                    }
+                    // A null unpacker yields one Rsp carrying the message's error, 0 included, so
+                    // the callback is always called.
+                    Rsp rspData = new Rsp();
+                    rspData.ErrorNo = esbmsg.ErrorNo;
+                    rspData.ErrorInfo = esbmsg.ErrorInfo;
+                    rspData.RequestID = esbmsg.SenderID;
+                    rsps.Add(rspData);
                 }
                 else
                 {
