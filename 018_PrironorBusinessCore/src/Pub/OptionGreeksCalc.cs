@@ -623,10 +623,7 @@ namespace Prironor.Business.Core.Pub
                     if (IntPtr.Size == 8)
                         GetHistoryVolatility(value.UnderlyingCode, value.ExchangeID, 30, rspVal =>
                                {
-                                   if (!hisVolatilityDict.TryAdd(underlyKey, rspVal))
-                                   {
-                                       hisVolatilityDict.TryUpdate(underlyKey, rspVal, ConstVolatility);
-                                   }
+                                   StoreVolatility(hisVolatilityDict, underlyKey, rspVal);
                                    CalcInverseVolatility(value);
                                    CalcCallGreeks(value, rspVal);
                                    CalcPutGreeks(value, rspVal);
@@ -634,10 +631,7 @@ namespace Prironor.Business.Core.Pub
                     else
                         this.GetHisVolatility?.Invoke(value.UnderlyingCode, value.ExchangeID, rspVal =>
                           {
-                              if (!hisVolatilityDict.TryAdd(underlyKey, rspVal))
-                              {
-                                  hisVolatilityDict.TryUpdate(underlyKey, rspVal, ConstVolatility);
-                              }
+                              StoreVolatility(hisVolatilityDict, underlyKey, rspVal);
                               CalcInverseVolatility(value);
                               CalcCallGreeks(value, rspVal);
                               CalcPutGreeks(value, rspVal);
@@ -650,6 +644,18 @@ namespace Prironor.Business.Core.Pub
             // Outside the history model (or for other exchanges) each leg uses its own implied
             // volatility, so CalcInverseVolatility must run before this.
             return new Tuple<double, double>(value.CallIV, value.PutIV);
+        }
+
+        /// <summary>
+        /// Stores a volatility the history query reported. The first value is added; after that a
+        /// value replaces only the 0.2 default, so a late default never overwrites a computed one.
+        /// </summary>
+        private void StoreVolatility(ConcurrentDictionary<string, double> cache, string key, double vol)
+        {
+            if (!cache.TryAdd(key, vol))
+            {
+                cache.TryUpdate(key, vol, ConstVolatility);
+            }
         }
 
         /// <summary>
@@ -684,12 +690,7 @@ namespace Prironor.Business.Core.Pub
                             this.GetHistoryVolatility(code, exchange, days, vol =>
                             {
                                 volatility = vol;
-                                // TryUpdate only replaces the value if it still equals the
-                                // default, so a computed value is not overwritten by it.
-                                if (!this.HisVolatilityDic.TryAdd(code, vol))
-                                {
-                                    this.HisVolatilityDic.TryUpdate(code, vol, ConstVolatility);
-                                }
+                                StoreVolatility(this.HisVolatilityDic, code, vol);
                                 this.WaitEvent.Set();
                             });
                             // Holding the lock while waiting up to five seconds serialises
