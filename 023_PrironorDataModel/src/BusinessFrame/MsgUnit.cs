@@ -29,8 +29,6 @@ namespace Prironor.DataModel.BusinessFrame
         /// </summary>
         public Dictionary<int, MsgUnitBase> SubDict;  //如果单元内有子请求则放到这里
 
-        object subLock = new object();     //子请求锁
-
         public MsgUnit(IRequest r, string subId, IMsgWork work)
         {
             // A nonzero RequestID is kept. Only 0 gets a fresh ID from BusinessFrameImpl.
