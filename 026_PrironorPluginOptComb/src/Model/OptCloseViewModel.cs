@@ -443,8 +443,7 @@ namespace Prironor.Plugin.OptComb.Model
                         item.InstrumentID2 = codeList[1];
                         item.InstrumentID2Name = cls == null ? null : cls.CodeName;
                         AllPositionCombCloseList.Add(item);
-                        if (BindUserBase == null || item.AccountID == BindUserBase.AccountID)
-                            UpdatePositionCombCloseList(item);
+                        UpdatePositionCombCloseList(item);
                     }
                     else
                     {
@@ -456,7 +455,7 @@ namespace Prironor.Plugin.OptComb.Model
                         // CombPositionID instead of adding a duplicate.
                         if (obj.AvailablePositionVolume.IsZero())
                             PositionCombCloseList.Remove(oOPCClose);
-                        else if (BindUserBase == null || oOPCClose.AccountID == BindUserBase.AccountID)
+                        else
                             UpdatePositionCombCloseList(oOPCClose);
                     }
                 }
@@ -482,14 +481,14 @@ namespace Prironor.Plugin.OptComb.Model
             var closeHold = PositionCombCloseList.FirstOrDefault(p => p.CombPositionID == obj.CombPositionID);
             if (closeHold == null)
             {
-                if (!obj.AvailablePositionVolume.IsZero() && CheckExchange(obj) && CheckStrategy(obj))
+                if (!obj.AvailablePositionVolume.IsZero() && CheckExchange(obj) && CheckStrategy(obj) && CheckAccount(obj))
                 {
                     PositionCombCloseList.Add(obj);
                 }
             }
             else
             {
-                if (obj.AvailablePositionVolume.IsZero() || !CheckExchange(obj) || !CheckStrategy(obj))
+                if (obj.AvailablePositionVolume.IsZero() || !CheckExchange(obj) || !CheckStrategy(obj) || !CheckAccount(obj))
                 {
                     PositionCombCloseList.Remove(closeHold);
                 }
@@ -505,6 +504,12 @@ namespace Prironor.Plugin.OptComb.Model
             if (hold.ExchangeID == ExchCode.ExchangeID)
                 return true;
             return false;
+        }
+
+        private bool CheckAccount(OptPositionCombInfo hold)
+        {
+            // With no account chosen every position is accepted.
+            return BindUserBase == null || hold.AccountID == BindUserBase.AccountID;
         }
 
         private bool CheckStrategy(OptPositionCombInfo hold)
@@ -545,7 +550,7 @@ namespace Prironor.Plugin.OptComb.Model
                     values = exchResults.Where(x => x.CombStrategyID == CloseStrategy.CombStrategyCode);
                 }
             }
-            values = values.Where(x => BindUserBase == null || x.AccountID == BindUserBase.AccountID);
+            values = values.Where(CheckAccount);
 
             // The selection is cleared when the new filter hides it, so the grid never points at a
             // row that is no longer listed.
