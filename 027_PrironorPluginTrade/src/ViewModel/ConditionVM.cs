@@ -144,16 +144,17 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// 发送
         /// </summary>
         /// <param name="e"></param>
-        private void ConditionSend(ConditionItem e)
+        /// <returns>true when the order was sent</returns>
+        private bool ConditionSend(ConditionItem e)
         {
             if (IsConditionSend(e ) == -1)
             {
-                return;
+                return false;
             }
             // Items with zero or negative quantity are skipped silently, with no log entry.
             if (e.EntrustAmount <= 0)
             {
-                return;
+                return false;
             }
             IUserMgrBase baseUserMgr = ClientService.GetInstance().CurUserMgrBase;
             // An order is only built when a current user manager exists and at least one user is
@@ -162,7 +163,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 || ClientService.GetInstance().GetAllUsers().Count == 0)
             {
                 NLogger.LogBusiError("无交易用户，条件单任何无法触发.", "");
-                return;
+                return false;
             }
             // Every condition order uses the same fixed RequestID, so responses match by id but
             // not to a particular item. Hedge is always '0'.
@@ -185,16 +186,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             + "数量:" + e.EntrustAmount
             + "买卖:" + e.EntrustBS.ToString()
             + "开平:" + e.EntrustKP.ToString(), "");
-          
+            return true;
         }      
-        private bool CanConditionSend(ConditionItem e)
-        {
-            return e != null
-                && !string.IsNullOrEmpty(e.EntrustCode)
-                && e.EntrustAmount > 0
-                && ClientService.GetInstance().CurUserMgrBase != null
-                && ClientService.GetInstance().GetAllUsers().Count != 0;
-        }
         private void ConditionItemSend()
         {
           for (int i = 0; i < ConditionList.Count; i++)
@@ -209,9 +202,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                    {
                        if (SelectCondition.Status == '0')
                        {
-                           bool canSend = CanConditionSend(e);
-                           ConditionSend(e);
-                           if (canSend)
+                           if (ConditionSend(e))
                            {
                                e.Status = '1';
                            }
@@ -565,11 +556,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                                 k.EntrustPrice = e.DownPx;
                             }
                             #endregion
-                            if (!CanConditionSend(k))
+                            if (!ConditionSend(k))
                             {
                                 continue;
                             }
-                            ConditionSend(k);
                             // ConnectID is a one-based position in ConditionList, not an ItemId.
                             // The linked item is cancelled ('2') only while it is still
                             // untriggered ('0'), and values of zero, below zero or past the list
