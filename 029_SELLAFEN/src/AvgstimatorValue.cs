@@ -40,10 +40,7 @@ namespace SELLAFEN
 			preValue = listArray[0];
 			if (listArray.Count < Min) return;
 			else if (listArray.Count == Min){
-				// The sum is dynamic, so an integer T divides with truncation.
-				dynamic sum = default(T);
-				listArray.ForEach(item => sum += item);
-				preAvg = sum / Min ;
+				preAvg = Average(listArray);
 				LastValue = (T)preAvg;
 				valueList.Add(LastValue);
 				return;
@@ -51,14 +48,21 @@ namespace SELLAFEN
 				// Here the window holds Min+1 values, and preValue is its oldest one, so the
 				// oldest drops out and x comes in. The newest Min values are summed again, so the
 				// average never builds on an already truncated one.
-				dynamic sum = default(T);
-				foreach (var item in listArray.Skip(1)) sum += item;
-				preAvg = sum / Min;
+				preAvg = Average(listArray.Skip(1));
 				LastValue = (T)preAvg;
 				valueList.Add(LastValue);
 				// Trimming after the average keeps the window at Min values.
 				listArray.RemoveAt(0);
 			}
+		}
+
+		/// <summary>
+		/// The average of Min values. The sum is dynamic, so an integer T divides with truncation.
+		/// </summary>
+		private dynamic Average(IEnumerable<T> values) {
+			dynamic sum = default(T);
+			foreach (var item in values) sum += item;
+			return sum / Min;
 		}
 
         /// <summary>
@@ -99,9 +103,7 @@ namespace SELLAFEN
 			
 			valueList.RemoveAt(valueList.Count - 1);
 			// The window is summed again, so the average never builds on a truncated one.
-			dynamic sum = default(T);
-			listArray.ForEach(item => sum += item);
-			preAvg = sum / Min;
+			preAvg = Average(listArray);
 
 			LastValue = (T)preAvg;
 			valueList.Add(LastValue);
