@@ -186,12 +186,14 @@ namespace H5Sdk
             var times = type.Times();
             var random = new Random(D.Code.Aggregate(day.Date, (h, c) => h * 31 + c));
             var steps = times.Select((t, i) => i == 0 ? 0 : random.Next(3) - 1).ToList();
+            int drift = steps.Sum();
+            double tick = Math.Pow(10, -type.Precision);
             int walked = 0;
             for (int i = 0; i < times.Count; i++)
             {
                 walked += steps[i];
                 double f = i / Math.Max(1.0, times.Count - 1);
-                double price = Math.Round(day.Open + (day.Close - day.Open) * f + (walked - Math.Round(steps.Sum() * f)) * Math.Pow(10, -type.Precision), type.Precision);
+                double price = Math.Round(day.Open + (day.Close - day.Open) * f + (walked - Math.Round(drift * f)) * tick, type.Precision);
                 price = Math.Min(day.High, Math.Max(day.Low, price));
                 long volume = (long)(day.Volume / times.Count * (0.5 + random.NextDouble()));
                 minutes.Add(new Minute { Time = times[i], Price = price, Volume = volume, Turnover = price * volume * Math.Max(1, D.ContractUnit) });
