@@ -15,9 +15,13 @@ namespace SELLAFEN
 			double sqrtT = Math.Sqrt(t);
 			double dividendDiscount = Math.Exp(-d * t);
 			double logMoneyness = Math.Log(S / K);
-			// Starting guess sqrt(2 |ln(S/K) + r t| / t); at-the-money with r = 0 this is 0, which
-			// makes the first d1 divide by zero.
+			// Starting guess sqrt(2 |ln(S/K) + r t| / t); at-the-money with r = 0 this is 0, so the
+			// at-the-money approximation sqrt(2 pi / t) * price / S is used instead.
 			sigma = Math.Sqrt(Math.Abs(Math.Log(S / K) + r * t) * 2.0 / t);
+			if (sigma <= 0.0)
+			{
+				sigma = Math.Sqrt(2.0 * Math.PI / t) * optionPrice / S;
+			}
 			price = pricingModel.CalcOptionPrice(S, K, r, d, sigma, t, type, epsilon, maxIteration);
 			density = CalcHelper.PDF((logMoneyness + (r - d + sigma * sigma / 2.0) * t) / (sigma * sqrtT));
 			// Vega uses the closed-form European formula even when pricingModel is another model.
