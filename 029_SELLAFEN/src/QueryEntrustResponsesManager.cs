@@ -40,6 +40,7 @@ namespace SELLAFEN
             this.dataApis = new List<DataApiWithErrorReport>();
             //开启现货委托回报处理线程
             ProcessQueryResponses();
+            ProcessQueryState();
         }
         #endregion
 
@@ -275,7 +276,7 @@ namespace SELLAFEN
             {
                 case EntrustKeyType.EntrustNo:
 
-                    dealModel.entrustNos.Add(entrustNo);
+                    lock (this.dealModels) dealModel.entrustNos.Add(entrustNo);
 
                     // If a reply for this key is already stored, it is fed through the handler
                     // again so the new subscriber gets the current state at once. The null
@@ -289,7 +290,7 @@ namespace SELLAFEN
 
                 case EntrustKeyType.FutureKey:
 
-                    dealModel.entrustNos.Add(entrustNo);
+                    lock (this.dealModels) dealModel.entrustNos.Add(entrustNo);
 
                     if (FutuResponses.ContainsKey(entrustNo))
                     {
@@ -326,17 +327,25 @@ namespace SELLAFEN
                     try
                     {
 
-                        // Count and Dequeue are read here without lock_onAddHold while the reply
-                        // handlers enqueue under it; an empty queue parks the loop until the next
+                        // Count and Dequeue are read under lock_onAddHold, the lock the reply
+                        // handlers enqueue under; an empty queue parks the loop until the next
                         // Set.
-                        if (queue.Count == 0)
+                        QueryResponse entrust = null;
+
+                        lock (this.lock_onAddHold)
+                        {
+                            if (queue.Count > 0)
+                            {
+                                entrust = queue.Dequeue();
+                            }
+                        }
+
+                        if (entrust == null)
                         {
                             queryResponseQueneEvent.WaitOne();
 
                             continue;
                         }
-
-                        var entrust = queue.Dequeue();
 
                         if (entrust as StockEntrustQueryResponse != null)
                         {
@@ -359,12 +368,15 @@ namespace SELLAFEN
                                     // Moves a pending request id on the owning DealModel over to
                                     // its entrust key, so later replies for that order reach the
                                     // same screen object.
-                                    DealModel item = this.dealModels.FirstOrDefault(k => k.requestStates.Contains(requestiD));
-
-                                    if (item != null)
+                                    lock (this.dealModels)
                                     {
-                                        item.entrustNos.Add(entrustID);
-                                        item.requestStates.Remove(requestiD);
+                                        DealModel item = this.dealModels.FirstOrDefault(k => k.requestStates.Contains(requestiD));
+
+                                        if (item != null)
+                                        {
+                                            item.entrustNos.Add(entrustID);
+                                            item.requestStates.Remove(requestiD);
+                                        }
                                     }
 
                                 }
@@ -375,20 +387,28 @@ namespace SELLAFEN
                             {
                                 var sub = this.etfEntrustShow[res.EntrustNo.ToString()];
 
-                                DealModel item = this.dealModels.FirstOrDefault(k => k.updateResponse == sub);
-
-                                if (item != null)
+                                lock (this.dealModels)
                                 {
-                                    HashSet<string> his = item.entrustNos;
+                                    DealModel item = this.dealModels.FirstOrDefault(k => k.updateResponse == sub);
 
-                                    if (!his.Contains(entrustID))
+                                    if (item != null)
                                     {
-                                        his.Add(entrustID);
+                                        HashSet<string> his = item.entrustNos;
+
+                                        if (!his.Contains(entrustID))
+                                        {
+                                            his.Add(entrustID);
+                                        }
                                     }
                                 }
                             }
 
-                            DealModel dealModel = this.dealModels.FirstOrDefault(k => k.entrustNos.Contains(entrustID));
+                            DealModel dealModel;
+
+                            lock (this.dealModels)
+                            {
+                                dealModel = this.dealModels.FirstOrDefault(k => k.entrustNos.Contains(entrustID));
+                            }
 
                             if (dealModel != null)
                             {
@@ -418,7 +438,12 @@ namespace SELLAFEN
 
                             string entrustNo = res.GetEntrustKey();
 
-                            DealModel dealModel = this.dealModels.FirstOrDefault(k => k.entrustNos.Contains(entrustNo));
+                            DealModel dealModel;
+
+                            lock (this.dealModels)
+                            {
+                                dealModel = this.dealModels.FirstOrDefault(k => k.entrustNos.Contains(entrustNo));
+                            }
 
                             if (dealModel != null)
                             {
@@ -588,6 +613,8 @@ namespace SELLAFEN
 
         public void TransferSubscribe(List<string> keys, IUpdateResponse target, IUpdateResponse source = null)
         {
+            lock (this.dealModels)
+            {
             DealModel dealModel = this.dealModels.FirstOrDefault(k => k.updateResponse == target);
 
             if (dealModel == null)
@@ -628,7 +655,7 @@ namespace SELLAFEN
                     dealModel.entrustNos.Add(item);
                 }
             }
-
+            }
 
         }
 
@@ -655,6 +682,7 @@ namespace SELLAFEN
             // from a query.
             int requestID = dataApi.StockEntrustAsync(request);
 
+            lock (requestStates)
             requestStates.Add(new RequeryState()
             {
                 BatchNo = requestID,
@@ -670,7 +698,7 @@ namespace SELLAFEN
 
         /// <summary>
         /// Takes waiting orders in the order they were added and sleeps until the first one's
-        /// deadline. The new Thread is never started here.
+        /// deadline. The new Thread is started here as a background thread.
         /// </summary>
         void ProcessQueryState()
         {
@@ -688,7 +716,12 @@ namespace SELLAFEN
                            continue;
                        }
 
-                       var state = this.requestStates[0];
+                       RequeryState state;
+
+                       lock (requestStates)
+                       {
+                           state = this.requestStates[0];
+                       }
 
                        var needReward = state.EndTime - DateTime.Now;
 
@@ -704,7 +737,10 @@ namespace SELLAFEN
 
                            }
 
-                           this.requestStates.Remove(state);
+                           lock (requestStates)
+                           {
+                               this.requestStates.Remove(state);
+                           }
                        }
                        else
                        {
@@ -719,7 +755,7 @@ namespace SELLAFEN
 
                }
 
-           }));
+           })) { IsBackground = true }.Start();
         }
 
         void OnConfirmOrder(RequeryState confim)
@@ -741,9 +777,8 @@ namespace SELLAFEN
                 return;
             }
 
-            // The price check is one-sided: any stored price more than 0.001 below the request's
-            // price also passes.
-            var response = this.stockResponses.Values.Where(e => e.StockCode == confim.stockEntrustRequest.StockCode && e.EntrustAmount == confim.stockEntrustRequest.EntrustAmount && e.EntrustBS == confim.stockEntrustRequest.EntrustBS && e.EntrustPrice - confim.stockEntrustRequest.EntrustPrice < 0.001).ToList();
+            // The stored price must lie within 0.001 of the request's price.
+            var response = this.stockResponses.Values.Where(e => e.StockCode == confim.stockEntrustRequest.StockCode && e.EntrustAmount == confim.stockEntrustRequest.EntrustAmount && e.EntrustBS == confim.stockEntrustRequest.EntrustBS && Math.Abs(e.EntrustPrice - confim.stockEntrustRequest.EntrustPrice) < 0.001).ToList();
 
             ProcessReentrustByResponse(response, confim);
 
@@ -765,9 +800,9 @@ namespace SELLAFEN
         {
             var holdinfo = this.dataApis.FirstOrDefault(k => k.DataApi == confirm.dataApi);
             // No match leaves the order unresolved. One match is fed to its connection. With
-            // several matches, the one whose entrust time falls latest before 30 seconds past the
-            // deadline is taken, because span is the smallest value still under 30; for example,
-            // spans of -4 and 10 give the one at -4.
+            // several matches, the one whose entrust time lies closest to the deadline is taken,
+            // among those with span still under 30; for example, spans of -4 and 10 give the one
+            // at -4.
             switch (response.Count)
             {
                 case 0:
@@ -798,7 +833,7 @@ namespace SELLAFEN
                             }
                             else
                             {
-                                if (min > span)
+                                if (Math.Abs(min) > Math.Abs(span))
                                 {
                                     minResponse = item;
 
