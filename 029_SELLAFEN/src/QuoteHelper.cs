@@ -128,7 +128,7 @@ namespace SELLAFEN
 
                 // Another call may have added the key since the check above, so the key is checked
                 // again before Add to avoid a duplicate-key exception.
-                lock (property)
+                lock (mPropertyCache)
                 {
                     if (mPropertyCache.ContainsKey(tempKey) == false)
                     {
@@ -415,9 +415,9 @@ namespace SELLAFEN
             // push the price outside the daily limits.
             OffsetPrice(ref result, bs, type, offset, tick);
 
-            // The limit prices are used as given. If UpPrice is 0, every positive price is clamped
-            // down to 0.
-            if (result > (double)snapshot.UpPrice)
+            // The limit prices are used as given, except that an UpPrice of 0 is taken as not
+            // populated and no upper clamp is applied.
+            if (snapshot.UpPrice > 0 && result > (double)snapshot.UpPrice)
             {
                 return (double)snapshot.UpPrice;
             }
@@ -660,9 +660,9 @@ namespace SELLAFEN
             {
                 foreach (var item in snapshot.OfferInfos)
                 {
-                    // Adds up the book size priced at or below the given price on whichever side
-                    // the order would trade against. Buy orders take from the asks and sell orders
-                    // take from the bids.
+                    // Adds up the book size the order could trade against. Buy orders take from
+                    // the asks at or below the price and sell orders take from the bids at or
+                    // above it.
                     if (price >= (double)item.Price)
                     {
                         result = result + (int)item.Amount;
@@ -673,7 +673,7 @@ namespace SELLAFEN
             {
                 foreach (var item in snapshot.BidInfos)
                 {
-                    if (price >= (double)item.Price)
+                    if (price <= (double)item.Price)
                     {
                         result = result + (int)item.Amount;
                     }
@@ -840,9 +840,9 @@ namespace SELLAFEN
 
             while (true)
             {
-                // Pages forward using the running count as the start offset. The loop stops only
-                // when a page comes back empty.
-                var tick = IuvContext.QuoteAdapter.GetTick(prodCode, marketCode, 0, result.Count, SearchDirection.Forward, 0);
+                // Pages in the requested direction from startIndex plus the running count. The
+                // loop stops when a page comes back empty or the requested count is reached.
+                var tick = IuvContext.QuoteAdapter.GetTick(prodCode, marketCode, date, startIndex + result.Count, direction, count > 0 ? count - result.Count : 0);
 
                 if (tick.Count == 0)
                 {
@@ -850,6 +850,11 @@ namespace SELLAFEN
                 }
 
                 result.AddRange(tick);
+
+                if (count > 0 && result.Count >= count)
+                {
+                    break;
+                }
             }
 
             return result;
