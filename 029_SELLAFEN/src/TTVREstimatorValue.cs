@@ -75,8 +75,8 @@ namespace SELLAFEN
             dynamic thisComponent5 = (thisDivisor - z) * (thisDivisor - z);
             dynamic thisComponent4 = this._count * (thisDivisor - prevDivisor) * (thisDivisor - prevDivisor);
 
-            // With _count of 1 this divides by zero.
-            this._prevComponent4 = ((this._count - 1) * this._prevComponent4 + thisComponent4 + thisComponent5 - removedComponent) / (this._count - 1);
+            // With _count of 1 a single point has a variance of 0.
+            this._prevComponent4 = this._count == 1 ? 0 : ((this._count - 1) * this._prevComponent4 + thisComponent4 + thisComponent5 - removedComponent) / (this._count - 1);
             LastValue = this._prevComponent4;
             this._prevDivisorValue = thisDivisor;
             this._prevClose = z;
