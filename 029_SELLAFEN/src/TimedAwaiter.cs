@@ -24,7 +24,7 @@ namespace SELLAFEN
         {
             // The continuation is stored before IsCompleted is checked, so a Run that finishes in
             // between is still seen.
-            this.continuation = continuation;
+            Interlocked.Exchange(ref this.continuation, continuation);
             if (this.IsCompleted)
             {      
                 // Exchange clears the field, so only one of OnCompleted and Run invokes the
