@@ -66,7 +66,7 @@ namespace SELLAFEN
                     break;
             }
 
-            return ((int)result) * 100;
+            return ((int)result) * unit;
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace SELLAFEN
                         swap.OpenMinutes = periods[i - 1].CloseMinutes;
                         swap.CloseMinutes = periods[i].OpenMinutes;
 
-                        periodListLunch.Add(section);                        
+                        periodListLunch.Add(swap);                        
                     }
                 }
 
@@ -222,7 +222,7 @@ namespace SELLAFEN
                 }
                 foreach (TradeSection no in periodListLunch)
                 {
-                    if (currentTime < no.OpenMinutes && currentTime > no.CloseMinutes)
+                    if (currentTime > no.OpenMinutes && currentTime < no.CloseMinutes)
                     {
                         return false;
                     }
@@ -837,6 +837,7 @@ namespace SELLAFEN
 
                         // Chunks may overlap; the first chunk to add a date keeps it. The
                         // SortedList key yields the days in ascending date order.
+                        lock (minueKlines)
                         foreach (KeyValuePair<int, List<KLineInfo>> kvp in kline)
                         {
                             if (minueKlines.ContainsKey(kvp.Key) == false)
@@ -905,6 +906,7 @@ namespace SELLAFEN
                             }
                         }
 
+                        lock (minueKlines)
                         foreach (KeyValuePair<int, List<KLineInfo>> kvp in kline)
                         {
                             if (minueKlines.ContainsKey(kvp.Key) == false)
