@@ -482,9 +482,10 @@ namespace SELLAFEN.CalculateModule
             {
                 if (OptionClassInfo != null)
                 {
-                    // Matches by prefix and keeps scanning, so the last matching entry wins. With
-                    // both "C" and "CU" configured, "CU2405" takes whichever of the two comes
-                    // later in the list.
+                    // Matches by prefix and keeps scanning, so the longest matching name wins. With
+                    // both "C" and "CU" configured, "CU2405" takes "CU"; for equal names the
+                    // later entry wins.
+                    int matchedLen = 0;
                     foreach (var item in OptionClassInfo)
                     {
                         int len = item.Name.Length;
@@ -492,8 +493,11 @@ namespace SELLAFEN.CalculateModule
                         if (len <= underlyingCode.Length)
                         {
                             string contractType = underlyingCode.Substring(0, len);
-                            if (item.Name == contractType)
+                            if (item.Name == contractType && len >= matchedLen)
+                            {
                                 code = item.MarketCode;
+                                matchedLen = len;
+                            }
                         }
                     }
                 }
@@ -538,16 +542,20 @@ namespace SELLAFEN.CalculateModule
             {
                 if (OptionClassInfo != null)
                 {
-                    // Uses the same last-prefix-wins rule as GetMarketCode, so class names and
+                    // Uses the same longest-prefix-wins rule as GetMarketCode, so class names and
                     // market codes resolve from the same entry.
+                    int matchedLen = 0;
                     foreach (var item in OptionClassInfo)
                     {
                         int len = item.Name.Length;
                         if (len <= underlyingCode.Length)
                         {
                             string contractType = underlyingCode.Substring(0, len);
-                            if (item.Name == contractType)
+                            if (item.Name == contractType && len >= matchedLen)
+                            {
                                 className = item.Name;
+                                matchedLen = len;
+                            }
                         }
                     }
                 }
@@ -584,8 +592,8 @@ namespace SELLAFEN.CalculateModule
             OptionClassInfo = JsonHelper.Read<List<OptionClassInfo>>(System.IO.Path.Combine(Environment.CurrentDirectory, "ExchangeToTcgConfigInfo.json"));
             if (OptionClassInfo == null)
             {
-                // The built-in list order matters for prefix matching, since later entries
-                // override earlier ones that share a prefix.
+                // Prefix matching picks the longest matching name, so a shorter name does not
+                // override a longer one that shares its prefix.
                 OptionClassInfo = new List<OptionClassInfo>() {
                 new OptionClassInfo { Name = "510050",IUVName="510050",IUVMarketCode="Shanghai_Stock",CTPMarketCode="SSE_Stock",MarketType="SSE_Stock",MainName="50ETF",MarketCode="SSE_Stock",UnderlyingMarketCode="SSE_Stock",UnderlyingMarketType="SSE_Stock",MainMarketCode="SSE_Stock",MainMarketType="SSE_Stock"},
                 new OptionClassInfo { Name = "Agriculture",IUVName="Agriculture",IUVMarketCode="Dalian_Agriculture",CTPMarketCode="DCE_Futu",MarketType="DCE_Futu",MainName="Agriculture",MarketCode="DCE_Futu",UnderlyingMarketCode="DCE_Futu",UnderlyingMarketType="DCE_Futu",MainMarketCode="DCE_Futu",MainMarketType="DCE_Futu"},//农产品 豆粕 玉米 M5000
