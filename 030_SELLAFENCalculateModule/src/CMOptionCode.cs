@@ -1136,6 +1136,7 @@ namespace SELLAFEN.CalculateModule
                 this.BuyPrice = decimal.ToDouble(snapshot.BuyPrice);
                 this.SellPrice = decimal.ToDouble(snapshot.SellPrice);
                 this.LastPrice = decimal.ToDouble(snapshot.LastPrice);
+                this.LastSnapShot = this.SnapShot;
                 this.SnapShot = snapshot;
                 // Both flags are raised on every matching snapshot, even when needUpdateIV is
                 // false and no IV is recalculated.
@@ -1143,7 +1144,7 @@ namespace SELLAFEN.CalculateModule
                 this.OptionExpiration.NeedPublish = true;
                 if (this.SnapShot != null)
                 {
-                    this.LastSnapShot = this.SnapShot;
+                    this.LastSnapShot = this.LastSnapShot ?? this.SnapShot;
                 }
                 else
                 {
