@@ -440,6 +440,8 @@ namespace SELLAFEN.CalculateModule
             // IVs.
             foreach (var option in OptionTCodes)
             {
+                if (option == null || option.COptionCode == null || option.POptionCode == null)
+                    continue;
                 option.COptionCode.UpdateGeeks();
                 option.POptionCode.UpdateGeeks();
                 option.COptionCode.UpdateOfferPriceInfos();
