@@ -726,10 +726,15 @@ namespace SELLAFEN.CalculateModule
                     // case1: option quote
                     if (aiQuote.Underlying != null)
                     {
-                        if (_OptionUpper2Lower.ContainsKey(aiQuote.ProdCode) &&
-                            CMOptionBaseDataCache.OptionBaseDict.ContainsKey(_OptionUpper2Lower[aiQuote.ProdCode]))
+                        string lowerCode;
+                        lock (_locker)
                         {
-                            CMOptionCode option = CMOptionBaseDataCache.OptionBaseDict[_OptionUpper2Lower[aiQuote.ProdCode]];
+                            _OptionUpper2Lower.TryGetValue(aiQuote.ProdCode, out lowerCode);
+                        }
+                        if (lowerCode != null &&
+                            CMOptionBaseDataCache.OptionBaseDict.ContainsKey(lowerCode))
+                        {
+                            CMOptionCode option = CMOptionBaseDataCache.OptionBaseDict[lowerCode];
                             option.BuyPrice = (double)aiQuote.BuyPrice; 
                                 option.SellPrice = (double)aiQuote.SellPrice;
                             option.LastPrice = (double)aiQuote.LastPrice;
@@ -869,10 +874,8 @@ namespace SELLAFEN.CalculateModule
                         {
                             if (tcode.COptionCode != null)
                             {
-                                batch_options.Add(tcode.POptionCode.OptionCode);
+                                batch_options.Add(tcode.COptionCode.OptionCode);
                             }
-
-                            batch_options.Add(tcode.COptionCode.OptionCode);
                             if (tcode.POptionCode != null)
                             {
                                 batch_options.Add(tcode.POptionCode.OptionCode);
@@ -889,11 +892,10 @@ namespace SELLAFEN.CalculateModule
                     // Each handler is matched to its subscriber by Target and receives only the
                     // codes that subscriber holds. Handlers of objects that never subscribed get
                     // nothing.
-                    if(_AddOptionsDTO.ContainsKey(method.Target))
+                    lock(_locker)
                     {
-                        // This lock is on the dictionary object itself, not on _locker, so it does
-                        // not exclude the subscribe and remove methods.
-                        lock(this._AddOptionsDTO)
+                        // This lock is _locker, so it excludes the subscribe and remove methods.
+                        if(_AddOptionsDTO.ContainsKey(method.Target))
                         {
                             foreach(var x in batch_options)
                             {
@@ -913,9 +915,9 @@ namespace SELLAFEN.CalculateModule
                                     value_options.Add(_OptionUpper2Lower[x]);
                                 }
                             }
+                            var e = QuerySingleOptionCalcRes(value_options);
+                            FireOptionCalcResponseInternal(method.Target, e);
                         }
-                        var e = QuerySingleOptionCalcRes(value_options);
-                        FireOptionCalcResponseInternal(method.Target, e);
                     }
                 }
             }
