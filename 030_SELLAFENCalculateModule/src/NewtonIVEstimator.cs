@@ -33,9 +33,13 @@ namespace SELLAFEN.CalculateModule
             double tmp_ert = Math.Exp(-d * t);
             double tmp_lnsk = Math.Log(S / K);
 
-            // Starting guess sqrt(|2(ln(S/K)+rt)/t|); at the money with r=0 it is 0, which the
-            // pricing model prices as 0 and the vega formula divides by.
+            // Starting guess sqrt(|2(ln(S/K)+rt)/t|); at the money with r=0 it is 0, so the
+            // at-the-money approximation sqrt(2*pi/t)*price/S is used instead.
             sigma = Math.Sqrt(Math.Abs((Math.Log(S / K) + r * t) * 2 / t));
+            if (sigma <= 0)
+            {
+                sigma = Math.Sqrt(2 * Math.PI / t) * optionPrice / S;
+            }
             valueOfCalcTestOption = pricingModel.CalcOptionPrice(S, K, r, d, sigma, t, type, epsilon, maxIteration);
             dtmp = CalcHelper.PDF(((tmp_lnsk + ((r - d) + sigma * sigma / 2) * t)) / ((sigma * (sqrttimeval))));
             // Vega S*sqrt(t)*n(d1)*e^(-dt), the derivative of price by sigma.
