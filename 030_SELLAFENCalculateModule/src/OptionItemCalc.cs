@@ -341,9 +341,9 @@ namespace SELLAFEN.CalculateModule
             Vanna = -exp1 * d1_dd1_pdf * d2_pdf / sigma;
             Vomma = S * exp1 * d1_dd1_pdf * tsq * d1_pdf * d2_pdf / sigma;
 
-            // Divides by (S sigma sqrt t)^2 and uses -d1 times the density, so Speed can change
-            // sign with d1.
-            Speed = d1_dd1S_pdf * exp1 / Math.Pow(S * sigma * tsq, 2.0);
+            // Speed = -Gamma/S * (d1/(sigma sqrt t) + 1): the first term divides -d1 times the
+            // density by (S sigma sqrt t)^2, the second is -Gamma/S.
+            Speed = d1_dd1S_pdf * exp1 / Math.Pow(S * sigma * tsq, 2.0) - Gamma / S;
 
             Error = ErrorType.NO_ERR;
             return 0;
