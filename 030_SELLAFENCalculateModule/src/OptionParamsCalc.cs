@@ -110,6 +110,7 @@ namespace SELLAFEN.CalculateModule
             }
             catch
             {
+                throw;
             }
             return res;
         }
