@@ -197,14 +197,14 @@ namespace SELLAFEN.CalculateModule
                 //更新sum和squareSum
                 for (int j = 1; j < prices.Count; ++j)
                 {
-                    value = Math.Log(prices[j] / prices[j - 1]);
+                    value = 100 * Math.Log(prices[j] / prices[j - 1]);
                     Sum += value;
                     SquareSum += value * value;
                 }
 
-                // This intraday vol is not scaled by 100, unlike the returns added later in
-                // GetHighFreqHisVol.
-                RealizedHighFreqVol = Math.Sqrt(t * SquareSum - t1 * Sum * Sum) * adjust;
+                // Sum and SquareSum hold returns scaled by 100, like those added later in
+                // GetHighFreqHisVol; this intraday vol divides that scale back out.
+                RealizedHighFreqVol = Math.Sqrt(t * SquareSum - t1 * Sum * Sum) * adjust / 100;
                 this.LastPrice = prices[Period - 1];
             }
         }
@@ -359,10 +359,14 @@ namespace SELLAFEN.CalculateModule
             {
                 return 0;
             }
-            // Period counts the prices seen so far. The first two valid prices only seed LastPrice
-            // and return 0.
+            // Period counts the prices seen so far. The first two valid prices only seed
+            // FirstNumber and LastPrice and return 0.
             if (this.Period <= 1)
             {//还未有效建立历史波动率，则需要静候两次行情数据
+                if (this.Period == 0)
+                {
+                    this.FirstNumber = price;
+                }
                 this.Period++;
                 this.LastPrice = price;
                 return 0;
@@ -384,6 +388,10 @@ namespace SELLAFEN.CalculateModule
                 this.RealizedHighFreqVol = Math.Sqrt((dayMinuteRet - avgMeanRet) * (dayMinuteRet - avgMeanRet) +
                                                      (nightRet - avgMeanRet) * (nightRet - avgMeanRet));
                 this.RealizedHighFreqVol *= z;
+
+                this.Sum = dayMinuteRet + nightRet;
+                this.SquareSum = dayMinuteRet * dayMinuteRet + nightRet * nightRet;
+                this.Period++;
 
                 this.LastPrice = price;
             }
@@ -445,7 +453,6 @@ namespace SELLAFEN.CalculateModule
                     double t1 = t / Periods[i];
 
                     double value = Math.Log(newPrice / LastPrice);
-                    LastPrice = newPrice;
 
                     SumList[i] += value;
                     SquareSumList[i] += value * value;
@@ -454,14 +461,11 @@ namespace SELLAFEN.CalculateModule
                     cache = Caches[i];
                     double adjust = Math.Sqrt(PeriodsCountAnnual[i]);
 
-                    // A vol is produced only once the cache already holds Periods[i] returns.
-                    // Before that, the sums grow but Vols[i] gets nothing.
-                    if ((cache.Count + 1) > Periods[i])
+                    // A vol is produced once the cache and the new return together hold
+                    // Periods[i] returns. Before that, the return is only cached and summed.
+                    if ((cache.Count + 1) >= Periods[i])
                     {//因为更新缓存在此函数后再做,因此这里的条件还是cache.Count>periods,但代码具有商定意义:相等的时候已经缓存了需要的数据量
                         //需要计算波动率
-                        double headValue = cache.FirstOrDefault();
-                        SumList[i] -= headValue;
-                        SquareSumList[i] -= headValue * headValue;
 
                         //防止异常数据影响波动率的计算
                         double _vol = t * SquareSumList[i] - t1 * SumList[i] * SumList[i];
@@ -479,12 +483,23 @@ namespace SELLAFEN.CalculateModule
 
                         //缓存数据
                         cache.Enqueue(value);
-                        cache.Dequeue();
+                        if (cache.Count > Periods[i])
+                        {
+                            cache.Dequeue();
+                        }
+                        double headValue = cache.FirstOrDefault();
+                        SumList[i] -= headValue;
+                        SquareSumList[i] -= headValue * headValue;
                         double vol = Math.Sqrt(_vol) * adjust;
                         // Vols[i] gains one value per accepted quote and is never trimmed.
                         Vols[i].Add(vol);
                     }
+                    else
+                    {
+                        cache.Enqueue(value);
+                    }
                 }
+                LastPrice = newPrice;
 
             }
 
