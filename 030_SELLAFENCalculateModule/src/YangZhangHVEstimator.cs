@@ -32,10 +32,10 @@ namespace SELLAFEN.CalculateModule
 
             // Weight k=0.34/(1.34+(p+1)/(p-1)), e.g. period=20 gives about 0.34/2.39, near 0.142.
             double k = 0.34 / (1.34 + (period + 1) / (double)(period - 1));
-            double A = 1.0 / period;
+            double A = 1.0 / (period - 1);
             // A*V2 - B*V1^2 is the sample variance from a running sum V1 and sum of squares V2,
-            // e.g. period=20 gives A=0.05, B about 0.00263.
-            double B = A / (period - 1);
+            // e.g. period=20 gives A about 0.0526, B about 0.00263.
+            double B = A / period;
             double C = (1 - k) / period;
          
 
