@@ -31,6 +31,13 @@ namespace SELLAFEN.Common.Themes
             DependencyPropertyDescriptor.FromProperty(FrameworkElement.DataContextProperty, typeof(Selector)).AddValueChanged(AssociatedObject, OnItemsSourceOrDataContextChanged);
         }
 
+        protected override void OnDetaching()
+        {
+            DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, typeof(Selector)).RemoveValueChanged(AssociatedObject, OnItemsSourceOrDataContextChanged);
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.DataContextProperty, typeof(Selector)).RemoveValueChanged(AssociatedObject, OnItemsSourceOrDataContextChanged);
+            base.OnDetaching();
+        }
+
         /// <summary>
         /// If the new source is empty, setting index 0 leaves the selection empty.
         /// </summary>
