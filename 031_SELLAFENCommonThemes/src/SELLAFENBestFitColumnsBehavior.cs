@@ -33,6 +33,8 @@ namespace SELLAFEN.Common.Themes
         protected override void OnDetaching()
         {
             _associatedObject.IsVisibleChanged -= OnIsVisibleChanged;
+            DependencyPropertyDescriptor.FromProperty(DataControlBase.ItemsSourceProperty, typeof(GridControl)).RemoveValueChanged(_associatedObject.Grid, OnGridDataSourceChanged);
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.DataContextProperty, typeof(GridControl)).RemoveValueChanged(_associatedObject.Grid, OnTabControlSelectionChanged);
 
             base.OnDetaching();
         }
