@@ -19,6 +19,12 @@ namespace SELLAFEN.Common.Themes
             DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, typeof(Selector)).AddValueChanged(AssociatedObject, OnItemsSourceChanged);
         }
 
+        protected override void OnDetaching()
+        {
+            DependencyPropertyDescriptor.FromProperty(ItemsControl.ItemsSourceProperty, typeof(Selector)).RemoveValueChanged(AssociatedObject, OnItemsSourceChanged);
+            base.OnDetaching();
+        }
+
         private void OnItemsSourceChanged(object o, EventArgs s)
         {
             var tempValuePath = AssociatedObject.SelectedValuePath;
