@@ -165,8 +165,7 @@ namespace SELLAFEN.DataCenter
                             return;
                         }
                         // ProdCode is upper-cased for the quote lookup, while orders are sent with
-                        // OrderCode, which can differ, as in the futures entry built in
-                        // OnApplyTemplate.
+                        // OrderCode, which can differ in general.
                         SnapCode = new QuoteCode { ProdCode = SelectedCode.ProdCode.ToUpper(), 
                                 MarketCode = SelectedCode.Market };
                         // Only Shanghai and Shenzhen codes get lot size 100 and tick 0.001; every
@@ -234,9 +233,9 @@ namespace SELLAFEN.DataCenter
             // Codes assigned beforehand.
             Codes = new ObservableCollection<OrderCoder>();
             Codes.Add(new OrderCoder() { ProdCode = "600030", Market = MarketCodes.SH, AmountInterval = 100, MinOrderAmount = 100, MaxOrderAmount = 100_0000, CodeType = UnderlyingTypeEnum.HsCode, OrderCode = "600030" });
-            // The quote code and order code differ here. Snapshots use ProdCode, but the order and
-            // the contract lookup use OrderCode.
-            Codes.Add(new OrderCoder() { ProdCode = "IF1703", Market = MarketCodes.CFF, AmountInterval = 1, MinOrderAmount = 1, MaxOrderAmount = 20, CodeType = UnderlyingTypeEnum.FuturesCode, OrderCode = "IF1705" });
+            // Snapshots use ProdCode, while the order and the contract lookup use OrderCode; both
+            // name the same contract here.
+            Codes.Add(new OrderCoder() { ProdCode = "IF1705", Market = MarketCodes.CFF, AmountInterval = 1, MinOrderAmount = 1, MaxOrderAmount = 20, CodeType = UnderlyingTypeEnum.FuturesCode, OrderCode = "IF1705" });
 
             // DataContext is set to the control itself so that template bindings resolve against
             // these properties.
