@@ -194,9 +194,9 @@ namespace SELLAFEN.DataCenter
                                 {
                                     // A negative hang change frees quantity. It goes back into
                                     // today's available up to today's unreserved room, and any
-                                    // remainder becomes the previous-day available amount.
+                                    // remainder is added to the previous-day available amount.
                                     // Example: today hold 10, today enable 6, hang -5: room 4 is
-                                    // less than 5, so old enable becomes 1 and today enable
+                                    // less than 5, so old enable grows by 1 and today enable
                                     // becomes 10.
                                     if (holdInfo.TodayHoldAmount-holdInfo.TodayEnableAmount >= Math.Abs(oldHangAmount))
                                     {
@@ -205,7 +205,7 @@ namespace SELLAFEN.DataCenter
                                     else
                                     {
                                         var old=(Math.Abs(oldHangAmount) - (holdInfo.TodayHoldAmount - holdInfo.TodayEnableAmount));
-                                        holdInfo.OldEnableAmount = old;
+                                        holdInfo.OldEnableAmount += old;
                                         holdInfo.TodayEnableAmount = holdInfo.TodayHoldAmount;
                                     }
                                 }
