@@ -126,7 +126,7 @@ namespace SELLAFEN.DataCenter
                 {
                     HoldInfos = new ObservableCollection<FutureHoldInfoQueryResponse>();
                     EntrustInfos = new ObservableCollection<FutureEntrustQueryResponse>();
-                    SELLAFENContext.EntrustData.CancelSubscriber(account.AccountID, this, SubscriberLevel.All);
+                    SELLAFENContext.EntrustData.CancelSubscriber(this.account.AccountID, this, SubscriberLevel.All);
                 }
             }
 
@@ -263,15 +263,18 @@ namespace SELLAFEN.DataCenter
                         newItems.Remove(newItem);
                     }
 
-                    changeItems.ForEach(a =>
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
-                        HoldInfos.Remove(a);
-                    });
+                        changeItems.ForEach(a =>
+                        {
+                            HoldInfos.Remove(a);
+                        });
 
-                    foreach (var item in newItems)
-                    {
-                        HoldInfos.Add(item);
-                    } 
+                        foreach (var item in newItems)
+                        {
+                            HoldInfos.Add(item);
+                        }
+                    }));
                 }
 
             }
