@@ -22,10 +22,11 @@ public    class ModelDatas
         public void AddData(string responsekey, TriggerInfos infos)
         {
             StrategyDatas aa;
-            if (!this.StrategyIDs.TryGetValue(infos.ModelId, out aa))
+            if (!this.StrategyIDs.TryGetValue(infos.StrategyID, out aa))
             {
                 aa = new StrategyDatas();
                 aa.ID = infos.StrategyID;
+                aa = this.StrategyIDs.GetOrAdd(infos.StrategyID, aa);
             }
 
             aa.AddData(responsekey, infos);
@@ -51,7 +52,8 @@ public    class ModelDatas
             if (!this.Traggers.TryGetValue(infos.StrategyID, out aa))
             {
                 aa = new TriggerDatas();
-                aa.ID = infos.ModelId;
+                aa.ID = infos.StrategyID;
+                aa = this.Traggers.GetOrAdd(infos.StrategyID, aa);
             }
 
             aa.AddData(responsekey, infos);
