@@ -123,8 +123,8 @@ namespace SELLAFEN.DataCenter
                     else
                     {
 
-                        // A holding is created only for a filled opening order, and only its
-                        // contract code is set.
+                        // A holding is created only for a filled opening order, with its codes,
+                        // covered-call type and the fill change as its amounts.
                         if (entrust.BusinessAmount > 0)
                             {
 
@@ -132,7 +132,12 @@ namespace SELLAFEN.DataCenter
                                 {
                                     holdInfo = new OptionHoldItem()
                                     {
-                                        ContractCode = entrust.ContractCode
+                                        ContractCode = entrust.ContractCode,
+                                        OptionCode = entrust.OptionCode,
+                                        HoldType = OptionHoldDirection.CoverdCall,
+                                        HoldAmount = businessAmout,
+                                        CurrentAmount = businessAmout,
+                                        EnableAmount = businessAmout
                                     };
                                     this.OptionHoldInfos.Add(holdInfo);
                                 }
