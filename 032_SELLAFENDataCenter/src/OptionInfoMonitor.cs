@@ -198,7 +198,7 @@ namespace SELLAFEN.DataCenter
             {
                 ObservableCollection<OptionHoldItem> holds = new ObservableCollection<OptionHoldItem>(SELLAFENContext.EntrustData.GetOptionHoldInfos(this.account, null).Select(e => ArbitrageHelper.Clone<OptionHoldItem>(e)));
                 List<OptionHoldItem> delItems = new List<OptionHoldItem>();
-                lock (this.holdSyncObj)
+                lock (this.syncObj)
                 {
                     foreach (OptionHoldItem item in this.HoldInfos)
                     {
@@ -234,8 +234,6 @@ namespace SELLAFEN.DataCenter
                 this.HoldInfos = new ObservableCollection<OptionHoldItem>();
             }
         }
-
-        private object holdSyncObj = new object();
 
     }
 }
