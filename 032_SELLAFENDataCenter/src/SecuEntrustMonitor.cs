@@ -61,6 +61,8 @@ namespace SELLAFEN.DataCenter
         /// <param name="account"></param>
         public void SetAccount(Account account)
         {
+            if (this.Account != null)
+                SELLAFENContext.EntrustData.CancelSubscriber(this.Account.AccountID, this, SubscriberLevel.Account);
             this.Account = account;
             // With a null account the account is cleared but nothing is subscribed and nothing is
             // reloaded.
@@ -128,6 +130,7 @@ namespace SELLAFEN.DataCenter
         /// </summary>
         public override void OnClosed()
         {
+            if (this.Account == null) return;
             // Must match the account and level used in SetAccount to remove this subscriber.
             SELLAFENContext.EntrustData.CancelSubscriber(this.Account.AccountID, this, SubscriberLevel.Account);
         }
