@@ -83,7 +83,8 @@ namespace SELLAFEN.DataCenter
             if (account != null)
                 SELLAFENContext.EntrustData.CancelSubscriber(account.AccountID, this, SubscriberLevel.All);
             this.account = account;
-            SELLAFENContext.EntrustData.AddSubscriber(account.AccountID, this, SubscriberLevel.Account);
+            if (account != null)
+                SELLAFENContext.EntrustData.AddSubscriber(account.AccountID, this, SubscriberLevel.Account);
         }
 
 
@@ -199,7 +200,8 @@ namespace SELLAFEN.DataCenter
                     removeList.ForEach(this.RemoveHold);
                     // What is left in the fresh list is new stocks, which are appended at the end.
                     foreach (var item in holds)
-                        this.HoldInfos.Add(item);
+                        Application.Current.Dispatcher.Invoke(
+                            new Action(() => this.HoldInfos.Add(item)));
                 }
             }
             catch
@@ -244,7 +246,8 @@ namespace SELLAFEN.DataCenter
 
         private void RemoveHold(StockHoldInfoQueryResponse item)
         {
-            this.HoldInfos.Remove(item);
+            Application.Current.Dispatcher.Invoke(
+                new Action(() => this.HoldInfos.Remove(item)));
         }
         #endregion
     }
