@@ -680,13 +680,18 @@ namespace SELLAFEN.DataCenter
                     responses.Add(new FutureEntrustResponse() { HasError = true, ErrorInfo = "无可平持仓" });
                     return responses;
                 }
-                // With no hold to close, Open is removed, but SplitFutuEntrust then reads hold
-                // fields for the close legs.
-                directions.Remove(FuturesDirection.Open);
-                return SplitFutuEntrust(directions, hold, futuEntrust.EntrustAmount, futuEntrust, account);
+                // With no hold to split against, the order is sent as requested.
+                var response = dApi.FutureEntrust(futuEntrust);
+                responses.Add(response);
+                if (!response.HasError)
+                {
+                    dCenter.AddData(ArbitrageHelper.GetFutureKey(response), account);
+                }
+                return responses;
             }
-            // When a hold exists and isAiOpen is false, the caller gets null rather than a list.
-            return null;
+            // When a hold exists and isAiOpen is false, Open is removed and only close legs are sent.
+            directions.Remove(FuturesDirection.Open);
+            return SplitFutuEntrust(directions, hold, futuEntrust.EntrustAmount, futuEntrust, account);
         }
 
         /// <summary>
@@ -718,6 +723,8 @@ namespace SELLAFEN.DataCenter
                 amount -= entrustAmount;
                 var response = dApi.FutureEntrust(new FutureEntrustRequest()
                 {
+                    Account = triggerInfo.Account,
+                    ModelID = triggerInfo.ModelId,
                     ContractCode = request.ContractCode,
                     EntrustAmount = entrustAmount,
                     EntrustBS = request.EntrustBS,
@@ -1396,9 +1403,12 @@ namespace SELLAFEN.DataCenter
                             SELLAFENUserContext.Logger.LogInfo($"[{a.ExchangeType}-{a.StockCode}]-请求Id:{a.RequestId}-委托编码:{a.EntrustNo}-创建订单时发生异常:{ex.ToString()}", null);
                         }
                     }
-                    if (!pushBatchNoSet.Contains(a.BatchNo))
+                    lock (pushBatchNoSet)
                     {
-                        pushBatchNoSet.Add(a.BatchNo);
+                        if (!pushBatchNoSet.Contains(a.BatchNo))
+                        {
+                            pushBatchNoSet.Add(a.BatchNo);
+                        }
                     }
                 }
                 lock (secuLock)
@@ -1714,9 +1724,9 @@ namespace SELLAFEN.DataCenter
                         {
                             oEventQueues[item.GetSequence() % 5].AddEvent(item.GetSequence(), null, evt => item.GetKey()?.UpdateResponse(entrust));
                         }
-                        if (!pushBatchNoSet.Contains(stockEntrust.BatchNo))
+                        lock (pushBatchNoSet)
                         {
-                            lock (pushBatchNoSet)
+                            if (!pushBatchNoSet.Contains(stockEntrust.BatchNo))
                             {
                                 pushBatchNoSet.Add(stockEntrust.BatchNo);
                             }
@@ -1764,16 +1774,16 @@ namespace SELLAFEN.DataCenter
         private void POrderTimeoutCallBack(StockOrderState a)
         {
             // The entry is still present only when neither an entrust push nor an error push has
-            // consumed this request. While it is there, the timeout does no matching.
-            if (stockOrders.ContainsKey(a.requestId))
+            // consumed this request. The timeout takes the entry and matches only in that case.
+            if (!stockOrders.TryRemove(a.requestId, out StockOrderState removed))
             {
                 return;
             }
 
-            // The counter query by batch number runs only when the batch number was never seen in
-            // a push and the account is not loaded. In every other case the in-memory entrusts of
+            // The counter query by batch number runs when the batch number was never seen in
+            // a push or the account is not loaded. In every other case the in-memory entrusts of
             // that account are matched.
-            if (!pushBatchNoSet.Contains(a.Request.BatchNo) && !dCenter.StockAccounts.ContainsKey(a.Request.Account))
+            if (!pushBatchNoSet.Contains(a.Request.BatchNo) || !dCenter.StockAccounts.ContainsKey(a.Request.Account))
             {
                 QueryStockEntrustWithdraw(a);
                 return;
@@ -1813,9 +1823,9 @@ namespace SELLAFEN.DataCenter
                 foreach (var e in mathEntrusts)
                 {
                     // OrderDate was set to send time plus 10 seconds. An entrust time 5 seconds
-                    // after sending gives -5. Any entrust under 30 counts as a candidate, and the
-                    // smallest value wins.
-                    double tt = (DateTimeHelper.IntToTime(e.EntrustTime) - a.OrderDate).TotalSeconds;
+                    // after sending is 5 seconds away. Any entrust within 30 counts as a candidate,
+                    // and the nearest wins.
+                    double tt = Math.Abs((DateTimeHelper.IntToTime(e.EntrustTime) - a.OrderDate).TotalSeconds);
                     if (tt < 30)
                     {
                         if (temp == null)
