@@ -154,6 +154,10 @@ namespace SELLAFEN.DataCenter
             //撤销订单
             withdrawInfo.AutoWithdraw = false;
             withdrawInfo.NeedWithdraw = true;
+            if (null == withdrawInfo.LastResponse)
+            {
+                return false;
+            }
             if (ArbitrageHelper.IsStockOnTrading(withdrawInfo.LastResponse.EntrustStatus))
             {
                 if (withdrawInfo.LastResponse is StockEntrustQueryResponse)
@@ -608,7 +612,7 @@ namespace SELLAFEN.DataCenter
                     // Only updates for the job's current order are processed. Late updates for an
                     // order already replaced are dropped, because its key stays in EntrustNos
                     // after a re-place.
-                    if (item.LastResponse?.GetEntrustKey() != key)
+                    if (item.LastResponse != null && item.LastResponse.GetEntrustKey() != key)
                         return;
 
                     if (item.LastResponse == null || ArbitrageHelper.IsStockOnTrading(a.EntrustStatus))
