@@ -36,7 +36,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             {
                 // In a header the DataContext of the clicked element is the GridColumn, so other
                 // elements simply fall through here.
-                GridColumn gcTempColumn = (e.OriginalSource as System.Windows.FrameworkElement).DataContext as GridColumn;
+                GridColumn gcTempColumn = (e.OriginalSource as System.Windows.FrameworkElement)?.DataContext as GridColumn;
                 if (gcTempColumn != null)
                 {
                     // Only the underlying-name column cycles its sort: none, then descending, then
