@@ -1081,6 +1081,21 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                                 flag++;
                             }
                         }
+                        else
+                        {
+                            // Extra IV bars are the oldest ones; they are skipped so both lists
+                            // stay aligned by position from the end.
+                            int param = newImpVolDataList.Count - everyDayValList.Count;
+                            int flag = 0;
+                            foreach (var every in everyDayValList)
+                            {
+                                var info = new KLineInfo();
+                                info.DateTime = every.DateTime;
+                                info.ClosePrice = newImpVolDataList[flag + param].ClosePrice;
+                                percentage.Add(info);
+                                flag++;
+                            }
+                        }
                         // Pads the volatility series with leading zeros to the price-day count.
                         // The else branch drops the oldest extra values instead. Either way newVol
                         // ends up with the same count as everyDayValList.
@@ -1135,7 +1150,7 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                             // Leading zero-padded days are skipped. The IV value at the same index
                             // k is taken with each kept day, so the two Pearson inputs stay paired
                             // by date.
-                            if (v.Value > 0)
+                            if (v.Value > 0 && clData.ElementAt(k) != 0)
                             {
                                 newVolDataValueList.Add(v);
                                 corrPar.Add((double)clData.ElementAt(k));
