@@ -117,14 +117,13 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
             param.IsModify = true;
             param.Name = marketSubjects.Name;
             param.Portfolios = Portfolios;
-            param.Portfolio = Portfolio;
+            param.Portfolio = marketSubjects;
             param.SetIsNew(false);
 
             if (WindowHelper.ShowDialog(typeof(Window), param, HistoryImpliedVolatilityCorrelationThemeKeys.HistImplVolPortfolioDetailEditorTemplateKey, setting) == true)
             {
-                // The new name is written to the current selection, Portfolio, not to the
-                // marketSubjects argument passed to this method.
-                Portfolio.Name = param.Name;
+                // The new name is written to the marketSubjects argument passed to this method.
+                marketSubjects.Name = param.Name;
             }
         }
 
