@@ -340,19 +340,20 @@ namespace SELLAFEN.MultipleCombRiskManager
             try
             {
                 List<KLineInfo> minueKlines = new List<KLineInfo>();
+                IEnumerable<KLineInfo>[] dayKlines = new IEnumerable<KLineInfo>[dates.Count];
                 ParallelOptions pro = new ParallelOptions()
                 {
                     MaxDegreeOfParallelism = 3
                 };
                 //计算交易日数据，核心操作
-                Parallel.ForEach(dates, pro, date =>
+                Parallel.ForEach(dates, pro, (date, state, dayIndex) =>
                 {
                     try
                     {//计算交易日数据，核心操作
                         var tempKlines = IuvContext.QuoteAdapter.GetKLineByRange(code, market, date, date, KLinePeriod.Minute1, RightRecoveryMode.HuiFuQian, null);
                         lock (minueKlines)
                         {
-                            minueKlines.AddRange(tempKlines);
+                            dayKlines[dayIndex] = tempKlines;
                         }
 
                     }
@@ -361,6 +362,11 @@ namespace SELLAFEN.MultipleCombRiskManager
                         SELLAFENUserContext.Logger.LogException(ex);
                     }
                 });
+                foreach (var day in dayKlines)
+                {
+                    if (day != null)
+                        minueKlines.AddRange(day);
+                }
                 return minueKlines;
             }
             catch (Exception ex)
