@@ -134,7 +134,9 @@ namespace SELLAFEN.MultipleCombRiskManager
             settings.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             settings.Title = "分类设置";
 
-            container.ClassificationSetting = LoadClassificationSetting();
+            var loadedSetting = LoadClassificationSetting();
+            if (loadedSetting == null) return;
+            container.ClassificationSetting = loadedSetting;
             // Only the first interval is dropped, and only when there is more than one, so a
             // single-item list is never emptied here. InitLoadClassification applies the same
             // trimming.
@@ -206,6 +208,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             {
                 // Any market type other than the futures label counts as a stock or index
                 // portfolio.
+                if (portfolioSetting.UnderlyingProduct == null) continue;
                 if (portfolioSetting.UnderlyingProduct.MarketType == "期货")
                     judgeFuture = true;
                 else
@@ -258,14 +261,14 @@ namespace SELLAFEN.MultipleCombRiskManager
         public void InitLoadClassification()
         {
             ((MultipleCombRiskManager)Container).TradePrepareSetting = LoadPortfolioSetting();
-            ((MultipleCombRiskManager)Container).TradePrepareSetting.SetContainer((MultipleCombRiskManager)Container);
+            ((MultipleCombRiskManager)Container).TradePrepareSetting?.SetContainer((MultipleCombRiskManager)Container);
             ((MultipleCombRiskManager)Container).ClassificationSetting = LoadClassificationSetting();
-            if (((MultipleCombRiskManager)Container).ClassificationSetting.CorrelationDefinedSetting.IntervalItems.Count > 1)
+            if (((MultipleCombRiskManager)Container).ClassificationSetting?.CorrelationDefinedSetting.IntervalItems.Count > 1)
             {
                 ((MultipleCombRiskManager)Container).ClassificationSetting.CorrelationDefinedSetting.IntervalItems.Remove(((MultipleCombRiskManager)Container).ClassificationSetting.CorrelationDefinedSetting.IntervalItems.First());
             }
 
-            ((MultipleCombRiskManager)Container).ClassificationSetting.SetContainer((MultipleCombRiskManager)Container);
+            ((MultipleCombRiskManager)Container).ClassificationSetting?.SetContainer((MultipleCombRiskManager)Container);
         }
 
         private const string MODULE_ID = ModuleId.MULTIPLE_COMB_RISK_MANAGER;
