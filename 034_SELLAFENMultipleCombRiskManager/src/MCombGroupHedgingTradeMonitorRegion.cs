@@ -439,9 +439,9 @@ namespace SELLAFEN.MultipleCombRiskManager
 			{
 				businessAmount = current.BusinessAmount;
 				current.GetHangAmount();
-				if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled)
+				if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled || current.EntrustStatus == EntrustStatus.Rejected)
 				{
-					// A first report that is already canceled counts everything unfilled as
+					// A first report that is already canceled or rejected counts everything unfilled as
 					// canceled: entrust 1000, filled 400 gives cancelAmount 600.
 					cancelAmount = current.EntrustAmount - current.BusinessAmount;
 				}
@@ -474,7 +474,7 @@ namespace SELLAFEN.MultipleCombRiskManager
 					if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled || current.EntrustStatus == EntrustStatus.Rejected)
 					{
 						int oldCancelAmount = 0;
-						if (old.EntrustStatus == EntrustStatus.Canceled || old.EntrustStatus == EntrustStatus.PartCanceled)
+						if (old.EntrustStatus == EntrustStatus.Canceled || old.EntrustStatus == EntrustStatus.PartCanceled || old.EntrustStatus == EntrustStatus.Rejected)
 						{
 							oldCancelAmount = old.EntrustAmount - old.BusinessAmount;
 						}
@@ -509,7 +509,7 @@ namespace SELLAFEN.MultipleCombRiskManager
 				businessAmount = current.BusinessAmount;
 				current.GetHangAmount();
 				Responses.TryUpdate(key, current, previous);
-				if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled)
+				if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled || current.EntrustStatus == EntrustStatus.Rejected)
 				{
 					cancelAmount = current.EntrustAmount - current.BusinessAmount;
 				}
@@ -533,7 +533,7 @@ namespace SELLAFEN.MultipleCombRiskManager
 					if (current.EntrustStatus == EntrustStatus.Canceled || current.EntrustStatus == EntrustStatus.PartCanceled || current.EntrustStatus == EntrustStatus.Rejected)
 					{
 						int oldCancelAmount = 0;
-						if (old.EntrustStatus == EntrustStatus.Canceled || old.EntrustStatus == EntrustStatus.PartCanceled)
+						if (old.EntrustStatus == EntrustStatus.Canceled || old.EntrustStatus == EntrustStatus.PartCanceled || old.EntrustStatus == EntrustStatus.Rejected)
 						{
 							oldCancelAmount = old.EntrustAmount - old.BusinessAmount;
 						}
