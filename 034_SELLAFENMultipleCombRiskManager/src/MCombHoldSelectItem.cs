@@ -118,8 +118,7 @@ namespace SELLAFEN.MultipleCombRiskManager
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public object Clone()
         {
-            // Name, Multiplier and ExpireDate are left out, so the copy has a null Name and zero
-            // for both numbers.
+            // Name, Multiplier and ExpireDate are copied along with the other properties.
             return new MCombHoldSelectItem
             {
                 OptionCode = OptionCode,
@@ -130,6 +129,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                 EntrustBS = EntrustBS,
                 IsCall = IsCall,
                 Position = Position,
+                Multiplier = Multiplier,
+                Name = Name,
                 ExpireDate = ExpireDate
             };
         }
