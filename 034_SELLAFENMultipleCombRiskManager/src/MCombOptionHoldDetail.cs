@@ -215,7 +215,7 @@ namespace SELLAFEN.MultipleCombRiskManager
                     // A saved Buy leg matches a Long hold and a Sell leg matches a Short hold. The
                     // same mapping is used when the rows are filled below.
                     OptionHoldDirection direction = temp.EntrustBS == EntrustBS.Buy ? OptionHoldDirection.Long : OptionHoldDirection.Short;
-                    if (temporyList.FirstOrDefault(e => e.ContractCode == temp.OptionCode && e.HoldType == direction) == null)
+                    if (temporyList.FirstOrDefault(e => e.OptionCode == temp.OptionCode && e.HoldType == direction) == null)
                     {
                         temporyList.Add(new OptionHoldItem() { ContractCode = temp.OptionPutCallCode, HoldAmount = temp.Position, HoldType = direction, OptionCode = temp.OptionCode });
                     }
@@ -625,9 +625,9 @@ namespace SELLAFEN.MultipleCombRiskManager
                         var temporyList = SELLAFENContext.EntrustData.GetOptionHoldInfos(this.Container.GetAccount(OptionGroupAccountType.StockOption));
                         foreach (MCombHoldSelectItem temp in p.Details)
                         {
-                            // Stock holds are matched to saved legs by option code alone, and the
-                            // first hold found supplies the quantity.
-                            var t = temporyList.FirstOrDefault(h => h.OptionCode == temp.OptionCode);
+                            // Stock holds are matched to saved legs by option code and direction,
+                            // and the first hold found supplies the quantity.
+                            var t = temporyList.FirstOrDefault(h => h.OptionCode == temp.OptionCode && h.HoldType == (temp.EntrustBS == EntrustBS.Buy ? OptionHoldDirection.Long : OptionHoldDirection.Short));
                             if (t != null)
                             {
                                 temp.Position = t.HoldAmount;
@@ -652,8 +652,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                             {
                                 if (futureable)
                                 {
-                                    // Futures holds are likewise matched by contract code only.
-                                    var t = temporyList.FirstOrDefault(h => h.ContractCode == temp.OptionCode);
+                                    // Futures holds are likewise matched by contract code and direction.
+                                    var t = temporyList.FirstOrDefault(h => h.ContractCode == temp.OptionCode && h.EntrustBS == temp.EntrustBS);
                                     if (t != null)
                                     {
                                         temp.Position = t.HoldAmount;
