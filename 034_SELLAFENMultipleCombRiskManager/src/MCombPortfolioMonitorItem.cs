@@ -93,10 +93,8 @@ namespace SELLAFEN.MultipleCombRiskManager
         public double ExposureAmountCalc(McombMonitorItem expiration)
         {
             double result = 0;
-            // BareHeadPositions is reset to 0 just before the check, so the NaN branch below is
-            // never taken.
-            expiration.BareHeadPositions = 0;
-            if (double.IsNaN(expiration.BareHeadPositions.Value))
+            // An item with no BareHeadPositions value contributes 0 exposure.
+            if (!expiration.BareHeadPositions.HasValue || double.IsNaN(expiration.BareHeadPositions.Value))
             {
                 return result;
             }
