@@ -541,7 +541,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             TableValueDitc = ((MultipleCombRiskManager)Container).CorrelationCoefficientMatrixRegion.TableValueDitc;
             Stock0 = GetStockSubjectName(io.HedgingCode.SubjectCode);
             // The leg type comes from the group's first hold detail.
-            Stock1 = GetStockSubjectName((monitor as McombMonitorItem).HoldDetails.FirstOrDefault()?.Detail.OptionUnderlyingType.ToUpper());
+            Stock1 = GetStockSubjectName((monitor as McombMonitorItem).HoldDetails.FirstOrDefault()?.Detail.OptionUnderlyingType.ToUpper() ?? "");
             try
             {             
                 var resultStr = Stock0 + ":" + Stock1;
