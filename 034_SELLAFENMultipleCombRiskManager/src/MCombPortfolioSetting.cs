@@ -163,7 +163,7 @@ namespace SELLAFEN.MultipleCombRiskManager
                         return;
                     }
                 }
-                Portfolio.Name = queryEditor.Name;
+                portfolio.Name = queryEditor.Name;
             }
         }
 
@@ -249,7 +249,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             ObservableCollection<MCombOptionHoldItem> itemsList = OptionHoldDetail.OptionHoldItems;
             foreach (var detail in currPSDetail)
             {
-                var item = OptionHoldDetail.OptionHoldItems.Where(o => { return o.CallCode.OptionCode == detail.OptionCode || o.PutCode.OptionCode == detail.OptionCode; }).FirstOrDefault();
+                var item = OptionHoldDetail.OptionHoldItems.Where(o => { return (o.CallCode != null && o.CallCode.OptionCode == detail.OptionCode) || (o.PutCode != null && o.PutCode.OptionCode == detail.OptionCode); }).FirstOrDefault();
                 if (item != null)
                 {
                     if (detail.EntrustBS == EntrustBS.Buy && detail.IsCall)
@@ -345,10 +345,10 @@ namespace SELLAFEN.MultipleCombRiskManager
                         {
                             foreach (var detail in portfolio.Details)
                             {
-                                var item = OptionHoldItems.Where(o => o.CallCode.OptionCode == detail.OptionCode || o.PutCode.OptionCode == detail.OptionCode).FirstOrDefault();
+                                var item = OptionHoldItems.Where(o => (o.CallCode != null && o.CallCode.OptionCode == detail.OptionCode) || (o.PutCode != null && o.PutCode.OptionCode == detail.OptionCode)).FirstOrDefault();
                                 if (item != null)
                                 {
-                                    if (item.CallCode.OptionCode == detail.OptionCode)
+                                    if (item.CallCode != null && item.CallCode.OptionCode == detail.OptionCode)
                                     {
                                         if (detail.EntrustBS == EntrustBS.Buy)
                                             item.CallBuyEnabled = false;
