@@ -20,13 +20,15 @@ namespace SELLAFEN.MultipleCombRiskManager
         public ObservableCollection<MCombHoldSelectItem> Details { get => GetValue(() => Details); set => SetValue(() => Details, value); }
         public List<MComDetailMonitorItem> HoldDetails { get; set; }
         /// <summary>
-        /// Replaces both detail lists. RightMarketValue and ObligationsMarketValue are not reset,
-        /// so each call adds onto the previous totals.
+        /// Replaces both detail lists. RightMarketValue and ObligationsMarketValue are reset,
+        /// so each call recomputes the totals.
         /// </summary>
         public void SetDetails(IList<MCombHoldSelectItem> details)
         {
             this.Details = new ObservableCollection<MCombHoldSelectItem>(details);
             this.HoldDetails = new List<MComDetailMonitorItem>();
+            RightMarketValue = 0;
+            ObligationsMarketValue = 0;
             foreach (var d in this.Details)
             {
                 // A leg that throws is left out of both the totals and HoldDetails, and the loop
