@@ -71,8 +71,10 @@ namespace SELLAFEN.OptionAnalysisControl
         }
         public OptionStatisticsDataRegion()
         {
-            // This gives the instance its own options-data view instead of the metadata default.
+            // This gives the instance its own views instead of the metadata defaults.
             this.StatisticsReiong = new OptionStatisticsOptionData();
+            this.IVStatisticsRegion = new OptionStatisticsIVRegion();
+            this.ExDataRegion = new OptionStatisticsExDataRegion();
             Loaded += OnLoaded;
             PluginTitle = "晤啣芞揭燴統杅";
             PluginClosed += OnPluginClosed;
