@@ -105,7 +105,7 @@ namespace SELLAFEN.OptionAnalysisControl
         {
             _objLock = new object();
             DataList = new ObservableCollection<OptionStatisticsRowData>();
-            DataList.Add(new OptionStatisticsRowData() { RowName = "日交易量统计", BuyData = "总日交易量", SellData = "买入日交易量", TotalData = "卖出日交易量" });
+            DataList.Add(new OptionStatisticsRowData() { RowName = "日交易量统计", BuyData = "买入日交易量", SellData = "卖出日交易量", TotalData = "总日交易量" });
             DataList.Add(new OptionStatisticsRowData() { RowName = "交易合约数" });
             DataList.Add(new OptionStatisticsRowData() { RowName = "流出资金统计" });
             DataList.Add(new OptionStatisticsRowData() { RowName = "流出资金" });
@@ -248,29 +248,29 @@ namespace SELLAFEN.OptionAnalysisControl
             DataList[2].TotalData = TotalOutAmount + "";
             // When the base is zero or negative, the share is shown as 0 instead of dividing by
             // zero.
-            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount));
+            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount * 100));
             DataList[4].TotalData = string.Format("{0:N2}", TotalInAmount);
-            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount));
+            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount * 100));
 
             DataList[1].BuyData = BuyTotalDealAmount + "";
             DataList[2].BuyData = BuyOutAmount + "";
-            DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount));
+            DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount * 100));
             DataList[4].BuyData = string.Format("{0:N2}", BuyInAmount);
-            DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount));
+            DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount * 100));
 
             DataList[1].SellData = SellTotalDealAmount + "";
             DataList[2].SellData = SellOutAmount + "";
-            DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount));
+            DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount * 100));
             DataList[4].SellData = string.Format("{0:N2}", SellInAmount);
-            DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount));
+            DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount * 100));
 
             for (int i = 0; i < 5; i++)
             {
                 // Each band is shown as a share of its own column total. The Buy column divides by
                 // the call total and the Sell column by the put total.
-                DataList[7 + i].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].Count / TotalDealAmount));
-                DataList[7 + i].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].BuyCount / BuyTotalDealAmount));
-                DataList[7 + i].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].SellCount / SellTotalDealAmount));
+                DataList[7 + i].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].Count / TotalDealAmount * 100));
+                DataList[7 + i].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].BuyCount / BuyTotalDealAmount * 100));
+                DataList[7 + i].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].SellCount / SellTotalDealAmount * 100));
             }
         }
 
@@ -327,9 +327,9 @@ namespace SELLAFEN.OptionAnalysisControl
             #region TotalValue
             DataList[1].TotalData = TotalDealAmount + "";
             DataList[2].TotalData = TotalOutAmount + "";
-            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount));
+            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount * 100));
             DataList[4].TotalData = string.Format("{0:N2}", TotalInAmount);
-            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount));
+            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount * 100));
             #endregion TotalValue
             if (info.IsCall)
             {
@@ -341,9 +341,9 @@ namespace SELLAFEN.OptionAnalysisControl
                 }
                 DataList[1].BuyData = BuyTotalDealAmount + "";
                 DataList[2].BuyData = BuyOutAmount + "";
-                DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount));
+                DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount * 100));
                 DataList[4].BuyData = string.Format("{0:N2}", BuyInAmount);
-                DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount));
+                DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount * 100));
             }
             else
             {
@@ -355,9 +355,9 @@ namespace SELLAFEN.OptionAnalysisControl
                 }
                 DataList[1].SellData = SellTotalDealAmount + "";
                 DataList[2].SellData = SellOutAmount + "";
-                DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount));
+                DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount * 100));
                 DataList[4].SellData = string.Format("{0:N2}", SellInAmount);
-                DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount));
+                DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount * 100));
             }
             // The delta stored at the last IV refresh decides the band. A delta change between
             // refreshes is applied only when UpdateIndexInfo rebuilds the bands.
@@ -369,9 +369,9 @@ namespace SELLAFEN.OptionAnalysisControl
                     _DeltaStatistics[belongIndex].UpdateDec(TotalAmount, info.IsCall);
                 }
 
-                DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].Count / TotalDealAmount));
-                DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].BuyCount / BuyTotalDealAmount));
-                DataList[7 + belongIndex].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].SellCount / SellTotalDealAmount));
+                DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].Count / TotalDealAmount * 100));
+                DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].BuyCount / BuyTotalDealAmount * 100));
+                DataList[7 + belongIndex].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].SellCount / SellTotalDealAmount * 100));
             }
         }
 
@@ -488,6 +488,8 @@ namespace SELLAFEN.OptionAnalysisControl
             // The flag makes a second Dispose call do nothing, so the timer is disposed only once.
             if (!disposedValue)
             {
+                IuvContext.QuoteAdapter.OnPublished -= QuoteAdapter_OnPublished;
+                IuvContext.QuoteAdapter.CancelSubscribe(this);
                 _Timer.Dispose();
                 disposedValue = true;
             }
