@@ -997,9 +997,9 @@ namespace SELLAFEN.OptionArbitrage
         public OAGroupEntrustInfo DoReStockEntrust(OAGroupEntrustInfo entrust)
         {
             Int32 reEntrustAmount = entrust.GetReEntrustAmount();
-            // Stock remainders of 100 shares or fewer are never re-placed. A null result is
+            // Stock remainders of fewer than 100 shares are never re-placed. A null result is
             // treated as failure, which stops auto trading.
-            if (reEntrustAmount <= 100)
+            if (reEntrustAmount < 100)
             {
                 return null;
             }
