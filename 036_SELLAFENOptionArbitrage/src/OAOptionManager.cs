@@ -506,10 +506,9 @@ namespace SELLAFEN.OptionArbitrage
         /// <param name="amount"></param>
         private OAOptionCode UpdateEntrustInfo(string code, double price, EntrustBS BSDirection, FuturesDirection OCDirection, int amount, int diffAmount)
         {
-            // Pending orders are applied only to the currently selected class. Orders for codes in
-            // other classes are ignored until that class is selected, and everything is ignored
-            // while nothing is selected.
-            var optionClass = this.SelOptionClass;
+            // Pending orders are applied to the class whose quote codes contain the code. Codes
+            // that belong to no class are ignored.
+            var optionClass = this.GetOptionClassByCode(code.ToUpper());
             if (optionClass == null) return null;
             //是否是标的挂单信息
             OAOptionCode optionCode = null;
