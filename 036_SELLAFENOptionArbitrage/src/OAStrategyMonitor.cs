@@ -22,6 +22,7 @@ namespace SELLAFEN.OptionArbitrage
         private System.Timers.Timer timer;
         private Dictionary<string, OAStrategyTemplate> _strategyTemplatesDict;
         private Dictionary<string, OAGroupTradeSum> _groupTradeSums;
+        private HashSet<string> _declinedClasses = new HashSet<string>();
         [JsonIgnore]
         public ICommand SelecteTemplateCommand
         {
@@ -211,9 +212,6 @@ namespace SELLAFEN.OptionArbitrage
             }
             this.ShowLog("开始运行..." ,HSLogLevel.Info);
             this.IsStopped = false;
-            // Runs one auto-stop pass at once on the calling thread instead of waiting for a tick;
-            // that pass starts the timer if any class is still trading.
-            this.OnTimedEvent(this, null);
             foreach (OAStrategyTemplate template in this.StrategyTemplatesDict.Values)
             {
                 if (template.IsChecked)
@@ -221,6 +219,10 @@ namespace SELLAFEN.OptionArbitrage
                     template.StartStrategy();
                 }
             }
+            this._declinedClasses.Clear();
+            // Runs one auto-stop pass at once on the calling thread instead of waiting for a tick;
+            // that pass starts the timer if any class is still trading.
+            this.OnTimedEvent(this, null);
         }
         public void StopRun()
         {
@@ -498,12 +500,13 @@ namespace SELLAFEN.OptionArbitrage
                         // class is not near its close yet, so it is skipped and polling continues.
                         if (firstTemplate.IsTradeTime(DateTime.Now.AddMinutes(optionArbitrage.ParameterSettingRegion.StopMinutes + 1)))
                         {
+                            this._declinedClasses.Remove(optionClass.ClassName);
                             restart = true;
                             continue;
                         }
                         // Once the trader has confirmed, IsConfirmed is saved and later closes
                         // stop strategies without asking again.
-                        if (!optionArbitrage.ParameterSettingRegion.IsConfirmed)
+                        if (!optionArbitrage.ParameterSettingRegion.IsConfirmed && !this._declinedClasses.Contains(optionClass.ClassName))
                         {
                             // The timer raises Elapsed on a pool thread, so the confirmation
                             // dialog has to be built and shown on the UI dispatcher. Invoke blocks
@@ -524,11 +527,12 @@ namespace SELLAFEN.OptionArbitrage
                                         confirmRegion,
                                         OptionArbitrageThemeKeys.OAConfirmRegionTemplateKey, settings,
                                         optionArbitrage.Owner);
-                                // A cancelled or closed dialog sets restart so the timer keeps
-                                // running; the return leaves only this lambda.
+                                // A cancelled or closed dialog records the class so its templates
+                                // keep running and it is not asked again before this close; the
+                                // return leaves only this lambda.
                                 if (!result.GetValueOrDefault())
                                 {
-                                    restart = true;
+                                    this._declinedClasses.Add(optionClass.ClassName);
                                     return;
                                 }
                                 // The saved value is the dialog's own IsConfirm, not the dialog
@@ -538,6 +542,13 @@ namespace SELLAFEN.OptionArbitrage
                                 optionArbitrage.ParameterSettingRegion.Save();
                             })
                                 );
+                        }
+                        // A declined class keeps the timer running, so it is asked again at its
+                        // next close.
+                        if (this._declinedClasses.Contains(optionClass.ClassName))
+                        {
+                            restart = true;
+                            continue;
                         }
                         // Stops every template of this option class, checked or not.
                         foreach (OAStrategyTemplate template in optionClass.StrategyTemplatesDict.Values)
@@ -602,7 +613,7 @@ namespace SELLAFEN.OptionArbitrage
                 else
                     this.DisplayedTradeSums = new ObservableCollection<OAGroupTradeSum>(
                         this._groupTradeSums.Values.OrderByDescending(q => q.EntrustTime).Where(q =>
-                            q.EntrustTime.Contains(date.ToString("yyyy-MM-d")))
+                            q.EntrustTime.Contains(date.ToString("yyyy-MM-dd")))
                         );
             }));
         }
