@@ -694,10 +694,10 @@ namespace SELLAFEN.OptionArbitrage
         public void UpdateTemplates()
 		{
 			OptionArbitrage oa = (OptionArbitrage)base.Container;
-			// Months with no strikes are skipped before grouping, so their templates are never
-			// visited here and are not ended by this method.
+			// Months with no strikes are skipped before grouping unless they still have a template,
+			// so such templates are visited here and ended below.
 			foreach (var temp in from e in this.SelectedOptionTCodesDict.Values
-			where e.StrikePrices.Count > 0
+			where e.StrikePrices.Count > 0 || (e.Key != null && this.StrategyTemplatesDict.ContainsKey(e.Key))
 			group e by e.MarketType)
 			{
 				bool isStockMarket = temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476);
