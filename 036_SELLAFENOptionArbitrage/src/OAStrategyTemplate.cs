@@ -442,6 +442,7 @@ namespace SELLAFEN.OptionArbitrage
             // MinReEntrustTime. Anything it reads from its template afterwards no longer reflects
             // this running one.
             OAStrategyTemplate template = new OAStrategyTemplate();
+            template.m_TimerCalcData.Stop();
             template.MinReEntrustTime = MinReEntrustTime;
             template.Status = OAStatus.Stopped;
             mgr.Template = template;
