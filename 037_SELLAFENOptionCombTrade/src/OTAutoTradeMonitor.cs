@@ -479,6 +479,10 @@ namespace SELLAFEN.OptionCombTrade
         /// </summary>
         private void OnCheckAutoTrade(OEventItem eventItem)
         {
+            if (!IsStart)
+            {
+                return;
+            }
             int nowTick = Environment.TickCount;
             int entrustTime = (Container as OptionGroupTrade).commonParam.GroupReEntrustTime;
             // Waits at least 2000 ms between automatic entrusts, even when the configured
@@ -513,10 +517,9 @@ namespace SELLAFEN.OptionCombTrade
                         return;
                     }
 
-                    // A null OpenTargetAmount makes this comparison false, so the IV branch
-                    // continues. The amount then comes out as min(unit, 0 - entrusted), which is 0
-                    // or negative. The other two modes use ?? 0 here and return instead.
-                    if (OpenEntrustedAmount >= OpenTargetAmount)//开仓已委托量已经达到开仓目标量了
+                    // A null OpenTargetAmount counts as 0 here, so the check returns, as in the
+                    // other two modes.
+                    if (OpenEntrustedAmount >= (OpenTargetAmount ?? 0))//开仓已委托量已经达到开仓目标量了
                     {
                         return;
                     }
