@@ -377,16 +377,19 @@ namespace SELLAFEN.OptionCombTrade
                 bool? result = dlg.ShowDialog();
                 if (result.HasValue && result.Value)
                 {
-                    OptionCalcPath = dlg.FileName;
                     // Reloading the Greek and pricing type lists from the chosen DLL keeps the
                     // selectable types matched to the new path; the current GreekType,
                     // AmericanType and EuropeanType selections are left as they were.
-                    OptionGreekList = new ObservableCollection<Type>(GetOptionCalc.GetGreekTypes(OptionCalcPath));
-                    OptionPriceSetList = new ObservableCollection<Type>(GetOptionCalc.GetOptionPriceings(OptionCalcPath));
+                    ObservableCollection<Type> greekList = new ObservableCollection<Type>(GetOptionCalc.GetGreekTypes(dlg.FileName));
+                    ObservableCollection<Type> priceSetList = new ObservableCollection<Type>(GetOptionCalc.GetOptionPriceings(dlg.FileName));
+                    OptionCalcPath = dlg.FileName;
+                    OptionGreekList = greekList;
+                    OptionPriceSetList = priceSetList;
                 }
             }
-            catch 
+            catch (Exception ex)
             {
+                ((QCControl)base.Container).MessageBox.Show(ex.Message, "参数设置异常", MessageBoxButton.OK, MessageBoxImage.Error);
                 
             }           
         }
