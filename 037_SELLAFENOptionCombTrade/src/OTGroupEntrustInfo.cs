@@ -165,9 +165,8 @@ namespace SELLAFEN.OptionCombTrade
 
             // Cancellable only for an order entered today, or one entered yesterday at 20:00 or
             // later when today is the following calendar day. EntrustTime is HHmmssfff, so
-            // dividing by 10000 keeps HHmm; for example 203015250 / 10000 = 20301, which is not
-            // below 20 for any hour from 00 to 23.
-            if (EntrustDate == now || (now == nextDay && EntrustTime / 10000 >= 20))
+            // dividing by 10000000 keeps HH; for example 203015250 / 10000000 = 20.
+            if (EntrustDate == now || (now == nextDay && EntrustTime / 10000000 >= 20))
             {
                 // A fully filled order is never cancellable, whatever status it reports.
                 if (this.BusinessAmount >= this.EntrustAmount)
@@ -205,7 +204,7 @@ namespace SELLAFEN.OptionCombTrade
                 int nextDay = int.Parse(nextDayTime.ToString("yyyyMMdd"));
                 // This is the same day and night-session window that CanWithDraw uses, so only
                 // orders that could still be cancelled are resubmitted.
-                if (EntrustDate == now || (now == nextDay && EntrustTime / 10000 >= 20))
+                if (EntrustDate == now || (now == nextDay && EntrustTime / 10000000 >= 20))
                 {
                     // Only partly filled or cancelled orders are resubmitted, for the unfilled
                     // remainder. For example, 10 entrusted with 3 filled gives 7.
