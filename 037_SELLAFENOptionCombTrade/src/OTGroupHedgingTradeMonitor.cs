@@ -791,7 +791,7 @@ namespace SELLAFEN.OptionCombTrade
             // The quote is looked up in the currently selected group, not in the trade's own
             // group.
             QuoteSnapshot subQuote = ((OptionGroupTrade)this.Container).GroupMonitorRegion?.GroupManager.SelectedGroupItem?.
-                UnderlyingCodeInfos.Where((p) => { return p.SubjectCode == entrust.EntrustCode; }).FirstOrDefault().UnderlyingCode.SubjectSnap;
+                UnderlyingCodeInfos.Where((p) => { return p.SubjectCode == entrust.EntrustCode; }).FirstOrDefault()?.UnderlyingCode?.SubjectSnap;
 
             if (subQuote != null)
             {
@@ -835,6 +835,7 @@ namespace SELLAFEN.OptionCombTrade
                 newEntrust.EntrustPrice = entrustPrice;
                 newEntrust.BSDirection = entrust.BSDirection;
                 newEntrust.OCDirection = entrust.OCDirection;
+                newEntrust.AccountType = entrust.AccountType;
 
                 return true;
             }
@@ -860,7 +861,12 @@ namespace SELLAFEN.OptionCombTrade
             }
 
             QuoteSnapshot subQuote = ((OptionGroupTrade)this.Container).GroupMonitorRegion?.GroupManager.SelectedGroupItem?.
-                UnderlyingCodeInfos.Where((p) => { return p.SubjectCode == entrust.EntrustCode; }).FirstOrDefault().UnderlyingCode.SubjectSnap;
+                UnderlyingCodeInfos.Where((p) => { return p.SubjectCode == entrust.EntrustCode; }).FirstOrDefault()?.UnderlyingCode?.SubjectSnap;
+
+            if (subQuote == null)
+            {
+                return null;
+            }
 
             double entrustPrice = entrust.BSDirection == EntrustBS.Sell ? (double)subQuote.SellPrice : (double)subQuote.BuyPrice;
 
@@ -1386,8 +1392,12 @@ namespace SELLAFEN.OptionCombTrade
         private void HandleOptionEntrustReturn(OEventItem eventItem)
         {
             // The parameter is cast to StockEntrustQueryResponse even though OnOptionEntrustReturn
-            // queues an OptionEntrustItem.
+            // queues an OptionEntrustItem, so such a return is ignored.
             StockEntrustQueryResponse entrustReturn = eventItem.ParamInfo as StockEntrustQueryResponse;
+            if (entrustReturn == null)
+            {
+                return;
+            }
 
             // The matching and fill logic is the same as in the stock handler: orders are matched
             // by EntrustNo, and only the increase in the cumulative fill is applied.
