@@ -524,9 +524,11 @@ namespace SELLAFEN.OptionCombTrade
             {
                 UnderlyingCodeInfos = new List<OTHedgingUnderlyingCode>();
             }
-            // This clears HedgingCodeName unconditionally, so a name restored above never survives
-            // initialisation.
-            HedgingCodeName = "";
+            // HedgingCodeName is cleared only when no hedge code was resolved above.
+            if (HedgingCode == null)
+            {
+                HedgingCodeName = "";
+            }
 
             OTOptionClass optionClass_tmp = (_container as OptionGroupTrade)?.OptionManager?.SelOptionClass;
             // Every underlying of the selected class is added once, so the hedge list covers all
@@ -1098,6 +1100,7 @@ namespace SELLAFEN.OptionCombTrade
                 {
                     double tmp_vega = 0.0;
                     double tmp_g = 0.0;
+                    double tmp_long = 0.0;
 
                     lock (c)
                     {
@@ -1107,13 +1110,18 @@ namespace SELLAFEN.OptionCombTrade
                             {
                                 tmp_g += code.EntrustAmount.GetValueOrDefault();
                                 tmp_vega += code.BSFlag * code.EntrustAmount.GetValueOrDefault() * code.Option.Multiplier;
+                                if (code.BSFlag > 0)
+                                {
+                                    tmp_long += code.EntrustAmount.GetValueOrDefault() * code.Option.Multiplier;
+                                }
                             }
                         }
                     }
                     // Cost IV = 2 * per-contract cost * total lots / ATM vega / |net multiplied
-                    // quantity|, the fee expressed in vol units across both sides. Example: cost
+                    // quantity|, or the long multiplied quantity when the net is zero, the fee
+                    // expressed in vol units across both sides. Example: cost
                     // 2, 2 lots, vega 0.5, net 10000 gives 2*2*2/0.5/10000 = 0.0016.
-                    vv = 2 * ((d == BuildORCloseGroup.Build) ? ((OptionGroupTrade)Container).commonParam.OptionOpenCost : ((OptionGroupTrade)Container).commonParam.OptionCloseCost) * tmp_g / parity.Vega / Math.Abs(tmp_vega);
+                    vv = 2 * ((d == BuildORCloseGroup.Build) ? ((OptionGroupTrade)Container).commonParam.OptionOpenCost : ((OptionGroupTrade)Container).commonParam.OptionCloseCost) * tmp_g / parity.Vega / (tmp_vega != 0 ? Math.Abs(tmp_vega) : tmp_long);
                 }
             }
             return vv;
@@ -2178,6 +2186,10 @@ namespace SELLAFEN.OptionCombTrade
                 {
                     var hedgingCode = HedgingCode;
                     if (hedgingCode == null)
+                    {
+                        return;
+                    }
+                    if (item.ParamInfo == null)
                     {
                         return;
                     }
