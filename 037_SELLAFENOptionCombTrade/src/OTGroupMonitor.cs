@@ -1171,9 +1171,9 @@ namespace SELLAFEN.OptionCombTrade
 
                 // 获取分钟级数据时间判断是否在交易时间，不在时间内不做处理
                 bool bReadyForTradeChartData = false;
-                // A null here means the container is not an OptionGroupTrade. That null is treated
-                // the same as being outside trading time.
-                bool? isTradetime = (this.Container as OptionGroupTrade)?.OptionManager.SelOptionClass.IsTradeTime(DateTime.Now);
+                // A null here means the container is not an OptionGroupTrade or no option class is
+                // selected. That null is treated the same as being outside trading time.
+                bool? isTradetime = (this.Container as OptionGroupTrade)?.OptionManager.SelOptionClass?.IsTradeTime(DateTime.Now);
                 // During trading time the timer fires every 3 seconds. Outside it, the timer fires
                 // every 60 seconds and nothing is refreshed. The 3-second interval is restored
                 // only when the interval is exactly 60000.
