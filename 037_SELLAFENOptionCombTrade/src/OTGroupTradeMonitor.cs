@@ -474,9 +474,10 @@ namespace SELLAFEN.OptionCombTrade
                     {
                         // Reversing first withdraws the open orders and marks the trade Cancel;
                         // the reverse trade is queued only if that succeeds.
+                        var reversedSum = SelectGroupSumInfo;
                         if (DoWithDrawCancelParkOrder())
                         {
-                            EventQueue.AddEvent(9, null, p => ReCallTrade(SelectGroupSumInfo));
+                            EventQueue.AddEvent(9, null, p => ReCallTrade(reversedSum));
                         }
                         else
                         {
@@ -503,7 +504,7 @@ namespace SELLAFEN.OptionCombTrade
 
         private void ReCallTrade(OTGroupTradeSum groupTradeSum)
         {
-            var groupCodes = GetGroupCodesFromTradeCodes(SelectGroupSumInfo);
+            var groupCodes = GetGroupCodesFromTradeCodes(groupTradeSum);
             if ((groupCodes?.Count() ?? 0) <= 0)
             {
                 AddLog("更新为0连，无法交易。", HSLogLevel.Warn);
@@ -1175,11 +1176,14 @@ namespace SELLAFEN.OptionCombTrade
                         break;
                 }
 
-                // Legs are sent one after another; if one fails the method returns false, but
-                // orders already placed for earlier legs stay live and no summary row is added for
-                // them.
+                // Legs are sent one after another; if one fails the orders already placed for
+                // earlier legs are withdrawn and the method returns false.
                 if (null == groupTrade)
                 {
+                    if (groupTradeCodes.Count > 0)
+                    {
+                        DoWithDraw(new OTGroupTradeSum { OTGroupTradeCodes = groupTradeCodes }, false, false, false);
+                    }
                     return false;
                 }
 
@@ -1215,11 +1219,15 @@ namespace SELLAFEN.OptionCombTrade
                                           || tradeType == OptionGroupTradeType.PriceConditionMonitorType);
                 sCodeSum.TriggerName = triggerName;
                 // The underlying price is taken from the option leg with the smallest multiplier;
-                // this throws when the combination has no option leg.
-                sCodeSum.UnderlyingLastPrice = (double)GroupCodes
+                // it is left unset when the combination has no option leg.
+                var priceLeg = GroupCodes
                     .Where(gp => gp.CodeType == OptionGroupCodeType.Option)
                     .OrderBy(gp => gp.Option.Multiplier)
-                    .FirstOrDefault().Option.Underlying.LastPrice;
+                    .FirstOrDefault();
+                if (priceLeg != null)
+                {
+                    sCodeSum.UnderlyingLastPrice = (double)priceLeg.Option.Underlying.LastPrice;
+                }
 
                 if (OptionGroupTradeType.PriceConditionMonitorType == tradeType)
                 {
@@ -1548,6 +1556,11 @@ namespace SELLAFEN.OptionCombTrade
 
             var amount = entrust.GetReEntrustAmount();
             var quote = groupCodeInfor.GroupSnap;
+            if (quote == null)
+            {
+                AddLog("代码" + entrust.EntrustCode + "没有最新行情数据，不能重报", HSLogLevel.Info);
+                return null;
+            }
             double price = 0.0f;
             if (codeType == OptionGroupCodeType.UnderlyingCode)
             {
@@ -1623,6 +1636,11 @@ namespace SELLAFEN.OptionCombTrade
 
             var amount = entrust.GetReEntrustAmount();
             var quote = groupcode.GroupSnap;
+            if (quote == null)
+            {
+                AddLog("代码" + entrust.EntrustCode + "没有最新行情数据，不能重报", HSLogLevel.Info);
+                return null;
+            }
             double price = 0.0f;
             var offsetType = entrust.BSDirection == EntrustBS.Buy
                 ? _optionGroupTrade.commonParam.OptionBuyPriceOffset
@@ -2025,9 +2043,8 @@ namespace SELLAFEN.OptionCombTrade
         /// <param name="groupcode">Groupcode.</param>
         public OTGroupEntrustInfo GetOneOptionStatus(OTGroupCode groupcode)
         {
-            // GroupSnap must not be null here, because Tradingphasecode is read without a null
-            // check.
-            if (groupcode.GroupSnap.Tradingphasecode != null)
+            // A missing GroupSnap skips the trading phase check.
+            if (groupcode.GroupSnap?.Tradingphasecode != null)
             {
                 var tradingphases = OptionHelper.GetOptionTradeStatus(groupcode.GroupSnap.Tradingphasecode);
 
