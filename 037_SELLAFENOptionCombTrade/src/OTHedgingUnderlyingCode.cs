@@ -181,15 +181,11 @@ namespace SELLAFEN.OptionCombTrade
         /// <returns></returns>
         public int GetHedgingAmount()
         {
-            // The direction picks the side, so a buy amount left while the direction is Ask is not
-            // counted.
+            // The net of both sides is returned, matching the direction and the displayed amount.
             if (BSDirection == null)
                 return 0;
 
-            if (EntrustBS.Bid == BSDirection)
-                return BuyHoldAmount;
-            else
-                return -SellHoldAmount;
+            return BuyHoldAmount - SellHoldAmount;
                 
         }
         /// <summary>
