@@ -58,10 +58,7 @@ namespace SELLAFEN.OptionCombTrade
         /// <param name="optionClass"></param>
         private void OptionManagerOnOnOptionClassChange(object sender, OTOptionClass optionClass)
         {
-            // A null class is ignored and the current hedge state is kept.
-            if (optionClass == null)
-                return;
-            
+            // A null class also clears the current hedge state.
             ClearHedgingUnderlying();
         }
         /// <summary>
