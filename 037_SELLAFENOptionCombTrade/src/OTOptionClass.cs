@@ -427,7 +427,7 @@ namespace SELLAFEN.OptionCombTrade
                         QuoteCodes.Add(mainCode.ProdCode, new QuoteCode(mainCode.ProdCode, this.MainMarketCode));
                     }
                     // 添加其他标的
-                    foreach (ContractCodeQueryResponse c in allContractCodes.Where(c => c.ContractType.ToUpper() == this.MainClassName).ToList())
+                    foreach (ContractCodeQueryResponse c in allContractCodes.Where(c => c.ContractType.ToUpper() == this.MainClassName.ToUpper()).ToList())
                     {
                         if (c != mainCC)
                         {
