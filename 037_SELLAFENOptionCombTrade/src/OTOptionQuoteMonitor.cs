@@ -526,15 +526,14 @@ namespace SELLAFEN.OptionCombTrade
 
             int tmp = 0;
 
-            // An order that was not yet cached adds nothing to the row's count here. Instead tmp
-            // becomes its full remaining amount, and that is subtracted below. Callers that rely
-            // on this must already count the order's volume in the row.
+            // An order that was not yet cached adds its full remaining amount to the row's count.
+            // tmp becomes the negative of that amount, so subtracting it below adds the volume.
             if (entrust == null)
             {
                 entrust = new OptionEntrustInfo();
                 entrust.FutureEntrustInfoResponse2EnturstInfo(info, entrustKey);
                 entrusts.Add(entrust);
-                tmp = entrust.EntrustAmount - entrust.BusinessAmount - entrust.CanceledAmount;
+                tmp = -(entrust.EntrustAmount - entrust.BusinessAmount - entrust.CanceledAmount);
             }
             else
             {
@@ -586,7 +585,7 @@ namespace SELLAFEN.OptionCombTrade
                 entrust = new OptionEntrustInfo();
                 entrust.StockOptionEntrustInfoResponse2EnturstInfo(info, entrustKey);
                 entrusts.Add(entrust);
-                tmp = entrust.EntrustAmount - entrust.BusinessAmount - entrust.CanceledAmount;
+                tmp = -(entrust.EntrustAmount - entrust.BusinessAmount - entrust.CanceledAmount);
             }
             else
             {
