@@ -999,9 +999,10 @@ namespace SELLAFEN.OptionCombTrade
             // moment.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                // parent.OptionManager is used here without a null check, unlike the subscription
-                // step above.
-                OptionCodeInfos_OnOptionExpirationChange(parent.OptionManager, parent.OptionManager.SelOptionExpirations);
+                // Without an option manager there are no expiries to build from, as in the
+                // subscription step above.
+                if (parent.OptionManager != null)
+                    OptionCodeInfos_OnOptionExpirationChange(parent.OptionManager, parent.OptionManager.SelOptionExpirations);
             }));
         }
         #endregion
