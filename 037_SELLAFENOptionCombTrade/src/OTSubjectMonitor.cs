@@ -784,10 +784,15 @@ namespace SELLAFEN.OptionCombTrade
                     foreach (var item in monitorInfo.GroupCodeInfos)
                     {
                         // Rows carry their own GroupID. curGroup follows each row's group, and it
-                        // becomes null if that ID is not in GroupsList.
-                        if (item.GroupID != (int)curGroup.GroupID)
+                        // becomes null if that ID is not in GroupsList, in which case the row is skipped.
+                        if (curGroup == null || item.GroupID != (int)curGroup.GroupID)
                         {
                             curGroup = groupManager.GroupsList.FirstOrDefault(p => (int)p.GroupID == item.GroupID);
+                        }
+
+                        if (curGroup == null)
+                        {
+                            continue;
                         }
 
                         if (OptionGroupCodeType.Option == item.CodeType)
@@ -1012,6 +1017,12 @@ namespace SELLAFEN.OptionCombTrade
             {
                 if (CurOptionClass == null)
                 {
+                    ModifyMarketType();
+                    lastMarketType = MarketType;
+                    if (CurOptionClass != null)
+                    {
+                        LoadGroupMonitorInfo();
+                    }
                     return;
                 }
 
@@ -1059,7 +1070,16 @@ namespace SELLAFEN.OptionCombTrade
             if (CurOptionClass == null)
             {
                 var groupTrade = (OptionGroupTrade)Container;
+                if (groupTrade.OptionManager == null)
+                {
+                    return;
+                }
+
                 OptionClasss = groupTrade.OptionManager.GetOptionClasssByMarket(MarketType);
+                if (OptionClasss == null)
+                {
+                    return;
+                }
 
                 OTOptionClass optionClass = null;
                 if (!String.IsNullOrEmpty(CurOptionClassName))
