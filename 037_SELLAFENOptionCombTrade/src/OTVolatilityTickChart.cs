@@ -814,10 +814,13 @@ namespace SELLAFEN.OptionCombTrade
           }
         }
 
-        // Last() throws on an empty sequence. This block is reached only when the PS cache is
-        // non-empty; the IV cache is not checked here.
-        var lastIv = groupItem.GroupIVPointCache.Last();
-        LastIVX = lastIv[0].X;
+        // This block is reached only when the PS cache is non-empty; the IV cache may still be
+        // empty, in which case LastIVX keeps its current value.
+        var lastIv = groupItem.GroupIVPointCache.LastOrDefault();
+        if (lastIv != null)
+        {
+          LastIVX = lastIv[0].X;
+        }
         // Implied volatility is stored as a fraction and shown as a percentage, for example
         // 0.23456789 becomes 23.4568 after x100 and rounding to 4 places. A missing value shows as
         // 0.
@@ -1026,8 +1029,8 @@ namespace SELLAFEN.OptionCombTrade
 
       #region 投资组合 / 最终报价报价的当前收集的最新行情，共享“时间戳”，推送折线图序列点。
 
-      // One timestamp is shared by all six points of this update, so IV and spread entries at the
-      // same position line up for export.
+      // One timestamp is shared by all six points of this update, so the export can match IV and
+      // spread entries by time.
       DateTime now = DateTime.Now;
 
       // A point is built only when all three IVs are present. A partial quote adds nothing to the
@@ -1527,10 +1530,9 @@ namespace SELLAFEN.OptionCombTrade
 
             foreach (var item in groupItem.GroupIVPointCache)
             {
-              // IndexOf finds the first equal entry, so the lookup is quadratic in cache size, and
-              // rows are matched only by position.
-              int index = groupItem.GroupIVPointCache.IndexOf(item);
-              var psItem = groupItem.GroupPSPointCache[index];
+              // Spread rows are matched by timestamp; an IV row without a spread at that time is
+              // left out.
+              var psItem = groupItem.GroupPSPointCache.FirstOrDefault(p => p != null && p[0].X == item[0].X);
               if (psItem != null)
               {
                 // IV values are written as percentages (x100), the same as plotted, rounded to 4
