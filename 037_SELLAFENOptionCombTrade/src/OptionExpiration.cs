@@ -282,7 +282,7 @@ namespace SELLAFEN.OptionCombTrade
                 return false;
             }
             double dividendYield = Math.Round(Math.Log(correctcodes.Count * underlyingPrice / ((callPrices - putPrices) * 0.5 + strikePrices * Math.Exp(-riskfreeRate * ttm))) / ttm, 4);
-            UpdateAfterChangeDividendYield(0);
+            UpdateAfterChangeDividendYield(dividendYield);
             return true;
         }
 
@@ -337,6 +337,7 @@ namespace SELLAFEN.OptionCombTrade
                 }
 
             }
+            SplitIV(failToCalIvCodes);
             UpdateALL();
         }
 
