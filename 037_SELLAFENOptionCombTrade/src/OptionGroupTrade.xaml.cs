@@ -596,6 +596,7 @@ namespace SELLAFEN.OptionCombTrade
             catch (Exception ex)
             {
                 UcfContext.LogError($"[OptionGroupTrade]InitSubjectMonitor:{ex.Message},{ex.StackTrace},{ex.Source}");
+                this.SubjectMonitorRegion = new OTSubjectMonitor();
             }
         }
 
@@ -1482,8 +1483,8 @@ namespace SELLAFEN.OptionCombTrade
                 case OptionGroupAccountType.TradeAccount:
                     {
                         // The first account of a type triggers a full reopen, but only after
-                        // initialisation has finished. Switching to a different account ID only
-                        // requeries the entrusts and holds. The same ID again does nothing.
+                        // initialisation has finished. Switching to a different account ID rebinds
+                        // the regions and requeries the entrusts and holds. The same ID again does nothing.
                         if (this._futuAccount == null)
                         {
                             this._futuAccount = account;
@@ -1496,6 +1497,7 @@ namespace SELLAFEN.OptionCombTrade
                         else if (this._futuAccount.AccountID != account.AccountID)
                         {
                             this._futuAccount = account;
+                            this.GetAccount(account);
                             this.RefreshControl();
                         }
                     }
