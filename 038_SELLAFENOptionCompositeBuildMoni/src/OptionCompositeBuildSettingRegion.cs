@@ -448,9 +448,12 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
 
                 // The selection just applied becomes the baseline for the next diff.
                 this.lastMonthInfo.Clear();
-                foreach (BreadMonthInfoViewModel item in this.CurrOptionExpirations)
+                if (this.CurrOptionExpirations != null)
                 {
-                    this.lastMonthInfo.Add(new BreadMonthInfoViewModel(item));
+                    foreach (BreadMonthInfoViewModel item in this.CurrOptionExpirations)
+                    {
+                        this.lastMonthInfo.Add(new BreadMonthInfoViewModel(item));
+                    }
                 }
             }
             catch (Exception ex)
