@@ -569,8 +569,11 @@ namespace SELLAFEN.OptionRiskManager
                 var entrusts = SELLAFEN.DataCenter.SELLAFENContext.EntrustData.GetStockEntrustInfos(((OptionRiskManager)this.Container).GetAccount(OptionGroupAccountType.StockAccount));
                 lock (stockLock)
                 {
-                    // Unlike the futures and option queries, a null stock result is passed
-                    // straight to the collection constructor.
+                    // A null stock query keeps the current collection rather than clearing it.
+                    if (entrusts == null)
+                    {
+                        return;
+                    }
                     this.StockEntrustInfos = null;
                     this.StockEntrustInfos = new System.Collections.ObjectModel.ObservableCollection<StockEntrustQueryResponse>(entrusts);
                 }
