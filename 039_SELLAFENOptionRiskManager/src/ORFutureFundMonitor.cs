@@ -45,8 +45,9 @@ namespace SELLAFEN.OptionRiskManager
         #region 事件
         private void FutureBalance_FutuBalanceUpdate(FutureQryBalanceResponse response, Account account)
         {
-            // Updates are ignored until a futures account has been selected.
-            if (Account == null) return;
+            // Updates are ignored until a futures account has been selected, and updates for
+            // any other account are ignored.
+            if (Account == null || account?.AccountID != Account.AccountID) return;
 
             this.Dispatcher.Invoke(() =>
             {
