@@ -797,7 +797,9 @@ namespace SELLAFEN.OptionRiskManager
             //刷新时, 需要先置标的的持仓为0
             if (infos != null)
             {
-
+                var holdInfos = infos.ToList();
+                EventQueue.AddEvent(7, null, e =>
+                {
                 foreach (var underHold in UnderlyingCodeInfos)
                 {
                     if (EXD_EXCHANGETYPE.CODE_MARKET_CFFE == underHold.UnderlyingCode.MarketType
@@ -812,10 +814,17 @@ namespace SELLAFEN.OptionRiskManager
                     }
                 }
 
-                foreach (var futuHoldInfo in infos)
+                foreach (var futuHoldInfo in holdInfos)
                 {
-                    ORHoldRiskMonitor_OnFutuHoldUpdate(futuHoldInfo);
+                    HoldUpdate(new HoldUpdateCode
+                    {
+                        Code = futuHoldInfo.ContractCode,
+                        EntrustBS = futuHoldInfo.EntrustBS,
+                        HoldAmount = futuHoldInfo.HoldAmount,
+                        EnableAmount = futuHoldInfo.EnableAmount
+                    });
                 }
+                });
             }
         }
 
@@ -990,7 +999,7 @@ namespace SELLAFEN.OptionRiskManager
 
             //应该重新委托的量
             int amount = entrust.GetReEntrustAmount();
-            if (amount <= 100) return null; //委托量不足一手，不需要补
+            if (amount < 100) return null; //委托量不足一手，不需要补
 
             //获取行情快照
             var quoteCode = QuoteHelper.GetQuoteCode(entrust.EntrustCode.ToUpper()); //取得行情代码
