@@ -130,7 +130,7 @@ namespace SELLAFEN.OptionRiskManager
 
                 ht.OptionClass = oROptionClass.ClassName;
                 ht.OptionClassInfo = oROptionClass;
-                ht.HedgingCodeInfos = new ObservableCollection<ORSubjectCode>(ht.OptionClassInfo.UnderlyingCodes);
+                ht.HedgingCodeInfos = ht.OptionClassInfo.UnderlyingCodes != null ? new ObservableCollection<ORSubjectCode>(ht.OptionClassInfo.UnderlyingCodes) : new ObservableCollection<ORSubjectCode>();
 
                 // The new entry gets the container before it is added, so it is ready when the
                 // view binds to it.
