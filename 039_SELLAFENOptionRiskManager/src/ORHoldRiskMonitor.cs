@@ -292,14 +292,14 @@ namespace SELLAFEN.OptionRiskManager
                                         // closable up to today's holding. Anything left over is
                                         // put into old closable. For example, today hold 5, today
                                         // closable 3 and a release of 4: the gap is 2, so today's
-                                        // becomes 5 and old becomes 2.
+                                        // becomes 5 and old grows by 2.
                                         if ((response.TodayHoldAmount - response.TodayEnableAmount) >= Math.Abs(enableAmount))
                                         {
                                             response.TodayEnableAmount -= enableAmount;
                                         }
                                         else
                                         {
-                                            response.OldEnableAmount = Math.Abs(enableAmount) - (response.TodayHoldAmount - response.TodayEnableAmount);
+                                            response.OldEnableAmount += Math.Abs(enableAmount) - (response.TodayHoldAmount - response.TodayEnableAmount);
                                             response.TodayEnableAmount = response.TodayHoldAmount;
                                         }
                                     }
@@ -422,12 +422,13 @@ namespace SELLAFEN.OptionRiskManager
             if (matchAmount > 0 || enableAmount != 0)
             {
                 OptionHoldItem response = null;
-                lock (_stockHoldLockerObject)
+                lock (_stockOptionHoldLockerObject)
                 {
-                    // Long positions are grown by buy-open and reduced by sell-close-out. Every
-                    // other combination, including close-today, maps to the short side.
+                    // Long positions are grown by buy-open and reduced by sell-close-out or
+                    // sell-close-today. Every other combination maps to the short side.
                     OptionHoldDirection holdType = (entrust.EntrustBS == EntrustBS.Buy && entrust.EntrustOC == FuturesDirection.Open) ||
-                          (entrust.EntrustBS == EntrustBS.Sell && entrust.EntrustOC == FuturesDirection.CloseOut)
+                          (entrust.EntrustBS == EntrustBS.Sell && (entrust.EntrustOC == FuturesDirection.CloseOut ||
+                            entrust.EntrustOC == FuturesDirection.CloseToday))
                                ? OptionHoldDirection.Buy : OptionHoldDirection.Sell;
                     response = this.StockOptionHoldInfos.FirstOrDefault(p => p.OptionCode == entrust.OptionCode &&
                             p.HoldType == holdType);
