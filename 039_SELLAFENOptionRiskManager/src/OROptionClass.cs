@@ -1009,7 +1009,7 @@ namespace SELLAFEN.OptionRiskManager
             HoldMoneyGamma = sumMoneyGamma;
 
             var exp = OptionExpirations.FirstOrDefault();
-            if (!double.IsNaN(sumSellHoldAmount))
+            if (exp?.ATMOptionTCode != null)
             {
                 // Seller position in units: sell lots times the multiplier of the first
                 // expiration's at-the-money option. This assumes every expiration of the class
@@ -1021,7 +1021,7 @@ namespace SELLAFEN.OptionRiskManager
                 SellerHoldsSet.Update(exp.UnderlyingCode.BuyHoldAmount - SellerHolds);
             }
 
-            if (!double.IsNaN(sumSellerDeposit))
+            if (!double.IsNaN(sumSellerDeposit) && exp != null)
             {
                 SellerDeposit = sumSellerDeposit;
                 // The account type and the balance query depend on the underlying code. This one
