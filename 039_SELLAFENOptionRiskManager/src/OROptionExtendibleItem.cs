@@ -417,7 +417,7 @@ namespace SELLAFEN.OptionRiskManager
             Amount=(Amount.GetValueOrDefault() +request.EntrustAmount);
             Progress = Math.Round((Amount.Value / (double)AimAmount), 2);
 
-            // Only this option path records the successful time used by the pause check in IsOper.
+            // Records the successful time used by the pause check in IsOper.
             LastEntrustSuccTime = LastEntrustTime;
             if(Amount >= AimAmount)
             {
@@ -482,6 +482,7 @@ namespace SELLAFEN.OptionRiskManager
 
             Amount = (Amount.GetValueOrDefault() + request.EntrustAmount);
             Progress = Math.Round((Amount.Value / (double)AimAmount), 2);
+            LastEntrustSuccTime = LastEntrustTime;
 
             if (Amount >= AimAmount)
             {
