@@ -158,8 +158,8 @@ namespace SELLAFEN.OptionRiskManager
                 }
             }
             // 切换状态
-            item.Opertor = item.Status == AlgoTradeStatus.Run ? "取消展期" : "立即展期";
-            item.Status = item.Opertor == "取消展期" ? AlgoTradeStatus.Stop : AlgoTradeStatus.Run;
+            item.Opertor = item.Status == AlgoTradeStatus.Run ? "立即展期" : "取消展期";
+            item.Status = item.Opertor == "取消展期" ? AlgoTradeStatus.Run : AlgoTradeStatus.Stop;
             //立即触发展期
             if (item.Status == AlgoTradeStatus.Run)
             {
@@ -272,7 +272,7 @@ namespace SELLAFEN.OptionRiskManager
                 }
 
                 // 新增的合约加入集合
-                if (extendibleItems.Count > classItems.Count)
+                if (extendibleItems.Count > 0)
                 {
                     try
                     {
@@ -500,7 +500,7 @@ namespace SELLAFEN.OptionRiskManager
             {
                 // Running rolls are stopped and unsubscribed before persisting, so a reload never
                 // resumes a roll automatically.
-                foreach (var item in OROptionExtendibleItems)
+                foreach (var item in OROptionExtendibleItems.Concat(_totalClassCodesDic.Values.Where(x => x != null).SelectMany(x => x)))
                 {
                     if (item.Status == AlgoTradeStatus.Run)
                     {
