@@ -96,6 +96,7 @@ namespace SELLAFEN.OptionRiskManager
                 // by field; if reading throws, the empty list is returned and no class is built.
                 if (ocs == null)
                 {
+                    ocs = new List<OROptionClassInfo>();
                     foreach (OptionClassInfo optionClassInfo in IUVMarketHelper.GetInitOptionClass())
                     {
                         OROptionClassInfo classInfo = new OROptionClassInfo();
@@ -530,11 +531,10 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     foreach (var nextCode in entiry.OptionTCodes)
                     {
-                        // A null call or put code returns before AddCMSubscribe, so no strike of
-                        // this class is subscribed at all.
+                        // A strike with a null call or put code is skipped and not subscribed.
                         if (nextCode.COptionCode.OptionCode == null || nextCode.POptionCode.OptionCode == null)
                         {
-                            return;
+                            continue;
                         }
                         codes.Add(nextCode.COptionCode.OptionCode);
                         codes.Add(nextCode.POptionCode.OptionCode);
