@@ -542,6 +542,7 @@ namespace SELLAFEN.OptionRiskManager
 
                 if (isenable)
                 {
+                    AtmVolTimer?.Dispose();
                     AtmVolTimer = new Timer(UpdateChartSpinOnce, null, 60000, 60000);
                 }
                 else if (AtmVolTimer == null)
@@ -556,10 +557,11 @@ namespace SELLAFEN.OptionRiskManager
             }
             catch (Exception e)
             {
+                UcfContext.LogDebug(e.ToString());
+                return;
             }
 
-            // One refresh runs straight away, even when setup failed and the exception was
-            // swallowed.
+            // One refresh runs straight away once setup has completed.
             object oo = new object();
             UpdateChartSpinOnce(oo);
   
@@ -695,8 +697,8 @@ namespace SELLAFEN.OptionRiskManager
 
                 // The time of day is taken from the old TradeDate after moving to the date that
                 // was found.
-                double addDays = (this.TradeDate.AddDays(1) - newTime).TotalDays;
-                this.TradeDate = newTime.AddDays((int)addDays);
+                double addDays = (this.TradeDate - newTime).TotalDays;
+                this.TradeDate = this.TradeDate.AddDays(-(int)addDays);
             }
             else
             {
@@ -713,7 +715,7 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     if (newTime.Date >= DateTime.Now.Date || (null != klines && klines.Count() > 0))
                         break;
-                    newTime = DateTime.Now.AddDays(-1 * i);
+                    newTime = newTime.AddDays(1);
                     klines = IuvContext.QuoteAdapter.GetKLineByRange(this.CurOptionExpiration.UnderlyingCode.SubjectCode.ToUpper(), this.CurOptionExpiration
                         .UnderlyingCode.MarketCode, long.Parse(newTime.ToString("yyyyMMdd")), long.Parse(newTime.ToString("yyyyMMdd")), KLinePeriod.DayK, RightRecoveryMode.NorecoveR, null);
                 }
@@ -956,8 +958,11 @@ namespace SELLAFEN.OptionRiskManager
 
                 // The vega uses the month's Maturity, while the iv above uses the option's
                 // MaturityTime.
-                vega = AtmOption.ItemCalculator.UpdateGreeks((double)e.Value.ClosePrice, AtmOption.StrikePrice, 0.05, 0.0, iv, Maturity, AtmOption.Type);
-                vega = AtmOption.ItemCalculator.Vega;
+                lock (AtmOption)
+                {
+                    vega = AtmOption.ItemCalculator.UpdateGreeks((double)e.Value.ClosePrice, AtmOption.StrikePrice, 0.05, 0.0, iv, Maturity, AtmOption.Type);
+                    vega = AtmOption.ItemCalculator.Vega;
+                }
                 AtmcodeCallVega.AddOrUpdate(e.Key, vega, (time1, vega1) => vega1);
             });
 
@@ -1120,11 +1125,18 @@ namespace SELLAFEN.OptionRiskManager
                 }
             }
             #endregion
+            if (code_KLineInfo.Count < 1)
+            {
+                is_process_data = false;
+                InitChartASync();
+                return is_process_data;
+            }
             //处理内部数据
             ProcessUnderlyingKline(code_KLineInfo);
 
 
             //处理Dic数据
+            bool option_missing = false;
             CurExpirationKlinesDic = new ConcurrentDictionary<OROptionCode, ConcurrentDictionary<DateTime, KLineInfo>>();
             if (PositionOptions != null && PositionOptions.Count() > 0)
             {
@@ -1138,11 +1150,10 @@ namespace SELLAFEN.OptionRiskManager
                     catch (Exception e)
                     {
                     }
-                    // A missing option leaves is_process_data true at the end: the assignment made
-                    // here is overwritten after the loop.
+                    // A missing option sets a flag that makes is_process_data false after the loop.
                     if (option_KLineInfo == null || option_KLineInfo.Count() < 1)
                     {
-                        is_process_data = false;
+                        option_missing = true;
                         InitChartASync();
                         return;
                     }
@@ -1153,7 +1164,7 @@ namespace SELLAFEN.OptionRiskManager
             // bars exist.
             CalcAtmKlineDic();
             CalcHisUnderPrices(code_KLineInfo);
-            is_process_data = true;
+            is_process_data = !option_missing;
             return is_process_data;
         }
 
@@ -1206,7 +1217,7 @@ namespace SELLAFEN.OptionRiskManager
                 //需要快速计算Xvalue的历史波动率
                 List<double> underPrices = new List<double>();
 
-                foreach (var KLineInfo in UnderlyingKlinesDic.Values)
+                foreach (var KLineInfo in UnderlyingKlinesDic.OrderBy(k => k.Key).Select(k => k.Value))
                 {
                     underPrices.Add((double)KLineInfo.ClosePrice);
                 }
