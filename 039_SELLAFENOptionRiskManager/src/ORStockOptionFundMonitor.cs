@@ -46,7 +46,8 @@ namespace SELLAFEN.OptionRiskManager
         private void AssetInfo_AssetUpdate(OptionAssetItem e,Account i)
         {
             // Updates are ignored until an option group account has been selected.
-            if (Account == null) return;
+            // Updates for any account other than the selected one are ignored as well.
+            if (Account == null || i?.AccountID != Account.AccountID) return;
             this.Dispatcher.Invoke(() =>
             {
                 try
