@@ -141,16 +141,17 @@ namespace SELLAFEN.OptionRiskManager
                 return new RelayCommand(() =>
                 {
                     // The cancel runs on a worker thread so the UI is not blocked by one request
-                    // per order. Any exception is swallowed, so a failure shows only in the log
-                    // lines written inside.
+                    // per order. Any exception is logged and reported to the user.
                     Task.Factory.StartNew(() =>
                     {
                         try
                         {
                             FutureOptionTotalWithDraw();
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            HSUCF.WPF.Core.UcfContext.LogError(string.Format("操作异常 错误信息:{0} 堆栈信息：{1} 来源：{2}", ex.Message, ex.StackTrace, ex.Source));
+                            MessageBox.Show(string.Format("期货账户撤单异常：{0}", ex.Message), "提示");
                         }
                     });
                 });
@@ -165,16 +166,18 @@ namespace SELLAFEN.OptionRiskManager
             {
                 return new RelayCommand(() =>
                 {
-                    // The cancel runs on a background task, and exceptions are dropped in the same
-                    // way as in the futures command.
+                    // The cancel runs on a background task, and exceptions are logged and
+                    // reported in the same way as in the futures command.
                     Task.Factory.StartNew(() =>
                     {
                         try
                         {
                             StockOptionTotalWithDraw();
                         }
-                        catch
+                        catch (Exception ex)
                         {
+                            HSUCF.WPF.Core.UcfContext.LogError(string.Format("操作异常 错误信息:{0} 堆栈信息：{1} 来源：{2}", ex.Message, ex.StackTrace, ex.Source));
+                            MessageBox.Show(string.Format("个股期权账户撤单异常：{0}", ex.Message), "提示");
                         }
                     });
                 });
