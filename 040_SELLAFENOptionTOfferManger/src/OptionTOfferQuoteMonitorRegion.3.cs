@@ -210,7 +210,7 @@ namespace SELLAFEN.OptionTOfferManger
                     }
                     else if (optionTCodeInfos.Count != 0)
                     {
-                        for (int i = 0; i < OptionTCodeInfos.Count; i++)
+                        for (int i = 0; i < OptionTCodeInfos.Count && i < optionTCodeInfos.Count; i++)
                         {
                             this.OptionTCodeInfos[i] = optionTCodeInfos[i];
                         }
