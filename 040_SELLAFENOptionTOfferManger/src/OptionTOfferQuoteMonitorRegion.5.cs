@@ -103,10 +103,10 @@ namespace SELLAFEN.OptionTOfferManger
                             {
                                 codeInfo.COptionCode.CovType = 1;
                                 codeInfo.COptionCode.OptionCode = item.ProdCode;
+                                codeInfo.COptionCode.MarketCode = item.MarketCode;
                                 var ivSnapshot = GetIVCode(codeInfo.COptionCode.OptionCode, codeInfo.COptionCode.MarketCode);
                                 codeInfo.COptionCode.IVOptionCode = ivSnapshot.ProdCode;
                                 codeInfo.COptionCode.IVMarket = ivSnapshot.MarketCode;
-                                codeInfo.COptionCode.MarketCode = item.MarketCode;
                                 codeInfo.COptionCode.ExpireDate = item.ExpireDate;
                                 codeInfo.COptionCode.ExpireMonth = int.Parse(item.ExpireDate.ToString().Substring(2, 4));
                             }
@@ -114,11 +114,11 @@ namespace SELLAFEN.OptionTOfferManger
                             {
                                 codeInfo.POptionCode.CovType = 2;
                                 codeInfo.POptionCode.OptionCode = item.ProdCode;
+                                codeInfo.POptionCode.MarketCode = item.MarketCode;
                                 var ivSnapshot = GetIVCode(codeInfo.POptionCode.OptionCode, codeInfo.POptionCode.MarketCode);
                                 codeInfo.POptionCode.IVOptionCode = ivSnapshot.ProdCode;
                                 codeInfo.POptionCode.IVMarket = ivSnapshot.MarketCode;
                                 codeInfo.POptionCode.ExpireDate = item.ExpireDate;
-                                codeInfo.POptionCode.MarketCode = item.MarketCode;
                                 codeInfo.POptionCode.ExpireMonth = int.Parse(item.ExpireDate.ToString().Substring(2, 4));
                             }
                             codeInfo.ExercisePriceString = GetExercisePriceString(item);
@@ -411,9 +411,9 @@ namespace SELLAFEN.OptionTOfferManger
                 return;
             }
             // ToDictionary throws if two rows share the same call code or the same put code. Rows
-            // with a missing leg share that leg's code, so they collide too.
-            var optionCodeDics = itemCodes.ToDictionary(n => n.COptionCode.OptionCode);
-            var poptionCodeDics = itemCodes.ToDictionary(n => n.POptionCode.OptionCode);
+            // with a missing leg are left out of that leg's dictionary.
+            var optionCodeDics = itemCodes.Where(n => !string.IsNullOrEmpty(n.COptionCode.OptionCode)).ToDictionary(n => n.COptionCode.OptionCode);
+            var poptionCodeDics = itemCodes.Where(n => !string.IsNullOrEmpty(n.POptionCode.OptionCode)).ToDictionary(n => n.POptionCode.OptionCode);
             foreach (var item in snapshots)
             {
                 OTOptionCode optionCode = null;
