@@ -59,7 +59,7 @@ namespace SELLAFEN.OptionTOfferManger
 
         /// <summary>
         /// Writes one title line and then one line per call/put pair in OptionTCodeInfos. Each
-        /// field inside a line is separated by '\n'. If the file already exists it is overwritten.
+        /// field inside a line is separated by ';'. If the file already exists it is overwritten.
         /// </summary>
         private void ExportPairsToFile(string filename)
         {
@@ -90,26 +90,26 @@ namespace SELLAFEN.OptionTOfferManger
                             AppendColumnValues(ref strTitle, item.COptionCode, ref strRow);
                             //W写入最新价格
 
-                            strTitle += "\n";
-                            strRow += "\n" + item.COptionCode.LastPrice;
+                            strTitle += ";";
+                            strRow += ";" + item.COptionCode.LastPrice;
 
 
-                            strTitle += "\n";
-                            strRow += "\n" + item.COptionCode.OptionCode;
+                            strTitle += ";";
+                            strRow += ";" + item.COptionCode.OptionCode;
 
-                            strTitle += "\n";
-                            strRow += "\n" + item.ExerciseDate.ToString();
-                            strTitle += "\n";
-                            strRow += "\n" + item.ExercisePrice.ToString();
+                            strTitle += ";";
+                            strRow += ";" + item.ExerciseDate.ToString();
+                            strTitle += ";";
+                            strRow += ";" + item.ExercisePrice.ToString();
 
 
-                            strTitle += "\n";
-                            strRow += "\n" + item.POptionCode.OptionCode;
+                            strTitle += ";";
+                            strRow += ";" + item.POptionCode.OptionCode;
 
                             //写入最新价格
 
-                            strTitle += "\n";
-                            strRow += "\n" + item.POptionCode.LastPrice;
+                            strTitle += ";";
+                            strRow += ";" + item.POptionCode.LastPrice;
 
                             AppendColumnValues(ref strTitle, item.POptionCode, ref strRow);
 
@@ -149,9 +149,9 @@ namespace SELLAFEN.OptionTOfferManger
             {
                 foreach (var detail in AllColumnSubject)
                 {
-                    strt += "\n" + detail.ColumnName;
+                    strt += ";" + detail.ColumnName;
                     double dValue = GetColumnValue(otcode, detail.ColumnCode);
-                    strr += "\n" + dValue;
+                    strr += ";" + dValue;
                 }
             }
             else
@@ -163,9 +163,9 @@ namespace SELLAFEN.OptionTOfferManger
 
                     if (temp != null)
                     {
-                        strt += "\n" + temp.ColumnName;
+                        strt += ";" + temp.ColumnName;
                         double dValue = GetColumnValue(otcode, temp.ColumnCode);
-                        strr += "\n" + dValue;
+                        strr += ";" + dValue;
                     }
                 }
             }
