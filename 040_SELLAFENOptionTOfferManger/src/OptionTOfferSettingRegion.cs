@@ -168,7 +168,7 @@ namespace SELLAFEN.OptionTOfferManger
                         return;
                     }
                 }
-                Portfolio.Name = region.Name;
+                marketSubjects.Name = region.Name;
             }
         }
 
