@@ -1655,18 +1655,18 @@ namespace SELLAFEN.OptionUnderlyingVolatility
                             //输出每一行
                             int num = this.ColorValuesList.Count;
                             List<KLineInfo> orderLines = null;
-                            List<DataPoint> line1 = (this.SubjectHistoryVolatility.Series[0] as LineSeries).Points;
-                            List<DataPoint> line2 = (this.SubjectHistoryVolatility.Series[1] as LineSeries).Points;
-                            List<DataPoint> line3 = (this.SubjectHistoryVolatility.Series[2] as LineSeries).Points;
-                            List<DataPoint> line4 = (this.SubjectHistoryVolatility.Series[3] as LineSeries).Points;
-                            List<DataPoint> line5 = (this.SubjectHistoryVolatility.Series[4] as LineSeries).Points;
-                            List<DataPoint> line6 = (this.SubjectHistoryVolatility.Series[5] as LineSeries).Points;
-                            List<DataPoint> line7 = (this.SubjectHistoryVolatility.Series[6] as LineSeries).Points;
-                            List<DataPoint> line8 = (this.SubjectHistoryVolatility.Series[7] as LineSeries).Points;
-                            List<DataPoint> line9 = (this.SubjectHistoryVolatility.Series[8] as LineSeries).Points;
-                            List<DataPoint> line10 = (this.SubjectHistoryVolatility.Series[9] as LineSeries).Points;
-                            // Reverse works on the live Points lists of the displayed series, so
-                            // every export flips the chart's own data in place. Rows are written
+                            List<DataPoint> line1 = (this.SubjectHistoryVolatility.Series[0] as LineSeries).Points.ToList();
+                            List<DataPoint> line2 = (this.SubjectHistoryVolatility.Series[1] as LineSeries).Points.ToList();
+                            List<DataPoint> line3 = (this.SubjectHistoryVolatility.Series[2] as LineSeries).Points.ToList();
+                            List<DataPoint> line4 = (this.SubjectHistoryVolatility.Series[3] as LineSeries).Points.ToList();
+                            List<DataPoint> line5 = (this.SubjectHistoryVolatility.Series[4] as LineSeries).Points.ToList();
+                            List<DataPoint> line6 = (this.SubjectHistoryVolatility.Series[5] as LineSeries).Points.ToList();
+                            List<DataPoint> line7 = (this.SubjectHistoryVolatility.Series[6] as LineSeries).Points.ToList();
+                            List<DataPoint> line8 = (this.SubjectHistoryVolatility.Series[7] as LineSeries).Points.ToList();
+                            List<DataPoint> line9 = (this.SubjectHistoryVolatility.Series[8] as LineSeries).Points.ToList();
+                            List<DataPoint> line10 = (this.SubjectHistoryVolatility.Series[9] as LineSeries).Points.ToList();
+                            // Reverse works on copies of the Points lists of the displayed series,
+                            // so the chart's own data keeps its order. Rows are written
                             // newest first to match orderLines.
                             line1.Reverse();
                             line2.Reverse();
