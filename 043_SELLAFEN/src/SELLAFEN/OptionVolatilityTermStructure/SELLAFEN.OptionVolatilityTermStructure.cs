@@ -704,6 +704,8 @@ namespace SELLAFEN.OptionVolatilityTermStructure
             lock (chartLock)
             {
                 List<string> legend = new List<string>();
+                lock (this.VolatilityTermStructure.SyncRoot)
+                {
                 if (VolatilityTermStructure.Series.Count() != 0)
                 {
                     // Series and annotations are fully rebuilt on every update, so PointList
@@ -740,6 +742,7 @@ namespace SELLAFEN.OptionVolatilityTermStructure
                         (this.VolatilityTermStructure.Series[i] as LineSeries).Color = OxyColor.FromRgb(item.Color.R, item.Color.G, item.Color.B);
                         (this.VolatilityTermStructure.Series[i] as LineSeries).MarkerStroke = OxyColor.FromRgb(item.Color.A, item.Color.G, item.Color.B);
                     }
+                }
                 }
                 try
                 {
@@ -1131,9 +1134,8 @@ namespace SELLAFEN.OptionVolatilityTermStructure
             {
                 foreach (var exerciseprice in this.ExercisePriceList)
                 {
-                    // Unlike the call lookup, the expiry date is not part of the match, so the
-                    // first put found for the strike supplies the value for every expiry.
-                    var snapshot = this.ProductOptionList.FirstOrDefault(p => p.MarketCode == CurOptionClass.IUVMarketCode && p.CallPut == "P" && (double)p.ExercisePrice == exerciseprice.ExercisePrice);
+                    // As with the call lookup, the put for this strike and expiry is matched.
+                    var snapshot = this.ProductOptionList.FirstOrDefault(p => p.MarketCode == CurOptionClass.IUVMarketCode && p.CallPut == "P" && (double)p.ExercisePrice == exerciseprice.ExercisePrice && p.ExpireDate == otexpration.ExpireDate);
                     if (snapshot != null)
 
                     {
