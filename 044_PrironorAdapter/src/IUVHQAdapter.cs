@@ -609,7 +609,7 @@ namespace Prironor.Adapter
                             ExchangeType = comb.ExchangeType,
                             Count = count,
                             BeginDate = date,
-                            BeginTime = date,
+                            BeginTime = time,
                             KLinePeriod = (DataModel.KLines.KLinePeriod)period,
                             KLineMode = (KLineMode)mode,
                             Direction = (KLineDirection)direction
