@@ -121,8 +121,7 @@ namespace Prironor.Common.Extend
         /// <returns></returns>
         public static FutureEntrustQueryResponse ConvertToFutuEntrust(DataModel.Rsponse.RspQryOrder order)
         {
-            // ExchangeType is copied here exactly as received, without going through
-            // ConvertToExchange.
+            // ExchangeType is converted to the exchange name through ConvertToExchange.
             FutureEntrustQueryResponse fut = new FutureEntrustQueryResponse() { ContractCode = order.EntrustCode, ContractName = order.CodeName };
 
             fut.BusinessAmount = order.BusinessAmount;
@@ -144,7 +143,7 @@ namespace Prironor.Common.Extend
 
             fut.ErrorInfo = order.ErrorInfo;
 
-            fut.ExchangeType = order.ExchangeType;
+            fut.ExchangeType = ConvertToExchange(order.ExchangeType);
 
             fut.EntrustPrice = order.EntrustPrice;
 
