@@ -17,7 +17,7 @@ namespace Prironor.AlgoOrder.Official.Common
             // the cell itself. Any other count yields an empty string.
             if (value.Length == 3)
             {
-                var algoCombUnwindMode = (int)value[1];
+                var algoCombUnwindMode = value[1] is int ? (int)value[1] : 0;
                 var parame = parameter.ToString();
                 // Mode 1 blanks and greys the "LEGID" column, and mode 2 the "LEGNUM" column.
                 // Every other column gets its value shown and stays focusable. Any other mode
