@@ -90,15 +90,15 @@ namespace Prironor.AlgoOrder.Official.Grid
                 {
                     case StopLossType.NearLineTemp:
                     case StopLossType.AvageTemp:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.BRStopPrice"), info.LLossPrice);
                         break;
                     case StopLossType.NearAvageLoss:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.VarStopPrice"), info.LLossPrice);
                         break;
                     case StopLossType.TempManualChange:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.VarStopPrice"), info.LLossPrice);
                         break;
                     default: str = null; break;
@@ -112,15 +112,15 @@ namespace Prironor.AlgoOrder.Official.Grid
                 {
                     case StopLossType.NearLineTemp:
                     case StopLossType.NearAvage:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.BRTargetPrice"), info.LProfitPrice);
                         break;
                     case StopLossType.NearAvageLoss:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.AvageLoss"), info.LProfitPrice);
                         break;
                     case StopLossType.AvageMoveLoss:
-                        str = string.Format("MtLang.ComboConfig.SL.TempStop",
+                        str = string.Format(ResourceUtility.LoadString("MtLang.ComboConfig.SL.TempStop"),
                             ResourceUtility.LoadString("MtLang.ComboConfig.SL.AvageLoss"), info.LProfitPrice);
                         break;
                     default: str = null; break;
@@ -158,7 +158,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                 return null;
             }
 
-            // The reverse lookup matches on the Description text only, not the enum name.
+            // The reverse lookup matches on the Description text or the enum member name.
             return GetEnumValueByDescri(value.ToString(), targetType);
         }
 
@@ -214,7 +214,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                 if (te != null)
                 {
                     var valArr = te as System.ComponentModel.DescriptionAttribute;
-                    if (valArr.Description == descrip)
+                    if (valArr.Description == descrip || item.Name == descrip)
                     {
                         // The static enum fields ignore the instance argument, so passing the Type
                         // here still reads the member value.
