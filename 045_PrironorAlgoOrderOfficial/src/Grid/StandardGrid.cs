@@ -233,11 +233,11 @@ namespace Prironor.AlgoOrder.Official.Grid
                         int percent = (int)(atrate * 100);
                         if (percent >= 30)
                         {
-                            warn += string.Format("StrOptionHasAtRate", ResourceUtility.LoadString("StrHighRisk"), ResourceUtility.LoadString("StrOptionHighRisk"), percent);
+                            warn += string.Format(ResourceUtility.LoadString("StrOptionHasAtRate"), ResourceUtility.LoadString("StrHighRisk"), ResourceUtility.LoadString("StrOptionHighRisk"), percent);
                         }
                         else if (percent > 0)
                         {
-                            warn += string.Format("StrOptionHasAtRate", ResourceUtility.LoadString("StrHighRisk"), ResourceUtility.LoadString("StrOptionRisk"), percent);
+                            warn += string.Format(ResourceUtility.LoadString("StrOptionHasAtRate"), ResourceUtility.LoadString("StrHighRisk"), ResourceUtility.LoadString("StrOptionRisk"), percent);
                         }
                     }
 
