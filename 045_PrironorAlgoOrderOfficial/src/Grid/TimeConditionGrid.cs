@@ -741,9 +741,12 @@ namespace Prironor.AlgoOrder.Official.Grid
 						bool flag4 = this.SLType == StopLossType.Both;
 						if (flag4)
 						{
-							// Both mode seeds each side three ticks, e.g. tick 0.2 gives 0.6.
-							this.LLossPrice = this.StepPrice * 3.0;
-							this.LProfitPrice = this.StepPrice * 3.0;
+							// Both mode seeds each side three ticks from the last price, on the side
+							// the stored direction requires, e.g. tick 0.2 gives last price ± 0.6.
+							double offset = this.StepPrice * 3.0;
+							bool isBuy = this.direction == '1';
+							this.LLossPrice = isBuy ? this.hqSnapshot.LastPx - offset : this.hqSnapshot.LastPx + offset;
+							this.LProfitPrice = isBuy ? this.hqSnapshot.LastPx + offset : this.hqSnapshot.LastPx - offset;
 						}
 						else
 						{
@@ -756,8 +759,8 @@ namespace Prironor.AlgoOrder.Official.Grid
 		}
 
 		/// <summary>
-		/// The stored side is not read by setprice; this call only resets prices to the mode
-		/// defaults.
+		/// The stored side is read by setprice for the Both mode defaults; this call resets
+		/// prices to the mode defaults.
 		/// </summary>
 		public void SetDirection(char entrustBs)
 		{
