@@ -106,6 +106,7 @@ namespace Prironor.AlgoOrder.Official.Iceberg
         /// </summary>
         public void Reset()
         {
+            _minAmount = 1;
             this.MaxAmount = 1;
             this.MinAmount = 1;
         }
@@ -165,9 +166,9 @@ namespace Prironor.AlgoOrder.Official.Iceberg
                 message += ResourceUtility.LoadString("StrEveryMin") + "：" + this.MinAmount.ToString();
                 string optionStatusStr = "";
                 double failRisk = 0;
-                if (productType == BusiType.OPTION)
+                RspQryHQSnapshot option = productType == BusiType.OPTION ? PublicDataService.GetInstance().GetLastHQ(stockreq.EntrustCode, stockreq.ExchangeType) : null;
+                if (option != null)
                 {
-                    RspQryHQSnapshot option = PublicDataService.GetInstance().GetLastHQ(stockreq.EntrustCode, stockreq.ExchangeType);
                     // Expiry is measured from the trading date, not the machine clock. The window
                     // is that date plus 7 days, written as a yyyyMMdd integer.
                     DateTime now = DateTime.ParseExact(PBoxContext.TradeDate.ToString(),"yyyyMMdd", CultureInfo.CurrentCulture);
