@@ -332,6 +332,7 @@ namespace Prironor.AlgoOrder.Official.Snipe
       catch (Exception err)
       {
         NLogger.LogBusiError(err.Message, "");
+        return false;
       }
       return true;
     }
