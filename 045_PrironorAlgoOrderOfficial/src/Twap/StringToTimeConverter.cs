@@ -28,9 +28,9 @@ namespace Prironor.AlgoOrder.Official.Twap
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             DateTime dt;
-            // Input must match "HH:mm:ss"; on a failed parse dt keeps default(DateTime), so the
+            // Input must match "HHmm" (as shown by Convert) or "HH:mm:ss"; on a failed parse dt keeps default(DateTime), so the
             // bound time becomes midnight of year 1 rather than raising an error.
-            DateTime.TryParseExact(value.ToString(), "HH:mm:ss", CultureInfo.CurrentCulture,
+            DateTime.TryParseExact(value.ToString(), new[] { "HHmm", "HH:mm:ss" }, CultureInfo.CurrentCulture,
             System.Globalization.DateTimeStyles.None, out dt);
 
             return dt;
