@@ -183,8 +183,8 @@ namespace Prironor.AlgoOrder.Official.Twap
                             strwarn2 += ResourceUtility.LoadString("该合约为") + contractHQ.OptionUpdatedStatus.ToString() + "\r\n"; 
                         }
 
-                        if (contractHQ.TradeStatus != null && contractHQ.TradeStatus.Contains('0') &&
-                            contractHQ.TradeStatus.Contains('1'))
+                        if (contractHQ.TradeStatus != null && (contractHQ.TradeStatus.Contains('0') ||
+                            contractHQ.TradeStatus.Contains('1')))
                         {
                             strwarn2 += ResourceUtility.LoadString("该合约期权已经") + (contractHQ.TradeStatus.Contains('0') ? ResourceUtility.LoadString("停牌") : ResourceUtility.LoadString("停市")) + "\r\n"; 
                         }
@@ -216,12 +216,12 @@ namespace Prironor.AlgoOrder.Official.Twap
                     // 30% and above gets one wording, and 1% to 29% gets the other.
                     if (intHedgeRatio >= 30)
                     {
-                        strwarn2 +=$"{string.Format("该合约期权已{0}{1}", ResourceUtility.LoadString("虚值"), ResourceUtility.LoadString("幅度{0}%"), intHedgeRatio)}";
+                        strwarn2 +=$"{string.Format("该合约期权已{0}{1}", ResourceUtility.LoadString("虚值"), string.Format(ResourceUtility.LoadString("幅度{0}%"), intHedgeRatio))}";
 
                     }
                     else if (intHedgeRatio > 0)
                     {
-                        strwarn2 += $"{string.Format("该合约期权已{0}{1}", ResourceUtility.LoadString("深度虚值"), ResourceUtility.LoadString("幅度{0}%"), intHedgeRatio)}"; 
+                        strwarn2 += $"{string.Format("该合约期权已{0}{1}", ResourceUtility.LoadString("深度虚值"), string.Format(ResourceUtility.LoadString("幅度{0}%"), intHedgeRatio))}"; 
 
                     }
                     var form = new MTOrderConfirmDialog("确认提交组合[" + Name + "]"  + Application.Current.FindResource("CaptionThird").ToString(), conf + "\r\n", strwarn2);
@@ -298,6 +298,7 @@ namespace Prironor.AlgoOrder.Official.Twap
             catch (Exception ex)
             {
                 NLogger.LogBusiError(ex.Message);
+                return false;
             }
 
             return true;
