@@ -458,9 +458,8 @@ namespace Prironor.Api.H5Impl
 
             rspHqData.TotalOfferqty = req.total_offerqty;
             rspHqData.TotalBidqty = req.total_bidqty;
-            // This assignment overwrites the TotalOfferqty value set two lines above with the
-            // offer turnover.
-            rspHqData.TotalOfferqty = req.total_offer_turnover;
+            // The offer and bid turnover are set alongside the quantities above.
+            rspHqData.TotalOfferTurnover = req.total_offer_turnover;
             rspHqData.TotalBidTurnover = req.total_bid_turnover;
             rspHqData.Speed = req.min5_chgpct;
             rspHqData.HoldAmount = req.amount;
@@ -561,11 +560,11 @@ namespace Prironor.Api.H5Impl
             rsp2003.finance_mic = Util.H5TypeToSelf(rsp2003.finance_mic);
             foreach (var conRowItem in rsp2003.prod_grp)
             {
-                // A row with a short or empty type code ends the whole handler with return, so
-                // later rows in the same response are never raised.
+                // A row with a short or empty type code is skipped, and later rows in the same
+                // response are still raised.
                 if (string.IsNullOrEmpty(conRowItem.hq_type_code) || conRowItem.hq_type_code.Length < 4)
                 {
-                    return; // 例如外盘恒生的代码没有填市场代码
+                    continue; // 例如外盘恒生的代码没有填市场代码
                 }
                  
                 var rspHqData = new RspQryHQMarketReference();
