@@ -105,9 +105,9 @@ namespace Prironor.Api.H5Link
                 // IndexOutOfRangeException; the catch below logs it, and no session is created.
                 var ip = ipstr.Split(':');
                 _ip = ip[0];
-                // The text is parsed as Int16 before the cast, so the port must lie within
-                // -32768..32767. For example, "7710" gives 7710.
-                _port = (ushort) Convert.ToInt16(ip[1]);
+                // The text is parsed as UInt16, so the port must lie within 0..65535. For example,
+                // "7710" gives 7710.
+                _port = (ushort) Convert.ToUInt16(ip[1]);
                 // Order matters: AddConnect writes into the options made by setSessionOptions, and
                 // Start builds the session from those options. A missing step makes the next one
                 // throw, and the catch below only logs it.
@@ -171,9 +171,9 @@ namespace Prironor.Api.H5Link
                     // Must parse as Int32, or the constructor throws before any session exists.
                     TimeOut = Convert.ToInt32(nl_HeartbeatTimeout[0].InnerText);
                     _ip = nl_Ip[0].InnerText;
-                    // Same Int16 range rule as the other constructor: the port text must lie
-                    // within -32768..32767.
-                    _port = (ushort) Convert.ToInt16(nl_Port[0].InnerText);
+                    // Same UInt16 range rule as the other constructor: the port text must lie
+                    // within 0..65535.
+                    _port = (ushort) Convert.ToUInt16(nl_Port[0].InnerText);
                 }
             }
             try
