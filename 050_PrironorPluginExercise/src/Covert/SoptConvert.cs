@@ -278,8 +278,8 @@ namespace Prironor.Plugin.Exercise.Covert
 			// The value is turned into a string so both char and string inputs match the
 			// comparisons below.
 			string ar = System.Convert.ToString(a);			//方便switch
-			// This compares against the two-character text "N;", so a single 'N' does not match.
-			if (ar.CompareTo("N;") == 0)  //委托类型
+			// This compares against the single-character text "N".
+			if (ar.CompareTo("N") == 0)  //委托类型
 			{
 				return Prironor.Common.Utilities.ResourceUtility.LoadString("U16477");	//市价单转限价
 			}
