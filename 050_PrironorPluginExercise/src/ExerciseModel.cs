@@ -633,10 +633,17 @@ namespace Prironor.Plugin.Exercise
             {
                 return new RelayCommand(() =>
                 {
+                    if (BindUserBase == null || BindUserBase.BusiType == BusiType.Empty || BindUserBase.AccountID.ToLower() == "all")
+                    {
+                        HsMessageBox.Show(ResourceUtility.LoadString("String_NoAccount"), ResourceUtility.LoadString("String_Prompt"));
+                        return;
+                    }
                     foreach (var item in InsertList)
                     {
+                        if (item.AccountID != BindUserBase.AccountID)
+                            continue;
                         // Only statuses '0', '2' and 'D' are sent for cancellation. The loop asks
-                        // for no confirmation and does not filter by the bound account.
+                        // for no confirmation and sends only the bound account's orders.
                         if (item.OrderStatus == '0'
                         || item.OrderStatus == '2'
                         || item.OrderStatus == 'D')
@@ -1280,8 +1287,13 @@ namespace Prironor.Plugin.Exercise
                 item.EntrustCode2 = SelectedSecond.EntrustCode;
                 item.CodeName2 = SelectedSecond.CodeName;
                 item.Checked = true;
-                // A manual pair takes the smaller NetAmount of the two legs. EnableAmount is never
-                // set here, yet SetCombMaxAmount reads it.
+                // A manual pair takes the smaller NetAmount and the smaller EnableAmount of the two
+                // legs. SetCombMaxAmount reads EnableAmount.
+                item.EnableAmount = SelectedFirst.EnableAmount;
+                if (SelectedSecond.EnableAmount < SelectedFirst.EnableAmount)
+                {
+                    item.EnableAmount = SelectedSecond.EnableAmount;
+                }
                 item.NetAmount = SelectedFirst.NetAmount;
                 if (SelectedSecond.NetAmount < SelectedFirst.NetAmount)
                 {
@@ -1578,6 +1590,7 @@ namespace Prironor.Plugin.Exercise
         }
 
         private object insertLock = new object();
+        private object holdRecvLock = new object();
 
         /// <summary>
         /// The order matters. Exchange list and Exch must be reset before RspRightHold, which
@@ -1655,7 +1668,7 @@ namespace Prironor.Plugin.Exercise
         {
             AllHold.Clear();
             AllHold = ClientService.GetInstance().GetHoldByUserBase(BindUserBase, BindUserBase.TraderID);
-            // Callbacks also lock AllHold, but the list object is replaced on each reload. A lock
+            // The list object is replaced on each reload. A lock
             // taken on the old list does not block one taken on the new list.
             lock (AllHold)
             {
@@ -1758,7 +1771,7 @@ namespace Prironor.Plugin.Exercise
         /// <param name="value"></param>        
         public void RspQryHoldRecv(RspQryHold value)
         {
-            lock (AllHold)
+            lock (holdRecvLock)
             {
                 if (value.FundAccount != BindUserBase?.AccountID) return;
                 // Holds for other accounts or exchanges than the selected one are ignored.
@@ -1835,10 +1848,10 @@ namespace Prironor.Plugin.Exercise
         {
             if (value.IsFutuCodeFinish || value.IsSoptCodeFinish)
             {
-                LoadHoldList();
-                RspRightHold();
                 InvokeOnUI(() =>
                 {
+                    LoadHoldList();
+                    RspRightHold();
                     combHoldView?.Refresh(); holdView?.Refresh();
                 });
             }
