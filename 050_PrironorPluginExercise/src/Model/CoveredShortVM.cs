@@ -23,6 +23,7 @@ namespace Prironor.Plugin.Exercise.Model
         private string _recordTip;
         private UserBase _bindUserBase;
         private List<UserBase> _bindUserBases;
+        private static CoveredShortVM _activeInstance;
 
         public CoveredShortVM(UserBase user)
         {
@@ -33,10 +34,6 @@ namespace Prironor.Plugin.Exercise.Model
             // Falls back to the first option account when none is passed; with no option
             // accounts this is null and the first query goes out with a null account.
             this.BindUserBase = user == null ? this.BindUserBases.FirstOrDefault() : user;
-            // Removing before adding keeps exactly one handler from this instance on the service
-            // event.
-            ClientService.GetInstance().RspQryCoveredShortFieldNotify -= this.RspQryCoveredShortFieldRecv;
-            ClientService.GetInstance().RspQryCoveredShortFieldNotify += this.RspQryCoveredShortFieldRecv;
             // 初始查询
             this.QueryCoveredShort();
         }
@@ -103,6 +100,16 @@ namespace Prironor.Plugin.Exercise.Model
 
         public void QueryCoveredShort()
         {
+            // Only the instance that queried last handles replies: an earlier one stops until it
+            // queries again, so a closed window's view model is not kept alive. Removing before
+            // adding keeps exactly one handler from this instance on the service event.
+            if (_activeInstance != null && _activeInstance != this)
+            {
+                ClientService.GetInstance().RspQryCoveredShortFieldNotify -= _activeInstance.RspQryCoveredShortFieldRecv;
+            }
+            _activeInstance = this;
+            ClientService.GetInstance().RspQryCoveredShortFieldNotify -= this.RspQryCoveredShortFieldRecv;
+            ClientService.GetInstance().RspQryCoveredShortFieldNotify += this.RspQryCoveredShortFieldRecv;
             // The list is cleared before the request so replies for the newly chosen account do
             // not mix with old rows.
             this.CoveredShortList.Clear();
