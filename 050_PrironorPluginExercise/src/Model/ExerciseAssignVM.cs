@@ -26,6 +26,7 @@ namespace Prironor.Plugin.Exercise.Model
         private UserBase _bindUserBase;
         private List<UserBase> _bindUserBases;
         private string _conditionStr;
+        private Action<RspQryExerciseAssignField> _assignRecv;
 
         public ExerciseAssignVM(UserBase user)
         {
@@ -35,10 +36,11 @@ namespace Prironor.Plugin.Exercise.Model
             this.RecordTip = string.Format(this._recordTipStr, this.ExerciseAssignList.Count);
             this.BindUserBases = new List<UserBase>(ClientService.GetInstance().GetUserBasesByBusiType(BusiType.Option));
             this.BindUserBase = user == null ? this.BindUserBases.FirstOrDefault() : user;
-            // Removing before adding keeps exactly one handler from this instance on the service
-            // event.
-            ClientService.GetInstance().RspQryExerciseAssignFieldNotify -= this.RspQryExerciseAssignFieldRecv;
-            ClientService.GetInstance().RspQryExerciseAssignFieldNotify += this.RspQryExerciseAssignFieldRecv;
+            // The service event reaches this instance only through a weak reference, so the
+            // instance can be collected once nothing else holds it.
+            WeakReference weakThis = new WeakReference(this);
+            _assignRecv = v => { ExerciseAssignVM vm = weakThis.Target as ExerciseAssignVM; if (vm != null) { vm.RspQryExerciseAssignFieldRecv(v); } };
+            ClientService.GetInstance().RspQryExerciseAssignFieldNotify += _assignRecv;
             // 初始查询
             this.QueryExerciseAssign();
             // The view is taken after the list instance exists and before the first filter is set;
@@ -50,12 +52,12 @@ namespace Prironor.Plugin.Exercise.Model
         }
 
         /// <summary>
-        /// The finalizer unsubscribes, but the service event holds a reference to this instance
-        /// while subscribed, so it is not collected until that reference is gone.
+        /// The finalizer unsubscribes; the service event holds only a weak reference to this
+        /// instance, so it can be collected once nothing else holds it.
         /// </summary>
         ~ExerciseAssignVM()
         {
-            ClientService.GetInstance().RspQryExerciseAssignFieldNotify -= this.RspQryExerciseAssignFieldRecv;
+            ClientService.GetInstance().RspQryExerciseAssignFieldNotify -= _assignRecv;
         }
 
         /// <summary>
