@@ -232,7 +232,7 @@ internal class LockViewModel : ViewModelBase
                 // kept.
                 lockInsertField.RequestID = PublicDataService.GetInstance().Scaler.RequestID;
                 lockInsertField.OrderVolume = OpAmount;
-                lockInsertField.ExchangeID = "11";
+                lockInsertField.ExchangeID = tradeRecord.ExchangeType;
                 lockInsertField.UnderlyingInstrID = Code;
                 lockInsertField.LockType = '1';
                 if (!pendingLockRequests.ContainsKey(lockInsertField.RequestID))
@@ -281,7 +281,7 @@ internal class LockViewModel : ViewModelBase
                 ReqLockInsertField lockInsertField = new ReqLockInsertField();
                 lockInsertField.RequestID = PublicDataService.GetInstance().Scaler.RequestID;
                 lockInsertField.OrderVolume = OpAmount;
-                lockInsertField.ExchangeID = "11";
+                lockInsertField.ExchangeID = tradeRecord.ExchangeType;
                 lockInsertField.UnderlyingInstrID = Code;
                 // This request matches ILock except for LockType '2'.
                 lockInsertField.LockType = '2';
@@ -307,7 +307,12 @@ internal class LockViewModel : ViewModelBase
         {
             // Switching account reruns the queries but clears nothing. Rows of the previous
             // account stay in the collections and are hidden by the filters.
-            return new RelayCommand(QueryLockData);
+            return new RelayCommand(delegate
+            {
+                LockVolumesView.Refresh();
+                GetLockFieldsView().Refresh();
+                QueryLockData();
+            });
         }
     }
 
