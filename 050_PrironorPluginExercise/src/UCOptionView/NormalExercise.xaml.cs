@@ -27,9 +27,11 @@ namespace Prironor.Plugin.Exercise.UCOptionView
         /// created here; DataContext and all filtering go through it.
         /// </summary>
         ExerciseModel _vm = null;
+        System.Windows.GridLength _rowSpaceHeight;
         public NormalExercise()
         {
             InitializeComponent();
+            _rowSpaceHeight = rowSpace.Height;
             _vm = MtObjectLocator.GetOrDefaultWithPararm<ExerciseModel>();
             this.DataContext = _vm;
         }
@@ -122,9 +124,9 @@ namespace Prironor.Plugin.Exercise.UCOptionView
         }
 
         /// <summary>
-        /// The HighSpeed branch only collapses controls and nothing makes them visible again, so
-        /// switching back to another account type leaves them hidden; Gridbindding restores only
-        /// the grid columns and the checkbox.
+        /// The HighSpeed branch collapses controls and the other branch makes them visible again
+        /// and restores the spacer row height; Gridbindding sets only the grid columns and the
+        /// checkbox.
         /// </summary>
         public void UserChange(UserBase userBase)
         {
@@ -139,6 +141,14 @@ namespace Prironor.Plugin.Exercise.UCOptionView
                 // above it are collapsed.
                 rowSpace.Height = System.Windows.GridLength.Auto;
                 checkBoxExc.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                labAccount.Visibility = Visibility.Visible;
+                FundAccounts.Visibility = Visibility.Visible;
+                labOc.Visibility = Visibility.Visible;
+                dir.Visibility = Visibility.Visible;
+                rowSpace.Height = _rowSpaceHeight;
             }
             // Runs after BindUserBase is assigned, because column visibility is decided from the
             // newly bound account.
