@@ -38,9 +38,12 @@ namespace Prironor.Plugin.Fund.UCOptionView
                 return;
             }
             RspClientBankacctQry bankInfo = BankInfo.CheckedItem as RspClientBankacctQry;
-            // MoneyType.CheckedItem is not null-checked, so moneyInfo.TypeNo throws when no
-            // currency is selected.
+            // Without a selected currency the request is not sent.
             MoneyType moneyInfo = MoneyType.CheckedItem as MoneyType;
+            if (moneyInfo == null)
+            {
+                return;
+            }
             // The order of the array is the contract with SureCommand: bank number, transfer type
             // text, currency number, fund password, bank password, remark.
             bankTransferVM.SureCommand.Execute(new string[]
