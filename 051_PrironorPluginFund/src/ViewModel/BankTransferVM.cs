@@ -566,6 +566,7 @@ namespace Prironor.Plugin.Fund.ViewModel
         {
             Balance = "";
             BankNameList.Clear();
+            this.BankItem = null;
 
             ObservableCollection<RspClientBankacctQry> qrys;
             // Looks up the bank-account cache under BindUserBase, not under the user argument, and
@@ -649,11 +650,16 @@ namespace Prironor.Plugin.Fund.ViewModel
             if (_futuFundDict.TryGetValue(BindUserBase, out temp))
             {
                 // Cached fund rows are keyed by the MoneyType string, so each currency is stored
-                // only once per account. A later reply for a cached currency is not stored, and
-                // Balance is shown from the row cached earlier.
-                if (temp.FirstOrDefault(x => x.MoneyType == t.MoneyType) == null)
+                // only once per account. A later reply for a cached currency replaces the cached
+                // row, and Balance is shown from it.
+                var cached = temp.FirstOrDefault(x => x.MoneyType == t.MoneyType);
+                if (cached == null)
                 {
                     temp.Add(t);
+                }
+                else
+                {
+                    temp[temp.IndexOf(cached)] = t;
                 }
             }
             else
@@ -688,9 +694,9 @@ namespace Prironor.Plugin.Fund.ViewModel
             if (this.BindUserBase != user)
                 return;
 
-            // Unlike the futures handler, this handler does not test MoneyType for null or blank
-            // before indexing its first character.
-            if (fund == null || string.IsNullOrWhiteSpace(fund.FetchBalance.ToString()))
+            // Like the futures handler, this handler tests MoneyType for null or blank before
+            // indexing its first character.
+            if (fund == null || string.IsNullOrWhiteSpace(fund.MoneyType))
             {
                 Balance = "";
                 return;
@@ -716,9 +722,14 @@ namespace Prironor.Plugin.Fund.ViewModel
             ObservableCollection<RspSecuQryFund> temp;
             if (_secuFundDict.TryGetValue(BindUserBase, out temp))
             {
-                if (temp.FirstOrDefault(x => x.MoneyType == fund.MoneyType) == null)
+                var cached = temp.FirstOrDefault(x => x.MoneyType == fund.MoneyType);
+                if (cached == null)
                 {
                     temp.Add(fund);
+                }
+                else
+                {
+                    temp[temp.IndexOf(cached)] = fund;
                 }
             }
             else
