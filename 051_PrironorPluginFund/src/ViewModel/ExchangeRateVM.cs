@@ -115,6 +115,14 @@ namespace Prironor.Plugin.Fund.ViewModel
         {
             get { return new RelayCommand(() =>
             {
+                ClientService.GetInstance().RspFutuQryFundNotify -= RspFutuQryFundReceive;
+                ClientService.GetInstance().RspSwapCancelNotify -= RspSwapCancelReceive;
+                ClientService.GetInstance().RspSwapQryNotify -= RspSwapQryReceive;
+                ClientService.GetInstance().RspSwapActionNotify -= RspSwapActionReceive;
+                ClientService.GetInstance().RspFutuQryFundNotify += RspFutuQryFundReceive;
+                ClientService.GetInstance().RspSwapCancelNotify += RspSwapCancelReceive;
+                ClientService.GetInstance().RspSwapQryNotify += RspSwapQryReceive;
+                ClientService.GetInstance().RspSwapActionNotify += RspSwapActionReceive;
                 ReqSwapQry req = new ReqSwapQry();
                 ClientService.GetInstance().ReqSwapQry(req, BindUserBase);
                 QryFund(BindUserBase);
