@@ -255,6 +255,13 @@ internal class FundManageViewModel : ViewModelBase
                 ClientService.GetInstance().RspClientBankacctQryNotify -= new Action<UserBase, RspClientBankacctQry,bool>(OnRspClientBankacctQry);
                 ClientService.GetInstance().RspBankTransferNotify -= new Action<RspBankTransfer>(OnRspBankTransfer);
                 ClientService.GetInstance().RspBanktransferQryNotify -= new Action<RspBanktransferQry>(OnRspBanktransferQry);
+
+                if (this.m_timer != null)
+                {
+                    this.m_timer.Stop();
+                    this.m_timer.Tick -= new EventHandler(timer_Tick);
+                    this.m_timer = null;
+                }
             });
         }
     }
@@ -399,11 +406,11 @@ internal class FundManageViewModel : ViewModelBase
         this._transVarState.SetOutFundPwd(fundPwd);
         this._transVarState.SetOutBankPwd(bankPwd);
         this._transVarState.OccurBalance = tranAmt;
-        // The withdrawal and deposit banks are looked up by the chosen account's BankAccount in
-        // each user's list. If no match is found, null is stored, and the timer later reads BankNo
-        // from it.
+        // The withdrawal bank is looked up by the chosen account's BankAccount and the deposit
+        // bank by its BankNo, in each user's list. If no match is found, null is stored, and the
+        // timer later reads BankNo from it.
         this._transVarState.SetOutBank(this.OutBankList.Where(bank => bank.BankAccount == BankAcct.BankAccount).FirstOrDefault());
-        this._transVarState.SetInBank(this.InBankList.Where(bank => bank.BankAccount == BankAcct.BankAccount).FirstOrDefault());
+        this._transVarState.SetInBank(this.InBankList.Where(bank => bank.BankNo == BankAcct.BankNo).FirstOrDefault());
         this._transVarState.SetOutOperUser(outUser);
         this._transVarState.SetInOperUser(inUser);
 
