@@ -878,6 +878,10 @@ namespace Prironor.Plugin.Fund.ViewModel
         {
 
             var user = ClientService.GetInstance().CurUserBase;
+            if (user == null)
+            {
+                return;
+            }
 
             // When the current user's account is already bound, nothing is done. A user whose
             // account is not in the list leaves the binding unchanged.
