@@ -303,7 +303,10 @@ namespace Prironor.Plugin.Fund.ViewModel
             RecordTipAssign = string.Format(_resRecordTipAssign, ExerciseAssignList.Count);
             RecordTipCoveredShort = string.Format(_resRecordTipCoveredShort, CoveredShortList.Count);
             //获得今日委托
-            GetAllEntrustList(BindUserBase);
+            if (BindUserBase != null)
+            {
+                GetAllEntrustList(BindUserBase);
+            }
 
             //H股自动行权
             ClientService.GetInstance().SpeedExerciseFieldNotify += SpeedExerciseFieldRecv;
