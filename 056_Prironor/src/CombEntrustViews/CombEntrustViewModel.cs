@@ -169,7 +169,7 @@ namespace CombEntrustViews
         {
             get
             {
-                // For a TAP command the message is shown, but the edited price is still written
+                // For a TAP command the message is shown and the edited price is not written
                 // back to the command.
                 return new RelayCommand<object>((obj) =>
                 {
@@ -180,6 +180,7 @@ namespace CombEntrustViews
                     if (cmd.CmdName == "TAP")
                     {
                         HsMessageBox.Show("Tap命令价格不能修改!!!");
+                        return;
                     }
                     if ((double)ctrl.Value.Value != cmd.EntrustPrice)
                     {
