@@ -113,6 +113,8 @@ namespace OrderMonitoring
 			ClientService.GetInstance().TradeNotify += new Action<RspQryBusiness>(OnTradeNotify);
 			lock (cmdEntrustColl)
 			{
+				cmdEntrustColl.Clear();
+				this.knownEntrustNos.Clear();
 				List<CmdEntrustInfo> cmdEntrusts = CMDCoreDataService.GetInstance().GetCmdEntrusts(this.cmdId);
 				List<RspQryOrder> list = new List<RspQryOrder>(from o in ClientService.GetInstance().GetAllOrders("")
 				where BelongsToCmd(o)
@@ -146,6 +148,7 @@ namespace OrderMonitoring
 			PendingOrders.Filter = ((object obj) => !(obj as RspQryOrder).IsFinalState);
 			lock (cmdFillColl)
 			{
+				cmdFillColl.Clear();
 				List<RspQryBusiness> allTrades = ClientService.GetInstance().GetAllTrades("");
 				foreach (RspQryBusiness current in allTrades)
 				{
@@ -334,7 +337,8 @@ namespace OrderMonitoring
 			{
 				lock (Owner.cmdEntrustColl)
 				{
-					if (Owner.cmdEntrustColl.FirstOrDefault(MatchPredicate ?? (MatchPredicate = new Func<RspQryOrder, bool>(MatchesEntrustNo))) == null)
+					RspQryOrder existing = Owner.cmdEntrustColl.FirstOrDefault(MatchPredicate ?? (MatchPredicate = new Func<RspQryOrder, bool>(MatchesEntrustNo)));
+					if (existing == null)
 					{
 						if (Owner.cmdEntrustColl.Count == 0)
 						{
@@ -359,6 +363,10 @@ namespace OrderMonitoring
 								}
 							}
 						}
+					}
+					else
+					{
+						Owner.cmdEntrustColl[Owner.cmdEntrustColl.IndexOf(existing)] = order;
 					}
 					// Must follow the insert and come before the replay below; if the number were
 					// still unknown, the replayed fills would be parked in pendingTrades again.
