@@ -194,11 +194,10 @@ namespace Prironor.Plugin.TradeCmd.Commands
 				// offset label by StopProfitPrice.
 				return ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_LOSS_POINT") + "\n" + contractProto.StopLossPrice.ToString() + "(" + ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_OFFPOINT") + "\n" + contractProto.StopProfitPrice.ToString();
 			case '2':
-				// Cases '2' and '3' pair these labels with the opposite price fields to case '1';
-				// keep that pairing as is when editing.
-				return ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_OFFPOINT") + "\n" + contractProto.StopLossPrice.ToString();
+				// Cases '2' and '3' pair these labels with the same price fields as case '1'.
+				return ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_OFFPOINT") + "\n" + contractProto.StopProfitPrice.ToString();
 			case '3':
-				return ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_LOSS_POINT") + "\n" + contractProto.StopProfitPrice.ToString();
+				return ResourceUtility.LoadString("LOC_STOP_LOSS_POINT_CARD_INFO_TIP_START_LOSS_POINT") + "\n" + contractProto.StopLossPrice.ToString();
 			case '4':
 				// For specified prices, the buy side ('1') and other sides use a different
 				// separator for each price.
