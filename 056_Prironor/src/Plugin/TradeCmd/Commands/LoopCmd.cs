@@ -28,8 +28,8 @@ namespace Prironor.Plugin.TradeCmd.Commands
                 if (tradeCmd.TriggerExtraParam != null)
                 {
                     Prironor.StrategyOrder.Official.Grid.GridOrderModelProto extraParamInfo = Prironor.StrategyOrder.Official.Grid.GridOrderModelProto.Parser.ParseFrom(tradeCmd.TriggerExtraParam);
-                    // When no quote is returned, hqModel is null; the PriceStep read below then
-                    // throws, the tip is never set, and HasStatusView stays false.
+                    // When no quote is returned, hqModel is null and the stop-loss step is left
+                    // out of the tip.
                     RspQryHQSnapshot hqModel = Prironor.Business.Core.Services.ClientService.GetInstance().GetLastHQ(tradeCmd.EntrustCode, tradeCmd.ExchangeType);
                     Prironor.DataModel.Common.UserBase user = Prironor.Business.Core.Services.ClientService.GetInstance().GetUserBaseByStrAcount(extraParamInfo.FundAccount, "");
                     FundAccount = (user == null ? extraParamInfo.FundAccount : user.BusiName);
@@ -42,10 +42,10 @@ namespace Prironor.Plugin.TradeCmd.Commands
                     // Stop-loss distance in ticks, signed by direction: 1 is used for side '1',
                     // and other sides use the negated difference. Example: entry 3500, loss price
                     // 3490, step 2 gives (3500-3490)/2 = 5 for side '1' and -5 for the other side.
-                    int offset = (int)Math.Round((tradeCmd.EntrustBs == '1' ? diff : -diff) / hqModel.PriceStep);
+                    int offset = hqModel == null ? 0 : (int)Math.Round((tradeCmd.EntrustBs == '1' ? diff : -diff) / hqModel.PriceStep);
                     // A loop count of int.MaxValue is shown as 0.
                     tip = tip + ResourceUtility.LoadString("cmd_loop_count") + ":" + (extraParamInfo.LoopCount == int.MaxValue ? 0L : extraParamInfo.LoopCount);
-                    if (extraParamInfo.EnableLoss)
+                    if (extraParamInfo.EnableLoss && hqModel != null)
                     {
                         tip = tip + ";" + ResourceUtility.LoadString("cmd_loop_lossstep") + ":" + offset;
                     }
