@@ -44,14 +44,13 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             string bsStr = Prironor.Common.Converters.EntrustConverter.GetBs(tradeCmd.EntrustBs) as string;
                            
                             string kpStr = Prironor.Common.Converters.EntrustConverter.GetKp(tradeCmd.EntrustKp) as string;
-                            // This empty check guards only cPriceType. The comparison below
-                            // indexes the string directly and throws on an empty value, which goes
-                            // to the catch.
+                            // An empty value maps to '\0'. The comparison below uses cPriceType,
+                            // so an empty value is treated as not '0'.
                             char cPriceType = string.IsNullOrEmpty(trigger.FutuEntrustPriceType.ToStringUtf8()) ? '\0' : trigger.FutuEntrustPriceType.ToStringUtf8()[0];
                            
                             tip = tip + ResourceUtility.LoadString("纯期货（股指）下单（监察汪洋）") + ":";
                             tip = tip + ResourceUtility.LoadString("StrNameOpenCondition") + "  ";
-                            if (trigger.FutuEntrustPriceType.ToStringUtf8()[0] != '0')
+                            if (cPriceType != '0')
                             {
                                 tip = tip + ResourceUtility.LoadString("13202252") + ":" + ResourceUtility.LoadString("16116313");
                             }
