@@ -74,7 +74,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             tip += ConditionComm.ConvertExpress(commContidionModel.ContingentType.ToStringUtf8()) + commContidionModel.ContingentPrice + ",";
                     
                             //3.28
-                            if (commContidionModel.FutuEntrustPriceType.ToStringUtf8()[0] != '0')
+                            if (futuOrderType != '0')
                             {
                                 tip += ResourceUtility.LoadString("Strings.PlginTradecmd.Price") + "\r\n" + ResourceUtility.LoadString("Strings.PlginTradecmd.LAST");
                             }
@@ -185,7 +185,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             tip += priceTypeName;
                             tip += ConditionComm.ConvertExpress(commContidionModel.ContingentType.ToStringUtf8()) + commContidionModel.ContingentPrice + ",";
                             //3.28
-                            if (commContidionModel.FutuEntrustPriceType.ToStringUtf8()[0] != '0')
+                            if (futuOrderType != '0')
                             {
                                 // Unlike the constructor, this path puts side, open/close and
                                 // volume inside each price branch, taking them from the response
