@@ -41,7 +41,7 @@ namespace Prironor.Plugin.TradeCmd.Model
                 if (value != _bs)
                 {
                     _bs = value;
-                    RaisePropertyChanged("Bs");
+                    RaisePropertyChanged("BuySell");
                 }
             }
         }
