@@ -226,7 +226,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
         });
 
         /// <summary>
-        /// Runs once per instance. isInited is never reset, including by PluginClosedCommand.
+        /// Runs once per open. isInited is reset by PluginClosedCommand.
         /// </summary>
         public ICommand PluginOpenedCommand => new RelayCommand(delegate
         {
@@ -291,6 +291,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             CMDService.GetInstance().RspCmdRiskNotify -= OnCmdCmdRiskRsp;
             CMDService.GetInstance().RspCmdRunStautsNotify -= OnCmdRunStatusRsp;
             CMDService.GetInstance().RspCmdDeletedNotify -= OnDeletedCmd;
+            isInited = false;
         });
 
         public ICommand MouseDoubleClickCommand => new RelayCommand<object>(delegate (object parameter)
@@ -396,8 +397,12 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
         public ICommand CmdOrderCommand => new RelayCommand<object>(delegate
         {
             ShowCombOrder();
+            if (SelectedCmdInfo == null)
+            {
+                return;
+            }
             // ExchangeType is always "UF" here. The other fields are copied from the selected
-            // order, so SelectedCmdInfo must be set before this command runs.
+            // order; with none selected the order window opens without them.
             RequestCombEntrust value = new RequestCombEntrust
             {
                 RequestID = requestId,
@@ -883,7 +888,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 DefaultExt = ".mqffty",
                 Filter = "条件单文件(.mqffty)|*.mqffty",
                 FilterIndex = 1,
-                FileName = $"条件单_{DateTime.Now}"
+                FileName = $"条件单_{DateTime.Now:yyyyMMddHHmmss}"
             };
             bool? flag = saveFileDialog.ShowDialog();
             bool flag2 = true;
