@@ -266,6 +266,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
 
                     //条件单已被删除
                     CMDService.GetInstance().RspCmdDeletedNotify -= RspCmdDeleted;
+
+                    _isInstance = false;
                 });
             }
         }
