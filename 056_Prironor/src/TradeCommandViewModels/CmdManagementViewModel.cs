@@ -50,8 +50,8 @@ namespace TradeCommandViewModels
         //条目过滤
         public ICollectionView cmdInfoCollView { get; set; }
         /// <summary>
-        /// Set by the first PluginOpenedCommand run. Once true, later opens skip subscribing and
-        /// querying.
+        /// Set by PluginOpenedCommand and cleared by PluginClosedCommand. While true, later opens
+        /// skip subscribing and querying.
         /// </summary>
         private bool IsSuscribeEvent;
         /// <summary>
@@ -133,7 +133,8 @@ namespace TradeCommandViewModels
             {
                 return new RelayCommand(() =>
                 {
-                    // Detaches the handlers attached on open. IsSuscribeEvent is not reset here.
+                    // Detaches the handlers attached on open and resets IsSuscribeEvent.
+                    IsSuscribeEvent = false;
                     CMDService.GetInstance().OnRspQryCmdNotify -= OnRpsQryTradeCmd;
 
                     CMDService.GetInstance().RspCreateTradeCmdNotify -= OnRspCreateTradeCmd;
