@@ -38,19 +38,24 @@ namespace OptionsCommonLibs
 
         private void FlushData()
         {
-            CommonFields.SaveConfig("Tolerability", Tolerability.Value.ToString());
-            CommonFields.SaveConfig("PriceIndex", PriceIndex.Value.ToString());
-            CommonFields.SaveConfig("TimeIndex", TimeIndex.Value.ToString());
+            CommonFields.SaveConfig("Tolerability", WholeOrStored(Tolerability.Value, "Tolerability"));
+            CommonFields.SaveConfig("PriceIndex", WholeOrStored(PriceIndex.Value, "PriceIndex"));
+            CommonFields.SaveConfig("TimeIndex", WholeOrStored(TimeIndex.Value, "TimeIndex"));
             // Unchecked is saved as "-1" rather than "0"; loading only tests for "1", so any other
             // value reads as unchecked.
             CommonFields.SaveConfig("IsEnablePriceIndex", IsEnablePriceIndex.IsChecked == true ? "1" : "-1");
             CommonFields.SaveConfig("IsEnableTimeIndex", IsEnableTimeIndex.IsChecked == true ? "1" : "-1");
-            CommonFields.SaveConfig("TraceTimes", TraceTimes.Value.ToString());
+            CommonFields.SaveConfig("TraceTimes", WholeOrStored(TraceTimes.Value, "TraceTimes"));
             CommonFields.SaveConfig("OrderType", (OrderType.SelectedIndex + 1).ToString());
             HSUCF.WPF.Controls.HsMessage.Show(CommonFields.currentMainWindow(), "保存成功！", HSUCF.WPF.Controls.MessageTypes.Success);
             // Closes only after every key has been written, so a failing save leaves the dialog
             // open.
             this.Close();
+        }
+
+        private static string WholeOrStored(decimal? value, string key)
+        {
+            return value.HasValue ? Decimal.ToInt32(value.Value).ToString() : CommonFields.ReadConfig(key);
         }
 
         /// <summary>
