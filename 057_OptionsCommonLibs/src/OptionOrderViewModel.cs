@@ -187,10 +187,13 @@ namespace OptionsCommonLibs
                 List<string> OPtionList = new List<string>();
                 OPtionList.Add(OptionCode);
                 Dictionary<string, CommonMarketInfo> marketDataDic = TradeUtility.getInstance().GetMarketData();
-                // The dictionary indexer throws if the market data has no entry for the code. The
+                // With no cached entry for the code, the first push supplies the quote. The
                 // snapshot is applied before the flag is set, so pushed ticks are ignored until
                 // the ticket has its first full quote.
-                StaticUpdateData(marketDataDic[OptionCode]);
+                if (marketDataDic.ContainsKey(OptionCode))
+                {
+                    StaticUpdateData(marketDataDic[OptionCode]);
+                }
                 updateTickDataFlag = true;
                 //刷新t型报价快照数据
                 CommonOptionMarketFilter com = new CommonOptionMarketFilter
@@ -258,19 +261,19 @@ namespace OptionsCommonLibs
                         Dictionary<string, CommonOptionInfo> optionDic = TradeUtility.getInstance().GetOptionData();
                         // When the contract is missing from the option data, the market code falls
                         // back to "1".
-                        string Market = (optionDic.ContainsKey(CurrentOptionOrderModel.OptionCode)) ? optionDic[CurrentOptionOrderModel.OptionCode].exchange_type : "1";//若非空则为获取到期权参数
+                        string Market = (optionDic.ContainsKey(CurrentOptionOrderModel.SelectedOptionInfo.OptionCode)) ? optionDic[CurrentOptionOrderModel.SelectedOptionInfo.OptionCode].exchange_type : "1";//若非空则为获取到期权参数
                         List<CommonEntrustInfo> entrustInfos = new List<CommonEntrustInfo>();
                         // DirectionType must be exactly one character, or char.Parse throws. The
                         // position type maps to 'O' for open and 'C' for close.
-                        CommonEntrustInfo entrustInfo = new CommonEntrustInfo((CommonFields.currentTradeLoginOperator() == null) ? "" : CommonFields.currentTradeLoginOperator().OperatorNo, CurrentOptionOrderModel.OptionCode, CurrentOptionOrderModel.EntrustAmount, CurrentOptionOrderModel.EntrustPrice, char.Parse(CurrentOptionOrderModel.SelectedOptionInfo.DirectionType.ToString()), CurrentOptionOrderModel.PositionType == EnumPositionType.Open ? 'O' : 'C', Market, bidNo, false, ' ', "0");//'O'-开仓，'C'-平仓
+                        CommonEntrustInfo entrustInfo = new CommonEntrustInfo((CommonFields.currentTradeLoginOperator() == null) ? "" : CommonFields.currentTradeLoginOperator().OperatorNo, CurrentOptionOrderModel.SelectedOptionInfo.OptionCode, CurrentOptionOrderModel.EntrustAmount, CurrentOptionOrderModel.EntrustPrice, char.Parse(CurrentOptionOrderModel.SelectedOptionInfo.DirectionType.ToString()), CurrentOptionOrderModel.PositionType == EnumPositionType.Open ? 'O' : 'C', Market, bidNo, false, ' ', "0");//'O'-开仓，'C'-平仓
                         entrustInfos.Add(entrustInfo);
                         //下单返回结果
                         Dictionary<string, CommonEntrustReturn> _EntrustReturnDic = TradeUtility.getInstance().sendEntrust(entrustInfos, null, CurrentOptionOrderModel.IsEnableTrace, "");
                         // The result is looked up by option code. If the return has no entry for
                         // it, no message is shown and the window stays open.
-                        if (_EntrustReturnDic.Count > 0 && _EntrustReturnDic.ContainsKey(CurrentOptionOrderModel.OptionCode))
+                        if (_EntrustReturnDic.Count > 0 && _EntrustReturnDic.ContainsKey(CurrentOptionOrderModel.SelectedOptionInfo.OptionCode))
                         {
-                            CommonEntrustReturn _EntrustReturn = _EntrustReturnDic[CurrentOptionOrderModel.OptionCode];
+                            CommonEntrustReturn _EntrustReturn = _EntrustReturnDic[CurrentOptionOrderModel.SelectedOptionInfo.OptionCode];
                             string optionState = "1".Equals(CurrentOptionOrderModel.SelectedOptionInfo.DirectionType) ? "买入" : "卖出"; //获取买卖方
                             var message = "以价格 " + CurrentOptionOrderModel.EntrustPrice + " " + optionState + CurrentOptionOrderModel.OptionName + " " + CurrentOptionOrderModel.EntrustAmount + "手";
                             if (_EntrustReturn.ErroNo == 0)//若下单成功
