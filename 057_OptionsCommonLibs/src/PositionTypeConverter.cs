@@ -19,7 +19,7 @@ namespace OptionsCommonLibs {
 		}
 
 		/// <summary>
-		/// Unchecking returns null rather than a value, so only the checked option writes its
+		/// Unchecking returns Binding.DoNothing rather than a value, so only the checked option writes its
 		/// parameter text back to the source.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
@@ -28,7 +28,7 @@ namespace OptionsCommonLibs {
 			if((bool)value)
 				return parameter.ToString();
 			else
-				return null;
+				return Binding.DoNothing;
 		}
 	}
 }
