@@ -82,13 +82,20 @@ namespace OptionsCommonLibs
                         // StaticUpdateData is then called directly with the new security's
                         // snapshot, and the flag is restored only after that.
                         this.updateTickDataFlag = false;
-                        this.CurrentOptionOrderModel.SelectedOptionInfo = this.CurrentOptionOrderModel.OptionInfos[selectedIndex];
-                        // The indexer throws if the market snapshot has no entry for the code.
-                        CommonSecMarketInfo commonSecMarketInfo = TradeUtility.getInstance().GetMarketSecData()[this.CurrentOptionOrderModel.SelectedOptionInfo.OptionCode];
-                        this.CurrentOptionOrderModel.OptionName = commonSecMarketInfo.stock_name;
-                        this.CurrentOptionOrderModel.SelectedEntrustType = CurrentOptionOrderModel.EntrustTypes.Find(item => item.EnumEntrustType == EnumEntrustType.Opponent);
-                        this.StaticUpdateData(commonSecMarketInfo);
-                        this.updateTickDataFlag = true;
+                        try
+                        {
+                            this.CurrentOptionOrderModel.SelectedOptionInfo = this.CurrentOptionOrderModel.OptionInfos[selectedIndex];
+                            this.CurrentOptionOrderModel.OptionCode = this.CurrentOptionOrderModel.SelectedOptionInfo.OptionCode;
+                            // The indexer throws if the market snapshot has no entry for the code.
+                            CommonSecMarketInfo commonSecMarketInfo = TradeUtility.getInstance().GetMarketSecData()[this.CurrentOptionOrderModel.SelectedOptionInfo.OptionCode];
+                            this.CurrentOptionOrderModel.OptionName = commonSecMarketInfo.stock_name;
+                            this.CurrentOptionOrderModel.SelectedEntrustType = CurrentOptionOrderModel.EntrustTypes.Find(item => item.EnumEntrustType == EnumEntrustType.Opponent);
+                            this.StaticUpdateData(commonSecMarketInfo);
+                        }
+                        finally
+                        {
+                            this.updateTickDataFlag = true;
+                        }
                     }
                 });
             }
@@ -329,7 +336,7 @@ namespace OptionsCommonLibs
         /// </summary>
         public void UpdateData(CommonSecMarketInfo value)
         {
-            if (this.updateTickDataFlag)
+            if (this.updateTickDataFlag && this.CurrentOptionOrderModel != null)
             {
                 StaticUpdateData(value);
             }
