@@ -40,10 +40,11 @@ namespace SELLAFEN
         {
             // https://msdn.microsoft.com/zh-cn/library/system.midpointrounding(v=vs.110).aspx
 
+            // Negative values round to the nearest unit with midpoints going toward positive
+            // infinity, e.g. Round(-1.25, 1) = -1.2 rather than -1.3.
             if (value < 0)
             {
-                return Math.Round(value,
-                                           decimals, MidpointRounding.AwayFromZero);
+                return Math.Floor(value * Math.Pow(10, decimals) + 0.5) / Math.Pow(10, decimals);
             }
             // A midpoint rounds away from zero, so Round(2.345, 2) aims for 2.35 instead of the
             // banker's 2.34. The binary value of the input can still fall just below the midpoint.

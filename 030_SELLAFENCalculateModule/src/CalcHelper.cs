@@ -53,10 +53,11 @@ namespace SELLAFEN.CalculateModule
 
         public static double Round(double value, int decimals)
         {
-            // A midpoint rounds away from zero on both sides, e.g. Round(-1.25, 1) = -1.3.
+            // Negative values round to the nearest unit with midpoints going toward positive
+            // infinity, e.g. Round(-1.25, 1) = -1.2 rather than -1.3.
             if (value < 0)
             {
-                return Math.Round(value, decimals, MidpointRounding.AwayFromZero);
+                return Math.Floor(value * Math.Pow(10, decimals) + 0.5) / Math.Pow(10, decimals);
             }
             else
             {
