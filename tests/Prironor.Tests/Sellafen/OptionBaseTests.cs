@@ -80,6 +80,18 @@ namespace Prironor.Tests.Sellafen
         }
 
         [Fact]
+        public void OrderPriceAndAmountFollowTheBook()
+        {
+            // HK index options carry no limit prices (UpPrice 0): a buy at the ask is priced at the ask.
+            var hk = IuvContext.QuoteAdapter.GetSnapshot("HSI24000C1", "XHKF");
+            Assert.Equal((double)hk.OfferInfos[0].Price, SELLAFEN.QuoteHelper.GetHandicapPrice(hk, SELLAFEN.Handicap.SellPrice1, SELLAFEN.EntrustBS.Buy, SELLAFEN.OffsetType.Tick, 0));
+
+            // A sell at the second bid trades against the two bids priced at or above it.
+            var etf = IuvContext.QuoteAdapter.GetSnapshot("510050", "XSHG");
+            Assert.Equal((int)(etf.BidInfos[0].Amount + etf.BidInfos[1].Amount), SELLAFEN.QuoteHelper.GetHandicapAmount(etf, (double)etf.BidInfos[1].Price, SELLAFEN.EntrustBS.Sell));
+        }
+
+        [Fact]
         public void MonthsOfAClassCarryTheUnderlying()
         {
             var months = OptionShotManager.Instance.GetMonthsInfos("510050");

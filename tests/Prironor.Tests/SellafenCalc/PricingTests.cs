@@ -83,6 +83,17 @@ namespace Prironor.Tests.SellafenCalc
         }
 
         [Fact]
+        public void NewtonEstimatorsSolveAnAtTheMoneyPriceAtZeroRate()
+        {
+            // S = K and r = 0 make the usual starting guess 0.
+            IOptionPricing bs = GetOptionCalc.GetOptionPricoing(PricingModel.BSM);
+            double price = bs.CalcOptionPrice(100, 100, 0, 0, 0.2, 1, OptionType.Call, 0.0001);
+
+            Assert.Equal(0.2, new SELLAFEN.CalculateModule.NewtonIVEstimator().CalcIV(bs, price, 100, 100, 0, 0, 1, OptionType.Call, 0.0001), 3);
+            Assert.Equal(0.2, new SELLAFEN.NewtonIVEstimator().CalcIV(new SELLAFEN.BSPricingModel(), price, 100, 100, 0, 0, 1, OptionType.CALL, 0.0001), 3);
+        }
+
+        [Fact]
         public void DeepInTheMoneyPriceAboveTheDiscountedIntrinsicValueHasItsVolatility()
         {
             // Call K = 2.70, S = 3.05, 35 days, r = 5%: 0.363043 is the Black-Scholes price at 15%,

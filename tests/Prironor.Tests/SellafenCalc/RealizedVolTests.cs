@@ -33,6 +33,19 @@ namespace Prironor.Tests.SellafenCalc
         }
 
         [Fact]
+        public void YangZhangVolatilityUsesSampleVariances()
+        {
+            var close = Closes();
+
+            var vols = RealizedVolCalculator.GetLowFreqHisVol(close, close, close.Select(c => c * 1.01).ToList(), close.Select(c => c / 1.01).ToList(), 4, LFHVEstimator.YZ);
+
+            // Overnight returns +a, -a, +a, -a (sample variance a^2 * 4/3), no open-to-close move,
+            // Rogers-Satchell 2 ln(1.01)^2 a bar weighted by 1 - k.
+            double k = 0.34 / (1.34 + 5.0 / 3);
+            Assert.All(vols, v => Assert.Equal(Math.Sqrt(0.0001 * 4 / 3 + (1 - k) * 2 * Math.Pow(Math.Log(1.01), 2)) * Math.Sqrt(245), v, 6));
+        }
+
+        [Fact]
         public void ParkinsonVolatilityComesFromTheHighLowRange()
         {
             var close = Closes();
