@@ -702,7 +702,7 @@ namespace SELLAFEN.DataCenter
                         return;
                     }
 
-                    if (item.LastResponse?.GetEntrustKey() != key)
+                    if (item.LastResponse != null && item.LastResponse.GetEntrustKey() != key)
                         return;
 
                     if (item.LastResponse == null || ArbitrageHelper.IsStockOnTrading(a.EntrustStatus))
@@ -794,7 +794,7 @@ namespace SELLAFEN.DataCenter
                 if (item == null)
                     return;
 
-                if (item.LastResponse?.GetEntrustKey() != key)
+                if (item.LastResponse != null && item.LastResponse.GetEntrustKey() != key)
                     return;
 
                 item.LastResponse = a;
