@@ -6,6 +6,7 @@ namespace SELLAFEN.DataCenter
     using System.Linq;
     using System.Threading.Tasks;
     using HSUCF.WPF.Core;
+    using System.Windows;
     using System.Windows.Input;
 
     /// <summary>
@@ -220,14 +221,20 @@ namespace SELLAFEN.DataCenter
                         item.StaticHoldMargin = optionHoldItem.StaticHoldMargin;
                         holds.Remove(optionHoldItem);
                     }
-                    // Removal waits until the loop ends, since changing HoldInfos while
-                    // enumerating it would throw.
-                    delItems.ForEach(a=>HoldInfos.Remove(a));
-                    foreach (OptionHoldItem item in holds)
-                    {
-                        this.HoldInfos.Add(item);
-                    }
                 }
+                // Removal waits until the loop ends, since changing HoldInfos while
+                // enumerating it would throw. The bound list is changed on the UI thread.
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    lock (this.syncObj)
+                    {
+                        delItems.ForEach(a=>HoldInfos.Remove(a));
+                        foreach (OptionHoldItem item in holds)
+                        {
+                            this.HoldInfos.Add(item);
+                        }
+                    }
+                }));
             }
             catch
             {
