@@ -64,5 +64,38 @@ namespace Prironor.Tests.SellafenAnalysis
                 Assert.Equal(served, point.Value, 1);
             }
         }
+
+        [Fact]
+        public void EachExpiryOfAPutStrikeCurveTakesThePutOfThatExpiry()
+        {
+            // Init's steps up to the strike curves, as above; the put curves come from BuildPutValues.
+            var type = typeof(OptionVolatilityTermStructureRegion);
+            var region = (OptionVolatilityTermStructureRegion)RuntimeHelpers.GetUninitializedObject(type);
+            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
+            region.AllOptionClasss = new List<HSQCOTOptionClass>();
+            region.MarketTypeList = IUVMarketHelper.GetIuvMarketType();
+            region.MarketType = region.MarketTypeList.FirstOrDefault();
+            region.OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
+            region.OptionClasss = region.GetOptionClass();
+            region.ProductOptionList = SELLAFENOptionHelper.Instance.InitProductOptionList();
+            region.OptionExpirations = region.GetMonth();
+            var iv = OptionShotManager.Instance.GetIVSnapShot(region.CurOptionClass.Name, region, -1).ToDictionary(s => s.ProdCode.Substring(2));
+            type.GetField("ivSnapshots", Private).SetValue(region, iv);
+            region.PutIVDict = new Dictionary<string, List<ShowChartValue>>();
+            type.GetMethod("BuildPutValues", Private).Invoke(region, null);
+
+            string market = region.CurOptionClass.IUVMarketCode;
+            var puts = region.ProductOptionList.Where(o => o.MarketCode == market && o.CallPut == "P").ToList();
+            Assert.NotEmpty(region.PutIVDict);
+            foreach (var curve in region.PutIVDict)
+            {
+                Assert.Equal(region.OptionExpirations.Select(e => e.ExpireDate), curve.Value.Select(v => v.Date));
+                foreach (var point in curve.Value)
+                {
+                    var put = puts.Single(p => p.ExpireDate == point.Date && market + ((double)p.ExercisePrice).ToString() == curve.Key);
+                    Assert.Equal(iv[put.ProdCode].TheoIV * 100, point.Value);
+                }
+            }
+        }
     }
 }

@@ -78,6 +78,25 @@ namespace Prironor.Tests.SellafenCalc
         }
 
         [Fact]
+        public void FillOfAnOpeningOrderAddsItsAmountToTheContractsHoldings()
+        {
+            Subscribe();
+            var listener = new Listener();
+            trade.AddSubscriber(Option.AccountID, listener, SubscriberLevel.Account);
+            try
+            {
+                Func<int> held = () => trade.GetOptionHoldInfos(Option).Where(h => h.OptionCode == "10008009").Sum(h => h.HoldAmount);
+                int before = held();
+                var response = Buy("10008009", 0.1076, Option);
+
+                Assert.False(response.HasError, response.ErrorInfo);
+                listener.Next(e => e.EntrustNo == response.EntrustNo && e.EntrustStatus == EntrustStatus.Dealed);
+                Assert.Equal(before + 1, held());
+            }
+            finally { trade.CancelSubscriber(Option.AccountID, listener, SubscriberLevel.Account); }
+        }
+
+        [Fact]
         public void OrderForAnAccountOfAnotherKindNeverReachesTheGateway()
         {
             int before = ClientService.GetInstance().GetOrderByUserBase(user).Count;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using SELLAFEN.HistoryImpliedVolatilityCorrelation;
 using SELLAFEN.OptionAnalysisControl;
 using Xunit;
@@ -39,6 +40,22 @@ namespace Prironor.Tests.SellafenScreens
 
             section.Update(call);
             Assert.Equal(new[] { 300m, 200m, 100m }, new[] { section.Count, section.BuyCount, section.SellCount });
+        }
+
+        /// <summary>Option statistics (035): the summary rows of 200 lots traded, 70 of them outflow and 50 in the second delta band.</summary>
+        [Fact]
+        public void OutflowAndBandSharesAreShownInPercent()
+        {
+            using (var data = new OptionStatisticsOptionData { TotalDealAmount = 200, TotalOutAmount = 70 })
+            {
+                var type = typeof(OptionStatisticsOptionData);
+                ((List<OSDeltaSection>)type.GetField("_DeltaStatistics", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data))[1].Count = 50;
+                type.GetMethod("OnSummaryInfoChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(data, null);
+
+                var header = data.DataList[0];
+                Assert.Equal(("买入日交易量", "卖出日交易量", "总日交易量"), (header.BuyData, header.SellData, header.TotalData));
+                Assert.Equal(("35.00%", "50(25.00%)"), (data.DataList[3].TotalData, data.DataList[8].TotalData));
+            }
         }
     }
 }
