@@ -369,7 +369,7 @@ namespace SELLAFEN.MultipleCombRiskManager
                         {
                             foreach (var detail in portfolio.Details)
                             {
-                                var item = CurrItems.Where(o => o.CallCode.OptionCode == detail.OptionCode || o.PutCode.OptionCode == detail.OptionCode).FirstOrDefault();
+                                var item = CurrItems.Where(o => (o.CallCode != null && o.CallCode.OptionCode == detail.OptionCode) || (o.PutCode != null && o.PutCode.OptionCode == detail.OptionCode)).FirstOrDefault();
                                 if (item != null)
                                 {
                                     if (detail.IsCall)
