@@ -212,7 +212,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             OptionHoldDetail.NeedChanging = false;
             if (marketcode != null)
             {
-                OptionHoldDetail.UnderlyingProductCode = Portfolio.UnderlyingProduct.Underlying;
+                OptionHoldDetail.UnderlyingProductCode = Portfolio.UnderlyingProduct?.Underlying;
 
                 OptionHoldDetail.OptionMarket = OptionHoldDetail.OptionMarkets.Where(o => o.Value == marketcode.MarketCode).FirstOrDefault();
                 OptionHoldDetail.UnderlyingProducts = OptionHoldDetail.AllUnderlyingProducts.Where(o => o.MarketType == marketcode.MarketCode).ToList();
@@ -339,7 +339,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             {
                 foreach (var portfolio in Portfolios)
                 {
-                    if (portfolio.UnderlyingProduct != null && portfolio.UnderlyingProduct.Underlying == Portfolio.UnderlyingProduct.Underlying)
+                    if (portfolio.UnderlyingProduct != null && portfolio.UnderlyingProduct.Underlying == Portfolio.UnderlyingProduct?.Underlying)
                     {
                         if (portfolio.Id != Portfolio.Id)
                         {
@@ -519,6 +519,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             List<MCombPortfolio> removedItems = new List<MCombPortfolio>();
             foreach (MCombPortfolio portfolio in Portfolios)
             {
+                if (portfolio.UnderlyingProduct == null) continue;
                 if (portfolio.UnderlyingProduct.MarketType == OptionGroupMarketType.Option)
                 {
                     if (!isHasOptionCount)
