@@ -206,7 +206,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             // are added with their saved quantity, so their rows still appear and can be unticked.
             foreach (MCombPortfolio item1 in this._Portfolios.Portfolios)
             {//循环判断页面上的portfolio项，将没有包含在查询返回的项目中的持仓添加到查询持仓列表中
-                if (item1.UnderlyingProduct.Underlying != c)
+                if (item1.UnderlyingProduct?.Underlying != c)
                 {
                     continue;
                 }
@@ -366,7 +366,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             List<FutureHoldInfoQueryResponse> temporyList = SELLAFENContext.EntrustData.GetFutuHoldInfos(Container.GetAccount(OptionGroupAccountType.Future));
             foreach (MCombPortfolio item1 in _Portfolios.Portfolios)
             {//循环判断页面上的portfolio项，将没有包含在查询返回的项目中的持仓添加到查询持仓列表中
-                if (item1.UnderlyingProduct.Underlying != c)
+                if (item1.UnderlyingProduct?.Underlying != c)
                 {
                     continue;
                 }
