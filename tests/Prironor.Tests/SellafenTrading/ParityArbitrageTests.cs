@@ -72,5 +72,24 @@ namespace Prironor.Tests.SellafenTrading
 
             Assert.Equal(2.9, Assert.Single(best.OptionTCodes).ExercisePrice);
         }
+
+        [Fact]
+        public void PendingOrderOnTheUnderlyingReachesItsClassWhileNoClassIsSelected()
+        {
+            // The class 510050 of the shipped platform data (device.hs), with one call on 50ETF.
+            var manager = new OAOptionManager();
+            manager.InitStockOptionInfo(new List<OptionCodeItem>
+            {
+                new OptionCodeItem { StockCode = "510050", OptionCode = "10008001", ContractCode = "510050C2812M02800", ExchangeType = "1",
+                    OptionType = OptionType.Call, ExercisePrice = 2.8, AmountPerHand = 10000, EndDate = 20281227 },
+            }, new List<ContractCodeQueryResponse>());
+            var monitor = new OAEntrustMonitor();
+            manager.InitEntrustCallBack(monitor);
+
+            monitor.UpdateResponse(new StockEntrustQueryResponse { EntrustNo = 1, StockCode = "510050", EntrustBS = EntrustBS.Buy, EntrustAmount = 1000, EntrustPrice = 3.0 });
+
+            Assert.Null(manager.SelOptionClass);
+            Assert.Equal(1000, manager.OptionClassAllInfo["510050"].UnderlyingCodes.Single(u => u.SubjectCode == "510050").BuyHangAmount);
+        }
     }
 }
