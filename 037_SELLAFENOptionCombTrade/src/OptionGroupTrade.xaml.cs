@@ -622,6 +622,7 @@ namespace SELLAFEN.OptionCombTrade
             catch (Exception ex)
             {
                 UcfContext.LogError($"[OptionGroupTrade] InitOptionTMonitor {ex.Message},{ex.StackTrace},{ex.Source}");
+                this.OptionTMonitorRegion = new OTOptionTMonitor();
             }
         }
 
@@ -647,6 +648,7 @@ namespace SELLAFEN.OptionCombTrade
             catch (Exception ex)
             {
                 UcfContext.LogError($"[OptionGroupTrade] InitGroupMonitor {ex.Message},{ex.StackTrace},{ex.Source}");
+                this.GroupMonitorRegion = new OTGroupMonitor();
             }
         }
 
@@ -673,6 +675,7 @@ namespace SELLAFEN.OptionCombTrade
             catch (Exception ex)
             {
                 UcfContext.LogError($"[OptionGroupTrade] InitGroupTradeMonitor {ex.Message},{ex.StackTrace},{ex.Source}");
+                this.GroupTradeMonitorRegion = new OTGroupTradeMonitor();
             }
         }
 
@@ -716,6 +719,7 @@ namespace SELLAFEN.OptionCombTrade
             catch (Exception ex)
             {
                 UcfContext.LogError($"[OptionGroupTrade] InitGroupHedgingTradeMonitor {ex.Message},{ex.StackTrace},{ex.Source}");
+                this.GroupHedgingTradeMonitorRegion = new OTGroupHedgingTradeMonitor();
             }
         }
      
