@@ -1520,6 +1520,7 @@ namespace SELLAFEN.OptionCombTrade
                         else if (this._fundAccount.AccountID != account.AccountID)
                         {
                             this._fundAccount = account;
+                            this.GetAccount(account);
                             this.RefreshControl();
                         }
                     }
@@ -1538,6 +1539,7 @@ namespace SELLAFEN.OptionCombTrade
                         else if (this._stockAccount.AccountID != account.AccountID)
                         {
                             this._stockAccount = account;
+                            this.GetAccount(account);
                             this.RefreshControl();
                         }
                     }
