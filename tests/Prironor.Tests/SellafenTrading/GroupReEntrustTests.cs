@@ -37,5 +37,27 @@ namespace Prironor.Tests.SellafenTrading
             Assert.Equal(300, Leg(OptionGroupAccountType.Stock, EntrustStatus.CANCEL, entrusted: 1000, filled: 750).GetReEntrustAmount());
             Assert.Equal(0, Leg(OptionGroupAccountType.Option, EntrustStatus.SEND, entrusted: 10, filled: 3).GetReEntrustAmount());
         }
+
+        [Fact]
+        public void YesterdaysDaySessionLegIsNeitherCancelledNorResent()
+        {
+            var leg = Leg(OptionGroupAccountType.Option, EntrustStatus.PART_SUCC, entrusted: 10, filled: 3);
+            leg.EntrustDate = int.Parse(DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
+            leg.EntrustTime = 93000000; // 09:30:00.000
+
+            Assert.Equal(0, leg.GetReEntrustAmount());
+            leg.EntrustStatus = EntrustStatus.SEND;
+            Assert.False(leg.CanWithDraw());
+        }
+
+        [Fact]
+        public void HedgingAmountIsTheNetOfBothSides()
+        {
+            var code = new OTHedgingUnderlyingCode();
+            code.UpdateHold(5);
+            code.UpdateHedgingHold(EntrustBS.Ask, FuturesDirection.Open, 3, 0);
+
+            Assert.Equal(2, code.GetHedgingAmount());
+        }
     }
 }
