@@ -690,7 +690,7 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     if (null != klines && klines.Count() > 0)
                         break;
-                    newTime = this.TradeDate.AddDays(-1 * i);
+                    newTime = newTime.AddDays(-1);
                     klines = IuvContext.QuoteAdapter.GetKLineByRange(this.CurOptionExpiration.UnderlyingCode.SubjectCode.ToUpper(), this.CurOptionExpiration
                         .UnderlyingCode.MarketCode, long.Parse(newTime.ToString("yyyyMMdd")), long.Parse(newTime.ToString("yyyyMMdd")), KLinePeriod.DayK,  RightRecoveryMode.NorecoveR, null);
                 }
