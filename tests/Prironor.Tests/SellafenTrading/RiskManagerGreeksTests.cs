@@ -1,3 +1,7 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using SELLAFEN;
 using SELLAFEN.OptionRiskManager;
 using Xunit;
@@ -8,6 +12,7 @@ namespace Prironor.Tests.SellafenTrading
     /// The option risk manager's position greeks: each option's greeks (as the pricing engine leaves them on the
     /// option) are scaled by its net holding, its multiplier and the underlying's quote. (Pricing, OROptionCode.UpdateALL,
     /// and the month sums, OROptionExpiration.MonthSummary, read the hosting WPF control and cannot run here.)
+    /// Also the hold monitor's bookkeeping of fills and released close amounts, and the default option classes.
     /// </summary>
     public class RiskManagerGreeksTests
     {
@@ -65,6 +70,48 @@ namespace Prironor.Tests.SellafenTrading
 
             Assert.Equal(0, option.HoldDelta);
             Assert.Equal(0, option.HoldVega);
+        }
+
+        private static void Fill(ORHoldRiskMonitor monitor, string handler, object entrust, int matchAmount, int enableAmount) =>
+            typeof(ORHoldRiskMonitor).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new[] { entrust.GetType(), typeof(int), typeof(int), typeof(OptionGroupChangeType) }, null)
+                .Invoke(monitor, new object[] { entrust, matchAmount, enableAmount, OptionGroupChangeType.Business });
+
+        [Fact]
+        public void SellCloseTodayFillReducesTheLongOptionPosition()
+        {
+            var monitor = new ORHoldRiskMonitor();
+            var longSide = new OptionHoldItem { OptionCode = "10008003", HoldType = OptionHoldDirection.Buy, HoldAmount = 5, EnableAmount = 5 };
+            var shortSide = new OptionHoldItem { OptionCode = "10008003", HoldType = OptionHoldDirection.Sell, HoldAmount = 3, EnableAmount = 3 };
+            monitor.StockOptionHoldInfos = new ObservableCollection<OptionHoldItem> { longSide, shortSide };
+
+            Fill(monitor, "OnStockOptionEntrustUpdateIn", new OptionEntrustItem { OptionCode = "10008003", EntrustBS = EntrustBS.Sell, EntrustOC = FuturesDirection.CloseToday }, 2, 0);
+
+            Assert.Equal((3, 3), (longSide.HoldAmount, shortSide.HoldAmount));
+        }
+
+        [Fact]
+        public void ReleasedFuturesCloseAmountAddsToTheOldClosableAmount()
+        {
+            // Old 5 held / 1 closable, today 5 held / 3 closable; a cancelled close releases 4:
+            // today's gap of 2 is refilled and the other 2 go back to old.
+            var hold = new FutureHoldInfoQueryResponse { ContractCode = "IF2406", EntrustBS = EntrustBS.Buy, HoldAmount = 10, EnableAmount = 4,
+                OldHoldAmount = 5, OldEnableAmount = 1, TodayHoldAmount = 5, TodayEnableAmount = 3 };
+            var monitor = new ORHoldRiskMonitor { FutuHoldInfos = new ObservableCollection<FutureHoldInfoQueryResponse> { hold } };
+
+            Fill(monitor, "OnFutuEntrustUpdateIn", new FutureEntrustQueryResponse { ContractCode = "IF2406", ExchangeType = "CFFEX", EntrustBS = EntrustBS.Sell, FuturesDirection = FuturesDirection.CloseOut }, 0, -4);
+
+            Assert.Equal((8, 3, 5), (hold.EnableAmount, hold.OldEnableAmount, hold.TodayEnableAmount));
+        }
+
+        [Fact]
+        public void WithoutAUserClassFileTheDefaultOptionClassesAreUsed()
+        {
+            var manager = (OROptionManager)RuntimeHelpers.GetUninitializedObject(typeof(OROptionManager));
+
+            var classes = manager.InitOptionClassInfo();
+
+            Assert.Equal(IUVMarketHelper.GetInitOptionClass().Select(c => c.Name), classes.Select(c => c.Name));
         }
     }
 }
