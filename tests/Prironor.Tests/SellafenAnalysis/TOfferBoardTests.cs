@@ -118,5 +118,21 @@ namespace Prironor.Tests.SellafenAnalysis
                 region.CancelSubcrib();
             }
         }
+
+        [Fact]
+        public void GreeksReachTheBoardWhenSeveralStrikesListOnlyACall()
+        {
+            var type = typeof(OptionTOfferQuoteMonitorRegion);
+            var region = (OptionTOfferQuoteMonitorRegion)RuntimeHelpers.GetUninitializedObject(type);
+            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
+            type.GetField("portfolioLock", Private).SetValue(region, new object());
+            type.GetField("optionLock", Private).SetValue(region, new object());
+            Func<string, OTOptionTCode> callOnly = code => { var row = new OTOptionTCode(); row.COptionCode.OptionCode = code; return row; };
+            region.OptionTCodeInfos = new ObservableCollection<OTOptionTCode> { callOnly("10008003"), callOnly("10008004") };
+
+            type.GetMethod("UpdateOptionGreeks", Private).Invoke(region, new object[] { new List<QuoteSnapshot> { new QuoteSnapshot { ProdCode = "10008003", Delta = 0.5 } } });
+
+            Assert.Equal(0.5, region.OptionTCodeInfos[0].COptionCode.Delta);
+        }
     }
 }
