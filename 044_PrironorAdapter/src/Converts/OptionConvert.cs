@@ -96,8 +96,8 @@ namespace Prironor.Adapter.Converts
         }
 
         /// <summary>
-        /// Unlike ConvertToOptionEntrust, ExchangeType is copied without ConvertToExchange, and
-        /// EntrustNo and EntrustTime are turned into strings.
+        /// As in ConvertToOptionEntrust, ExchangeType goes through ConvertToExchange; EntrustNo
+        /// and EntrustTime are turned into strings.
         /// </summary>
         public static FutureEntrustQueryResponse ConvertToFutuEntrust(RspQryOrder order)
         {
@@ -112,7 +112,7 @@ namespace Prironor.Adapter.Converts
             item.EntrustAmount = order.EntrustAmount;
             // Only '1' means buy; any other character, including unknown ones, becomes Sell.
             item.EntrustBS = order.EntrustBs == '1' ? EntrustBS.Buy : EntrustBS.Sell;
-            item.ExchangeType = order.ExchangeType;
+            item.ExchangeType = ConvertToExchange(order.ExchangeType);
             item.EntrustPrice = order.EntrustPrice;
             item.EntrustTime = order.EntrustTime.ToString();
             item.EntrustDate = order.InitDate;
