@@ -2161,8 +2161,8 @@ namespace Prironor.Plugin.Exercise
             {
                 var user = ClientService.GetInstance().CurUserBase;
 
-                // This ignores a switch to the account already bound.
-                if (this.BindUserBase?.AccountID == user.AccountID)
+                // This ignores a switch with no current user or to the account already bound.
+                if (user == null || this.BindUserBase?.AccountID == user.AccountID)
                 {
                     return;
                 }
