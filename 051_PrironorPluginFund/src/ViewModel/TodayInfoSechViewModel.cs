@@ -799,17 +799,17 @@ namespace Prironor.Plugin.Fund.ViewModel
         #region 订阅事件
 
         /// <summary>
-        /// BeginInvoke queues the work without blocking the publisher. CurUserBase is assumed
-        /// non-null here; a switch to an account outside the list leaves the selection unchanged.
+        /// BeginInvoke queues the work without blocking the publisher. With no current user, or
+        /// a switch to an account outside the list, the selection is left unchanged.
         /// </summary>
         public void MsgHandle(UserSwitch value, string srcHandleID = null)
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
              {
                  var curuser = ClientService.GetInstance().CurUserBase as UserBase;
-                 // An unchanged account returns early. Setting BindUserBase does not run a query
-                 // by itself.
-                 if (BindUserBase?.AccountID == curuser.AccountID)
+                 // No current user or an unchanged account returns early. Setting BindUserBase
+                 // does not run a query by itself.
+                 if (curuser == null || BindUserBase?.AccountID == curuser.AccountID)
                  {
                      return;
                  }
