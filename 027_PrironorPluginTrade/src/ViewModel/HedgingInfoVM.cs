@@ -428,16 +428,15 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// <param name="srcHandleID"></param>
         public void MsgHandle(UserSwitch value, string srcHandleID = null)
         {
-            // The switch message is handled on the UI thread. CurUserBase must not be null here,
-            // or user.AccountID throws.
+            // The switch message is handled on the UI thread.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
 
                 //获取集合里的当前账号信息，
                 UserBase user = ClientService.GetInstance().CurUserBase;
 
-                // Nothing happens if the same account is already bound.
-                if (BindUserBase?.AccountID == user.AccountID)
+                // Nothing happens with no current user or if the same account is already bound.
+                if (user == null || BindUserBase?.AccountID == user.AccountID)
                 {
                     return;
                 }

@@ -248,9 +248,8 @@ namespace Prironor.Plugin.Trade.ViewModel
             Application.Current.Dispatcher.BeginInvoke((Delegate) new Action(delegate {
                 UserBase user = ClientService.GetInstance().CurUserBase;
                 // The null-conditional lets an empty selection count as different, so the first
-                // switch always tries to bind. The user from CurUserBase is dereferenced without a
-                // check and must not be null here.
-                if (this.BindUserBase?.AccountID != user.AccountID)
+                // switch always tries to bind. With no current user nothing changes.
+                if (user != null && this.BindUserBase?.AccountID != user.AccountID)
                 {
                     UserBase matchedUser = this.BindUserBases.FirstOrDefault<UserBase>(p => p.AccountID == user.AccountID);
                     // The account follows the global switch only when it is in this view's list
