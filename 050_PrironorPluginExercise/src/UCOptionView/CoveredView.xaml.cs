@@ -58,8 +58,9 @@ namespace Prironor.Plugin.Exercise.UCOptionView
         public void UserChange(UserBase userBase)
         {
             // Lock windows opened later receive this user; windows already open keep the user they
-            // were created with.
+            // were created with. The panel then shows and queries the new account's rows.
             this.Model.BindUserBase = userBase;
+            this.Model.SwitchFundAccountCommand.Execute(null);
         }
     }
 }
