@@ -113,7 +113,7 @@ namespace Prironor.Plugin.TradeCmd.Model
                 if (value != _Bs)
                 {
                     _Bs = value;
-                    RaisePropertyChanged("Bs"); 
+                    RaisePropertyChanged("BuySell"); 
                 }
             }
         }
