@@ -16,8 +16,8 @@ namespace OptionsCommonLibs {
 		}
 
 		/// <summary>
-		/// Same reverse rule as PositionTypeConverter: a checked state yields the parameter text,
-		/// and an unchecked state, a null value or a null parameter yields null.
+		/// As in PositionTypeConverter, a checked state yields the parameter text; here an unchecked
+		/// state, a null value or a null parameter yields null.
 		/// </summary>
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
 			if(value == null || parameter == null)
