@@ -75,5 +75,15 @@ namespace Prironor.Tests.AlgoOrder
             Assert.Equal("IcebergCmd", CmdTypeNames.Of(new TradeCmd { StrategyKey = "IcebergCmd" }));
             Assert.Equal("DefaultStrategyKey", CmdTypeNames.Of(new TradeCmd { StrategyKey = "", TriggerID = "501" }));
         }
+
+        [Fact]
+        public void A_take_profit_only_or_stop_loss_only_condition_tip_shows_its_own_price()
+        {
+            // The stop of a condition command's tip: take-profit only '2', stop-loss only '3' (ConditionComm.LimitProfit, LimitLoss).
+            var condition = new CommContidionModel { StopLossPrice = 8.5, StopProfitPrice = 10.5, StopEntrustFlag = ByteString.CopyFromUtf8("2") };
+            Assert.EndsWith("\n10.5", ConditionComm.GetLossProfitInfo(condition, "600000", '1'));
+            condition.StopEntrustFlag = ByteString.CopyFromUtf8("3");
+            Assert.EndsWith("\n8.5", ConditionComm.GetLossProfitInfo(condition, "600000", '1'));
+        }
     }
 }
