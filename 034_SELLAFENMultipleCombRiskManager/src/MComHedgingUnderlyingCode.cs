@@ -118,8 +118,7 @@ namespace SELLAFEN.MultipleCombRiskManager
         }
 
         /// <summary>
-        /// Inverse of UpdateHold: it reads only the side named by BSDirection, so a non-zero amount
-        /// on the other side is ignored.
+        /// Inverse of UpdateHold: the net of both sides, which BSDirection also follows.
         /// </summary>
         public int GetHedgingAmount()
         {
@@ -127,14 +126,7 @@ namespace SELLAFEN.MultipleCombRiskManager
             {
                 return 0;
             }
-            else if (BSDirection == EntrustBS.BUY)
-            {
-                return BuyHoldAmount;
-            }
-            else
-            {
-                return -SellHoldAmount;
-            }
+            return BuyHoldAmount - SellHoldAmount;
         }
 
         public int HedgingAmount
