@@ -129,6 +129,7 @@ namespace SELLAFEN.OptionCombTrade
                 json = JsonHelper.Read<List<OptionClassInfo>>(Path.Combine(Environment.CurrentDirectory, @"ToolCirculation\OTOptionClassInfo.txt"));
                 if (json == null)
                 {
+                    json = new List<OptionClassInfo>();
                     var IUVMarketHelperList = IUVMarketHelper.GetInitOptionClass();
                     foreach (var item in IUVMarketHelperList)
                     {
