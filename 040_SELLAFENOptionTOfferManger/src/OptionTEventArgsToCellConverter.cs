@@ -31,7 +31,7 @@ namespace SELLAFEN.OptionTOfferManger
             {
                 // Only the column named "SortColumn" cycles its order: none, then descending, then
                 // ascending, then cleared.
-                var headerColumn = (e.OriginalSource as FrameworkElement).DataContext as GridColumn;
+                var headerColumn = (e.OriginalSource as FrameworkElement)?.DataContext as GridColumn;
                 if (headerColumn != null && "SortColumn" == headerColumn.Name)
                 {
                     if (headerColumn.SortOrder == ColumnSortOrder.None)

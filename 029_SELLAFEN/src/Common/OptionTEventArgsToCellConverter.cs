@@ -32,7 +32,7 @@ namespace SELLAFEN.Common
             if (rowControl == null)
             {
                 // 点击了列头
-                GridColumn header = (mouseArgs.OriginalSource as FrameworkElement).DataContext as GridColumn;
+                GridColumn header = (mouseArgs.OriginalSource as FrameworkElement)?.DataContext as GridColumn;
 
                 if (header != null && header.Name == "callOrderNo")
                 {
