@@ -15,7 +15,7 @@ namespace Prironor.Plugin.Trade.UcExtend
         {
             if (value.Length == 3)
             {
-                int lastRowIndex = (int)value[1];//上次操作行
+                int lastRowIndex = value[1] is int ? (int)value[1] : 0;//上次操作行
                 string mode = parameter.ToString();
                 // Besides returning text, the cell is locked and greyed or restored as a side
                 // effect, so the converter alters the grid.

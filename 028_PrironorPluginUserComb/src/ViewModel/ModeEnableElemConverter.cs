@@ -25,8 +25,8 @@ namespace Prironor.Plugin.UserComb.ViewModel
             // and the hosting DataGridCell; any other count falls through to the default text.
             if (value.Length == 3)
             {
-                // The mode binding must be a boxed int; other types throw here.
-                int mode = (int)value[1];
+                // The mode binding is a boxed int; anything else, such as an unset value, counts as 0.
+                int mode = value[1] is int ? (int)value[1] : 0;
                 string para = parameter.ToString();
                 
 
