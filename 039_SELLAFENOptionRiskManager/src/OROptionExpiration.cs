@@ -705,8 +705,7 @@ namespace SELLAFEN.OptionRiskManager
             // gives ln(100/100.5) ≈ −0.005.
             d = Math.Log((iRowsEffective.Count * underlyingPrice) / ((sum1 - sum2) * 0.5 + sum3 * Math.Exp(-r * t))) / t;
             d = Math.Round(d, 4);
-            // The rounded d is not passed on; the dividend pushed to every strike here is zero.
-            this.SetDividendYield(0);
+            this.SetDividendYield(d);
 
             // sucess.
             return true;
