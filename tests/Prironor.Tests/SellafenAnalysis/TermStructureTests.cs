@@ -29,20 +29,7 @@ namespace Prironor.Tests.SellafenAnalysis
             // path's MessageBox need WPF), so Init's steps are taken in its order up to the chart, whose
             // first step (GetValue) builds the ATM curve; CreatePlotModel would name that curve.
             var type = typeof(OptionVolatilityTermStructureRegion);
-            var region = (OptionVolatilityTermStructureRegion)RuntimeHelpers.GetUninitializedObject(type);
-            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
-            type.GetField("subjectCodeLock", Private).SetValue(region, new object());
-            region.AllOptionClasss = new List<HSQCOTOptionClass>();
-            region.quoteSnapshot = new Dictionary<int, QuoteSnapshot>();
-            region.IVDict = new Dictionary<string, List<ShowChartValue>>();
-            region.MarketTypeList = IUVMarketHelper.GetIuvMarketType();
-            region.MarketType = region.MarketTypeList.FirstOrDefault();
-            region.OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
-            region.AllSublectCodes = SELLAFENOptionHelper.Instance.GetAllSublectCodes();
-            region.OptionClasss = region.GetOptionClass();
-            region.SubjectCodeInfos = region.GetSubjectCode();
-            region.ProductOptionList = SELLAFENOptionHelper.Instance.InitProductOptionList();
-            region.OptionExpirations = region.GetMonth();
+            var region = OpenedUpToItsExpiries();
             type.GetField("atmSnapshots", Private).SetValue(region, OptionShotManager.Instance.GetIVSnapShot(region.CurOptionClass.Name, region, -1).ToDictionary(item => item.ProdCode));
             type.GetMethod("FilterAtmSnapshots", Private).Invoke(region, null);
             region.CallAtmIVName = "ATM-CALL";
@@ -68,17 +55,9 @@ namespace Prironor.Tests.SellafenAnalysis
         [Fact]
         public void EachExpiryOfAPutStrikeCurveTakesThePutOfThatExpiry()
         {
-            // Init's steps up to the strike curves, as above; the put curves come from BuildPutValues.
+            // Init's steps up to the strike curves; the put curves come from BuildPutValues.
             var type = typeof(OptionVolatilityTermStructureRegion);
-            var region = (OptionVolatilityTermStructureRegion)RuntimeHelpers.GetUninitializedObject(type);
-            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
-            region.AllOptionClasss = new List<HSQCOTOptionClass>();
-            region.MarketTypeList = IUVMarketHelper.GetIuvMarketType();
-            region.MarketType = region.MarketTypeList.FirstOrDefault();
-            region.OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
-            region.OptionClasss = region.GetOptionClass();
-            region.ProductOptionList = SELLAFENOptionHelper.Instance.InitProductOptionList();
-            region.OptionExpirations = region.GetMonth();
+            var region = OpenedUpToItsExpiries();
             var iv = OptionShotManager.Instance.GetIVSnapShot(region.CurOptionClass.Name, region, -1).ToDictionary(s => s.ProdCode.Substring(2));
             type.GetField("ivSnapshots", Private).SetValue(region, iv);
             region.PutIVDict = new Dictionary<string, List<ShowChartValue>>();
@@ -96,6 +75,27 @@ namespace Prironor.Tests.SellafenAnalysis
                     Assert.Equal(iv[put.ProdCode].TheoIV * 100, point.Value);
                 }
             }
+        }
+
+        /// <summary>Init's steps in its order, from the market type to the class's expiries.</summary>
+        private static OptionVolatilityTermStructureRegion OpenedUpToItsExpiries()
+        {
+            var type = typeof(OptionVolatilityTermStructureRegion);
+            var region = (OptionVolatilityTermStructureRegion)RuntimeHelpers.GetUninitializedObject(type);
+            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
+            type.GetField("subjectCodeLock", Private).SetValue(region, new object());
+            region.AllOptionClasss = new List<HSQCOTOptionClass>();
+            region.quoteSnapshot = new Dictionary<int, QuoteSnapshot>();
+            region.IVDict = new Dictionary<string, List<ShowChartValue>>();
+            region.MarketTypeList = IUVMarketHelper.GetIuvMarketType();
+            region.MarketType = region.MarketTypeList.FirstOrDefault();
+            region.OptionClassInfos = SELLAFENOptionHelper.Instance.GetOptionInfos();
+            region.AllSublectCodes = SELLAFENOptionHelper.Instance.GetAllSublectCodes();
+            region.OptionClasss = region.GetOptionClass();
+            region.SubjectCodeInfos = region.GetSubjectCode();
+            region.ProductOptionList = SELLAFENOptionHelper.Instance.InitProductOptionList();
+            region.OptionExpirations = region.GetMonth();
+            return region;
         }
     }
 }
