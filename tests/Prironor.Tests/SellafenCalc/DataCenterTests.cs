@@ -64,6 +64,8 @@ namespace Prironor.Tests.SellafenCalc
             trade.AddSubscriber(Option.AccountID, listener, SubscriberLevel.Account);
             try
             {
+                Func<int> held = () => trade.GetOptionHoldInfos(Option).Where(h => h.OptionCode == "10008009").Sum(h => h.HoldAmount);
+                int before = held();
                 var response = Buy("10008009", 0.1076, Option);
 
                 Assert.False(response.HasError, response.ErrorInfo);
@@ -71,26 +73,8 @@ namespace Prironor.Tests.SellafenCalc
                 Assert.Equal((response.EntrustNo, 1, 0.1076), (fill.EntrustNo, fill.BusinessAmount, fill.BusinessPrice));
                 // The order's own report of the fill, after the fill's, is not delivered again.
                 listener.None(TimeSpan.FromSeconds(1));
-                // A filled opening order of a contract not held adds its holding.
+                // A filled opening order adds its holding, or its amount to the one held.
                 Assert.Contains(trade.GetOptionHoldInfos(Option), h => h.ContractCode == fill.ContractCode);
-            }
-            finally { trade.CancelSubscriber(Option.AccountID, listener, SubscriberLevel.Account); }
-        }
-
-        [Fact]
-        public void FillOfAnOpeningOrderAddsItsAmountToTheContractsHoldings()
-        {
-            Subscribe();
-            var listener = new Listener();
-            trade.AddSubscriber(Option.AccountID, listener, SubscriberLevel.Account);
-            try
-            {
-                Func<int> held = () => trade.GetOptionHoldInfos(Option).Where(h => h.OptionCode == "10008009").Sum(h => h.HoldAmount);
-                int before = held();
-                var response = Buy("10008009", 0.1076, Option);
-
-                Assert.False(response.HasError, response.ErrorInfo);
-                listener.Next(e => e.EntrustNo == response.EntrustNo && e.EntrustStatus == EntrustStatus.Dealed);
                 Assert.Equal(before + 1, held());
             }
             finally { trade.CancelSubscriber(Option.AccountID, listener, SubscriberLevel.Account); }
