@@ -197,11 +197,14 @@ namespace SELLAFEN.DataCenter
                         item.AvBuyPrice = h.AvBuyPrice;
                         holds.Remove(h);
                     }
-                    removeList.ForEach(this.RemoveHold);
-                    // What is left in the fresh list is new stocks, which are appended at the end.
-                    foreach (var item in holds)
-                        Application.Current.Dispatcher.Invoke(
-                            new Action(() => this.HoldInfos.Add(item)));
+                    // The bound list is changed on the UI thread, in one call.
+                    Application.Current.Dispatcher.Invoke(new Action(() =>
+                    {
+                        removeList.ForEach(this.RemoveHold);
+                        // What is left in the fresh list is new stocks, which are appended at the end.
+                        foreach (var item in holds)
+                            this.HoldInfos.Add(item);
+                    }));
                 }
             }
             catch
@@ -246,8 +249,7 @@ namespace SELLAFEN.DataCenter
 
         private void RemoveHold(StockHoldInfoQueryResponse item)
         {
-            Application.Current.Dispatcher.Invoke(
-                new Action(() => this.HoldInfos.Remove(item)));
+            this.HoldInfos.Remove(item);
         }
         #endregion
     }
