@@ -633,9 +633,8 @@ namespace Prironor.Plugin.Exercise
             {
                 return new RelayCommand(() =>
                 {
-                    if (BindUserBase == null || BindUserBase.BusiType == BusiType.Empty || BindUserBase.AccountID.ToLower() == "all")
+                    if (!HasCancelAccount())
                     {
-                        HsMessageBox.Show(ResourceUtility.LoadString("String_NoAccount"), ResourceUtility.LoadString("String_Prompt"));
                         return;
                     }
                     foreach (var item in InsertList)
@@ -1430,17 +1429,27 @@ namespace Prironor.Plugin.Exercise
             var hold = dr.DataContext as RspExpireSerialQry;
             StopOpt(hold);
         }
+        /// <summary>
+        /// Cancelling needs a concrete account. The "all" account or an empty business type is
+        /// refused with a prompt.
+        /// </summary>
+        private bool HasCancelAccount()
+        {
+            if (BindUserBase == null || BindUserBase.BusiType == BusiType.Empty || BindUserBase.AccountID.ToLower() == "all")
+            {
+                HsMessageBox.Show(ResourceUtility.LoadString("String_NoAccount"), ResourceUtility.LoadString("String_Prompt"));
+                return false;
+            }
+            return true;
+        }
         //撤销行权委托单
         private void StopOpt(RspExpireSerialQry item)
         {
             // Status '6' rows are not cancelled.
             if (item == null || item.OrderStatus == '6')
                 return;
-            // Cancelling needs a concrete account. The "all" account or an empty business type is
-            // refused.
-            if (BindUserBase == null || BindUserBase.BusiType == BusiType.Empty || BindUserBase.AccountID.ToLower() == "all")
+            if (!HasCancelAccount())
             {
-                HsMessageBox.Show(ResourceUtility.LoadString("String_NoAccount"), ResourceUtility.LoadString("String_Prompt"));
                 return;
             }
             else
