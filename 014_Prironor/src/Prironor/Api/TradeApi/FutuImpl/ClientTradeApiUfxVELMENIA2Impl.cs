@@ -859,13 +859,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
 
 
 
-            // The cursor saved for this function id is set to the caller's PositionStr, so every
-            // call starts from req.PositionStr.
-            if (_positionStrDictionary.ContainsKey(treq.FunctionID))
-            {
-                _positionStrDictionary[treq.FunctionID] = treq.PositionStr;
-            }
-
+            // Every call starts from req.PositionStr; no cursor is kept between calls.
             return new RequestHelper<Req8106002, Rsp8106002>(
                 treq,
                 (obj, isEnd) =>
@@ -873,21 +867,10 @@ namespace Prironor.Api.TradeApi.FutuImpl
                     Rsp8106002 rsp = obj as Rsp8106002;
 
                     bool cb = isEnd;
-                    // The saved cursor is updated only when another page follows. When the server
-                    // returns an empty cursor the entry stays as it was.
+                    // Another page follows only when the server returns a cursor.
                     if (isEnd && !string.IsNullOrEmpty(rsp.PositionStr))
                     {
                         cb = false;
-                        if (_positionStrDictionary.ContainsKey(treq.FunctionID))
-                        {
-                            _positionStrDictionary[treq.FunctionID] = rsp.PositionStr;
-                        }
-                        else
-                        {
-                            _positionStrDictionary.Add(treq.FunctionID, rsp.PositionStr);
-                        }
-
-
                         req.PositionStr = rsp.PositionStr;
                         PagingData.GetInstance().EnterQueue(this, method, req, callback);
                     }
