@@ -177,6 +177,7 @@ namespace Prironor.Business.Core.Pub
                 opt.ExePrice,
                 opt.ExeEndDate,
             });
+            var m = PublicDataService.GetInstance().Month.FirstOrDefault(x => x.ExeEndDate == exeEndDate && x.InstrumentID == UnderlyingCode && x.ExchangeType == exchangeID);
             foreach (var groupOpt in groupOpts)
             {
                 // Only strikes with exactly two contracts are paired; any contract not marked '1'
@@ -189,7 +190,6 @@ namespace Prironor.Business.Core.Pub
                     detail.ExePrice = groupOpt.Key.ExePrice;
                     detail.ExeEndDate = groupOpt.Key.ExeEndDate;
                     detail.ExchangeID = exchangeID;
-                    var m = PublicDataService.GetInstance().Month.FirstOrDefault(x => x.ExeEndDate == exeEndDate && x.InstrumentID == UnderlyingCode && x.ExchangeType == exchangeID);
                     detail.RemainingDays = m?.RemainingDays ?? 0;
                     detail.ExpirationTime = (detail.RemainingDays + 1f) / 365f;
                     foreach (var hq in groupOpt)
