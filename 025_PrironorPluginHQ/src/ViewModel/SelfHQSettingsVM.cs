@@ -48,24 +48,14 @@ namespace Prironor.Plugin.HQ.ViewModel
         {
             MarketsAddedList = new ObservableCollection<RspQryHQSnapshot>(selfMarkets);
 
-            if (exchanges != null && exchanges.Count > 0)
+            ExChangeList = new List<HqExchangeOpr>(exchanges ?? new List<HqExchangeOpr>());
+            // Inserts the "All" pseudo-exchange at the top if the caller did not supply one, so
+            // with no exchanges the list holds "All" alone. SetSelectedExchange("All") in the
+            // constructor relies on it being present.
+            if (ExChangeList.Count(e => e.Exchange == "All") < 1)
             {
-                if (exchanges != null && exchanges.Count > 0)
-                {
-                    ExChangeList = new List<HqExchangeOpr>(exchanges);
-                    // Inserts the "All" pseudo-exchange at the top if the caller did not supply
-                    // one. SetSelectedExchange("All") in the constructor relies on it being
-                    // present.
-                    if (ExChangeList.Count(e => e.Exchange == "All") < 1)
-                    {
-                        string itemName = ResourceUtility.LoadString("strAll");
-                        ExChangeList.Insert(0, new HqExchangeOpr() { Exchange = "All", ExchangeName = itemName });
-                    }
-                }
-            }
-            else
-            {
-                ExChangeList = new List<HqExchangeOpr>() { new HqExchangeOpr() { Exchange = "All", ExchangeName = ResourceUtility.LoadString("strAll") } };
+                string itemName = ResourceUtility.LoadString("strAll");
+                ExChangeList.Insert(0, new HqExchangeOpr() { Exchange = "All", ExchangeName = itemName });
             }
 
             // Dictionary setup must run before selection. Selecting calls UpdateExchangeInfo,
