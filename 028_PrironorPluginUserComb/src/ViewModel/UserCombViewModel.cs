@@ -153,7 +153,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
 
             // The comparers keep a reference to _mProductSort and _mCodeSort, so re-sorting after
             // the dictionaries are rebuilt picks up the new ranks without creating new comparers.
-            AllUserCombMdList = new ObservableCollection<RspQryHQSnapshot>(AllUserCombMdList.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
+            AllUserCombMdList = SortedByProductAndCode(AllUserCombMdList);
             // Setting SelectedProduct also switches CanCodeSort on, because a product is now
             // selected.
             SelectedProduct = (string)item;
@@ -383,6 +383,14 @@ namespace Prironor.Plugin.UserComb.ViewModel
         /// </summary>
         public ICommand ShowAllCommand { get { return new RelayCommand(delegate { this.SelectedProduct = null; Search(this.SelectedProduct); }); } }
 
+        /// <summary>
+        /// The contracts ordered by product rank, then by code rank within a product.
+        /// </summary>
+        private ObservableCollection<RspQryHQSnapshot> SortedByProductAndCode(IEnumerable<RspQryHQSnapshot> userCombs)
+        {
+            return new ObservableCollection<RspQryHQSnapshot>(userCombs.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
+        }
+
         public ICommand RowReplacedCommand
         {
             get
@@ -400,7 +408,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
                         _mCodeSort[localId] = sequence++;
                     }
                     PublicDataService.GetInstance().SetCodeSort(_mCodeSort);
-                    AllUserCombMdList = new ObservableCollection<RspQryHQSnapshot>(AllUserCombMdList.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
+                    AllUserCombMdList = SortedByProductAndCode(AllUserCombMdList);
                 });
             }
         }
@@ -587,7 +595,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
             UserCombMdList = new ObservableCollection<RspQryHQSnapshot>();
             ObservableCollection<RspQryHQSnapshot> userCombs = PublicDataService.GetInstance().Market["UserComb"];
             // Contracts are sorted by product rank first, then by code rank within each product.
-            AllUserCombMdList = new ObservableCollection<RspQryHQSnapshot>(userCombs.OrderBy(userComb => userComb.HqTypeCode, _mHqSnapshotComparer).ThenBy(userComb => ((UserCombContractMarketData)userComb).GetUserCombContract().LocalID, _mCodeSortComparer));
+            AllUserCombMdList = SortedByProductAndCode(userCombs);
             
             // Each distinct product appears once, ordered by its saved product rank.
             ProductList = new ObservableCollection<string>(AllUserCombMdList.GroupBy(x => x.HqTypeCode).Select(x => x.First().HqTypeCode).OrderBy(x => x, _mHqSnapshotComparer).ToList());
