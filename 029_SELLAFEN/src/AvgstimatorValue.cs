@@ -12,7 +12,6 @@ namespace SELLAFEN
 	{
 		private int Min;
 		private dynamic preAvg;		//上一个值的均值
-		private dynamic preValue;		//上一个值
 		private List<T> listArray;
 		private List<T> valueList;
 
@@ -23,7 +22,6 @@ namespace SELLAFEN
 		public  AvgstimatorValue(int Length)
 		{
 			preAvg = 0;
-			preValue = 0;
 			listArray = new List<T>();
 			valueList = new List<T>();
 			this.Min = Length;
@@ -37,7 +35,6 @@ namespace SELLAFEN
 		public  override void Add(T value) {
 			T x = value;
 			listArray.Add(x);
-			preValue = listArray[0];
 			if (listArray.Count < Min) return;
 			else if (listArray.Count == Min){
 				preAvg = Average(listArray);
@@ -45,9 +42,9 @@ namespace SELLAFEN
 				valueList.Add(LastValue);
 				return;
 			}else {
-				// Here the window holds Min+1 values, and preValue is its oldest one, so the
-				// oldest drops out and x comes in. The newest Min values are summed again, so the
-				// average never builds on an already truncated one.
+				// Here the window holds Min+1 values, so the oldest drops out and x comes in. The
+				// newest Min values are summed again, so the average never builds on an already
+				// truncated one.
 				preAvg = Average(listArray.Skip(1));
 				LastValue = (T)preAvg;
 				valueList.Add(LastValue);
