@@ -149,11 +149,11 @@ namespace StrategicPortfolioManagement
             {
                 return new RelayCommand<int>((index) =>
                 {
-                    // An index of -1 (no selection) falls back to the first row, so the list must
-                    // not be empty.
+                    // An index of -1 (no selection) falls back to the first row when the list has
+                    // one.
                     if(index > -1)
                         this.currentSelectedOpenInterestModels = CurrentOpenInterestModels[index];
-                    else
+                    else if (CurrentOpenInterestModels.Count > 0)
                         this.currentSelectedOpenInterestModels = CurrentOpenInterestModels[0];
                 });
             }
@@ -357,6 +357,7 @@ namespace StrategicPortfolioManagement
             {
                 return new RelayCommand(() =>
                 {
+                    if (!ChosenOpenInterestModels.Contains(selectedNewOpenInterestModel)) return;
                     DeleteOneStrategy(selectedNewOpenInterestModel);
                 });
             }
@@ -607,7 +608,7 @@ namespace StrategicPortfolioManagement
                         int multiple_ = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? newChooseHoldAmount : model.ChooseHoldAmount;
 
                         StrategicSummary[0].TotalCash = StrategicSummary[0].TotalCash + multiple_;
-                        switch (selectedNewOpenInterestModel.DirectionType)
+                        switch (model.DirectionType)
                         {
                             case "1":
                                 StrategicSummary[0].BuyTotalCash = StrategicSummary[0].BuyTotalCash + multiple_;
@@ -734,7 +735,7 @@ namespace StrategicPortfolioManagement
                             selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? model.ChooseHoldAmount : model.ChooseHoldAmount;
 
                         StrategicSummary[0].TotalCash = StrategicSummary[0].TotalCash + multiple_;
-                        switch (selectedNewOpenInterestModel.DirectionType)
+                        switch (model.DirectionType)
                         {
                             case "1":
                                 StrategicSummary[0].BuyTotalCash = StrategicSummary[0].BuyTotalCash + multiple_;
@@ -924,7 +925,7 @@ namespace StrategicPortfolioManagement
                     StrategicSummary[0].DeltaTotal = "0";
                     foreach (OpenInterestModel model in ChosenOpenInterestModels)
                     {
-                        int chooseHoldAmount = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? model.ChooseHoldAmount : model.ChooseHoldAmount;
+                        int chooseHoldAmount = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? newChooseHoldAmount : model.ChooseHoldAmount;
 
                         if (!model.CollapsedComboBox)
                         {
@@ -1164,13 +1165,16 @@ namespace StrategicPortfolioManagement
                                 break;
                         }
 
-                        // Each chosen leg must still have a matching current-holdings row, or
-                        // oneRecord is null here.
+                        // A chosen leg with no matching current-holdings row keeps its existing
+                        // Greeks.
                         OpenInterestModel oneRecord = CurrentOpenInterestModels.Where(item_ => item_.UniqueIdentification == model.UniqueIdentification).FirstOrDefault();
-                        model.Delta = (ObvaVelUtils.StringToDouble(oneRecord.SingleDelta) * multiple).ToString("f4");
-                        model.Gamma = (ObvaVelUtils.StringToDouble(oneRecord.SingleGamma) * multiple).ToString("f4");
-                        model.Vega = (ObvaVelUtils.StringToDouble(oneRecord.SingleVega) * multiple).ToString("f4");
-                        model.Theta = (ObvaVelUtils.StringToDouble(oneRecord.SingleTheta) * multiple).ToString("f4");
+                        if (oneRecord != null)
+                        {
+                            model.Delta = (ObvaVelUtils.StringToDouble(oneRecord.SingleDelta) * multiple).ToString("f4");
+                            model.Gamma = (ObvaVelUtils.StringToDouble(oneRecord.SingleGamma) * multiple).ToString("f4");
+                            model.Vega = (ObvaVelUtils.StringToDouble(oneRecord.SingleVega) * multiple).ToString("f4");
+                            model.Theta = (ObvaVelUtils.StringToDouble(oneRecord.SingleTheta) * multiple).ToString("f4");
+                        }
 
                         StrategicSummary[0].DeltaTotal = CalculateTotalVal(StrategicSummary[0].DeltaTotal, model.Delta);
                         StrategicSummary[0].GammaTotal = CalculateTotalVal(StrategicSummary[0].GammaTotal, model.Gamma);
@@ -1731,6 +1735,7 @@ namespace StrategicPortfolioManagement
                     // by direction: buy is positive and sell is negative. Any other direction code
                     // leaves it at 0, which zeroes every Greek for the row.
                     var tempMultiple = 0;
+                    int tempDirectionFlag = strategyRecord.entrust_bs == 1 ? 1 : (strategyRecord.entrust_bs == 2 ? -1 : 0);
                     switch (strategyRecord.entrust_bs.ToString())
                     {
                         case "1":
@@ -1778,10 +1783,10 @@ namespace StrategicPortfolioManagement
                         // Option legs get implied volatility and per-unit Greeks from the
                         // underlying's last price and the strategy's saved rate, dividend and
                         // expiry offset.
-                        if (openInterestModel.FuturesContractCode != openInterestModel.CategoryCode)
+                        if (openInterestModel.FuturesContractCode != openInterestModel.CategoryCode && marketDictionary.ContainsKey(openInterestModel.FuturesContractCode))
                         {
-                            // The contract must be in the option quote dictionary here, or the
-                            // indexer throws.
+                            // Only reached once the contract has a quote in the option quote
+                            // dictionary.
                             CommonMarketInfo tempMarket = marketDictionary[openInterestModel.FuturesContractCode];
                             double tempCategoryValue = ObvaVelUtils.StringToDouble(TradeUtility.getInstance().GetSingleSecMarketInfo(strategyRecord.category_code).last_price);
                             int tempEndDate = tempMarket.ExeEndDate;
@@ -1799,10 +1804,10 @@ namespace StrategicPortfolioManagement
                                 double gamma = TradeUtility.getInstance().CalcGamMaCall(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
                                 double vega = TradeUtility.getInstance().CalcVegaCall(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
                                 double theta = TradeUtility.getInstance().CalcThetaCall(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
-                                openInterestModel.SingleDelta = delta.ToString("f4");
-                                openInterestModel.SingleGamma = gamma.ToString("f4");
-                                openInterestModel.SingleVega = vega.ToString("f4");
-                                openInterestModel.SingleTheta = theta.ToString("f4");
+                                openInterestModel.SingleDelta = (delta * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleGamma = (gamma * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleVega = (vega * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleTheta = (theta * tempDirectionFlag).ToString("f4");
                                 openInterestModel.Delta = (delta * tempMultiple).ToString("f4");
                                 openInterestModel.Gamma = (gamma * tempMultiple).ToString("f4");
                                 openInterestModel.Theta = (theta * tempMultiple).ToString("f4");
@@ -1815,17 +1820,17 @@ namespace StrategicPortfolioManagement
                                 double gamma = TradeUtility.getInstance().CalcGamMaPut(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
                                 double vega = TradeUtility.getInstance().CalcVegaPut(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
                                 double theta = TradeUtility.getInstance().CalcThetaPut(tempCategoryValue, tempMarket.ExercisePrice, SelectedStrategicModel.d_riskFreeRate, impliedVolatility, out_day, SelectedStrategicModel.d_dividend);
-                                openInterestModel.SingleDelta = delta.ToString("f4");
-                                openInterestModel.SingleGamma = gamma.ToString("f4");
-                                openInterestModel.SingleVega = vega.ToString("f4");
-                                openInterestModel.SingleTheta = theta.ToString("f4");
+                                openInterestModel.SingleDelta = (delta * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleGamma = (gamma * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleVega = (vega * tempDirectionFlag).ToString("f4");
+                                openInterestModel.SingleTheta = (theta * tempDirectionFlag).ToString("f4");
                                 openInterestModel.Delta = (delta * tempMultiple).ToString("f4");
                                 openInterestModel.Gamma = (gamma * tempMultiple).ToString("f4");
                                 openInterestModel.Theta = (theta * tempMultiple).ToString("f4");
                                 openInterestModel.Vega = (vega * tempMultiple).ToString("f4");
                             }
                         }
-                        else
+                        else if (openInterestModel.FuturesContractCode == openInterestModel.CategoryCode)
                         {
                             // Stock legs must be in the stock quote dictionary, or the indexer
                             // throws.
