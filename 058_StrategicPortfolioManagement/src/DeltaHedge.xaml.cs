@@ -284,7 +284,7 @@ namespace StrategicPortfolioManagement
                     }
                 }
                 //计算策略Delta
-                DateTime nt = DateTime.Now;
+                DateTime nt = this.t1.Date + DateTime.Now.TimeOfDay;
                 // 09:00 to 09:30 is the pre-open window; a push with a zero last price in it is
                 // treated as having no usable quote yet.
                 bool isMorning = DateTime.Compare(nt, this.t1) >= 0 && DateTime.Compare(nt, this.t2) < 0;
@@ -583,8 +583,13 @@ namespace StrategicPortfolioManagement
                 this.ReverseTolerateBoundaryHsNumericUpDown.IsReadOnly = true;
 
                 deltaHedgeViewModel.CurrentStatu = 1;
-                deltaHedgeViewModel.allowHedge = true;
-                allowUpdateData = true;
+                // Only a lot still waiting for its fill leaves both flags to the fill report; a
+                // fill reported after Stop() has cleared the counters leaves one below zero.
+                if (deltaHedgeViewModel.waitBuyCallNum <= 0 && deltaHedgeViewModel.waitBuyPutNum <= 0 && deltaHedgeViewModel.waitSaleCallNum <= 0 && deltaHedgeViewModel.waitSalePutNum <= 0)
+                {
+                    deltaHedgeViewModel.allowHedge = true;
+                    allowUpdateData = true;
+                }
                 // Holds pushes off the totals until run() has finished its own first check.
                 firstAllowHedge = false;
 
@@ -604,6 +609,7 @@ namespace StrategicPortfolioManagement
 
                 deltaHedgeViewModel.CurrentStatu = -1;
                 deltaHedgeViewModel.allowHedge = false;
+                allowUpdateData = true;
                 // After a stop, pushes refresh the totals again; allowHedge stays false so nothing
                 // is ordered.
                 firstAllowHedge = true;
@@ -638,7 +644,7 @@ namespace StrategicPortfolioManagement
         private void run()
         {
             //判断是否在交易时间内
-            DateTime nt = DateTime.Now;
+            DateTime nt = t1.Date + DateTime.Now.TimeOfDay;
             // Trading windows are 09:30 to 11:30 and 13:00 to 18:00; each start is included and
             // each end excluded.
             bool isMorning = DateTime.Compare(nt, t2) >= 0 && DateTime.Compare(nt, t3) < 0;
@@ -934,7 +940,7 @@ namespace StrategicPortfolioManagement
         /// </summary>
         private void CloseRun(object sender, EventArgs e)
         {
-            DateTime nt = DateTime.Now;
+            DateTime nt = t1.Date + DateTime.Now.TimeOfDay;
             bool isMorning = DateTime.Compare(nt, t2) >= 0 && DateTime.Compare(nt, t3) < 0;
             bool isAfternoon = DateTime.Compare(nt, t4) >= 0 && DateTime.Compare(nt, t5) < 0;
             // Outside trading hours monitoring stops, but only when status is 1; a paused monitor
