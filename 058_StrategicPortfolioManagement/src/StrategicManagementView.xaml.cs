@@ -110,12 +110,15 @@ namespace StrategicPortfolioManagement
                 // One hedge window per strategy number; the key is shared with the global list in
                 // CommonFields and with msgDeltaHedgeDic.
                 var handleId = "DeltaHedge_" + sm.StrategicNo;
-                // The global list is the source of truth for whether a window is open, so
-                // deltaHedgeDic must hold an entry for every key listed there, or the lookup below
-                // throws.
+                // The global list is the source of truth for whether a window is open; a window
+                // listed there but not held in deltaHedgeDic is not focused from here.
                 if (CommonFields.GetDeltaHedgeList().Contains(handleId))
                 {
-                    deltaHedgeDic[handleId].Focus();
+                    DeltaHedge openHedge;
+                    if (deltaHedgeDic.TryGetValue(handleId, out openHedge))
+                    {
+                        openHedge.Focus();
+                    }
                     return;
                 }
                 else
