@@ -594,18 +594,25 @@ namespace StrategicPortfolioManagement
                             // data rather than option data.
                             if(strategyRecord.option_code.Equals(strategyRecord.category_code))
                             {
-                                // The dictionary indexer throws KeyNotFoundException if a code has
-                                // no market entry, and this aborts the whole reload inside the
-                                // dispatcher call.
-                                CommonSecMarketInfo market = marketDicSec[strategyRecord.option_code];
-                                UpdateStrategics(strategyRecord, market, out openInfo);
+                                // A code with no market entry leaves openInfo null, so the leg
+                                // is not shown.
+                                CommonSecMarketInfo market;
+                                if (marketDicSec.TryGetValue(strategyRecord.option_code, out market))
+                                {
+                                    UpdateStrategics(strategyRecord, market, out openInfo);
+                                }
                             }
                             else
                             {
-                                CommonMarketInfo market = marketDic[strategyRecord.option_code];
-                                CommonOptionInfo option = optionDic[strategyRecord.option_code];
-                                CommonSecMarketInfo stockMarket  = marketDicSec[strategyRecord.category_code];
-                                UpdateStrategics(strategyRecord, market, option, stockMarket, out openInfo);
+                                CommonMarketInfo market;
+                                CommonOptionInfo option;
+                                CommonSecMarketInfo stockMarket;
+                                if (marketDic.TryGetValue(strategyRecord.option_code, out market)
+                                    && optionDic.TryGetValue(strategyRecord.option_code, out option)
+                                    && marketDicSec.TryGetValue(strategyRecord.category_code, out stockMarket))
+                                {
+                                    UpdateStrategics(strategyRecord, market, option, stockMarket, out openInfo);
+                                }
                             }
                             if(openInfo != null)
                             {
@@ -643,9 +650,8 @@ namespace StrategicPortfolioManagement
                                         openInfo.TheoryHoldAmount = openInfo.ChooseHoldAmount;
                                     }
                                     // An option leg whose theory and chosen amounts are both zero
-                                    // is skipped entirely. It adds nothing to the totals, is not
-                                    // added as a row, and if it is record 0 the strategy's number,
-                                    // index and name are never written to a row.
+                                    // is skipped entirely. It adds nothing to the totals and is not
+                                    // added as a row.
                                     if (openInfo.TheoryHoldAmount == openInfo.ChooseHoldAmount && openInfo.TheoryHoldAmount == 0)
                                     {
                                         continue;
@@ -719,10 +725,10 @@ namespace StrategicPortfolioManagement
                                 // row always shows a margin figure.
                                 Total_Margin += (openInfo.Margin == null || openInfo.Margin == "--") ? 0 : ObvaVelUtils.StringToDouble(openInfo.Margin);
 
-                                // Only the first record (j == 0) carries the strategy number,
+                                // Only the first row added carries the strategy number,
                                 // display index and name, so the strategy label appears once, on
                                 // its top row. Later rows are marked CollapsedButton instead.
-                                if ("0".Equals(j.ToString()))
+                                if (openInterestModels.Count == 0)
                                 {
                                     openInfo.StrategicNo = strategicModel.StrategicNo.ToString();
                                     // The display index counts saved strategies, not rows in
