@@ -642,10 +642,10 @@ namespace StrategicPortfolioManagement
 
 		private void OneKeyTotal_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
 		{
-			// Value.Value throws if the up-down is cleared to null; the cast truncates any
+			// A cleared up-down reads as 0, which only re-sums; the cast truncates any
 			// fraction. Passing the multiplier here rescales every ticked row from its per-set
 			// OrderAmount, e.g. OrderAmount 3 with multiplier 4 gives OrderTotalAmount 12.
-			int value = (int)OneKeyTotal.Value.Value;
+			int value = (int)OneKeyTotal.Value.GetValueOrDefault();
 
 			updateColletcionTotalAmount(value);
 		}
@@ -707,7 +707,7 @@ namespace StrategicPortfolioManagement
 			// Any quantity edit reapplies the current multiplier to every ticked row, so
 			// OrderTotalAmount is rebuilt from OrderAmount and a hand-typed total is overwritten
 			// whenever the multiplier is above zero.
-			int value = (int)OneKeyTotal.Value.Value;
+			int value = (int)OneKeyTotal.Value.GetValueOrDefault();
 
 			updateColletcionTotalAmount(value);
 		}
