@@ -36,6 +36,7 @@ namespace StrategicPortfolioManagement
             // The subscription key must match the "src_page_id" checked in MsgHandle, or order
             // replies from the bus are ignored.
             UcfContext.EventAggregator.Subscribe(this, currentHandleId);
+            this.Closed += StrategyOneKeyOrder_Closed;
             strategiesPutViewModel.OneKeyTotalNumInfo = new TotalNum();
             strategiesPutViewModel.RefreashMarketInfo = new RefreashMarketInfo();
             // Flag one visible matches the default price mode, refreashMarketInfoFlag = 0, which
@@ -346,15 +347,15 @@ namespace StrategicPortfolioManagement
                 }
                 foreach (OneKeyStrategyModel c in strategiesPutViewModel.OneKeyETFDataColletcion)
                 {
-                    // Only stock legs (code equal to category code) with direction 2 are
-                    // refreshed. The cache is filled from the ask and last price.
-                    if (c.OptionCode.Equals(c.CategoryCode) && c.OptionCode == secMarketInfo.stock_code && c.DirectionType == 2)
+                    // Only stock legs (code equal to category code) are refreshed. Direction 1
+                    // uses the ask and direction 2 the bid; the last price is cached as well.
+                    if (c.OptionCode.Equals(c.CategoryCode) && c.OptionCode == secMarketInfo.stock_code)
                     {
                         // In mode 2 the displayed price is left as is, and only the caches are
                         // updated.
                         if (refreashMarketInfoFlag == 0)
                         {
-                            c.CompetitorsOnePrice = ObvaVelUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000");
+                            c.CompetitorsOnePrice = ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000");
                         }
                         else if (refreashMarketInfoFlag == 1)
                         {
@@ -362,11 +363,11 @@ namespace StrategicPortfolioManagement
                         }
                         if (!strategiesPutViewModel.compitPriceDic.ContainsKey(c.OptionCode + "_" + c.DirectionType))
                         {
-                            strategiesPutViewModel.compitPriceDic.Add(c.OptionCode + "_" + c.DirectionType, ObvaVelUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000"));
+                            strategiesPutViewModel.compitPriceDic.Add(c.OptionCode + "_" + c.DirectionType, ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000"));
                         }
                         else
                         {
-                            strategiesPutViewModel.compitPriceDic[c.OptionCode + "_" + c.DirectionType] = ObvaVelUtils.StringToDouble(secMarketInfo.sale_price1).ToString("0.0000");
+                            strategiesPutViewModel.compitPriceDic[c.OptionCode + "_" + c.DirectionType] = ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000");
                         }
                         if (!strategiesPutViewModel.lastPriceDic.ContainsKey(c.OptionCode + "_" + c.DirectionType))
                         {
@@ -674,13 +675,14 @@ namespace StrategicPortfolioManagement
             strategiesPutViewModel.OneKeyTotalNumInfo.OrderETFTotalAmount = temp;
         }
         /// <summary>
-        /// Releases the event subscription and the quote handle id. XAML does not wire this handler
-        /// to Closed.
+        /// Releases the event subscription and the quote handle ids. The constructor wires this
+        /// handler to Closed.
         /// </summary>
         private void StrategyOneKeyOrder_Closed(object sender, EventArgs e)
         {
             UcfContext.EventAggregator.Unsubscribe(this);
             TradeUtility.getInstance().T2Uint(currentHandleId);
+            TradeUtility.getInstance().T2Uint(currentHandleId + "_Sec");
         }
         private void OrderAmount_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
