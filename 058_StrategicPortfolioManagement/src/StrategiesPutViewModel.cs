@@ -288,9 +288,8 @@ false,
             {
                 if (myOneKeyStrategyModel.IsCheck && myOneKeyStrategyModel.OrderTotalAmount > 0 && myOneKeyStrategyModel.CategoryCode == myOneKeyStrategyModel.OptionCode)
                 {
-                    // The indexer throws KeyNotFoundException if a stock has no market data; there
-                    // is no fallback as there is for options.
-                    CommonSecMarketInfo commonSecMarketInfo = MarketData[myOneKeyStrategyModel.OptionCode];
+                    // A stock with no market data is sent with exchange type "1", as an option is.
+                    String exchangeType = MarketData.ContainsKey(myOneKeyStrategyModel.OptionCode) ? MarketData[myOneKeyStrategyModel.OptionCode].exchange_type : "1";
                     CommonEntrustInfo commonEntrustInfo = new CommonEntrustInfo()
                     {
                         AccountID = CommonFields.currentSecTradeLoginOperator() == null ? "" : CommonFields.currentSecTradeLoginOperator().OperatorNo,
@@ -299,7 +298,7 @@ false,
                         EntrustPrice = ObvaVelUtils.StringToDouble(myOneKeyStrategyModel.CompetitorsOnePrice),
                         EntrustBs = '2',
                         EntrustOc = 'C',
-                        ExchangeType = commonSecMarketInfo.exchange_type,
+                        ExchangeType = exchangeType,
                         EntrustReference = myOneKeyStrategyModel.EntrustToken
                     };
                     commonEntrustInfos.Add(commonEntrustInfo);
