@@ -192,13 +192,15 @@ namespace StrategicPortfolioManagement
         //应该把外层的单元格改掉样式<option replace>
         private void HsRadioButton_yes_Click(object sender, RoutedEventArgs e)
         {
-            // Gets the row container by the grid's selected index. This assumes the clicked
-            // toggle's row is the selected one.
+            // Gets the row container that holds the clicked toggle.
             FrameworkElement sb = sender as HsToggleButton;
             int index = DataGridStratergy.SelectedIndex;
-            var row = DataGridStratergy.ItemContainerGenerator.ContainerFromIndex(index) as DataGridRow;
-            row.BorderThickness = new Thickness(1);
-            row.BorderBrush =new SolidColorBrush ((Color)ColorConverter.ConvertFromString("#3A85F6"));
+            var row = DataGridRow.GetRowContainingElement(sb);
+            if (row != null)
+            {
+                row.BorderThickness = new Thickness(1);
+                row.BorderBrush =new SolidColorBrush ((Color)ColorConverter.ConvertFromString("#3A85F6"));
+            }
             OneKeyStrategyModel strategyModel = sb.DataContext as OneKeyStrategyModel;
             // A row switched to replace gets exactly one replacement child. Later code always
             // reads ReplaceModelCollection[0].
@@ -229,17 +231,20 @@ namespace StrategicPortfolioManagement
             FrameworkElement sb = sender as HsToggleButton;
 
             int index = DataGridStratergy.SelectedIndex;
-            var row = DataGridStratergy.ItemContainerGenerator.ContainerFromIndex(index) as DataGridRow;
-            row.BorderThickness = new Thickness(0);
-            row.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#3A85F6"));
+            var row = DataGridRow.GetRowContainingElement(sb);
+            if (row != null)
+            {
+                row.BorderThickness = new Thickness(0);
+                row.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#3A85F6"));
+            }
 
             OneKeyStrategyModel strategyModel = sb.DataContext as OneKeyStrategyModel;
             if (sb != null && strategyModel != null)
             {
                 strategyModel.IsReplace = false;
-                // Index 0 exists only because the yes handler added a child. A chosen code is
+                // Index 0 exists only if the yes handler added a child. A chosen code is
                 // removed from the shared duplicate-check list before the child is dropped.
-                if (!String.IsNullOrEmpty(strategyModel.ReplaceModelCollection[0].OptionCode))
+                if (strategyModel.ReplaceModelCollection.Count > 0 && !String.IsNullOrEmpty(strategyModel.ReplaceModelCollection[0].OptionCode))
                 {
                     CommonDataInterfaceCenter.CommonFields.deleteCurrentStrategyList(strategyModel.ReplaceModelCollection[0].OptionCode, currentHandleId);
                 }
