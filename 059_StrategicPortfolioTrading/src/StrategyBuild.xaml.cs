@@ -235,7 +235,7 @@ namespace StrategicPortfolioTrading
                                 ObvaVelUtils.StringToDouble(strategicBuildModel.GammaTotal)).ToString("0.0000");
                                 item.VegaTotal = "--".Equals(strategicBuildModel.Vega) || "--".Equals(item.VegaTotal) ? "--" : (ObvaVelUtils.StringToDouble(item.VegaTotal) +
                                 ObvaVelUtils.StringToDouble(strategicBuildModel.VegaTotal)).ToString("0.0000");
-                                item.OrderAmount = item.OrderAmount + 1;
+                                item.OrderAmount = item.OrderAmount + strategicBuildModel.OrderAmount;
                                 break;
                             }
                         }
@@ -441,7 +441,7 @@ namespace StrategicPortfolioTrading
             {
                 foreach (OneKeyStrategyModel item in this.chartColletcion)
                 {
-                    if (item.OptionCode.Equals(strategyModel.OptionCode))
+                    if (item.OptionCode.Equals(strategyModel.OptionCode) && item.DirectionType == strategyModel.DirectionType)
                     {
                         this.chartColletcion.Remove(item);
                         break;
@@ -545,11 +545,11 @@ namespace StrategicPortfolioTrading
                     bool vegaType = false;
                     bool thetaType = false;
                     int num = buildViewModel.orderNumModel.OrderNum;
-                    // Totals are recomputed from the remaining legs without the stock 0.0001
+                    // Totals are recomputed from the remaining legs with the stock 0.0001
                     // scaling used in UpdateGreekLetter.
                     foreach (StrategicBuildModel item4 in item2.SubInfos)
                     {
-                        item4.DeltaTotal = "--".Equals(item4.Delta) ? "--" : (ObvaVelUtils.StringToDouble(item4.Delta) * item4.OrderAmount * num).ToString("0.0000");
+                        item4.DeltaTotal = "--".Equals(item4.Delta) ? "--" : (ObvaVelUtils.StringToDouble(item4.Delta) * item4.OrderAmount * (item4.OptionCode == item4.CategoryCode ? 0.0001 : 1) * num).ToString("0.0000");
                         item4.GammaTotal = "--".Equals(item4.Gamma) ? "--" : (ObvaVelUtils.StringToDouble(item4.Gamma) * item4.OrderAmount * num).ToString("0.0000");
                         item4.VegaTotal = "--".Equals(item4.Vega) ? "--" : (ObvaVelUtils.StringToDouble(item4.Vega) * item4.OrderAmount * num).ToString("0.0000");
                         item4.ThetaTotal = "--".Equals(item4.Theta) ? "--" : (ObvaVelUtils.StringToDouble(item4.Theta) * item4.OrderAmount * num).ToString("0.0000");
@@ -668,7 +668,10 @@ namespace StrategicPortfolioTrading
                     oneKeyStrategyCollection.Add(vOneKeyStrategyModel);
 
                     //统计总标的参与数
-                    OrderETFTotalAmount += vOneKeyStrategyModel.OrderTotalAmount;
+                    if (item2.OptionCode.Equals(item2.CategoryCode))
+                        OrderStockTotalAmount += vOneKeyStrategyModel.OrderTotalAmount;
+                    else
+                        OrderETFTotalAmount += vOneKeyStrategyModel.OrderTotalAmount;
                 }
             }
             StrategyOneKeyOrder owner = new StrategyOneKeyOrder(oneKeyStrategyCollection)
