@@ -231,11 +231,13 @@ namespace StrategicPortfolioTrading
         }
 
         /// <summary>
-        /// Option quote handler. Unlike UpdateSecTickData it does not marshal to the dispatcher, so
-        /// it runs on whichever thread raises the event.
+        /// Option quote handler. Like UpdateSecTickData it marshals to the dispatcher, so rows and
+        /// caches are only touched on the UI thread.
         /// </summary>
         public void refreashMarketInfo(CommonMarketInfo value)
         {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
             if (strategyOneKeyOrderViewModel.OneKeyETFDataColletcion == null)
             {
                 return;
@@ -296,6 +298,7 @@ namespace StrategicPortfolioTrading
                     }
                 }
             }
+            }));
         }
 
         /// <summary>
