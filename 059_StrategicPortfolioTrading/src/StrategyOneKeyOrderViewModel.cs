@@ -130,7 +130,7 @@ namespace StrategicPortfolioTrading
                 strategy.is_deleted = 0;
 
                 //计算到期日
-                int orderAmount = int.Parse(OneKeyETFDataColletcion[0].OptionMonth);
+                int orderAmount = int.Parse((OneKeyETFDataColletcion.FirstOrDefault(c => c.IsCheck) ?? OneKeyETFDataColletcion[0]).OptionMonth);
                 foreach (OneKeyStrategyModel cItem in OneKeyETFDataColletcion)
                 {
                     if (cItem.IsCheck && orderAmount > int.Parse(cItem.OptionMonth)) orderAmount = int.Parse(cItem.OptionMonth);
