@@ -301,6 +301,7 @@ namespace T2Interface
         public static CommonSecMarketInfo ConvertToSecMarketInfo(Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot hq)
         {
             CommonSecMarketInfo secinfo = new CommonSecMarketInfo();
+            if (null == hq) return secinfo;
 
             secinfo.stock_code = hq.Code;
             secinfo.stock_name = hq.CodeName;
@@ -391,6 +392,11 @@ namespace T2Interface
 
                 //获取标的证券代码
                 Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot hqItem = PublicDataService.GetInstance().GetLastHQ(item.EntrustCode, "");
+                if (hqItem == null)
+                {
+                    list.Add(tempHoldInfo);
+                    continue;
+                }
                 // The underlying code and contract details come from the latest option quote, not
                 // from the hold record.
                 tempHoldInfo.StockCode = hqItem.UnderlyingCode;
@@ -462,8 +468,11 @@ namespace T2Interface
             // The entrust reference and session number are taken from the cached order with this
             // number, not from the withdraw parameter.
             RspQryOrder order = ClientService.GetInstance().GetOrderByUserBaseAndNo(user, withdraw.EntrustNo.ToString());
-            req.EntrustReference = order.EntrustReference;
-            req.SessionNo = order.SessionNo;
+            if (order != null)
+            {
+                req.EntrustReference = order.EntrustReference;
+                req.SessionNo = order.SessionNo;
+            }
             req.EntrustNo = withdraw.EntrustNo;
             req.ExchangeType = withdraw.ExchangeType;
             req.FundAccount = withdraw.AccountID;
