@@ -306,11 +306,11 @@ namespace T2Interface
                         // uses it to size the cuts to choose_hold_amount.
                         data.real_hold_amount = realHoldAmount;//需要用完后清掉
                         string key = data.option_code + "-" + data.entrust_bs;//合约委托方向: 1-买   2- 卖
-                        // A key with no matching hold gets 0, so every record of a direction the
-                        // account no longer holds is trimmed to its hedge.
+                        // Records of the other direction are skipped, because only the hold of
+                        // this direction was loaded.
                         if (!map.ContainsKey(key))
                         {
-                            map.Add(key, 0);
+                            continue;
                         }
                         List<StrategyRecord> tStrategyRrecords = new List<StrategyRecord>();
                         int tNewVal = 0;
@@ -788,16 +788,17 @@ namespace T2Interface
         /// <returns></returns>
         private int UpdateStrategyChooseHoldMount(List<Strategy> strategys, int diffVal, string optionCode, string entrustBs)
         {
-            // A zero or negative difference needs no cut. It also ends the recursion.
-            if (diffVal <= 0)
+            // A zero or negative difference needs no cut, and with no strategy left there is
+            // nothing to cut. Either ends the recursion.
+            if (diffVal <= 0 || strategys.Count == 0)
             {
                 return 0;
             }
             int flag = strategys.Count - 1;
             StrategyRecord record = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategys[flag].strategy_id).Where(item => item.option_code.Equals(optionCode) && item.entrust_bs.ToString().Equals(entrustBs)).FirstOrDefault();
 
-            // When the last strategy has no record for this contract and direction, the recursion
-            // stops and the earlier strategies are not touched.
+            // When the last strategy has no record for this contract and direction, it is dropped
+            // and the earlier strategies are tried.
             if (record != null)
             {
                 int tempSourceVal = record.choose_hold_amount;
@@ -820,7 +821,8 @@ namespace T2Interface
                 }
             }
 
-            return 0;
+            strategys.RemoveAt(flag);
+            return this.UpdateStrategyChooseHoldMount(strategys, diffVal, optionCode, entrustBs);
         }
 
         public List<QuoteSubscriber> SuberList;
@@ -1155,8 +1157,8 @@ namespace T2Interface
 
         /// <summary>
         /// When no trace settings are given, they are read from configuration. int.Parse throws if
-        /// a numeric key is missing or not a number. Results are keyed by option code, so two
-        /// entries with the same code throw on Add.
+        /// a numeric key is missing or not a number. Results are keyed by option code, so for two
+        /// entries with the same code the later result is kept.
         /// </summary>
         public Dictionary<string, CommonEntrustReturn> sendEntrust(List<CommonEntrustInfo> entrustInfos, CommonTraceInfo commonTraceInfo, bool enableTrace, string currentHandleIdAndstrategyId)
         {
@@ -1185,7 +1187,7 @@ namespace T2Interface
             foreach (var entrustInfo in entrustInfos)
             {
                 int code = ReqCreateTradeCmd(entrustInfo.EntrustReference, ResearchConvert.ConvertToTradeCmdPara(entrustInfo, commonTraceInfo), currentHandleIdAndstrategyId);
-                result.Add(entrustInfo.OptionCode, new CommonEntrustReturn { ErroNo = code });
+                result[entrustInfo.OptionCode] = new CommonEntrustReturn { ErroNo = code };
             }
 
             return result;
