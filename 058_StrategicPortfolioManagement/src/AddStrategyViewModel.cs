@@ -663,7 +663,7 @@ namespace StrategicPortfolioManagement
                         int multiple_ = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? newChooseHoldAmount : model.ChooseHoldAmount;
 
                         StrategicSummary[0].TotalCash = StrategicSummary[0].TotalCash + multiple_;
-                        switch (selectedNewOpenInterestModel.DirectionType)
+                        switch (model.DirectionType)
                         {
                             case "1":
                                 StrategicSummary[0].BuyTotalCash = StrategicSummary[0].BuyTotalCash + multiple_;
@@ -817,7 +817,7 @@ namespace StrategicPortfolioManagement
                                     selectedNewOpenInterestModel.ChooseHoldAmount : model.ChooseHoldAmount;
 
                                 StrategicSummary[0].TotalCash = StrategicSummary[0].TotalCash + multiple_;
-                                switch (selectedNewOpenInterestModel.DirectionType)
+                                switch (model.DirectionType)
                                 {
                                     case "1":
                                         StrategicSummary[0].BuyTotalCash = StrategicSummary[0].BuyTotalCash + multiple_;
@@ -874,7 +874,7 @@ namespace StrategicPortfolioManagement
                                     selectedNewOpenInterestModel.ChooseHoldAmount : model.ChooseHoldAmount;
 
                                 StrategicSummary[0].TotalCash = StrategicSummary[0].TotalCash + multiple_;
-                                switch (selectedNewOpenInterestModel.DirectionType)
+                                switch (model.DirectionType)
                                 {
                                     case "1":
                                         StrategicSummary[0].BuyTotalCash = StrategicSummary[0].BuyTotalCash + multiple_;
