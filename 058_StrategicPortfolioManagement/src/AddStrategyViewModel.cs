@@ -967,7 +967,7 @@ namespace StrategicPortfolioManagement
                     StrategicSummary[0].DeltaTotal = "0";
                     foreach (OpenInterestModel model in ChosenOpenInterestModels)
                     {
-                        int chooseHoldAmount = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? model.ChooseHoldAmount : model.ChooseHoldAmount;
+                        int chooseHoldAmount = selectedNewOpenInterestModel.UniqueIdentification.Equals(model.UniqueIdentification) ? newChooseHoldAmount : model.ChooseHoldAmount;
 
                         if (!model.CollapsedComboBox)
                         {
