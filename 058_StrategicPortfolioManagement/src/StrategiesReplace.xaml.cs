@@ -44,6 +44,7 @@ namespace StrategicPortfolioManagement
             DataContext = strategiesReplaceViewModel;
             //开启消息监听
             UcfContext.EventAggregator.Subscribe(this, currentHandleId);
+            this.Closed += StrategiesReplace_Closed;
 
             strategiesReplaceViewModel.OneKeyTotalNumInfo = new TotalNum();
             strategiesReplaceViewModel.RefreashMarketInfo = new RefreashMarketInfo();
@@ -827,6 +828,14 @@ namespace StrategicPortfolioManagement
                 }
             }));
 
+        }
+
+        /// <summary>
+        /// Releases the event subscription, so a closed window no longer handles messages.
+        /// </summary>
+        private void StrategiesReplace_Closed(object sender, EventArgs e)
+        {
+            UcfContext.EventAggregator.Unsubscribe(this);
         }
 
         private void Order_Click(object sender, RoutedEventArgs e)
