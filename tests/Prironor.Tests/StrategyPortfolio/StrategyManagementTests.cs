@@ -165,5 +165,22 @@ namespace Prironor.Tests.StrategyPortfolio
                 UcfContext.EventAggregator.Unsubscribe(notices);
             }
         }
+
+        [Fact]
+        public void Closing_a_stock_leg_that_has_no_securities_quote_still_sends_it()
+        {
+            new CmdServiceTests();
+            new OptionLoginTests();
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+            // The securities quotes hold the option underlyings only; 70001 holds 600000 (9.99 / 10.01).
+            Assert.False(TradeUtility.getInstance().GetMarketSecData().ContainsKey("600000"));
+            var vm = new StrategiesPutViewModel();
+            // A checked stock leg as StrategiesPut builds it, priced above the bid so it rests.
+            vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel { OptionCode = "600000", CategoryCode = "600000", DirectionType = 2, OrderTotalAmount = 100, CompetitorsOnePrice = "10.50", IsCheck = true, EntrustToken = "put-600000" });
+
+            Dictionary<string, CommonEntrustReturn> sent = vm.sendT2SecStrategy();
+
+            Assert.Equal(0, sent["600000"].ErroNo);
+        }
     }
 }
