@@ -399,7 +399,7 @@ namespace StrategicPortfolioTrading
                 }
                 else//存在该历史数据
                 {
-                    OneKeyStrategyModel vOneKeyStrategyModel = this.chartColletcion.Where(item => item.OptionCode.Equals(strategyModel.OptionCode))
+                    OneKeyStrategyModel vOneKeyStrategyModel = this.chartColletcion.Where(item => item.OptionCode.Equals(strategyModel.OptionCode) && item.DirectionType == strategyModel.DirectionType)
                         .FirstOrDefault();
                     if (vOneKeyStrategyModel != null)
                     {
@@ -452,7 +452,7 @@ namespace StrategicPortfolioTrading
             {
                 foreach (OneKeyStrategyModel item in this.chartColletcion)
                 {
-                    if (item.OptionCode.Equals(strategyModel.OptionCode))
+                    if (item.OptionCode.Equals(strategyModel.OptionCode) && item.DirectionType == strategyModel.DirectionType)
                     {
                         item.OrderAmount = strategyModel.OrderAmount;
                         item.OrderTotalAmount = strategyModel.OrderAmount * amountNum;
