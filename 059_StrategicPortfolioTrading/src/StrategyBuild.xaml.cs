@@ -865,6 +865,8 @@ namespace StrategicPortfolioTrading
         //更新盈波值
         public void refreashMarketInfo(CommonMarketInfo value)
         {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
             if (buildViewModel.checkedETFDataColletcion == null) return;
             DateTime dt = DateTime.Now;
             var flag = (DateTime.Compare(dt, t1) >= 0 && DateTime.Compare(dt, t2) < 0);
@@ -992,6 +994,7 @@ namespace StrategicPortfolioTrading
                 item.VegaTotal = vegaType ? "--" : vega.ToString("0.0000");
                 item.ThetaTotal = thetaType ? "--" : theta.ToString("0.0000");
             }
+            }));
         }
 
         public void MsgHandle(string value, string srcHandleID = null)
