@@ -107,6 +107,20 @@ namespace Prironor.Tests.StrategyPortfolio
         }
 
         [Fact]
+        public void The_strategy_expires_with_its_earliest_checked_leg_not_an_unchecked_first_row()
+        {
+            new OptionLoginTests();
+            ClientStrategyCRUDTests.UseFreshDatabase();
+            var vm = new StrategyOneKeyOrderViewModel();
+            vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel { OptionCode = "10008001", OptionMonth = "20261223", CategoryCode = "510050", DirectionType = 1, OrderTotalAmount = 1, IsCheck = false });
+            vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel { OptionCode = "10008011", OptionMonth = "20270127", CategoryCode = "510050", DirectionType = 1, OrderTotalAmount = 1, IsCheck = true });
+
+            int id = vm.saveStrategy("later", 1, 0);
+
+            Assert.Equal(new DateTime(2027, 1, 27), ClientStrategyCRUD.SelectStrategyByStrategyId(id).strategic_expire_date);
+        }
+
+        [Fact]
         public void Payoff_at_expiry_is_intrinsic_value_less_price_times_contract_size()
         {
             DateTime expiry = DateTime.Today.AddDays(10);
