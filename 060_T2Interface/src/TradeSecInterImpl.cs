@@ -147,8 +147,8 @@ namespace T2Interface
         /// <returns></returns>
         public Dictionary<string, CommonEntrustReturn> SendEntrustByBatch(List<CommonEntrustInfo> entrustInfos)
         {
-            // Dictionary.Add throws on a second entry with the same option code; orders sent
-            // before that throw have already gone to the client.
+            // Results are keyed by option code, so for two entries with the same code the later
+            // result is kept.
             var retdic = new Dictionary<string, CommonEntrustReturn>();
             foreach (var commonEntrustInfo in entrustInfos)
             {
@@ -159,7 +159,7 @@ namespace T2Interface
                 entrustNew.FundAccount = userbase.AccountID;
                 var errono = ClientService.GetInstance().Entrust(entrustNew, userbase) ? 0 : -1;
 
-                retdic.Add(commonEntrustInfo.OptionCode, new CommonEntrustReturn { ErroNo = errono });
+                retdic[commonEntrustInfo.OptionCode] = new CommonEntrustReturn { ErroNo = errono };
             }
             return retdic;
 
