@@ -95,6 +95,32 @@ namespace Prironor.Tests.Adapters
         }
 
         [Fact]
+        public void Two_stock_orders_for_the_same_code_in_one_batch_are_both_sent()
+        {
+            new BusinessCore.ClientServiceTests();
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+
+            var answers = new ConcurrentQueue<RspEntrust>();
+            Action<RspEntrust> onAnswer = answers.Enqueue;
+            ClientService.GetInstance().RspEntrustNotice += onAnswer;
+            try
+            {
+                var sent = TradeUtility.getStockInstance().SendEntrustByBatch(new[] { "adapters-batch-a", "adapters-batch-b" }.Select(reference => new CommonEntrustInfo
+                {
+                    AccountID = "70001", OptionCode = "600000", ExchangeType = "1", EntrustBs = '1', EntrustOc = 'O',
+                    EntrustAmount = 100, EntrustPrice = 10.01, EntrustReference = reference,
+                }).ToList());
+
+                Assert.Equal(0, sent["600000"].ErroNo);
+                Assert.True(WaitUntil(() => answers.Count(a => a.EntrustCode == "600000" && a.ErrorNo == 0) >= 2), "not both orders reached the trade server");
+            }
+            finally
+            {
+                ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            }
+        }
+
+        [Fact]
         public void Option_entrust_reaches_the_trade_server_as_a_local_command()
         {
             // Database, login of 70001 and the local command engine, as the command tests make them.
@@ -130,6 +156,24 @@ namespace Prironor.Tests.Adapters
             {
                 ClientService.GetInstance().RspEntrustNotice -= onAnswer;
             }
+        }
+
+        [Fact]
+        public void Two_entrusts_for_the_same_contract_in_one_call_are_both_sent_as_commands()
+        {
+            new CmdServiceTests();
+            ClientStrategyCRUDTests.UseFreshDatabase();
+
+            var sent = TradeUtility.getInstance().sendEntrust(new[] { "adapters-2a", "adapters-2b" }.Select(reference => new CommonEntrustInfo
+            {
+                AccountID = "70001", OptionCode = "600000", ExchangeType = "1", EntrustBs = '1', EntrustOc = 'O',
+                EntrustAmount = 100, EntrustPrice = 10.01, EntrustReference = reference,
+            }).ToList(), null, false, "page_2");
+
+            Assert.Equal(0, sent["600000"].ErroNo);
+            // Undealt, or dealt already when its command filled and ended before this look.
+            var rel = new[] { RequestStatusEnum.REQUEST_STATUS_UNDEAL, RequestStatusEnum.REQUEST_STATUS_DEAL }.SelectMany(status => CmdEntrustRelCRUD.SelectUnDealCmdEntrustRelListByPageId("page_2", (int)status, CommonFields.currentTradeLoginOperator().OperatorNo));
+            Assert.Equal(new[] { "adapters-2a", "adapters-2b" }, rel.Select(r => r.entrust_reference).OrderBy(r => r));
         }
     }
 }
