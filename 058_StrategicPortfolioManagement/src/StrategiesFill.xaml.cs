@@ -382,6 +382,8 @@ namespace StrategicPortfolioManagement
 
 		public void refreashMarketInfo(CommonMarketInfo value)
 		{
+			System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+			{
 			// A null collection means the subscription has been torn down, so late pushes are
 			// dropped.
 			if (strategiesFillViewModel.OneKeyETFDataColletcion == null)
@@ -448,6 +450,7 @@ namespace StrategicPortfolioManagement
 					}
 				}
 			}
+			}));
 		}
 
 

@@ -384,11 +384,13 @@ namespace StrategicPortfolioManagement
 
         }
         /// <summary>
-        /// The handler for option ticks. Unlike the stock handler it is not marshalled, so it
-        /// changes the bound rows on the thread that raised the event.
+        /// The handler for option ticks. Like the stock handler it is marshalled to the UI thread,
+        /// so the bound rows and the price caches change only there.
         /// </summary>
         public void refreashMarketInfo(CommonMarketInfo value)
         {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
             if (strategiesPutViewModel.OneKeyETFDataColletcion == null)
             {
                 return;
@@ -453,6 +455,7 @@ namespace StrategicPortfolioManagement
                 }
 
             }
+            }));
         }
         /// <summary>
         /// Only messages tagged with this window's page id are handled. A message without

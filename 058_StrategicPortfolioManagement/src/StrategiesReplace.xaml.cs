@@ -732,6 +732,8 @@ namespace StrategicPortfolioManagement
         /// </summary>
         public void refreashMarketInfo(CommonMarketInfo value)
         {
+            Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+            {
             if (strategiesReplaceViewModel.OneKeyETFDataDetailColletcion == null)
             {
                 return;
@@ -801,6 +803,7 @@ namespace StrategicPortfolioManagement
                     }
                 }
             }
+            }));
         }
 
         //服务端执行错误或者合成错误的操作
