@@ -116,7 +116,7 @@ namespace StrategicPortfolioManagement
 
         private void UpdateStrategics(object sender, EventArgs e)
         {
-            DateTime nowTime = DateTime.Now;
+            DateTime nowTime = t1.Date + DateTime.Now.TimeOfDay;
             // Within 09:00–09:30 the blanking below runs once per session of this view model.
             // updateFlag is never set back to true, so it does not repeat the next day unless the
             // view is recreated.
@@ -971,7 +971,7 @@ namespace StrategicPortfolioManagement
                 if (Strategics != null && Strategics.Count > 0)
                 {
                     double marketLastPrice = value.LastPrice;
-                    DateTime nowTime = DateTime.Now;
+                    DateTime nowTime = t1.Date + DateTime.Now.TimeOfDay;
                     bool flag = DateTime.Compare(nowTime, t1) >= 0 && DateTime.Compare(nowTime, t2) < 0;
                     // A zero last price during 09:00–09:30 counts as no quote yet. Values are
                     // blanked and excluded from the totals instead of showing a P&L computed from

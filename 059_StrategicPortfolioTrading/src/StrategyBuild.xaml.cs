@@ -468,7 +468,7 @@ namespace StrategicPortfolioTrading
                 }
             }
             else return;
-            var dt1 = DateTime.Now;
+            var dt1 = t1.Date + DateTime.Now.TimeOfDay;
             // The flag "Y" is sent outside the t1–t2 window or when openAnalyseFlag is set. Inside
             // the window it is "N", so the chart is told whether to draw.
             if (DateTime.Compare(dt1, t1) < 0 || DateTime.Compare(dt1, t2) >= 0 || openAnalyseFlag)
@@ -868,7 +868,7 @@ namespace StrategicPortfolioTrading
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
             if (buildViewModel.checkedETFDataColletcion == null) return;
-            DateTime dt = DateTime.Now;
+            DateTime dt = t1.Date + DateTime.Now.TimeOfDay;
             var flag = (DateTime.Compare(dt, t1) >= 0 && DateTime.Compare(dt, t2) < 0);
             //涨停情形
             var limitFlag = ("0.0000".Equals(value.LastPrice.ToString("0.0000")) && flag) ||
