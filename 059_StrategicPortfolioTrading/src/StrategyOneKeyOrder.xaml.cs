@@ -466,7 +466,7 @@ namespace StrategicPortfolioTrading
         /// </summary>
         private void OneKeyTotal_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
-            int oneKeyTotalValue = (int)OneKeyTotal.Value.Value;
+            int oneKeyTotalValue = (int)OneKeyTotal.Value.GetValueOrDefault();
             updateColletcionTotalAmount(oneKeyTotalValue);
 
             UcfContext.EventAggregator.Publish(oneKeyTotalValue, true, null, "StrategyBuildViewModel");
@@ -514,7 +514,7 @@ namespace StrategicPortfolioTrading
  
         private void OrderAmount_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
-            int oneKeyTotalValue = (int)OneKeyTotal.Value.Value;
+            int oneKeyTotalValue = (int)OneKeyTotal.Value.GetValueOrDefault();
             updateColletcionTotalAmount(oneKeyTotalValue);
         }
         /// <summary>
