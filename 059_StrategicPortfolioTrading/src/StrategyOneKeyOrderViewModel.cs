@@ -240,9 +240,9 @@ namespace StrategicPortfolioTrading
             {
                 if (item.IsCheck && item.CategoryCode == item.OptionCode)
                 {
-                    // A stock code missing from the market data makes the indexer throw, so no
-                    // stock order is sent.
-                    CommonSecMarketInfo stock = StockInfosCenter[item.OptionCode];
+                    // A stock code missing from the market data is sent with exchange type "1", as
+                    // an option is.
+                    String exchangeType = StockInfosCenter.ContainsKey(item.OptionCode) ? StockInfosCenter[item.OptionCode].exchange_type : "1";
                     CommonEntrustInfo entrustInfo = new CommonEntrustInfo()
                     {
                         AccountID = (CommonFields.currentSecTradeLoginOperator() == null ? "" : CommonFields.currentSecTradeLoginOperator().OperatorNo),
@@ -251,7 +251,7 @@ namespace StrategicPortfolioTrading
                         EntrustPrice = ObvaVelUtils.StringToDouble(item.CompetitorsOnePrice),
                         EntrustBs = '1',
                         EntrustOc = 'O',
-                        ExchangeType = stock.exchange_type,
+                        ExchangeType = exchangeType,
                         EntrustReference = item.EntrustToken,
                     };
                     t2Entrusts.Add(entrustInfo);

@@ -121,6 +121,21 @@ namespace Prironor.Tests.StrategyPortfolio
         }
 
         [Fact]
+        public void A_stock_leg_that_has_no_securities_quote_is_still_sent()
+        {
+            new CmdServiceTests();
+            new OptionLoginTests();
+            CommonFields.UpdateCurrentSecTradeLoginOperator(new Operator { OperatorNo = "70001" });
+            // The securities quotes hold the option underlyings only; 70001 trades 600000 (9.99 / 10.01).
+            Assert.False(TradeUtility.getInstance().GetMarketSecData().ContainsKey("600000"));
+            var vm = new StrategyOneKeyOrderViewModel();
+            // A checked stock leg priced below the ask, so it rests.
+            vm.OneKeyETFDataColletcion.Add(new OneKeyStrategyModel { OptionCode = "600000", CategoryCode = "600000", DirectionType = 1, OrderTotalAmount = 100, CompetitorsOnePrice = "9.50", IsCheck = true, EntrustToken = "one-key-600000" });
+
+            Assert.Equal(0, vm.sendT2SecStrategy()["600000"].ErroNo);
+        }
+
+        [Fact]
         public void Payoff_at_expiry_is_intrinsic_value_less_price_times_contract_size()
         {
             DateTime expiry = DateTime.Today.AddDays(10);
