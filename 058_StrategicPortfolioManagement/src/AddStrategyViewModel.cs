@@ -1733,15 +1733,18 @@ namespace StrategicPortfolioManagement
                     }
                     // The Greeks multiplier uses the stored, un-netted choose_hold_amount, signed
                     // by direction: buy is positive and sell is negative. Any other direction code
-                    // leaves it at 0, which zeroes every Greek for the row.
+                    // leaves it at 0, which zeroes every Greek for the row. The per-unit Greeks
+                    // take the same sign.
                     var tempMultiple = 0;
-                    int tempDirectionFlag = strategyRecord.entrust_bs == 1 ? 1 : (strategyRecord.entrust_bs == 2 ? -1 : 0);
+                    var tempDirectionFlag = 0;
                     switch (strategyRecord.entrust_bs.ToString())
                     {
                         case "1":
+                            tempDirectionFlag = 1;
                             tempMultiple = strategyRecord.choose_hold_amount;
                             break;
                         case "2":
+                            tempDirectionFlag = -1;
                             tempMultiple = -strategyRecord.choose_hold_amount;
                             break;
                     }
