@@ -195,7 +195,6 @@ namespace StrategicPortfolioManagement
         {
             // Gets the row container that holds the clicked toggle.
             FrameworkElement sb = sender as HsToggleButton;
-            int index = DataGridStratergy.SelectedIndex;
             var row = DataGridRow.GetRowContainingElement(sb);
             if (row != null)
             {
@@ -231,7 +230,6 @@ namespace StrategicPortfolioManagement
         {
             FrameworkElement sb = sender as HsToggleButton;
 
-            int index = DataGridStratergy.SelectedIndex;
             var row = DataGridRow.GetRowContainingElement(sb);
             if (row != null)
             {
