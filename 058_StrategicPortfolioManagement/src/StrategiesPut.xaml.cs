@@ -351,11 +351,12 @@ namespace StrategicPortfolioManagement
                     // uses the ask and direction 2 the bid; the last price is cached as well.
                     if (c.OptionCode.Equals(c.CategoryCode) && c.OptionCode == secMarketInfo.stock_code)
                     {
+                        string competitorPrice = ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000");
                         // In mode 2 the displayed price is left as is, and only the caches are
                         // updated.
                         if (refreashMarketInfoFlag == 0)
                         {
-                            c.CompetitorsOnePrice = ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000");
+                            c.CompetitorsOnePrice = competitorPrice;
                         }
                         else if (refreashMarketInfoFlag == 1)
                         {
@@ -363,11 +364,11 @@ namespace StrategicPortfolioManagement
                         }
                         if (!strategiesPutViewModel.compitPriceDic.ContainsKey(c.OptionCode + "_" + c.DirectionType))
                         {
-                            strategiesPutViewModel.compitPriceDic.Add(c.OptionCode + "_" + c.DirectionType, ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000"));
+                            strategiesPutViewModel.compitPriceDic.Add(c.OptionCode + "_" + c.DirectionType, competitorPrice);
                         }
                         else
                         {
-                            strategiesPutViewModel.compitPriceDic[c.OptionCode + "_" + c.DirectionType] = ObvaVelUtils.StringToDouble(c.DirectionType == 1 ? secMarketInfo.sale_price1 : secMarketInfo.buy_price1).ToString("0.0000");
+                            strategiesPutViewModel.compitPriceDic[c.OptionCode + "_" + c.DirectionType] = competitorPrice;
                         }
                         if (!strategiesPutViewModel.lastPriceDic.ContainsKey(c.OptionCode + "_" + c.DirectionType))
                         {
@@ -678,14 +679,13 @@ namespace StrategicPortfolioManagement
             strategiesPutViewModel.OneKeyTotalNumInfo.OrderETFTotalAmount = temp;
         }
         /// <summary>
-        /// Releases the event subscription and the quote handle ids. The constructor wires this
+        /// Releases the event subscription and the quote handle id. The constructor wires this
         /// handler to Closed.
         /// </summary>
         private void StrategyOneKeyOrder_Closed(object sender, EventArgs e)
         {
             UcfContext.EventAggregator.Unsubscribe(this);
             TradeUtility.getInstance().T2Uint(currentHandleId);
-            TradeUtility.getInstance().T2Uint(currentHandleId + "_Sec");
         }
         private void OrderAmount_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
