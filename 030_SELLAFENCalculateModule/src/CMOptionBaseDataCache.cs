@@ -482,24 +482,9 @@ namespace SELLAFEN.CalculateModule
             {
                 if (OptionClassInfo != null)
                 {
-                    // Matches by prefix and keeps scanning, so the longest matching name wins. With
-                    // both "C" and "CU" configured, "CU2405" takes "CU"; for equal names the
-                    // later entry wins.
-                    int matchedLen = 0;
-                    foreach (var item in OptionClassInfo)
-                    {
-                        int len = item.Name.Length;
-                        // Names longer than the code are skipped, which keeps Substring in range.
-                        if (len <= underlyingCode.Length)
-                        {
-                            string contractType = underlyingCode.Substring(0, len);
-                            if (item.Name == contractType && len >= matchedLen)
-                            {
-                                code = item.MarketCode;
-                                matchedLen = len;
-                            }
-                        }
-                    }
+                    var matched = MatchLongestPrefix(underlyingCode);
+                    if (matched != null)
+                        code = matched.MarketCode;
                 }
             }
             else if (contractCodeType == ContractCodeType.H5Type)
@@ -528,6 +513,26 @@ namespace SELLAFEN.CalculateModule
         }
 
         /// <summary>
+        /// Matches by prefix and keeps scanning, so the longest matching name wins. With both "C"
+        /// and "CU" configured, "CU2405" takes "CU"; for equal names the later entry wins. Null
+        /// when no name matches.
+        /// </summary>
+        private static OptionClassInfo MatchLongestPrefix(string underlyingCode)
+        {
+            OptionClassInfo matched = null;
+            foreach (var item in OptionClassInfo)
+            {
+                int len = item.Name.Length;
+                // Names longer than the code are skipped, which keeps Substring in range.
+                if (len <= underlyingCode.Length && item.Name == underlyingCode.Substring(0, len) && (matched == null || len >= matched.Name.Length))
+                {
+                    matched = item;
+                }
+            }
+            return matched;
+        }
+
+        /// <summary>
         /// 取类名
         /// </summary>
         /// <param name="underlyingCode"></param>
@@ -542,22 +547,11 @@ namespace SELLAFEN.CalculateModule
             {
                 if (OptionClassInfo != null)
                 {
-                    // Uses the same longest-prefix-wins rule as GetMarketCode, so class names and
-                    // market codes resolve from the same entry.
-                    int matchedLen = 0;
-                    foreach (var item in OptionClassInfo)
-                    {
-                        int len = item.Name.Length;
-                        if (len <= underlyingCode.Length)
-                        {
-                            string contractType = underlyingCode.Substring(0, len);
-                            if (item.Name == contractType && len >= matchedLen)
-                            {
-                                className = item.Name;
-                                matchedLen = len;
-                            }
-                        }
-                    }
+                    // The same entry as GetMarketCode's, so class names and market codes resolve
+                    // together.
+                    var matched = MatchLongestPrefix(underlyingCode);
+                    if (matched != null)
+                        className = matched.Name;
                 }
             }
             else if (contractCodeType == ContractCodeType.H5Type)
