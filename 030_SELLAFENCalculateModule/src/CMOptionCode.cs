@@ -1136,20 +1136,13 @@ namespace SELLAFEN.CalculateModule
                 this.BuyPrice = decimal.ToDouble(snapshot.BuyPrice);
                 this.SellPrice = decimal.ToDouble(snapshot.SellPrice);
                 this.LastPrice = decimal.ToDouble(snapshot.LastPrice);
-                this.LastSnapShot = this.SnapShot;
+                // The first snapshot is its own previous one.
+                this.LastSnapShot = this.SnapShot ?? snapshot;
                 this.SnapShot = snapshot;
                 // Both flags are raised on every matching snapshot, even when needUpdateIV is
                 // false and no IV is recalculated.
                 this.OptionExpiration.NeedCalc = true;
                 this.OptionExpiration.NeedPublish = true;
-                if (this.SnapShot != null)
-                {
-                    this.LastSnapShot = this.LastSnapShot ?? this.SnapShot;
-                }
-                else
-                {
-                    return;
-                }
                 try
                 {
                     if (needUpdateIV)
