@@ -21,13 +21,7 @@ public    class ModelDatas
         /// </summary>
         public void AddData(string responsekey, TriggerInfos infos)
         {
-            StrategyDatas aa;
-            if (!this.StrategyIDs.TryGetValue(infos.StrategyID, out aa))
-            {
-                aa = new StrategyDatas();
-                aa.ID = infos.StrategyID;
-                aa = this.StrategyIDs.GetOrAdd(infos.StrategyID, aa);
-            }
+            StrategyDatas aa = this.StrategyIDs.GetOrAdd(infos.StrategyID, id => new StrategyDatas() { ID = id });
 
             aa.AddData(responsekey, infos);
 
@@ -48,13 +42,7 @@ public    class ModelDatas
 
         public void AddData(string responsekey,TriggerInfos infos)
         {
-            TriggerDatas aa;
-            if (!this.Traggers.TryGetValue(infos.StrategyID, out aa))
-            {
-                aa = new TriggerDatas();
-                aa.ID = infos.StrategyID;
-                aa = this.Traggers.GetOrAdd(infos.StrategyID, aa);
-            }
+            TriggerDatas aa = this.Traggers.GetOrAdd(infos.StrategyID, id => new TriggerDatas() { ID = id });
 
             aa.AddData(responsekey, infos);
 
