@@ -633,13 +633,7 @@ namespace SELLAFEN.DataCenter
             if (futuEntrust.FuturesDirection == FuturesDirection.Open)
             {
                 futuEntrust.ModelID = account.ModelId;
-                var response = dApi.FutureEntrust(futuEntrust);
-                responses.Add(response);
-                if (!response.HasError)
-                {
-                    dCenter.AddData(ArbitrageHelper.GetFutureKey(response), account);
-                }
-                return responses;
+                return SendFutuEntrust(futuEntrust, account);
             }
             var futuAccount = new Account() { AccountID = account.Account, AccountType = OptionGroupAccountType.FUTU };
             var holds = GetFutuHoldInfos(futuAccount, new HashSet<string>() { futuEntrust.ContractCode });
@@ -663,13 +657,7 @@ namespace SELLAFEN.DataCenter
                 if (hold == null)
                 {
                     futuEntrust.FuturesDirection = FuturesDirection.Open;
-                    var response = dApi.FutureEntrust(futuEntrust);
-                    responses.Add(response);
-                    if (!response.HasError)
-                    {
-                        dCenter.AddData(ArbitrageHelper.GetFutureKey(response), account);
-                    }
-                    return responses;
+                    return SendFutuEntrust(futuEntrust, account);
                 }
                 return SplitFutuEntrust(directions, hold, futuEntrust.EntrustAmount, futuEntrust, account);
             }
@@ -681,17 +669,26 @@ namespace SELLAFEN.DataCenter
                     return responses;
                 }
                 // With no hold to split against, the order is sent as requested.
-                var response = dApi.FutureEntrust(futuEntrust);
-                responses.Add(response);
-                if (!response.HasError)
-                {
-                    dCenter.AddData(ArbitrageHelper.GetFutureKey(response), account);
-                }
-                return responses;
+                return SendFutuEntrust(futuEntrust, account);
             }
             // When a hold exists and isAiOpen is false, Open is removed and only close legs are sent.
             directions.Remove(FuturesDirection.Open);
             return SplitFutuEntrust(directions, hold, futuEntrust.EntrustAmount, futuEntrust, account);
+        }
+
+        /// <summary>
+        /// Sends the order as requested; a sent order is recorded against its trigger.
+        /// </summary>
+        private List<FutureEntrustResponse> SendFutuEntrust(FutureEntrustRequest futuEntrust, TriggerInfos account)
+        {
+            var responses = new List<FutureEntrustResponse>();
+            var response = dApi.FutureEntrust(futuEntrust);
+            responses.Add(response);
+            if (!response.HasError)
+            {
+                dCenter.AddData(ArbitrageHelper.GetFutureKey(response), account);
+            }
+            return responses;
         }
 
         /// <summary>
@@ -1405,10 +1402,7 @@ namespace SELLAFEN.DataCenter
                     }
                     lock (pushBatchNoSet)
                     {
-                        if (!pushBatchNoSet.Contains(a.BatchNo))
-                        {
-                            pushBatchNoSet.Add(a.BatchNo);
-                        }
+                        pushBatchNoSet.Add(a.BatchNo);
                     }
                 }
                 lock (secuLock)
@@ -1726,10 +1720,7 @@ namespace SELLAFEN.DataCenter
                         }
                         lock (pushBatchNoSet)
                         {
-                            if (!pushBatchNoSet.Contains(stockEntrust.BatchNo))
-                            {
-                                pushBatchNoSet.Add(stockEntrust.BatchNo);
-                            }
+                            pushBatchNoSet.Add(stockEntrust.BatchNo);
                         }
                     }
                     else if (entrust is FutureEntrustQueryResponse)
