@@ -351,10 +351,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                     try
                     {//计算交易日数据，核心操作
                         var tempKlines = IuvContext.QuoteAdapter.GetKLineByRange(code, market, date, date, KLinePeriod.Minute1, RightRecoveryMode.HuiFuQian, null);
-                        lock (minueKlines)
-                        {
-                            dayKlines[dayIndex] = tempKlines;
-                        }
+                        // Each day writes its own slot, so no lock is needed.
+                        dayKlines[dayIndex] = tempKlines;
 
                     }
                     catch (Exception ex)
