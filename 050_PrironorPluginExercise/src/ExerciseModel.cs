@@ -639,7 +639,7 @@ namespace Prironor.Plugin.Exercise
                     }
                     foreach (var item in InsertList)
                     {
-                        if (item.AccountID != BindUserBase.AccountID)
+                        if (!IsCurrentAccountRecord(item))
                             continue;
                         // Only statuses '0', '2' and 'D' are sent for cancellation. The loop asks
                         // for no confirmation and sends only the bound account's orders.
