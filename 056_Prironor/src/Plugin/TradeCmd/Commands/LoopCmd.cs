@@ -39,14 +39,14 @@ namespace Prironor.Plugin.TradeCmd.Commands
                     tip = tip + ResourceUtility.LoadString("cmd_loop_long") + ":" + extraParamInfo.LongTick + ";";
                     tip = tip + ResourceUtility.LoadString("cmd_loop_short") + ":" + extraParamInfo.ShortTick + ";";
                     double diff = tradeCmd.EntrustPrice - extraParamInfo.LossPrice;
-                    // Stop-loss distance in ticks, signed by direction: 1 is used for side '1',
-                    // and other sides use the negated difference. Example: entry 3500, loss price
-                    // 3490, step 2 gives (3500-3490)/2 = 5 for side '1' and -5 for the other side.
-                    int offset = hqModel == null ? 0 : (int)Math.Round((tradeCmd.EntrustBs == '1' ? diff : -diff) / hqModel.PriceStep);
                     // A loop count of int.MaxValue is shown as 0.
                     tip = tip + ResourceUtility.LoadString("cmd_loop_count") + ":" + (extraParamInfo.LoopCount == int.MaxValue ? 0L : extraParamInfo.LoopCount);
                     if (extraParamInfo.EnableLoss && hqModel != null)
                     {
+                        // Stop-loss distance in ticks, signed by direction: 1 is used for side '1',
+                        // and other sides use the negated difference. Example: entry 3500, loss price
+                        // 3490, step 2 gives (3500-3490)/2 = 5 for side '1' and -5 for the other side.
+                        int offset = (int)Math.Round((tradeCmd.EntrustBs == '1' ? diff : -diff) / hqModel.PriceStep);
                         tip = tip + ";" + ResourceUtility.LoadString("cmd_loop_lossstep") + ":" + offset;
                     }
                     Tip = tip;
