@@ -908,8 +908,8 @@ namespace Prironor.Plugin.Trade.ViewModel
                              // Matched by exchange and code. Every matching position is
                              // updated, so when long and short positions in one contract both
                              // exist, both of them are refreshed.
-                             foreach (OptionPositionInfo holdinfo in DicHold.Values.ToList().Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code))
-                             if (holdinfo != null)
+                             var holds = DicHold.Values.ToList().Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code).ToList();
+                             foreach (OptionPositionInfo holdinfo in holds)
                              {
                                  // 刷新最新价
                                  holdinfo.LastPrice = value.LastPx;
@@ -945,10 +945,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                                      holdinfo.Vega = -holdinfo.Vega;
 
                                  }
-
-                                 // 统计
-                                 SumHoldInfo();
                              }
+                             // 统计
+                             if (holds.Count > 0)
+                                 SumHoldInfo();
                          }
 
                      }
