@@ -623,10 +623,14 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             var dics = DicHold.Values.ToList();
             var source = dics;
-            foreach (var opt in
-                source.Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code))
+            var matched = source.Where(x => x.ExchangeType == value.ExchangeType && x.EntrustCode == value.Code).ToList();
+            if (matched.Count == 0)
             {
-                UiUpdata(() =>
+                return;
+            }
+            UiUpdata(() =>
+            {
+                foreach (var opt in matched)
                 {
                     opt.LastPrice = value.LastPx;
                     // Market value is last price times quantity times contract unit, rounded to
@@ -639,10 +643,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                     // contract unit. Example: 2100 - 10.0 * 200 * 1 = 100.
                     opt.HoldIncomeFloat = Math.Round(opt.MarketValue - opt.AveragePrice*opt.HoldAmount*value.ContractUnit,
                         value.Digits == 0 ? 4 : value.Digits);
+                }
 
-                    SumHoldInfo(true);
-                });
-            }
+                SumHoldInfo(true);
+            });
         }
 
         public void CodeInfoInfoInitRecv(DataModel.Common.CodeInfoInit value)
