@@ -882,44 +882,35 @@ namespace Prironor.Plugin.Trade.ViewModel
                     legModel.Mode = combLeg.Mode;
                     legModel.BaseSize = combLeg.BaseSize;
                     legModel.ToleranceTick = combLeg.ToleranceTick;
-                    Application.Current.Dispatcher.Invoke(new Action(() =>
+                    legModel.FundAccountOptions = GetUserOptions(combLeg.ExchangeType);
+                    UserBase fundAccount = null;
+                    if (GetUserAccountFromCfg(legModel, out fundAccount))
                     {
-                        legModel.FundAccountOptions = GetUserOptions(combLeg.ExchangeType);
-                        UserBase fundAccount = null;
-                        if (GetUserAccountFromCfg(legModel, out fundAccount))
-                        {
-                            legModel.Account = fundAccount;
-                        }
-                        else
-                        {
-                            legModel.Account = GetUserBaseChanged(legModel);
-                        }
-                    }));
+                        legModel.Account = fundAccount;
+                    }
+                    else
+                    {
+                        legModel.Account = GetUserBaseChanged(legModel);
+                    }
                 }
             }
             if (diffRowCount > 0)
             {
-                Application.Current.Dispatcher.Invoke(new Action(() =>
+                for (int i = diffRowCount; i > 0; i--)
                 {
-                    for (int i = diffRowCount; i > 0; i--)
+                    CombEntrustLegModel tmpModel = CombEntrustLegsList.Last();
+                    if (tmpModel != null)
                     {
-                        CombEntrustLegModel tmpModel = CombEntrustLegsList.Last();
-                        if (tmpModel != null)
-                        {
-                            CombEntrustLegsList.Remove(tmpModel);
-                        }
+                        CombEntrustLegsList.Remove(tmpModel);
                     }
-                }));
+                }
             }
             else if(diffRowCount < 0)
             {
-                Application.Current.Dispatcher.Invoke(new Action(() =>
+                foreach (CombEntrustLegModel legModel in addedLegs)
                 {
-                    foreach (CombEntrustLegModel legModel in addedLegs)
-                    {
-                        CombEntrustLegsList.Add(legModel);
-                    }
-                }));
+                    CombEntrustLegsList.Add(legModel);
+                }
             }
             }));
 
