@@ -248,30 +248,38 @@ namespace SELLAFEN.OptionAnalysisControl
             DataList[2].TotalData = TotalOutAmount + "";
             // When the base is zero or negative, the share is shown as 0 instead of dividing by
             // zero.
-            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount * 100));
+            DataList[3].TotalData = string.Format("{0:N2}%", Percent(TotalOutAmount, TotalDealAmount));
             DataList[4].TotalData = string.Format("{0:N2}", TotalInAmount);
-            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount * 100));
+            DataList[5].TotalData = string.Format("{0:N2}%", Percent(TotalInAmount, TotalDealAmount));
 
             DataList[1].BuyData = BuyTotalDealAmount + "";
             DataList[2].BuyData = BuyOutAmount + "";
-            DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount * 100));
+            DataList[3].BuyData = string.Format("{0:N2}%", Percent(BuyOutAmount, BuyTotalDealAmount));
             DataList[4].BuyData = string.Format("{0:N2}", BuyInAmount);
-            DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount * 100));
+            DataList[5].BuyData = string.Format("{0:N2}%", Percent(BuyInAmount, BuyTotalDealAmount));
 
             DataList[1].SellData = SellTotalDealAmount + "";
             DataList[2].SellData = SellOutAmount + "";
-            DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount * 100));
+            DataList[3].SellData = string.Format("{0:N2}%", Percent(SellOutAmount, SellTotalDealAmount));
             DataList[4].SellData = string.Format("{0:N2}", SellInAmount);
-            DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount * 100));
+            DataList[5].SellData = string.Format("{0:N2}%", Percent(SellInAmount, SellTotalDealAmount));
 
             for (int i = 0; i < 5; i++)
             {
                 // Each band is shown as a share of its own column total. The Buy column divides by
                 // the call total and the Sell column by the put total.
-                DataList[7 + i].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].Count / TotalDealAmount * 100));
-                DataList[7 + i].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].BuyCount / BuyTotalDealAmount * 100));
-                DataList[7 + i].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[i].SellCount / SellTotalDealAmount * 100));
+                DataList[7 + i].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].Count, Percent(_DeltaStatistics[i].Count, TotalDealAmount));
+                DataList[7 + i].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].BuyCount, Percent(_DeltaStatistics[i].BuyCount, BuyTotalDealAmount));
+                DataList[7 + i].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[i].SellCount, Percent(_DeltaStatistics[i].SellCount, SellTotalDealAmount));
             }
+        }
+
+        /// <summary>
+        /// The share of the total in percent, shown as 0 while the total is not above 0.
+        /// </summary>
+        private static decimal Percent(decimal part, decimal total)
+        {
+            return total <= 0 ? 0 : part / total * 100;
         }
 
         private void ResetInfo()
@@ -327,9 +335,9 @@ namespace SELLAFEN.OptionAnalysisControl
             #region TotalValue
             DataList[1].TotalData = TotalDealAmount + "";
             DataList[2].TotalData = TotalOutAmount + "";
-            DataList[3].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalOutAmount / TotalDealAmount * 100));
+            DataList[3].TotalData = string.Format("{0:N2}%", Percent(TotalOutAmount, TotalDealAmount));
             DataList[4].TotalData = string.Format("{0:N2}", TotalInAmount);
-            DataList[5].TotalData = string.Format("{0:N2}%", TotalDealAmount <= 0 ? 0 : (TotalInAmount / TotalDealAmount * 100));
+            DataList[5].TotalData = string.Format("{0:N2}%", Percent(TotalInAmount, TotalDealAmount));
             #endregion TotalValue
             if (info.IsCall)
             {
@@ -341,9 +349,9 @@ namespace SELLAFEN.OptionAnalysisControl
                 }
                 DataList[1].BuyData = BuyTotalDealAmount + "";
                 DataList[2].BuyData = BuyOutAmount + "";
-                DataList[3].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyOutAmount / BuyTotalDealAmount * 100));
+                DataList[3].BuyData = string.Format("{0:N2}%", Percent(BuyOutAmount, BuyTotalDealAmount));
                 DataList[4].BuyData = string.Format("{0:N2}", BuyInAmount);
-                DataList[5].BuyData = string.Format("{0:N2}%", BuyTotalDealAmount <= 0 ? 0 : (BuyInAmount / BuyTotalDealAmount * 100));
+                DataList[5].BuyData = string.Format("{0:N2}%", Percent(BuyInAmount, BuyTotalDealAmount));
             }
             else
             {
@@ -355,9 +363,9 @@ namespace SELLAFEN.OptionAnalysisControl
                 }
                 DataList[1].SellData = SellTotalDealAmount + "";
                 DataList[2].SellData = SellOutAmount + "";
-                DataList[3].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellOutAmount / SellTotalDealAmount * 100));
+                DataList[3].SellData = string.Format("{0:N2}%", Percent(SellOutAmount, SellTotalDealAmount));
                 DataList[4].SellData = string.Format("{0:N2}", SellInAmount);
-                DataList[5].SellData = string.Format("{0:N2}%", SellTotalDealAmount <= 0 ? 0 : (SellInAmount / SellTotalDealAmount * 100));
+                DataList[5].SellData = string.Format("{0:N2}%", Percent(SellInAmount, SellTotalDealAmount));
             }
             // The delta stored at the last IV refresh decides the band. A delta change between
             // refreshes is applied only when UpdateIndexInfo rebuilds the bands.
@@ -369,9 +377,9 @@ namespace SELLAFEN.OptionAnalysisControl
                     _DeltaStatistics[belongIndex].UpdateDec(TotalAmount, info.IsCall);
                 }
 
-                DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, TotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].Count / TotalDealAmount * 100));
-                DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].BuyCount, BuyTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].BuyCount / BuyTotalDealAmount * 100));
-                DataList[7 + belongIndex].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].SellCount, SellTotalDealAmount <= 0 ? 0 : (_DeltaStatistics[belongIndex].SellCount / SellTotalDealAmount * 100));
+                DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, Percent(_DeltaStatistics[belongIndex].Count, TotalDealAmount));
+                DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].BuyCount, Percent(_DeltaStatistics[belongIndex].BuyCount, BuyTotalDealAmount));
+                DataList[7 + belongIndex].SellData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].SellCount, Percent(_DeltaStatistics[belongIndex].SellCount, SellTotalDealAmount));
             }
         }
 
