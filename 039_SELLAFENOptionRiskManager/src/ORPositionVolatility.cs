@@ -1102,17 +1102,11 @@ namespace SELLAFEN.OptionRiskManager
             catch (Exception e)
             {
             }
-            if (code_KLineInfo == null || code_KLineInfo.Count < 1)
-            {
-                is_process_data = false;
-                InitChartASync();
-                return is_process_data;
-            }
 
             #region 处理detail是假的情况
             // When the last bar is dated after now, two bars are removed from the end, or all of
             // them if fewer than two remain.
-            if (code_KLineInfo.LastOrDefault().DateTime > DateTime.Now)
+            if (code_KLineInfo != null && code_KLineInfo.Count > 0 && code_KLineInfo.LastOrDefault().DateTime > DateTime.Now)
             {
                 if (code_KLineInfo.Count() >= 2)
                 {
@@ -1125,7 +1119,8 @@ namespace SELLAFEN.OptionRiskManager
                 }
             }
             #endregion
-            if (code_KLineInfo.Count < 1)
+            // No bars, or none left after the trim, leaves the chart empty.
+            if (code_KLineInfo == null || code_KLineInfo.Count < 1)
             {
                 is_process_data = false;
                 InitChartASync();
