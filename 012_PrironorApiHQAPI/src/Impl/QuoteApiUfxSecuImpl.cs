@@ -134,10 +134,10 @@ namespace Prironor.Api.HQAPI.Impl
             foreach (var group in pReqDepthMarketDataSubscribe.GroupBy(i => i.ExchangeID))
             {
             ReqSubcriber req = new ReqSubcriber();
+            // The request carries only one ExchangeType, so one request is sent per exchange.
+            req.ExchangeType = group.Key;
             foreach (var item in group)
             {
-                // The request carries only one ExchangeType, so one request is sent per exchange.
-                req.ExchangeType = item.ExchangeID;
                 req.list.Add(item.InstrumentID);
             }
             req.IssueType = 11;
