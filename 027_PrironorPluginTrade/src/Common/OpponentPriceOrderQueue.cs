@@ -255,9 +255,9 @@ namespace Prironor.Plugin.Trade.Common
                     // contract's queue is not dropped with it.
                     lock (lockObj)
                     {
-                        if (ordersToChangingDic.TryGetValue(removeKey, out tempDic) && tempDic.IsEmpty && !ordersToChangingDic.TryRemove(removeKey, out tempDic))
+                        if (ordersToChangingDic.TryGetValue(removeKey, out tempDic) && tempDic.IsEmpty)
                         {
-                            NLogger.LogSysError("移除失败, codeKey:" + removeKey, "OpponentPriceOrderQueue.CheckEventAttch");
+                            ordersToChangingDic.TryRemove(removeKey, out tempDic);
                         }
                     }
                 }
