@@ -45,20 +45,7 @@ namespace Prironor.Business.Core.Services.Detail
                     if (rsp == null || rsp.ErrorNo != 0 || string.IsNullOrEmpty(rsp.FundAccount))
                         return;
 
-                    lock (noticeColl)
-                    {
-                    List<RspClientNotice> list;
-                    if (noticeColl.TryGetValue(user, out list))
-                    {
-                        list.Add(rsp);
-                    }
-                    else
-                    {
-                        list = new List<RspClientNotice>();
-                        list.Add(rsp);
-                        noticeColl.TryAdd(user, list);
-                    }
-                    }
+                    AddNotice(user, rsp);
 
                     ClientService.GetInstance().SetRspQryClientNotice(rsp);
                 });
@@ -98,22 +85,20 @@ namespace Prironor.Business.Core.Services.Detail
             return null;
         }
 
-        public void SetClientNotice(UserBase user, RspClientNotice info)
+        /// <summary>
+        /// Adds the notice to the user's list, which the user's first notice creates.
+        /// </summary>
+        private void AddNotice(UserBase user, RspClientNotice info)
         {
             lock (noticeColl)
             {
-            List<RspClientNotice> list;
-            if (noticeColl.TryGetValue(user, out list))
-            {
-                list.Add(info);
+                noticeColl.GetOrAdd(user, key => new List<RspClientNotice>()).Add(info);
             }
-            else
-            {
-                list = new List<RspClientNotice>();
-                list.Add(info);
-                noticeColl.TryAdd(user, list);
-            }
-            }
+        }
+
+        public void SetClientNotice(UserBase user, RspClientNotice info)
+        {
+            AddNotice(user, info);
 
             ClientService.GetInstance().SetRspQryClientNotice(info);
             // The window is WPF's: where WPF is not loaded (the services without the shell), the
