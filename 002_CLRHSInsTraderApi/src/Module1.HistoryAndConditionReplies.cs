@@ -11,7 +11,7 @@ unsafe partial class Module1
     /// positions in the native struct, so any change to that struct's layout or packing must be
     /// mirrored in every offset below.
     /// </summary>
-    internal static void kb(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryProductCombiField* pRspQryProductCombi, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryProductCombi(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryProductCombiField* pRspQryProductCombi, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         // Stays null when the native side sends no error block, and the handler receives that null
         // unchanged. Handlers must therefore accept a null info argument.
@@ -49,7 +49,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryProductCombi(csRspQryProductCombi, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kc(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisOrderField* pRspQryHisOrder, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisOrder(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisOrderField* pRspQryHisOrder, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -112,7 +112,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisOrder(csRspQryHisOrder, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kd(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisTradeField* pRspQryHisTrade, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisTrade(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisTradeField* pRspQryHisTrade, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -159,7 +159,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisTrade(csRspQryHisTrade, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void ke(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisTransferField* pRspQryHisTransfer, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisTransfer(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisTransferField* pRspQryHisTransfer, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -199,7 +199,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisTransfer(csRspQryHisTransfer, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kf(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisDeliverField* pRspQryHisDeliver, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisDeliver(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisDeliverField* pRspQryHisDeliver, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -248,7 +248,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisDeliver(csRspQryHisDeliver, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kg(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisExerciseField* pRspQryHisExercise, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisExercise(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisExerciseField* pRspQryHisExercise, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -288,7 +288,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisExercise(csRspQryHisExercise, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kh(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisLockField* pRspQryHisLock, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisLock(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisLockField* pRspQryHisLock, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -321,7 +321,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisLock(csRspQryHisLock, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void ki(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisCombActionField* pRspQryHisCombAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspQryHisCombAction(CCLRHSInsTraderSpi_impl* p, CHSInsRspQryHisCombActionField* pRspQryHisCombAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -357,7 +357,7 @@ unsafe partial class Module1
         p->m_spi.OnRspQryHisCombAction(csRspQryHisCombAction, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kj(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionInsertField* pRspConditionInsert, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspConditionInsert(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionInsertField* pRspConditionInsert, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -406,7 +406,7 @@ unsafe partial class Module1
         p->m_spi.OnRspConditionInsert(csRspConditionInsert, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kk(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionStatusActionField* pRspConditionStatusAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspConditionStatusAction(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionStatusActionField* pRspConditionStatusAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
@@ -428,7 +428,7 @@ unsafe partial class Module1
         p->m_spi.OnRspConditionStatusAction(csRspConditionStatusAction, csRspInfo, nRequestID, bIsLast);
     }
 
-    internal static void kl(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionActionField* pRspConditionAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
+    internal static void SpiOnRspConditionAction(CCLRHSInsTraderSpi_impl* p, CHSInsRspConditionActionField* pRspConditionAction, CHSInsRspInfoField* pRspInfo, int nRequestID, bool bIsLast )
     { 
         CSHSInsRspInfoField csRspInfo = null; 
         if (pRspInfo != null) 
