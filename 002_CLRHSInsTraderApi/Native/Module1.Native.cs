@@ -4,7 +4,7 @@ using CLRHSInsTraderApi;
 // slot names of the decompiled files are one slot, so their getters are GcRootGetTarget.
 internal unsafe partial class Module1
 {
-	internal static CCLRHSInsTraderSpi li(ab* p) => GcRootGetTarget(p);
+	internal static CCLRHSInsTraderSpi GetSpi(ab* p) => GcRootGetTarget(p);
 	internal static CCLRHSInsTraderSpi GetSpi(SpiRoot* p) => GcRootGetTarget((ab*)p);
 	internal static CCLRHSInsTraderSpi GetManagedSpi(ManagedSpiRoot* p) => GcRootGetTarget((ab*)p);
 

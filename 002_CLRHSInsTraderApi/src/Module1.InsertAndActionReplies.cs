@@ -51,7 +51,7 @@ internal partial class Module1
         }
         // The managed handler is obtained from the native object at byte offset 4 from p. Every
         // callback in this file relies on that same offset.
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         // The error object and the data object are both built before dispatch. The handler
         // therefore sees a complete snapshot, and the native buffers need not outlive this call.
         cclrhsInsTraderSpi.OnRspExerciseOrderInsert(cshsInsRspExerciseOrderInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
@@ -89,7 +89,7 @@ internal partial class Module1
             // fields need no alignment.
             cshsInsRspExerciseOrderActionField.ExecOrderActionRef = CCLRTools.PtrCharToString((sbyte*)pRspExerciseOrderAction + 129);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspExerciseOrderAction(cshsInsRspExerciseOrderActionField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -119,7 +119,7 @@ internal partial class Module1
             cshsInsRspQueryLockVolumeField.LockType = *((sbyte*)pRspQueryLockVolume + 105);
             cshsInsRspQueryLockVolumeField.AvailablePositionVolume = *(int*)((byte*)pRspQueryLockVolume + 108);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspQueryLockVolume(cshsInsRspQueryLockVolumeField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -159,7 +159,7 @@ internal partial class Module1
             // The int at 200 is 4-aligned directly after the status byte at 199.
             cshsInsRspLockInsertField.InsertTime = *(int*)((byte*)pRspLockInsert + 200);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspLockInsert(cshsInsRspLockInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -190,7 +190,7 @@ internal partial class Module1
             // The direction byte sits at 147, so the int can start at 148 with no padding.
             cshsInsRspQryCombVolumeField.MaxOrderVolumeUnit = *(int*)((byte*)pRspQryCombVolume + 148);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspQryCombVolume(cshsInsRspQryCombVolumeField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -232,7 +232,7 @@ internal partial class Module1
             // The two trailing single bytes, 232 and 233, need no alignment.
             cshsInsRspCombActionInsertField.SecondHedgeType = *((sbyte*)pRspCombActionInsert + 233);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspCombActionInsert(cshsInsRspCombActionInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -258,7 +258,7 @@ internal partial class Module1
             cshsInsRspForQuoteInsertField.InstrumentID = CCLRTools.PtrCharToString((sbyte*)pRspForQuoteInsert + 24);
             cshsInsRspForQuoteInsertField.OrderStatus = *((sbyte*)pRspForQuoteInsert + 105);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspForQuoteInsert(cshsInsRspForQuoteInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -310,7 +310,7 @@ internal partial class Module1
             // This text field starts right after the two one-byte fields at 376 and 377.
             cshsInsRspQuoteInsertField.QuoteSysID = CCLRTools.PtrCharToString((sbyte*)pRspQuoteInsert + 378);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspQuoteInsert(cshsInsRspQuoteInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -342,7 +342,7 @@ internal partial class Module1
             // Byte 127 is padding after the status byte at 126, so the int sits at 128.
             cshsInsRspQuoteActionField.InsertTime = *(int*)((byte*)pRspQuoteAction + 128);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspQuoteAction(cshsInsRspQuoteActionField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -389,7 +389,7 @@ internal partial class Module1
             // The int at 244 follows the text field that starts at 212 and runs up to it.
             cshsInsRspOptQuoteInsertField.SessionID = *(int*)((byte*)pRspOptQuoteInsert + 244);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspOptQuoteInsert(cshsInsRspOptQuoteInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -427,7 +427,7 @@ internal partial class Module1
             // 188.
             cshsInsRspOptQuoteActionField.SessionID = *(int*)((byte*)pRspOptQuoteAction + 188);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspOptQuoteAction(cshsInsRspOptQuoteActionField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -456,7 +456,7 @@ internal partial class Module1
             cshsInsRspOptionSelfCloseInsertField.OrderVolume = *(int*)((byte*)pRspOptionSelfCloseInsert + 108);
             cshsInsRspOptionSelfCloseInsertField.SelfCloseType = *((sbyte*)pRspOptionSelfCloseInsert + 112);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspOptionSelfCloseInsert(cshsInsRspOptionSelfCloseInsertField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 
@@ -483,7 +483,7 @@ internal partial class Module1
             cshsInsRspOptionSelfCloseActionField.InstrumentID = CCLRTools.PtrCharToString((sbyte*)pRspOptionSelfCloseAction + 24);
             cshsInsRspOptionSelfCloseActionField.SelfCloseType = *((sbyte*)pRspOptionSelfCloseAction + 105);
         }
-        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.li((ab*)((byte*)p + 4));
+        CLRHSInsTraderApi.CCLRHSInsTraderSpi cclrhsInsTraderSpi = Module1.GetSpi((ab*)((byte*)p + 4));
         cclrhsInsTraderSpi.OnRspOptionSelfCloseAction(cshsInsRspOptionSelfCloseActionField, cshsInsRspInfoField, nRequestID, bIsLast);
     }
 }

@@ -74,7 +74,7 @@ internal unsafe partial class Module1
         // offset must stay in step with the layout of CCLRHSInsTraderSpi_impl. nRequestID and
         // bIsLast are passed through unchanged, letting the handler match a reply to its request
         // and see when a multi-record reply has ended.
-        li((ab*)((byte*)p + 4)).OnRspQryQuote(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryQuote(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryQuote
@@ -113,7 +113,7 @@ internal unsafe partial class Module1
 
         // Uses the same four-byte offset from p as every other reply in this file, so all of them
         // reach one handler.
-        li((ab*)((byte*)p + 4)).OnRspQryInvestorPositionCombine(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryInvestorPositionCombine(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryInvestorPositionCombine
@@ -149,7 +149,7 @@ internal unsafe partial class Module1
         }
 
         // Request ID and last-record flag are passed through as received.
-        li((ab*)((byte*)p + 4)).OnRspQryInvestorInfo(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryInvestorInfo(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryInvestorInfo
@@ -211,7 +211,7 @@ internal unsafe partial class Module1
         }
 
         // Same dispatch path as every other handler in this file.
-        li((ab*)((byte*)p + 4)).OnRspQryOptQuote(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryOptQuote(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryOptQuote
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
         }
 
         // Request ID and bIsLast pass through unchanged.
-        li((ab*)((byte*)p + 4)).OnRspQryCoveredShort(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryCoveredShort(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryCoveredShort
@@ -289,7 +289,7 @@ internal unsafe partial class Module1
         }
 
         // Same four-byte offset dispatch as the other replies.
-        li((ab*)((byte*)p + 4)).OnRspQryExerciseAssign(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryExerciseAssign(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryExerciseAssign
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
         }
 
         // Request ID and bIsLast pass through unchanged.
-        li((ab*)((byte*)p + 4)).OnRspQryOptionSelfClose(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryOptionSelfClose(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryOptionSelfClose
@@ -361,7 +361,7 @@ internal unsafe partial class Module1
         }
 
         // Same dispatch path as the other replies.
-        li((ab*)((byte*)p + 4)).OnRspQryOptOffsetResult(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryOptOffsetResult(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryOptOffsetResult
@@ -417,7 +417,7 @@ internal unsafe partial class Module1
         }
 
         // Request ID and bIsLast pass through unchanged.
-        li((ab*)((byte*)p + 4)).OnRspQryInstrument(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryInstrument(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryInstrument
@@ -456,7 +456,7 @@ internal unsafe partial class Module1
         }
 
         // Same four-byte offset dispatch as the other replies.
-        li((ab*)((byte*)p + 4)).OnRspQryMargin(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryMargin(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryMargin
@@ -507,7 +507,7 @@ internal unsafe partial class Module1
         }
 
         // Request ID and bIsLast pass through unchanged.
-        li((ab*)((byte*)p + 4)).OnRspQryCommission(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryCommission(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryCommission
@@ -542,7 +542,7 @@ internal unsafe partial class Module1
         }
 
         // Same dispatch path as every other reply in this file.
-        li((ab*)((byte*)p + 4)).OnRspQryExchangeRate(local, local2, nRequestID, bIsLast);
+        GetSpi((ab*)((byte*)p + 4)).OnRspQryExchangeRate(local, local2, nRequestID, bIsLast);
     }
 }
 #endregion OnRspQryExchangeRate

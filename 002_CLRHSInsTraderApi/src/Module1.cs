@@ -175,12 +175,12 @@ using System.Security;
         /// </summary>
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnFrontConnected(CCLRHSInsTraderSpi_impl* p)
         {
-            li(((ab*)(((byte*)p) + 4))).OnFrontConnected();
+            GetSpi(((ab*)(((byte*)p) + 4))).OnFrontConnected();
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnFrontDisconnected(CCLRHSInsTraderSpi_impl *p, int nReason)
         {
-            li(((ab*)(((byte *)p) + 4))).OnFrontDisconnected(nReason);
+            GetSpi(((ab*)(((byte *)p) + 4))).OnFrontDisconnected(nReason);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ using System.Security;
 		        pRspAuthenticate2.AppIDType = *(((sbyte *)(((byte *)pRspAuthenticate) + 95)));
 		        pRspAuthenticate2.SystemType = *(((sbyte *)(((byte *)pRspAuthenticate) + 96)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspAuthenticate(pRspAuthenticate2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspAuthenticate(pRspAuthenticate2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspSubmitUserSystemInfo(CCLRHSInsTraderSpi_impl *p, CHSInsRspSubmitUserSystemInfoField *pRspSubmitUserSystemInfo, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -234,7 +234,7 @@ using System.Security;
 		        // of its fields are copied.
 		        pRspSubmitUserSystemInfo2 = new CSHSInsRspSubmitUserSystemInfoField();
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspSubmitUserSystemInfo(pRspSubmitUserSystemInfo2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspSubmitUserSystemInfo(pRspSubmitUserSystemInfo2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspOperLogin(CCLRHSInsTraderSpi_impl *p, CHSInsRspOperLoginField *pRspOperLogin, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -275,7 +275,7 @@ using System.Security;
 		        pRspOperLogin2.PasswordRiskType = *(((sbyte *)(((byte *)pRspOperLogin) + 356)));
 		        pRspOperLogin2.UserID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspOperLogin) + 357)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspOperLogin(pRspOperLogin2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspOperLogin(pRspOperLogin2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspOperLogout(CCLRHSInsTraderSpi_impl *p, CHSInsRspOperLogoutField *pRspOperLogout, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -293,7 +293,7 @@ using System.Security;
 		        // As with SubmitUserSystemInfo, only the record's presence is forwarded.
 		        pRspOperLogout2 = new CSHSInsRspOperLogoutField();
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspOperLogout(pRspOperLogout2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspOperLogout(pRspOperLogout2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspOperPasswordUpdate(CCLRHSInsTraderSpi_impl *p, CHSInsRspOperPasswordUpdateField *pRspOperPasswordUpdate, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -317,7 +317,7 @@ using System.Security;
 		        pRspOperPasswordUpdate2.NewPassword = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspOperPasswordUpdate) + 47)));
 		        pRspOperPasswordUpdate2.PasswordType = *(((sbyte *)(((byte *)pRspOperPasswordUpdate) + 63)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspOperPasswordUpdate(pRspOperPasswordUpdate2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspOperPasswordUpdate(pRspOperPasswordUpdate2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspQryAccount(CCLRHSInsTraderSpi_impl *p, CHSInsRspQryAccountField *pRspQryAccount, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -341,7 +341,7 @@ using System.Security;
 		        // AssetProperty at 151 follows UserName (23 to 150, 128 bytes).
 		        pRspQryAccount2.AssetProperty = *(((sbyte *)(((byte *)pRspQryAccount) + 151)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspQryAccount(pRspQryAccount2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspQryAccount(pRspQryAccount2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspQryBillContent(CCLRHSInsTraderSpi_impl *p, CHSInsRspQryBillContentField *pRspQryBillContent, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -362,7 +362,7 @@ using System.Security;
 		        // native terminator, not by this offset.
 		        pRspQryBillContent2.BillContent = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspQryBillContent) + 19)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspQryBillContent(pRspQryBillContent2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspQryBillContent(pRspQryBillContent2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspBillConfirm(CCLRHSInsTraderSpi_impl *p, CHSInsRspBillConfirmField *pRspBillConfirm, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -385,7 +385,7 @@ using System.Security;
 		        pRspBillConfirm2.ConfirmDate = *((int *)(((byte *)pRspBillConfirm) + 20));
 		        pRspBillConfirm2.ConfirmTime = *((int *)(((byte *)pRspBillConfirm) + 24));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspBillConfirm(pRspBillConfirm2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspBillConfirm(pRspBillConfirm2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspQryCFMMCTradingAccountKey(CCLRHSInsTraderSpi_impl *p, CHSInsRspQryCFMMCTradingAccountKeyField *pRspQryCFMMCTradingAccountKey, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -408,7 +408,7 @@ using System.Security;
 		        pRspQryCFMMCTradingAccountKey2.KeyID = *((int *)(((byte *)pRspQryCFMMCTradingAccountKey) + 48));
 		        pRspQryCFMMCTradingAccountKey2.CurrentKey = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspQryCFMMCTradingAccountKey) + 52)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspQryCFMMCTradingAccountKey(pRspQryCFMMCTradingAccountKey2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspQryCFMMCTradingAccountKey(pRspQryCFMMCTradingAccountKey2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspQueryMaxOrderVolume(CCLRHSInsTraderSpi_impl *p, CHSInsRspQueryMaxOrderVolumeField *pRspQueryMaxOrderVolume, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -441,7 +441,7 @@ using System.Security;
 		        pRspQueryMaxOrderVolume2.OrderPrice = *((double *)(((byte *)pRspQueryMaxOrderVolume) + 128));
 		        pRspQueryMaxOrderVolume2.CombPositionID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspQueryMaxOrderVolume) + 136)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspQueryMaxOrderVolume(pRspQueryMaxOrderVolume2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspQueryMaxOrderVolume(pRspQueryMaxOrderVolume2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspOrderInsert(CCLRHSInsTraderSpi_impl *p, CHSInsRspOrderInsertField *pRspOrderInsert, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -487,7 +487,7 @@ using System.Security;
 		        pRspOrderInsert2.ProductAccountID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspOrderInsert) + 322)));
 		        pRspOrderInsert2.ProductCombiID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspOrderInsert) + 354)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspOrderInsert(pRspOrderInsert2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspOrderInsert(pRspOrderInsert2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspOrderAction(CCLRHSInsTraderSpi_impl *p, CHSInsRspOrderActionField *pRspOrderAction, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -520,7 +520,7 @@ using System.Security;
 		        // InsertTime at 248 follows the status char at 246, with padding at 247.
 		        pRspOrderAction2.InsertTime = *((int *)(((byte *)pRspOrderAction) + 248));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspOrderAction(pRspOrderAction2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspOrderAction(pRspOrderAction2, pRspInfo2, nRequestID, bIsLast);
         }
 
         internal static unsafe void CCLRHSInsTraderSpi_impl_OnRspQueryExerciseVolume(CCLRHSInsTraderSpi_impl *p, CHSInsRspQueryExerciseVolumeField *pRspQueryExerciseVolume, CHSInsRspInfoField *pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -543,6 +543,6 @@ using System.Security;
 		        pRspQueryExerciseVolume2.ExchangeID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspQueryExerciseVolume) + 24)));
 		        pRspQueryExerciseVolume2.InstrumentID = CCLRTools.PtrCharToString(((sbyte *)(((byte *)pRspQueryExerciseVolume) + 29)));
 	        }
-            li(((ab *)(((byte *)p) + 4))).OnRspQueryExerciseVolume(pRspQueryExerciseVolume2, pRspInfo2, nRequestID, bIsLast);
+            GetSpi(((ab *)(((byte *)p) + 4))).OnRspQueryExerciseVolume(pRspQueryExerciseVolume2, pRspInfo2, nRequestID, bIsLast);
         }
     }
