@@ -9,7 +9,7 @@ internal unsafe partial class Module1
 	internal static CCLRHSInsTraderSpi GetManagedSpi(ManagedSpiRoot* p) => GcRootGetTarget((ab*)p);
 
 	// Destructor body of the native SPI object: drops the managed SPI it forwards to.
-	internal static void he(CCLRHSInsTraderSpi_impl* p)
+	internal static void DestructSpiImpl(CCLRHSInsTraderSpi_impl* p)
 	{
 		p->m_managed = null;
 		p->m_spi = null;

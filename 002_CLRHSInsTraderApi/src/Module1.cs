@@ -104,7 +104,7 @@ using System.Security;
         /// </summary>
         internal static unsafe void* CCLRHSInsTraderSpi_impl_ScalarDeletingDestructor(CCLRHSInsTraderSpi_impl* p, uint flags)
         {
-            he(p);
+            DestructSpiImpl(p);
 	        // Only bit 0 is tested; any other bits in flags have no effect here.
 	        if ((flags & 1) != 0) {
 		        delete(p);
