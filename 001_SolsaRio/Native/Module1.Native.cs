@@ -26,7 +26,7 @@ internal unsafe partial class Module1
 	internal static void _exit_callback() { }
 
 	// Destructor of the native SPI object: frees the GCHandle slot behind its first field.
-	internal static void dl(CCLRHSInsMdSpi_impl* t)
+	internal static void DestructSpiImpl(CCLRHSInsMdSpi_impl* t)
 	{
 		if (*(int*)((byte*)t + 4) != 0)
 		{

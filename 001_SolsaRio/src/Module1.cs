@@ -183,11 +183,11 @@ internal unsafe partial class Module1
 
 	/// <summary>
 	/// Bit 0 of A_0 picks whether the memory is freed after the destructor runs; with that bit
-	/// clear, only dl runs and the caller keeps the storage.
+	/// clear, only DestructSpiImpl runs and the caller keeps the storage.
 	/// </summary>
 	internal static void* DeleteSpiImpl(CCLRHSInsMdSpi_impl* t, uint A_0)
 	{
-		dl(t);
+		DestructSpiImpl(t);
 		if ((A_0 & 1) != 0)
 		{
 			delete(t);
