@@ -35,9 +35,9 @@ internal unsafe partial class Module1
 	}
 
 	// The lock object of the exit lists, kept in lockHandle.
-	internal static object fu() => lockHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
-	internal static void ft(object value) => lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
-	internal static void fv()
+	internal static object GetLockObject() => lockHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
+	internal static void AllocLockHandle(object value) => lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	internal static void FreeLockHandle()
 	{
 		if (lockHandle != null)
 		{

@@ -798,9 +798,9 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static void SetLockObject(object value)
 	{
-		// The handle is cleared before ft stores the new lock object.
+		// The handle is cleared before AllocLockHandle stores the new lock object.
 		lockHandle = null;
-		ft(value);
+		AllocLockHandle(value);
 	}
 
 	[SecurityCritical]
@@ -808,7 +808,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockCreated()
 	{
-		return (fu() != null) ? true : false;
+		return (GetLockObject() != null) ? true : false;
 	}
 
 	[SecurityCritical]
@@ -835,7 +835,7 @@ internal unsafe partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			fv();
+			FreeLockHandle();
 		}
 	}
 
@@ -843,14 +843,14 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(fu());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(fu());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[SecurityCritical]
