@@ -10,9 +10,9 @@ internal unsafe partial class Module1
 	internal static bool ci;
 	internal static bool cc;
 	internal static int cf;
-	internal static delegate*<void>* cv;
-	internal static delegate*<void>* cz;
-	internal static uint cw;
+	internal static delegate*<void>* __onexitbegin_m;
+	internal static delegate*<void>* __onexitend_m;
+	internal static uint __exit_list_size;
 	internal static int __scrt_native_dllmain_reason;
 	internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 

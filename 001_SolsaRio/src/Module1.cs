@@ -982,9 +982,9 @@ internal unsafe partial class Module1
 			// 128 bytes holds 32 four-byte entries, matching the capacity of 32 set below; the two
 			// numbers must change together.
 			IntPtr hglobal = Marshal.AllocHGlobal(128);
-			cv = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
-			cz = cv;
-			cw = 32u;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32u;
 			// Returns 0 when the lock could not be created, and in that case the list pointers are
 			// left untouched.
 			result = 1;
