@@ -902,7 +902,6 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
 	{
-		bool flag = true;
 		delegate*<void> added = null;
 		// A null function is rejected up front with -1 and the lock is never taken.
 		if (func == null)
@@ -911,7 +910,7 @@ internal unsafe partial class Module1
 		}
 		// If no lock exists the entry is not added and -1 is returned; registration only works
 		// between InitializeLock and TerminateLock.
-		if (TryEnterLock() == flag)
+		if (TryEnterLock())
 		{
 			try
 			{
@@ -975,9 +974,8 @@ internal unsafe partial class Module1
 	[SecurityCritical]
 	internal static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			// 128 bytes holds 32 four-byte entries, matching the capacity of 32 set below; the two
 			// numbers must change together.
@@ -996,8 +994,7 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			IntPtr hglobal = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(hglobal.ToPointer());
