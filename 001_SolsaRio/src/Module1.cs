@@ -710,7 +710,7 @@ internal unsafe partial class Module1
 	[DebuggerStepThrough]
 	internal static void InitializeLanguageSupport(LanguageSupport* t)
 	{
-		bool flag = false;
+		bool countRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -722,10 +722,10 @@ internal unsafe partial class Module1
 			finally
 			{
 				// Increment sits in a finally inside a constrained region so it cannot be cut off
-				// by a thread abort; flag then tells the handlers whether the count must be
+				// by a thread abort; countRaised then tells the handlers whether the count must be
 				// undone.
 				Interlocked.Increment(ref cf);
-				flag = true;
+				countRaised = true;
 			}
 			fe(t);
 		}
@@ -733,7 +733,7 @@ internal unsafe partial class Module1
 		{
 			// Cleanup runs only if the count was really raised, so a failure before the increment
 			// does not drive it below its true value.
-			if (flag)
+			if (countRaised)
 			{
 				CleanupOnFailure(t, e);
 			}
@@ -743,7 +743,7 @@ internal unsafe partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (countRaised)
 			{
 				CleanupOnFailure(t, null);
 			}
