@@ -9,7 +9,7 @@ internal unsafe partial class Module1
 	internal static bool cl;
 	internal static bool ci;
 	internal static bool cc;
-	internal static int cf;
+	internal static int domainCount;
 	internal static delegate*<void>* __onexitbegin_m;
 	internal static delegate*<void>* __onexitend_m;
 	internal static uint __exit_list_size;

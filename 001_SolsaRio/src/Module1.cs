@@ -657,7 +657,7 @@ internal unsafe partial class Module1
 		{
 			// The shared counter is decremented before the exit callbacks run; only the caller
 			// that takes it to zero does the final native teardown.
-			bool last = Interlocked.Decrement(ref cf) == 0;
+			bool last = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
 			if (last)
 			{
@@ -675,7 +675,7 @@ internal unsafe partial class Module1
 		{
 			// Mirrors OnDomainUnload: undo this module's count, run exit callbacks, and tear down
 			// only when it was the last.
-			bool last = Interlocked.Decrement(ref cf) == 0;
+			bool last = Interlocked.Decrement(ref domainCount) == 0;
 			RunAppExitCallbacks();
 			if (last)
 			{
@@ -724,7 +724,7 @@ internal unsafe partial class Module1
 				// Increment sits in a finally inside a constrained region so it cannot be cut off
 				// by a thread abort; countRaised then tells the handlers whether the count must be
 				// undone.
-				Interlocked.Increment(ref cf);
+				Interlocked.Increment(ref domainCount);
 				countRaised = true;
 			}
 			fe(t);
