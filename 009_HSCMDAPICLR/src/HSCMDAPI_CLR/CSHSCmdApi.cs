@@ -13,7 +13,7 @@ namespace HSCMDAPI_CLR{
         unsafe private void Release(){
             NativeCmdSpi* spi = m_hsCmdSpi;
             if (spi != null){
-                Module1.er((NativeSpiBase*)((byte*)spi + 4));
+                Module1.FreeSpiHandle((NativeSpiBase*)((byte*)spi + 4));
                 Module1.delete(spi);
                 m_hsCmdSpi = null;
             }
@@ -37,7 +37,7 @@ namespace HSCMDAPI_CLR{
         /// <para>该方法用于向监控指令API传入接口回调的实例。</para>
         /// </remarks>
         unsafe public virtual void RegisterSpi(CSHSCmdSpi pSpi){
-            Module1.ek(m_hsCmdSpi, pSpi);
+            Module1.SetSpiTarget(m_hsCmdSpi, pSpi);
         }
         /// <summary>
         /// 析构函数

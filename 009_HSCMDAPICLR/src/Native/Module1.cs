@@ -6,7 +6,7 @@ using HSCMDAPI_CLR;
 internal static unsafe class Module1
 {
     /// <summary>Points the callback object's handle slot at the managed SPI.</summary>
-    internal static void ek(NativeCmdSpi* spi, CSHSCmdSpi target)
+    internal static void SetSpiTarget(NativeCmdSpi* spi, CSHSCmdSpi target)
     {
         IntPtr* slot = (IntPtr*)((byte*)spi + 4);
         if (*slot == IntPtr.Zero) *slot = GCHandle.ToIntPtr(GCHandle.Alloc(target));
@@ -14,7 +14,7 @@ internal static unsafe class Module1
     }
 
     /// <summary>Frees the handle in the slot and clears it.</summary>
-    internal static void er(NativeSpiBase* slot)
+    internal static void FreeSpiHandle(NativeSpiBase* slot)
     {
         IntPtr* handle = (IntPtr*)slot;
         if (*handle == IntPtr.Zero) return;
