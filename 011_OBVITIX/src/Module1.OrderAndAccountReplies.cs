@@ -11,7 +11,7 @@ internal partial class Module1
     /// <summary>
     /// 报单未通过请求应答
     /// </summary>
-    internal static unsafe void uz(Y.JT* a, Y.J1* pRspOrderInsert, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspErrorOrderInsert(Y.JT* a, Y.J1* pRspOrderInsert, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Both results start as null and stay null when the matching pointer is null, so the
@@ -74,7 +74,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspErrorOrderInsert(_unmanaged_RspOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspOrderAction
-    internal static unsafe void va(Y.JT* a, Y.Jz* pRspOrderAction, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspOrderAction(Y.JT* a, Y.Jz* pRspOrderAction, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Same pattern as the rejected-order callback: null pointers become null arguments, and
@@ -122,7 +122,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspOrderAction(_unmanaged_RspOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorExerciseOrderInsert
-    internal static unsafe void vb(Y.JT* a, Y.cs* pRspExerciseOrderInsert, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspErrorExerciseOrderInsert(Y.JT* a, Y.cs* pRspExerciseOrderInsert, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Exercise-order rejection: the same null handling and fixed-offset copying as the order
@@ -172,7 +172,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspErrorExerciseOrderInsert(_unmanaged_RspExerciseOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspExerciseOrderAction
-    internal static unsafe void vc(Y.JT* a, Y.ct* pRspExerciseOrderAction,
+    internal static unsafe void SpiOnRspExerciseOrderAction(Y.JT* a, Y.ct* pRspExerciseOrderAction,
         Y.af* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Exercise-order action: one more fixed layout, with strings at 0, 18, 22 and 54 before
@@ -214,7 +214,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspExerciseOrderAction(_unmanaged_RspExerciseOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorLockInsert
-    internal static unsafe void vd(Y.JT* a, Y.cu* pRspExerciseOrderAction, Y.af* pRspInfo,
+    internal static unsafe void SpiOnRspErrorLockInsert(Y.JT* a, Y.cu* pRspExerciseOrderAction, Y.af* pRspInfo,
         int nRequestID, [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // The parameter name here does not match the record type. The lock-insert record layout is
@@ -260,7 +260,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspErrorLockInsert(_unmanaged_RspLockInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspForQuoteInsert
-    internal static unsafe void ve(Y.JT* a, Y.cv* pRspForQuoteInsert, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspForQuoteInsert(Y.JT* a, Y.cv* pRspForQuoteInsert, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Quote request reply: three strings and one status flag, copied with the same rules.
@@ -294,7 +294,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspForQuoteInsert(_unmanaged_RspForQuoteInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorCombActionInsert
-    internal static unsafe void vf(Y.JT* a, Y.cw* pRspCombActionInsert, Y.af* pRspInfo,
+    internal static unsafe void SpiOnRspErrorCombActionInsert(Y.JT* a, Y.cw* pRspCombActionInsert, Y.af* pRspInfo,
         int nRequestID, [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Combination order rejection: six strings, then flags, a volume and a time, each at a
@@ -351,7 +351,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspErrorCombActionInsert(_unmanaged_RspCombActionInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQueryMaxOrderVolume
-    internal static unsafe void vg(Y.JT* a, Y.cx* pRspQueryMaxOrderVolume, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspQueryMaxOrderVolume(Y.JT* a, Y.cx* pRspQueryMaxOrderVolume, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Maximum volume query reply: two doubles come straight after the account string, before
@@ -403,7 +403,7 @@ internal partial class Module1
     }
 
     // OnRspQryLockVolume
-    internal static unsafe void vh(Y.JT* a, Y.cy* pRspQryLockVolume, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspQryLockVolume(Y.JT* a, Y.cy* pRspQryLockVolume, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Lock volume query reply: the layout matches the quote request reply up to offset 54,
@@ -439,7 +439,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspQryLockVolume(_unmanaged_RspQryLockVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQueryExerciseVolume
-    internal static unsafe void vi(Y.JT* a, Y.cz* pRspQueryExerciseVolume, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspQueryExerciseVolume(Y.JT* a, Y.cz* pRspQueryExerciseVolume, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Exercise volume query reply: one double comes between the account string and the
@@ -476,7 +476,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspQueryExerciseVolume(_unmanaged_RspQueryExerciseVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQryPosition
-    internal static unsafe void vj(Y.JT* a, Y.da* pRspQryPosition, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspQryPosition(Y.JT* a, Y.da* pRspQryPosition, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Position query reply: three strings and two flags, then a run of 8-byte doubles from
@@ -560,7 +560,7 @@ internal partial class Module1
         yb((el*)((byte*)a + 4)).OnRspQryPosition(_unmanaged_RspQryPosition, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQryTradingAccount
-    internal static unsafe void vk(Y.JT* a, Y.db* pRspQryTradingAccount, Y.af* pRspInfo, int nRequestID,
+    internal static unsafe void SpiOnRspQryTradingAccount(Y.JT* a, Y.db* pRspQryTradingAccount, Y.af* pRspInfo, int nRequestID,
         [MarshalAs(UnmanagedType.U1)]bool bIsLast)
     {
         // Account funds reply: the account string, then 8-byte doubles packed from offset 20

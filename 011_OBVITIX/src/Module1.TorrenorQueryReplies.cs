@@ -7,7 +7,7 @@ unsafe partial class Module1
     /// the registered callback. The callback always runs, even when both pointers are null. This
     /// lets the consumer still see nRequestID and bIsLast when a query returns no rows.
     /// </summary>
-    internal static void vl(TORRENOR.CTORRENOR* a, TORRENOR.CSHSOrderField* pRspQryOrder, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryOrder(TORRENOR.CTORRENOR* a, TORRENOR.CSHSOrderField* pRspQryOrder, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         // Both results start as null. A null native pointer reaches the callback as null, not as
         // an empty object, so handlers must check for null before reading fields.
@@ -76,7 +76,7 @@ unsafe partial class Module1
     /// Trade query reply. It follows the same null and copy rules as the order reply: either result
     /// may reach the callback as null, and the callback is invoked once per native call.
     /// </summary>
-    internal static void vm(TORRENOR.CTORRENOR* a, TORRENOR.CSHSTradeField* pRspQryTrade, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryTrade(TORRENOR.CTORRENOR* a, TORRENOR.CSHSTradeField* pRspQryTrade, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSTradeField _pRspQryTrade = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -120,7 +120,7 @@ unsafe partial class Module1
     /// Exercise query reply. Unlike the order and trade handlers, this one makes no extra call on
     /// the native record before copying it.
     /// </summary>
-    internal static void vn(TORRENOR.CTORRENOR* a, TORRENOR.CSHSExerciseField* pRspQryExercise, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryExercise(TORRENOR.CTORRENOR* a, TORRENOR.CSHSExerciseField* pRspQryExercise, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSExerciseField _pRspQryExercise = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -164,7 +164,7 @@ unsafe partial class Module1
     /// Lock query reply. It applies the same optional error details and nullable record as the
     /// other query handlers.
     /// </summary>
-    internal static void vo(TORRENOR.CTORRENOR* a, TORRENOR.CSHSLockField* pRspQryLock, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryLock(TORRENOR.CTORRENOR* a, TORRENOR.CSHSLockField* pRspQryLock, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSLockField _pRspQryLock = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -200,7 +200,7 @@ unsafe partial class Module1
     /// Combination action query reply. It copies the native record into a managed object and
     /// forwards it with the error details.
     /// </summary>
-    internal static void vp(TORRENOR.CTORRENOR* a, TORRENOR.CSHSCombActionField* pRspQryCombAction, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryCombAction(TORRENOR.CTORRENOR* a, TORRENOR.CSHSCombActionField* pRspQryCombAction, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSCombActionField _pRspQryCombAction = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -240,7 +240,7 @@ unsafe partial class Module1
     /// Combination volume query reply. The record holds only identifiers, a direction code and a
     /// maximum order volume.
     /// </summary>
-    internal static void vq(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryCombVolumeField* pRspQryCombVolume, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryCombVolume(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryCombVolumeField* pRspQryCombVolume, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspQryCombVolumeField _pRspQryCombVolume = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -271,7 +271,7 @@ unsafe partial class Module1
     /// Combined position detail query reply. Several position volumes and the margin are copied as
     /// doubles.
     /// </summary>
-    internal static void vr(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryPositionCombineDetailField* pRspQryPositionCombineDetail, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryPositionCombineDetail(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryPositionCombineDetailField* pRspQryPositionCombineDetail, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspQryPositionCombineDetailField _pRspQryPositionCombineDetail = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -309,7 +309,7 @@ unsafe partial class Module1
     /// Instrument query reply. This is the widest record handled here, covering order limits, tick
     /// size, option terms and exercise and delivery dates.
     /// </summary>
-    internal static void vs(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryInstrumentField* pRspQryInstrument, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryInstrument(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryInstrumentField* pRspQryInstrument, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspQryInstrumentField _pRspQryInstrument = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -362,7 +362,7 @@ unsafe partial class Module1
     /// Covered short query reply. It forwards lock, short and estimated short volumes plus a
     /// message text.
     /// </summary>
-    internal static void vt(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryCoveredShortField* pRspQryCoveredShort, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryCoveredShort(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryCoveredShortField* pRspQryCoveredShort, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspQryCoveredShortField _pRspQryCoveredShort = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -394,7 +394,7 @@ unsafe partial class Module1
     /// <summary>
     /// Exercise assignment query reply. It copies volumes and balances related to an exercise.
     /// </summary>
-    internal static void vu(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryExerciseAssignField* pRspQryExerciseAssign, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspQryExerciseAssign(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspQryExerciseAssignField* pRspQryExerciseAssign, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspQryExerciseAssignField _pRspQryExerciseAssign = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;
@@ -430,7 +430,7 @@ unsafe partial class Module1
     /// Fund transfer reply. Unlike the other handlers, its name carries no query prefix, but it
     /// applies the same null and copy rules.
     /// </summary>
-    internal static void vv(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspTransferField* pRspTransfer, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
+    internal static void TorrenorOnRspTransfer(TORRENOR.CTORRENOR* a, TORRENOR.CSHSRspTransferField* pRspTransfer, TORRENOR.CSHSRspInfoField* pRspInfo, int nRequestID, bool bIsLast)
     {
         OBVITIX.CSHSRspTransferField _pRspTransfer = null;
         OBVITIX.CSHSRspInfoField _pRspInfo = null;

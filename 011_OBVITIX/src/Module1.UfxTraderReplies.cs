@@ -10,7 +10,7 @@ internal partial class Module1
     /// Either native pointer may be null, and the handler then gets null for that argument rather
     /// than an empty object, so handlers must check both.
     /// </summary>
-    unsafe internal static void vw(CHSUFXTraderApi* pTraderApi, CHSRspTransfer_C* pRspQryTransfer, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryTransfer(CHSUFXTraderApi* pTraderApi, CHSRspTransfer_C* pRspQryTransfer, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQryTransferField pRspQryTransfer_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -77,7 +77,7 @@ internal partial class Module1
     /// Only TransferSerialID is copied from the bank-balance reply. Other native fields are not
     /// carried into the managed object.
     /// </summary>
-    unsafe internal static void vx(CHSUFXTraderApi* pTraderApi, CHSRspQueryBankBalance_C* pRspQueryBankBalance, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQueryBankBalance(CHSUFXTraderApi* pTraderApi, CHSRspQueryBankBalance_C* pRspQueryBankBalance, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspInfoField pRspInfo_CS = null;
         CSHSRspQueryBankBalanceField pRspQueryBankBalance_CS = null;
@@ -105,7 +105,7 @@ internal partial class Module1
     /// Bank-account reply. BankID has 8 bytes (0 to 8), BankName 64 (8 to 72), and BankAccountID 32
     /// (72 to 104), with the currency flag at 104.
     /// </summary>
-    unsafe internal static void vy(CHSUFXTraderApi* pTraderApi, CHSRspQueryBankAccountMoneyRequest_C* pRspQueryBankAccount, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQueryBankAccount(CHSUFXTraderApi* pTraderApi, CHSRspQueryBankAccountMoneyRequest_C* pRspQueryBankAccount, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQueryBankAccountField pRspQueryBankAccount_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -142,7 +142,7 @@ internal partial class Module1
     /// Fund-transfer reply. AccountID takes 18 bytes (0 to 18), so the currency flag lands at 18.
     /// The double at 20 and the direction byte at 28 follow.
     /// </summary>
-    unsafe internal static void vz(CHSUFXTraderApi* pTraderApi, CHSRspFundTransfer_C* pRspFundTransfer, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspFundTransfer(CHSUFXTraderApi* pTraderApi, CHSRspFundTransfer_C* pRspFundTransfer, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspFundTransferField pRspFundTransfer_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -181,7 +181,7 @@ internal partial class Module1
     /// Statement content is one ANSI string starting at offset 0 and read up to its first NUL. The
     /// text is read no further than that, even if the native buffer holds more.
     /// </summary>
-    unsafe internal static void wa(CHSUFXTraderApi* pTraderApi, CHSRspQueryBillContent_C* pRspQueryBillContent, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQueryBillContent(CHSUFXTraderApi* pTraderApi, CHSRspQueryBillContent_C* pRspQueryBillContent, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQueryBillContentField pRspQueryBillContent_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -211,7 +211,7 @@ internal partial class Module1
     /// Statement-confirm reply. It uses the same 18-byte AccountID prefix as the other account
     /// replies, with a status byte at 18 and date and time ints at 20 and 24.
     /// </summary>
-    unsafe internal static void wb(CHSUFXTraderApi* pTraderApi, CHSRspBillConfirm_C* pRspBillConfirm, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspBillConfirm(CHSUFXTraderApi* pTraderApi, CHSRspBillConfirm_C* pRspBillConfirm, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspBillConfirmField pRspBillConfirm_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -245,7 +245,7 @@ internal partial class Module1
     /// 22, UnderlyingInstrID at 54 and HedgeType at 86. Each ratio double is stored 8 bytes before
     /// its matching amount.
     /// </summary>
-    unsafe internal static void wc(CHSUFXTraderApi* pTraderApi, CHSRspQryMargin_C* pRspQryMargin, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryMargin(CHSUFXTraderApi* pTraderApi, CHSRspQryMargin_C* pRspQryMargin, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspInfoField pRspInfo_CS = null;
         CSHSRspQryMarginField pRspQryMargin_CS = null;
@@ -291,7 +291,7 @@ internal partial class Module1
     /// Commission reply. Ratios and amounts come in pairs, ratio first, for example LongOpen at
     /// 88/96 and LongClose at 104/112. The pairs step by 16 bytes through offset 200.
     /// </summary>
-    unsafe internal static void wd(CHSUFXTraderApi* pTraderApi, CHSRspQryCommission_C* pRspQryCommission, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryCommission(CHSUFXTraderApi* pTraderApi, CHSRspQryCommission_C* pRspQryCommission, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQryCommissionField pRspQryCommission_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -350,7 +350,7 @@ internal partial class Module1
     /// AccountID 0, TradeID 18, OpenDate 52, ExchangeID 56, InstrumentID 60, the direction and
     /// hedge bytes at 92 and 93, then the doubles from 96.
     /// </summary>
-    unsafe internal static void we(CHSUFXTraderApi* pTraderApi, CHSRspQryPositionDetail_C* pRspQryPositionDetail, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryPositionDetail(CHSUFXTraderApi* pTraderApi, CHSRspQryPositionDetail_C* pRspQryPositionDetail, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQryPositionDetailField pRspQryPositionDetail_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -408,7 +408,7 @@ internal partial class Module1
     /// Exchange-rate reply. Both currency IDs are single bytes at 0 and 1, with 2 bytes of padding
     /// before ExchangeRate at 4 and FromCurrencyUnit at 12.
     /// </summary>
-    unsafe internal static void wf(CHSUFXTraderApi* pTraderApi, CHSRspQryExchangeRate_C* pRspQryExchangeRate, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryExchangeRate(CHSUFXTraderApi* pTraderApi, CHSRspQryExchangeRate_C* pRspQryExchangeRate, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQryExchangeRateField pRspQryExchangeRate_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -435,7 +435,7 @@ internal partial class Module1
         yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryExchangeRate(pRspQryExchangeRate_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
-    unsafe internal static void wg(CHSUFXTraderApi* pTraderApi, CHSRspSysConfig_C* pRspQrySysConfig, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQrySysConfig(CHSUFXTraderApi* pTraderApi, CHSRspSysConfig_C* pRspQrySysConfig, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspQrySysConfigField pRspQrySysConfig_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -469,7 +469,7 @@ internal partial class Module1
     /// ask price, ask volume, 8 bytes each. Each level takes 32 bytes, so level n's bid price is at
     /// 164 + 32*(n-1): level 2 at 196, level 5 at 292.
     /// </summary>
-    unsafe internal static void wh(CHSUFXTraderApi* pTraderApi, CHSRspQryDepthMarketData_C* pRspQryDepthMarketData, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryDepthMarketData(CHSUFXTraderApi* pTraderApi, CHSRspQryDepthMarketData_C* pRspQryDepthMarketData, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSDepthMarketDataField pRspQryDepthMarketData_CS = null;
         CSHSRspInfoField pRspInfo_CS = null;
@@ -546,7 +546,7 @@ internal partial class Module1
         yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryDepthMarketData(pRspQryDepthMarketData_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
-    unsafe internal static void wi(CHSUFXTraderApi* pTraderApi, CHSRspQryClientNotice_C* pRspQryClientNotice, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+    unsafe internal static void UfxOnRspQryClientNotice(CHSUFXTraderApi* pTraderApi, CHSRspQryClientNotice_C* pRspQryClientNotice, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
     {
         CSHSRspInfoField pRspInfo_CS = null;
         CSHSClientNoticeField pRspQryClientNotice_CS = null;
@@ -572,7 +572,7 @@ internal partial class Module1
     /// Order push callback. It has no reply info, request ID or last flag, and a null order still
     /// reaches the handler as null.
     /// </summary>
-    unsafe internal static void wk(CHSUFXTraderApi* pTraderApi, CHSOrder_C* pRtnOrder)
+    unsafe internal static void UfxOnRtnOrder(CHSUFXTraderApi* pTraderApi, CHSOrder_C* pRtnOrder)
     {
         CSHSOrderField pRtnOrder_CS = null;
         //回调参数转换

@@ -202,19 +202,19 @@ internal partial class Module1
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal extern static void terminate();
 
-	internal unsafe static void rx(_anon_struct* a)
+	internal unsafe static void MdSpiOnFrontConnected(_anon_struct* a)
 	{
 		// Offset 4 skips the first word of the native object and points to the slot that holds the
 		// managed spi's handle.
 		sc((_anon_struct*)((nint)a + 4)).OnFrontConnected();
 	}
 
-	internal unsafe static void ry(_anon_struct* a, int nResult)
+	internal unsafe static void MdSpiOnFrontDisconnected(_anon_struct* a, int nResult)
 	{
 		sc((_anon_struct*)((nint)a + 4)).OnFrontDisconnected(nResult);
 	}
 
-	internal unsafe static void rz(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+	internal unsafe static void MdSpiOnRspDepthMarketDataSubscribe(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
 	{
 		CSHSRspInfoField cSHSRspInfoField = null;
 		if (pRspInfo != null)
@@ -227,7 +227,7 @@ internal partial class Module1
 		sc((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataSubscribe(cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
-	internal unsafe static void sa(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+	internal unsafe static void MdSpiOnRspDepthMarketDataCancel(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
 	{
 		CSHSRspInfoField cSHSRspInfoField = null;
 		if (pRspInfo != null)
@@ -243,7 +243,7 @@ internal partial class Module1
 	/// Copies a packed native depth-quote record into a managed object. A null record is still
 	/// forwarded, as null.
 	/// </summary>
-	internal unsafe static void sb(_anon_struct* a, CShsQutoFtdcDepthMarketDataField* pDepthMarketData)
+	internal unsafe static void MdSpiOnRtnDepthMarketData(_anon_struct* a, CShsQutoFtdcDepthMarketDataField* pDepthMarketData)
 	{
 		CSHSDepthMarketDataField cSHSDepthMarketDataField = null;
 		if (pDepthMarketData != null)
@@ -574,19 +574,19 @@ internal partial class Module1
 		return Marshal.PtrToStringAnsi((IntPtr)(void*)src);
 	}
 
-	internal unsafe static void uu(CThostFtdcTraderSpi* a)
+	internal unsafe static void TraderSpiOnFrontConnected(CThostFtdcTraderSpi* a)
 	{
 		// Same handle lookup as the market-data callbacks. The trader spi keeps its handle at
 		// offset 4 as well.
 		yb((_anon_struct_236*)((nint)a + 4)).OnFrontConnected();
 	}
 
-	internal unsafe static void uv(CThostFtdcTraderSpi* a, int nResult)
+	internal unsafe static void TraderSpiOnFrontDisconnected(CThostFtdcTraderSpi* a, int nResult)
 	{
 		yb((_anon_struct_236*)((nint)a + 4)).OnFrontDisconnected(nResult);
 	}
 
-	internal unsafe static void uw(CThostFtdcTraderSpi* a, _anon_struct_3* pRspAuthenticate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+	internal unsafe static void TraderSpiOnRspAuthenticate(CThostFtdcTraderSpi* a, _anon_struct_3* pRspAuthenticate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
 	{
 		CSHSRspInfoField cSHSRspInfoField = null;
 		if (pRspInfo != null)
@@ -614,7 +614,7 @@ internal partial class Module1
 		yb((_anon_struct_236*)((nint)a + 4)).OnRspAuthenticate(cSHSRspAuthenticateField, cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
-	internal unsafe static void ux(CThostFtdcTraderSpi* a, _anon_struct_4* pRspUserLogin, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+	internal unsafe static void TraderSpiOnRspUserLogin(CThostFtdcTraderSpi* a, _anon_struct_4* pRspUserLogin, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
 	{
 		CSHSRspInfoField cSHSRspInfoField = null;
 		if (pRspInfo != null)
@@ -658,7 +658,7 @@ internal partial class Module1
 		yb((_anon_struct_236*)((nint)a + 4)).OnRspUserLogin(cSHSRspUserLoginField, cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
-	internal unsafe static void uy(CThostFtdcTraderSpi* a, _anon_struct_6* pRspUserPasswordUpdate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
+	internal unsafe static void TraderSpiOnRspUserPasswordUpdate(CThostFtdcTraderSpi* a, _anon_struct_6* pRspUserPasswordUpdate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
 	{
 		CSHSRspInfoField cSHSRspInfoField = null;
 		if (pRspInfo != null)
