@@ -206,12 +206,12 @@ internal partial class Module1
 	{
 		// Offset 4 skips the first word of the native object and points to the slot that holds the
 		// managed spi's handle.
-		sc((_anon_struct*)((nint)a + 4)).OnFrontConnected();
+		GetMdSpi((_anon_struct*)((nint)a + 4)).OnFrontConnected();
 	}
 
 	internal unsafe static void MdSpiOnFrontDisconnected(_anon_struct* a, int nResult)
 	{
-		sc((_anon_struct*)((nint)a + 4)).OnFrontDisconnected(nResult);
+		GetMdSpi((_anon_struct*)((nint)a + 4)).OnFrontDisconnected(nResult);
 	}
 
 	internal unsafe static void MdSpiOnRspDepthMarketDataSubscribe(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -224,7 +224,7 @@ internal partial class Module1
 			cSHSRspInfoField.ErrorID = *(int*)pRspInfo;
 			cSHSRspInfoField.ErrorMsg = uo((sbyte*)((nint)pRspInfo + 4));
 		}
-		sc((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataSubscribe(cSHSRspInfoField, nRequestID, bIsLast);
+		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataSubscribe(cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
 	internal unsafe static void MdSpiOnRspDepthMarketDataCancel(_anon_struct* a, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -236,7 +236,7 @@ internal partial class Module1
 			cSHSRspInfoField.ErrorID = *(int*)pRspInfo;
 			cSHSRspInfoField.ErrorMsg = uo((sbyte*)((nint)pRspInfo + 4));
 		}
-		sc((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataCancel(cSHSRspInfoField, nRequestID, bIsLast);
+		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataCancel(cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
 	/// <summary>
@@ -302,11 +302,11 @@ internal partial class Module1
 			// Read up to the first zero byte from offset 341, the end of the fixed fields.
 			cSHSDepthMarketDataField.OpenRestriction = uo((sbyte*)((nint)pDepthMarketData + 341));
 		}
-		sc((_anon_struct*)((nint)a + 4)).OnRtnDepthMarketData(cSHSDepthMarketDataField);
+		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRtnDepthMarketData(cSHSDepthMarketDataField);
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static CSHSMdSpi sc(_anon_struct* a)
+	internal unsafe static CSHSMdSpi GetMdSpi(_anon_struct* a)
 	{
 		// The native object keeps a GCHandle in the 4-byte slot at offset 4. Callers pass that
 		// slot's address, and this reads it as a 32-bit int, so the layout assumes 32-bit
