@@ -6,7 +6,7 @@ using OBVITIX;
 // std::map internals of the C++ library. The managed proxies do not use the std containers.
 internal unsafe partial class Module1
 {
-	internal static CSHSTradeSpi yb(void* handle) => GetTradeSpi((el*)handle);
+	internal static CSHSTradeSpi GetTradeSpi(void* handle) => GetTradeSpi((el*)handle);
 
 	// Hooks that see a native order or trade record before it is converted; nothing is kept here.
 	internal static void wt(TORRENOR.CTORRENOR* api, TORRENOR.CSHSOrderField* order) { }

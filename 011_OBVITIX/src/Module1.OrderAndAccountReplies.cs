@@ -71,7 +71,7 @@ internal partial class Module1
         // The handler is reached through the native object pointer moved forward 4 bytes. It gets
         // the request id and the last-in-series flag unchanged, so multi-part replies can be
         // assembled by nRequestID until bIsLast is true.
-        yb((el*)((byte*)a + 4)).OnRspErrorOrderInsert(_unmanaged_RspOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspErrorOrderInsert(_unmanaged_RspOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspOrderAction
     internal static unsafe void SpiOnRspOrderAction(Y.JT* a, Y.Jz* pRspOrderAction, Y.af* pRspInfo, int nRequestID,
@@ -119,7 +119,7 @@ internal partial class Module1
             _unmanaged_RspOrderAction.OrderActionRef = Marshal.PtrToStringAnsi(_pOrderSysID);
         }
         // The order-action result is handed over even when only the error info is present.
-        yb((el*)((byte*)a + 4)).OnRspOrderAction(_unmanaged_RspOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspOrderAction(_unmanaged_RspOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorExerciseOrderInsert
     internal static unsafe void SpiOnRspErrorExerciseOrderInsert(Y.JT* a, Y.cs* pRspExerciseOrderInsert, Y.af* pRspInfo, int nRequestID,
@@ -169,7 +169,7 @@ internal partial class Module1
             _unmanaged_RspExerciseOrderInsert.InsertTime = *(int*)((byte*)pRspExerciseOrderInsert + 136);
         }
         // The exercise-order rejection is forwarded with the original request id and last flag.
-        yb((el*)((byte*)a + 4)).OnRspErrorExerciseOrderInsert(_unmanaged_RspExerciseOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspErrorExerciseOrderInsert(_unmanaged_RspExerciseOrderInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspExerciseOrderAction
     internal static unsafe void SpiOnRspExerciseOrderAction(Y.JT* a, Y.ct* pRspExerciseOrderAction,
@@ -211,7 +211,7 @@ internal partial class Module1
             _unmanaged_RspExerciseOrderAction.ExecOrderActionRef = Marshal.PtrToStringAnsi(_pInstrumentID);
         }
         // The exercise-action result is handed over even when only the error info is present.
-        yb((el*)((byte*)a + 4)).OnRspExerciseOrderAction(_unmanaged_RspExerciseOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspExerciseOrderAction(_unmanaged_RspExerciseOrderAction, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorLockInsert
     internal static unsafe void SpiOnRspErrorLockInsert(Y.JT* a, Y.cu* pRspExerciseOrderAction, Y.af* pRspInfo,
@@ -257,7 +257,7 @@ internal partial class Module1
             _unmanaged_RspLockInsert.InsertTime = *(int*)((byte*)pRspExerciseOrderAction + 116);
         }
         // The lock rejection is forwarded with the original request id and last flag.
-        yb((el*)((byte*)a + 4)).OnRspErrorLockInsert(_unmanaged_RspLockInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspErrorLockInsert(_unmanaged_RspLockInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspForQuoteInsert
     internal static unsafe void SpiOnRspForQuoteInsert(Y.JT* a, Y.cv* pRspForQuoteInsert, Y.af* pRspInfo, int nRequestID,
@@ -291,7 +291,7 @@ internal partial class Module1
             _unmanaged_RspForQuoteInsert.OrderStatus = (char)(*(sbyte*)((byte*)pRspForQuoteInsert + 54));
         }
         // The quote request result is forwarded with the original request id and last flag.
-        yb((el*)((byte*)a + 4)).OnRspForQuoteInsert(_unmanaged_RspForQuoteInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspForQuoteInsert(_unmanaged_RspForQuoteInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspErrorCombActionInsert
     internal static unsafe void SpiOnRspErrorCombActionInsert(Y.JT* a, Y.cw* pRspCombActionInsert, Y.af* pRspInfo,
@@ -348,7 +348,7 @@ internal partial class Module1
             _unmanaged_RspCombActionInsert.Direction = (char)(*(sbyte*)((byte*)pRspCombActionInsert + 144));
         }
         // The combination order rejection is forwarded with the original request id and last flag.
-        yb((el*)((byte*)a + 4)).OnRspErrorCombActionInsert(_unmanaged_RspCombActionInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspErrorCombActionInsert(_unmanaged_RspCombActionInsert, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQueryMaxOrderVolume
     internal static unsafe void SpiOnRspQueryMaxOrderVolume(Y.JT* a, Y.cx* pRspQueryMaxOrderVolume, Y.af* pRspInfo, int nRequestID,
@@ -399,7 +399,7 @@ internal partial class Module1
             _unmanaged_RspQueryMaxOrderVolume.OrderPrice = *(double*)((byte*)pRspQueryMaxOrderVolume + 84);
         }
         // The query reply is forwarded. During a multi-row query, bIsLast marks the final row.
-        yb((el*)((byte*)a + 4)).OnRspQueryMaxOrderVolume(_unmanaged_RspQueryMaxOrderVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspQueryMaxOrderVolume(_unmanaged_RspQueryMaxOrderVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
 
     // OnRspQryLockVolume
@@ -436,7 +436,7 @@ internal partial class Module1
         }
         // Each row of the lock volume query is forwarded on its own. bIsLast marks the end of the
         // series.
-        yb((el*)((byte*)a + 4)).OnRspQryLockVolume(_unmanaged_RspQryLockVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspQryLockVolume(_unmanaged_RspQryLockVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQueryExerciseVolume
     internal static unsafe void SpiOnRspQueryExerciseVolume(Y.JT* a, Y.cz* pRspQueryExerciseVolume, Y.af* pRspInfo, int nRequestID,
@@ -473,7 +473,7 @@ internal partial class Module1
         }
         // Each row of the exercise volume query is forwarded on its own. bIsLast marks the end of
         // the series.
-        yb((el*)((byte*)a + 4)).OnRspQueryExerciseVolume(_unmanaged_RspQueryExerciseVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspQueryExerciseVolume(_unmanaged_RspQueryExerciseVolume, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQryPosition
     internal static unsafe void SpiOnRspQryPosition(Y.JT* a, Y.da* pRspQryPosition, Y.af* pRspInfo, int nRequestID,
@@ -557,7 +557,7 @@ internal partial class Module1
         }
         // One callback arrives per position row. The application has to collect rows until bIsLast
         // is true.
-        yb((el*)((byte*)a + 4)).OnRspQryPosition(_unmanaged_RspQryPosition, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspQryPosition(_unmanaged_RspQryPosition, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     // OnRspQryTradingAccount
     internal static unsafe void SpiOnRspQryTradingAccount(Y.JT* a, Y.db* pRspQryTradingAccount, Y.af* pRspInfo, int nRequestID,
@@ -641,7 +641,7 @@ internal partial class Module1
             _unmanaged_RspQryTradingAccount.CurrencyID = (char)(*(sbyte*)((byte*)pRspQryTradingAccount + 228));
         }
         // The funds result is forwarded with the original request id and last flag.
-        yb((el*)((byte*)a + 4)).OnRspQryTradingAccount(_unmanaged_RspQryTradingAccount, _unmanaged_RspInfo, nRequestID, bIsLast);
+        GetTradeSpi((el*)((byte*)a + 4)).OnRspQryTradingAccount(_unmanaged_RspQryTradingAccount, _unmanaged_RspInfo, nRequestID, bIsLast);
     }
     #endregion 响应代理函数
 }

@@ -69,7 +69,7 @@ unsafe partial class Module1
         }
         // The callback is fetched through yb on each call, not cached. Whatever the field holds
         // when the reply arrives is what gets invoked.
-        yb(&a->m_cpCallback).OnRspQryOrder(_pRspQryOrder, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryOrder(_pRspQryOrder, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ unsafe partial class Module1
         }
         // bIsLast is forwarded untouched. The consumer relies on it to know when a multi-row trade
         // query has finished.
-        yb(&a->m_cpCallback).OnRspQryTrade(_pRspQryTrade, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryTrade(_pRspQryTrade, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -157,7 +157,7 @@ unsafe partial class Module1
         }
         // One callback per native reply, with nRequestID passed through so the consumer can match
         // replies to requests.
-        yb(&a->m_cpCallback).OnRspQryExercise(_pRspQryExercise, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryExercise(_pRspQryExercise, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ unsafe partial class Module1
             _pRspQryLock.OrderSource = (char)(pRspQryLock->chOrderSource);
         }
         // Invoked whether or not a record or error was present.
-        yb(&a->m_cpCallback).OnRspQryLock(_pRspQryLock, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryLock(_pRspQryLock, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -233,7 +233,7 @@ unsafe partial class Module1
             _pRspQryCombAction.OrderSource = (char)(pRspQryCombAction->chOrderSource);
         }
         // Called once per native reply, with bIsLast marking the final row of the query.
-        yb(&a->m_cpCallback).OnRspQryCombAction(_pRspQryCombAction, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryCombAction(_pRspQryCombAction, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ unsafe partial class Module1
             _pRspQryCombVolume.MaxOrderVolumeUnit = (double)(pRspQryCombVolume->dMaxOrderVolumeUnit);
         }
         // Always invoked, so an empty reply still signals completion through bIsLast.
-        yb(&a->m_cpCallback).OnRspQryCombVolume(_pRspQryCombVolume, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryCombVolume(_pRspQryCombVolume, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -302,7 +302,7 @@ unsafe partial class Module1
             _pRspQryPositionCombineDetail.OpenDate = (int)(pRspQryPositionCombineDetail->nOpenDate);
         }
         // Invoked once per native reply, whether or not a record was present.
-        yb(&a->m_cpCallback).OnRspQryPositionCombineDetail(_pRspQryPositionCombineDetail, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryPositionCombineDetail(_pRspQryPositionCombineDetail, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -355,7 +355,7 @@ unsafe partial class Module1
             _pRspQryInstrument.CombType = (char)(pRspQryInstrument->chCombType);
         }
         // Always invoked, with bIsLast marking the end of a multi-row instrument list.
-        yb(&a->m_cpCallback).OnRspQryInstrument(_pRspQryInstrument, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryInstrument(_pRspQryInstrument, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ unsafe partial class Module1
             _pRspQryCoveredShort.MsgContent = System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)(pRspQryCoveredShort->strMsgContent));
         }
         // Invoked once per native reply, with nRequestID and bIsLast passed through.
-        yb(&a->m_cpCallback).OnRspQryCoveredShort(_pRspQryCoveredShort, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryCoveredShort(_pRspQryCoveredShort, _pRspInfo, nRequestID, bIsLast);
     }
 
 
@@ -423,7 +423,7 @@ unsafe partial class Module1
             _pRspQryExerciseAssign.SettlementBalance = (double)(pRspQryExerciseAssign->dSettlementBalance);
         }
         // Always invoked, so an empty reply still delivers bIsLast.
-        yb(&a->m_cpCallback).OnRspQryExerciseAssign(_pRspQryExerciseAssign, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspQryExerciseAssign(_pRspQryExerciseAssign, _pRspInfo, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -457,6 +457,6 @@ unsafe partial class Module1
             _pRspTransfer.TransferOccasion = System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)(pRspTransfer->szTransferOccasion));
         }
         // Invoked once per native reply, with the request id and last-row flag passed through.
-        yb(&a->m_cpCallback).OnRspTransfer(_pRspTransfer, _pRspInfo, nRequestID, bIsLast);
+        GetTradeSpi(&a->m_cpCallback).OnRspTransfer(_pRspTransfer, _pRspInfo, nRequestID, bIsLast);
     }
 }

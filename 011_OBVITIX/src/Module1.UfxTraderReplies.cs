@@ -70,7 +70,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryTransfer(pRspQryTransfer_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryTransfer(pRspQryTransfer_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBankBalance(pRspQueryBankBalance_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBankBalance(pRspQueryBankBalance_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -135,7 +135,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBankAccount(pRspQueryBankAccount_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBankAccount(pRspQueryBankAccount_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -174,7 +174,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspFundTransfer(pRspFundTransfer_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspFundTransfer(pRspFundTransfer_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBillContent(pRspQueryBillContent_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQueryBillContent(pRspQueryBillContent_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -237,7 +237,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspBillConfirm(pRspBillConfirm_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspBillConfirm(pRspBillConfirm_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -284,7 +284,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryMargin(pRspQryMargin_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryMargin(pRspQryMargin_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -342,7 +342,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryCommission(pRspQryCommission_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryCommission(pRspQryCommission_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -401,7 +401,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryPositionDetail(pRspQryPositionDetail_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryPositionDetail(pRspQryPositionDetail_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -432,7 +432,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryExchangeRate(pRspQryExchangeRate_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryExchangeRate(pRspQryExchangeRate_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     unsafe internal static void UfxOnRspQrySysConfig(CHSUFXTraderApi* pTraderApi, CHSRspSysConfig_C* pRspQrySysConfig, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -461,7 +461,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQrySysConfig(pRspQrySysConfig_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQrySysConfig(pRspQrySysConfig_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -543,7 +543,7 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryDepthMarketData(pRspQryDepthMarketData_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryDepthMarketData(pRspQryDepthMarketData_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     unsafe internal static void UfxOnRspQryClientNotice(CHSUFXTraderApi* pTraderApi, CHSRspQryClientNotice_C* pRspQryClientNotice, CHSRspInfo_C* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -565,7 +565,7 @@ internal partial class Module1
         pRspQryClientNotice_CS = ww(pTraderApi, pRspQryClientNotice);
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryClientNotice(pRspQryClientNotice_CS, pRspInfo_CS, nRequestID, bIsLast);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryClientNotice(pRspQryClientNotice_CS, pRspInfo_CS, nRequestID, bIsLast);
     }
 
     /// <summary>
@@ -643,6 +643,6 @@ internal partial class Module1
         }
 
         //调用处理对象的句柄
-        yb((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRtnOrder(pRtnOrder_CS);
+        GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRtnOrder(pRtnOrder_CS);
     }
 }

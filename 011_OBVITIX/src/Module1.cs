@@ -578,12 +578,12 @@ internal partial class Module1
 	{
 		// Same handle lookup as the market-data callbacks. The trader spi keeps its handle at
 		// offset 4 as well.
-		yb((_anon_struct_236*)((nint)a + 4)).OnFrontConnected();
+		GetTradeSpi((_anon_struct_236*)((nint)a + 4)).OnFrontConnected();
 	}
 
 	internal unsafe static void TraderSpiOnFrontDisconnected(CThostFtdcTraderSpi* a, int nResult)
 	{
-		yb((_anon_struct_236*)((nint)a + 4)).OnFrontDisconnected(nResult);
+		GetTradeSpi((_anon_struct_236*)((nint)a + 4)).OnFrontDisconnected(nResult);
 	}
 
 	internal unsafe static void TraderSpiOnRspAuthenticate(CThostFtdcTraderSpi* a, _anon_struct_3* pRspAuthenticate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -611,7 +611,7 @@ internal partial class Module1
 		}
 		// Either argument may be null when the native side passes no record. Handlers must allow
 		// for that.
-		yb((_anon_struct_236*)((nint)a + 4)).OnRspAuthenticate(cSHSRspAuthenticateField, cSHSRspInfoField, nRequestID, bIsLast);
+		GetTradeSpi((_anon_struct_236*)((nint)a + 4)).OnRspAuthenticate(cSHSRspAuthenticateField, cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
 	internal unsafe static void TraderSpiOnRspUserLogin(CThostFtdcTraderSpi* a, _anon_struct_4* pRspUserLogin, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -655,7 +655,7 @@ internal partial class Module1
 			cSHSRspUserLoginField.CFFEXTime = *(int*)((nint)pRspUserLogin + 224);
 			cSHSRspUserLoginField.INETime = *(int*)((nint)pRspUserLogin + 228);
 		}
-		yb((_anon_struct_236*)((nint)a + 4)).OnRspUserLogin(cSHSRspUserLoginField, cSHSRspInfoField, nRequestID, bIsLast);
+		GetTradeSpi((_anon_struct_236*)((nint)a + 4)).OnRspUserLogin(cSHSRspUserLoginField, cSHSRspInfoField, nRequestID, bIsLast);
 	}
 
 	internal unsafe static void TraderSpiOnRspUserPasswordUpdate(CThostFtdcTraderSpi* a, _anon_struct_6* pRspUserPasswordUpdate, _anon_struct_2* pRspInfo, int nRequestID, [MarshalAs(UnmanagedType.U1)] bool bIsLast)
@@ -674,6 +674,6 @@ internal partial class Module1
 			// Only the existence of the record is passed on. None of its fields are copied.
 			cSHSRspUserPasswordUpdateField = new CSHSRspUserPasswordUpdateField();
 		}
-		yb((_anon_struct_236*)((nint)a + 4)).OnRspUserPasswordUpdate(cSHSRspUserPasswordUpdateField, cSHSRspInfoField, nRequestID, bIsLast);
+		GetTradeSpi((_anon_struct_236*)((nint)a + 4)).OnRspUserPasswordUpdate(cSHSRspUserPasswordUpdateField, cSHSRspInfoField, nRequestID, bIsLast);
 	}
 }
