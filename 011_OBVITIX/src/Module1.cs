@@ -222,7 +222,7 @@ internal partial class Module1
 			cSHSRspInfoField = new CSHSRspInfoField();
 			// A response-info record starts with a 4-byte error id followed by the message text.
 			cSHSRspInfoField.ErrorID = *(int*)pRspInfo;
-			cSHSRspInfoField.ErrorMsg = uo((sbyte*)((nint)pRspInfo + 4));
+			cSHSRspInfoField.ErrorMsg = PtrCharToString((sbyte*)((nint)pRspInfo + 4));
 		}
 		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataSubscribe(cSHSRspInfoField, nRequestID, bIsLast);
 	}
@@ -234,7 +234,7 @@ internal partial class Module1
 		{
 			cSHSRspInfoField = new CSHSRspInfoField();
 			cSHSRspInfoField.ErrorID = *(int*)pRspInfo;
-			cSHSRspInfoField.ErrorMsg = uo((sbyte*)((nint)pRspInfo + 4));
+			cSHSRspInfoField.ErrorMsg = PtrCharToString((sbyte*)((nint)pRspInfo + 4));
 		}
 		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRspDepthMarketDataCancel(cSHSRspInfoField, nRequestID, bIsLast);
 	}
@@ -251,8 +251,8 @@ internal partial class Module1
 			cSHSDepthMarketDataField = new CSHSDepthMarketDataField();
 			// TradingDay comes across as an integer, not text.
 			cSHSDepthMarketDataField.TradingDay = *(int*)pDepthMarketData;
-			cSHSDepthMarketDataField.InstrumentID = uo((sbyte*)((nint)pDepthMarketData + 4));
-			cSHSDepthMarketDataField.ExchangeID = uo((sbyte*)((nint)pDepthMarketData + 36));
+			cSHSDepthMarketDataField.InstrumentID = PtrCharToString((sbyte*)((nint)pDepthMarketData + 4));
+			cSHSDepthMarketDataField.ExchangeID = PtrCharToString((sbyte*)((nint)pDepthMarketData + 36));
 			cSHSDepthMarketDataField.LastPrice = *(double*)((nint)pDepthMarketData + 40);
 			cSHSDepthMarketDataField.PreSettlementPrice = *(double*)((nint)pDepthMarketData + 48);
 			cSHSDepthMarketDataField.PreClosePrice = *(double*)((nint)pDepthMarketData + 56);
@@ -300,7 +300,7 @@ internal partial class Module1
 			// A single byte read as a character, not a string.
 			cSHSDepthMarketDataField.InstrumentTradeStatus = (char)(*(sbyte*)((nint)pDepthMarketData + 340));
 			// Read up to the first zero byte from offset 341, the end of the fixed fields.
-			cSHSDepthMarketDataField.OpenRestriction = uo((sbyte*)((nint)pDepthMarketData + 341));
+			cSHSDepthMarketDataField.OpenRestriction = PtrCharToString((sbyte*)((nint)pDepthMarketData + 341));
 		}
 		GetMdSpi((_anon_struct*)((nint)a + 4)).OnRtnDepthMarketData(cSHSDepthMarketDataField);
 	}
@@ -541,7 +541,7 @@ internal partial class Module1
 	/// truncating when needed. If the ANSI conversion returns null, the destination is left
 	/// untouched.
 	/// </summary>
-	internal unsafe static void un(sbyte* dest, int size, string src)
+	internal unsafe static void StringToPtr(sbyte* dest, int size, string src)
 	{
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(src);
 		if (intPtr == IntPtr.Zero)
@@ -569,7 +569,7 @@ internal partial class Module1
 	/// <summary>
 	/// Reads up to the first zero byte in the system ANSI code page. A null pointer gives null.
 	/// </summary>
-	internal unsafe static string uo(sbyte* src)
+	internal unsafe static string PtrCharToString(sbyte* src)
 	{
 		return Marshal.PtrToStringAnsi((IntPtr)(void*)src);
 	}
