@@ -475,7 +475,7 @@ internal partial class Module1
 		if (num >= 0)
 		{
 			// The limit of 2147483646 leaves the buffer size as the only real bound.
-			result = um(pszDest, cchDest, null, pszSrc, 2147483646u);
+			result = StringCopyWorkerA(pszDest, cchDest, null, pszSrc, 2147483646u);
 			return result;
 		}
 		if (cchDest > 0)
@@ -489,7 +489,7 @@ internal partial class Module1
 	/// Validation only. It returns the same negative code as StringCchCopyA for a zero or oversized
 	/// capacity and writes nothing.
 	/// </summary>
-	internal unsafe static int ul(sbyte* pszDest, uint cchDest, uint cchMax)
+	internal unsafe static int StringValidateDestA(sbyte* pszDest, uint cchDest, uint cchMax)
 	{
 		int result = 0;
 		if (cchDest == 0 || cchDest > cchMax)
@@ -505,7 +505,7 @@ internal partial class Module1
 	/// the terminator and a negative code is returned. Example: cchDest 4 and source "abcdef" give
 	/// "abc", a count of 3, and failure.
 	/// </summary>
-	internal unsafe static int um(sbyte* pszDest, uint cchDest, uint* pcchNewDestLength, sbyte* pszSrc, uint cchToCopy)
+	internal unsafe static int StringCopyWorkerA(sbyte* pszDest, uint cchDest, uint* pcchNewDestLength, sbyte* pszSrc, uint cchToCopy)
 	{
 		int result = 0;
 		uint num = 0u;
@@ -560,7 +560,7 @@ internal partial class Module1
 		}
 		else
 		{
-			um(dest, (uint)size, null, ptr, 2147483646u);
+			StringCopyWorkerA(dest, (uint)size, null, ptr, 2147483646u);
 		}
 		// The temporary ANSI copy is freed on every path that reaches this point.
 		Marshal.FreeHGlobal(intPtr);
