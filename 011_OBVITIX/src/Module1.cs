@@ -350,7 +350,7 @@ internal partial class Module1
 	/// Compares bytes as unsigned values, so 0x80 sorts after 0x7F. It does not stop at a zero
 	/// byte.
 	/// </summary>
-	internal unsafe static int sk(sbyte* _First1, sbyte* _First2, uint _Count)
+	internal unsafe static int CharTraitsCompare(sbyte* _First1, sbyte* _First2, uint _Count)
 	{
 		while (_Count != 0)
 		{
@@ -374,7 +374,7 @@ internal partial class Module1
 	/// <summary>
 	/// Counts the bytes before the first zero. An empty string gives 0 without entering the loop.
 	/// </summary>
-	internal unsafe static uint sl(sbyte* _First)
+	internal unsafe static uint CharTraitsLength(sbyte* _First)
 	{
 		sbyte* ptr;
 		uint num;
@@ -399,7 +399,7 @@ internal partial class Module1
 	/// A zero count returns the destination without calling memmove. memmove allows the ranges to
 	/// overlap.
 	/// </summary>
-	internal unsafe static sbyte* sn(sbyte* _First1, sbyte* _First2, uint _Count)
+	internal unsafe static sbyte* CharTraitsMove(sbyte* _First1, sbyte* _First2, uint _Count)
 	{
 		sbyte* result;
 		if (_Count == 0)
@@ -411,7 +411,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static void so(sbyte* _Left, sbyte* _Right)
+	internal unsafe static void CharTraitsAssign(sbyte* _Left, sbyte* _Right)
 	{
 		*(sbyte*)_Left = *(sbyte*)_Right;
 	}
