@@ -466,13 +466,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int StringCchCopyA(sbyte* pszDest, uint cchDest, sbyte* pszSrc)
 	{
-		int num = 0;
+		int hr = 0;
 		if (cchDest == 0 || cchDest > 2147483647u)
 		{
-			num = -2147024809;
+			hr = -2147024809;
 		}
-		int result = num;
-		if (num >= 0)
+		int result = hr;
+		if (hr >= 0)
 		{
 			// The limit of 2147483646 leaves the buffer size as the only real bound.
 			result = StringCopyWorkerA(pszDest, cchDest, null, pszSrc, 2147483646u);
@@ -508,7 +508,7 @@ internal partial class Module1
 	internal unsafe static int StringCopyWorkerA(sbyte* pszDest, uint cchDest, uint* pcchNewDestLength, sbyte* pszSrc, uint cchToCopy)
 	{
 		int result = 0;
-		uint num = 0u;
+		uint cchNewDestLength = 0u;
 		// Stops at the source terminator, at the copy limit, or when the destination runs out,
 		// whichever comes first.
 		while (cchDest != 0 && cchToCopy != 0 && *pszSrc != 0)
@@ -518,20 +518,20 @@ internal partial class Module1
 			pszSrc++;
 			cchDest--;
 			cchToCopy--;
-			num++;
+			cchNewDestLength++;
 		}
 		// cchDest reaches zero only when the loop ran out of room. Stepping back one keeps the
 		// terminator inside the buffer.
 		if (cchDest == 0)
 		{
 			pszDest--;
-			num--;
+			cchNewDestLength--;
 			result = -2147024774;
 		}
 		*(sbyte*)pszDest = 0;
 		if (pcchNewDestLength != null)
 		{
-			*(int*)pcchNewDestLength = (int)num;
+			*(int*)pcchNewDestLength = (int)cchNewDestLength;
 		}
 		return result;
 	}
