@@ -14,7 +14,7 @@ internal unsafe partial class Module1
 	internal static void wu(TORRENOR.CTORRENOR* api, TORRENOR.CSHSTradeField* trade) { }
 
 	// The client-notice record's native layout is not known here, so only its presence is kept.
-	internal static CSHSClientNoticeField ww(CHSUFXTraderApi* api, CHSRspQryClientNotice_C* notice)
+	internal static CSHSClientNoticeField ConvertClientNotice(CHSUFXTraderApi* api, CHSRspQryClientNotice_C* notice)
 		=> notice == null ? null : new CSHSClientNoticeField();
 
 	// std::string: size at +16, capacity at +20; characters inline below capacity 16, else on the heap.

@@ -562,7 +562,7 @@ internal partial class Module1
 
         // Client-notice conversion is left to ww, which receives the raw pointer even when it is
         // null. Whatever ww returns, including null, goes to the handler unchanged.
-        pRspQryClientNotice_CS = ww(pTraderApi, pRspQryClientNotice);
+        pRspQryClientNotice_CS = ConvertClientNotice(pTraderApi, pRspQryClientNotice);
 
         //调用处理对象的句柄
         GetTradeSpi((TraderSpiHandle*)((byte*)pTraderApi + 4)).OnRspQryClientNotice(pRspQryClientNotice_CS, pRspInfo_CS, nRequestID, bIsLast);
