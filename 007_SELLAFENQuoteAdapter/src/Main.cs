@@ -609,7 +609,7 @@ namespace SELLAFEN.QuoteAdapter
             {
                 IList<KLineInfo> kLines = IuvContext.QuoteAdapter.GetKLineByOffset(build.ProdCode, build.MarketCode, RelateType.Main, KLinePeriod.min1, date, time, 1000, direction, mode);
                 min1KLines.AddRange(kLines);
-                bool flag = false;
+                bool morePages = false;
                 // Throws when the first page is empty.
                 KLineInfo curKLine = kLines.First();
                 int curDate = curKLine.Date;
@@ -617,13 +617,13 @@ namespace SELLAFEN.QuoteAdapter
                 // keep paging until a page comes back empty.
                 if (useTradeDate)
                 {
-                    flag = curDate > tradeDate;
+                    morePages = curDate > tradeDate;
                 }
                 else
                 {
-                    flag = kLines.Count() > 0;
+                    morePages = kLines.Count() > 0;
                 }
-                while (flag)
+                while (morePages)
                 {
                     // A null or empty page ends paging.
                     if (kLines != null && kLines.Count() > 0)
@@ -634,11 +634,11 @@ namespace SELLAFEN.QuoteAdapter
                         min1KLines.InsertRange(0, kLines);
                         if (useTradeDate)
                         {
-                            flag = curDate > tradeDate;
+                            morePages = curDate > tradeDate;
                         }
                         else
                         {
-                            flag = kLines.Count() > 0;
+                            morePages = kLines.Count() > 0;
                         }
                     }
                     else
