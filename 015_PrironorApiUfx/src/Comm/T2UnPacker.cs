@@ -201,7 +201,7 @@ namespace Prironor.Api.Ufx.Comm
                 }
                 if (type == 'C')
                 {
-                    Console.WriteLine(string.Format("Name:{0}\t value:{1}", name, (char)this.GetCharByIndex(i) == 0 ? ' ' : (char)this.GetCharByIndex(i)));
+                    Console.WriteLine(string.Format("Name:{0}\t value:{1}", name, this.GetCharByIndex(i) == 0 ? ' ' : this.GetCharByIndex(i)));
                 }
                 if (type == 'D')
                 {

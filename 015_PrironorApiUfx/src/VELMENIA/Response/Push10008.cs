@@ -56,7 +56,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
             // A failed TryParse sets the out value to 0, so any field that does not parse reads as
             // 0 and not as the previous value.
             Int32.TryParse(array[1], out num);
-            this.quota.UpdateTime = (int)num;
+            this.quota.UpdateTime = num;
             this.quota.ExchangeType = array[2];
             this.quota.Code = array[3];
             Double.TryParse(array[4], out v);
@@ -66,7 +66,7 @@ namespace Prironor.Api.Ufx.VELMENIA.Response
             Double.TryParse(array[6], out v);
             // Convert.ToInt32 rounds to the nearest integer, ties to even, so 2.5 becomes 2. A
             // value beyond the int range throws OverflowException.
-            this.quota.PreOpenInterest = (int)Convert.ToInt32(v);
+            this.quota.PreOpenInterest = Convert.ToInt32(v);
             Double.TryParse(array[7], out v);
             this.quota.PreDelta = v;
             Double.TryParse(array[8], out v);
