@@ -128,7 +128,7 @@ namespace MessageDispatch
             while (!this.isQuit)
             {
                 IT2ESBMessage esbmsg = null;
-                int num = 0;
+                int pendingCount = 0;
                 // After a timeout WaitOne returns false and the loop only rechecks isQuit.
                 if (this.signal.WaitOne(this.waitTimeout))
                 {
@@ -147,14 +147,14 @@ namespace MessageDispatch
                                 {
                                     break;
                                 }
-                                num = this.queue.Count;
-                                if (num > 0)
+                                pendingCount = this.queue.Count;
+                                if (pendingCount > 0)
                                 {
                                     esbmsg = this.queue.Dequeue();
                                     // This is the number left after this dequeue. For example,
-                                    // with 3 queued, num becomes 2, and the loop repeats until it
+                                    // with 3 queued, pendingCount becomes 2, and the loop repeats until it
                                     // is 0.
-                                    num--;
+                                    pendingCount--;
                                 }
                             }
 
@@ -183,7 +183,7 @@ namespace MessageDispatch
                                     esbmsg.Dispose();
                                 }
                             }
-                        } while (num > 0);
+                        } while (pendingCount > 0);
                     }
                 }
             }
