@@ -208,22 +208,22 @@ namespace Prironor.Api.HQAPI.Impl
                   Response.Rsp400 rsp = (obj as Response.Rsp400);
                   RspQryHQSnapshot info = new RspQryHQSnapshot();
 
-                  info.LastPx = (double)rsp.LastPrice;
-                  info.OpenPx = (double)rsp.OpenPrice;
+                  info.LastPx = rsp.LastPrice;
+                  info.OpenPx = rsp.OpenPrice;
                   // PreClosePx is filled from ClosePrice.
-                  info.PreClosePx = (double)rsp.ClosePrice;
-                  info.HighPx = (double)rsp.HighPrice;
-                  info.LowPx = (double)rsp.LowPrice;
-                  info.BusinessBalance = (double)rsp.BusinessBalance;
+                  info.PreClosePx = rsp.ClosePrice;
+                  info.HighPx = rsp.HighPrice;
+                  info.LowPx = rsp.LowPrice;
+                  info.BusinessBalance = rsp.BusinessBalance;
                   info.BusinessAmount = rsp.BusinessAmount;
                   info.Code = rsp.StockCode;
                   info.CodeName = rsp.StockName;
                   // ProductType is fixed to '6' for every reply from this query.
                   info.ProductType = '6';
 
-                  info.BuyPx = (double)rsp.BuyPrice1;
+                  info.BuyPx = rsp.BuyPrice1;
                   info.BuyAmount = rsp.BuyAmount1;
-                  info.SalePx = (double)rsp.SalePrice1;
+                  info.SalePx = rsp.SalePrice1;
                   info.SaleAmount = rsp.SaleAmount1;
 
                   // 5档行情
