@@ -10,12 +10,12 @@ namespace Prironor.Api.HQAPI.Services
     {
         public HQSnapshotPending(RspQryHQSnapshot snapShot)
         {
-            // Invalid true means deliver; the filter sets it false to drop a superseded snapshot
+            // Valid true means deliver; the filter sets it false to drop a superseded snapshot
             // still in the queue.
-            Invalid = true;
+            Valid = true;
             SnapShot = snapShot;
         }
-        public bool Invalid { get; set; }
+        public bool Valid { get; set; }
 
         public RspQryHQSnapshot SnapShot { get; set; }
     }
@@ -50,7 +50,7 @@ namespace Prironor.Api.HQAPI.Services
                     foreach (var item in hqSnapshotQueue.GetConsumingEnumerable())
                     {
                         // Snapshots dequeued while no handler is attached are discarded.
-                        if (item.Invalid)
+                        if (item.Valid)
                             QuoteSnapshotEvent?.Invoke(item.SnapShot);
                     }
                 });
@@ -79,7 +79,7 @@ namespace Prironor.Api.HQAPI.Services
                 var lastdata = hqSnapshotQueue.LastOrDefault(x=>x.SnapShot.Code == snapshot.Code);
                 if(lastdata != null)
                 {
-                    lastdata.Invalid = false;
+                    lastdata.Valid = false;
                 }
             }
 
