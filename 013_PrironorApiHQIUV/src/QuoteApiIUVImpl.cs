@@ -533,8 +533,7 @@ namespace Prironor.Api.HQIUV
             var item = new ReqDepthMarketDataField { ExchangeID = dataField.ExchangeID, InstrumentID = dataField.InstrumentID };
             var itemkey = item.ExchangeID + "_" + item.InstrumentID;
             // A duplicate key is not added twice; the first queued request is kept.
-            var res0 = reSubContractDic.TryAdd(itemkey, item);
-            if (res0)
+            if (reSubContractDic.TryAdd(itemkey, item))
             {
                 NLogger.LogSysInfo("IUV行情 缓存未订阅合约," + itemkey, "SubData");
             }
@@ -549,8 +548,7 @@ namespace Prironor.Api.HQIUV
             var itemkey = dataField.ExchangeID + "_" + dataField.InstrumentID;
 
             // Cancelling a request that was never queued just logs the failure.
-            var res0 = reSubContractDic.TryRemove(itemkey, out var item);
-            if (res0)
+            if (reSubContractDic.TryRemove(itemkey, out var item))
             {
                 NLogger.LogSysInfo("IUV行情 缓存未取消订阅," + itemkey, "UnSubData");
             }
