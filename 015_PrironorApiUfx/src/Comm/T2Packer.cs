@@ -90,8 +90,7 @@ namespace Prironor.Api.Ufx.Comm
 
         public int NewDataset(string datasetName, int returnCode)
         {
-            int ret = mgrPacker.NewDataset(datasetName, returnCode);
-            return ret;
+            return mgrPacker.NewDataset(datasetName, returnCode);
         }
 
         /// <summary>
