@@ -341,9 +341,7 @@ namespace Prironor.Api.Ufx.Comm
                 return;
             }
 
-            string nKey = esbmsg.PacketID.ToString();
-
-            string sKey = nKey.ToString();
+            string sKey = esbmsg.PacketID.ToString();
             if (sKey.Length > 0)
             {
                 // The reply is matched by its packet ID as a string, the same key AsyncSend
