@@ -170,14 +170,14 @@ namespace Prironor.Plugin.Trade.Common
                             item.EntrustPrice.ToString(),//6委托价格
                             orderCoditionSlippage.ToString(),//7+跳
                             needOrderNum.ToString(),//8委托手数
-                            ConditionModel.GetDescriByEnumValue((CoditionType)coditionType), //9条件单类型
+                            ConditionModel.GetDescriByEnumValue(coditionType), //9条件单类型
                             orderSlippageExpress.ToString(),//10最新触发价比较符号
                             orderSildeTick.ToString(),//11最新触发价比较价格
                             entrustConditionTime.ToString("HH:mm:ss"),//12设定触发时间
                             coditionTriggerMemo.ToString(),//13买卖升贴水条件比较符号
                             coditionTriggerValue.ToString(),//14买卖升贴水
-                            ConditionModel.GetDescriByEnumValue((TimeType)entrustConditionValidTime),//15有效时限
-                            ConditionModel.GetDescriByEnumValue((StopLossType)stopLossType),//16止盈止损
+                            ConditionModel.GetDescriByEnumValue(entrustConditionValidTime),//15有效时限
+                            ConditionModel.GetDescriByEnumValue(stopLossType),//16止盈止损
                             profitPracticalPrice.ToString(),//17止盈价格
                             lossPracticalPrice.ToString()//18止损价格
                         };

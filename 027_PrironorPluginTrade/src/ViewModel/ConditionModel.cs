@@ -1299,9 +1299,9 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 var codeType = PublicDataService.GetInstance().GetCodeType(info.EntrustCode, info.ExchangeType);
 				
-				string DirectionListItem = EntrustConverter.GetKp(info.EntrustKp) as string;
-                string BuyOrSellListItem = EntrustConverter.GetBs(info.EntrustBs) as string;
-                string TradeHedgeListItem = EntrustConverter.GetHedge(info.HedgeType) as string;
+				string DirectionListItem = EntrustConverter.GetKp(info.EntrustKp);
+                string BuyOrSellListItem = EntrustConverter.GetBs(info.EntrustBs);
+                string TradeHedgeListItem = EntrustConverter.GetHedge(info.HedgeType);
                 string ShowMsg = ResourceUtility.LoadString("strContractCode") + "：" + info.EntrustCode + "\n" +
                                  ResourceUtility.LoadString("strBuyOrSell") + "：" + BuyOrSellListItem + "\n";
                 if (codeType != Prironor.DataModel.Common.BusiType.Stock)
@@ -1406,9 +1406,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                 if (ConfigManager.GetInstance().BizConfig.ConditonSendPrompt)
                 {
                     var codeType = PublicDataService.GetInstance().GetCodeType(info.EntrustCode, info.ExchangeType);
-                    string DirectionListItem = EntrustConverter.GetKp(info.EntrustKp) as string;
-                    string BuyOrSellListItem = EntrustConverter.GetBs(info.EntrustBs) as string;
-                    string TradeHedgeListItem = EntrustConverter.GetHedge(info.HedgeType) as string;
+                    string DirectionListItem = EntrustConverter.GetKp(info.EntrustKp);
+                    string BuyOrSellListItem = EntrustConverter.GetBs(info.EntrustBs);
+                    string TradeHedgeListItem = EntrustConverter.GetHedge(info.HedgeType);
                     string ShowMsg = ResourceUtility.LoadString("strContractCode") + "：" + info.EntrustCode + "\n" +
                                      ResourceUtility.LoadString("strBuyOrSell") + "：" + BuyOrSellListItem + "\n";
                     if (codeType != Prironor.DataModel.Common.BusiType.Stock)

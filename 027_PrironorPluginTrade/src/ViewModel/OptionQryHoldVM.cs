@@ -679,9 +679,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                     {
                         req.RequestID = ReqFlag;
                         RspQryHQSnapshot snapshot = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
-                        string strkp = EntrustConverter.GetKp(req.EntrustKp) as string;
-                        string strbs = EntrustConverter.GetBs(req.EntrustBs) as string;
-                        string strhedge = EntrustConverter.GetHedge(req.Hedge) as string;
+                        string strkp = EntrustConverter.GetKp(req.EntrustKp);
+                        string strbs = EntrustConverter.GetBs(req.EntrustBs);
+                        string strhedge = EntrustConverter.GetHedge(req.Hedge);
 
                         msg.Append(string.Format(ResourceUtility.LoadString("strQuickBackHandFmt")
                             , req.EntrustCode, strbs, strkp, req.EntrustAmount, req.EntrustPrice, strhedge));

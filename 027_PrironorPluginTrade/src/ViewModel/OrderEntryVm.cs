@@ -246,7 +246,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 HedgeType = EntrustBs == '1' ? HedgeTypeBuy : HedgeTypeSell,
                 EntrustPrice = EntrustPrice,
             };
-            ClientService.GetInstance().ReqCheckAmount(req, BindUserBase, rsp => EnableAmount = (int)rsp.EnableAmount);
+            ClientService.GetInstance().ReqCheckAmount(req, BindUserBase, rsp => EnableAmount = rsp.EnableAmount);
         }
     }
 

@@ -230,14 +230,14 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 //下单画面确认
                 BusiType busiType = PublicDataService.GetInstance().GetCodeType(req.EntrustCode, req.ExchangeType);
-                string strHedge = EntrustConverter.GetHedge(req.Hedge) as string;
+                string strHedge = EntrustConverter.GetHedge(req.Hedge);
                 string orderInfo = ResourceUtility.LoadString("strBuying") + "：" + req.EntrustCode + " ";
                 // The contract type is looked up from the buy leg only and applied to both lines.
                 // This holds because both legs share one contract.
                 if (busiType != BusiType.StockBull) orderInfo += EntrustConverter.GetKp(req.EntrustKp) + " ";
                 orderInfo += strHedge + " " + BindUserBase.AccountID;
 
-                string strHedge1 = EntrustConverter.GetHedge(req1.Hedge) as string;
+                string strHedge1 = EntrustConverter.GetHedge(req1.Hedge);
                 string orderInfo1 = ResourceUtility.LoadString("strSale") + "：" + req1.EntrustCode + " ";
                 if (busiType != BusiType.StockBull) orderInfo1 += EntrustConverter.GetKp(req1.EntrustKp) + " ";
                 orderInfo1 += strHedge1 + " " + BindUserBase1.AccountID;

@@ -1359,7 +1359,7 @@ namespace Prironor.Plugin.Trade.ViewModel
 
             NLogger.LogBusiBasic(string.Format("[条件单（自由组合）]编号:{0},类型:{1},合约:{2}",tmpConcondInfo.ConditionID, tmpConcondInfo.CDType.ToString(), tmpConcondInfo.EntrustCode), "");
             HsMessageBox.Show("自由组合条件单已添加到条件单界面!");
-            SetConfig(tmpConcondInfo.EntrustCode, (userComb as Prironor.DataModel.UserComb.UserCombEntrust).entrustLegInfo);
+            SetConfig(tmpConcondInfo.EntrustCode, userComb.entrustLegInfo);
 
         }
 

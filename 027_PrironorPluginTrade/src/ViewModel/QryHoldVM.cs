@@ -868,9 +868,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                     req.RequestID = ReqFlag;
                     //确认框显示验证
                     RspQryHQSnapshot rspQryHQSnapshot = PublicDataService.GetInstance().GetLastHQ(req.EntrustCode, req.ExchangeType);
-                    string kp = EntrustConverter.GetKp(req.EntrustKp) as string;
-                    string bs = EntrustConverter.GetBs(req.EntrustBs) as string;
-                    string hdg = EntrustConverter.GetHedge(req.Hedge) as string;
+                    string kp = EntrustConverter.GetKp(req.EntrustKp);
+                    string bs = EntrustConverter.GetBs(req.EntrustBs);
+                    string hdg = EntrustConverter.GetHedge(req.Hedge);
 
                     strContent.Append(string.Format(ResourceUtility.LoadString("strQuickBackHandFmt"),
                         req.EntrustCode, bs, kp, req.EntrustAmount, req.EntrustPrice, hdg));

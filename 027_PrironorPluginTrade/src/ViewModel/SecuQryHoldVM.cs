@@ -416,9 +416,9 @@ namespace Prironor.Plugin.Trade.ViewModel
                     var last = PublicDataService.GetInstance()
                         .GetLastHQ(reqfield.EntrustCode, reqfield.ExchangeType);
 
-                    var op = EntrustConverter.GetKp(reqfield.EntrustKp) as string;
-                    var bs = EntrustConverter.GetBs(reqfield.EntrustBs) as string;
-                    var hg = EntrustConverter.GetHedge(reqfield.Hedge) as string;
+                    var op = EntrustConverter.GetKp(reqfield.EntrustKp);
+                    var bs = EntrustConverter.GetBs(reqfield.EntrustBs);
+                    var hg = EntrustConverter.GetHedge(reqfield.Hedge);
 
                     tempStr.Append(string.Format(ResourceUtility.LoadString("strQuickBackHandFmt"), reqfield.EntrustCode,
                         bs, op, reqfield.EntrustAmount, reqfield.EntrustPrice, hg));
