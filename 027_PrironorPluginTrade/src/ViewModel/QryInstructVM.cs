@@ -394,7 +394,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 return false;
             }
 
-            if ((int)currFilterType != 0 && (int)currFilterType != tick.InstructStatus)
+            if (currFilterType != FilterInstructStatus.All && (int)currFilterType != tick.InstructStatus)
             {
                 return false;
             }
