@@ -399,10 +399,10 @@ namespace Prironor.Plugin.Trade.View
 				// culture by string.Concat.
 				double price = Math.Min(info.LastPriceEx, info.AddPriceEx) + info.StepPrice;
 				string arg = string.Concat(price, info.LastExpress, info.LastPriceEx);
-				bool num = ConditionModel.GetInstance().ExpressCal(arg);
+				bool lastExpressHolds = ConditionModel.GetInstance().ExpressCal(arg);
 				arg = string.Concat(price, info.AddPriceExpress, info.AddPriceEx);
-				bool flag = ConditionModel.GetInstance().ExpressCal(arg);
-				if (!num || !flag)
+				bool addExpressHolds = ConditionModel.GetInstance().ExpressCal(arg);
+				if (!lastExpressHolds || !addExpressHolds)
 				{
 					HsMessageBox.Show(ResourceUtility.LoadString("strTradePriceRangeWrong"), ResourceUtility.LoadString("strInformation"));
 					return false;
