@@ -1825,13 +1825,13 @@ namespace Prironor.Plugin.Trade.ViewModel
         /// </summary>
         internal bool ExpressCal(string express, string ID = null) //表达式计算
         {
-            bool num = false;
+            bool result = false;
             try
             {
                 object obj = Dtable.Compute(express, ""); //利用DataTable.Compute计算表达式的值
                 if (obj is Boolean)
                 {
-                    num = (Boolean)obj;
+                    result = (Boolean)obj;
                 }
             }
             catch (Exception ex)
@@ -1841,7 +1841,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     NLogger.LogBusiError("条件单ID=" + ID + "价格表达示不正确:" + ex.Message);
                 }
             }
-            return num;
+            return result;
         }
 
         /// <summary>
