@@ -337,7 +337,7 @@ namespace Prironor.Plugin.Trade.Model
             }
             for (int i = 0; i < PriceList.Count; i++)
             {
-                bool flag = false;
+                bool matched = false;
                 // A price level is shown as either sell or buy depth, never both. If it appears on
                 // both sides, the bid side wins because it is checked second.
                 if (curHQ.OfferGrp.Count >= 1) //卖方有挂单才能进行价格匹配
@@ -348,7 +348,7 @@ namespace Prironor.Plugin.Trade.Model
                         {
                             PriceList[i].SaleVolume = item.EntrustCount;
                             PriceList[i].BuyVolume = 0;
-                            flag = true;
+                            matched = true;
                             break;
                         }
                     }
@@ -361,14 +361,14 @@ namespace Prironor.Plugin.Trade.Model
                         {
                             PriceList[i].BuyVolume = item.EntrustCount;
                             PriceList[i].SaleVolume = 0;
-                            flag = true;
+                            matched = true;
                             break;
                         }
                     }
                 }
                 // Rows with no matching depth are cleared so stale volumes from an earlier quote
                 // do not stay on screen.
-                if (!flag)
+                if (!matched)
                 {
                     PriceList[i].SaleVolume = 0;
                     PriceList[i].BuyVolume = 0;
