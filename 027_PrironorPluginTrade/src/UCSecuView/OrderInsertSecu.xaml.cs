@@ -51,8 +51,8 @@ namespace Prironor.Plugin.Trade.UCSecuView
             // Snaps the price to the nearest multiple of the control's Interval, e.g. Interval
             // 0.01 and 10.237 give 10.24. Math.Round uses banker's rounding, so an exact half goes
             // to the even step.
-            double num = (double)target.Interval;
-            double v = Math.Round((double)(target.Value / target.Interval), 0) * num;
+            double interval = (double)target.Interval;
+            double v = Math.Round((double)(target.Value / target.Interval), 0) * interval;
             target.Value = (decimal)v;
         }
 
@@ -64,11 +64,11 @@ namespace Prironor.Plugin.Trade.UCSecuView
 
             // Drops any fractional part of the quantity, e.g. 150.7 becomes 150, and an empty
             // value becomes 0.
-            int num = (int)(target.Value ?? 0);
+            int quantity = (int)(target.Value ?? 0);
             // Setting 0 first forces a change notification, so the control refreshes its display
             // even when the truncated number equals the stored one.
             target.Value = 0;
-            target.Value = num;
+            target.Value = quantity;
         }
 
         private void UserControl_PreviewKeyDown(object sender, KeyEventArgs e)
