@@ -29,10 +29,10 @@ namespace Prironor.Plugin.Trade.Converter
 
             var mode = (parameter != null) ? parameter.ToString() : null;
 
-            bool flag1 = double.TryParse(values[0]?.ToString(), out val);
-            bool flag2 = double.TryParse(values[1]?.ToString(), out total);
+            bool valParsed = double.TryParse(values[0]?.ToString(), out val);
+            bool totalParsed = double.TryParse(values[1]?.ToString(), out total);
 
-            if (flag1 && flag2)
+            if (valParsed && totalParsed)
             {
                 //符合情况
                 val = mode == "1" ? val : total - val;
