@@ -554,7 +554,7 @@ namespace Prironor.Plugin.Trade.View
         {
             if (((HsDataGrid)sender).SelectedItems != null && ((HsDataGrid)sender).SelectedItems.Count > 0)
             {
-                double num = 0;
+                double volume = 0;
                 double total = 0;
                 double average = 0;
 
@@ -565,22 +565,22 @@ namespace Prironor.Plugin.Trade.View
                     if (o is RspQryBusiness)
                     {
                         RspQryBusiness temp = (RspQryBusiness)o;
-                        num += temp.BusinessAmount;
+                        volume += temp.BusinessAmount;
                         total += (temp.BusinessPrice * temp.BusinessAmount);
                     }
                 }
 
                 // If the selected volume is zero, the average stays 0 and is shown as "0.0000".
-                // For example, 2 lots at 100 and 3 lots at 110 give total 530 and num 5, so the
+                // For example, 2 lots at 100 and 3 lots at 110 give total 530 and volume 5, so the
                 // average is 106.0000.
-                if (num != 0)
+                if (volume != 0)
                 {
-                    average = total / num;
+                    average = total / volume;
                 }
 
                 string str = string.Format("{0:F4}", average);
 
-                vm.RefreshStatisticsInfo(((HsDataGrid)sender).SelectedItems.Count, num, str);
+                vm.RefreshStatisticsInfo(((HsDataGrid)sender).SelectedItems.Count, volume, str);
 
             }
             else
