@@ -489,31 +489,31 @@ namespace SELLAFEN
 
             // This plain wall-clock result is returned only if no period can absorb the amount.
             DateTime date = time.AddSeconds((value));
-            int num = int.Parse(time.ToString("HHmmss"));
+            int clock = int.Parse(time.ToString("HHmmss"));
             foreach (var t in GetTradePeriod(o => o.MarketType == "0"))
             {
                 // A start before a session snaps to its open, so time spent in a break never
                 // consumes any of the amount.
-                if (num < t.BeginTime * 100)
+                if (clock < t.BeginTime * 100)
                 {
-                    num = t.BeginTime * 100;
+                    clock = t.BeginTime * 100;
                 }
-                else if (num > t.EndTime * 100)
+                else if (clock > t.EndTime * 100)
                 {
                     continue;
                 }
 
-                int seconds = GetSeconds(num, t.EndTime * 100);
+                int seconds = GetSeconds(clock, t.EndTime * 100);
                 // When the rest of this session covers the remainder, the result is built from the
                 // snapped start plus the remainder, keeping the original date.
                 if (seconds >= value) // 在一个时间段内
                 {
-                    date = new DateTime(time.Year, time.Month, time.Day, num / 10000, num % 10000 / 100, num % 100).AddSeconds(value);
+                    date = new DateTime(time.Year, time.Month, time.Day, clock / 10000, clock % 10000 / 100, clock % 100).AddSeconds(value);
                     break;
                 }
                 else // 跨时间段
                 {
-                    num = t.EndTime;
+                    clock = t.EndTime;
                     value -= seconds;
                 }
             }
@@ -538,27 +538,27 @@ namespace SELLAFEN
             }
 
             DateTime date = time.AddSeconds((value));
-            int num = int.Parse(time.ToString("HHmmss"));
+            int clock = int.Parse(time.ToString("HHmmss"));
             foreach (var t in GetTradePeriod(o => o.MarketType == "0"))
             {
-                if (num < t.BeginTime * 100)
+                if (clock < t.BeginTime * 100)
                 {
-                    num = t.BeginTime * 100;
+                    clock = t.BeginTime * 100;
                 }
-                else if (num > t.EndTime * 100)
+                else if (clock > t.EndTime * 100)
                 {
                     continue;
                 }
 
-                int seconds = GetSeconds(num, t.EndTime * 100);
+                int seconds = GetSeconds(clock, t.EndTime * 100);
                 if (seconds >= value) // 在一个时间段内
                 {
-                    date = new DateTime(time.Year, time.Month, time.Day, num / 10000, num % 10000 / 100, num % 100).AddSeconds(value);
+                    date = new DateTime(time.Year, time.Month, time.Day, clock / 10000, clock % 10000 / 100, clock % 100).AddSeconds(value);
                     break;
                 }
                 else // 跨时间段
                 {
-                    num = t.EndTime;
+                    clock = t.EndTime;
                     value -= seconds;
                 }
             }
