@@ -265,49 +265,49 @@ namespace Prironor.Plugin.Trade.ViewModel
             // The arriving side is copied into the parked half. Example: an ask push with volume 5
             // and bid 0 is parked, then a bid push with volume 3 fills it to ask 5 and bid 3, and
             // it is promoted.
-            if (TmpDict.TryGetValue(key, out var raw2))
+            if (TmpDict.TryGetValue(key, out var parked))
             {
                 if (quote.BidOrderVolume > 0.000001)
                 {
-                    raw2.BidBrokerOrderID = quote.BidBrokerOrderID;
-                    raw2.BidCancelVolume = quote.BidCancelVolume;
-                    raw2.BidOrderVolume = quote.BidOrderVolume;
-                    raw2.BidOrderPrice = quote.BidOrderPrice;
-                    raw2.BidHedgeType = quote.BidHedgeType;
-                    raw2.BidOffsetFlag = quote.BidOffsetFlag;
-                    raw2.BidOrderRef = quote.BidOrderRef;
-                    raw2.BidOrderStatus = quote.BidOrderStatus;
-                    raw2.BidOrderSysID = quote.BidOrderSysID;
-                    raw2.BidTradePrice = quote.BidTradePrice;
-                    raw2.BidTradeVolume = quote.BidTradeVolume;
+                    parked.BidBrokerOrderID = quote.BidBrokerOrderID;
+                    parked.BidCancelVolume = quote.BidCancelVolume;
+                    parked.BidOrderVolume = quote.BidOrderVolume;
+                    parked.BidOrderPrice = quote.BidOrderPrice;
+                    parked.BidHedgeType = quote.BidHedgeType;
+                    parked.BidOffsetFlag = quote.BidOffsetFlag;
+                    parked.BidOrderRef = quote.BidOrderRef;
+                    parked.BidOrderStatus = quote.BidOrderStatus;
+                    parked.BidOrderSysID = quote.BidOrderSysID;
+                    parked.BidTradePrice = quote.BidTradePrice;
+                    parked.BidTradeVolume = quote.BidTradeVolume;
                 }
                 else if (quote.AskOrderVolume > 0.000001)
                 {
-                    raw2.AskBrokerOrderID = quote.AskBrokerOrderID;
-                    raw2.AskCancelVolume = quote.AskCancelVolume;
-                    raw2.AskOrderVolume = quote.AskOrderVolume;
-                    raw2.AskOrderPrice = quote.AskOrderPrice;
-                    raw2.AskHedgeType = quote.AskHedgeType;
-                    raw2.AskOffsetFlag = quote.AskOffsetFlag;
-                    raw2.AskOrderRef = quote.AskOrderRef;
-                    raw2.AskOrderStatus = quote.AskOrderStatus;
-                    raw2.AskOrderSysID = quote.AskOrderSysID;
-                    raw2.AskTradePrice = quote.AskTradePrice;
-                    raw2.AskTradeVolume = quote.AskTradeVolume;
+                    parked.AskBrokerOrderID = quote.AskBrokerOrderID;
+                    parked.AskCancelVolume = quote.AskCancelVolume;
+                    parked.AskOrderVolume = quote.AskOrderVolume;
+                    parked.AskOrderPrice = quote.AskOrderPrice;
+                    parked.AskHedgeType = quote.AskHedgeType;
+                    parked.AskOffsetFlag = quote.AskOffsetFlag;
+                    parked.AskOrderRef = quote.AskOrderRef;
+                    parked.AskOrderStatus = quote.AskOrderStatus;
+                    parked.AskOrderSysID = quote.AskOrderSysID;
+                    parked.AskTradePrice = quote.AskTradePrice;
+                    parked.AskTradeVolume = quote.AskTradeVolume;
                 }
-                if (raw2.AskOrderVolume > 0.000001 && raw2.BidOrderVolume > 0.000001)
+                if (parked.AskOrderVolume > 0.000001 && parked.BidOrderVolume > 0.000001)
                 {
                     // The half is removed from TmpDict even when it is not added because it is
                     // final and hidden.
-                    if (!raw2.IsFinalState() || FilterModel != FILTER_FINISH)
+                    if (!parked.IsFinalState() || FilterModel != FILTER_FINISH)
                     {
-                        SrcDict.TryAdd(key, raw2);
+                        SrcDict.TryAdd(key, parked);
                         UiUpdate(new Action(() =>
                         {
-                            SrcToDest(raw2);
+                            SrcToDest(parked);
                         }));
                     }
-                    TmpDict.TryRemove(key, out raw2);
+                    TmpDict.TryRemove(key, out parked);
                     return;
                 }
             }
