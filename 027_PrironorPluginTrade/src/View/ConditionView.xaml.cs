@@ -480,18 +480,18 @@ namespace Prironor.Plugin.Trade.View
 					HsMessageBox.Show(ResourceUtility.LoadString("strTradeClosstopProfit"), ResourceUtility.LoadString("strInformation"));
 					return false;
 				}
-				double result2 = 0.0;
-				if (double.TryParse(info.EntrustPrice, out result2))
+				double orderPrice = 0.0;
+				if (double.TryParse(info.EntrustPrice, out orderPrice))
 				{
 					if (info.EntrustBs == '1' && info.EntrustKp == '1')
 					{
-						if (info.LLossPrice >= result2)
+						if (info.LLossPrice >= orderPrice)
 						{
 							HsMessageBox.Show(ResourceUtility.LoadString("strTradebkLossPrice"), ResourceUtility.LoadString("strInformation"));
 							return false;
 						}
 					}
-					else if (info.EntrustBs == '2' && info.EntrustKp == '1' && info.LLossPrice <= result2)
+					else if (info.EntrustBs == '2' && info.EntrustKp == '1' && info.LLossPrice <= orderPrice)
 					{
 						HsMessageBox.Show(ResourceUtility.LoadString("strTradeskLossPrice"), ResourceUtility.LoadString("strInformation"));
 						return false;
@@ -534,11 +534,11 @@ namespace Prironor.Plugin.Trade.View
 					break;
 				}
 			}
-			double result3 = 0.0;
+			double parsedPrice = 0.0;
 			// The price text must parse as a number or equal one of three localized keywords;
 			// anything else is refused. The keyword comparison is against the currently loaded
 			// resource strings.
-			if (!double.TryParse(info.EntrustPrice, out result3) && info.EntrustPrice != ResourceUtility.LoadString("strLatestPrice") && info.EntrustPrice != ResourceUtility.LoadString("strArbOpponetPrice") && info.EntrustPrice != ResourceUtility.LoadString("strArbQueuePrice"))
+			if (!double.TryParse(info.EntrustPrice, out parsedPrice) && info.EntrustPrice != ResourceUtility.LoadString("strLatestPrice") && info.EntrustPrice != ResourceUtility.LoadString("strArbOpponetPrice") && info.EntrustPrice != ResourceUtility.LoadString("strArbQueuePrice"))
 			{
 				HsMessageBox.Show(ResourceUtility.LoadString("strEntrustPriceIllegal"));
 				return false;
