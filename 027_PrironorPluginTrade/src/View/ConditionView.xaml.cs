@@ -857,11 +857,11 @@ namespace Prironor.Plugin.Trade.View
 				TraderInfo currTrader = ClientService.GetInstance().TraderInfo;
 				if (currTrader != null)
 				{
-					foreach (RspStrategy item2 in from p in sinfos
+					foreach (RspStrategy strategy in from p in sinfos
 						where p.TraderId == currTrader.TraderID && p.ProductAccount == rsp.ProdAccount
 						select p)
 					{
-						StrategyInfos.Add(item2);
+						StrategyInfos.Add(strategy);
 					}
 				}
 			}
