@@ -289,8 +289,7 @@ namespace Prironor.Plugin.Trade.View
 			{
 				return;
 			}
-			FieldInfo[] array = fields;
-			foreach (FieldInfo memberInfo in array)
+			foreach (FieldInfo memberInfo in fields)
 			{
 				Attribute customAttribute = Attribute.GetCustomAttribute(memberInfo, typeof(DescriptionAttribute));
 				if (customAttribute != null)
