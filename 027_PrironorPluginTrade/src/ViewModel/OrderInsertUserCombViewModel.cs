@@ -1036,10 +1036,10 @@ namespace Prironor.Plugin.Trade.ViewModel
             {
                 return new RelayCommand<object>(obj =>
                 {
-                    var obj2 = (obj as ExCommandParameter)?.EventArgs as HsCheckedEventArgs;
-                    if (obj2 != null)
+                    var checkedArgs = (obj as ExCommandParameter)?.EventArgs as HsCheckedEventArgs;
+                    if (checkedArgs != null)
                     {
-                        var keyName = obj2.AddedKey;
+                        var keyName = checkedArgs.AddedKey;
                         if (!string.IsNullOrEmpty(keyName))
                         {
                         }
