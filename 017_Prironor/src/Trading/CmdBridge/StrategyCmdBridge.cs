@@ -11,7 +11,7 @@ using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.Business.Cmd;
 using CLRStrategyFrame;
-using w3VFGDWgdNdcOgA9Vk;
+using Trading.Adapters;
 
 namespace Trading.CmdBridge
 {

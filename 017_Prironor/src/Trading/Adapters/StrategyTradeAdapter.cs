@@ -1,4 +1,4 @@
-namespace w3VFGDWgdNdcOgA9Vk {
+namespace Trading.Adapters {
     internal class StrategyTradeAdapter : CLRStrategyFrame.CCLRTradeAdapterApi {
         public CLRStrategyFrame.CCLRTradeAdapterSpi Spi;
 
