@@ -590,7 +590,7 @@ unsafe internal partial class Module1
         int result;
         // Because && binds tighter than ||, the startup-state check applies only to the second
         // clause. The first clause alone is enough to return true.
-        if (dh() && !bl || di() && !bs && __scrt_current_native_startup_state == default(StartupState))
+        if (HasProcessStartup() && !DefaultDomainInitialized || HasDomainStartup() && !NativeInitialized && __scrt_current_native_startup_state == default(StartupState))
         {
             result = 1;
         }
@@ -604,7 +604,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool GetInitializedFlag()
     {
-        return bj;
+        return DomainStarted;
     }
 
     internal static void ResetUnloadGate()
@@ -645,9 +645,9 @@ unsafe internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static void ReportDefaultDomainInitFailure(ModuleLoadContext* context)
     {
-        // The message is stored before dl() runs, so a failure there is reported with this text.
+        // The message is stored before MarkDefaultDomainInitialized() runs, so a failure there is reported with this text.
         SetErrorMessage((ErrorHandle*)context, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        dl();
+        MarkDefaultDomainInitialized();
     }
 
     [SecurityCritical,
@@ -666,7 +666,7 @@ unsafe internal partial class Module1
     }
 
     /// <summary>
-    /// The exit callback runs first. The native runtime is shut down with _cexit only when bp is
+    /// The exit callback runs first. The native runtime is shut down with _cexit only when NativeRuntimeStarted is
     /// set, and the startup state is reset alongside it so a later start begins from default. The
     /// cookie is ignored and 0 is always returned.
     /// </summary>
@@ -674,14 +674,14 @@ unsafe internal partial class Module1
     internal unsafe static int ShutdownNativeRuntime(void* cookie)
     {
         _exit_callback();
-        bl = false;
-        if (bp)
+        DefaultDomainInitialized = false;
+        if (NativeRuntimeStarted)
         {
             _cexit();
             __scrt_current_native_startup_state = default(StartupState);
-            bp = false;
+            NativeRuntimeStarted = false;
         }
-        bs = false;
+        NativeInitialized = false;
         return 0;
     }
 
@@ -694,13 +694,13 @@ unsafe internal partial class Module1
         // caller through while UnloadInProgress is 0, and ResetUnloadInProgress reopens it.
         if (UnloadEventsRegistered != 0 && Interlocked.Exchange(ref UnloadInProgress, 1) == 0)
         {
-            // The count is decremented before the app exit callbacks run, and ed() runs only for
+            // The count is decremented before the app exit callbacks run, and ResetStartup() runs only for
             // the caller that brought it to zero.
-            bool flag = Interlocked.Decrement(ref bm) == 0;
+            bool flag = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
             if (flag)
             {
-                ed();
+                ResetStartup();
             }
         }
     }
@@ -716,11 +716,11 @@ unsafe internal partial class Module1
     {
         try
         {
-            bool flag = Interlocked.Decrement(ref bm) == 0;
+            bool flag = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
             if (flag)
             {
-                ed();
+                ResetStartup();
             }
         }
         catch (Exception ex)
@@ -770,10 +770,10 @@ unsafe internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref bm);
+                Interlocked.Increment(ref DomainCount);
                 flag = true;
             }
-            ea(context);
+            CompleteStartup(context);
         }
         catch (Exception ex)
         {
@@ -853,9 +853,9 @@ unsafe internal partial class Module1
      DebuggerStepThrough]
     internal unsafe static void SetExitCallbackTarget(object value)
     {
-        // The stored handle is cleared before ep(value) runs.
+        // The stored handle is cleared before StoreExitCallbackTarget(value) runs.
         ExitCallbackHandle = null;
-        ep(value);
+        StoreExitCallbackTarget(value);
     }
 
     [SecurityCritical,
@@ -864,7 +864,7 @@ unsafe internal partial class Module1
     internal static bool HasExitCallbackTarget()
     {
         int result;
-        if (eq() == null)
+        if (ReadExitCallbackTarget() == null)
         {
             result = 0;
         }
@@ -893,12 +893,12 @@ unsafe internal partial class Module1
      DebuggerStepThrough]
     internal static void DecrementExitCallbackRef()
     {
-        // Every call must match an earlier increment. er() runs only when the count reaches
-        // exactly 0, and an extra call drives it negative without running er() again.
+        // Every call must match an earlier increment. ClearExitCallbackTarget() runs only when the count reaches
+        // exactly 0, and an extra call drives it negative without running ClearExitCallbackTarget() again.
         ExitCallbackRefCount--;
         if (ExitCallbackRefCount == 0)
         {
-            er();
+            ClearExitCallbackTarget();
         }
     }
 
@@ -932,9 +932,9 @@ unsafe internal partial class Module1
         if (EnterExitCallbackScope() == expected)
         {
             IntPtr block = Marshal.AllocHGlobal(128);
-            cd = (delegate*<void>*)EncodePointer(block.ToPointer());
-            ch = cd;
-            ce = 32u;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(block.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;

@@ -30,31 +30,31 @@ unsafe internal partial class Module1
 {
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static StartupState __scrt_current_native_startup_state;
-    internal static bool bl, bs, bj, bp;
-    internal static int bm;
-    internal static delegate*<void>* cd, ch;
-    internal static uint ce;
+    internal static bool DefaultDomainInitialized, NativeInitialized, DomainStarted, NativeRuntimeStarted;
+    internal static int DomainCount;
+    internal static delegate*<void>* __onexitbegin_m, __onexitend_m;
+    internal static uint __exit_list_size;
     private static object s_exitCallbackTarget;
 
     // Native start-up has run for this process / for this domain.
-    internal static bool dh() => __scrt_current_native_startup_state == StartupState.Initialized;
-    internal static bool di() => bj;
+    internal static bool HasProcessStartup() => __scrt_current_native_startup_state == StartupState.Initialized;
+    internal static bool HasDomainStartup() => DomainStarted;
 
-    internal static void dl() { bl = true; }
+    internal static void MarkDefaultDomainInitialized() { DefaultDomainInitialized = true; }
 
-    internal static void ea(ModuleLoadContext* context)
+    internal static void CompleteStartup(ModuleLoadContext* context)
     {
         __scrt_current_native_startup_state = StartupState.Initialized;
         Initialized = true;
-        bj = true;
+        DomainStarted = true;
     }
 
-    internal static void ed() { __scrt_current_native_startup_state = StartupState.Uninitialized; bj = false; }
+    internal static void ResetStartup() { __scrt_current_native_startup_state = StartupState.Uninitialized; DomainStarted = false; }
 
-    internal static void ep(object value) { s_exitCallbackTarget = value; }
-    internal static object eq() => s_exitCallbackTarget;
-    internal static void er() { s_exitCallbackTarget = null; }
+    internal static void StoreExitCallbackTarget(object value) { s_exitCallbackTarget = value; }
+    internal static object ReadExitCallbackTarget() => s_exitCallbackTarget;
+    internal static void ClearExitCallbackTarget() { s_exitCallbackTarget = null; }
 
     internal static void _app_exit_callback() { __onexitend_app_domain = __onexitbegin_app_domain; }
-    internal static void _exit_callback() { ch = cd; }
+    internal static void _exit_callback() { __onexitend_m = __onexitbegin_m; }
 }
