@@ -1904,7 +1904,7 @@ internal partial class Module1
 	internal unsafe static bool shouldRunNativeInit()
 	{
 		int result;
-		if ((wn() && !mv) || (wo() && !nc && __scrt_current_native_startup_state == NativeStartupState.Uninitialized))
+		if ((hasProcessStartup() && !defaultDomainInitialized) || (hasDomainStartup() && !nativeInitialized && __scrt_current_native_startup_state == NativeStartupState.Uninitialized))
 		{
 			result = 1;
 		}
@@ -1918,7 +1918,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool getInitFlag()
 	{
-		return mt;
+		return domainStarted;
 	}
 
 	internal static void resetUnloadRegistered()
@@ -1960,7 +1960,7 @@ internal partial class Module1
 	internal unsafe static void initDefaultDomain(LoadSupport* a)
 	{
 		messageAssign((MessageRoot*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		wr();
+		markDefaultDomainInitialized();
 	}
 
 	[SecurityCritical]
@@ -1985,14 +1985,14 @@ internal partial class Module1
 	internal unsafe static int domainExitCallback(void* cookie)
 	{
 		_exit_callback();
-		mv = false;
-		if (mz)
+		defaultDomainInitialized = false;
+		if (nativeRuntimeStarted)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = NativeStartupState.Uninitialized;
-			mz = false;
+			nativeRuntimeStarted = false;
 		}
-		nc = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -2007,11 +2007,11 @@ internal partial class Module1
 	{
 		if (unloadRegistered != 0 && Interlocked.Exchange(ref unloadHandled, 1) == 0)
 		{
-			bool last = Interlocked.Decrement(ref mw) == 0;
+			bool last = Interlocked.Decrement(ref domainCount) == 0;
 			runAppExitCallback();
 			if (last)
 			{
-				xi();
+				resetStartup();
 			}
 		}
 	}
@@ -2025,11 +2025,11 @@ internal partial class Module1
 		// one is lost.
 		try
 		{
-			bool last = Interlocked.Decrement(ref mw) == 0;
+			bool last = Interlocked.Decrement(ref domainCount) == 0;
 			runAppExitCallback();
 			if (last)
 			{
-				xi();
+				resetStartup();
 			}
 		}
 		catch (Exception nestedException)
@@ -2056,7 +2056,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The count in mw is raised inside a finally block, so it cannot be lost to an asynchronous
+	/// The count in domainCount is raised inside a finally block, so it cannot be lost to an asynchronous
 	/// abort. flag records the raise so that only a counted load is undone when something fails.
 	/// </summary>
 	[DebuggerStepThrough]
@@ -2075,10 +2075,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref mw);
+				Interlocked.Increment(ref domainCount);
 				flag = true;
 			}
-			xf(a);
+			completeStartup(a);
 		}
 		catch (Exception innerException)
 		{
@@ -2155,7 +2155,7 @@ internal partial class Module1
 	internal unsafe static void setLock(object value)
 	{
 		lockHandle = null;
-		xv(value);
+		storeLockObject(value);
 	}
 
 	[SecurityCritical]
@@ -2164,7 +2164,7 @@ internal partial class Module1
 	internal unsafe static bool isLockCreated()
 	{
 		int result;
-		if (xw() == null)
+		if (getLockObject() == null)
 		{
 			result = 0;
 		}
@@ -2198,7 +2198,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			xx();
+			clearLockObject();
 		}
 	}
 
@@ -2206,14 +2206,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void enterLock()
 	{
-		Monitor.Enter(xw());
+		Monitor.Enter(getLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void exitLock()
 	{
-		Monitor.Exit(xw());
+		Monitor.Exit(getLockObject());
 	}
 
 	[DebuggerStepThrough]
@@ -2342,9 +2342,9 @@ internal partial class Module1
 			// Starts with 128 bytes, which is 32 pointer slots on this 32-bit layout, matching the
 			// size of 32 set on the next lines.
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			nm = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-			nq = nm;
-			nn = 32U;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32U;
 			result = 1;
 		}
 		return result;

@@ -41,33 +41,33 @@ internal partial class Module1
 {
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static NativeStartupState __scrt_current_native_startup_state;
-    internal static bool mv, nc, mt, mz;
-    internal static int mw;
-    internal unsafe static delegate*<void>* nm, nq;
-    internal static uint nn;
+    internal static bool defaultDomainInitialized, nativeInitialized, domainStarted, nativeRuntimeStarted;
+    internal static int domainCount;
+    internal unsafe static delegate*<void>* __onexitbegin_m, __onexitend_m;
+    internal static uint __exit_list_size;
     private static object s_lockTarget;
 
     // Native start-up has run for this process / for this domain.
-    internal static bool wn() => __scrt_current_native_startup_state == NativeStartupState.Initialized;
-    internal static bool wo() => mt;
+    internal static bool hasProcessStartup() => __scrt_current_native_startup_state == NativeStartupState.Initialized;
+    internal static bool hasDomainStartup() => domainStarted;
 
-    internal static void wr() { mv = true; }
+    internal static void markDefaultDomainInitialized() { defaultDomainInitialized = true; }
 
-    internal unsafe static void xf(LoadSupport* a)
+    internal unsafe static void completeStartup(LoadSupport* a)
     {
         __scrt_current_native_startup_state = NativeStartupState.Initialized;
         domainFlag = true;
-        mt = true;
+        domainStarted = true;
     }
 
-    internal static void xi() { __scrt_current_native_startup_state = NativeStartupState.Uninitialized; mt = false; }
+    internal static void resetStartup() { __scrt_current_native_startup_state = NativeStartupState.Uninitialized; domainStarted = false; }
 
-    internal static void xv(object value) { s_lockTarget = value; }
-    internal static object xw() => s_lockTarget;
-    internal static void xx() { s_lockTarget = null; }
+    internal static void storeLockObject(object value) { s_lockTarget = value; }
+    internal static object getLockObject() => s_lockTarget;
+    internal static void clearLockObject() { s_lockTarget = null; }
 
     internal unsafe static void _app_exit_callback() { __onexitend_app_domain = __onexitbegin_app_domain; }
-    internal unsafe static void _exit_callback() { nq = nm; }
+    internal unsafe static void _exit_callback() { __onexitend_m = __onexitbegin_m; }
 
     /// <summary>Runs the destructor on each of count elements of size bytes, last first.</summary>
     internal unsafe static void __ehvec_dtor(void* ptr, uint size, uint count, delegate*<void*, void> destructor)
