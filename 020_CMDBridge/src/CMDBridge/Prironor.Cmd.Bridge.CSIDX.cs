@@ -1260,9 +1260,9 @@ namespace CMDBridge
         /// This holds the native callback object passed in by the caller. This class does not free
         /// it, since Dispose(bool) is empty.
         /// </summary>
-        private unsafe Y.Eq* nativeSpi;
+        private unsafe ThostFtdcMdSpi* nativeSpi;
 
-        public unsafe CCLRMdAdapterSpi(Y.Eq* pSpi)
+        public unsafe CCLRMdAdapterSpi(ThostFtdcMdSpi* pSpi)
         {
             nativeSpi = pSpi;
         }
@@ -1287,9 +1287,9 @@ namespace CMDBridge
         /// This is the native callback object passed in by the caller. Ownership stays outside this
         /// class.
         /// </summary>
-        private unsafe Y.Eh* nativeSpi;
+        private unsafe StTradeSpi* nativeSpi;
 
-        public unsafe CCLRTradeAdapterSpi(Y.Eh* pSpi)
+        public unsafe CCLRTradeAdapterSpi(StTradeSpi* pSpi)
         {
             nativeSpi = pSpi;
         }
@@ -1330,11 +1330,11 @@ namespace CMDBridge
 
     public partial class CSCMDApi : IDisposable
     {
-        private unsafe Y.EA* tradeCmdFrame;
+        private unsafe StTradeCmdFrm* tradeCmdFrame;
 
-        private unsafe Y.Bc* nativeSpi;
+        private unsafe NativeCmdSpi* nativeSpi;
 
-        private unsafe Y.B8* nativeAdapter;
+        private unsafe NativeCmdAdapter* nativeAdapter;
 
         private bool isActive;
 
@@ -1390,7 +1390,7 @@ namespace CMDBridge
         /// pointer must be non-null and point at a complete record, because nothing here checks
         /// either.
         /// </summary>
-        public unsafe static CSSTCmdOrderField STOrderFieldToCSHSEntrust(Y.Eb* pCmdOrder)
+        public unsafe static CSSTCmdOrderField STOrderFieldToCSHSEntrust(CmdOrderField* pCmdOrder)
         {
             CSSTCmdOrderField cSSTCmdOrderField = new CSSTCmdOrderField();
             byte* order = (byte*)pCmdOrder;

@@ -7,7 +7,7 @@ namespace CMDBridge
     internal static unsafe class NativeMethods
     {
         /// <summary>The engine object; the pointer is a GCHandle to the stand-in.</summary>
-        internal static Y.EA* GetTradeCmdFrm() => (Y.EA*)GCHandle.ToIntPtr(GCHandle.Alloc(new TradeCmdEngine()));
+        internal static StTradeCmdFrm* GetTradeCmdFrm() => (StTradeCmdFrm*)GCHandle.ToIntPtr(GCHandle.Alloc(new TradeCmdEngine()));
 
         /// <summary>Leading decimal integer of a C string (spaces and a sign allowed); 0 when there is none.</summary>
         internal static int atoi(sbyte* s)

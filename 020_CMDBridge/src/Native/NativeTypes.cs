@@ -1,9 +1,4 @@
 // Native types of the mixed-mode image, declared empty: the glue only holds pointers to them and reads them by byte offset.
-// The glue and the managed classes name four of them twice.
-global using StTradeCmdFrm = CMDBridge.Y.EA;
-global using StTradeSpi = CMDBridge.Y.Eh;
-global using ThostFtdcMdSpi = CMDBridge.Y.Eq;
-global using CmdOrderField = CMDBridge.Y.Eb;
 internal enum InitProgress { NotStarted, Initializing, Initialized }
 
 internal struct allocator { }
@@ -56,12 +51,12 @@ internal struct MdAdapterRoot { }
 internal struct DbAdapterRoot { }
 internal struct CmdSpiRoot { }
 
-namespace CMDBridge.Y
+namespace CMDBridge
 {
-    public struct EA { }
-    public struct Bc { }
-    public struct B8 { }
-    public struct Eq { }
-    public struct Eh { }
-    public struct Eb { }
+    public struct StTradeCmdFrm { }
+    public struct NativeCmdSpi { }
+    public struct NativeCmdAdapter { }
+    public struct ThostFtdcMdSpi { }
+    public struct StTradeSpi { }
+    public struct CmdOrderField { }
 }
