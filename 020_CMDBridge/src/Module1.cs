@@ -737,7 +737,7 @@ internal partial class Module1
 
 	internal unsafe static void stringDestroy(StdString* a)
 	{
-		qw(a, true, 0U);
+		stringReset(a, true, 0U);
 	}
 
 	/// <summary>
@@ -749,8 +749,8 @@ internal partial class Module1
 	{
 		*(int*)((IntPtr)a + 16) = 0;
 		*(int*)((IntPtr)a + 20) = 0;
-		qw(a, false, 0U);
-		qy(a, _Right, 0U, uint.MaxValue);
+		stringReset(a, false, 0U);
+		stringAssign(a, _Right, 0U, uint.MaxValue);
 		return a;
 	}
 
@@ -1757,7 +1757,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* tradeAdapterDelete(StTradeAdapter* a, uint A_)
 	{
-		vn(a);
+		tradeAdapterDestroy(a);
 		if ((A_ & 1U) != 0U)
 		{
 			delete(a, 8U);
@@ -1767,7 +1767,7 @@ internal partial class Module1
 
 	internal unsafe static void* mdAdapterDelete(StMdAdapter* a, uint A_)
 	{
-		vq(a);
+		mdAdapterDestroy(a);
 		if ((A_ & 1U) != 0U)
 		{
 			delete(a, 8U);

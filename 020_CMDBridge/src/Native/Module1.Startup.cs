@@ -79,7 +79,7 @@ internal partial class Module1
     }
 
     /// <summary>Empties a string: frees a heap buffer (capacity 16 or more) when built, then leaves the inline buffer empty.</summary>
-    internal unsafe static void qw(StdString* a, bool built, uint newSize)
+    internal unsafe static void stringReset(StdString* a, bool built, uint newSize)
     {
         uint* capacity = stringCapacityPtr((StringPair*)a);
         if (built && *capacity >= 16U)
@@ -92,6 +92,6 @@ internal partial class Module1
     }
 
     // The adapters' destructors release the managed-object slot that sits 4 bytes in.
-    internal unsafe static void vn(StTradeAdapter* a) { tradeRootFree((TradeAdapterRoot*)((IntPtr)a + 4)); }
-    internal unsafe static void vq(StMdAdapter* a) { mdRootFree((MdAdapterRoot*)((IntPtr)a + 4)); }
+    internal unsafe static void tradeAdapterDestroy(StTradeAdapter* a) { tradeRootFree((TradeAdapterRoot*)((IntPtr)a + 4)); }
+    internal unsafe static void mdAdapterDestroy(StMdAdapter* a) { mdRootFree((MdAdapterRoot*)((IntPtr)a + 4)); }
 }

@@ -37,7 +37,7 @@ namespace CMDBridge
 internal partial class Module1
 {
     /// <summary>Assigns count characters of right, from pos on, to the string a (32-bit std::string layout).</summary>
-    internal unsafe static StdString* qy(StdString* a, StdString* right, uint pos, uint count)
+    internal unsafe static StdString* stringAssign(StdString* a, StdString* right, uint pos, uint count)
     {
         uint size = stringSize(right);
         uint n = System.Math.Min(count, size - pos);
