@@ -696,9 +696,9 @@ unsafe internal partial class Module1
         {
             // The count is decremented before the app exit callbacks run, and ResetStartup() runs only for
             // the caller that brought it to zero.
-            bool flag = Interlocked.Decrement(ref DomainCount) == 0;
+            bool last = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (last)
             {
                 ResetStartup();
             }
@@ -716,9 +716,9 @@ unsafe internal partial class Module1
     {
         try
         {
-            bool flag = Interlocked.Decrement(ref DomainCount) == 0;
+            bool last = Interlocked.Decrement(ref DomainCount) == 0;
             RunAppExitCallback();
-            if (flag)
+            if (last)
             {
                 ResetStartup();
             }
