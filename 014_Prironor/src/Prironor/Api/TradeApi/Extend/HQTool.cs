@@ -154,61 +154,61 @@ namespace Prironor.Api.TradeApi.Extend
                 Code = rsp.StockCode,
                 CodeName = rsp.StockName,
                 ProductType = '6',//6.证券产品状态
-                BuyPx = rsp.BuyPrice1, BuyAmount = (uint)rsp.BuyAmount1, SalePx = rsp.SalePrice1, SaleAmount = (uint)rsp.SaleAmount1
+                BuyPx = rsp.BuyPrice1, BuyAmount = rsp.BuyAmount1, SalePx = rsp.SalePrice1, SaleAmount = rsp.SaleAmount1
             };
             // Always adds exactly five bid and five ask levels, with level 1 at index 0, even when
-            // a level is empty. Each amount is cast to uint and used both as EntrustCount and as
+            // a level is empty. Each amount, a uint, is used both as EntrustCount and as
             // TotalEntrustAmount.
             FiveRangeHQ buy1 = new FiveRangeHQ();
-            buy1.EntrustCount = (uint)rsp.BuyAmount1;
+            buy1.EntrustCount = rsp.BuyAmount1;
             buy1.EntrustPx = rsp.BuyPrice1;
-            buy1.TotalEntrustAmount = (uint)rsp.BuyAmount1;
+            buy1.TotalEntrustAmount = rsp.BuyAmount1;
             hq.BidGrd.Add(buy1);
             FiveRangeHQ buy2 = new FiveRangeHQ();
-            buy2.EntrustCount = (uint)rsp.BuyAmount2;
+            buy2.EntrustCount = rsp.BuyAmount2;
             buy2.EntrustPx = rsp.BuyPrice2;
-            buy2.TotalEntrustAmount = (uint)rsp.BuyAmount2;
+            buy2.TotalEntrustAmount = rsp.BuyAmount2;
             hq.BidGrd.Add(buy2);
             FiveRangeHQ buy3 = new FiveRangeHQ();
-            buy3.EntrustCount = (uint)rsp.BuyAmount3;
+            buy3.EntrustCount = rsp.BuyAmount3;
             buy3.EntrustPx = rsp.BuyPrice3;
-            buy3.TotalEntrustAmount = (uint)rsp.BuyAmount3;
+            buy3.TotalEntrustAmount = rsp.BuyAmount3;
             hq.BidGrd.Add(buy3);
             FiveRangeHQ buy4 = new FiveRangeHQ();
-            buy4.EntrustCount = (uint)rsp.BuyAmount4;
+            buy4.EntrustCount = rsp.BuyAmount4;
             buy4.EntrustPx = rsp.BuyPrice4;
-            buy4.TotalEntrustAmount = (uint)rsp.BuyAmount4;
+            buy4.TotalEntrustAmount = rsp.BuyAmount4;
             hq.BidGrd.Add(buy4);
             FiveRangeHQ buy5 = new FiveRangeHQ();
-            buy5.EntrustCount = (uint)rsp.BuyAmount5;
+            buy5.EntrustCount = rsp.BuyAmount5;
             buy5.EntrustPx = rsp.BuyPrice5;
-            buy5.TotalEntrustAmount = (uint)rsp.BuyAmount5;
+            buy5.TotalEntrustAmount = rsp.BuyAmount5;
             hq.BidGrd.Add(buy5);
 
             FiveRangeHQ sale1 = new FiveRangeHQ();
-            sale1.EntrustCount = (uint)rsp.SaleAmount1;
+            sale1.EntrustCount = rsp.SaleAmount1;
             sale1.EntrustPx = rsp.SalePrice1;
-            sale1.TotalEntrustAmount = (uint)rsp.SaleAmount1;
+            sale1.TotalEntrustAmount = rsp.SaleAmount1;
             hq.OfferGrp.Add(sale1);
             FiveRangeHQ sale2 = new FiveRangeHQ();
-            sale2.EntrustCount = (uint)rsp.SaleAmount2;
+            sale2.EntrustCount = rsp.SaleAmount2;
             sale2.EntrustPx = rsp.SalePrice2;
-            sale2.TotalEntrustAmount = (uint)rsp.SaleAmount2;
+            sale2.TotalEntrustAmount = rsp.SaleAmount2;
             hq.OfferGrp.Add(sale2);
             FiveRangeHQ sale3 = new FiveRangeHQ();
-            sale3.EntrustCount = (uint)rsp.SaleAmount3;
+            sale3.EntrustCount = rsp.SaleAmount3;
             sale3.EntrustPx = rsp.SalePrice3;
-            sale3.TotalEntrustAmount = (uint)rsp.SaleAmount3;
+            sale3.TotalEntrustAmount = rsp.SaleAmount3;
             hq.OfferGrp.Add(sale3);
             FiveRangeHQ sale4 = new FiveRangeHQ();
-            sale4.EntrustCount = (uint)rsp.SaleAmount4;
+            sale4.EntrustCount = rsp.SaleAmount4;
             sale4.EntrustPx = rsp.SalePrice4;
-            sale4.TotalEntrustAmount = (uint)rsp.SaleAmount4;
+            sale4.TotalEntrustAmount = rsp.SaleAmount4;
             hq.OfferGrp.Add(sale4);
             FiveRangeHQ sale5 = new FiveRangeHQ();
-            sale5.EntrustCount = (uint)rsp.SaleAmount5;
+            sale5.EntrustCount = rsp.SaleAmount5;
             sale5.EntrustPx = rsp.SalePrice5;
-            sale5.TotalEntrustAmount = (uint)rsp.SaleAmount5;
+            sale5.TotalEntrustAmount = rsp.SaleAmount5;
             hq.OfferGrp.Add(sale5);
 
             return hq;

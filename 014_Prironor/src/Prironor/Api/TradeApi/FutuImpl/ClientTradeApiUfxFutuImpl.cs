@@ -4114,12 +4114,12 @@ namespace Prironor.Api.TradeApi.FutuImpl
         /// </summary>
         private void T2Init()
         {
-            var upara = (Prironor.Api.Ufx.T2Conn.UfxServerConfig)new UfxServerConfig();
+            var upara = new UfxServerConfig();
             // _server.Params must not be null here; the ?. only protects against a null _server,
             // and foreach over null throws.
             foreach (var fld in _server?.Params)
             {
-                ((UfxServerConfig)upara).AddParams(fld.Key, fld.Value);
+                upara.AddParams(fld.Key, fld.Value);
             }
 
             // The factory is keyed by server map key, so several adapters may get the same

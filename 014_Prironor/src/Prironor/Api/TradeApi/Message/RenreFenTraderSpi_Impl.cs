@@ -196,7 +196,7 @@ namespace Prironor.Api.TradeApi.Message
 					rspEntrust.EntrustKp = (char)mRspOrderInsert.OffsetFlag;
 					rspEntrust.HedgeType = (char)mRspOrderInsert.HedgeType;
 					rspEntrust.EntrustPrice = mRspOrderInsert.OrderPrice;
-					rspEntrust.EntrustAmount = (int)mRspOrderInsert.OrderVolume;
+					rspEntrust.EntrustAmount = mRspOrderInsert.OrderVolume;
 					rspEntrust.EntrustStatus = (char)mRspOrderInsert.OrderStatus;
 					rspEntrust.EntrustTime = mRspOrderInsert.InsertTime;
 				}
@@ -614,10 +614,10 @@ namespace Prironor.Api.TradeApi.Message
 					}
 					rspQryHQSnapshot.HqTypeCode = (string.IsNullOrWhiteSpace(mRspQryInstrument.ProductID) ? mRspQryInstrument.UnderlyingInstrID : mRspQryInstrument.ProductID);
 					rspQryHQSnapshot.ProductType = ((mRspQryInstrument.ProductType == '\0') ? '7' : (char)mRspQryInstrument.ProductType);
-					rspQryHQSnapshot.MaxMarketAmount = (int)mRspQryInstrument.MaxMarketOrderVolume;
-					rspQryHQSnapshot.MinMarketAmount = (int)mRspQryInstrument.MinMarketOrderVolume;
-					rspQryHQSnapshot.MaxLimitedAmount = (int)mRspQryInstrument.MaxLimitOrderVolume;
-					rspQryHQSnapshot.MinLimitedAmount = (((int)mRspQryInstrument.MinLimitOrderVolume == 0) ? 1 : ((int)mRspQryInstrument.MinLimitOrderVolume));
+					rspQryHQSnapshot.MaxMarketAmount = mRspQryInstrument.MaxMarketOrderVolume;
+					rspQryHQSnapshot.MinMarketAmount = mRspQryInstrument.MinMarketOrderVolume;
+					rspQryHQSnapshot.MaxLimitedAmount = mRspQryInstrument.MaxLimitOrderVolume;
+					rspQryHQSnapshot.MinLimitedAmount = ((mRspQryInstrument.MinLimitOrderVolume == 0) ? 1 : mRspQryInstrument.MinLimitOrderVolume);
 					rspQryHQSnapshot.TickSize = mRspQryInstrument.PriceTick;
 					rspQryHQSnapshot.PriceStep = mRspQryInstrument.PriceTick;
 					rspQryHQSnapshot.UnderlyingCode = mRspQryInstrument.UnderlyingInstrID;
@@ -717,15 +717,15 @@ namespace Prironor.Api.TradeApi.Message
 					rspQryOrder.EntrustKp = (char)mRspQryOrder.OffsetFlag;
 					rspQryOrder.Hedge = ((mRspQryOrder.HedgeType == '\0') ? '-' : (char)mRspQryOrder.HedgeType);
 					rspQryOrder.EntrustPrice = mRspQryOrder.OrderPrice;
-					rspQryOrder.EntrustAmount = (int)mRspQryOrder.OrderVolume;
+					rspQryOrder.EntrustAmount = mRspQryOrder.OrderVolume;
 					rspQryOrder.EntrustStatus = (char)mRspQryOrder.OrderStatus;
-					rspQryOrder.BusinessAmount = (int)mRspQryOrder.TradeVolume;
-					rspQryOrder.WithdrawAmount = (int)mRspQryOrder.CancelVolume;
-					rspQryOrder.GuadanAmount = (int)(mRspQryOrder.OrderVolume - mRspQryOrder.TradeVolume - mRspQryOrder.CancelVolume);
+					rspQryOrder.BusinessAmount = mRspQryOrder.TradeVolume;
+					rspQryOrder.WithdrawAmount = mRspQryOrder.CancelVolume;
+					rspQryOrder.GuadanAmount = mRspQryOrder.OrderVolume - mRspQryOrder.TradeVolume - mRspQryOrder.CancelVolume;
 					rspQryOrder.BusinessPrice = mRspQryOrder.TradePrice;
 					rspQryOrder.InitDate = mRspQryOrder.TradingDay;
 					rspQryOrder.EntrustTime = mRspQryOrder.InsertTime;
-					rspQryOrder.FexMinVolume = (int)mRspQryOrder.MinVolume;
+					rspQryOrder.FexMinVolume = mRspQryOrder.MinVolume;
 					rspQryOrder.SpringPrice = mRspQryOrder.SpringPrice;
 					rspQryOrder.WeaveType = (char)mRspQryOrder.SwapOrderFlag;
 					rspQryOrder.ForcecloseReason = (char)mRspQryOrder.ForceCloseReason;
@@ -750,12 +750,12 @@ namespace Prironor.Api.TradeApi.Message
 					rspQryHold.ExchangeType = Util.ExchangeIdToLocal(mRspQryPosition.ExchangeID);
 					rspQryHold.EntrustCode = mRspQryPosition.InstrumentID;
 					rspQryHold.EntrustBs = (char)mRspQryPosition.Direction;
-					rspQryHold.BeginAmount = (int)mRspQryPosition.YdPositionVolume;
+					rspQryHold.BeginAmount = mRspQryPosition.YdPositionVolume;
 					rspQryHold.ExchangeType = Util.ExchangeIdToLocal(mRspQryPosition.ExchangeID);
-					rspQryHold.HoldAmount = (int)mRspQryPosition.PositionVolume;
-					rspQryHold.EnableAmount = (int)mRspQryPosition.AvailablePositionVolume;
-					rspQryHold.RealEnableAmount = (int)mRspQryPosition.TodayAvailablePositionVolume;
-					rspQryHold.CurrentAmount = (int)mRspQryPosition.TodayPositionVolume;
+					rspQryHold.HoldAmount = mRspQryPosition.PositionVolume;
+					rspQryHold.EnableAmount = mRspQryPosition.AvailablePositionVolume;
+					rspQryHold.RealEnableAmount = mRspQryPosition.TodayAvailablePositionVolume;
+					rspQryHold.CurrentAmount = mRspQryPosition.TodayPositionVolume;
 					rspQryHold.EntrustBs = (char)mRspQryPosition.Direction;
 					rspQryHold.EntrustKp = '\0';
 					rspQryHold.CostBalace = mRspQryPosition.PositionCost;
@@ -817,9 +817,9 @@ namespace Prironor.Api.TradeApi.Message
 					rspFutuQryHoldDetail.FutuCode = mRspQryPositionDetail.InstrumentID;
 					rspFutuQryHoldDetail.EntrustBs = (char)mRspQryPositionDetail.Direction;
 					rspFutuQryHoldDetail.HedgeType = (char)mRspQryPositionDetail.HedgeType;
-					rspFutuQryHoldDetail.BusinessAmount = (int)mRspQryPositionDetail.TradeVolume;
+					rspFutuQryHoldDetail.BusinessAmount = mRspQryPositionDetail.TradeVolume;
 					rspFutuQryHoldDetail.FutuOpenPrice = mRspQryPositionDetail.PositionPrice;
-					rspFutuQryHoldDetail.DropAmount = (int)mRspQryPositionDetail.TodayCloseVolume;
+					rspFutuQryHoldDetail.DropAmount = mRspQryPositionDetail.TodayCloseVolume;
 					rspFutuQryHoldDetail.ArbitholdId = mRspQryPositionDetail.ArbitPositionID;
 					rspFutuQryHoldDetail.FutulegNo = (int)mRspQryPositionDetail.LegID;
 				}
@@ -849,7 +849,7 @@ namespace Prironor.Api.TradeApi.Message
 					rspQryBusiness.EntrustBs = (char)mRspQryTrade.Direction;
 					rspQryBusiness.EntrustKp = (char)mRspQryTrade.OffsetFlag;
 					rspQryBusiness.HedgeType = (char)mRspQryTrade.HedgeType;
-					rspQryBusiness.BusinessAmount = (int)mRspQryTrade.TradeVolume;
+					rspQryBusiness.BusinessAmount = mRspQryTrade.TradeVolume;
 					rspQryBusiness.BusinessPrice = mRspQryTrade.TradePrice;
 					rspQryBusiness.InitDate = mRspQryTrade.TradingDay;
 					rspQryBusiness.BusinessTime = mRspQryTrade.TradeTime;
@@ -1090,8 +1090,8 @@ namespace Prironor.Api.TradeApi.Message
 				RspCheckAmount rspCheckAmount = new RspCheckAmount();
 				if (mRspQueryMaxOrderVolume != null)
 				{
-					rspCheckAmount.EnableAmount = (int)mRspQueryMaxOrderVolume.MaxOrderVolumeUnit;
-					rspCheckAmount.MaxEntrustAmount = (int)mRspQueryMaxOrderVolume.MaxOrderVolume;
+					rspCheckAmount.EnableAmount = mRspQueryMaxOrderVolume.MaxOrderVolumeUnit;
+					rspCheckAmount.MaxEntrustAmount = mRspQueryMaxOrderVolume.MaxOrderVolume;
 				}
 				rspCheckAmount.ErrorNo = mRspInfo.ErrorID;
 				rspCheckAmount.ErrorInfo = mRspInfo.ErrorMsg;
@@ -1221,15 +1221,15 @@ namespace Prironor.Api.TradeApi.Message
 			pushOrderRtn.FuturesDirection = (char)mRtnOrder.OffsetFlag;
 			pushOrderRtn.HedgeType = (char)mRtnOrder.HedgeType;
 			pushOrderRtn.EntrustPrice = mRtnOrder.OrderPrice;
-			pushOrderRtn.EntrustAmount = (int)mRtnOrder.OrderVolume;
+			pushOrderRtn.EntrustAmount = mRtnOrder.OrderVolume;
 			pushOrderRtn.EntrustStatus = (char)mRtnOrder.OrderStatus;
-			pushOrderRtn.BusinessAmount = (int)mRtnOrder.TradeVolume;
-			pushOrderRtn.WithdrawAmount = (int)mRtnOrder.CancelVolume;
+			pushOrderRtn.BusinessAmount = mRtnOrder.TradeVolume;
+			pushOrderRtn.WithdrawAmount = mRtnOrder.CancelVolume;
 			pushOrderRtn.BusinessPrice = mRtnOrder.TradePrice;
 			pushOrderRtn.InitDate = mRtnOrder.TradingDay;
 			pushOrderRtn.EntrustTime = mRtnOrder.InsertTime;
 			pushOrderRtn.ReportTime = mRtnOrder.ReportTime;
-			pushOrderRtn.FexMinVolume = (int)mRtnOrder.MinVolume;
+			pushOrderRtn.FexMinVolume = mRtnOrder.MinVolume;
 			pushOrderRtn.SpringPrice = mRtnOrder.SpringPrice;
 			pushOrderRtn.WeaveType = (char)mRtnOrder.SwapOrderFlag;
 			pushOrderRtn.ForcedropReason = (char)mRtnOrder.ForceCloseReason;
@@ -1251,11 +1251,11 @@ namespace Prironor.Api.TradeApi.Message
 			pushTradeRtn.EntrustBs = (char)mRtnTrade.Direction;
 			pushTradeRtn.FuturesDirection = (char)mRtnTrade.OffsetFlag;
 			pushTradeRtn.HedgeType = (char)mRtnTrade.HedgeType;
-			pushTradeRtn.BusinessAmount = (int)mRtnTrade.TradeVolume;
+			pushTradeRtn.BusinessAmount = mRtnTrade.TradeVolume;
 			pushTradeRtn.BusinessPrice = mRtnTrade.TradePrice;
 			pushTradeRtn.InitDate = mRtnTrade.TradingDay;
 			pushTradeRtn.BusinessTime = mRtnTrade.TradeTime;
-			pushTradeRtn.EntrustAmount = (int)mRtnTrade.OrderVolume;
+			pushTradeRtn.EntrustAmount = mRtnTrade.OrderVolume;
 			pushTradeRtn.EntrustPrice = mRtnTrade.OrderPrice;
 			pushTradeRtn.BusinessAmountTot = mRtnTrade.TotalTradeVolume;
 			pushTradeRtn.EntrustStatus = (char)mRtnTrade.OrderStatus;
