@@ -350,7 +350,7 @@ namespace Prironor.Business.Cmd.Services
         {
             // The query is served from the local database, and user is not used. The result is
             // cast to int.
-            return (int)LocalOverAdptDBImpl.GetInstance().QryTradeCmd(positionStr, reqNum);
+            return LocalOverAdptDBImpl.GetInstance().QryTradeCmd(positionStr, reqNum);
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace Prironor.Business.Cmd.Services
         public int QryCmdOrder(string user, string handle, string positionStr, int reqNum)
         {
             // Orders are filtered by the command handle only. user is not applied.
-            return (int)LocalOverAdptDBImpl.GetInstance().QryTradeCmdOrder(handle, positionStr, reqNum);
+            return LocalOverAdptDBImpl.GetInstance().QryTradeCmdOrder(handle, positionStr, reqNum);
         }
 
         /// <summary>
