@@ -489,8 +489,8 @@ namespace Prironor.Business.Core.Services
                 // 20:50 and 24:00 followed by an incoming time before 16:00. For example, cached
                 // 210000000 (21:00:00.000) and incoming 90000000 (09:00:00.000) is accepted even
                 // though it is numerically smaller.
-                bool bInCallTime = value.UpdateTime < (int)240000000 && value.UpdateTime > (int)205000000; //集合竞价时间反推快照
-                bool bCallTime = e.UpdateTime > 0 && e.UpdateTime < (int)160000000;  //是否是集合竞价时间
+                bool bInCallTime = value.UpdateTime < 240000000 && value.UpdateTime > 205000000; //集合竞价时间反推快照
+                bool bCallTime = e.UpdateTime > 0 && e.UpdateTime < 160000000;  //是否是集合竞价时间
                 // When an older snapshot is rejected, the cached value is still re-published so
                 // listeners refresh. None of the fields below are overwritten in that case.
                 if (!(bInCallTime && bCallTime) && e.UpdateTime < value.UpdateTime)

@@ -160,9 +160,9 @@ namespace Prironor.Business.Core.Services.Detail
                  #region 风控提醒
                  if (rsp.RiskEntrust != null)
                  {
-                     string sKp = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection) as string;
-                     string sBS = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs) as string;
-                     string sHedge = EntrustConverter.GetHedge(rsp.RiskEntrust.HedgeType) as string;
+                     string sKp = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection);
+                     string sBS = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs);
+                     string sHedge = EntrustConverter.GetHedge(rsp.RiskEntrust.HedgeType);
                      string strExchangeName = ExchangeConvert.GetExchangeTypeAbbrName(rsp.RiskEntrust.ExchangeType);
                      NLogger.LogBusiWarn(string.Format("风控提醒>>指标类别:{0},指标编号:{1},风控指标触发值:{2},阈值编号:{3},委托编号:{4},交易类别:{5},合约代码:{6},类型:{7},买卖{8},开平:{9},操作员:{10},交易员{11},交易账户:{12},经纪公司代码:{13},接入平台类型:{14}",
                         rsp.RiskEntrust.PtriskindexKind, rsp.RiskEntrust.PtriskindexId, rsp.RiskEntrust.PtRisktriggerValue, rsp.RiskEntrust.ThresholdId, rsp.RiskEntrust.EntrustNo, strExchangeName,
@@ -244,9 +244,9 @@ namespace Prironor.Business.Core.Services.Detail
                 #region 风控提醒
                 if (rsp.RiskEntrust != null)
                 {
-                    string sKp = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection) as string;
-                    string sBS = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs) as string;
-                    string sHedge = EntrustConverter.GetHedge(rsp.RiskEntrust.HedgeType) as string;
+                    string sKp = EntrustConverter.GetKp(rsp.RiskEntrust.FuturesDirection);
+                    string sBS = EntrustConverter.GetBs(rsp.RiskEntrust.EntrustBs);
+                    string sHedge = EntrustConverter.GetHedge(rsp.RiskEntrust.HedgeType);
                     string strExchangeName = ExchangeConvert.GetExchangeTypeAbbrName(rsp.RiskEntrust.ExchangeType);
                     NLogger.LogBusiWarn(string.Format("风控提醒>>指标类别:{0},指标编号:{1},风控指标触发值:{2},阈值编号:{3},委托编号:{4},交易类别:{5},合约代码:{6},类型:{7},买卖{8},开平:{9},操作员:{10},交易员{11},交易账户:{12},经纪公司代码:{13},接入平台类型:{14}",
                        rsp.RiskEntrust.PtriskindexKind, rsp.RiskEntrust.PtriskindexId, rsp.RiskEntrust.PtRisktriggerValue, rsp.RiskEntrust.ThresholdId, rsp.RiskEntrust.EntrustNo, strExchangeName,
