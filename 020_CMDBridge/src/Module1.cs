@@ -244,7 +244,7 @@ internal partial class Module1
 	internal unsafe static extern sbyte* lstrcpyA(sbyte* p0, sbyte* p1);
 
 	// The command engine now comes from the managed stand-in (see NativeMethods).
-	internal unsafe static StTradeCmdFrm* GetTradeCmdFrm() => (StTradeCmdFrm*)NativeMethods.GetTradeCmdFrm();
+	internal unsafe static StTradeCmdFrm* GetTradeCmdFrm() => NativeMethods.GetTradeCmdFrm();
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
