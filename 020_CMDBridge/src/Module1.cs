@@ -1755,20 +1755,20 @@ internal partial class Module1
 	/// Runs the destructor and then frees the 8-byte object only when bit 0 of the flag is set.
 	/// This lets the same routine serve both delete and in-place destruction.
 	/// </summary>
-	internal unsafe static void* tradeAdapterDelete(StTradeAdapter* a, uint A_)
+	internal unsafe static void* tradeAdapterDelete(StTradeAdapter* a, uint flags)
 	{
 		tradeAdapterDestroy(a);
-		if ((A_ & 1U) != 0U)
+		if ((flags & 1U) != 0U)
 		{
 			delete(a, 8U);
 		}
 		return (void*)a;
 	}
 
-	internal unsafe static void* mdAdapterDelete(StMdAdapter* a, uint A_)
+	internal unsafe static void* mdAdapterDelete(StMdAdapter* a, uint flags)
 	{
 		mdAdapterDestroy(a);
-		if ((A_ & 1U) != 0U)
+		if ((flags & 1U) != 0U)
 		{
 			delete(a, 8U);
 		}
@@ -2003,7 +2003,7 @@ internal partial class Module1
 	[PrePrepareMethod]
 	[SecurityCritical]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal static void onDomainUnload(object A_, EventArgs A_1)
+	internal static void onDomainUnload(object sender, EventArgs e)
 	{
 		if (unloadRegistered != 0 && Interlocked.Exchange(ref unloadHandled, 1) == 0)
 		{
