@@ -2269,12 +2269,12 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
 	{
-		bool flag = true;
+		bool expected = true;
 		if (func == null)
 		{
 			return -1;
 		}
-		if (tryEnterLock() == flag)
+		if (tryEnterLock() == expected)
 		{
 			try
 			{
@@ -2335,9 +2335,9 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
+		bool expected = true;
 		int result = 0;
-		if (initLock() == flag)
+		if (initLock() == expected)
 		{
 			// Starts with 128 bytes, which is 32 pointer slots on this 32-bit layout, matching the
 			// size of 32 set on the next lines.
@@ -2354,8 +2354,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (initLock() == flag)
+		bool expected = true;
+		if (initLock() == expected)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
 			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
