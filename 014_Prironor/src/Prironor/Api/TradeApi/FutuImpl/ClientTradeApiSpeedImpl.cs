@@ -807,8 +807,7 @@ namespace Prironor.Api.TradeApi.FutuImpl
             p1.OrderVolume = req.OrderVolume;             //组合数量
             p1.HedgeType = req.HedgeType;            //套保标志
             p1.Direction = req.Direction;            //方向标志 
-            var ret1 = this.tradeApi.ReqCombActionInsert(p1, dlgId);
-            return ret1;
+            return this.tradeApi.ReqCombActionInsert(p1, dlgId);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
