@@ -555,8 +555,7 @@ namespace Prironor.Business.Core.Services.Detail
         /// </summary>
         internal List<RspBillInfoQry> GetBillInfos()
         {
-            var result = new List<RspBillInfoQry>();
-            return result;
+            return new List<RspBillInfoQry>();
         }
 
     }
