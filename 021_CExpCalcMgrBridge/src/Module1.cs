@@ -555,8 +555,7 @@ unsafe internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static Guid ToGuid(GuidData* _guid)
     {
-        Guid guid = new Guid((uint)(*((int *)_guid)), *((ushort *)((byte *)_guid + 4)), *((ushort *)((byte *)_guid + 6)), *((byte *)_guid + 8), *((byte *)_guid + 9), *((byte *)_guid + 10), *((byte *)_guid + 11), *((byte *)_guid + 12), *((byte *)_guid + 13), *((byte *)_guid + 14), *((byte *)_guid + 15));
-        return guid;
+        return new Guid((uint)(*((int *)_guid)), *((ushort *)((byte *)_guid + 4)), *((ushort *)((byte *)_guid + 6)), *((byte *)_guid + 8), *((byte *)_guid + 9), *((byte *)_guid + 10), *((byte *)_guid + 11), *((byte *)_guid + 12), *((byte *)_guid + 13), *((byte *)_guid + 14), *((byte *)_guid + 15));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
