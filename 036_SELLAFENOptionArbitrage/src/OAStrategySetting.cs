@@ -263,14 +263,11 @@ namespace SELLAFEN.OptionArbitrage
 			// Each market family shows its panel only when its codes are present or its account
 			// has to be set up here. Then the option classes for the chosen market are reloaded.
 			OptionArbitrage args = (OptionArbitrage)base.Container;
-			bool flag = this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476);
-			if (flag)
+			if (this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476))
 			{
-				bool flag2 = args.OptionCodes == null || args.OptionCodes.Count<OptionCodeItem>() == 0;
-				if (flag2)
+				if (args.OptionCodes == null || args.OptionCodes.Count<OptionCodeItem>() == 0)
 				{
-					bool flag3 = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption) == null;
-					if (flag3)
+					if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption) == null)
 					{
 						args.AccountNeeded(OptionGroupAccountType.StockOption);
 						args.InitStockOptionInfo();
@@ -288,11 +285,9 @@ namespace SELLAFEN.OptionArbitrage
 			}
 			else
 			{
-				bool flag4 = args.ContractCodes == null;
-				if (flag4)
+				if (args.ContractCodes == null)
 				{
-					bool flag5 = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.FuturesOption) == null;
-					if (flag5)
+					if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.FuturesOption) == null)
 					{
 						args.AccountNeeded(OptionGroupAccountType.FuturesOption);
 						args.InitFutuOptionInfo();
@@ -308,22 +303,18 @@ namespace SELLAFEN.OptionArbitrage
 					this.FutuVis = Visibility.Visible;
 				}
 			}
-			bool flag6 = args.OptionManager == null;
-			if (!flag6)
+			if (!(args.OptionManager == null))
 			{
 				this.OptionTCodes.Clear();
 				this.OptionClasss = args.OptionManager.GetOptionClasssByMarket(this.MarketType);
-				bool flag7 = this.OptionClasss == null;
-				if (!flag7)
+				if (!(this.OptionClasss == null))
 				{
 					// First() throws when no class matches the current market, and it looks only
 					// at the first match when deciding whether codes are present.
-					bool flag8 = this.OptionClasss.Count<OAOptionClass>() == 0 || this.OptionClasss.Where((OAOptionClass e)=> e.MarketType == this.MarketType).First<OAOptionClass>().OptionCodes.Count<KeyValuePair<string, OAOptionCode>>() == 0;
-					if (!flag8)
+					if (!(this.OptionClasss.Count<OAOptionClass>() == 0 || this.OptionClasss.Where((OAOptionClass e)=> e.MarketType == this.MarketType).First<OAOptionClass>().OptionCodes.Count<KeyValuePair<string, OAOptionCode>>() == 0))
 					{
 						OAOptionClass curOptionClass = null;
-						bool flag9 = !string.IsNullOrEmpty(this.CurOptionClassName);
-						if (flag9)
+						if (!string.IsNullOrEmpty(this.CurOptionClassName))
 						{
 							// A saved class name is used once to restore the earlier selection and
 							// is then cleared, so later market changes fall back to the first
@@ -331,8 +322,7 @@ namespace SELLAFEN.OptionArbitrage
 							curOptionClass = this.OptionClasss.FirstOrDefault((OAOptionClass e)=> this.CurOptionClassName == e.ClassName);
 							this.CurOptionClassName = "";
 						}
-						bool flag10 = curOptionClass == null;
-						if (flag10)
+						if (curOptionClass == null)
 						{
 							curOptionClass = this.OptionClasss.FirstOrDefault<OAOptionClass>();
 						}
@@ -346,14 +336,12 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SelectOptionClass()
 		{
-			bool flag = this.OptionExpirations == null;
-			if (flag)
+			if (this.OptionExpirations == null)
 			{
 				this.OptionExpirations = new ObservableCollection<OAOptionExpiration>();
 			}
 			this.OptionExpirations.Clear();
-			bool flag2 = this.CurOptionClass != null;
-			if (flag2)
+			if (this.CurOptionClass != null)
 			{
 				((OptionArbitrage)base.Container).OptionManager.ModifySelOptionClass(this.CurOptionClass);
 				foreach (OAOptionExpiration current in this.CurOptionClass.OptionExpirations)
@@ -370,16 +358,14 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SelectMonth()
 		{
-			bool flag = this.SelectedExpiration != null;
-			if (flag)
+			if (this.SelectedExpiration != null)
 			{
 				// A month key is the class prefix followed by the upper-cased month. With class
 				// "abc" and month "2406", the key is "ABC2406". The same key is used in
 				// SelectedOptionTCodesDict, in StrategyTemplatesDict and in each option class's
 				// own dictionary, so every place that builds a key must build it the same way.
 				string text = this.GetClassPrefix(this.CurOptionClass, this.SelectedExpiration) + this.SelectedExpiration.Month.ToUpper();
-				bool flag2 = !this.SelectedOptionTCodesDict.ContainsKey(text);
-				if (flag2)
+				if (!this.SelectedOptionTCodesDict.ContainsKey(text))
 				{
 					this.SelectedOptionTCodesDict.Add(text, new MonthSelection
 					{
@@ -438,8 +424,7 @@ namespace SELLAFEN.OptionArbitrage
 			this.RevCloseThreshold = System.Math.Round(this.RevCloseThreshold, 4);
 			// Values are written to CurMonth only while needSave is true. During a month switch
 			// this keeps the previous month's thresholds out of the new month's record.
-			bool flag = this.CurMonth != null && this.needSave;
-			if (flag)
+			if (this.CurMonth != null && this.needSave)
 			{
 				this.CurMonth.OpenThreshold = this.OpenThreshold;
 				this.CurMonth.CloseThreshold = this.CloseThreshold;
@@ -478,8 +463,7 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckBox()
 		{
-			bool flag = this.needSave && this.CurMonth != null;
-			if (flag)
+			if (this.needSave && this.CurMonth != null)
 			{
 				this.CurMonth.IsBoxChecked = this.IsBoxChecked;
 			}
@@ -489,8 +473,7 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckParity()
 		{
-			bool flag = this.needSave && this.CurMonth != null;
-			if (flag)
+			if (this.needSave && this.CurMonth != null)
 			{
 				this.CurMonth.IsParityChecked = this.IsParityChecked;
 			}
@@ -500,8 +483,7 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckAutoStop()
 		{
-			bool flag = this.needSave && this.CurMonth != null;
-			if (flag)
+			if (this.needSave && this.CurMonth != null)
 			{
 				this.CurMonth.IsAutoStop = this.IsAutoStop;
 			}
@@ -538,8 +520,7 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetThresholdByStrartBorder()
 		{
-			bool flag = this.CurMonth != null;
-			if (flag)
+			if (this.CurMonth != null)
 			{
 				foreach (StrikePriceParam current in this.OptionTCodes)
 				{
@@ -597,14 +578,11 @@ namespace SELLAFEN.OptionArbitrage
 				from e in this.StrategyTemplatesDict.Values
 				group e by e.MarketType)
 			{
-				bool flag3 = temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476);
-				if (flag3)
+				if (temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || temp.Key == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476))
 				{
-					bool flag4 = oa.OptionCodes == null;
-					if (flag4)
+					if (oa.OptionCodes == null)
 					{
-						bool flag5 = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption) == null;
-						if (flag5)
+						if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption) == null)
 						{
 							oa.InitStockOptionInfo();
 						}
@@ -617,11 +595,9 @@ namespace SELLAFEN.OptionArbitrage
 				}
 				else
 				{
-					bool flag6 = temp.Key != iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) && temp.Key != iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476) && oa.ContractCodes == null;
-					if (flag6)
+					if (temp.Key != iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) && temp.Key != iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476) && oa.ContractCodes == null)
 					{
-						bool flag7 = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.FuturesOption) == null;
-						if (flag7)
+						if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.FuturesOption) == null)
 						{
 							oa.InitFutuOptionInfo();
 						}
@@ -637,8 +613,7 @@ namespace SELLAFEN.OptionArbitrage
 					foreach (OAOptionExpiration expiration in optionClass.OptionExpirations)
 					{
 						string key = this.GetClassPrefix(optionClass, expiration) + expiration.Month.ToUpper();
-						bool flag8 = this.StrategyTemplatesDict.ContainsKey(key);
-						if (flag8)
+						if (this.StrategyTemplatesDict.ContainsKey(key))
 						{
 							this.StrategyTemplatesDict[key].SetContainer(base.Container);
 							this.StrategyTemplatesDict[key].InitStrategyTemplate(expiration);
@@ -663,8 +638,7 @@ namespace SELLAFEN.OptionArbitrage
 			// be changed while looping.
 			foreach (string item2 in this.SelectedOptionTCodesDict.Keys.ToList<string>())
 			{
-				bool flag9 = !this.StrategyTemplatesDict.ContainsKey(item2);
-				if (flag9)
+				if (!this.StrategyTemplatesDict.ContainsKey(item2))
 				{
 					this.SelectedOptionTCodesDict.Remove(item2);
 				}
@@ -717,11 +691,9 @@ namespace SELLAFEN.OptionArbitrage
 						// A template is kept only when the month has at least one strike and at
 						// least one of the two strategies is ticked. Otherwise any existing
 						// template for the key is ended and removed from both dictionaries.
-						bool flag = this.SelectedOptionTCodesDict.ContainsKey(key) && this.SelectedOptionTCodesDict[key].StrikePrices.Count > 0 && (this.SelectedOptionTCodesDict[key].IsBoxChecked || this.SelectedOptionTCodesDict[key].IsParityChecked);
-						if (flag)
+						if (this.SelectedOptionTCodesDict.ContainsKey(key) && this.SelectedOptionTCodesDict[key].StrikePrices.Count > 0 && (this.SelectedOptionTCodesDict[key].IsBoxChecked || this.SelectedOptionTCodesDict[key].IsParityChecked))
 						{
-							bool flag2 = !this.StrategyTemplatesDict.ContainsKey(key);
-							if (flag2)
+							if (!this.StrategyTemplatesDict.ContainsKey(key))
 							{
 								OAStrategyTemplate oaStrategyTemplate = new OAStrategyTemplate
 								{
@@ -735,8 +707,7 @@ namespace SELLAFEN.OptionArbitrage
 								// removed together when the template ends.
 								this.StrategyTemplatesDict.Add(key, oaStrategyTemplate);
 								this.StrategyTemplatesDict[key].SetContainer(base.Container);
-								bool flag3 = !optionClass.StrategyTemplatesDict.ContainsKey(key);
-								if (flag3)
+								if (!optionClass.StrategyTemplatesDict.ContainsKey(key))
 								{
 									optionClass.StrategyTemplatesDict.Add(key, oaStrategyTemplate);
 								}
@@ -746,8 +717,7 @@ namespace SELLAFEN.OptionArbitrage
 							{
 								// Each code is added once, even when it appears twice in the
 								// expiration, so the template never receives duplicates.
-								bool flag4 = this.SelectedOptionTCodesDict[key].StrikePrices.Contains(optionTCode.ExercisePrice) && !list.Contains(optionTCode);
-								if (flag4)
+								if (this.SelectedOptionTCodesDict[key].StrikePrices.Contains(optionTCode.ExercisePrice) && !list.Contains(optionTCode))
 								{
 									list.Add(optionTCode);
 								}
@@ -770,13 +740,11 @@ namespace SELLAFEN.OptionArbitrage
 						}
 						else
 						{
-							bool flag5 = this.StrategyTemplatesDict.ContainsKey(key);
-							if (flag5)
+							if (this.StrategyTemplatesDict.ContainsKey(key))
 							{
 								this.StrategyTemplatesDict[key].EndTemplate();
 								this.StrategyTemplatesDict.Remove(key);
-								bool flag6 = optionClass.StrategyTemplatesDict.ContainsKey(key);
-								if (flag6)
+								if (optionClass.StrategyTemplatesDict.ContainsKey(key))
 								{
 									optionClass.StrategyTemplatesDict.Remove(key);
 								}
@@ -791,9 +759,8 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetClassPrefix(OAOptionClass e, OAOptionExpiration o)
 		{
-			bool flag = e == null || o == null;
 			string result;
-			if (flag)
+			if (e == null || o == null)
 			{
 				result = "";
 			}
@@ -803,8 +770,7 @@ namespace SELLAFEN.OptionArbitrage
 				// The class name is left out when the month text already contains it, so a month
 				// that carries the class name gives no doubled name in the key. The comparison
 				// ignores case. A null class or expiration gives an empty prefix.
-				bool flag2 = !o.Month.ToUpper().Contains(e.ClassName.ToUpper());
-				if (flag2)
+				if (!o.Month.ToUpper().Contains(e.ClassName.ToUpper()))
 				{
 					text = e.ClassName.ToUpper();
 				}
@@ -818,8 +784,7 @@ namespace SELLAFEN.OptionArbitrage
         public void AddStrategyTemplate(string markeyType, OAOptionClass optionClass, OAOptionExpiration expiration, List<OAOptionTCode> optionTCodes, bool isParity)
 		{
 			string text = this.GetClassPrefix(optionClass, expiration) + expiration.Month.ToUpper();
-			bool flag = !this.SelectedOptionTCodesDict.ContainsKey(text);
-			if (flag)
+			if (!this.SelectedOptionTCodesDict.ContainsKey(text))
 			{
 				// A new month starts with exactly one strategy ticked: parity when isParity is
 				// true, box otherwise.
@@ -844,8 +809,7 @@ namespace SELLAFEN.OptionArbitrage
 			MonthSelection monthSelection = this.SelectedOptionTCodesDict[text];
 			foreach (OAOptionTCode optionTCode in optionTCodes)
 			{
-				bool flag2 = !monthSelection.StrikePrices.Contains(optionTCode.ExercisePrice);
-				if (flag2)
+				if (!monthSelection.StrikePrices.Contains(optionTCode.ExercisePrice))
 				{
 					monthSelection.StrikePrices.Add(optionTCode.ExercisePrice);
 				}
@@ -889,19 +853,16 @@ namespace SELLAFEN.OptionArbitrage
 			bool flag = false;
 			foreach (OAStrategyTemplate current in this.StrategyTemplatesDict.Values)
 			{
-				bool isChecked = current.IsChecked;
-				if (isChecked)
+				if (current.IsChecked)
 				{
-					bool flag2 = !current.CheckThreshold();
-					if (flag2)
+					if (!current.CheckThreshold())
 					{
 						flag = true;
 						current.IsChecked = false;
 					}
 				}
 			}
-			bool flag3 = flag;
-			if (flag3)
+			if (flag)
 			{
 				OptionArbitrage oa = this.Container as OptionArbitrage;
 				oa.MessageBox.Show(iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(2162), iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(2098), MessageBoxButton.OK, MessageBoxImage.Exclamation);
