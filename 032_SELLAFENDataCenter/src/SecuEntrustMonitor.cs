@@ -84,7 +84,7 @@ namespace SELLAFEN.DataCenter
                 // objects held by the shared order data.
                 this.EntrustInfos = new ObservableCollection<StockEntrustQueryResponse>(
                     SELLAFENContext.EntrustData.GetStockEntrustInfos(this.Account)
-                    .Select(e => (StockEntrustQueryResponse)e.Clone()));
+                    .Select(e => e.Clone()));
                 if (this.EntrustInfos == null)
                 {
                     this.EntrustInfos = new ObservableCollection<StockEntrustQueryResponse>();
