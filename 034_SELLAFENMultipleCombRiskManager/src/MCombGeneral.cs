@@ -172,7 +172,7 @@ namespace SELLAFEN.MultipleCombRiskManager
                 container.ClassificationSetting = setting;
                 ((MultipleCombRiskManager)Container).ManualOrderRegion.UpdateOrderResponseHandler = null;
                 ((MultipleCombRiskManager)Container).PortfolioMonitorRegion.MonitorItem = ((MultipleCombRiskManager)Container).PortfolioMonitorRegion.MonitorItems
-                    .FirstOrDefault() as MonitorItemBase;
+                    .FirstOrDefault();
                 ((MultipleCombRiskManager)Container).PortfolioMonitorRegion.InitUnderlying();
                 saveClassificationSetting(container.ClassificationSetting);
             }
