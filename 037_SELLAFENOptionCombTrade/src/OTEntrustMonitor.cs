@@ -376,7 +376,7 @@ namespace SELLAFEN.OptionCombTrade
                     var item = StockEntrustInfos?.FirstOrDefault(e => e.EntrustNo == entrust.EntrustNo);
                     if (item == null)
                     {
-                        item = entrust.Clone() as StockEntrustQueryResponse;
+                        item = entrust.Clone();
                         StockEntrustInfos.Insert(0, item);
                         // For a new row the whole filled and hanging amounts count as the change,
                         // since no earlier state exists to subtract.
@@ -438,7 +438,7 @@ namespace SELLAFEN.OptionCombTrade
                     && e.OrderRef == entrust.OrderRef);
                     if (item == null)
                     {
-                        item = entrust.Clone() as FutureEntrustQueryResponse;
+                        item = entrust.Clone();
                         FutuEntrustInfos.Insert(0, item);
                         changeAmount = item.BusinessAmount;
                         hang = item.GetHangAmount();
@@ -480,7 +480,7 @@ namespace SELLAFEN.OptionCombTrade
                     && e.ExchangeType == entrust.ExchangeType);
                     if (item == null)
                     {
-                        item = entrust.Clone() as OptionEntrustItem;
+                        item = entrust.Clone();
                         StockOptionEntrustInfos.Insert(0, item);
                         changeAmount = item.BusinessAmount;
                         hang = item.GetHangAmount();

@@ -981,7 +981,7 @@ namespace SELLAFEN.OptionCombTrade
                 this.SelectedAutoTradeMonitor = GroupManager.SelectedGroupItem.AutoTradeMonitorGroup;
                 //改变分组的数据
 
-                (((OptionGroupTrade)Container).HedgingUnderlyingMonitorRegion as OTHedgingUnderlyingMonitor).GetHedgingUnderlyingCode();
+                ((OptionGroupTrade)Container).HedgingUnderlyingMonitorRegion.GetHedgingUnderlyingCode();
                 //刷新折线图
                 EventQueue.AddEvent(EventClearChart, null);
 

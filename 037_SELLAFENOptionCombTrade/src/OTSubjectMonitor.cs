@@ -50,7 +50,7 @@ namespace SELLAFEN.OptionCombTrade
 
         public string MarketType
         {
-            get { return (string)GetValue(() => MarketType); }
+            get { return GetValue(() => MarketType); }
             set { SetValue(() => MarketType, value); }
         }
 
@@ -60,62 +60,62 @@ namespace SELLAFEN.OptionCombTrade
         [Newtonsoft.Json.JsonIgnore]
         public ObservableCollection<OTSubjectCode> SubjectCodeInfos
         {
-            get { return (ObservableCollection<OTSubjectCode>)GetValue(() => SubjectCodeInfos); }
+            get { return GetValue(() => SubjectCodeInfos); }
             set { SetValue(() => SubjectCodeInfos, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public List<OTOptionClass> OptionClasss
         {
-            get { return (List<OTOptionClass>)GetValue(() => OptionClasss); }
+            get { return GetValue(() => OptionClasss); }
             set { SetValue(() => OptionClasss, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public OTOptionClass CurOptionClass
         {
-            get { return (OTOptionClass)GetValue(() => CurOptionClass); }
+            get { return GetValue(() => CurOptionClass); }
             set { SetValue(() => CurOptionClass, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public bool IsEnabledMarket
         {
-            get { return (bool)GetValue(() => IsEnabledMarket); }
+            get { return GetValue(() => IsEnabledMarket); }
             set { SetValue(() => IsEnabledMarket, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public bool IsEnabledOptionClass
         {
-            get { return (bool)GetValue(() => IsEnabledOptionClass); }
+            get { return GetValue(() => IsEnabledOptionClass); }
             set { SetValue(() => IsEnabledOptionClass, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public ObservableCollection<OptionExpiration> OptionExpirations
         {
-            get { return (ObservableCollection<OptionExpiration>)GetValue(() => OptionExpirations); }
+            get { return GetValue(() => OptionExpirations); }
             set { SetValue(() => OptionExpirations, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public ObservableCollection<OptionExpiration> CurOptionExpirations
         {
-            get { return (ObservableCollection<OptionExpiration>)GetValue(() => CurOptionExpirations); }
+            get { return GetValue(() => CurOptionExpirations); }
             set { SetValue(() => CurOptionExpirations, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public bool IsEnabledOptionExpiration
         {
-            get { return (bool)GetValue(() => IsEnabledOptionExpiration); }
+            get { return GetValue(() => IsEnabledOptionExpiration); }
             set { SetValue(() => IsEnabledOptionExpiration, value); }
         }
 
         public ObservableCollection<MarketTranslate> MarketTypeList
         {
-            get { return (ObservableCollection<MarketTranslate>)GetValue(() => MarketTypeList); }
+            get { return GetValue(() => MarketTypeList); }
             set { SetValue(() => MarketTypeList, value); }
         }
 
@@ -124,7 +124,7 @@ namespace SELLAFEN.OptionCombTrade
         /// </summary>
         public string CurOptionClassName
         {
-            get { return (string)GetValue(() => CurOptionClassName); }
+            get { return GetValue(() => CurOptionClassName); }
             set { SetValue(() => CurOptionClassName, value); }
         }
 
@@ -219,14 +219,14 @@ namespace SELLAFEN.OptionCombTrade
         [Newtonsoft.Json.JsonIgnore]
         public Visibility StockVis
         {
-            get { return (Visibility)GetValue(() => StockVis); }
+            get { return GetValue(() => StockVis); }
             set { SetValue(() => StockVis, value); }
         }
 
         [Newtonsoft.Json.JsonIgnore]
         public Visibility FutuVis
         {
-            get { return (Visibility)GetValue(() => FutuVis); }
+            get { return GetValue(() => FutuVis); }
             set { SetValue(() => FutuVis, value); }
         }
 
@@ -566,7 +566,7 @@ namespace SELLAFEN.OptionCombTrade
             /// </summary>
             public OTSubjectCode Subject
             {
-                get { return (OTSubjectCode)GetValue(() => Subject); }
+                get { return GetValue(() => Subject); }
                 set { SetValue(() => Subject, value); }
             }
 
@@ -575,55 +575,55 @@ namespace SELLAFEN.OptionCombTrade
             /// </summary>
             public string SubjectName
             {
-                get { return (string)GetValue(() => SubjectName); }
+                get { return GetValue(() => SubjectName); }
                 set { SetValue(() => SubjectName, value); }
             }
 
             public double EntrustPrice
             {
-                get { return (double)GetValue(() => EntrustPrice); }
+                get { return GetValue(() => EntrustPrice); }
                 set { SetValue(() => EntrustPrice, value); }
             }
 
             public int EntrustAmount
             {
-                get { return (int)GetValue(() => EntrustAmount); }
+                get { return GetValue(() => EntrustAmount); }
                 set { SetValue(() => EntrustAmount, value); }
             }
 
             public EntrustBS EntrustBS
             {
-                get { return (EntrustBS)GetValue(() => EntrustBS); }
+                get { return GetValue(() => EntrustBS); }
                 set { SetValue(() => EntrustBS, value); }
             }
 
             public FuturesDirection EntrustDirection
             {
-                get { return (FuturesDirection)GetValue(() => EntrustDirection); }
+                get { return GetValue(() => EntrustDirection); }
                 set { SetValue(() => EntrustDirection, value); }
             }
 
             public FuturesPositionDirection UnderlyingEntrustDirection
             {
-                get { return (FuturesPositionDirection)GetValue(() => UnderlyingEntrustDirection); }
+                get { return GetValue(() => UnderlyingEntrustDirection); }
                 set { SetValue(() => UnderlyingEntrustDirection, value); }
             }
 
             public bool ShortPositionAblity
             {
-                get { return (bool)GetValue(() => ShortPositionAblity); }
+                get { return GetValue(() => ShortPositionAblity); }
                 set { SetValue(() => ShortPositionAblity, value); }
             }
 
             public double PriceUnit
             {
-                get { return (double)GetValue(() => PriceUnit); }
+                get { return GetValue(() => PriceUnit); }
                 set { SetValue(() => PriceUnit, value); }
             }
 
             public int AmountUnit
             {
-                get { return (int)GetValue(() => AmountUnit); }
+                get { return GetValue(() => AmountUnit); }
                 set { SetValue(() => AmountUnit, value); }
             }
 
