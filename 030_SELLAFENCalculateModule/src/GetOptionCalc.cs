@@ -132,8 +132,7 @@ namespace SELLAFEN.CalculateModule
         public static IOptionCalc GetOptionItemCalc()
         {
             // The cast throws if the configured type does not implement IOptionCalc.
-            IOptionCalc calc = (IOptionCalc)Activator.CreateInstance(OptionCalcType);
-            return calc;
+            return (IOptionCalc)Activator.CreateInstance(OptionCalcType);
         }
 
         /// <summary>
