@@ -1849,8 +1849,7 @@ namespace SELLAFEN.DataCenter
         }
         public T Load<T>(string AccountID, string ModelName, string Name) where T : class
         {
-            T modle = dApi.Load<T>(AccountID, ModelName, Name);
-            return modle;
+            return dApi.Load<T>(AccountID, ModelName, Name);
         }
         public List<OptionExeassignResponse> QueryOptionExeassigns(string AccountID)
         {
