@@ -364,16 +364,16 @@ namespace SELLAFEN.OptionArbitrage
 				// "abc" and month "2406", the key is "ABC2406". The same key is used in
 				// SelectedOptionTCodesDict, in StrategyTemplatesDict and in each option class's
 				// own dictionary, so every place that builds a key must build it the same way.
-				string text = this.GetClassPrefix(this.CurOptionClass, this.SelectedExpiration) + this.SelectedExpiration.Month.ToUpper();
-				if (!this.SelectedOptionTCodesDict.ContainsKey(text))
+				string key = this.GetClassPrefix(this.CurOptionClass, this.SelectedExpiration) + this.SelectedExpiration.Month.ToUpper();
+				if (!this.SelectedOptionTCodesDict.ContainsKey(key))
 				{
-					this.SelectedOptionTCodesDict.Add(text, new MonthSelection
+					this.SelectedOptionTCodesDict.Add(key, new MonthSelection
 					{
-						Key = text,
+						Key = key,
 						MarketType = this.MarketType
 					});
 				}
-				this.CurMonth = this.SelectedOptionTCodesDict[text];
+				this.CurMonth = this.SelectedOptionTCodesDict[key];
 				// Clearing needSave here keeps loaded values from being echoed into the month
 				// record one property at a time while the copy is still half done.
 				this.needSave = false;
@@ -783,30 +783,30 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddStrategyTemplate(string markeyType, OAOptionClass optionClass, OAOptionExpiration expiration, List<OAOptionTCode> optionTCodes, bool isParity)
 		{
-			string text = this.GetClassPrefix(optionClass, expiration) + expiration.Month.ToUpper();
-			if (!this.SelectedOptionTCodesDict.ContainsKey(text))
+			string key = this.GetClassPrefix(optionClass, expiration) + expiration.Month.ToUpper();
+			if (!this.SelectedOptionTCodesDict.ContainsKey(key))
 			{
 				// A new month starts with exactly one strategy ticked: parity when isParity is
 				// true, box otherwise.
-				this.SelectedOptionTCodesDict.Add(text, new MonthSelection
+				this.SelectedOptionTCodesDict.Add(key, new MonthSelection
 				{
-					Key = text,
+					Key = key,
 					MarketType = markeyType,
 					IsParityChecked = isParity,
 					IsBoxChecked = !isParity
 				});
 			}
-			else if (this.SelectedOptionTCodesDict[text].StrikePrices.Count < 1)
+			else if (this.SelectedOptionTCodesDict[key].StrikePrices.Count < 1)
 			{
-				this.SelectedOptionTCodesDict[text].IsParityChecked = isParity;
-				this.SelectedOptionTCodesDict[text].IsBoxChecked = !isParity;
+				this.SelectedOptionTCodesDict[key].IsParityChecked = isParity;
+				this.SelectedOptionTCodesDict[key].IsBoxChecked = !isParity;
 			}
 			else
 			{
-				this.SelectedOptionTCodesDict[text].IsParityChecked = (this.SelectedOptionTCodesDict[text].IsParityChecked ? true : isParity);
-				this.SelectedOptionTCodesDict[text].IsBoxChecked = (this.SelectedOptionTCodesDict[text].IsBoxChecked ? true : (!isParity));
+				this.SelectedOptionTCodesDict[key].IsParityChecked = (this.SelectedOptionTCodesDict[key].IsParityChecked ? true : isParity);
+				this.SelectedOptionTCodesDict[key].IsBoxChecked = (this.SelectedOptionTCodesDict[key].IsBoxChecked ? true : (!isParity));
 			}
-			MonthSelection monthSelection = this.SelectedOptionTCodesDict[text];
+			MonthSelection monthSelection = this.SelectedOptionTCodesDict[key];
 			foreach (OAOptionTCode optionTCode in optionTCodes)
 			{
 				if (!monthSelection.StrikePrices.Contains(optionTCode.ExercisePrice))
