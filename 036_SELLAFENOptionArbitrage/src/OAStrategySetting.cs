@@ -766,15 +766,15 @@ namespace SELLAFEN.OptionArbitrage
 			}
 			else
 			{
-				string text = "";
+				string prefix = "";
 				// The class name is left out when the month text already contains it, so a month
 				// that carries the class name gives no doubled name in the key. The comparison
 				// ignores case. A null class or expiration gives an empty prefix.
 				if (!o.Month.ToUpper().Contains(e.ClassName.ToUpper()))
 				{
-					text = e.ClassName.ToUpper();
+					prefix = e.ClassName.ToUpper();
 				}
-				result = text;
+				result = prefix;
 			}
 			return result;
 		}
