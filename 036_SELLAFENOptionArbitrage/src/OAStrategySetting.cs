@@ -643,8 +643,8 @@ namespace SELLAFEN.OptionArbitrage
 					this.SelectedOptionTCodesDict.Remove(item2);
 				}
 			}
-			bool flag2 = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.StockOption) != null;
-			if (flag2)
+			bool hasAccount = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.StockOption) != null;
+			if (hasAccount)
 			{
 				this.StockVis = Visibility.Visible;
 			}
@@ -652,8 +652,8 @@ namespace SELLAFEN.OptionArbitrage
 			{
 				this.StockVis = Visibility.Collapsed;
 			}
-			flag2 = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.FuturesOption) != null;
-			if (flag2)
+			hasAccount = ((QCControl)this.Container).GetAccount(OptionGroupAccountType.FuturesOption) != null;
+			if (hasAccount)
 			{
 				this.FutuVis = Visibility.Visible;
 			}
