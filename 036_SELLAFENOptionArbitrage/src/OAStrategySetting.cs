@@ -850,19 +850,19 @@ namespace SELLAFEN.OptionArbitrage
 			// always accepted and the user only sees a warning.
 			this.SetThreshold();
 			this.UpdateTemplates();
-			bool flag = false;
+			bool thresholdFailed = false;
 			foreach (OAStrategyTemplate current in this.StrategyTemplatesDict.Values)
 			{
 				if (current.IsChecked)
 				{
 					if (!current.CheckThreshold())
 					{
-						flag = true;
+						thresholdFailed = true;
 						current.IsChecked = false;
 					}
 				}
 			}
-			if (flag)
+			if (thresholdFailed)
 			{
 				OptionArbitrage oa = this.Container as OptionArbitrage;
 				oa.MessageBox.Show(iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(2162), iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(2098), MessageBoxButton.OK, MessageBoxImage.Exclamation);
