@@ -625,16 +625,16 @@ namespace SELLAFEN.CalculateModule
             // 0.05 gives 2. A whole tick such as 1 has no dot, so IndexOf returns -1 and the full
             // text "1" gives 1 place.
             int startIndex = this.TickSize.ToString().IndexOf(".");
-            int num = this.TickSize.ToString().Substring(startIndex + 1).Length;
-            double num2 = 0.0;
+            int tickDecimals = this.TickSize.ToString().Substring(startIndex + 1).Length;
+            double greeksResult = 0.0;
             if (!double.IsNaN(this.TheoreticalIV))
             {
-                num2 = this.ItemCalculator.UpdateGreeks(lastPrice, this.StrikePrice, this.RiskFreeRate, this.ImpliedDividend, this.TheoreticalIV, this.CalendarMaturityTime, this.Type);
+                greeksResult = this.ItemCalculator.UpdateGreeks(lastPrice, this.StrikePrice, this.RiskFreeRate, this.ImpliedDividend, this.TheoreticalIV, this.CalendarMaturityTime, this.Type);
             }
             // A negative return from UpdateGreeks marks a failed calculation, and the Greeks
-            // listed here are set to NaN. When TheoreticalIV is NaN, num2 stays 0 and the
+            // listed here are set to NaN. When TheoreticalIV is NaN, greeksResult stays 0 and the
             // calculator's current values are copied.
-            if (num2 < 0.0)
+            if (greeksResult < 0.0)
             {
                 this.Delta = double.NaN;
                 this.Theta = double.NaN;
@@ -662,7 +662,7 @@ namespace SELLAFEN.CalculateModule
             }
             // Time value is rounded to the tick size's decimal places, half away from zero. For
             // example, 1.2350 with a 0.05 tick becomes 1.24.
-            this.TimeValue = Math.Round(this.ItemCalculator.GetTimeValue(this.LastPrice, lastPrice, this.StrikePrice, this.Type), num, MidpointRounding.AwayFromZero);
+            this.TimeValue = Math.Round(this.ItemCalculator.GetTimeValue(this.LastPrice, lastPrice, this.StrikePrice, this.Type), tickDecimals, MidpointRounding.AwayFromZero);
             this.InnerValue = this.ItemCalculator.GetInnerValue(lastPrice, this.StrikePrice, this.Type);
             this.LastPayoff = this.InnerValue - this.LastPrice;
             this.BidPayoff = this.InnerValue - this.BuyPrice;
@@ -671,7 +671,7 @@ namespace SELLAFEN.CalculateModule
             // last price.
             if (this.TheoreticalIV != 0.0 && !double.IsNaN(this.TheoreticalIV))
             {
-                this.TheroeticalPrice = Math.Round(this.ItemCalculator.GetTheroeticalPrice(lastPrice, this.StrikePrice, this.RiskFreeRate, this.ImpliedDividend, this.TheoreticalIV, this.CalendarMaturityTime, this.Type, this.TickSize), num, MidpointRounding.AwayFromZero);
+                this.TheroeticalPrice = Math.Round(this.ItemCalculator.GetTheroeticalPrice(lastPrice, this.StrikePrice, this.RiskFreeRate, this.ImpliedDividend, this.TheoreticalIV, this.CalendarMaturityTime, this.Type, this.TickSize), tickDecimals, MidpointRounding.AwayFromZero);
                 return;
             }
             this.TheroeticalPrice = this.LastPrice;
