@@ -947,11 +947,11 @@ namespace SELLAFEN.CalculateModule
             {
                 this.UpLimitPrice = (double)this.SnapShot.UpPrice;
                 this.DownLimitPrice = (double)this.SnapShot.DownPrice;
-                // num is the ladder midpoint (20). Bid levels are written from index 20 upwards
+                // midIndex is the ladder midpoint (20). Bid levels are written from index 20 upwards
                 // and ask levels from index 19 downwards, so the best bid and the best ask meet at
                 // the centre.
-                int num = this.OfferInfos.Count<CMOfferInfo>() / 2;
-                int num2 = 0;
+                int midIndex = this.OfferInfos.Count<CMOfferInfo>() / 2;
+                int level = 0;
                 // When no bid is quoted, the synthetic levels start one tick below the down limit,
                 // so every bid level is cleared.
                 double downLimitPrice = this.DownLimitPrice;
@@ -963,69 +963,69 @@ namespace SELLAFEN.CalculateModule
                     {
                         break;
                     }
-                    this.OfferInfos[num + num2].Price = decimal.ToDouble(bidOfferInfo.Price);
-                    this.OfferInfos[num + num2].Amount = new long?(bidOfferInfo.Amount);
+                    this.OfferInfos[midIndex + level].Price = decimal.ToDouble(bidOfferInfo.Price);
+                    this.OfferInfos[midIndex + level].Amount = new long?(bidOfferInfo.Amount);
                     downLimitPrice = decimal.ToDouble(bidOfferInfo.Price);
-                    this.BidPrices[num2] = downLimitPrice;
-                    num2++;
+                    this.BidPrices[level] = downLimitPrice;
+                    level++;
                 }
                 // Levels beyond the quoted depth continue one tick below the last bid, with zero
                 // amount, until they would fall under the down limit. Past that point they are
                 // cleared, and BidPrices holds 0.
                 downLimitPrice -= this.TickSize;
-                for (int i = num + num2; i < num * 2; i++)
+                for (int i = midIndex + level; i < midIndex * 2; i++)
                 {
                     if (downLimitPrice >= this.DownLimitPrice)
                     {
                         this.OfferInfos[i].Price = downLimitPrice;
                         this.OfferInfos[i].Amount = new long?(0L);
-                        this.BidPrices[num2] = downLimitPrice;
+                        this.BidPrices[level] = downLimitPrice;
                         downLimitPrice -= this.TickSize;
                     }
                     else
                     {
-                        this.BidPrices[num2] = 0.0;
+                        this.BidPrices[level] = 0.0;
                         this.OfferInfos[i].Price = default(double?);
                         this.OfferInfos[i].Amount = default(long?);
                     }
-                    num2++;
+                    level++;
                 }
                 // This moves the index to 19, the best ask slot. The asks then fill towards index
                 // 0.
-                num--;
+                midIndex--;
                 downLimitPrice = this.UpLimitPrice;
-                num2 = 0;
+                level = 0;
                 foreach (BidOfferInfo bidOfferInfo2 in this.SnapShot.OfferInfos)
                 {
                     if (bidOfferInfo2.Price <= decimal.Zero)
                     {
                         break;
                     }
-                    this.OfferInfos[num - num2].Price = decimal.ToDouble(bidOfferInfo2.Price);
-                    this.OfferInfos[num - num2].Amount = new long?(bidOfferInfo2.Amount);
+                    this.OfferInfos[midIndex - level].Price = decimal.ToDouble(bidOfferInfo2.Price);
+                    this.OfferInfos[midIndex - level].Amount = new long?(bidOfferInfo2.Amount);
                     downLimitPrice = decimal.ToDouble(bidOfferInfo2.Price);
-                    this.AskPrices[num2] = downLimitPrice;
-                    num2++;
+                    this.AskPrices[level] = downLimitPrice;
+                    level++;
                 }
                 // The asks continue one tick above the last quoted ask up to the up limit. With no
                 // quoted ask, they start above the up limit and are all cleared.
                 downLimitPrice += this.TickSize;
-                for (int j = num - num2; j >= 0; j--)
+                for (int j = midIndex - level; j >= 0; j--)
                 {
                     if (downLimitPrice <= this.UpLimitPrice)
                     {
                         this.OfferInfos[j].Price = downLimitPrice;
                         this.OfferInfos[j].Amount = new long?(0L);
-                        this.AskPrices[num2] = downLimitPrice;
+                        this.AskPrices[level] = downLimitPrice;
                         downLimitPrice += this.TickSize;
                     }
                     else
                     {
-                        this.AskPrices[num2] = 0.0;
+                        this.AskPrices[level] = 0.0;
                         this.OfferInfos[j].Price = default(double?);
                         this.OfferInfos[j].Amount = default(long?);
                     }
-                    num2++;
+                    level++;
                 }
             }
         }
