@@ -1040,38 +1040,38 @@ namespace SELLAFEN.CalculateModule
             {
                 // The ask and bid price lists are index-aligned with the ladder. Level i on the
                 // ask side maps to entry 19 - i, and on the bid side to entry 20 + i.
-                List<double> otherIVs = this.ItemCalculator.GetOtherIVs(this.AskPrices, this.AskIV);
-                List<double> otherIVs2 = this.ItemCalculator.GetOtherIVs(this.BidPrices, this.BidIV);
-                int num = this.OfferInfos.Count / 2;
-                for (int i = 0; i < num; i++)
+                List<double> askLevelIVs = this.ItemCalculator.GetOtherIVs(this.AskPrices, this.AskIV);
+                List<double> bidLevelIVs = this.ItemCalculator.GetOtherIVs(this.BidPrices, this.BidIV);
+                int midIndex = this.OfferInfos.Count / 2;
+                for (int i = 0; i < midIndex; i++)
                 {
-                    if (i < otherIVs.Count)
+                    if (i < askLevelIVs.Count)
                     {
                         // IVs are shown in percent and capped at 200. For example, 0.25 becomes
                         // 25, and 2.5 becomes 200.
-                        double num2 = otherIVs[i] * 100.0;
-                        if (num2 > 200.0)
+                        double askLevelIV = askLevelIVs[i] * 100.0;
+                        if (askLevelIV > 200.0)
                         {
-                            num2 = 200.0;
+                            askLevelIV = 200.0;
                         }
-                        this.OfferInfos[num - 1 - i].IV = num2;
+                        this.OfferInfos[midIndex - 1 - i].IV = askLevelIV;
                     }
                     else
                     {
-                        this.OfferInfos[num - 1 - i].IV = double.NaN;
+                        this.OfferInfos[midIndex - 1 - i].IV = double.NaN;
                     }
-                    if (i < otherIVs2.Count)
+                    if (i < bidLevelIVs.Count)
                     {
-                        double num3 = otherIVs2[i] * 100.0;
-                        if (num3 > 200.0)
+                        double bidLevelIV = bidLevelIVs[i] * 100.0;
+                        if (bidLevelIV > 200.0)
                         {
-                            num3 = 200.0;
+                            bidLevelIV = 200.0;
                         }
-                        this.OfferInfos[num + i].IV = num3;
+                        this.OfferInfos[midIndex + i].IV = bidLevelIV;
                     }
                     else
                     {
-                        this.OfferInfos[num + i].IV = double.NaN;
+                        this.OfferInfos[midIndex + i].IV = double.NaN;
                     }
                 }
             }
