@@ -1083,40 +1083,40 @@ namespace SELLAFEN.CalculateModule
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateTheoIV()
         {
-            double num = double.NaN;
-            double num2 = double.NaN;
+            double lastPriceIV = double.NaN;
+            double midIV = double.NaN;
             // Zero and NaN are both treated as missing.
             if (this.LastIV != 0.0 && !double.IsNaN(this.LastIV))
             {
-                num = this.LastIV;
+                lastPriceIV = this.LastIV;
             }
             if(this.BidIV != 0.0 && this.AskIV != 0.0 && !double.IsNaN(this.BidIV) && !double.IsNaN(this.AskIV))
             {
-                num2 = (this.BidIV + this.AskIV) / 2.0;
+                midIV = (this.BidIV + this.AskIV) / 2.0;
             }
-            if (!double.IsNaN(num) && !double.IsNaN(num2))
+            if (!double.IsNaN(lastPriceIV) && !double.IsNaN(midIV))
             {
                 // When both the last-price IV and the mid IV exist, the one closer to the current
                 // TheoreticalIV is kept, which limits jumps. A tie goes to the mid. For example,
                 // with a current value of 0.22, last 0.21 and mid 0.25, the result is 0.21.
-                if (Math.Abs(num - this.TheoreticalIV) < Math.Abs(num2 - this.TheoreticalIV))
+                if (Math.Abs(lastPriceIV - this.TheoreticalIV) < Math.Abs(midIV - this.TheoreticalIV))
                 {
-                    this.TheoreticalIV = num;
+                    this.TheoreticalIV = lastPriceIV;
                     return;
                 }
-                this.TheoreticalIV = num2;
+                this.TheoreticalIV = midIV;
                 return;
             }
             else
             {
-                if (double.IsNaN(num) && !double.IsNaN(num2))
+                if (double.IsNaN(lastPriceIV) && !double.IsNaN(midIV))
                 {
-                    this.TheoreticalIV = num2;
+                    this.TheoreticalIV = midIV;
                     return;
                 }
-                if (!double.IsNaN(num) && double.IsNaN(num2))
+                if (!double.IsNaN(lastPriceIV) && double.IsNaN(midIV))
                 {
-                    this.TheoreticalIV = num;
+                    this.TheoreticalIV = lastPriceIV;
                 }
                 // With neither IV available, the previous TheoreticalIV is kept unchanged.
                 return;
