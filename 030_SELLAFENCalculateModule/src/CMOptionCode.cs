@@ -1147,23 +1147,23 @@ namespace SELLAFEN.CalculateModule
                 {
                     if (needUpdateIV)
                     {
-                        double num = this.BuyPrice - decimal.ToDouble(this.LastSnapShot.BuyPrice);
-                        double num2 = this.SellPrice - decimal.ToDouble(this.LastSnapShot.SellPrice);
-                        double num3 = this.LastPrice - decimal.ToDouble(this.LastSnapShot.LastPrice);
+                        double buyPriceChange = this.BuyPrice - decimal.ToDouble(this.LastSnapShot.BuyPrice);
+                        double sellPriceChange = this.SellPrice - decimal.ToDouble(this.LastSnapShot.SellPrice);
+                        double lastPriceChange = this.LastPrice - decimal.ToDouble(this.LastSnapShot.LastPrice);
                         // The IV is adjusted only when the price moved and both the new and
                         // previous prices are non-zero. A quote that appears or disappears leaves
                         // the IV untouched.
-                        if (num != 0.0 && this.BuyPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.BuyPrice) != 0.0)
+                        if (buyPriceChange != 0.0 && this.BuyPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.BuyPrice) != 0.0)
                         {
                             // The IV is scaled by a relative factor: new = old * (1 + 0.01 *
                             // change). With BidIV 0.20 and a change of 0.2, the result is 0.20 *
                             // 1.002 = 0.2004. A NaN BidIV stays NaN.
-                            double num4 = this.BidIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(num));
+                            double newBidIV = this.BidIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(buyPriceChange));
                             // A negative result is logged and dropped, so the previous BidIV is
                             // kept.
-                            if (num4 >= 0.0)
+                            if (newBidIV >= 0.0)
                             {
-                                this.BidIV = num4;
+                                this.BidIV = newBidIV;
                             }
                             else
                             {
@@ -1172,18 +1172,18 @@ namespace SELLAFEN.CalculateModule
                                 "更新bidIV出現負隱波 略過:",
                                 this.OptionCode,
                                 ",最終隱波:",
-                                num4,
+                                newBidIV,
                                 ",原始隱波:",
                                 this.BidIV
                                 }), null);
                             }
                         }
-                        if (num2 != 0.0 && this.SellPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.SellPrice) != 0.0)
+                        if (sellPriceChange != 0.0 && this.SellPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.SellPrice) != 0.0)
                         {
-                            double num5 = this.AskIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(num2));
-                            if (num5 >= 0.0)
+                            double newAskIV = this.AskIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(sellPriceChange));
+                            if (newAskIV >= 0.0)
                             {
-                                this.AskIV = num5;
+                                this.AskIV = newAskIV;
                             }
                             else
                             {
@@ -1192,18 +1192,18 @@ namespace SELLAFEN.CalculateModule
                                 "更新bidIV出現負隱波 略過:",
                                 this.OptionCode,
                                 ",最終隱波:",
-                                num5,
+                                newAskIV,
                                 ",原始隱波:",
                                 this.AskIV
                                 }), null);
                             }
                         }
-                        if (num3 != 0.0 && this.LastPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.LastPrice) != 0.0)
+                        if (lastPriceChange != 0.0 && this.LastPrice != 0.0 && decimal.ToDouble(this.LastSnapShot.LastPrice) != 0.0)
                         {
-                            double num6 = this.LastIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(num3));
-                            if (num6 >= 0.0)
+                            double newLastIV = this.LastIV * (1.0 + 0.01 * this.GetIVChangeByPriceChange(lastPriceChange));
+                            if (newLastIV >= 0.0)
                             {
-                                this.LastIV = num6;
+                                this.LastIV = newLastIV;
                             }
                             else
                             {
@@ -1212,7 +1212,7 @@ namespace SELLAFEN.CalculateModule
                                 "更新bidIV出現負隱波 略過:",
                                 this.OptionCode,
                                 ",最終隱波:",
-                                num6,
+                                newLastIV,
                                 ",原始隱波:",
                                 this.LastIV
                                 }), null);
