@@ -1236,36 +1236,36 @@ namespace SELLAFEN.CalculateModule
         [MethodImpl(MethodImplOptions.NoInlining)]
         private double GetIVChangeByPriceChange(double d)
         {
-            double num = 0.0;
+            double ivChange = 0.0;
             if (d != 0.0)
             {
-                double num2 = (double)this.GetPriceDecimalPlaces();
-                bool flag = true;
-                if (num2 > 0.0)
+                double decimalPlaces = (double)this.GetPriceDecimalPlaces();
+                bool vegaLargeEnough = true;
+                if (decimalPlaces > 0.0)
                 {
                     // Vega must exceed one unit of the price's last decimal place before it is
                     // used as a divisor. With 2 places, |Vega| must be above 0.01; with 0 places
                     // it must be above 1.0. This keeps a tiny Vega from blowing the ratio up.
-                    flag = (Math.Abs(this.Vega) > 1.0 / Math.Pow(10.0, num2));
+                    vegaLargeEnough = (Math.Abs(this.Vega) > 1.0 / Math.Pow(10.0, decimalPlaces));
                 }
-                else if (num2 <= 1E-08)
+                else if (decimalPlaces <= 1E-08)
                 {
-                    flag = (Math.Abs(this.Vega) > 1.0);
+                    vegaLargeEnough = (Math.Abs(this.Vega) > 1.0);
                 }
                 else
                 {
-                    flag = true;
+                    vegaLargeEnough = true;
                 }
-                if (this.Vega != 0.0 & flag)
+                if (this.Vega != 0.0 & vegaLargeEnough)
                 {
                     // The price change is converted to a volatility change through Vega, which
                     // UpdateGeeks scales to a one-point move. For example, d = 0.5 and Vega = 2.5
                     // give 0.2. When Vega is zero or below the threshold, the result stays 0,
                     // which leaves the IV unchanged.
-                    num = d / this.Vega;
+                    ivChange = d / this.Vega;
                 }
             }
-            return num;
+            return ivChange;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
