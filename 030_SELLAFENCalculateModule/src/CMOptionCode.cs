@@ -1272,38 +1272,38 @@ namespace SELLAFEN.CalculateModule
         private int GetPriceDecimalPlaces()
         {
             int result = 0;
-            double num = 0.0;
+            double price = 0.0;
             if (this.LastPrice != double.NaN && this.LastPrice > 1E-08)
             {
-                num = this.LastPrice;
+                price = this.LastPrice;
             }
             if (this.BuyPrice != double.NaN && this.BuyPrice > 1E-08)
             {
-                num = this.BuyPrice;
+                price = this.BuyPrice;
             }
             if (this.SellPrice != double.NaN && this.SellPrice > 1E-08)
             {
                 // The later checks overwrite the earlier ones, so the sell price wins over the buy
                 // price, which wins over the last price. Only a positive price is used; with none,
-                // num stays 0 and the result is 0 places.
-                num = this.SellPrice;
+                // price stays 0 and the result is 0 places.
+                price = this.SellPrice;
             }
             // Convert.ToInt32 rounds to the nearest integer rather than truncating. A price of
             // 12.6 therefore gives -0.4 here, falls into the branch below and counts as having no
             // decimal places; 12.25 gives 0.25.
-            double num2 = num - Convert.ToInt32(num);
-            if (num2 <= 0.0)
+            double fraction = price - Convert.ToInt32(price);
+            if (fraction <= 0.0)
             {
-                num2 = 0.0;
+                fraction = 0.0;
                 result = 0;
                 return result;
             }
-            if (num2 != double.NaN)
+            if (fraction != double.NaN)
             {
                 // The decimal places are counted from the text of the fractional part. For example
                 // "0.25" has the dot at index 1 and length 4, so 4 - 1 - 1 = 2 places.
-                int num3 = num2.ToString().IndexOf(".");
-                result = num2.ToString().Count<char>() - num3 - 1;
+                int dotIndex = fraction.ToString().IndexOf(".");
+                result = fraction.ToString().Count<char>() - dotIndex - 1;
                 return result;
             }
             result = -1;
