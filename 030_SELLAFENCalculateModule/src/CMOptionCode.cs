@@ -1316,21 +1316,21 @@ namespace SELLAFEN.CalculateModule
             double result = 0.0;
             if (priceChange != 0.0)
             {
-                double num = (double)this.GetPriceDecimalPlaces();
-                bool flag = true;
-                if (num > 0.0)
+                double decimalPlaces = (double)this.GetPriceDecimalPlaces();
+                bool vegaLargeEnough = true;
+                if (decimalPlaces > 0.0)
                 {
-                    flag = (Math.Abs(this.Vega) > 1.0 / Math.Pow(10.0, num));
+                    vegaLargeEnough = (Math.Abs(this.Vega) > 1.0 / Math.Pow(10.0, decimalPlaces));
                 }
-                else if (num <= 1E-08)
+                else if (decimalPlaces <= 1E-08)
                 {
-                    flag = (Math.Abs(this.Vega) > 1.0);
+                    vegaLargeEnough = (Math.Abs(this.Vega) > 1.0);
                 }
                 else
                 {
-                    flag = true;
+                    vegaLargeEnough = true;
                 }
-                if (this.Vega != 0.0 & flag)
+                if (this.Vega != 0.0 & vegaLargeEnough)
                 {
                     // This is the IV shift that offsets an underlying move through Delta. For
                     // example, priceChange = 10, Delta = 0.5 and Vega = 2.5 give -10 * 0.5 / 2.5 =
