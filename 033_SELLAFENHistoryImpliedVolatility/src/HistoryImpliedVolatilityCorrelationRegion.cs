@@ -1062,23 +1062,23 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         if (everyDayValList.Count >= newImpVolDataList.Count)
                         {
                             int param = everyDayValList.Count - newImpVolDataList.Count;
-                            int flag = 0;
+                            int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var info = new KLineInfo();
                                 info.DateTime = every.DateTime;
                                 // The first `param` slots are the unmatched days. Later slots take
-                                // IV entry `flag - param`.
-                                if (param > flag)
+                                // IV entry `position - param`.
+                                if (param > position)
                                 {
                                     info.ClosePrice = 0;
                                 }
                                 else
                                 {
-                                    info.ClosePrice = newImpVolDataList[flag - param].ClosePrice;
+                                    info.ClosePrice = newImpVolDataList[position - param].ClosePrice;
                                 }
                                 percentage.Add(info);
-                                flag++;
+                                position++;
                             }
                         }
                         else
@@ -1086,14 +1086,14 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                             // Extra IV bars are the oldest ones; they are skipped so both lists
                             // stay aligned by position from the end.
                             int param = newImpVolDataList.Count - everyDayValList.Count;
-                            int flag = 0;
+                            int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var info = new KLineInfo();
                                 info.DateTime = every.DateTime;
-                                info.ClosePrice = newImpVolDataList[flag + param].ClosePrice;
+                                info.ClosePrice = newImpVolDataList[position + param].ClosePrice;
                                 percentage.Add(info);
-                                flag++;
+                                position++;
                             }
                         }
                         // Pads the volatility series with leading zeros to the price-day count.
@@ -1102,21 +1102,21 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         if (everyDayValList.Count > everyDayVolDataList.Count)
                         {
                             int param = everyDayValList.Count - everyDayVolDataList.Count;
-                            int flag = 0;
+                            int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var date = new DateValue();
                                 date.DateTime = every.DateTime;
-                                if (param > flag)
+                                if (param > position)
                                 {
                                     date.Value = 0;
                                 }
                                 else
                                 {
-                                    date.Value=everyDayVolDataList[flag - param].Value;
+                                    date.Value=everyDayVolDataList[position - param].Value;
                                 }
                                 newVol.Add(date);
-                                flag++;
+                                position++;
                                 
                             }
                         }
@@ -1125,14 +1125,14 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                             // When the counts are equal, param is 0 and nothing is removed.
                             var param = everyDayVolDataList.Count - everyDayValList.Count;
                             everyDayVolDataList.RemoveRange(0, param);
-                            int flag = 0;
+                            int position = 0;
                             foreach (var every in everyDayVolDataList)
                             {
                                 var date = new DateValue();
-                                date.DateTime = everyDayValList.ElementAt(flag).DateTime;
-                                date.Value = everyDayVolDataList[flag].Value;
+                                date.DateTime = everyDayValList.ElementAt(position).DateTime;
+                                date.Value = everyDayVolDataList[position].Value;
                                 newVol.Add(date);
-                                flag++;
+                                position++;
                             }
                         }
                         DataSetDict[scense.Name][interval.ColumnName][type].VolDataList = newVol;
