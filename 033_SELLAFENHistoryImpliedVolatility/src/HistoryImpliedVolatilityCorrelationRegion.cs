@@ -1061,21 +1061,21 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         // zeros, then IV[0..17].
                         if (everyDayValList.Count >= newImpVolDataList.Count)
                         {
-                            int param = everyDayValList.Count - newImpVolDataList.Count;
+                            int offset = everyDayValList.Count - newImpVolDataList.Count;
                             int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var info = new KLineInfo();
                                 info.DateTime = every.DateTime;
-                                // The first `param` slots are the unmatched days. Later slots take
-                                // IV entry `position - param`.
-                                if (param > position)
+                                // The first `offset` slots are the unmatched days. Later slots take
+                                // IV entry `position - offset`.
+                                if (offset > position)
                                 {
                                     info.ClosePrice = 0;
                                 }
                                 else
                                 {
-                                    info.ClosePrice = newImpVolDataList[position - param].ClosePrice;
+                                    info.ClosePrice = newImpVolDataList[position - offset].ClosePrice;
                                 }
                                 percentage.Add(info);
                                 position++;
@@ -1085,13 +1085,13 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         {
                             // Extra IV bars are the oldest ones; they are skipped so both lists
                             // stay aligned by position from the end.
-                            int param = newImpVolDataList.Count - everyDayValList.Count;
+                            int offset = newImpVolDataList.Count - everyDayValList.Count;
                             int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var info = new KLineInfo();
                                 info.DateTime = every.DateTime;
-                                info.ClosePrice = newImpVolDataList[position + param].ClosePrice;
+                                info.ClosePrice = newImpVolDataList[position + offset].ClosePrice;
                                 percentage.Add(info);
                                 position++;
                             }
@@ -1101,19 +1101,19 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         // ends up with the same count as everyDayValList.
                         if (everyDayValList.Count > everyDayVolDataList.Count)
                         {
-                            int param = everyDayValList.Count - everyDayVolDataList.Count;
+                            int offset = everyDayValList.Count - everyDayVolDataList.Count;
                             int position = 0;
                             foreach (var every in everyDayValList)
                             {
                                 var date = new DateValue();
                                 date.DateTime = every.DateTime;
-                                if (param > position)
+                                if (offset > position)
                                 {
                                     date.Value = 0;
                                 }
                                 else
                                 {
-                                    date.Value=everyDayVolDataList[position - param].Value;
+                                    date.Value=everyDayVolDataList[position - offset].Value;
                                 }
                                 newVol.Add(date);
                                 position++;
@@ -1122,9 +1122,9 @@ namespace SELLAFEN.HistoryImpliedVolatilityCorrelation
                         }
                         else
                         {
-                            // When the counts are equal, param is 0 and nothing is removed.
-                            var param = everyDayVolDataList.Count - everyDayValList.Count;
-                            everyDayVolDataList.RemoveRange(0, param);
+                            // When the counts are equal, offset is 0 and nothing is removed.
+                            var offset = everyDayVolDataList.Count - everyDayValList.Count;
+                            everyDayVolDataList.RemoveRange(0, offset);
                             int position = 0;
                             foreach (var every in everyDayVolDataList)
                             {
