@@ -476,7 +476,7 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
 
                     var b = compositeBuildOptionInfo.OrderBy(x => x.ProdCode).ThenBy(x => x.Signal).ThenBy(x => x.NumberOfHands).ThenBy(x => x.ContractUnit).ToList();
 
-                    int flag = 0;
+                    int matchCount = 0;
                     for (int i = 0; i < OptionCompositeBuildMonitors.Count(); i++)
                     {
                         var opm = a[i];
@@ -489,12 +489,12 @@ namespace SELLAFEN.OptionCompositeBuildMonitor
                         // catch handles the throw.
                         if (opm.ProdCode == cbo.ProdCode && opm.MarketCode == cbo.MarketCode && opm.Signal == (int)cbo.Signal && opm.ContractUnit == cbo.ContractUnit && opm.NumberOfHands == Convert.ToInt32(cbo.NumberOfHands))
                         {
-                            flag++;
+                            matchCount++;
                         }
                     }
                     // True only when every sorted pair matched. With counts of 3 and 2 matches,
                     // this returns false.
-                    return flag == OptionCompositeBuildMonitors.Count();
+                    return matchCount == OptionCompositeBuildMonitors.Count();
 
                 }
             }
