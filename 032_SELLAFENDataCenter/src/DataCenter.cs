@@ -365,7 +365,7 @@ namespace SELLAFEN.DataCenter
             StockEntrustQueryResponse oldvalue;
             var key = entrust.GetEntrustKey();
             var changetype = OptionGroupChangeType.Status;
-            bool flag = true;
+            bool accepted = true;
             //是否存在（开始查询的比较迟，有可能没有），添加
             if (!EntrustInfos.TryGetValue(key, out oldvalue))
             {
@@ -382,7 +382,7 @@ namespace SELLAFEN.DataCenter
                 this.EntrustInfos.TryUpdate(key, entrust, oldvalue);
                 // A first sighting counts its whole filled amount as new. For example, 300 already
                 // filled gives newamount 300.
-                flag = true;
+                accepted = true;
             }
             else
             {
@@ -391,17 +391,17 @@ namespace SELLAFEN.DataCenter
                 {
                     // A response whose status level is lower than the stored one is out of date
                     // and is ignored.
-                    flag = false;
+                    accepted = false;
                 }
 
-                if (flag)
+                if (accepted)
                 {
                     //1判断成交数量-有历史成交不更新
                     if (oldvalue.BusinessAmount > entrust.BusinessAmount)
                     {
                         // A smaller filled amount than already recorded is an older snapshot and
                         // is ignored.
-                        flag = false;
+                        accepted = false;
                     }
                     //2判断成交数量和状态是否完全一致，不一致就要更新
                     else if (oldvalue.BusinessAmount == entrust.BusinessAmount && entrust.BusinessAmount > 0 && oldvalue.BusinessBalance - entrust.BusinessBalance < 0.00000001 && Math.Abs(oldvalue.BusinessPrice - entrust.BusinessPrice) < 0.00000001 && oldvalue.EntrustStatus == entrust.EntrustStatus)
@@ -409,10 +409,10 @@ namespace SELLAFEN.DataCenter
                         // Exact repeats of a partly or fully filled response are skipped. Balance
                         // and price are compared with a 1e-8 tolerance. Responses with zero fills
                         // are never treated as repeats here.
-                        flag = false;
+                        accepted = false;
                     }
                 }
-                if (flag)
+                if (accepted)
                 {
                     // The delta is from the stored version. For example, 200 stored and 500
                     // reported gives newamount 300.
@@ -425,7 +425,7 @@ namespace SELLAFEN.DataCenter
                 }
             }
 
-            if (flag)
+            if (accepted)
             {
                 // Holdings are adjusted only for accepted updates, so a repeated response cannot
                 // be counted twice.
