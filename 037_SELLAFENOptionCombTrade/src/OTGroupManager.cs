@@ -181,7 +181,7 @@ namespace SELLAFEN.OptionCombTrade
             var Strikes = new HashSet<double>();
             var OptionList = new ObservableCollection<OTGroupCode>();
             var UnderlyingList = new ObservableCollection<OTGroupCode>();
-            bool flag = false;
+            bool mixedExpiries = false;
 
             // An empty or null portfolio yields the single point (0, 0) rather than an empty
             // curve, so callers always get at least one entry.
@@ -211,7 +211,7 @@ namespace SELLAFEN.OptionCombTrade
                 {
 
                     #region Calendar&Virtual
-                    // Takes the first leg's expiry and sets flag at the first leg whose expiry
+                    // Takes the first leg's expiry and sets mixedExpiries at the first leg whose expiry
                     // differs. A missing expiry is read as 0.
                     foreach (var item in OptionList)
                     {
@@ -221,11 +221,11 @@ namespace SELLAFEN.OptionCombTrade
                         }
                         else if (!DicExpire.Contains((double)item.ExpireDate.GetValueOrDefault()))
                         {
-                            flag = true;
+                            mixedExpiries = true;
                             break;
                         }
                     }
-                    if (!flag) //同月份
+                    if (!mixedExpiries) //同月份
                     {
                         // The price grid is every strike quoted for each leg's option plus the
                         // leg's own strike. The HashSet drops duplicates, and the SortedDictionary
