@@ -262,15 +262,15 @@ namespace SELLAFEN.OptionArbitrage
 		{
 			// Each market family shows its panel only when its codes are present or its account
 			// has to be set up here. Then the option classes for the chosen market are reloaded.
-			OptionArbitrage args = (OptionArbitrage)base.Container;
+			OptionArbitrage oa = (OptionArbitrage)base.Container;
 			if (this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1464) || this.MarketType == iM5HaLOl8cVJjamr6H.kvpP6fBLEXckwTOqQl.nfy0nlCrqh(1476))
 			{
-				if (args.OptionCodes == null || args.OptionCodes.Count<OptionCodeItem>() == 0)
+				if (oa.OptionCodes == null || oa.OptionCodes.Count<OptionCodeItem>() == 0)
 				{
 					if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption) == null)
 					{
-						args.AccountNeeded(OptionGroupAccountType.StockOption);
-						args.InitStockOptionInfo();
+						oa.AccountNeeded(OptionGroupAccountType.StockOption);
+						oa.InitStockOptionInfo();
 						this.StockVis = Visibility.Visible;
 					}
 					else
@@ -285,12 +285,12 @@ namespace SELLAFEN.OptionArbitrage
 			}
 			else
 			{
-				if (args.ContractCodes == null)
+				if (oa.ContractCodes == null)
 				{
 					if (((QCControl)base.Container).GetAccount(OptionGroupAccountType.FuturesOption) == null)
 					{
-						args.AccountNeeded(OptionGroupAccountType.FuturesOption);
-						args.InitFutuOptionInfo();
+						oa.AccountNeeded(OptionGroupAccountType.FuturesOption);
+						oa.InitFutuOptionInfo();
 						this.FutuVis = Visibility.Visible;
 					}
 					else
@@ -303,10 +303,10 @@ namespace SELLAFEN.OptionArbitrage
 					this.FutuVis = Visibility.Visible;
 				}
 			}
-			if (!(args.OptionManager == null))
+			if (!(oa.OptionManager == null))
 			{
 				this.OptionTCodes.Clear();
-				this.OptionClasss = args.OptionManager.GetOptionClasssByMarket(this.MarketType);
+				this.OptionClasss = oa.OptionManager.GetOptionClasssByMarket(this.MarketType);
 				if (!(this.OptionClasss == null))
 				{
 					// First() throws when no class matches the current market, and it looks only
