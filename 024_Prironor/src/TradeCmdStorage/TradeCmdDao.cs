@@ -134,7 +134,7 @@ namespace TradeCmdStorage
 			{
 				// A sequence value is taken before anything is written. A negative value aborts
 				// the insert, so no row is stored without an id from this sequence.
-				int num = RxFBKqT37io5hAlll1.SequenceGenerator.NextValue(RxFBKqT37io5hAlll1.SequenceGenerator.DefaultCount);
+				int num = SequenceGenerator.NextValue(SequenceGenerator.DefaultCount);
 				if (num < 0)
 				{
 					NLogger.LogBusiError(SqlTextTable.StringTable.xy9TRTZTjZ(5190), "");

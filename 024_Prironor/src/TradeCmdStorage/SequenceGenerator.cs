@@ -4,7 +4,7 @@ using Prironor.Log;
 using Prironor.Persistence.Database.SqlLite;
 using System.Threading;
 
-namespace RxFBKqT37io5hAlll1
+namespace TradeCmdStorage
 {
     class SequenceGenerator
     {
