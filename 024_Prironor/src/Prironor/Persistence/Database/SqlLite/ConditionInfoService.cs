@@ -163,11 +163,11 @@ namespace Prironor.Persistence.Database.SqlLite
                     con.ConditionID = rdr["conditionid"] == null ? "" : rdr["conditionid"].ToString();
                     // An int column value casts straight to the enum, so a stored number outside
                     // the defined members still loads as that raw value.
-                    con.CDType = (CoditionType)(rdr["cdtype"] == null ? 0 : (CoditionType)rdr["cdtype"]);
+                    con.CDType = rdr["cdtype"] == null ? 0 : (CoditionType)rdr["cdtype"];
                     // A missing or unparseable time falls back to the load moment, not to the time
                     // the order was saved.
                     con.UpdateTime = rdr["updatetime"] == null ? DateTime.Now : DateTime.TryParse(rdr["updatetime"].ToString(), out tempTime) ? tempTime : DateTime.Now;
-                    con.BookType = (BooksType)(rdr["booktype"] == null ? 0 : (BooksType)rdr["booktype"]);
+                    con.BookType = rdr["booktype"] == null ? 0 : (BooksType)rdr["booktype"];
                     // A SQL NULL comes back from the reader as DBNull.Value, not null, so this
                     // cast throws. The catch below then logs it and that row is not loaded. The
                     // same holds for the other direct enum and bool casts.
@@ -183,11 +183,11 @@ namespace Prironor.Persistence.Database.SqlLite
                     con.EntrustBs = rdr["entrustbs"] == null ? ((char)49) : int.TryParse(rdr["entrustbs"].ToString(), out temp) ? (Char)temp : ((char)49);
                     con.EntrustKp = rdr["entrustkp"] == null ? ((char)49) : int.TryParse(rdr["entrustkp"].ToString(), out temp) ? (Char)temp : ((char)49);
                     con.EntrustPrice = rdr["entrustprice"] == null ? "" : rdr["entrustprice"].ToString();
-                    con.timetype = (TimeType)(rdr["timetype"] == null ? 0 : (TimeType)rdr["timetype"]);
+                    con.timetype = rdr["timetype"] == null ? 0 : (TimeType)rdr["timetype"];
                     con.IsAdditional = rdr["isadditional"] == null ? false : (bool)rdr["isadditional"];
                     con.AddPriceExpress = rdr["addpriceexpress"] == null ? "" : rdr["addpriceexpress"].ToString();
                     con.AddPriceEx = rdr["addpriceex"] == null ? 0 : double.TryParse(rdr["addpriceex"].ToString(), out val) ? val : 0;
-                    con.SLType = (StopLossType)(rdr["sltype"] == null ? 0 : (StopLossType)rdr["sltype"]);
+                    con.SLType = rdr["sltype"] == null ? 0 : (StopLossType)rdr["sltype"];
                     con.LProfitPrice = rdr["lprofitprice"] == null ? 0 : double.TryParse(rdr["lprofitprice"].ToString(), out val) ? val : 0;
                     con.LLossPrice = rdr["llossprice"] == null ? 0 : double.TryParse(rdr["llossprice"].ToString(), out val) ? val : 0;
                     con.EntrustNo = rdr["entrustno"] == null ? 0 : int.TryParse(rdr["entrustno"].ToString(), out temp) ? temp : 0;

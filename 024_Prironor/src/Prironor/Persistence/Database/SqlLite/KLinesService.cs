@@ -173,7 +173,7 @@ namespace Prironor.Persistence.Database.SqlLite
                 info.AvgPx = dataReader["AVGPX"] != null && double.TryParse(dataReader["AVGPX"].ToString(), out db) ? db : 0;
                 // Date, Time and TradingDate go through UInt32 parsing, so a negative stored value
                 // or one above 4294967295 reads back as 0.
-                info.Date = dataReader["DATE"] != null && UInt32.TryParse(dataReader["DATE"].ToString(), out num) ? (uint)num : 0;
+                info.Date = dataReader["DATE"] != null && UInt32.TryParse(dataReader["DATE"].ToString(), out num) ? num : 0;
                 info.BusinessBalance = dataReader["BUSINESSBALANCE"] != null && double.TryParse(dataReader["BUSINESSBALANCE"].ToString(), out db) ? db : 0;
                 info.BusinessAmount = dataReader["BUSINESSAMOUNT"] != null && double.TryParse(dataReader["BUSINESSAMOUNT"].ToString(), out db) ? db : 0;
                 info.ClosePx = dataReader["CLOSEPX"] != null && double.TryParse(dataReader["CLOSEPX"].ToString(), out db) ? db : 0;
@@ -184,8 +184,8 @@ namespace Prironor.Persistence.Database.SqlLite
                 info.PreClosePx = dataReader["PRECLOSEPX"] != null && double.TryParse(dataReader["PRECLOSEPX"].ToString(), out db) ? db : 0;
                 info.PreOpenInterest = dataReader["PREOPENINTEREST"] != null && double.TryParse(dataReader["PREOPENINTEREST"].ToString(), out db) ? db : 0;
                 info.PrevSettlement = dataReader["PRESETTLEMENT"] != null && double.TryParse(dataReader["PRESETTLEMENT"].ToString(), out db) ? db : 0;
-                info.Time = dataReader["TIME"] != null && UInt32.TryParse(dataReader["TIME"].ToString(), out num) ? (uint)num : 0;
-                info.TradingDate = dataReader["TRADINGDATE"] != null && UInt32.TryParse(dataReader["TRADINGDATE"].ToString(), out num) ? (uint)num : 0;
+                info.Time = dataReader["TIME"] != null && UInt32.TryParse(dataReader["TIME"].ToString(), out num) ? num : 0;
+                info.TradingDate = dataReader["TRADINGDATE"] != null && UInt32.TryParse(dataReader["TRADINGDATE"].ToString(), out num) ? num : 0;
                 info.WavgPx = dataReader["WAVGPX"] != null && double.TryParse(dataReader["WAVGPX"].ToString(), out db) ? db : 0;
                 info.UpperLimitPrice = dataReader["UPPERLIMITPRICE"] != null && double.TryParse(dataReader["UPPERLIMITPRICE"].ToString(), out db) ? db : 0;
                 // ExchangeType is read as text with no parsing, so it round-trips exactly as it

@@ -65,7 +65,7 @@ namespace Prironor.Persistence.Database.SqlLite
                     UserCombContractModel cModel = new UserCombContractModel();
                     // The key is parsed as an int before widening, so a stored value outside the
                     // int range throws. The catch below then makes the whole load return null.
-                    cModel.LocalID = (long)int.Parse(dr["LocalID"].ToString());
+                    cModel.LocalID = int.Parse(dr["LocalID"].ToString());
                     cModel.ServerID = int.Parse(dr["ServerID"].ToString());
                     cModel.ExchangeType = (dr["ExchangeType"].ToString());
                     cModel.CombName = (dr["Name"].ToString());
@@ -127,7 +127,7 @@ namespace Prironor.Persistence.Database.SqlLite
                 while (dr.Read())
                 {
                     UserCombLegModel legModel = new UserCombLegModel();
-                    legModel.LocalID = (long)int.Parse(dr["LocalID"].ToString());
+                    legModel.LocalID = int.Parse(dr["LocalID"].ToString());
                     legModel.SequenceID = int.Parse(dr["SequenceID"].ToString());
                     legModel.Contract = (dr["Contract"].ToString());
                     legModel.ExchangeType = (dr["ExchangeType"].ToString());
