@@ -785,8 +785,8 @@ namespace Prironor.Plugin.OptComb.Model
             if (ConfigManager.GetInstance().BizConfig.NewOrderPrompt)
             {
                 var product = PublicDataService.GetInstance().GetCodeType(entrust.EntrustCode, entrust.ExchangeType);
-                string strBs = EntrustConverter.GetBs(entrust.EntrustBs) as string;                             //买入或卖出
-                string strHedge = EntrustConverter.GetHedge(entrust.Hedge) as string;                           //投机或套保
+                string strBs = EntrustConverter.GetBs(entrust.EntrustBs);                             //买入或卖出
+                string strHedge = EntrustConverter.GetHedge(entrust.Hedge);                           //投机或套保
                 string strConfirm2 = ResourceUtility.LoadString("strContractCode") + "：" + entrust.EntrustCode + "\n" +
                                    ResourceUtility.LoadString("strBuyOrSell") + "：" + strBs + "\n";
                 strConfirm2 = strConfirm2 + ResourceUtility.LoadString("strFutuDirection") + "："
@@ -836,7 +836,7 @@ namespace Prironor.Plugin.OptComb.Model
 
                 var neworderDialog = new MTOrderConfirmDialog(Application.Current.FindResource("strOrderConfirmation").ToString(), strConfirm2, strConfirm3);
                 // If the dialog is cancelled, nothing is logged and no order is sent.
-                if (!(bool)neworderDialog.ShowModal())
+                if (!neworderDialog.ShowModal())
                 {
                     return;
                 }
