@@ -8,7 +8,7 @@ namespace Prironor.DataModel.Hq
         /// <summary>
         /// Reserved and not implemented; the fields mirror the login request.
         /// </summary>
-        public uint sdk_version = (uint) 0  ; //SDK版本号
+        public uint sdk_version = 0  ; //SDK版本号
         public string user_info = "";//用户信息
         public string app_key = "";//app_key;密钥串（可以加密）
     }

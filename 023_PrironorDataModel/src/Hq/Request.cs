@@ -30,7 +30,7 @@ namespace Prironor.DataModel.Hq
         public uint msg_batch_no = 0     ; //消息批次号，同一批请求情况下的批次流水号(从前段开始，每个会话或窗体分别维护自己的流水号),用于同一笔请求分批推送，后端都有子唯一分批中的用途，后台通讯库需要记录这个批次号，跟踪是同一批请求
         public string timestamp_array = "";	 //时间戳数组
         public string serial_info = "";  //序列化信息摘要,用于快速定位序列化消息（一般为序列化类型、批次号、前台子进程ID、后台子进程ID等自行定义的数据拼装字符串）
-        public uint sync_no = (uint) 0     ; //同步序号,多个后台平台之间同步顺序计数器（需带出某些处理状态流转的原始先后顺讯，用于标准化消息队列）
+        public uint sync_no = 0     ; //同步序号,多个后台平台之间同步顺序计数器（需带出某些处理状态流转的原始先后顺讯，用于标准化消息队列）
 	}
 }
 namespace Prironor.DataModel.Hq

@@ -25,19 +25,19 @@ namespace Prironor.DataModel.Hq
     /// </summary>
     public class Rsp3003_2
     { 
-	    public uint business_time=(uint) 0  ; //成交时间
+	    public uint business_time=0  ; //成交时间
 	    /// <summary>
 	    /// Price is an integer scaled by 10000: a stored 123450 means 12.345.
 	    /// </summary>
-	    public uint hq_px=(uint) 0  ; //当前价，放大10000倍
-	    public ulong business_amount=(ulong) 0  ; //成交量
-	    public uint business_count=(uint) 0  ; //成交笔数
-	    public int business_direction=(int) 0  ; //买卖方向 0-买  1-卖
+	    public uint hq_px=0  ; //当前价，放大10000倍
+	    public ulong business_amount=0  ; //成交量
+	    public uint business_count=0  ; //成交笔数
+	    public int business_direction=0  ; //买卖方向 0-买  1-卖
 	    /// <summary>
 	    /// Only the values 0 to 3 carry a meaning; any other number falls outside the listed trade
 	    /// kinds.
 	    /// </summary>
-	    public int trans_kind=(int) 0  ; //成交类型  0-开 1-平 2-换  3-未知
+	    public int trans_kind=0  ; //成交类型  0-开 1-平 2-换  3-未知
                         
     }
     /// <summary>
@@ -62,14 +62,14 @@ namespace Prironor.DataModel.Hq
     /// </summary>
     public class Req3004_1
     { 
-	    public uint date=(uint) 0  ; //日期
-	    public uint start_pos=(uint) 0  ; //起始位置
+	    public uint date=0  ; //日期
+	    public uint start_pos=0  ; //起始位置
 	    /// <summary>
 	    /// search_direction is read together with start_pos: 0 walks forward from that position and
 	    /// 1 walks backward.
 	    /// </summary>
-	    public byte search_direction=(byte) 0  ; //查找方向 0-向前 1-向后
-	    public uint data_count=(uint) 0  ; //数据条数
+	    public byte search_direction=0  ; //查找方向 0-向前 1-向后
+	    public uint data_count=0  ; //数据条数
 	    public string hq_type_code = ""  ; //行情类型代码
 	    public string prod_code = ""  ; //产品代码
     }
@@ -105,15 +105,15 @@ namespace Prironor.DataModel.Hq
     /// </summary>
     public class Rsp3004_2
     { 
-	    public uint business_time=(uint) 0  ; //成交时间
+	    public uint business_time=0  ; //成交时间
 	    /// <summary>
 	    /// Same scaling as Rsp3003_2: divide by 10000 to get the displayed price.
 	    /// </summary>
-	    public uint hq_px=(uint) 0  ; //当前价，放大10000倍
-	    public ulong business_amount=(ulong) 0  ; //成交量
-	    public uint business_count=(uint) 0  ; //成交笔数
-	    public int business_direction=(int) 0  ; //买卖方向 0-买  1-卖
-	    public int trans_kind=(int) 0  ; //成交类型  0-开 1-平 2-换  3-未知                    
+	    public uint hq_px=0  ; //当前价，放大10000倍
+	    public ulong business_amount=0  ; //成交量
+	    public uint business_count=0  ; //成交笔数
+	    public int business_direction=0  ; //买卖方向 0-买  1-卖
+	    public int trans_kind=0  ; //成交类型  0-开 1-平 2-换  3-未知                    
     }
 
 }

@@ -19,7 +19,7 @@ namespace Prironor.DataModel.Hq
     /// </summary>
     public class Req3005_1
     { 
-	    public uint data_timestamp=(uint) 0  ; //数据时间戳
+	    public uint data_timestamp=0  ; //数据时间戳
 	    public string hq_type_code = ""  ; //行情类型代码
 	    public string prod_code = ""  ; //产品代码                    
     }
@@ -61,7 +61,7 @@ namespace Prironor.DataModel.Hq
  /// </summary>
     public class Rsp3005_2
     { 
-	    public uint data_timestamp=(uint) 0  ; //数据时间戳
+	    public uint data_timestamp=0  ; //数据时间戳
 	            /// <summary>
 	            /// This is a plain int rather than a cast literal like its neighbours; only 0 and 1
 	            /// carry a meaning.
@@ -69,14 +69,14 @@ namespace Prironor.DataModel.Hq
 	            public int business_direction = 0 ; //成交方向 0-B 1-S
             
             public long last_px = 0 ; //当前价
-	    public ulong business_amount=(ulong) 0  ; //成交量
-	    public uint business_no=(uint) 0  ; //成交序号
-	    public uint business_time=(uint) 0  ; //成交时间
+	    public ulong business_amount=0  ; //成交量
+	    public uint business_no=0  ; //成交序号
+	    public uint business_time=0  ; //成交时间
 	    /// <summary>
 	    /// When the status is 1 or 2, only the code and name are meaningful, so read the other
 	    /// fields only when it is 0.
 	    /// </summary>
-	    public int record_status=(int) 0  ; //记录状态  0-正常状态 1-错误状态 2-正在刷新(如果是错误状态或者刷新中则只有code和name字段是有效的)
+	    public int record_status=0  ; //记录状态  0-正常状态 1-错误状态 2-正在刷新(如果是错误状态或者刷新中则只有code和name字段是有效的)
 	    
 	    public string trading_phase_code = ""  ; //当前交易状态类型码
 	                    

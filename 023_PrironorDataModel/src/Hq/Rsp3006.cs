@@ -47,7 +47,7 @@ namespace Prironor.DataModel.Hq
 		/// <summary>
 		/// Each price level holds its own queue of order sizes in entrust_grp.
 		/// </summary>
-		public int spread_level=(int)0  ; //价格档位
+		public int spread_level=0  ; //价格档位
 		public List<Rsp3006_3> entrust_grp = new List<Rsp3006_3>();
 	}
     /// <summary>
@@ -55,14 +55,14 @@ namespace Prironor.DataModel.Hq
     /// </summary>
 	public class Rsp3006_3
 	{
-		public uint entrust_amount=(uint)0 ; //委托量
+		public uint entrust_amount=0 ; //委托量
 	}
     /// <summary>
     ///  3006.期货委托队列推送请求 重复组
     /// </summary>
 	public class Rsp3006_4
 	{
-		public int spread_level=(int)0 ; //价格档位
+		public int spread_level=0 ; //价格档位
 		public List<Rsp3006_5> entrust_grp = new List<Rsp3006_5>();
 	}
     /// <summary>
@@ -70,6 +70,6 @@ namespace Prironor.DataModel.Hq
     /// </summary>
 	public class Rsp3006_5
 	{
-        public uint entrust_amount = (uint)0 ; //委托量
+        public uint entrust_amount = 0 ; //委托量
     }
 }

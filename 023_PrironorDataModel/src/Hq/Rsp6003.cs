@@ -6,19 +6,19 @@ namespace Prironor.DataModel.Hq
      /// </summary>
 	public class Req6003
 	{
-		public uint candle_period = (uint)0;
-		public byte candle_mode = (byte)0;
-		public uint start_date = (uint)0;
-		public uint end_date = (uint)0;
+		public uint candle_period = 0;
+		public byte candle_mode = 0;
+		public uint start_date = 0;
+		public uint end_date = 0;
 		public string prod_code  = "";
 		public string hq_type_code  = "";
 	}
 
 	public class Rsp6003
 	{
-		public uint candle_period = (uint)0;
-		public byte candle_mode = (byte)0;
-		public byte all_data_flag = (byte)0;
+		public uint candle_period = 0;
+		public byte candle_mode = 0;
+		public byte all_data_flag = 0;
 		public string prod_code  = "";
 		public string hq_type_code  = "";
 		/// <summary>
@@ -32,21 +32,21 @@ namespace Prironor.DataModel.Hq
 	/// </summary>
 	public class Rsp6003_1
 	{
-		public uint date=(uint)0;
-		public uint min_time=(uint)0;
-		public long open_px=(long)0;
-		public long high_px=(long)0;
-		public long low_px=(long)0;
+		public uint date=0;
+		public uint min_time=0;
+		public long open_px=0;
+		public long high_px=0;
+		public long low_px=0;
 		/// <summary>
 		/// Prices carry no scaling comment here but share the names and types of the scaled fields
 		/// in Rsp6002_1.
 		/// </summary>
-		public long close_px=(long)0;
-		public long settlement=(long)0;
-		public long amount=(long)0;
-		public ulong business_amount=(ulong)0;
-		public ulong business_balance=(ulong)0;
-		public int turnover_ratio=(int)0;
+		public long close_px=0;
+		public long settlement=0;
+		public long amount=0;
+		public ulong business_amount=0;
+		public ulong business_balance=0;
+		public int turnover_ratio=0;
                         
     }
 }

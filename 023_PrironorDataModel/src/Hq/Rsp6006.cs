@@ -6,18 +6,18 @@ namespace Prironor.DataModel.Hq
      /// </summary>
 	public class Req6006
 	{
-		public uint candle_period = (uint)0;
-		public byte candle_mode = (byte)0;
-		public uint start_date = (uint)0;
-		public uint end_date = (uint)0;
+		public uint candle_period = 0;
+		public byte candle_mode = 0;
+		public uint start_date = 0;
+		public uint end_date = 0;
 		public string prod_code  = "";
 		public string hq_type_code  = "";
 	}
 	public class Rsp6006
 	{
-		public uint candle_period = (uint)0;
-		public byte candle_mode = (byte)0;
-		public byte all_data_flag = (byte)0;
+		public uint candle_period = 0;
+		public byte candle_mode = 0;
+		public byte all_data_flag = 0;
 		public string prod_code  = "";
 		public string hq_type_code  = "";
         /// <summary>
@@ -35,19 +35,19 @@ namespace Prironor.DataModel.Hq
     /// </summary>
     public class Rsp6006_1
 	{
-        public uint date = (uint) 0      ; //日期
-        public uint min_time = (uint) 0     ; //分钟时间
+        public uint date = 0      ; //日期
+        public uint min_time = 0     ; //分钟时间
         /// <summary>
         /// wavg_px is scaled by 10000 like the other prices in this row.
         /// </summary>
-        public long wavg_px = (long) 0     ; //均价，放大10000倍
-        public long open_px = (long) 0     ; //开盘价，放大10000倍
-        public long high_px = (long) 0     ; //最高价，放大10000倍
-        public long low_px = (long) 0     ; //最低价，放大10000倍
-        public long close_px = (long) 0     ; //收盘价，放大10000倍
-        public long settlement = (long) 0     ; //结算价，放大10000倍
-        public long amount = (long) 0     ; //成交额
-        public ulong business_amount=(ulong) 0     ; //成交量
-        public ulong business_balance = (ulong) 0     ; //成交金额                    
+        public long wavg_px = 0     ; //均价，放大10000倍
+        public long open_px = 0     ; //开盘价，放大10000倍
+        public long high_px = 0     ; //最高价，放大10000倍
+        public long low_px = 0     ; //最低价，放大10000倍
+        public long close_px = 0     ; //收盘价，放大10000倍
+        public long settlement = 0     ; //结算价，放大10000倍
+        public long amount = 0     ; //成交额
+        public ulong business_amount=0     ; //成交量
+        public ulong business_balance = 0     ; //成交金额                    
     }
 }

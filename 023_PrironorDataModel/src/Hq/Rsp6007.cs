@@ -28,16 +28,16 @@ namespace Prironor.DataModel.Hq
      /// </summary>
 	public class Rsp6007_1
 	{
-        public uint date = (uint)0 ; //日期
-        public uint min_time = (uint)0 ; //分钟时间
-        public uint hq_px = (uint)0 ; //成交价，放大10000倍
-        public long wavg_px = (long)0 ; //均价，放大10000倍
-        public ulong business_amount = (ulong)0 ; //成交量
+        public uint date = 0 ; //日期
+        public uint min_time = 0 ; //分钟时间
+        public uint hq_px = 0 ; //成交价，放大10000倍
+        public long wavg_px = 0 ; //均价，放大10000倍
+        public ulong business_amount = 0 ; //成交量
         /// <summary>
         /// This field carries no unit comment; its name matches the traded value field in the other
         /// replies.
         /// </summary>
-        public ulong business_balance=(ulong)0;
+        public ulong business_balance=0;
 
     }
 
