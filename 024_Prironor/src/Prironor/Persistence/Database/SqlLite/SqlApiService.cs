@@ -65,10 +65,10 @@ namespace Prironor.Persistence.Database.SqlLite
         /// sqllite统一插入接口
         /// </summary>
         /// <param name="e"></param>
-        /// <param name="str"></param>
+        /// <param name="account"></param>
         /// <param name="flag"></param>
         /// <returns></returns>
-        public int Add(object e, string str, int flag)
+        public int Add(object e, string account, int flag)
         {
             // Any exception from a table service is logged and swallowed, so callers always get 0
             // back whether or not the insert succeeded.
@@ -81,15 +81,15 @@ namespace Prironor.Persistence.Database.SqlLite
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
                         ClientScaler cs = e as ClientScaler;
-                        ClientScalerService.GetInstance().AddClientScaler(str,cs);
+                        ClientScalerService.GetInstance().AddClientScaler(account,cs);
                         break;
                     case (int)TableType.SELFSELECT:   //自选合约表
                         RspQryHQSnapshot hq = e as RspQryHQSnapshot;
-                        SelfHqService.GetSelfHqServiceinstance().AddSelfHq(str,hq);    
+                        SelfHqService.GetSelfHqServiceinstance().AddSelfHq(account,hq);    
                         break;
                     case (int)TableType.KLINE:   //行情K线表
                         KLineInfo kl2 = e as KLineInfo;
-                        KLinesService.GetKLinesServiceinstance().AddKlineData(str, kl2);  
+                        KLinesService.GetKLinesServiceinstance().AddKlineData(account, kl2);  
                         break;
                     case (int)TableType.SECUCODE:   //行情代码表
                         List<RspQryHQSnapshot> tl = e as List<RspQryHQSnapshot>;
@@ -101,8 +101,8 @@ namespace Prironor.Persistence.Database.SqlLite
                        break;
                     case (int)TableType.PRODACC:  //产品账户表
                         Product prodAcc = e as Product;
-                        // Only ProductAccount of the product is stored here, keyed by str.
-                        ProdAccService.GetInstance().AddProdAccInfo(str, prodAcc.ProductAccount);  
+                        // Only ProductAccount of the product is stored here, keyed by account.
+                        ProdAccService.GetInstance().AddProdAccInfo(account, prodAcc.ProductAccount);  
                         break;
                     case (int)TableType.CC: 
                         // The combination row is written first, then one row per left leg and one
@@ -110,20 +110,20 @@ namespace Prironor.Persistence.Database.SqlLite
                         // after nothing was written; the exception is logged.
                         RspQryHQSnapshot resp = e as RspQryHQSnapshot;
                         //插入组合代码表
-                        CombCodeService.GetInstance().Insert(str,resp);
+                        CombCodeService.GetInstance().Insert(account,resp);
                         //插入组合左腿明细合约表
                        foreach (ReqEntrustField leg1 in resp.LeftLst)
                        {
-                           CCLeftService.GetInstance().Insert(str, resp.CombCodeId, leg1);
+                           CCLeftService.GetInstance().Insert(account, resp.CombCodeId, leg1);
                        }
                        //组合右腿明细合约表
                        foreach (ReqEntrustField leg1 in resp.RigthLst)
                        {
-                           CCRightService.GetInstance().Insert(str, resp.CombCodeId, leg1);
+                           CCRightService.GetInstance().Insert(account, resp.CombCodeId, leg1);
                        }
                         break;
                     case (int)TableType.CONDITION:
-                        InsertCondition(e, str);
+                        InsertCondition(e, account);
                         break;
                     case (int)TableType.USERCOMBINE:
                         UserCombContractModel ucm = e as UserCombContractModel;
@@ -131,11 +131,11 @@ namespace Prironor.Persistence.Database.SqlLite
                         break;
                     case (int)TableType.TRADERCMD:   //交易指令
                         TradeCmd tco = e as TradeCmd;
-                        CmdSQLiteService.GetInstance().Insert(str, tco);
+                        CmdSQLiteService.GetInstance().Insert(account, tco);
                         break;
                     case (int)TableType.CMDLEGENTRUST:  //指令关联委托表
                         CmdLegEntrustInfo cle = e as CmdLegEntrustInfo;
-                        CmdSQLiteService.GetInstance().InsertEntrust(str,cle);
+                        CmdSQLiteService.GetInstance().InsertEntrust(account,cle);
                         break;
                     case (int)TableType.COMBSORT:
                         // This case casts e to a ProductIDSortItem list and sends it to the
@@ -164,10 +164,10 @@ namespace Prironor.Persistence.Database.SqlLite
         /// sqllite统一删除接口
        /// </summary>
        /// <param name="e"></param>
-       /// <param name="str"></param>
+       /// <param name="account"></param>
        /// <param name="flag">
        /// </param>
-        public void Delete(object e,string str,int flag)
+        public void Delete(object e,string account,int flag)
         {
             // Failures are logged and not rethrown, so the caller cannot tell a failed delete from
             // a successful one.
@@ -177,24 +177,24 @@ namespace Prironor.Persistence.Database.SqlLite
                 {
                     case (int)TableType.CLIENTSCALER:   //行情刻度表
                         ClientScaler cs = e as ClientScaler;
-                        ClientScalerService.GetInstance().DeleteClientScaler(str, cs);
+                        ClientScalerService.GetInstance().DeleteClientScaler(account, cs);
                         break;
                     case (int)TableType.SELFSELECT:    //自选合约表
                         RspQryHQSnapshot hq = e as RspQryHQSnapshot;
-                        SelfHqService.GetSelfHqServiceinstance().DeleteSelfHq(str,hq);  
+                        SelfHqService.GetSelfHqServiceinstance().DeleteSelfHq(account,hq);  
                         break;
                     case (int)TableType.KLINE: //行情K线表
                         KLineInfo kl2 = e as KLineInfo;
-                        KLinesService.GetKLinesServiceinstance().DeleteKLineData(str, kl2);  
+                        KLinesService.GetKLinesServiceinstance().DeleteKLineData(account, kl2);  
                         break;
                     case (int)TableType.PRODINFO://产品表
                       Product prod = e as Product ;
-                      // Product rows are removed by ProductAccount alone; str is not passed on.
+                      // Product rows are removed by ProductAccount alone; account is not passed on.
                       ProductInfoService.GeteInstance().DeleteProductInfo(prod.ProductAccount);
                       break;
                     case (int)TableType.PRODACC://产品账户表
                         Product prodAcc = e as Product;
-                        ProdAccService.GetInstance().DeleteProductAccInof(str, prodAcc.ProductAccount);  
+                        ProdAccService.GetInstance().DeleteProductAccInof(account, prodAcc.ProductAccount);  
                         break;
                     case (int)TableType.CC:
                         RspQryHQSnapshot hqc = e as RspQryHQSnapshot;
@@ -205,20 +205,20 @@ namespace Prironor.Persistence.Database.SqlLite
                             break;
                         }
                         //删除组合代码表
-                        CombCodeService.GetInstance().DeleteCombHq(str, hqc);
+                        CombCodeService.GetInstance().DeleteCombHq(account, hqc);
                         //删除组合左腿合约
                         foreach (ReqEntrustField leg1 in hqc.LeftLst)
                         {
-                            CCLeftService.GetInstance().Delete(str, hqc.CombCodeId, leg1);
+                            CCLeftService.GetInstance().Delete(account, hqc.CombCodeId, leg1);
                         }
                         //删除组合右腿合约
                         foreach (ReqEntrustField leg1 in hqc.RigthLst)
                         {
-                            CCRightService.GetInstance().Delete(str, hqc.CombCodeId, leg1);
+                            CCRightService.GetInstance().Delete(account, hqc.CombCodeId, leg1);
                         }
                         break;
                     case (int)TableType.CONDITION:
-                        DeleteCondition(e, str);
+                        DeleteCondition(e, account);
                         break;
                     case (int)TableType.USERCOMBINE:
                         UserCombContractModel ucm = e as UserCombContractModel;
@@ -245,10 +245,10 @@ namespace Prironor.Persistence.Database.SqlLite
         /// <summary>
         /// sqllite统一查询接口
         /// </summary>
-        /// <param name="str"></param>
+        /// <param name="account"></param>
         /// <param name="flag"></param>
         /// <returns></returns>
-        public object Select(string str, int flag, object addition = null)
+        public object Select(string account, int flag, object addition = null)
         {
             // Only the cases that return a value give the caller data. The other cases run the
             // service query and then fall through to return null.
@@ -257,13 +257,13 @@ namespace Prironor.Persistence.Database.SqlLite
                 switch (flag)
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
-                        ClientScalerService.GetInstance().SelectClientScaler(str);
+                        ClientScalerService.GetInstance().SelectClientScaler(account);
                         break;
                     case (int)TableType.SELFSELECT:   //自选合约表
-                        SelfHqService.GetSelfHqServiceinstance().SelectSelfHq(str);  
+                        SelfHqService.GetSelfHqServiceinstance().SelectSelfHq(account);  
                         break;
                     case (int)TableType.KLINE:   //行情K线表
-                        KLinesService.GetKLinesServiceinstance().SelectKlineData(str);  
+                        KLinesService.GetKLinesServiceinstance().SelectKlineData(account);  
                         break;
                     case (int)TableType.PRODINFO://产品表
                          ProductInfoService.GeteInstance().SelectProductInfo();  
@@ -272,10 +272,10 @@ namespace Prironor.Persistence.Database.SqlLite
                          ProdAccService.GetInstance().SelectProductAccInof();  
                          break;
                     case (int)TableType.CC:
-                        CombCodeService.GetInstance().Select(str);  
+                        CombCodeService.GetInstance().Select(account);  
                         break;
                     case (int)TableType.CONDITION:
-                        ConditionInfoService.GetInstance().Select(str); 
+                        ConditionInfoService.GetInstance().Select(account); 
                         break;
                     case (int)TableType.USERCOMBINE:
                         return UserCombSqlLiteService.GetInstance().Select(); 
@@ -290,7 +290,7 @@ namespace Prironor.Persistence.Database.SqlLite
                             List<DataModel.TradeCmd.TradeCmd> list = new List<DataModel.TradeCmd.TradeCmd>();
                             // The service fills list through ref, filtered by CmdId, PositionStr
                             // and ReqNum.
-                            CmdSQLiteService.GetInstance().Select(str, qca.CmdId, qca.PositionStr, qca.ReqNum, ref list);
+                            CmdSQLiteService.GetInstance().Select(account, qca.CmdId, qca.PositionStr, qca.ReqNum, ref list);
                             return list ;
                         }
                     case (int)TableType.LASTSEQUENCE:
@@ -307,7 +307,7 @@ namespace Prironor.Persistence.Database.SqlLite
                             {
                                 day = (int)addition;
                             }
-                            return CmdSQLiteService.GetInstance().GetLastSequence(str, day);
+                            return CmdSQLiteService.GetInstance().GetLastSequence(account, day);
                         }
                     case (int)TableType.QRYCMDLEGENTRUST://批量查询指令关联委托信息
                         {
@@ -319,7 +319,7 @@ namespace Prironor.Persistence.Database.SqlLite
                             {
                                 return lcele; 
                             }
-                            CmdSQLiteService.GetInstance().Select(str, qca.CmdId, qca.PositionStr, qca.ReqNum, ref lcele);
+                            CmdSQLiteService.GetInstance().Select(account, qca.CmdId, qca.PositionStr, qca.ReqNum, ref lcele);
                             return lcele;
                         }
                     case (int)TableType.COMBSORT:
@@ -369,10 +369,10 @@ namespace Prironor.Persistence.Database.SqlLite
         /// sqllite统一更新接口
         /// </summary>
         /// <param name="e"></param>
-        /// <param name="str"></param>
+        /// <param name="account"></param>
         /// <param name="flag"></param>
         /// <returns></returns>
-        public int UpDate(object e, string str, int flag)
+        public int UpDate(object e, string account, int flag)
         {
             // As in Add, errors are logged and 0 is always returned.
             try
@@ -381,15 +381,15 @@ namespace Prironor.Persistence.Database.SqlLite
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
                         ClientScaler cs = e as ClientScaler;
-                        ClientScalerService.GetInstance().UpDateClientScaler(str,cs);
+                        ClientScalerService.GetInstance().UpDateClientScaler(account,cs);
                         break;
                     case (int)TableType.SELFSELECT:   //自选合约表
                         RspQryHQSnapshot hq = e as RspQryHQSnapshot;
-                        SelfHqService.GetSelfHqServiceinstance().UpdateSelfHq(str,hq);  
+                        SelfHqService.GetSelfHqServiceinstance().UpdateSelfHq(account,hq);  
                         break;
                     case (int)TableType.KLINE:  //行情K线表
                         KLineInfo kl2 = e as KLineInfo;
-                        KLinesService.GetKLinesServiceinstance().UpdataKLineData(str, kl2); 
+                        KLinesService.GetKLinesServiceinstance().UpdataKLineData(account, kl2); 
                         break;
                     case (int)TableType.PRODINFO://产品表
                        Product prod = e as Product ;
@@ -400,26 +400,26 @@ namespace Prironor.Persistence.Database.SqlLite
                     case (int)TableType.PRODACC://产品账户表
                          Product prodAcc = e as Product;
                          // Product accounts are likewise updated through AddProdAccInfo, keyed by
-                         // str and ProductAccount.
-                         ProdAccService.GetInstance().AddProdAccInfo(str, prodAcc.ProductAccount);  
+                         // account and ProductAccount.
+                         ProdAccService.GetInstance().AddProdAccInfo(account, prodAcc.ProductAccount);  
                          break;
                     case (int)TableType.CC:
                          RspQryHQSnapshot hqc = e as RspQryHQSnapshot;
                           //更新组合代码表
-                         CombCodeService.GetInstance().UpdateCombHq(str,hqc);
+                         CombCodeService.GetInstance().UpdateCombHq(account,hqc);
                          //更新组合左腿合约表
                          foreach (ReqEntrustField leg1 in hqc.LeftLst)
                          {
-                             CCLeftService.GetInstance().Update(str, hqc.CombCodeId, leg1);
+                             CCLeftService.GetInstance().Update(account, hqc.CombCodeId, leg1);
                          }
                          //更新组合右腿合约表
                          foreach (ReqEntrustField leg1 in hqc.RigthLst)
                          {
-                             CCRightService.GetInstance().Update(str, hqc.CombCodeId, leg1);
+                             CCRightService.GetInstance().Update(account, hqc.CombCodeId, leg1);
                          }
                          break;
                     case (int)TableType.CONDITION:
-                         UpdateCondition(e, str);
+                         UpdateCondition(e, account);
                          break;
                     case (int)TableType.USERCOMBINE:
                          UserCombContractModel ucm = e as UserCombContractModel;
@@ -427,7 +427,7 @@ namespace Prironor.Persistence.Database.SqlLite
                         break;
                     case (int)TableType.TRADERCMD:   //交易指令
                          // e is passed untyped; CmdSQLiteService decides which types it accepts.
-                         CmdSQLiteService.GetInstance().Update(str, e);
+                         CmdSQLiteService.GetInstance().Update(account, e);
                         break;
                     case (int)TableType.COMBSORT:
                         List<ProductIDSortItem> listProductID = (List<ProductIDSortItem>)e;
@@ -450,23 +450,23 @@ namespace Prironor.Persistence.Database.SqlLite
 
         // ConditionInfo carries a WPF field (ShiftVisibility). Its casts sit in these methods, so
         // Add, Delete and UpDate compile without WPF and load it only for condition rows.
-        private static void InsertCondition(object e, string str)
+        private static void InsertCondition(object e, string account)
         {
                         ConditionInfo ci = e as ConditionInfo;
-                        ConditionInfoService.GetInstance().Insert(str,ci); 
+                        ConditionInfoService.GetInstance().Insert(account,ci); 
         }
 
-        private static void DeleteCondition(object e, string str)
+        private static void DeleteCondition(object e, string account)
         {
                         ConditionInfo ci = e as ConditionInfo;
                         // Conditions are deleted by ConditionID only.
-                        ConditionInfoService.GetInstance().Delete(str,ci.ConditionID);
+                        ConditionInfoService.GetInstance().Delete(account,ci.ConditionID);
         }
 
-        private static void UpdateCondition(object e, string str)
+        private static void UpdateCondition(object e, string account)
         {
                          ConditionInfo ci = e as ConditionInfo;
-                         ConditionInfoService.GetInstance().Update(str,ci);
+                         ConditionInfoService.GetInstance().Update(account,ci);
         }
     }
 }

@@ -146,35 +146,35 @@ namespace Prironor.Persistence.Database.SqlLite
             }
         }
 
-        public void Add(object obj, string str, int flag)
+        public void Add(object obj, string account, int flag)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.ADD;
             temp.obj = obj;
-            temp.account = str;
+            temp.account = account;
             temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
 
             AddSqlObj(temp);
         }
 
 
-        public void Delete(object obj, string str, int flag)
+        public void Delete(object obj, string account, int flag)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.DELETE;
             temp.obj = obj;
-            temp.account = str;
+            temp.account = account;
             temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
 
             AddSqlObj(temp);
         }
 
-        public void Update(object obj, string str, int flag)
+        public void Update(object obj, string account, int flag)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.UPDATE;
             temp.obj = obj;
-            temp.account = str;
+            temp.account = account;
             temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
             AddSqlObj(temp);
         }
@@ -183,19 +183,19 @@ namespace Prironor.Persistence.Database.SqlLite
         /// Runs at once on the caller's thread, so it is not ordered against queued requests; a
         /// Select right after Add may run before that Add.
         /// </summary>
-        public object Select(string str, int flag, object addition = null)
+        public object Select(string account, int flag, object addition = null)
         {
-            return SqlApiService.GetInstance().Select(str, flag, addition);
+            return SqlApiService.GetInstance().Select(account, flag, addition);
         }
 
-        public int AddSync(object obj, string str, int flag)
+        public int AddSync(object obj, string account, int flag)
         {
-            return SqlApiService.GetInstance().Add(obj, str, flag);
+            return SqlApiService.GetInstance().Add(obj, account, flag);
         }
 
-        public int UpdateSync(object obj, string str, int flag)
+        public int UpdateSync(object obj, string account, int flag)
         {
-            return SqlApiService.GetInstance().UpDate(obj, str, flag);
+            return SqlApiService.GetInstance().UpDate(obj, account, flag);
         }
     }
 }
