@@ -55,9 +55,9 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         /// <param name="e"></param>
         /// <param name="account"></param>
-        /// <param name="flag">
+        /// <param name="tableType">
         ///</param>
-        public void Clearing(object e, string account, int flag)
+        public void Clearing(object e, string account, int tableType)
         {
         }
 
@@ -66,18 +66,18 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         /// <param name="e"></param>
         /// <param name="account"></param>
-        /// <param name="flag"></param>
+        /// <param name="tableType"></param>
         /// <returns></returns>
-        public int Add(object e, string account, int flag)
+        public int Add(object e, string account, int tableType)
         {
             // Any exception from a table service is logged and swallowed, so callers always get 0
             // back whether or not the insert succeeded.
             try
             {
-                // flag selects the table, and e must be the model type that case expects. With
+                // tableType selects the table, and e must be the model type that case expects. With
                 // "as", a mismatched e arrives as null at the service. With a direct cast, it
                 // throws InvalidCastException, which the catch below logs.
-                switch (flag)
+                switch (tableType)
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
                         ClientScaler cs = e as ClientScaler;
@@ -165,15 +165,15 @@ namespace Prironor.Persistence.Database.SqlLite
        /// </summary>
        /// <param name="e"></param>
        /// <param name="account"></param>
-       /// <param name="flag">
+       /// <param name="tableType">
        /// </param>
-        public void Delete(object e,string account,int flag)
+        public void Delete(object e,string account,int tableType)
         {
             // Failures are logged and not rethrown, so the caller cannot tell a failed delete from
             // a successful one.
             try
             {
-                switch (flag)
+                switch (tableType)
                 {
                     case (int)TableType.CLIENTSCALER:   //行情刻度表
                         ClientScaler cs = e as ClientScaler;
@@ -246,15 +246,15 @@ namespace Prironor.Persistence.Database.SqlLite
         /// sqllite统一查询接口
         /// </summary>
         /// <param name="account"></param>
-        /// <param name="flag"></param>
+        /// <param name="tableType"></param>
         /// <returns></returns>
-        public object Select(string account, int flag, object addition = null)
+        public object Select(string account, int tableType, object addition = null)
         {
             // Only the cases that return a value give the caller data. The other cases run the
             // service query and then fall through to return null.
             try
             {
-                switch (flag)
+                switch (tableType)
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
                         ClientScalerService.GetInstance().SelectClientScaler(account);
@@ -360,7 +360,7 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 NLogger.LogSysError(e1, "Select");
         }
-            // Reached by the non-returning cases, by an unknown flag, and after any logged
+            // Reached by the non-returning cases, by an unknown tableType, and after any logged
             // exception.
             return null;
         }
@@ -370,14 +370,14 @@ namespace Prironor.Persistence.Database.SqlLite
         /// </summary>
         /// <param name="e"></param>
         /// <param name="account"></param>
-        /// <param name="flag"></param>
+        /// <param name="tableType"></param>
         /// <returns></returns>
-        public int UpDate(object e, string account, int flag)
+        public int UpDate(object e, string account, int tableType)
         {
             // As in Add, errors are logged and 0 is always returned.
             try
             {
-                switch (flag)
+                switch (tableType)
                 {
                     case (int)TableType.CLIENTSCALER:  //行情刻度表
                         ClientScaler cs = e as ClientScaler;

@@ -146,36 +146,36 @@ namespace Prironor.Persistence.Database.SqlLite
             }
         }
 
-        public void Add(object obj, string account, int flag)
+        public void Add(object obj, string account, int tableType)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.ADD;
             temp.obj = obj;
             temp.account = account;
-            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)tableType;
 
             AddSqlObj(temp);
         }
 
 
-        public void Delete(object obj, string account, int flag)
+        public void Delete(object obj, string account, int tableType)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.DELETE;
             temp.obj = obj;
             temp.account = account;
-            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)tableType;
 
             AddSqlObj(temp);
         }
 
-        public void Update(object obj, string account, int flag)
+        public void Update(object obj, string account, int tableType)
         {
             SqlOperation temp = new SqlOperation();
             temp.flagtype = Prironor.DataModel.Interface.SqlType.UPDATE;
             temp.obj = obj;
             temp.account = account;
-            temp.OperationType = (Prironor.DataModel.Interface.ObjType)flag;
+            temp.OperationType = (Prironor.DataModel.Interface.ObjType)tableType;
             AddSqlObj(temp);
         }
 
@@ -183,19 +183,19 @@ namespace Prironor.Persistence.Database.SqlLite
         /// Runs at once on the caller's thread, so it is not ordered against queued requests; a
         /// Select right after Add may run before that Add.
         /// </summary>
-        public object Select(string account, int flag, object addition = null)
+        public object Select(string account, int tableType, object addition = null)
         {
-            return SqlApiService.GetInstance().Select(account, flag, addition);
+            return SqlApiService.GetInstance().Select(account, tableType, addition);
         }
 
-        public int AddSync(object obj, string account, int flag)
+        public int AddSync(object obj, string account, int tableType)
         {
-            return SqlApiService.GetInstance().Add(obj, account, flag);
+            return SqlApiService.GetInstance().Add(obj, account, tableType);
         }
 
-        public int UpdateSync(object obj, string account, int flag)
+        public int UpdateSync(object obj, string account, int tableType)
         {
-            return SqlApiService.GetInstance().UpDate(obj, account, flag);
+            return SqlApiService.GetInstance().UpDate(obj, account, tableType);
         }
     }
 }
