@@ -57,14 +57,14 @@ namespace Prironor.Persistence.Database.SqlLite
                 // any positive initDate triggers the rollover.
                 command.CommandText = string.Format("select max(InitDate) as max_initdate from {0}", "TradeCmd");
                 @record = command.ExecuteReader();
-                int num = 0;
+                int maxInitDate = 0;
                 if (@record.Read())
                 {
-                    num = (int) this.getDouble(@record, "max_initdate");
+                    maxInitDate = (int) this.getDouble(@record, "max_initdate");
                 }
                 @record.Close();
                 command.Prepare();
-                if (initDate > num)
+                if (initDate > maxInitDate)
                 {
                     // "replace into" overwrites a history row that has the same key, so repeating
                     // a rollover for the same commands does not duplicate them. The copy must run
@@ -259,7 +259,7 @@ namespace Prironor.Persistence.Database.SqlLite
                     // e.g. date 20200315 and serial 42 give "202003150000000042". The fixed width
                     // keeps string order equal to insertion order, which the paging in Select
                     // relies on.
-                    string str2 = string.Format("{0}{1:D10}", Prironor.Common.Public.PBoxContext.TradeDate, serialNo);
+                    string positionStr = string.Format("{0}{1:D10}", Prironor.Common.Public.PBoxContext.TradeDate, serialNo);
                     SQLiteCommand command = new SQLiteCommand(connByThreadId);
                     // Values bind by position to the 22 "?" markers, so the AddWithValue calls
                     // below must stay in column order; the parameter names themselves are not
@@ -287,7 +287,7 @@ namespace Prironor.Persistence.Database.SqlLite
                     command.Parameters.AddWithValue("@ConfirmId", order.ConfirmId);
                     // ErrorMessage always starts empty for a new leg.
                     command.Parameters.AddWithValue("@ErrorMessage", "");
-                    command.Parameters.AddWithValue("@PositionStr", str2);
+                    command.Parameters.AddWithValue("@PositionStr", positionStr);
                     command.ExecuteNonQuery();
                     command.Dispose();
                 }
@@ -319,40 +319,40 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 SQLiteDataReader @record;
                 SQLiteCommand command = new SQLiteCommand(connByThreadId);
-                string str = string.Format("select * from {0} ", "TradeCmd");
-                string str2 = string.Empty;
+                string sql = string.Format("select * from {0} ", "TradeCmd");
+                string conditions = string.Empty;
                 if (!string.IsNullOrWhiteSpace(user))
                 {
                     // user is the first optional condition, so it never needs a leading " and ".
-                    str2 = str2 + "User = @User";
+                    conditions = conditions + "User = @User";
                     command.Parameters.AddWithValue("@User", user);
                 }
                 if (!string.IsNullOrWhiteSpace(cmdId))
                 {
-                    if (!string.IsNullOrWhiteSpace(str2))
+                    if (!string.IsNullOrWhiteSpace(conditions))
                     {
-                        str2 = str2 + " and ";
+                        conditions = conditions + " and ";
                     }
-                    str2 = str2 + "CmdId = @CmdId";
+                    conditions = conditions + "CmdId = @CmdId";
                     command.Parameters.AddWithValue("@CmdId", cmdId);
                 }
                 if (!string.IsNullOrWhiteSpace(positionStr))
                 {
-                    if (!string.IsNullOrWhiteSpace(str2))
+                    if (!string.IsNullOrWhiteSpace(conditions))
                     {
-                        str2 = str2 + " and ";
+                        conditions = conditions + " and ";
                     }
-                    str2 = str2 + " PositionStr > @PositionStr";
+                    conditions = conditions + " PositionStr > @PositionStr";
                     command.Parameters.AddWithValue("@PositionStr", positionStr);
                 }
-                if (str2 != string.Empty)
+                if (conditions != string.Empty)
                 {
-                    str = str + " where " + str2;
+                    sql = sql + " where " + conditions;
                 }
                 // reqNum is placed into the SQL text directly, as an integer; in SQLite a negative
                 // limit means no limit.
-                str = str + " order by PositionStr asc limit " + reqNum.ToString();
-                command.CommandText = str;
+                sql = sql + " order by PositionStr asc limit " + reqNum.ToString();
+                command.CommandText = sql;
                 @record = command.ExecuteReader();
                 while (@record.Read())
                 {
@@ -420,28 +420,28 @@ namespace Prironor.Persistence.Database.SqlLite
             {
                 SQLiteDataReader @record;
                 SQLiteCommand command = new SQLiteCommand(connByThreadId);
-                string str = string.Format("select * from {0} ", "TradeCmdEntrust");
-                string str2 = string.Empty;
+                string sql = string.Format("select * from {0} ", "TradeCmdEntrust");
+                string conditions = string.Empty;
                 if (!string.IsNullOrWhiteSpace(cmdId))
                 {
-                    str2 = str2 + "CmdId = @CmdId";
+                    conditions = conditions + "CmdId = @CmdId";
                     command.Parameters.AddWithValue("@CmdId", cmdId);
                 }
                 if (!string.IsNullOrWhiteSpace(positionStr))
                 {
-                    if (!string.IsNullOrWhiteSpace(str2))
+                    if (!string.IsNullOrWhiteSpace(conditions))
                     {
-                        str2 = str2 + " and ";
+                        conditions = conditions + " and ";
                     }
-                    str2 = str2 + " PositionStr > @PositionStr";
+                    conditions = conditions + " PositionStr > @PositionStr";
                     command.Parameters.AddWithValue("@PositionStr", positionStr);
                 }
-                if (str2 != string.Empty)
+                if (conditions != string.Empty)
                 {
-                    str = str + " where " + str2;
+                    sql = sql + " where " + conditions;
                 }
-                str = str + " order by PositionStr asc limit " + reqNum.ToString();
-                command.CommandText = str;
+                sql = sql + " order by PositionStr asc limit " + reqNum.ToString();
+                command.CommandText = sql;
                 @record = command.ExecuteReader();
                 while (@record.Read())
                 {
