@@ -81,8 +81,7 @@ namespace Prironor.Plugin.HQ.View
             {
                 // A letter, top-row digit or keypad digit typed while the search box is not
                 // focused moves focus there.
-                bool flag = (e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.D0 && e.Key <= Key.D9) || (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9);
-                if (flag)
+                if ((e.Key >= Key.A && e.Key <= Key.Z) || (e.Key >= Key.D0 && e.Key <= Key.D9) || (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9))
                 {
                     this.SearchWord.Focus();
                 }
