@@ -28,8 +28,7 @@ namespace Prironor.Plugin.UserComb.Convert
 
             // The match is exact and case-sensitive; the first matching snapshot wins, and no
             // match returns null.
-            var item = source.FirstOrDefault(x => x.Code == code);
-            return item;
+            return source.FirstOrDefault(x => x.Code == code);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
