@@ -18,7 +18,7 @@ namespace Prironor.DataModel.Common
             // DataDictionary's DictNoBS and DictNoHedgeType tables, since GetDisp matches a char
             // by its ToString.
             Direction = '1';
-            Mode = 2;
+            Mode = ConstDefine.ModePassive;
             HedgeFlag = '0';
             // Sizes, ticks and depth start at 1, ActiveRegion at -1, and the IsUse switches stay
             // false.
