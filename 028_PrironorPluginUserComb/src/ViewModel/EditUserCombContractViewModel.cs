@@ -135,7 +135,7 @@ namespace Prironor.Plugin.UserComb.ViewModel
                 {
                     Legs.Add(new UserCombLegModel());
                 }
-                var aggressive = Legs.FirstOrDefault(l => l.Mode == 1);
+                var aggressive = Legs.FirstOrDefault(l => l.Mode == ConstDefine.ModeAggressive);
                 AggressiveLegIndex = aggressive == null ? 0 : Legs.IndexOf(aggressive);
                 AggressiveTick = Legs[AggressiveLegIndex].ToleranceTick;
             }
