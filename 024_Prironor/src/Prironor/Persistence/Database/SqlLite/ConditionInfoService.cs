@@ -180,8 +180,8 @@ namespace Prironor.Persistence.Database.SqlLite
                     con.TriggerTime = rdr["triggertime"] == null ? DateTime.Now : DateTime.TryParse(rdr["triggertime"].ToString(), out tempTime) ? tempTime : DateTime.Now;
                     // The side is stored as its numeric character code and restored by casting
                     // back to char. Anything unparseable gets the fixed default code.
-                    con.EntrustBs = rdr["entrustbs"] == null ? ((char)49) : int.TryParse(rdr["entrustbs"].ToString(), out temp) ? (Char)temp : ((char)49);
-                    con.EntrustKp = rdr["entrustkp"] == null ? ((char)49) : int.TryParse(rdr["entrustkp"].ToString(), out temp) ? (Char)temp : ((char)49);
+                    con.EntrustBs = rdr["entrustbs"] == null ? ConstDefine.BUY : int.TryParse(rdr["entrustbs"].ToString(), out temp) ? (Char)temp : ConstDefine.BUY;
+                    con.EntrustKp = rdr["entrustkp"] == null ? ConstDefine.OPEN : int.TryParse(rdr["entrustkp"].ToString(), out temp) ? (Char)temp : ConstDefine.OPEN;
                     con.EntrustPrice = rdr["entrustprice"] == null ? "" : rdr["entrustprice"].ToString();
                     con.timetype = rdr["timetype"] == null ? 0 : (TimeType)rdr["timetype"];
                     con.IsAdditional = rdr["isadditional"] == null ? false : (bool)rdr["isadditional"];
