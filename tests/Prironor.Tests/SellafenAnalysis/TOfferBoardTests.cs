@@ -31,7 +31,7 @@ namespace Prironor.Tests.SellafenAnalysis
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
         /// <summary>
-        /// The region as its constructor (OptionTOfferQuoteMonitorRegion.3.cs) leaves it. The constructor
+        /// The region as its constructor (OptionTOfferQuoteMonitorRegion.Init.cs) leaves it. The constructor
         /// itself can't run on this host (its error path shows a WPF MessageBox, whose assembly the test
         /// host can't load), so its steps are taken here in its order, ending with its call of Init.
         /// </summary>
