@@ -81,8 +81,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 				// A lot size of zero or less would make the modulo check below divide by zero, so
 				// it is rejected before the divisibility test.
 				int minLimitedAmount = this.hqSnapshot.MinLimitedAmount;
-				bool flag = minLimitedAmount <= 0;
-                if (flag)
+                if (minLimitedAmount <= 0)
                 {
 					string prompt = "该代码未设置最小委托量(ufxMonitor.exe->行情参数)";
 					NLogger.LogBusiError(prompt, "");
@@ -120,8 +119,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 						{
 							str = str + ResourceUtility.LoadString("MsgText_Price") + " : " + reqEntrustField.EntrustPrice.ToString() + "\n";
 						}
-						bool flag6 = busiType != BusiType.OTC;
-						if (flag6)
+						if (busiType != BusiType.OTC)
 						{
 							string strOC = ResourceUtility.LoadString("MsgText_TabTitle_OC") + " : ";
 							string strSL = ResourceUtility.LoadString("MsgText_Entrust_Lot") + " : ";
@@ -146,8 +144,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 						str = str + ResourceUtility.LoadString("MsgText_timeCondition2") + " : " + this.TriggerTime.ToString("G") + "\n";
 						str = str + ResourceUtility.LoadString("MsgText_timeCondition3") + " : ";
 						str = str + EnumConverter.GetDescriByEnumValue(this.timetype) + "\n";
-						bool flag7 = this.SLType > StopLossType.None;
-						if (flag7)
+						if (this.SLType > StopLossType.None)
 						{
 							str = str + ResourceUtility.LoadString("MsgText_SellStop") + " : ";
 							str = str + EnumConverter.GetDescriByEnumValue(this.SLType) + "\n";
@@ -168,8 +165,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 						MTOrderConfirmDialog dlg = new MTOrderConfirmDialog(
 							"[" + this.Name + "]" + Application.Current.FindResource("MsgText_Scheme").ToString(),
 							str + "\n", "");
-						bool flag10 = !dlg.ShowModal();
-						if (flag10)
+						if (!dlg.ShowModal())
 						{
 							return false;
 						}
@@ -215,8 +211,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 					bool isMarketOrder = reqEntrustField.Pt == PriceType.MarketPrice;
 					if (isMarketOrder)
 					{
-						bool flag2 = reqEntrustField.EntrustBs == '1';
-						if (flag2)
+						if (reqEntrustField.EntrustBs == '1')
 						{
 							item.FutuEntrustPriceType = ByteString.CopyFromUtf8("4");
 						}
@@ -405,8 +400,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 					{
 						ret = Prironor.Business.Cmd.Services.CMDService.GetInstance().CreateTradeCmd(TradeCmdFrameType.NormalOrder, ClientService.GetInstance().CurOperatorNo, param, true, 0);
 					}
-					bool flag13 = ret != 0;
-					if (flag13)
+					if (ret != 0)
 					{
 						NLogger.LogBusiError("创建条件委托到核新条件单系统错误:" + ret.ToString(), "");
 						return false;
@@ -430,8 +424,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 			get
 			{
 				string result = "";
-				bool flag = this.SLType > StopLossType.None;
-                if (flag)
+                if (this.SLType > StopLossType.None)
                 {
 					if (this.SLType == StopLossType.StopSurplus)
 					{
@@ -490,8 +483,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 		{
 			// A trigger time already in the past is rejected; TriggerTime compares full date and
 			// time here, though only the time of day is sent.
-			bool flag = this.TriggerTime < DateTime.Now;
-			if (flag)
+			if (this.TriggerTime < DateTime.Now)
 			{
 				string str = ResourceUtility.LoadString("MsgText_TimeConditionError");
 				NLogger.LogBusiError(str, "");
@@ -501,8 +493,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 			{
 				// StopLoss and Both need at least one side enabled; StopSurplus does not use the
 				// enable flags.
-				bool flag2 = this.SLType > StopLossType.None && this.SLType != StopLossType.StopSurplus && !this.EnableProfit && !this.EnableLoss;
-				if (flag2)
+				if (this.SLType > StopLossType.None && this.SLType != StopLossType.StopSurplus && !this.EnableProfit && !this.EnableLoss)
 				{
 					string prompt = "止损条件必须至少启用上限和下限中的一个：";
 					NLogger.LogBusiError(prompt, "");
@@ -510,18 +501,15 @@ namespace Prironor.AlgoOrder.Official.Grid
 				}
 				else
 				{
-					bool flag3 = this.SLType > StopLossType.None && this.SLType != StopLossType.StopSurplus;
-					if (flag3)
+					if (this.SLType > StopLossType.None && this.SLType != StopLossType.StopSurplus)
 					{
-						bool flag4 = this.EnableProfit && this.LProfitPrice == 0.0;
-						if (flag4)
+						if (this.EnableProfit && this.LProfitPrice == 0.0)
 						{
 							string prompt = "启用合理卖出价，合理卖出价不能设置为0";
 							NLogger.LogBusiError(prompt, "");
 							return false;
 						}
-						bool flag5 = this.EnableLoss && this.LLossPrice == 0.0;
-						if (flag5)
+						if (this.EnableLoss && this.LLossPrice == 0.0)
 						{
 							string prompt = "启用止损卖出价，止损卖出价不能设置为0";
 							NLogger.LogBusiError(prompt, "");
@@ -529,26 +517,21 @@ namespace Prironor.AlgoOrder.Official.Grid
 						}
 					}
 					// Any stop mode is allowed only when EntrustKp is '1'.
-					bool flag6 = this.SLType > StopLossType.None && req.EntrustKp != '1';
-					if (flag6)
+					if (this.SLType > StopLossType.None && req.EntrustKp != '1')
 					{
 						string prompt = "非止盈方式下单，只能为开仓类型委托";
 						NLogger.LogBusiError(prompt, "");
 						return false;
 					}
-					bool flag7 = this.SLType == StopLossType.Both;
-					if (flag7)
+					if (this.SLType == StopLossType.Both)
 					{
 						// For side '1' the profit price must be above the entrust price and for
 						// other sides below it; equality fails in both cases.
-						bool flag8 = this.EnableProfit && this.LProfitPrice > 0.0;
-						if (flag8)
+						if (this.EnableProfit && this.LProfitPrice > 0.0)
 						{
-							bool flag9 = req.EntrustBs == '1';
-							if (flag9)
+							if (req.EntrustBs == '1')
 							{
-								bool flag10 = this.LProfitPrice <= req.EntrustPrice;
-								if (flag10)
+								if (this.LProfitPrice <= req.EntrustPrice)
 								{
 									string prompt = "启用合理买入价，合理卖出价必须大于当前的委托价";
 									NLogger.LogBusiError(prompt, "");
@@ -557,8 +540,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 							}
 							else
 							{
-								bool flag11 = this.LProfitPrice >= req.EntrustPrice;
-								if (flag11)
+								if (this.LProfitPrice >= req.EntrustPrice)
 								{
 									string prompt = "启用合理卖出价，合理卖出价必须小于当前的委托价";
 									NLogger.LogBusiError(prompt, "");
@@ -568,14 +550,12 @@ namespace Prironor.AlgoOrder.Official.Grid
 						}
 						// The loss check also runs for a zero loss price, but the earlier zero
 						// check already rejects an enabled zero price.
-						bool flag12 = this.EnableLoss && this.LLossPrice >= 0.0;
-                        if (flag12)
+                        if (this.EnableLoss && this.LLossPrice >= 0.0)
                         {
 							bool isBuyDirectionHandler = req.EntrustBs == '1';
 							if (isBuyDirectionHandler)
 							{
-								bool flag14 = this.LLossPrice >= req.EntrustPrice;
-								if (flag14)
+								if (this.LLossPrice >= req.EntrustPrice)
 								{
 									string prompt = "启用止损买入价，止损买入价必须小于当前的委托价";
 									NLogger.LogBusiError(prompt, "");
@@ -584,8 +564,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 							}
 							else
 							{
-								bool flag18 = this.LLossPrice <= req.EntrustPrice;
-								if (flag18)
+								if (this.LLossPrice <= req.EntrustPrice)
 								{
 									string prompt = "启用止损卖出价，止损卖出价必须大于当前的委托价";
 									NLogger.LogBusiError(prompt, "");
@@ -606,15 +585,13 @@ namespace Prironor.AlgoOrder.Official.Grid
 		public string ConvertExpress(string ex)
 		{
 			string str = ex;
-			bool flag = ex == "等于";
-            if (flag)
+            if (ex == "等于")
             {
 				str = "1";
             }
             else
             {
-				bool flag2 = ex == "大于";
-                if (flag2)
+                if (ex == "大于")
                 {
 					str = "3";
                 }
@@ -667,8 +644,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 		public void Initdata()
 		{
 			this.LLossPrice = 0.0;
-			bool flag = this.hqSnapshot != null;
-			if (flag)
+			if (this.hqSnapshot != null)
 			{
 				this.StepPrice = this.hqSnapshot.PriceStep;
 			}
@@ -690,16 +666,13 @@ namespace Prironor.AlgoOrder.Official.Grid
 		/// </summary>
 		public void SetHQ(RspQryHQSnapshot hq)
 		{
-			bool flag = hq == null;
-			if (!flag)
+			if (hq != null)
 			{
-				bool flag2 = hq != null;
-				if (flag2)
+				if (hq != null)
 				{
 					this.StepPrice = hq.PriceStep;
 				}
-				bool flag3 = this.hqSnapshot != null && hq != null;
-				if (flag3)
+				if (this.hqSnapshot != null && hq != null)
 				{
 					this.hqSnapshot = hq;
 					this.setprice();
@@ -717,13 +690,11 @@ namespace Prironor.AlgoOrder.Official.Grid
 		/// </summary>
 		public void setprice()
 		{
-			bool flag = this.hqSnapshot == null;
-			if (!flag)
+			if (this.hqSnapshot != null)
 			{
 				this.LLossPrice = 0.0;
 				this.LProfitPrice = 0.0;
-				bool flag2 = this.SLType == StopLossType.None;
-				if (flag2)
+				if (this.SLType == StopLossType.None)
 				{
 					this.EnableLoss = false;
 					this.EnableProfit = false;
@@ -731,15 +702,13 @@ namespace Prironor.AlgoOrder.Official.Grid
 				}
                 else
                 {
-					bool flag3 = this.SLType == StopLossType.StopSurplus;
-					if (flag3)
+					if (this.SLType == StopLossType.StopSurplus)
 					{
 						this.LBasePrice = this.StepPrice;
 					}
 					else
 					{
-						bool flag4 = this.SLType == StopLossType.Both;
-						if (flag4)
+						if (this.SLType == StopLossType.Both)
 						{
 							// Both mode seeds each side three ticks from the last price, on the side
 							// the stored direction requires, e.g. tick 0.2 gives last price ± 0.6.
@@ -790,8 +759,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 			set
 			{
 				// The guard avoids resetting prices when the same mode is selected again.
-				bool flag = this.slType != value;
-				if (flag)
+				if (this.slType != value)
 				{
 					this.slType = value;
 					this.RaisePropertyChanged("SLType");
@@ -808,8 +776,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 			}
 			set
 			{
-				bool flag = this.baseType != value;
-				if (flag)
+				if (this.baseType != value)
 				{
 					this.baseType = value;
 					this.RaisePropertyChanged("BaseType");
@@ -853,8 +820,7 @@ namespace Prironor.AlgoOrder.Official.Grid
 			{
 				// A zero tick falls back to 1.0 so derived defaults never collapse to zero;
 				// negative values are kept as given.
-				bool flag = value == 0.0;
-				if (flag)
+				if (value == 0.0)
 				{
 					this.stepPrice = 1.0;
 				}
