@@ -59,7 +59,7 @@ namespace SELLAFEN.OptionRiskManager
     }
 
     /// <summary>Event numbers of the class monitor's queue.</summary>
-    public enum OputuaiypEvent
+    public enum OptionClassMonitorEvent
     {
         EVENT_OPTIONREDRAW = 1,
     }

@@ -93,7 +93,7 @@ namespace SELLAFEN.OptionRiskManager
                 }
                 // Redraw is queued rather than run inline, so the charts update from the queue
                 // callback after the shared option data has been modified.
-                EventQueue.AddEvent((int)OputuaiypEvent.EVENT_OPTIONREDRAW, null, null);
+                EventQueue.AddEvent((int)OptionClassMonitorEvent.EVENT_OPTIONREDRAW, null, null);
             }
         }
         /// <summary>
@@ -119,7 +119,7 @@ namespace SELLAFEN.OptionRiskManager
         public void OEventQueue_OnEventCallBackEventHandler(OEventItem eventItem)
         {
             switch (eventItem.EventNo) {
-                case (int)OputuaiypEvent.EVENT_OPTIONREDRAW:
+                case (int)OptionClassMonitorEvent.EVENT_OPTIONREDRAW:
                     this.RedrawCharts(this.SelectOptionClass);
                     break;
             }
@@ -138,7 +138,7 @@ namespace SELLAFEN.OptionRiskManager
             {
                 EventQueue = new OEventQueue();
             }
-            EventQueue.RegisterEventOnce((int)OputuaiypEvent.EVENT_OPTIONREDRAW);
+            EventQueue.RegisterEventOnce((int)OptionClassMonitorEvent.EVENT_OPTIONREDRAW);
             //首先注销事件，防止重复注册出现问题
             EventQueue.OnEventCallBack -= OEventQueue_OnEventCallBackEventHandler;
             EventQueue.OnEventCallBack += OEventQueue_OnEventCallBackEventHandler;
