@@ -1069,7 +1069,7 @@ namespace SELLAFEN.OptionRiskManager
                 this.CloseDiff = Math.Round(this.CloseDiff, 4);
             }
 
-            bool flag = false;
+            bool holdingsOpenedOrClosed = false;
             // Returns true when buy or sell holdings move between zero and non-zero, so callers
             // can react when a position opens or closes fully.
             if ((this.TotalBuyHoldAmount == 0 && total_buy != 0)
@@ -1077,7 +1077,7 @@ namespace SELLAFEN.OptionRiskManager
                 || (this.TotalBuyHoldAmount != 0 && total_buy == 0)
                 || (this.TotalSellHoldAmount != 0 && total_sell == 0))
             {
-                flag = true;
+                holdingsOpenedOrClosed = true;
             }
 
             if (!double.IsNaN(total_buy))
@@ -1131,7 +1131,7 @@ namespace SELLAFEN.OptionRiskManager
                 
             }
 
-            return flag;
+            return holdingsOpenedOrClosed;
         }
 
         /// <summary>
