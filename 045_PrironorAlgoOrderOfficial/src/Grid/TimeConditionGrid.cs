@@ -256,11 +256,11 @@ namespace Prironor.AlgoOrder.Official.Grid
 					// Stop flag sent in the conditional model; "1" is the default when no stop
 					// mode applies or when Both/StopLoss has neither side enabled with a positive
 					// price.
-					string flag8 = "1";
+					string stopEntrustFlag = "1";
 					switch (this.SLType)
 					{
 						case StopLossType.None:
-							flag8 = "1";
+							stopEntrustFlag = "1";
 							break;
 						case StopLossType.Both:
 							// Both sides count only when enabled and positive; otherwise fall back
@@ -268,21 +268,21 @@ namespace Prironor.AlgoOrder.Official.Grid
 							// preference.
 							if (this.EnableProfit && this.EnableLoss && this.LProfitPrice > 0.0 && this.LLossPrice > 0.0)
 							{
-								flag8 = "3";
+								stopEntrustFlag = "3";
 							}
 							else
 							{
 								bool isProfitPriceAvailable = this.EnableProfit && this.LProfitPrice > 0.0;
 								if (isProfitPriceAvailable)
 								{
-									flag8 = "2";
+									stopEntrustFlag = "2";
 								}
 								else
 								{
 									bool isLossPriceAvailable = this.EnableLoss && this.LLossPrice > 0.0;
 									if (isLossPriceAvailable)
 									{
-										flag8 = "5";
+										stopEntrustFlag = "5";
 									}
 								}
 							}
@@ -293,21 +293,21 @@ namespace Prironor.AlgoOrder.Official.Grid
 							// downstream.
 							if (this.EnableProfit && this.EnableLoss && this.LProfitPrice > 0.0 && this.LLossPrice > 0.0)
 							{
-								flag8 = "4";
+								stopEntrustFlag = "4";
 							}
 							else
 								{
 								bool isProfitPriceAvailable = this.EnableProfit && this.LProfitPrice > 0.0;
 								if (isProfitPriceAvailable)
 								{
-									flag8 = "2";
+									stopEntrustFlag = "2";
 								}
 								else
 								{
 									bool isLossPriceAvailable = this.EnableLoss && this.LLossPrice > 0.0;
 									if (isLossPriceAvailable)
 									{
-										flag8 = "6";
+										stopEntrustFlag = "6";
 									}
 								}
 							}
@@ -315,13 +315,13 @@ namespace Prironor.AlgoOrder.Official.Grid
 						// StopSurplus ignores the enable flags and prices and always sends "7";
 						// its distance travels in LossPriceFloat from LBasePrice.
 						case StopLossType.StopSurplus:
-							flag8 = "7";
+							stopEntrustFlag = "7";
 							break;
 						default:
-							flag8 = "1";
+							stopEntrustFlag = "1";
 							break;
 					}
-					item.StopEntrustFlag = ByteString.CopyFromUtf8(flag8);
+					item.StopEntrustFlag = ByteString.CopyFromUtf8(stopEntrustFlag);
 					// The protobuf size is computed first so the buffer is exactly the encoded
 					// length, and TriggerExtraParamLen always matches the bytes written into
 					// TriggerExtraParam.
