@@ -288,7 +288,7 @@ namespace SELLAFEN.OptionTOfferManger
             }
         }
 
-        private void RunPendingUpdate()
+        private void OnExport()
         {
             try
             {

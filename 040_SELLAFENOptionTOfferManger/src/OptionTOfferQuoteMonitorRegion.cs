@@ -384,7 +384,7 @@ namespace SELLAFEN.OptionTOfferManger
         {
             // ExportCommand and DCOperatorCommand carry no JsonIgnore, unlike the other commands,
             // so a Json.NET serializer that includes public properties will try to write them out.
-            get { return new RelayCommand(RunPendingUpdate); }
+            get { return new RelayCommand(OnExport); }
         }
 
         public ICommand DCOperatorCommand
