@@ -300,7 +300,7 @@ namespace SELLAFEN.OptionTOfferManger
             }
         }
 
-        private void RunRefreshStep()
+        private void OnExercisePriceNumberSelected()
         {
             try
             {

@@ -416,7 +416,7 @@ namespace SELLAFEN.OptionTOfferManger
         [JsonIgnore]
         public ICommand ExercisePriceNumberSelectedCommand
         {
-            get { return new RelayCommand(RunRefreshStep); }
+            get { return new RelayCommand(OnExercisePriceNumberSelected); }
         }
 
         [JsonIgnore]
