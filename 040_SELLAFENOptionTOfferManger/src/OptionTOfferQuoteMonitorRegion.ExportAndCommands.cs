@@ -312,7 +312,7 @@ namespace SELLAFEN.OptionTOfferManger
             }
         }
 
-        private void RunQueuedAction()
+        private void OnClassfiyAggregateSelected()
         {
             try
             {

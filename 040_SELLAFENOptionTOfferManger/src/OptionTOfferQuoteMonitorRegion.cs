@@ -422,7 +422,7 @@ namespace SELLAFEN.OptionTOfferManger
         [JsonIgnore]
         public ICommand ClassfiyAggregateCommand
         {
-            get { return new RelayCommand(RunQueuedAction); }
+            get { return new RelayCommand(OnClassfiyAggregateSelected); }
         }
 
         [JsonIgnore]
