@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Bp8b0lhSLSmyvH5E8d;
 using SELLAFEN;
 using SELLAFEN.OptionRiskManager;
 using HSUCF.WPF.Core;
@@ -24,13 +23,13 @@ namespace OptionRiskManagerCommon.ViewModel
         /// Keys are the class object and its OROptionExpiration objects. The class itself gets an
         /// entry only once it is selected in the list.
         /// </summary>
-        private Dictionary<object, FCRGmowVvXeuFfOqf1> monthSettings;
+        private Dictionary<object, RiskMonitorSettings> monthSettings;
         /// <summary>
         /// This is the only editor state that is serialized besides ExpireDaySet. ApplySettings
         /// matches its entries by name, not by object.
         /// </summary>
         [JsonProperty("ICE1A6HYxM")]
-        public List<FCRGmowVvXeuFfOqf1> MonthSettingList;
+        public List<RiskMonitorSettings> MonthSettingList;
         private OROptionClass optionClass;
 
         [JsonIgnore]
@@ -47,7 +46,7 @@ namespace OptionRiskManagerCommon.ViewModel
         }
 
         [JsonIgnore]
-        public FCRGmowVvXeuFfOqf1 SelectItem
+        public RiskMonitorSettings SelectItem
         {
             get { return GetValue(() => SelectItem); }
             set { SetValue(() => SelectItem, value); }
@@ -75,9 +74,9 @@ namespace OptionRiskManagerCommon.ViewModel
                 // the copy below, is swallowed and leaves SelectItem unchanged.
                 if (!monthSettings.ContainsKey(item))
                 {
-                    FCRGmowVvXeuFfOqf1 e = new FCRGmowVvXeuFfOqf1();
+                    RiskMonitorSettings e = new RiskMonitorSettings();
                     e.Name = item.Name;
-                    e.AZM1Uw1aoe(item);
+                    e.InitializeFromRiskDataMonitor(item);
                     monthSettings[item] = e;
                 }
                 SelectItem = monthSettings[item];
@@ -105,9 +104,9 @@ namespace OptionRiskManagerCommon.ViewModel
                 ExpireDaySet = GetOptionClass().ExpireTradeDaysSet.Value;
                 foreach (OROptionExpiration item in e.OptionExpirations)
                 {
-                    FCRGmowVvXeuFfOqf1 e2 = new FCRGmowVvXeuFfOqf1();
+                    RiskMonitorSettings e2 = new RiskMonitorSettings();
                     e2.Name = item.ClassName;
-                    e2.AZM1Uw1aoe(item);
+                    e2.InitializeFromRiskDataMonitor(item);
                     monthSettings.Add(item, e2);
                 }
             }
@@ -126,7 +125,7 @@ namespace OptionRiskManagerCommon.ViewModel
 
         public void ApplySettings()
         {
-            foreach (FCRGmowVvXeuFfOqf1 item in MonthSettingList)
+            foreach (RiskMonitorSettings item in MonthSettingList)
             {
                 // The entry whose name equals the class name targets the class itself. Every other
                 // entry is matched to an expiration by ClassName, and names with no match are
@@ -160,7 +159,7 @@ namespace OptionRiskManagerCommon.ViewModel
             {
                 if (base.Validate())
                 {
-                    foreach (KeyValuePair<object, FCRGmowVvXeuFfOqf1> item in monthSettings)
+                    foreach (KeyValuePair<object, RiskMonitorSettings> item in monthSettings)
                     {
                         CopyValue(item.Value, item.Key);
                     }
@@ -187,7 +186,7 @@ namespace OptionRiskManagerCommon.ViewModel
         /// Any failure, such as a target without one of these members, is swallowed. Properties
         /// copied before the failure stay changed.
         /// </summary>
-        private void CopyValue(FCRGmowVvXeuFfOqf1 e, dynamic target)
+        private void CopyValue(RiskMonitorSettings e, dynamic target)
         {
             try
             {
@@ -217,8 +216,8 @@ namespace OptionRiskManagerCommon.ViewModel
 
         public MonthRiskParamEditor()
         {
-            monthSettings = new Dictionary<object, FCRGmowVvXeuFfOqf1>();
-            MonthSettingList = new List<FCRGmowVvXeuFfOqf1>();
+            monthSettings = new Dictionary<object, RiskMonitorSettings>();
+            MonthSettingList = new List<RiskMonitorSettings>();
         }
 
         private void OnSelectedChanged(object e)
