@@ -132,8 +132,8 @@ namespace Prironor.AlgoOrder.Official.Batch
                 if (ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt)
                 {
                     var codeType = PublicDataService.GetInstance().GetCodeType(reqEntField.EntrustCode, reqEntField.ExchangeType);
-                    var sEntrustBs = EntrustConverter.GetBs(reqEntField.EntrustBs) as string;
-                    var sHedgeFlag = EntrustConverter.GetHedge(reqEntField.Hedge) as string;
+                    var sEntrustBs = EntrustConverter.GetBs(reqEntField.EntrustBs);
+                    var sHedgeFlag = EntrustConverter.GetHedge(reqEntField.Hedge);
                     string confirmMsg = "";
                     confirmMsg += (ResourceUtility.LoadString("Account") + ":" + @" \r " + reqEntField.FundAccount + @" \r ");
                     confirmMsg += (ResourceUtility.LoadString("ContractCode") + ":" + @" \r " + reqEntField.EntrustCode + @" \r " + ResourceUtility.LoadString("EntrustDirection") + ":" + @" \r " + sEntrustBs + @" \r ");

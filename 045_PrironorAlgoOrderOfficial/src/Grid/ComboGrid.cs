@@ -168,7 +168,7 @@ namespace Prironor.AlgoOrder.Official.Grid
                 {
                     BusiType busiType = PublicDataService.GetInstance().GetCodeType(entrust.EntrustCode, entrust.ExchangeType);
 
-                    String bs = EntrustConverter.GetBs(entrust.EntrustBs) as String;
+                    String bs = EntrustConverter.GetBs(entrust.EntrustBs);
                     dialogMessage += ResourceUtility.LoadString("StrategyCode") + "：" + entrust.EntrustCode + "\r";
 
                     dialogMessage += ResourceUtility.LoadString("CombOptionsEntrustKey_BS") + "：" + bs + "\r";

@@ -91,8 +91,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                 {
                     var busiType = PublicDataService.GetInstance().GetCodeType(entrust.EntrustCode, entrust.ExchangeType);
 
-                    string entrustBSText = EntrustConverter.GetBs(entrust.EntrustBs) as string;
-                    string hedgeText = EntrustConverter.GetHedge(entrust.Hedge) as string;
+                    string entrustBSText = EntrustConverter.GetBs(entrust.EntrustBs);
+                    string hedgeText = EntrustConverter.GetHedge(entrust.Hedge);
 
                     contentString += string.Format("{0}:{1}\r\n", ResourceUtility.LoadString("资金账户"), entrust.FundAccount);
                     contentString += string.Format("{0}:{1}\r\n", ResourceUtility.LoadString("委托代码"), entrust.EntrustCode);

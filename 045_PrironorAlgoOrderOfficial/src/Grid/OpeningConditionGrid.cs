@@ -93,8 +93,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                 {
                     BusiType codeType = PublicDataService.GetInstance().GetCodeType(
                          req_opencondition.EntrustCode, req_opencondition.ExchangeType);
-                    string bs = EntrustConverter.GetBs(req_opencondition.EntrustBs) as string;
-                    string hedge = EntrustConverter.GetHedge(req_opencondition.Hedge) as string;
+                    string bs = EntrustConverter.GetBs(req_opencondition.EntrustBs);
+                    string hedge = EntrustConverter.GetHedge(req_opencondition.Hedge);
 
                     info += ResourceUtility.LoadString("KeyName") + ":" + req_opencondition.FundAccount + "\t\n";
                     info += ResourceUtility.LoadString("KeyEntrustCode") + ":" +

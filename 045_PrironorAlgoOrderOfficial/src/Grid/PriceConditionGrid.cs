@@ -153,8 +153,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                 if (ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt)
                 {
                     BusiType codeType = PublicDataService.GetInstance().GetCodeType(req.EntrustCode, req.ExchangeType);
-                    string bs = EntrustConverter.GetBs(req.EntrustBs) as string;
-                    string hg = EntrustConverter.GetHedge(req.Hedge) as string;
+                    string bs = EntrustConverter.GetBs(req.EntrustBs);
+                    string hg = EntrustConverter.GetHedge(req.Hedge);
                     strContent += "    资金账号： " + req.FundAccount + "\r\n";
                     strContent += "    委托合约： " + req.EntrustCode + "\r\n    " + "买卖方向： " + bs + "\r\n";
                     if (req.Pt == PriceType.MARKET_PRICE)

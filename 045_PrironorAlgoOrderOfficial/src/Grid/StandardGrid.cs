@@ -131,8 +131,8 @@ namespace Prironor.AlgoOrder.Official.Grid
                 if (ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt)
                 {
                     BusiType type = PublicDataService.GetInstance().GetCodeType(request.EntrustCode, request.ExchangeType);
-                    string entrustBs = EntrustConverter.GetBs(request.EntrustBs) as string;
-                    string hedge = EntrustConverter.GetHedge(request.Hedge) as string;
+                    string entrustBs = EntrustConverter.GetBs(request.EntrustBs);
+                    string hedge = EntrustConverter.GetHedge(request.Hedge);
                     instStr +=
                         ResourceUtility.LoadString("StandardGridMessageBox_1") + ":" +
                         request.FundAccount + "\n" + ResourceUtility.LoadString("StandardGridMessageBox_2") + ":" +

@@ -106,8 +106,8 @@ namespace Prironor.AlgoOrder.Official.Grid
 					if (isCombNewOrderPrompt)
 					{
 						BusiType busiType = PublicDataService.GetInstance().GetCodeType(reqEntrustField.EntrustCode, reqEntrustField.ExchangeType);
-						string bsc = EntrustConverter.GetBs(reqEntrustField.EntrustBs) as string;
-						string hgc = EntrustConverter.GetHedge(reqEntrustField.Hedge) as string;
+						string bsc = EntrustConverter.GetBs(reqEntrustField.EntrustBs);
+						string hgc = EntrustConverter.GetHedge(reqEntrustField.Hedge);
 						str = str + ResourceUtility.LoadString("MsgText_UnitName") + " : " + reqEntrustField.FundAccount + "\n";
 						str = str + ResourceUtility.LoadString("MsgText_CodeText") + " : " + reqEntrustField.EntrustCode + "\n" + ResourceUtility.LoadString("MsgText_Direction") + " : " + bsc + "\n";
 						bool isFenXianWt = reqEntrustField.Pt == PriceType.MarketPrice;

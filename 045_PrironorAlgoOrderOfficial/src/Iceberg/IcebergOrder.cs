@@ -134,8 +134,8 @@ namespace Prironor.AlgoOrder.Official.Iceberg
             {
                 string message = "";
                 BusiType productType = PublicDataService.GetInstance().GetCodeType(stockreq.EntrustCode, stockreq.ExchangeType);
-                string bsStr = EntrustConverter.GetBs(stockreq.EntrustBs) as string;
-                string hedgeStr = EntrustConverter.GetHedge(stockreq.Hedge) as string;
+                string bsStr = EntrustConverter.GetBs(stockreq.EntrustBs);
+                string hedgeStr = EntrustConverter.GetHedge(stockreq.Hedge);
                 message += ResourceUtility.LoadString("StrTradeOption") + "：" + stockreq.FundAccount + "\r\n";
                 message += ResourceUtility.LoadString("StrAccountCode") + "：" + stockreq.EntrustCode + "\r\n" + ResourceUtility.LoadString("StrTrdOperation") + "：" + bsStr + "\r\n";
                 message += ResourceUtility.LoadString("StrTrdPrice") + "：" + stockreq.EntrustPrice.ToString() + "\r\n";

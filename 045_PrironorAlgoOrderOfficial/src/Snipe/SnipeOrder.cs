@@ -160,8 +160,8 @@ namespace Prironor.AlgoOrder.Official.Snipe
         if (ConfigManager.GetInstance().BizConfig.CombNewOrderPrompt)
         {
           var codeType = PublicDataService.GetInstance().GetCodeType(entrustParams.EntrustCode, entrustParams.ExchangeType);
-          var entrustBs = EntrustConverter.GetBs(entrustParams.EntrustBs) as string;
-          var entrustHedge = EntrustConverter.GetHedge(entrustParams.Hedge) as string;
+          var entrustBs = EntrustConverter.GetBs(entrustParams.EntrustBs);
+          var entrustHedge = EntrustConverter.GetHedge(entrustParams.Hedge);
           promptMsg += ResourceUtility.LoadString("Trade_OrderInfo") + ":" + entrustParams.FundAccount + ",";
           promptMsg += ResourceUtility.LoadString("Code") + ":" + entrustParams.EntrustCode + ",";
           promptMsg += ResourceUtility.LoadString("OrderDirection") + ":" + entrustBs + ",";

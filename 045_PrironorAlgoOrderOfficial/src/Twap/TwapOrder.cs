@@ -117,8 +117,8 @@ namespace Prironor.AlgoOrder.Official.Twap
                 {
                     var type = PublicDataService.GetInstance().GetCodeType(entrust.EntrustCode, entrust.ExchangeType);
 
-                    var strBuy = EntrustConverter.GetBs(entrust.EntrustBs) as string;
-                    var strHedge = EntrustConverter.GetHedge(entrust.Hedge) as string;
+                    var strBuy = EntrustConverter.GetBs(entrust.EntrustBs);
+                    var strHedge = EntrustConverter.GetHedge(entrust.Hedge);
 
                     conf += $"{ResourceUtility.LoadString("账户")}: {entrust.FundAccount}\r\n"; 
                     conf += $"{ResourceUtility.LoadString("合约")}: {entrust.EntrustCode}\r\n"; 
