@@ -107,7 +107,7 @@ namespace Prironor.Api.H5Link
                 _ip = ip[0];
                 // The text is parsed as UInt16, so the port must lie within 0..65535. For example,
                 // "7710" gives 7710.
-                _port = (ushort) Convert.ToUInt16(ip[1]);
+                _port = Convert.ToUInt16(ip[1]);
                 // Order matters: AddConnect writes into the options made by setSessionOptions, and
                 // Start builds the session from those options. A missing step makes the next one
                 // throw, and the catch below only logs it.
@@ -173,7 +173,7 @@ namespace Prironor.Api.H5Link
                     _ip = nl_Ip[0].InnerText;
                     // Same UInt16 range rule as the other constructor: the port text must lie
                     // within 0..65535.
-                    _port = (ushort) Convert.ToUInt16(nl_Port[0].InnerText);
+                    _port = Convert.ToUInt16(nl_Port[0].InnerText);
                 }
             }
             try
