@@ -95,7 +95,7 @@ namespace SELLAFEN.OptionRiskManager
                     _extendibleParamDic.Add(_selOptionClass.ClassName, (OROptionExtendibleParamSetting)extendibleParam.Clone());
                 }
 
-                ((Region)extendibleParam).SetContainer(optionManager);
+                extendibleParam.SetContainer(optionManager);
                 extendibleParam.IsModify = true;
                 dynamic result = WindowHelper.ShowDialog(optionManager.WindowType, extendibleParam, OptionRiskManagerThemeKeys.OROptionExtendibleParamSettingTemplateKey, settings, optionManager.Owner);
                 if (!result)

@@ -498,7 +498,7 @@ namespace SELLAFEN.OptionRiskManager
             window.ShowInTaskbar = "false";
 
             ORCommonParamSetting commonParamSettingControl = new ORCommonParamSetting();
-            ((Region)commonParamSettingControl).SetContainer(this);
+            commonParamSettingControl.SetContainer(this);
             commonParamSettingControl.CopyFrom(this.commonParam);
             // The dialog edits a copy. commonParam is only overwritten when the dialog returns
             // true, so Cancel or closing the window leaves the stored settings unchanged.
@@ -680,7 +680,7 @@ namespace SELLAFEN.OptionRiskManager
                 {
                     commonParam = new ORCommonParamSetting();
                 }
-                ((Region)commonParam).SetContainer(this);
+                commonParam.SetContainer(this);
             }
             catch (Exception ex)
             {
@@ -689,7 +689,7 @@ namespace SELLAFEN.OptionRiskManager
                 // user saves again.
                 MessageBox.Show("历史配置数据读取异常，将使用默认参数配置!", "提示");
                 commonParam = new ORCommonParamSetting();
-                ((Region)commonParam).SetContainer(this);
+                commonParam.SetContainer(this);
                 HSUCF.WPF.Core.UcfContext.LogInfo(String.Format("历史数据读取异常，请使用常用参数设置重新保存配置！"));
             }
         }
@@ -968,7 +968,7 @@ namespace SELLAFEN.OptionRiskManager
         /// </summary>
         private void InitControlDataContext()
         {
-            ((Region)commonParam).SetContainer(this);
+            commonParam.SetContainer(this);
             BusyText = "初始化委托监控控件...";
             EntrustMonitorRegion.SetContainer(this);
             BusyText = "初始化期权管理控件...";
@@ -996,7 +996,7 @@ namespace SELLAFEN.OptionRiskManager
             PositionVegaBarsRegion.SetContainer(this);
             PositionVolatilityRegion.SetContainer(this);
             PressureTestRegion.SetContainer(this);
-            ((Region)PressureTestParaSettingRegion).SetContainer(this);
+            PressureTestParaSettingRegion.SetContainer(this);
             BusyText = "初始化波动控件...";
             HoldHedgingTradeMonitorRegion.SetContainer(this);
             BusyText = "初始化持仓风险监控控件...";
