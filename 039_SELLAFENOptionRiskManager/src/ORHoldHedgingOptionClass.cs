@@ -1642,11 +1642,11 @@ namespace SELLAFEN.OptionRiskManager
                 }
                 if ("50ETF" != underlyingHold.UnderlyingCode.MarketType && "300ETF" != underlyingHold.UnderlyingCode.MarketType)
                 {
-                    tmpAmount = tmpAmount * ((int)(underlyingHold.UnderlyingCode.MoneyMultiplier));
+                    tmpAmount = tmpAmount * underlyingHold.UnderlyingCode.MoneyMultiplier;
                 }
                 if ("50ETF" != HoldHedgingParam.SelectHedgingCode.MarketType && "300ETF" != HoldHedgingParam.SelectHedgingCode.MarketType)
                 {
-                    tmpAmount = tmpAmount / (int)HoldHedgingParam.SelectHedgingCode.MoneyMultiplier;
+                    tmpAmount = tmpAmount / HoldHedgingParam.SelectHedgingCode.MoneyMultiplier;
                 }
 
                 amount = amount + tmpAmount;
