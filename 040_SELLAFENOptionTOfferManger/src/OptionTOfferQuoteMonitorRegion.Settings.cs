@@ -203,7 +203,7 @@ namespace SELLAFEN.OptionTOfferManger
                     {
                         // A column is shown only if the chosen group names it; names are compared
                         // exactly.
-                        if ((ClassfiyAggregate.Datails as List<ColumnSubject>).Where(o=>o.Name==item.Name).FirstOrDefault()!=null)
+                        if (ClassfiyAggregate.Datails.Where(o=>o.Name==item.Name).FirstOrDefault()!=null)
                         {
                            item.IsVisible = true;
                         }
@@ -288,7 +288,7 @@ namespace SELLAFEN.OptionTOfferManger
                     ColumnSubject columnSubject = AllColumnSubject.Where(o => o.Name == item.Name).FirstOrDefault();
                     if (columnSubject != null)
                     {
-                        (itemClass.Datails as List<ColumnSubject>).Add(columnSubject);
+                        itemClass.Datails.Add(columnSubject);
                     }
                 }
                 modelClassfiyAggregates.Add(itemClass);
