@@ -83,7 +83,7 @@ namespace SELLAFEN.OptionTOfferManger
                 CallPut = "",
                 ExpireDate = null,
                 MarketCodes = new List<string> { "XSHG", "XSHE", "XZCE", "XDCE", "XSGE", "CCFX" },
-                RFVValues = new List<RFVValue> { (RFVValue)1, (RFVValue)0, (RFVValue)2 },
+                RFVValues = new List<RFVValue> { RFVValue.RealTime, RFVValue.NotT, RFVValue.Closed },
                 UnderlyingQuoteModels = this.GetQuoteCodes(),
             };
 
