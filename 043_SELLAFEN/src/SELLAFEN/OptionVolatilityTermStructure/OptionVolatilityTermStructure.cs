@@ -227,7 +227,7 @@ namespace SELLAFEN.OptionVolatilityTermStructure
         public int CompareTo(OptionExpiration other)
         {
             // A null other sorts before this instance.
-            if ((object)other == null) return 1;
+            if (other == null) return 1;
             // Month strings of the form 201408 compare in chronological order only while they keep
             // the same fixed width.
             return Month.CompareTo(other.Month);
