@@ -1912,11 +1912,11 @@ namespace SELLAFEN.OptionVolatilitySmile
         /// 写入标题
         /// </summary>
 
-        private static void WriteHead(StreamWriter a, Dictionary<string, Dictionary<string, List<DataPoint>>> dict3, bool flag)
+        private static void WriteHead(StreamWriter a, Dictionary<string, Dictionary<string, List<DataPoint>>> dict3, bool headWritten)
         {
 
             {
-                if (!flag)
+                if (!headWritten)
                 {
                     string str = ",";
                     foreach (var item in dict3.Keys)
