@@ -49,7 +49,7 @@ namespace Prironor.Plugin.Fund.UCOptionView
             bankTransferVM.SureCommand.Execute(new string[]
             {
                 bankInfo.BankNo,
-                (TransType as HsComboBox).Text,
+                TransType.Text,
                 moneyInfo.TypeNo.ToString(),
                 HsSecureTextBox.Decode(txtFundPwd.Value),
                 HsSecureTextBox.Decode(txtBankPwd.Value),

@@ -791,7 +791,7 @@ namespace Prironor.Plugin.Fund.ViewModel
             new Action(() =>
             {
                 //币种后台返回都是整数,这里转换成显示用的币种
-                t.MoneyType = EntrustConverter.GetMoneyType(t.MoneyType) as string;
+                t.MoneyType = EntrustConverter.GetMoneyType(t.MoneyType);
 
                 this.FutuHisjourList.Add(t);
             }));

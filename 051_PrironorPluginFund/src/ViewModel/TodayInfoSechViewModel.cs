@@ -806,7 +806,7 @@ namespace Prironor.Plugin.Fund.ViewModel
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
              {
-                 var curuser = ClientService.GetInstance().CurUserBase as UserBase;
+                 var curuser = ClientService.GetInstance().CurUserBase;
                  // No current user or an unchanged account returns early. Setting BindUserBase
                  // does not run a query by itself.
                  if (curuser == null || BindUserBase?.AccountID == curuser.AccountID)
