@@ -157,7 +157,7 @@ namespace Prironor.Plugin.KLines
                           // The height of the first panel becomes the button's top margin, placing
                           // it on the boundary above the volume pane. For example, a 420 px first
                           // panel gives Margin (5, 420, 5, 5).
-                          FrameworkElement secondPanel = panels.FirstOrDefault() as FrameworkElement;
+                          FrameworkElement secondPanel = panels.FirstOrDefault();
                           // Removing the handler before adding it keeps it attached once, however
                           // often this runs.
                           secondPanel.SizeChanged -= new SizeChangedEventHandler(QuoteStockChart_SizeChanged);
@@ -220,7 +220,7 @@ namespace Prironor.Plugin.KLines
 
                         if (panels != null && panels.Count() == 2)
                         {
-                            FrameworkElement secondPanel = panels.FirstOrDefault() as FrameworkElement;
+                            FrameworkElement secondPanel = panels.FirstOrDefault();
                             secondPanel.SizeChanged -= new SizeChangedEventHandler(QuoteStockChart_SizeChanged);
                             secondPanel.SizeChanged += new SizeChangedEventHandler(QuoteStockChart_SizeChanged);
 
