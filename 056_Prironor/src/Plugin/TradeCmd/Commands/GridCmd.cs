@@ -114,7 +114,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
             if (tradeCmd.TriggerExtraParam != null)
             {
                 var triggerGrid = GridOrderModelProto.Parser.ParseFrom(tradeCmd.TriggerExtraParam);
-                this.GridCount = (int)triggerGrid.GridCount;
+                this.GridCount = triggerGrid.GridCount;
                 this.Interval = triggerGrid.Interval;
                 this.PrePrice = triggerGrid.PreTick * triggerGrid.PriceStep;
                 this.PriceStep = triggerGrid.PriceStep;

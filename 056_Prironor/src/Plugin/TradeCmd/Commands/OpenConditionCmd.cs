@@ -41,9 +41,9 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             // The returned name is discarded, so this call affects nothing in the
                             // text.
                             ConditionComm.GetPriceTypeName(trigger.ContingentPriceType.ToStringUtf8()); 
-                            string bsStr = Prironor.Common.Converters.EntrustConverter.GetBs(tradeCmd.EntrustBs) as string;
+                            string bsStr = Prironor.Common.Converters.EntrustConverter.GetBs(tradeCmd.EntrustBs);
                            
-                            string kpStr = Prironor.Common.Converters.EntrustConverter.GetKp(tradeCmd.EntrustKp) as string;
+                            string kpStr = Prironor.Common.Converters.EntrustConverter.GetKp(tradeCmd.EntrustKp);
                             // An empty value maps to '\0'. The comparison below uses cPriceType,
                             // so an empty value is treated as not '0'.
                             char cPriceType = string.IsNullOrEmpty(trigger.FutuEntrustPriceType.ToStringUtf8()) ? '\0' : trigger.FutuEntrustPriceType.ToStringUtf8()[0];

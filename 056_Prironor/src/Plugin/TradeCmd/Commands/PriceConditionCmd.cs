@@ -64,8 +64,8 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             string priceTypeName = "";
                             priceTypeName = ConditionComm.GetPriceTypeName(commContidionModel.ContingentPriceType.ToStringUtf8());
 
-                            string bsName = EntrustConverter.GetBs(tradeCmd.EntrustBs) as string;
-                            string kpName = EntrustConverter.GetKp(tradeCmd.EntrustKp) as string;
+                            string bsName = EntrustConverter.GetBs(tradeCmd.EntrustBs);
+                            string kpName = EntrustConverter.GetKp(tradeCmd.EntrustKp);
                             char futuOrderType = string.IsNullOrEmpty(commContidionModel.FutuEntrustPriceType.ToStringUtf8()) ? '\0' : commContidionModel.FutuEntrustPriceType.ToStringUtf8()[0];
                             tip += ResourceUtility.LoadString("Strings.PlginTradecmd.Entrust") + "\r\n";
                             tip += priceTypeName;
@@ -116,7 +116,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
                     if (last != null)
                     {
                         this.PriceStep = last.PriceStep;
-                        this.AmountStep = (int)last.SharesPerHand;
+                        this.AmountStep = last.SharesPerHand;
                         this.Digits = last.Digits;
                     }
                     else
@@ -175,8 +175,8 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             string priceTypeName = "";
                             priceTypeName = ConditionComm.GetPriceTypeName(commContidionModel.ContingentPriceType.ToStringUtf8());
 
-                            string bsName = EntrustConverter.GetBs(OriginCmd.EntrustBs) as string;
-                            string kpName = EntrustConverter.GetKp(OriginCmd.EntrustKp) as string;
+                            string bsName = EntrustConverter.GetBs(OriginCmd.EntrustBs);
+                            string kpName = EntrustConverter.GetKp(OriginCmd.EntrustKp);
                             char futuOrderType = string.IsNullOrEmpty(commContidionModel.FutuEntrustPriceType.ToStringUtf8()) ? '\0' : commContidionModel.FutuEntrustPriceType.ToStringUtf8()[0];
                             tip += ResourceUtility.LoadString("Strings.PlginTradecmd.Entrust") + "\r\n";
                             // The return value is discarded, so this call has no effect on the

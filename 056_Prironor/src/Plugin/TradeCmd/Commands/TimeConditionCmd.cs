@@ -43,8 +43,8 @@ namespace Prironor.Plugin.TradeCmd.Commands
                             string contingentPriceType =
                                 ConditionComm.GetPriceTypeName(commModel.ContingentPriceType.ToStringUtf8());
                             string entrustDirection
-                                = EntrustConverter.GetBs(tradeCmd.EntrustBs) as string;
-                            string op = EntrustConverter.GetKp(tradeCmd.EntrustKp) as string;
+                                = EntrustConverter.GetBs(tradeCmd.EntrustBs);
+                            string op = EntrustConverter.GetKp(tradeCmd.EntrustKp);
                             // An empty protobuf field maps to '\0', which takes the market price
                             // branch below.
                             char chFutuEntrustPriceType = string.IsNullOrEmpty(commModel.FutuEntrustPriceType.ToStringUtf8()) ? '\0' : commModel.FutuEntrustPriceType.ToStringUtf8()[0];
