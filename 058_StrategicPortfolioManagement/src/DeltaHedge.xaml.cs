@@ -168,7 +168,7 @@ namespace StrategicPortfolioManagement
                     // Time to expiry in years: days left, minus d_expirationTime, plus one, over
                     // 365. With expiry 30 days away and d_expirationTime 0 this is 31/365, about
                     // 0.0849.
-                    double tim = (((TimeSpan)(DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime)).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
+                    double tim = ((DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
                     double d = secInfo.HistoryVolatility;//历史波动率
                     // volatility_type 1 replaces the underlying's historical volatility with the
                     // strategy's own figure; every greek computation in this file uses the same
@@ -190,11 +190,11 @@ namespace StrategicPortfolioManagement
                     }
                     if (mi.OptionType == 'C')
                     {
-                        item.Delta = (TradeUtility.getInstance().CalcDeltaCall(res, (double)mi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                        item.Delta = (TradeUtility.getInstance().CalcDeltaCall(res, mi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
                     }
                     else
                     {
-                        item.Delta = (TradeUtility.getInstance().CalcDeltaPut(res, (double)mi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                        item.Delta = (TradeUtility.getInstance().CalcDeltaPut(res, mi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
                     }
                     totalDeltaValue += ObvaVelUtils.StringToDouble(item.Delta);
                 }
@@ -262,7 +262,7 @@ namespace StrategicPortfolioManagement
                     double res = ObvaVelUtils.StringToDouble(cui.last_price);
                     int exeEndDate = value.ExeEndDate;
                     DateTime nowTime = DateTime.Now.Date;
-                    double tim = (((TimeSpan)(DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime)).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
+                    double tim = ((DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
                     double d = cui.HistoryVolatility;//历史波动率
                     if (deltaHedgeViewModel.CurrentStrategicModel.volatility_type == 1)
                     {
@@ -270,17 +270,17 @@ namespace StrategicPortfolioManagement
                     }
                     if (value.OptionType == 'C')
                     {
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
                     }
                     else
                     {
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                        deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
                     }
                 }
                 //计算策略Delta
@@ -324,7 +324,7 @@ namespace StrategicPortfolioManagement
                         double res = ObvaVelUtils.StringToDouble(cui.last_price);
                         int exeEndDate = value.ExeEndDate;
                         DateTime nowTime = DateTime.Now.Date;
-                        double tim = (((TimeSpan)(DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime)).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
+                        double tim = ((DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
                         double d = cui.HistoryVolatility;//历史波动率
                         if (deltaHedgeViewModel.CurrentStrategicModel.volatility_type == 1)
                         {
@@ -332,17 +332,17 @@ namespace StrategicPortfolioManagement
                         }
                         if (value.OptionType == 'C')
                         {
-                            item.Delta = (TradeUtility.getInstance().CalcDeltaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Gamma = (TradeUtility.getInstance().CalcGamMaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Theta = (TradeUtility.getInstance().CalcThetaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Vega = (TradeUtility.getInstance().CalcVegaCall(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Delta = (TradeUtility.getInstance().CalcDeltaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Gamma = (TradeUtility.getInstance().CalcGamMaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Theta = (TradeUtility.getInstance().CalcThetaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Vega = (TradeUtility.getInstance().CalcVegaCall(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
                         } 
                         else
                         {
-                            item.Delta = (TradeUtility.getInstance().CalcDeltaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Gamma = (TradeUtility.getInstance().CalcGamMaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Theta = (TradeUtility.getInstance().CalcThetaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
-                            item.Vega = (TradeUtility.getInstance().CalcVegaPut(res, (double)value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Delta = (TradeUtility.getInstance().CalcDeltaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Gamma = (TradeUtility.getInstance().CalcGamMaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Theta = (TradeUtility.getInstance().CalcThetaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
+                            item.Vega = (TradeUtility.getInstance().CalcVegaPut(res, value.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend) * hold).ToString("f4");
 
                         }
                             totalDeltaValue += ObvaVelUtils.StringToDouble(isDeltaMorning ? "0" : item.Delta);
@@ -478,7 +478,7 @@ namespace StrategicPortfolioManagement
                 double res = ObvaVelUtils.StringToDouble(cui.last_price);
                 int exeEndDate = cmi.ExeEndDate;
                 DateTime nowTime = DateTime.Now.Date;
-                double tim = (((TimeSpan)(DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime)).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
+                double tim = ((DateTime.ParseExact(exeEndDate.ToString(), "yyyyMMdd", CultureInfo.CurrentCulture) - nowTime).Days - deltaHedgeViewModel.CurrentStrategicModel.d_expirationTime + 1) / 365.0D;
                 double d = cui.HistoryVolatility;//历史波动率
                 if (deltaHedgeViewModel.CurrentStrategicModel.volatility_type == 1)
                 {
@@ -486,17 +486,17 @@ namespace StrategicPortfolioManagement
                 }
                 if (cmi.OptionType == 'C')
                 {
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaCall(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaCall(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaCall(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaCall(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaCall(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaCall(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaCall(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaCall(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
                 }
                 else
                 {
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaPut(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaPut(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaPut(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
-                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaPut(res, (double)cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Delta = TradeUtility.getInstance().CalcDeltaPut(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Gamma = TradeUtility.getInstance().CalcGamMaPut(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Theta = TradeUtility.getInstance().CalcThetaPut(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
+                    deltaHedgeViewModel.CurrentGreekDataModel.CurrentPageModel.Vega = TradeUtility.getInstance().CalcVegaPut(res, cmi.ExercisePrice, deltaHedgeViewModel.CurrentStrategicModel.d_riskFreeRate, d, tim, deltaHedgeViewModel.CurrentStrategicModel.d_dividend).ToString("f4");
                 }
                 // A new filter request is only sent when the contract is not already being pushed.
                 if (!optionCodes.Contains(value.PrimaryCode))

@@ -426,7 +426,7 @@ namespace StrategicPortfolioManagement
         private void CEntrustAmount_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
             HsNumericUpDown sb = sender as HsNumericUpDown;
-            OneKeyStrategyModel model = (sb as FrameworkElement).DataContext as OneKeyStrategyModel;
+            OneKeyStrategyModel model = sb.DataContext as OneKeyStrategyModel;
 
             // Final amount is chosen holding minus close quantity. Example: 5 held, close 2 leaves
             // 3. The numeric box's Maximum is bound to ChooseHoldAmount.
@@ -436,7 +436,7 @@ namespace StrategicPortfolioManagement
         private void OEntrustAmount_ValueChanged(object sender, RoutedPropertyChangedEventArgs<decimal?> e)
         {
             HsNumericUpDown sb = sender as HsNumericUpDown;
-            OneKeyStrategyModel model = (sb as FrameworkElement).DataContext as OneKeyStrategyModel;
+            OneKeyStrategyModel model = sb.DataContext as OneKeyStrategyModel;
             // On an added row the final amount equals the open quantity.
             model.FinalAmount = model.OEntrustAmount;
         }
@@ -444,27 +444,27 @@ namespace StrategicPortfolioManagement
         private void top_buy_Checked(object sender, RoutedEventArgs e)
         {
             HsRadioButton sb = sender as HsRadioButton;
-            OneKeyStrategyModelSon model = (sb as FrameworkElement).DataContext as OneKeyStrategyModelSon;
+            OneKeyStrategyModelSon model = sb.DataContext as OneKeyStrategyModelSon;
             model.DirectionType = 1;
         }
         //只能设置一个策略替换合约
         private void top_sale_Checked(object sender, RoutedEventArgs e)
         {
             HsRadioButton sb = sender as HsRadioButton;
-            OneKeyStrategyModelSon model = (sb as FrameworkElement).DataContext as OneKeyStrategyModelSon;
+            OneKeyStrategyModelSon model = sb.DataContext as OneKeyStrategyModelSon;
             model.DirectionType = 2;
         }
 
         private void bottom_buy_Checked(object sender, RoutedEventArgs e)
         {
             HsRadioButton sb = sender as HsRadioButton;
-            OneKeyStrategyModel model = (sb as FrameworkElement).DataContext as OneKeyStrategyModel;
+            OneKeyStrategyModel model = sb.DataContext as OneKeyStrategyModel;
             model.DirectionType = 1;
         }
         private void bottom_sale_Checked(object sender, RoutedEventArgs e)
         {
             HsRadioButton sb = sender as HsRadioButton;
-            OneKeyStrategyModel model = (sb as FrameworkElement).DataContext as OneKeyStrategyModel;
+            OneKeyStrategyModel model = sb.DataContext as OneKeyStrategyModel;
             model.DirectionType = 2;
         }
 
