@@ -27,7 +27,7 @@ namespace StrategicPortfolioTrading
         /// </summary>
         public object Data
         {
-            get { return (object)GetValue(DataProperty); }
+            get { return GetValue(DataProperty); }
             set { SetValue(DataProperty, value); }
         }
 
