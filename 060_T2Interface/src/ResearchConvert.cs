@@ -403,7 +403,7 @@ namespace T2Interface
 
                 //取行情
                 CommonMarketInfo commonMarket = ConvertToMarketInfo(hqItem);
-                tempHoldInfo.AmountPerHand = (int)commonMarket.AmountPerHand;
+                tempHoldInfo.AmountPerHand = commonMarket.AmountPerHand;
                 tempHoldInfo.ExerciseDate = commonMarket.ExeEndDate;
                 tempHoldInfo.OptLastPrice = commonMarket.LastPrice;
                 tempHoldInfo.ExercisePrice = commonMarket.ExercisePrice;
@@ -575,7 +575,7 @@ namespace T2Interface
 
 
                 CommonMarketInfo commonMarket = ConvertToMarketInfo(hqItem);
-                tempHoldInfo.AmountPerHand = (int)commonMarket.AmountPerHand;
+                tempHoldInfo.AmountPerHand = commonMarket.AmountPerHand;
                 tempHoldInfo.ExerciseDate = commonMarket.ExeEndDate;
                 // For example, 5 enabled contracts * 10000 per hand * 0.2 intrinsic value = 10000.
                 tempHoldInfo.ExerciseValue = tempHoldInfo.EnableAmount * tempHoldInfo.AmountPerHand * Convert.ToDouble(commonMarket.InwardValue);

@@ -497,7 +497,7 @@ namespace T2Interface
                         foreach (string s in new List<string>(EventList))
                         {
                             dic.Clear();
-                            dic.Add("statuNo", (int)1);
+                            dic.Add("statuNo", 1);
                             dic.Add("entrustReference", entrustCallBack.EntrustReference);
                             dic.Add("callModel", strategyRecordInfo);
                             dic.Add("putModel", null);
@@ -551,7 +551,7 @@ namespace T2Interface
                     dic.Clear();
                     // Status 2 marks a fill on a strategy record; status 3 marks a fill on a hedge
                     // record.
-                    dic.Add("statuNo", (int)2);
+                    dic.Add("statuNo", 2);
                     dic.Add("entrustReference", dealCallBack.EntrustReference);
                     dic.Add("BusinessAmount", dealCallBack.BusinessAmount);
                     dic.Add("option_code", vm.option_code);
@@ -574,7 +574,7 @@ namespace T2Interface
                     foreach (string s in new List<string>(EventList))
                     {
                         dic.Clear();
-                        dic.Add("statuNo", (int)3);
+                        dic.Add("statuNo", 3);
                         dic.Add("entrustReference", dealCallBack.EntrustReference);
                         dic.Add("BusinessAmount", dealCallBack.BusinessAmount);
                         dic.Add("option_code", vmHedge.option_code);
