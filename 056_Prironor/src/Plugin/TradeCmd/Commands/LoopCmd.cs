@@ -35,7 +35,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
                     FundAccount = (user == null ? extraParamInfo.FundAccount : user.BusiName);
                     SpeculativeHedging = Prironor.DataModel.Common.DataDictionary.GetInstance().GetDisp<Char>(DataDictionary.DictNoHedgeType, extraParamInfo.HedgeFlag[0]);
                     // The mode is a resource key written as literal text, not a loaded string.
-                    string tip = ResourceUtility.LoadString("cmd_loop_mode") + ":" + ((int)extraParamInfo.Trigger == 0 ? "trade_cmd_stop" : "trade_cmd_touch") + ";";
+                    string tip = ResourceUtility.LoadString("cmd_loop_mode") + ":" + (extraParamInfo.Trigger == TriggerType.Order ? "trade_cmd_stop" : "trade_cmd_touch") + ";";
                     tip = tip + ResourceUtility.LoadString("cmd_loop_long") + ":" + extraParamInfo.LongTick + ";";
                     tip = tip + ResourceUtility.LoadString("cmd_loop_short") + ":" + extraParamInfo.ShortTick + ";";
                     double diff = tradeCmd.EntrustPrice - extraParamInfo.LossPrice;

@@ -1117,9 +1117,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     combCmd.TradePrice = cmd.TradePrice;
                     combCmd.CancelAmount = cmd.CancelAmount;
                     combCmd.UpdateTime = cmd.UpdateTime;
-                    // Every run-status push resets RiskStatus: 3 when StrategyStatus is 57,
+                    // Every run-status push resets RiskStatus: 3 when StrategyStatus is Invalid,
                     // otherwise 0. Any value set by the risk callback is overwritten.
-                    if (cmd.StrategyStatus != 57)
+                    if (cmd.StrategyStatus != (int)StrategyStatus.Invalid)
                     {
                         combCmd.RiskStatus = 0;
                     }
