@@ -511,11 +511,11 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
 
         /// <summary>
         /// Unlike the other bulk actions, delete acts only on selected orders that are in the
-        /// Running state. num counts the delete requests sent, not confirmed deletions.
+        /// Running state. deleteCount counts the delete requests sent, not confirmed deletions.
         /// </summary>
         public ICommand DeleteCheckedCommand => new RelayCommand(delegate
         {
-            int num = 0;
+            int deleteCount = 0;
             if (ViewSource.Cast<CombCmd>().Count((CombCmd cmd) => cmd.IsSelected) == 0)
             {
                 NLogger.LogBusiWarn("请选择需要删除的条件单");
@@ -531,15 +531,15 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 if (item.IsSelected && item.RunStatus == CmdRunStatus.mqfCmdRunStatusRunning)
                 {
                     CMDService.GetInstance().DeleteCmd(item.entrustHandle);
-                    num++;
+                    deleteCount++;
                 }
             }
-            if (num == 0)
+            if (deleteCount == 0)
             {
                 NLogger.LogBusiWarn("选择的条件单中没有已启动的条件单需要删除");
                 return;
             }
-            NLogger.LogBusiInfo($"本次共删除 {num} 条条件单");
+            NLogger.LogBusiInfo($"本次共删除 {deleteCount} 条条件单");
         });
 
         public ICommand WithdrawAllCommand => new RelayCommand(delegate
@@ -620,8 +620,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     {
                         // For local orders a return of 0 commits the new price into EntrustPrice.
                         // Any other value rolls the edit back.
-                        int num = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam);
-                        if (num != 0)
+                        int result = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam);
+                        if (result != 0)
                         {
                             combCmd.NewEntrustPrice = combCmd.EntrustPrice;
                         }
@@ -680,8 +680,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     }
                     else
                     {
-                        int num = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam);
-                        if (num != 0)
+                        int result = CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam);
+                        if (result != 0)
                         {
                             combCmd.NewEntrustAmount = combCmd.EntrustAmount;
                         }
@@ -717,9 +717,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 };
                 string remark = combCmd.Remark;
                 combCmd.Remark = textBox.Text;
-                int num = 0;
-                num = ((!combCmd.IsServer) ? CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam) : CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdServer, "", combCmd.EntrustHandle, tradeCmdParam));
-                if (num != 0)
+                int result = 0;
+                result = ((!combCmd.IsServer) ? CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdLocal, "", combCmd.EntrustHandle, tradeCmdParam) : CMDService.GetInstance().ModifyTradeCmd(TradeCmdFrameType.mqfCmdServer, "", combCmd.EntrustHandle, tradeCmdParam));
+                if (result != 0)
                 {
                     textBox.Text = remark;
                 }
@@ -818,9 +818,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 DefaultExt = ".mqffty",
                 Filter = "条件单文件(.mqffty)|*.mqffty"
             };
-            bool? flag = openFileDialog.ShowDialog();
+            bool? dialogResult = openFileDialog.ShowDialog();
             bool flag2 = true;
-            if (flag.GetValueOrDefault() != flag2)
+            if (dialogResult.GetValueOrDefault() != flag2)
             {
                 return;
             }
@@ -828,22 +828,22 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             try
             {
                 binaryReader = new BinaryReader(new FileStream(openFileDialog.FileName, FileMode.Open));
-                string text = binaryReader.ReadString();
-                if (!text.Contains(CombCmd.cmdFileVersionFlag))
+                string fileHeader = binaryReader.ReadString();
+                if (!fileHeader.Contains(CombCmd.cmdFileVersionFlag))
                 {
                     HsMessageBox.Show("导入文件类型和版本不对");
                     binaryReader.Close();
                     return;
                 }
-                int num = binaryReader.ReadInt32();
+                int recordCount = binaryReader.ReadInt32();
                 List<CombCmd> list = new List<CombCmd>();
                 string message = string.Empty;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < recordCount; i++)
                 {
                     CombCmd combCmd = new CombCmd();
                     // A record that fails to parse is reported, but it is still added to the list
                     // shown in the import dialog.
-                    if (!combCmd.ReadFromFile(binaryReader, text, ref message))
+                    if (!combCmd.ReadFromFile(binaryReader, fileHeader, ref message))
                     {
                         HsMessageBox.Show("文件解析出错 : " + message);
                     }
@@ -890,10 +890,10 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 FilterIndex = 1,
                 FileName = $"条件单_{DateTime.Now:yyyyMMddHHmmss}"
             };
-            bool? flag = saveFileDialog.ShowDialog();
+            bool? dialogResult = saveFileDialog.ShowDialog();
             bool flag2 = true;
             // A cancelled or closed dialog returns false or null, and both abort the export.
-            if (flag.GetValueOrDefault() != flag2 || !flag.HasValue)
+            if (dialogResult.GetValueOrDefault() != flag2 || !dialogResult.HasValue)
             {
                 return;
             }
@@ -913,19 +913,19 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 return;
             }
             string message = string.Empty;
-            bool flag3 = false;
+            bool writeFailed = false;
             foreach (CombCmd item in ordersToExport)
             {
                 if (!item.WriteToFile(binaryWriter, ref message))
                 {
                     message = $"\n组合条件单 条件单编号:{item.EntrustHandle} 组合代码：{item.Code} 资金账户导出失败,原因：{message}";
-                    flag3 = true;
+                    writeFailed = true;
                     // Export stops at the first record that fails to write. The file keeps the
                     // header count and the records written so far.
                     break;
                 }
             }
-            if (flag3)
+            if (writeFailed)
             {
                 HsMessageBox.Show(message);
             }
@@ -1087,7 +1087,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
             // amount, remark, trade figures and message overwritten from the push.
             lock (CombCmdInfoColl)
             {
-                bool flag = false;
+                bool runStatusChanged = false;
                 CombCmd combCmd = CombCmdInfoList.FirstOrDefault((CombCmd x) => x.EntrustHandle == cmd.CmdId);
                 if (combCmd == null)
                 {
@@ -1106,7 +1106,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     if ((int)combCmd.RunStatus != cmd.RunStatus)
                     {
                         combCmd.RunStatus = (CmdRunStatus)cmd.RunStatus;
-                        flag = true;
+                        runStatusChanged = true;
                     }
                     combCmd.StrategyStatus = (StrategyStatus)cmd.StrategyStatus;
                     combCmd.EntrustPrice = cmd.EntrustPrice;
@@ -1127,7 +1127,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     {
                         combCmd.RiskStatus = 3;
                     }
-                    if (flag)
+                    if (runStatusChanged)
                     {
                         Application.Current.Dispatcher.BeginInvoke((Action)delegate
                         {
