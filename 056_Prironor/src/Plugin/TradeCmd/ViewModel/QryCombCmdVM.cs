@@ -819,8 +819,7 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 Filter = "条件单文件(.mqffty)|*.mqffty"
             };
             bool? dialogResult = openFileDialog.ShowDialog();
-            bool flag2 = true;
-            if (dialogResult.GetValueOrDefault() != flag2)
+            if (dialogResult.GetValueOrDefault() != true)
             {
                 return;
             }
@@ -891,9 +890,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 FileName = $"条件单_{DateTime.Now:yyyyMMddHHmmss}"
             };
             bool? dialogResult = saveFileDialog.ShowDialog();
-            bool flag2 = true;
             // A cancelled or closed dialog returns false or null, and both abort the export.
-            if (dialogResult.GetValueOrDefault() != flag2 || !dialogResult.HasValue)
+            if (dialogResult.GetValueOrDefault() != true || !dialogResult.HasValue)
             {
                 return;
             }
