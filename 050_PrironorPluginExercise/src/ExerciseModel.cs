@@ -518,7 +518,7 @@ namespace Prironor.Plugin.Exercise
         /// <returns></returns>
         private int BatchSubmit(ExerciseHold exerPosition, ReqExecOrderInsert exeRequest)
         {
-            int flag = 0;
+            int remainingAmount = 0;
             int retInsert = 0;
             int realEnableAmount = exerPosition.RealEnableAmount;
             int applyAmount = exeRequest.ApplyAmount;
@@ -537,11 +537,11 @@ namespace Prironor.Plugin.Exercise
                     LogResult(exeRequest, retInsert, exeRequest.ApplyFlag);
                     // This remainder carries on to the second request. It is zero when the whole
                     // amount fits in RealEnableAmount.
-                    flag = applyAmount - realEnableAmount;
+                    remainingAmount = applyAmount - realEnableAmount;
                 }
                 else
                 {
-                    flag = 0;
+                    remainingAmount = 0;
                     // The request keeps ApplyAmount as set by the caller. Here it is already no
                     // larger than realEnableAmount.
                     exeRequest.FuturesDirection = '4';
@@ -550,11 +550,11 @@ namespace Prironor.Plugin.Exercise
                 }
                 // The second request goes out only when both a leftover quantity and extra enable
                 // amount exist. Otherwise the surplus over realEnableAmount is not sent.
-                if (enableAmount - realEnableAmount > 0 && flag > 0)
+                if (enableAmount - realEnableAmount > 0 && remainingAmount > 0)
                 {
                     // This reuses the same request object. Only amount and direction change, so
                     // RequestID, code and flags match the first send.
-                    exeRequest.ApplyAmount = flag;
+                    exeRequest.ApplyAmount = remainingAmount;
                     exeRequest.FuturesDirection = '2';
                     retInsert = ClientService.GetInstance().ReqExerciseOrderInsert(exeRequest, BindUserBase);
                     LogResult(exeRequest, retInsert, exeRequest.ApplyFlag);
@@ -591,26 +591,26 @@ namespace Prironor.Plugin.Exercise
         /// <summary>
         /// 增加行权操作日志
         /// </summary>
-        /// <param name="a"></param>
-        /// <param name="i"></param>
-        /// <param name="flag"></param>
-        private void LogResult(ReqExecOrderInsert a, int i, char flag)
+        /// <param name="request"></param>
+        /// <param name="result"></param>
+        /// <param name="applyFlag"></param>
+        private void LogResult(ReqExecOrderInsert request, int result, char applyFlag)
         {
-            if (i == 0)
+            if (result == 0)
             {
                 NLogger.LogBusiBasic(string.Format(ResourceUtility.LoadString("String_OrderTag1"),
                                        ResourceUtility.LoadString("String_No"), //序号
                                        ResourceUtility.LoadString("String_Code"),
-                                       a.Code,
+                                       request.Code,
                                        ResourceUtility.LoadString("String_Lots"), //手数
-                                       a.ApplyAmount,
-                                       ResourceUtility.LoadString("String_DirectionTitle"), EntrustConverter.GetKp(a.FuturesDirection),
-                                       ResourceUtility.LoadString("Trade_Hedge"), EntrustConverter.GetHedge(a.HedgeType),
-                                       ResourceUtility.LoadString("String_Type"), EntrustConverter.GetExerciseType(flag)), "");
+                                       request.ApplyAmount,
+                                       ResourceUtility.LoadString("String_DirectionTitle"), EntrustConverter.GetKp(request.FuturesDirection),
+                                       ResourceUtility.LoadString("Trade_Hedge"), EntrustConverter.GetHedge(request.HedgeType),
+                                       ResourceUtility.LoadString("String_Type"), EntrustConverter.GetExerciseType(applyFlag)), "");
             }
             else
             {
-                NLogger.LogBusiError("ExerciseModel->" + ResourceUtility.LoadString("Trade_Order") + ResourceUtility.LoadString("String_Failure") + ":" + ResourceUtility.LoadString("String_Code") + ":" + a.Code, "");
+                NLogger.LogBusiError("ExerciseModel->" + ResourceUtility.LoadString("Trade_Order") + ResourceUtility.LoadString("String_Failure") + ":" + ResourceUtility.LoadString("String_Code") + ":" + request.Code, "");
             }
         }
 
@@ -1011,43 +1011,43 @@ namespace Prironor.Plugin.Exercise
             IOrderedEnumerable<ExerciseHold> CallExerHoldL = CallExerHoldList.OrderBy(r => r.ExercisePrice);//看涨上升
             IOrderedEnumerable<ExerciseHold> PutExerHoldL = PutExerHoldList.OrderByDescending(r => r.ExercisePrice);//看跌下降
 
-            foreach (var item1 in CallExerHoldL)
+            foreach (var call in CallExerHoldL)
             {
-                foreach (var item2 in PutExerHoldL)
+                foreach (var put in PutExerHoldL)
                 {
                     // This pairs calls in ascending strike with puts in descending strike. A pair
                     // forms only when the call strike is below the put strike, with the same
                     // underlying and contract unit, and both legs still have unpaired quantity.
-                    if (item1.ExercisePrice < item2.ExercisePrice && item1.UnderlyingCode == item2.UnderlyingCode && item1.ContractUnit == item2.ContractUnit && item1.NetAmountBak > 0 && item2.NetAmountBak > 0)
+                    if (call.ExercisePrice < put.ExercisePrice && call.UnderlyingCode == put.UnderlyingCode && call.ContractUnit == put.ContractUnit && call.NetAmountBak > 0 && put.NetAmountBak > 0)
                     {
                         CombExerciseHold tmp = new CombExerciseHold();
 
-                        tmp.ExchangeType = item1.ExchangeType;
-                        tmp.EntrustCode1 = item1.EntrustCode;
-                        tmp.CodeName1 = item1.CodeName;
-                        tmp.EntrustCode2 = item2.EntrustCode;
-                        tmp.CodeName2 = item2.CodeName;
+                        tmp.ExchangeType = call.ExchangeType;
+                        tmp.EntrustCode1 = call.EntrustCode;
+                        tmp.CodeName1 = call.CodeName;
+                        tmp.EntrustCode2 = put.EntrustCode;
+                        tmp.CodeName2 = put.CodeName;
                         tmp.Checked = false;
                         // The pair quantity is the smaller leg's remaining NetAmountBak, and
                         // EnableAmount is the smaller of the two EnableAmountBak. Example: call 5
                         // and put 3 give a pair of 3.
-                        tmp.NetAmount = item1.NetAmountBak;
-                        tmp.EnableAmount = item1.EnableAmountBak;
-                        if (item2.NetAmountBak < item1.NetAmountBak)
+                        tmp.NetAmount = call.NetAmountBak;
+                        tmp.EnableAmount = call.EnableAmountBak;
+                        if (put.NetAmountBak < call.NetAmountBak)
                         {
-                            tmp.NetAmount = item2.NetAmountBak;
+                            tmp.NetAmount = put.NetAmountBak;
                         }
-                        if (item2.EnableAmountBak < item1.EnableAmountBak)
+                        if (put.EnableAmountBak < call.EnableAmountBak)
                         {
-                            tmp.EnableAmount = item2.EnableAmountBak;
+                            tmp.EnableAmount = put.EnableAmountBak;
                         }
                         CombExerHoldList.Add(tmp);
 
                         // This consumes the paired quantity from both legs, so a leg is never
                         // paired beyond its net holding. Example: after a pair of 3, the call
                         // keeps 2 for the next put and the put keeps 0.
-                        item1.NetAmountBak = item1.NetAmountBak - tmp.NetAmount;
-                        item2.NetAmountBak = item2.NetAmountBak - tmp.NetAmount;
+                        call.NetAmountBak = call.NetAmountBak - tmp.NetAmount;
+                        put.NetAmountBak = put.NetAmountBak - tmp.NetAmount;
                     }
                 }
             }
