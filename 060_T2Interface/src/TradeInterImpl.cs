@@ -794,8 +794,8 @@ namespace T2Interface
             {
                 return 0;
             }
-            int flag = strategys.Count - 1;
-            StrategyRecord record = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategys[flag].strategy_id).Where(item => item.option_code.Equals(optionCode) && item.entrust_bs.ToString().Equals(entrustBs)).FirstOrDefault();
+            int lastIndex = strategys.Count - 1;
+            StrategyRecord record = ClientStrategyCRUD.SelectStrategyRecordsByStrategyId(strategys[lastIndex].strategy_id).Where(item => item.option_code.Equals(optionCode) && item.entrust_bs.ToString().Equals(entrustBs)).FirstOrDefault();
 
             // When the last strategy has no record for this contract and direction, it is dropped
             // and the earlier strategies are tried.
@@ -814,14 +814,14 @@ namespace T2Interface
                     ClientStrategyCRUD.updateStrategyRecordByRecordId(record);
                     // This removes from the caller's list, so the caller's strategys is shorter
                     // afterwards.
-                    strategys.RemoveAt(flag);
+                    strategys.RemoveAt(lastIndex);
                     diffVal = diffVal - tempSourceVal;
                     return this.UpdateStrategyChooseHoldMount(strategys, diffVal, optionCode, entrustBs);
 
                 }
             }
 
-            strategys.RemoveAt(flag);
+            strategys.RemoveAt(lastIndex);
             return this.UpdateStrategyChooseHoldMount(strategys, diffVal, optionCode, entrustBs);
         }
 
