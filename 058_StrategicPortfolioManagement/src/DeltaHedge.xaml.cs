@@ -568,12 +568,12 @@ namespace StrategicPortfolioManagement
         /// <summary>
         /// 启用、禁用控件(启动、停止)
         /// </summary>
-        /// <param name="flag">是否启动</param>
-        private void EnableOrDisableControl(bool flag)
+        /// <param name="start">是否启动</param>
+        private void EnableOrDisableControl(bool start)
         {
             // While running, the contract, trace switch, goal and both tolerances are locked so
             // the band cannot change under an active monitor.
-            if (flag) //启动
+            if (start) //启动
             {
                 this.TypeBorder.IsReadOnly = true;
                 this.OptionBorder.IsEnabled = false;

@@ -972,11 +972,11 @@ namespace StrategicPortfolioManagement
                 {
                     double marketLastPrice = value.LastPrice;
                     DateTime nowTime = t1.Date + DateTime.Now.TimeOfDay;
-                    bool flag = DateTime.Compare(nowTime, t1) >= 0 && DateTime.Compare(nowTime, t2) < 0;
+                    bool inPreOpenWindow = DateTime.Compare(nowTime, t1) >= 0 && DateTime.Compare(nowTime, t2) < 0;
                     // A zero last price during 09:00–09:30 counts as no quote yet. Values are
                     // blanked and excluded from the totals instead of showing a P&L computed from
                     // zero.
-                    bool _lastPriceInitFlag = ("0.0000".Equals(marketLastPrice.ToString("0.0000")) && flag);                    
+                    bool _lastPriceInitFlag = ("0.0000".Equals(marketLastPrice.ToString("0.0000")) && inPreOpenWindow);                    
                     for (int i = 0; i < Strategics.Count; i++)
                     {
                         StrategicModel strategic = Strategics[i];

@@ -494,7 +494,7 @@ namespace StrategicPortfolioManagement
 
 		private void OneKey_Click(object sender, RoutedEventArgs e)
 		{
-			bool flag = false;
+			bool anyChecked = false;
 			List<string> codeList = new List<string>();
 			foreach (OneKeyStrategyModel model in strategiesFillViewModel.OneKeyETFDataColletcion)
 
@@ -509,11 +509,11 @@ namespace StrategicPortfolioManagement
 						return;
 					}
 					codeList.Add(model.OptionCode);
-					flag = true;
+					anyChecked = true;
 				}
 			}
 
-			if (!flag)
+			if (!anyChecked)
 			{
 				HsMessageBox.Show(CommonFields.currentMainWindow(), "请勾选内容！");
 				return;

@@ -580,7 +580,7 @@ namespace StrategicPortfolioManagement
         /// </summary>
         private void OneDataCheck_Checked(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
+            bool allChecked = true;
             foreach (OneKeyStrategyModel one1 in strategiesPutViewModel.OneKeyETFDataColletcion)
             {
                 if (!one1.IsCheck)
@@ -589,7 +589,7 @@ namespace StrategicPortfolioManagement
                     return;
                 }
             }
-            if (flag)
+            if (allChecked)
             {
                 AllCheckBox.IsChecked = true;
             }

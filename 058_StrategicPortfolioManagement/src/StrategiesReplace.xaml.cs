@@ -909,7 +909,7 @@ namespace StrategicPortfolioManagement
         /// </summary>
         private void OneDataCheck_Checked(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
+            bool allChecked = true;
             foreach (OneKeyStrategyModel model in strategiesReplaceViewModel.OneKeyETFDataDetailColletcion)
             {
                 if (!model.IsCheck)
@@ -918,7 +918,7 @@ namespace StrategicPortfolioManagement
                     return;
                 }
             }
-            if (flag)
+            if (allChecked)
             {
                 AllCheckBox.IsChecked = true;
             }
