@@ -869,9 +869,9 @@ namespace StrategicPortfolioTrading
             {
             if (buildViewModel.checkedETFDataColletcion == null) return;
             DateTime dt = t1.Date + DateTime.Now.TimeOfDay;
-            var flag = (DateTime.Compare(dt, t1) >= 0 && DateTime.Compare(dt, t2) < 0);
+            var inPreOpenWindow = (DateTime.Compare(dt, t1) >= 0 && DateTime.Compare(dt, t2) < 0);
             //涨停情形
-            var limitFlag = ("0.0000".Equals(value.LastPrice.ToString("0.0000")) && flag) ||
+            var limitFlag = ("0.0000".Equals(value.LastPrice.ToString("0.0000")) && inPreOpenWindow) ||
                 ("0.0000". Equals(value.LastPrice.ToString("0.0000")) && !"0.0000".Equals(value.BuyPrice1.ToString("0.0000")) && !"0.0000".Equals(value.SalePrice1.ToString("0.0000")));
             //更新指标
             int num = buildViewModel.orderNumModel.OrderNum;
