@@ -146,8 +146,7 @@ namespace Prironor.Plugin.TradeCmd.Commands
             {
                 // A new view is created on every read, so callers should read this once per
                 // display.
-                UserControl ucView = new GridStatusView(this);
-                return ucView;
+                return new GridStatusView(this);
             }
         }
         public override UserControl RestartView
