@@ -18,8 +18,7 @@ namespace StrategicPortfolioTrading
             Color color2 = (Color)ColorConverter.ConvertFromString("#32B582");
             if (value == null || value.ToString() == "")
             {
-                SolidColorBrush solidColor4 = new SolidColorBrush(color2);
-                return solidColor4;
+                return new SolidColorBrush(color2);
             }
             // For a pair like "12/30", only the part before the first slash decides the colour: 12
             // > 0 gives red. The second part is ignored.
@@ -31,8 +30,7 @@ namespace StrategicPortfolioTrading
                     // exactly as it would without the try.
                     try
                     {
-                        SolidColorBrush solidColor3 = new SolidColorBrush(color1);
-                        return solidColor3;
+                        return new SolidColorBrush(color1);
                     }
                     catch
                     {
@@ -46,8 +44,7 @@ namespace StrategicPortfolioTrading
                 {
                     try
                     {
-                        SolidColorBrush solidColor3 = new SolidColorBrush(color1);
-                        return solidColor3;
+                        return new SolidColorBrush(color1);
                     }
                     catch
                     {
@@ -55,8 +52,7 @@ namespace StrategicPortfolioTrading
                     }
                 }
             }
-            SolidColorBrush solidColor = new SolidColorBrush(color2);
-            return solidColor;
+            return new SolidColorBrush(color2);
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {

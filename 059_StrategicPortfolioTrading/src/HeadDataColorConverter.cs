@@ -25,8 +25,7 @@ namespace StrategicPortfolioTrading
             // value also stays white here, unlike DataColorConverter.
             if (value == null || "--".Equals(value.ToString()) || "-".Equals(value.ToString()) || "无限".Equals(value.ToString()))
             {
-                SolidColorBrush solidColor1 = new SolidColorBrush(color);
-                return solidColor1;
+                return new SolidColorBrush(color);
             }
             double dNum;
             // A percent figure such as "3.25%" drops its last character before parsing, giving
@@ -48,8 +47,7 @@ namespace StrategicPortfolioTrading
             {
                 color = (Color)ColorConverter.ConvertFromString("#32B582");
             }
-            SolidColorBrush solidColor = new SolidColorBrush(color);
-            return solidColor;
+            return new SolidColorBrush(color);
         }
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {

@@ -228,8 +228,7 @@ namespace StrategicPortfolioTrading
                 }
             }
             // All option legs go in one call, and IsEnableTrace decides whether fills are tracked.
-            Dictionary<string, CommonEntrustReturn> ret = TradeUtility.getInstance().sendEntrust(t2Entrusts, (CommonTraceInfo)null, IsEnableTrace, currentHandleIdAndstrategyId);
-            return ret;
+            return TradeUtility.getInstance().sendEntrust(t2Entrusts, (CommonTraceInfo)null, IsEnableTrace, currentHandleIdAndstrategyId);
         }
 
         public Dictionary<string, CommonEntrustReturn> sendT2SecStrategy()
@@ -258,8 +257,7 @@ namespace StrategicPortfolioTrading
                 }
             }
             // Stock legs go through the stock trading instance as a single batch.
-            Dictionary<string, CommonEntrustReturn> ret = TradeUtility.getStockInstance().SendEntrustByBatch(t2Entrusts);
-            return ret;
+            return TradeUtility.getStockInstance().SendEntrustByBatch(t2Entrusts);
         }
 
     }
