@@ -1097,8 +1097,7 @@ namespace T2Interface
             var hold = ClientService.GetInstance().GetHoldByUserBaseAndCodeBs(ResearchConvert.getCurrentOptionOrStockUserBase(BusiType.OPTION), optionCode, OptholdType, ' ').FirstOrDefault();
             if (hold != null)
             {
-                var result = ResearchConvert.ConvertToHoldTable(hold);
-                return result;
+                return ResearchConvert.ConvertToHoldTable(hold);
             }
             return null;
         }
@@ -1364,8 +1363,7 @@ namespace T2Interface
             var hq = PublicDataService.GetInstance().GetLastHQ(optionCode, "");
             if (hq != null)
             {
-                var marketInfo = ResearchConvert.ConvertToMarketInfo(hq);
-                return marketInfo;
+                return ResearchConvert.ConvertToMarketInfo(hq);
             }
 
             // An unknown code gets an empty info with only its code set, never null.
@@ -1661,8 +1659,7 @@ namespace T2Interface
             var hq = PublicDataService.GetInstance().GetLastHQ(optionCode, "");
             if (hq != null)
             {
-                var info = ResearchConvert.ConvertToOptionInfo(hq);
-                return info;
+                return ResearchConvert.ConvertToOptionInfo(hq);
             }
 
             return new CommonOptionInfo() { option_code = optionCode };
