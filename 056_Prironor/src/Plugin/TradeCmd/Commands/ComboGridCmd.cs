@@ -175,21 +175,21 @@ namespace Prironor.Plugin.TradeCmd.Commands
 						return;
 					}
 				}
-				foreach (Prironor.StrategyOrder.Official.Grid.GridStatus item2 in grids)
+				foreach (Prironor.StrategyOrder.Official.Grid.GridStatus item in grids)
 				{
-					GridStatus gridStatus2 = new GridStatus();
-					gridStatus2.Index = item2.Index;
-					gridStatus2.Price = item2.Price;
-					gridStatus2.LimitedPrice = item2.LimitedPrice;
-					gridStatus2.Volume = item2.Volume;
-					gridStatus2.PositionVol = item2.PositionVol;
-					gridStatus2.OrderVol = item2.OrderVol;
-					gridStatus2.LimitedOrderVol = item2.LimitedOrderVol;
-					gridStatus2.TotalTradedVol = item2.TotalTradedVol;
-					gridStatus2.TotalLimitedTradedVol = item2.TotalLimitedTradedVol;
-					gridStatus2.AveragePrice = item2.AveragePrice;
-					gridStatus2.LimitedAveragePrice = item2.LimitedAveragePrice;
-					observableCollection.Add(gridStatus2);
+					GridStatus gridStatus = new GridStatus();
+					gridStatus.Index = item.Index;
+					gridStatus.Price = item.Price;
+					gridStatus.LimitedPrice = item.LimitedPrice;
+					gridStatus.Volume = item.Volume;
+					gridStatus.PositionVol = item.PositionVol;
+					gridStatus.OrderVol = item.OrderVol;
+					gridStatus.LimitedOrderVol = item.LimitedOrderVol;
+					gridStatus.TotalTradedVol = item.TotalTradedVol;
+					gridStatus.TotalLimitedTradedVol = item.TotalLimitedTradedVol;
+					gridStatus.AveragePrice = item.AveragePrice;
+					gridStatus.LimitedAveragePrice = item.LimitedAveragePrice;
+					observableCollection.Add(gridStatus);
 				}
 				GridInfo = observableCollection;
 			}

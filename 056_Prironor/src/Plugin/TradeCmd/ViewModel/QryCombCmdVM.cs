@@ -954,8 +954,8 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 CombCmd combCmd = this.TransTradecmdToPanelCmd(rsp);
                 lock (CombCmdInfoColl)
                 {
-                    CombCmd combCmd2 = CombCmdInfoList.FirstOrDefault((CombCmd x) => x.EntrustHandle == rsp.CmdId);
-                    if (combCmd2 == null)
+                    CombCmd existingCmd = CombCmdInfoList.FirstOrDefault((CombCmd x) => x.EntrustHandle == rsp.CmdId);
+                    if (existingCmd == null)
                     {
                         CombCmdInfoList.Insert(0, combCmd);
                         Application.Current.Dispatcher.BeginInvoke((Action)delegate
@@ -966,22 +966,22 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                     }
                     else
                     {
-                        combCmd2.ExchangeType = combCmd.ExchangeType;
-                        combCmd2.EntrustBs = combCmd.EntrustBs;
-                        combCmd2.FuturesDirection = combCmd.FuturesDirection;
-                        combCmd2.HedgeType = combCmd.HedgeType;
-                        combCmd2.EntrustPrice = combCmd.EntrustPrice;
-                        combCmd2.EntrustAmount = combCmd.EntrustAmount;
-                        combCmd2.Remark = combCmd.Remark;
-                        combCmd2.RunStatus = combCmd.RunStatus;
-                        combCmd2.StrategyStatus = combCmd.StrategyStatus;
-                        combCmd2.EntrustDate = combCmd.EntrustDate;
-                        combCmd2.EntrustTime = combCmd.EntrustTime;
-                        combCmd2.ErrorMessage = combCmd.ErrorMessage;
-                        combCmd2.TradeAmount = combCmd.TradeAmount;
-                        combCmd2.TradePrice = combCmd.TradePrice;
-                        combCmd2.CancelAmount = combCmd.CancelAmount;
-                        combCmd2.UpdateTime = combCmd.UpdateTime;
+                        existingCmd.ExchangeType = combCmd.ExchangeType;
+                        existingCmd.EntrustBs = combCmd.EntrustBs;
+                        existingCmd.FuturesDirection = combCmd.FuturesDirection;
+                        existingCmd.HedgeType = combCmd.HedgeType;
+                        existingCmd.EntrustPrice = combCmd.EntrustPrice;
+                        existingCmd.EntrustAmount = combCmd.EntrustAmount;
+                        existingCmd.Remark = combCmd.Remark;
+                        existingCmd.RunStatus = combCmd.RunStatus;
+                        existingCmd.StrategyStatus = combCmd.StrategyStatus;
+                        existingCmd.EntrustDate = combCmd.EntrustDate;
+                        existingCmd.EntrustTime = combCmd.EntrustTime;
+                        existingCmd.ErrorMessage = combCmd.ErrorMessage;
+                        existingCmd.TradeAmount = combCmd.TradeAmount;
+                        existingCmd.TradePrice = combCmd.TradePrice;
+                        existingCmd.CancelAmount = combCmd.CancelAmount;
+                        existingCmd.UpdateTime = combCmd.UpdateTime;
                         Application.Current.Dispatcher.BeginInvoke((Action)delegate
                         {
                             this.viewSource?.Refresh();
@@ -1089,11 +1089,11 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                 CombCmd combCmd = CombCmdInfoList.FirstOrDefault((CombCmd x) => x.EntrustHandle == cmd.CmdId);
                 if (combCmd == null)
                 {
-                    CombCmd combCmd2 = (combCmd = TransTradecmdToPanelCmd(cmd));
+                    CombCmd addedCmd = (combCmd = TransTradecmdToPanelCmd(cmd));
                     CombCmdInfoList.Insert(0, combCmd);
                     Application.Current.Dispatcher.BeginInvoke((Action)delegate
                     {
-                        this.CombCmdInfoColl.Insert(0, combCmd2);
+                        this.CombCmdInfoColl.Insert(0, addedCmd);
                         this.viewSource?.Refresh();
                     });
                 }
