@@ -489,16 +489,16 @@ namespace Prironor.Plugin.DataExport.ViewModel
                     {
                         return;
                     }
-                    // A failed parse leaves num at 0, which falls outside both sessions and so
+                    // A failed parse leaves timeOfDay at 0, which falls outside both sessions and so
                     // takes the branch that also starts the quote queries.
-                    string str = hms.Replace(":", "");
-                    int num = -1;
-                    int.TryParse(str, out num);
+                    string digits = hms.Replace(":", "");
+                    int timeOfDay = -1;
+                    int.TryParse(digits, out timeOfDay);
                     // The time is read as a number to test trading sessions, e.g. "09:15:00"
                     // becomes 91500, so the ranges are 09:15:00–11:30:00 and 13:00:00–15:00:00
                     // inclusive. Inside those sessions only the account snapshot is written;
                     // outside them the costly quote queries also start.
-                    if ((num >= 91500 && num <= 113000) || (num >= 130000 && num <= 150000))
+                    if ((timeOfDay >= 91500 && timeOfDay <= 113000) || (timeOfDay >= 130000 && timeOfDay <= 150000))
                     {
                         ExportSnapshot();
                     }
