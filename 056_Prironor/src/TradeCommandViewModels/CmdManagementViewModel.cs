@@ -230,12 +230,12 @@ namespace TradeCommandViewModels
                 {
                     // The sender is expected to be the numeric editor bound to a CmdInfo row.
                     // Unlike the amount handler, there is no null check here.
-                    HsNumericUpDown num = e as HsNumericUpDown;
+                    HsNumericUpDown editor = e as HsNumericUpDown;
                     // Locks the editor again as soon as it loses focus, whatever the outcome of
                     // the edit.
-                    num.IsReadOnly = true;
-                    num.HideUpDownButtons = HideUpDownButtons.All;
-                    var row = num.DataContext as CmdInfo;
+                    editor.IsReadOnly = true;
+                    editor.HideUpDownButtons = HideUpDownButtons.All;
+                    var row = editor.DataContext as CmdInfo;
                     // NewEntrustPrice holds the edited value and EntrustPrice the confirmed one.
                     // Only a difference between them starts a modify request.
                     if (row.NewEntrustPrice != row.EntrustPrice)
@@ -246,11 +246,11 @@ namespace TradeCommandViewModels
                             //不能修改价格
                             HsMessageBox.Show(ResourceUtility.LoadString(StringResource.TradeCmd_NotserverSuportModify));
                             // Puts the confirmed price back into the editor.
-                            num.Value = (decimal)row.EntrustPrice;
+                            editor.Value = (decimal)row.EntrustPrice;
                             CommitEditingRow();
                             return;
                         }
-                        string showText = string.Format(ResourceUtility.LoadString("SI3277"), num.Value);
+                        string showText = string.Format(ResourceUtility.LoadString("SI3277"), editor.Value);
                         var buttonResult = HsMessageBox.Show(showText, ResourceUtility.LoadString("ShowMessageTitleTradeConfirm"), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes);
 
                         if (buttonResult == MessageBoxResult.Yes)
@@ -311,17 +311,17 @@ namespace TradeCommandViewModels
             {
                 return new RelayCommand<Object>((e) =>
                 {
-                    HsNumericUpDown num = e as HsNumericUpDown;
-                    if (num == null)
+                    HsNumericUpDown editor = e as HsNumericUpDown;
+                    if (editor == null)
                     {
                         return;
                     }
-                    num.IsReadOnly = true;
+                    editor.IsReadOnly = true;
                     // Drops the fractional part of the quantity; for example, 12.7 becomes 12.
                     // This throws if Value is null.
-                    num.Value = (Int32)num.Value.Value;
-                    num.HideUpDownButtons = HideUpDownButtons.All;
-                    var row = num.DataContext as CmdInfo;
+                    editor.Value = (Int32)editor.Value.Value;
+                    editor.HideUpDownButtons = HideUpDownButtons.All;
+                    var row = editor.DataContext as CmdInfo;
                     // Same flow as the price edit: check status, confirm, send the modify request,
                     // then keep or revert the edit according to the returned code.
                     if (row.NewEntrustAmount != row.EntrustAmount)
@@ -338,7 +338,7 @@ namespace TradeCommandViewModels
                             return;
                         }
 
-                        string showText = string.Format(ResourceUtility.LoadString("SI3279"), num.Value);
+                        string showText = string.Format(ResourceUtility.LoadString("SI3279"), editor.Value);
                         var buttonResult = HsMessageBox.Show(showText, ResourceUtility.LoadString("ShowMessageTitleTradeConfirm"), MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes);
 
                         if (buttonResult == MessageBoxResult.Yes)
