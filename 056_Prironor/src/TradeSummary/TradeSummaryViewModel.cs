@@ -272,18 +272,18 @@ namespace TradeSummary
             Point position = arg.GetPosition(hdg);
             var hitTestResult = hdg.InputHitTest(position);
 
-            DependencyObject obj1 = hitTestResult as DependencyObject;
+            DependencyObject element = hitTestResult as DependencyObject;
             bool isMouseOverRowItem = false;
             // The search walks up from the hit element to a DataGridRow, so double-clicks on
             // headers or empty space are ignored.
-            while (obj1 != null)
+            while (element != null)
             {
-                if (obj1 is DataGridRow)
+                if (element is DataGridRow)
                 {
                     isMouseOverRowItem = true;
                     break;
                 }
-                obj1 = VisualTreeHelper.GetParent(obj1);
+                element = VisualTreeHelper.GetParent(element);
             }
             if (!isMouseOverRowItem)
             {
@@ -381,16 +381,16 @@ namespace TradeSummary
             Point position = arg.GetPosition(hdg);
             var hitTestResult = hdg.InputHitTest(position);
 
-            DependencyObject obj1 = hitTestResult as DependencyObject;
+            DependencyObject element = hitTestResult as DependencyObject;
             bool isMouseOverRowItem = false;
-            while (obj1 != null)
+            while (element != null)
             {
-                if (obj1 is DataGridRow)
+                if (element is DataGridRow)
                 {
                     isMouseOverRowItem = true;
                     break;
                 }
-                obj1 = VisualTreeHelper.GetParent(obj1);
+                element = VisualTreeHelper.GetParent(element);
             }
             if (!isMouseOverRowItem)
             {
