@@ -164,19 +164,19 @@ namespace OptionsCommonLibs
                     TradeUtility.getInstance().GetAllSecMarket(commonOptionMarketFilter);
                     // OptionCodes[0] is the primary security. OptionCodes, DirectionTypes and
                     // RecordIds are read in parallel by index, so they must be the same length.
-                    string str = this.singleEnturstTableModel.OptionCodes[0];
+                    string stockCode = this.singleEnturstTableModel.OptionCodes[0];
                     Dictionary<String, CommonSecMarketInfo> marketSecInfo = TradeUtility.getInstance().GetMarketSecData();
                     // If the primary code has no market data yet, CurrentOptionOrderModel is not
                     // created at all. The other commands read it without a check.
-                    if (marketSecInfo.Count > 0 && marketSecInfo.ContainsKey(str))
+                    if (marketSecInfo.Count > 0 && marketSecInfo.ContainsKey(stockCode))
                     {
-                        CommonSecMarketInfo commonSecMarketInfo = marketSecInfo[str];
+                        CommonSecMarketInfo commonSecMarketInfo = marketSecInfo[stockCode];
                         CurrentOptionOrderModel = new OptionOrderModel()
                         {
                             OptionNowPrice = commonSecMarketInfo.last_price,
                             RiseAndFallValue = commonSecMarketInfo.riseAndFallValue,
                             RiseAndFallRange = commonSecMarketInfo.riseAndFallRange,
-                            OptionCode = str,
+                            OptionCode = stockCode,
                             OptionName = commonSecMarketInfo.stock_name,
                             LimitUpPrice = commonSecMarketInfo.opt_up_price.Contains(".") ? commonSecMarketInfo.opt_up_price.PadRight(5, '0') : (commonSecMarketInfo.opt_up_price + ".").PadRight(5, '0'),
                             LimitDownPrice = commonSecMarketInfo.opt_down_price.Contains(".") ? commonSecMarketInfo.opt_down_price.PadRight(5, '0') : (commonSecMarketInfo.opt_down_price + ".").PadRight(5, '0'),
