@@ -67,7 +67,7 @@ unsafe partial class Module1
             _pRspQryOrder.UnderlyingInstrID = System.Runtime.InteropServices.Marshal.PtrToStringAnsi((IntPtr)(pRspQryOrder->szUnderlyingInstrID));
             _pRspQryOrder.OrderSource = (char)(pRspQryOrder->chOrderSource);
         }
-        // The callback is fetched through yb on each call, not cached. Whatever the field holds
+        // The callback is fetched through GetTradeSpi on each call, not cached. Whatever the field holds
         // when the reply arrives is what gets invoked.
         GetTradeSpi(&a->m_cpCallback).OnRspQryOrder(_pRspQryOrder, _pRspInfo, nRequestID, bIsLast);
     }

@@ -560,8 +560,8 @@ internal partial class Module1
             pRspInfo_CS.ErrorMsg = Marshal.PtrToStringAnsi(pErrorMsgGlobal);
         }
 
-        // Client-notice conversion is left to ww, which receives the raw pointer even when it is
-        // null. Whatever ww returns, including null, goes to the handler unchanged.
+        // Client-notice conversion is left to ConvertClientNotice, which receives the raw pointer even when it is
+        // null. Whatever it returns, including null, goes to the handler unchanged.
         pRspQryClientNotice_CS = ConvertClientNotice(pTraderApi, pRspQryClientNotice);
 
         //调用处理对象的句柄

@@ -348,8 +348,7 @@ namespace Prironor.Business.Cmd.Services
         /// </summary>
         public int QryTradeCmdList(string user, string positionStr, int reqNum)
         {
-            // The query is served from the local database, and user is not used. The result is
-            // cast to int.
+            // The query is served from the local database, and user is not used.
             return LocalOverAdptDBImpl.GetInstance().QryTradeCmd(positionStr, reqNum);
         }
 
