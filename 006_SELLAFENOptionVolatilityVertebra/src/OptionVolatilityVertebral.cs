@@ -1,60 +1,75 @@
 using SELLAFEN.OptionBase;
+using SELLAFEN.OptionVolatilityVertebral;
 using HSUCF.WPF.Core;
-using System;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Animation;
-using System.Windows.Threading;
+using IUV.Adapter;
+using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-
+using System.Windows;
+using System.Windows.Controls;
 namespace SELLAFEN.OptionVolatilityVertebral
 {
+    /// <summary>
+    /// Dockable panel that hosts one OptionVolatilityVertebralRegion. The region is created the
+    /// first time the panel loads.
+    /// </summary>
     public class OptionVolatilityVertebral : PluginBase
     {
-        public static readonly DependencyProperty OptionVolatilityVertebralRegionProperty = DependencyProperty.Register("OptionVolatilityVertebralRegion", typeof(OptionVolatilityVertebralRegion), typeof(OptionVolatilityVertebral));
 
+        /// <summary>
+        /// 波动率脊梁分析区域
+        /// </summary>
+        public static readonly DependencyProperty OptionVolatilityVertebralRegionProperty = DependencyProperty.Register("OptionVolatilityVertebralRegionProperty", typeof(OptionVolatilityVertebralRegion), typeof(OptionVolatilityVertebral));
         static OptionVolatilityVertebral()
         {
+            // Points the default style key at this type so the theme's style for it is applied.
             DefaultStyleKeyProperty.OverrideMetadata(typeof(OptionVolatilityVertebral), new FrameworkPropertyMetadata(typeof(OptionVolatilityVertebral)));
         }
-
+        /// <summary>
+        /// OptionVolatilityVertebral
+        /// </summary>
         public OptionVolatilityVertebralRegion OptionVolatilityVertebralRegion
         {
             get
             {
                 OptionVolatilityVertebralRegion general = null;
-                // Reads on the UI thread at Send priority, so the background task can read the
-                // property and block until the value is returned.
-                base.Dispatcher.Invoke(new Action(() => general = (OptionVolatilityVertebralRegion)GetValue(OptionVolatilityVertebralRegionProperty)), DispatcherPriority.Send, new object[0]);
+                // DependencyObject values may only be touched on the UI thread. The getter
+                // marshals there at Send priority, so background code can read the region.
+                this.Dispatcher.Invoke(() =>
+                {
+                    general = (OptionVolatilityVertebralRegion)GetValue(OptionVolatilityVertebralRegionProperty);
+                }, System.Windows.Threading.DispatcherPriority.Send);
                 return general;
             }
             set
             {
-                // The setter also marshals to the UI thread, because the region is assigned from a
-                // thread-pool task.
-                base.Dispatcher.Invoke(new Action(() => SetValue(OptionVolatilityVertebralRegionProperty, value)), new object[0]);
+                // Marshalled for the same reason, so the background task in OnApplyTemplate can
+                // assign the region.
+                this.Dispatcher.Invoke(() =>
+                {
+                    SetValue(OptionVolatilityVertebralRegionProperty, value);
+                });
 
             }
         }
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            this.Loaded += (sender, e) => 
+            Loaded += (sender, args) =>
             {
-                // Loaded can fire more than once. The region is only built while none has been set
-                // yet.
-                if (OptionVolatilityVertebralRegion == null)
+                // Loaded can fire more than once, but the region is only created while it is still
+                // null. It is built on a worker thread and assigned through the marshalling
+                // setter.
+                if (this.OptionVolatilityVertebralRegion == null)
                 {
-                    PluginTitle = StartInit.RegisterPluginStartInitInform.InformMsg;
-                    Task.Factory.StartNew(delegate
+                    base.PluginTitle = "期权波动率脊梁分析";
+                    Task.Factory.StartNew(() =>
                     {
-                        // Builds the region off the UI thread. The assignment is passed back to it
-                        // through the setter.
-                        OptionVolatilityVertebralRegion = new OptionVolatilityVertebralRegion();
+                        this.OptionVolatilityVertebralRegion = new OptionVolatilityVertebralRegion() { };
                     });
                 }
             };
@@ -65,149 +80,152 @@ namespace SELLAFEN.OptionVolatilityVertebral
             GC.Collect();
             GC.WaitForPendingFinalizers();
         }
+
+
+
     }
     /// <summary>
-    /// Collects minute bars for each option's underlying, keyed by option name. Repeated calls
-    /// replace earlier entries instead of adding duplicates.
+    /// Collects daily bars for every option underlying from GetOptionInfos, keyed by underlying
+    /// name.
     /// </summary>
     public class GetBaseData
     {
-        public string AMCode = "AM@";
+        public string AMCode = "A888";
 
         public Dictionary<string, IList<KLineInfo>> AllSubjectAMKLine = new Dictionary<string, IList<KLineInfo>>();
         public Dictionary<string, IList<KLineInfo>> AllSubjectKLine = new Dictionary<string, IList<KLineInfo>>();
-        public Dictionary<string, IList<KLineInfo>> GetAllSubjectAMKLine(long startdate,long enddate,string Code="")
+        public Dictionary<string, IList<KLineInfo>> GetAllSubjectAMKLine(long startdate, long enddate, string Code = "")
         {
-
-            foreach (var item in SELLAFENOptionHelper.Instance.GetOptionInfos())
-            { 
-                var klines = GetKLine(item, startdate, enddate);
-                if (!AllSubjectAMKLine.ContainsKey(item.Name))
+            var a = SELLAFENOptionHelper.Instance.GetOptionInfos();
+            foreach (var i in a)
+            {
+                var ClassKLineinfos = GetbyClass(i, startdate, enddate);
+                // An existing name is overwritten, so repeated calls refresh the stored series
+                // instead of throwing on a duplicate key.
+                if (!AllSubjectAMKLine.ContainsKey(i.Name))
                 {
-                    AllSubjectAMKLine.Add(item.Name, klines);
+                    AllSubjectAMKLine.Add(i.Name, ClassKLineinfos);
                 }
                 else
                 {
-                    AllSubjectAMKLine[item.Name] = klines;
+                    AllSubjectAMKLine[i.Name] = ClassKLineinfos;
                 }
-            }
+
+            };
             return AllSubjectAMKLine;
         }
         public Dictionary<string, IList<KLineInfo>> GetAllSubjectKLine(long startdate, long enddate, string Code = "")
         {
-            foreach (var item in SELLAFENOptionHelper.Instance.GetOptionInfos())
+            var a = SELLAFENOptionHelper.Instance.GetOptionInfos();
+            foreach (var i in a)
             {
-                // Plain series, requested with the option's own market code and without the prefix
-                // used for the adjusted series.
-                var klines = GetKLineYesDay(item, startdate, enddate);
-                if (!AllSubjectKLine.ContainsKey(item.Name))
+                var ClassKLineinfos = GetSubjectKLine(i, startdate, enddate);
+                if (!AllSubjectKLine.ContainsKey(i.Name))
                 {
-                    AllSubjectKLine.Add(item.Name, klines);
+                    AllSubjectKLine.Add(i.Name, ClassKLineinfos);
                 }
                 else
                 {
-                    AllSubjectKLine[item.Name] = klines;
+                    AllSubjectKLine[i.Name] = ClassKLineinfos;
                 }
-            }
+
+            };
             return AllSubjectKLine;
         }
 
-
-        #region 获取K线
-
         /// <summary>
-        /// 获取K线数据
+        /// Pages backwards from enddate until the quote service returns null or no bars. It returns
+        /// all pages as one list in oldest-to-newest page order.
         /// </summary>
-        /// <param name="optionInfo">期权类实例</param>
-        /// <param name="startdate">开始时间</param>
-        /// <param name="enddate"></param>
-        /// <returns></returns>
-        private List<KLineInfo> GetKLine(OptionClassInfo optionInfo, long startdate, long enddate)
+        private List<KLineInfo> GetSubjectKLine(OptionClassInfo sellaFenOption, long startdate, long enddate)
         {
-            List<KLineInfo> lstKLineInfos = new List<KLineInfo>();
-            List<IList<KLineInfo>> lstTemp = new List<IList<KLineInfo>>();
+            var list = new List<KLineInfo>();
+            var dataListAll = new List<IList<KLineInfo>>();
             while (true)
             {
-                IList<KLineInfo> localLst = null;
-                // These three exchanges use the prefixed name alone. Every other market also
-                // appends "9999" to the code.
-                if (optionInfo.CTPMarketCode == "SHFE" || optionInfo.CTPMarketCode == "CZCE" || optionInfo.CTPMarketCode == "CFFEX")
+                IList<KLineInfo> kLinInfos = null;
+                // CZCE names are sent unchanged. Other names are upper-cased and padded with
+                // zeros: "a" becomes "A0000", "cu" becomes "CU000".
+                if (sellaFenOption.CTPMarketCode == "CZCE")
                 {
-                    localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(AMCode, optionInfo.Name.ToUpper()), "A", startdate, enddate, KLinePeriod.Minute);
+                    kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(sellaFenOption.Name.ToUpper(), sellaFenOption.CTPMarketCode, startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
                 }
                 else
                 {
-                    if (optionInfo.Name.Length == 1)
-                        localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(AMCode, optionInfo.Name.ToUpper(),"9999"),"A", startdate, enddate, KLinePeriod.Minute);
-                    else
-                        localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(AMCode, optionInfo.Name.ToUpper(),"9999"),"A", startdate, enddate, KLinePeriod.Minute);
-                }
-                if (localLst == null || localLst.Count == 0)
-                    break;
-                // Moves the upper bound to the day before the earliest bar of this page, as a
-                // yyyyMMdd number, so the next request only covers earlier days. The lower bound
-                // never changes, and the loop stops only when a page comes back null or empty.
-                enddate = long.Parse(localLst.FirstOrDefault()?.DateTime.AddDays(-1).ToString("yyyyMMdd"));
-                lstTemp.Add(localLst);
-            }
-            // Pages were gathered newest first. Reversing them makes the flattened result run
-            // oldest first, as long as each page is itself ascending.
-            lstTemp.Reverse();
-            foreach (var item in lstTemp)
-            {
-                foreach (var i in item)
-                {
-                    lstKLineInfos.Add(i);
-                }
-            }
-            return lstKLineInfos;
-        }
-
-        private List<KLineInfo> GetKLineYesDay(OptionClassInfo optionInfo, long startdate, long enddate)
-        {
-            List<KLineInfo> lstKLineInfos = new List<KLineInfo>();
-            List<IList<KLineInfo>> lstTemp = new List<IList<KLineInfo>>();
-            while (true)
-            {
-                IList<KLineInfo> localLst = null;
-                if (optionInfo.CTPMarketCode == "SHFE" || optionInfo.CTPMarketCode == "CZCE")
-                {
-                    localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(optionInfo.Name.ToUpper()), optionInfo.CTPMarketCode, startdate, enddate, KLinePeriod.Minute);
-                }
-                else if (optionInfo.CTPMarketCode == "CFFEX")
-                {
-                    // Only IF is requested under CFFEX. For any other CFFEX name the list stays
-                    // null, the loop breaks on its first pass, and an empty list is returned.
-                    if (optionInfo.Name == "IF")
+                    if (sellaFenOption.Name.Length == 1)
                     {
-                        localLst = IuvContext.QuoteAdapter.GetKLineByRange(optionInfo.Name.ToUpper(), "CZCE", startdate, enddate, KLinePeriod.Minute);
+                        kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(sellaFenOption.Name.ToUpper() + "0000", sellaFenOption.CTPMarketCode, startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
+                    }
+                    else
+                    {
+                        kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(sellaFenOption.Name.ToUpper() + "000", sellaFenOption.CTPMarketCode, startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
                     }
                 }
+                if (kLinInfos == null || kLinInfos.Count == 0)
+                {
+                    break;
+                }
+                // The next page ends the day before the first bar of this page. For example, a
+                // first bar on 20230103 gives an enddate of 20230102, so no bar is fetched twice.
+                enddate = long.Parse(kLinInfos.FirstOrDefault()?.DateTime.AddDays(-1).ToString("yyyyMMdd"));
+                dataListAll.Add(kLinInfos);
+            }
+            // Pages were gathered newest first. Reversing them puts the oldest page first before
+            // flattening.
+            dataListAll.Reverse();
+            foreach (var i in dataListAll)
+            {
+                foreach (var j in i)
+                {
+                    list.Add(j);
+                }
+            }
+            return list;
+        }
+
+        private List<KLineInfo> GetbyClass(OptionClassInfo sellaFenOption, long startdate, long enddate)
+        {
+
+            var list = new List<KLineInfo>();
+            var dataListAll = new List<IList<KLineInfo>>();
+            while (true)
+            {
+                IList<KLineInfo> kLinInfos = null;
+                if (sellaFenOption.CTPMarketCode == "CZCE")
+                {
+                    // Same paging as GetSubjectKLine, but the code is prefixed with AMCode (e.g.
+                    // "A888CU000"). Market "CZCE025" is always used, whatever the underlying's
+                    // exchange.
+                    kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(AMCode + sellaFenOption.Name.ToUpper(), "CZCE025", startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
+                }
                 else
                 {
-                    if (optionInfo.Name.Length == 1)
-                        localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(optionInfo.Name.ToUpper(),"9999"), optionInfo.CTPMarketCode, startdate, enddate, KLinePeriod.Minute);
+                    if (sellaFenOption.Name.Length == 1)
+                    {
+                        kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(AMCode + sellaFenOption.Name.ToUpper() + "0000", "CZCE025", startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
+                    }
                     else
-                        localLst = IuvContext.QuoteAdapter.GetKLineByRange(string.Concat(optionInfo.Name.ToUpper(),"9999"), optionInfo.CTPMarketCode, startdate, enddate, KLinePeriod.Minute);
+                    {
+                        kLinInfos = IuvContext.QuoteAdapter.GetKLineByRange(AMCode + sellaFenOption.Name.ToUpper() + "000", "CZCE025", startdate, enddate, KLinePeriod.Daily, RightRecoveryMode.ForwardWithVolume);
+                    }
                 }
-                if (localLst == null || localLst.Count == 0)
-                    break;
-                // Same backward paging as the adjusted series: the day before this page's first
-                // bar becomes the next upper bound.
-                enddate = long.Parse(localLst.FirstOrDefault()?.DateTime.AddDays(-1).ToString("yyyyMMdd"));
-                lstTemp.Add(localLst);
-            }
-            lstTemp.Reverse();
-            foreach (var item in lstTemp)
-            {
-                foreach (var i in item)
+                if (kLinInfos == null || kLinInfos.Count == 0)
                 {
-                    lstKLineInfos.Add(i);
+                    break;
+                }
+                enddate = long.Parse(kLinInfos.FirstOrDefault()?.DateTime.AddDays(-1).ToString("yyyyMMdd"));
+                dataListAll.Add(kLinInfos);
+            }
+            dataListAll.Reverse();
+            foreach (var i in dataListAll)
+            {
+                foreach (var j in i)
+                {
+                    list.Add(j);
                 }
             }
-            return lstKLineInfos;
-        }
-        #endregion
+            return list;
 
+        }
     }
 }
