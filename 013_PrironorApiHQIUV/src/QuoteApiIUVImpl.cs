@@ -484,17 +484,9 @@ namespace Prironor.Api.HQIUV
 
             if (serverInfo.Status == SessionStatus.Success)
             {
-                // StartData and EndData must be yyyyMMdd integers, or ParseExact throws here,
-                // outside the try.
-                var startDate = DateTime.ParseExact(req.StartData.ToString(), "yyyyMMdd",
-                    CultureInfo.CurrentCulture);
-                var endDate = DateTime.ParseExact(req.EndData.ToString(), "yyyyMMdd",
-                    CultureInfo.CurrentCulture);
-                // The day span is passed as the count, e.g. 20240101 to 20240131 gives 30.
-                int days = (endDate - startDate).Days;
-
-                IuvContext.QuoteAdapter.GetKLineByOffset(req.Code.ToUpper(), req.HqTypeCode.SelfTypeToH5(),
-                 KLinePeriod.HalfYearly, 0, 0, days, SearchDirection.Backward,
+                // The candles of the requested period from StartData to EndData (yyyyMMdd).
+                IuvContext.QuoteAdapter.GetKLineByRange(req.Code.ToUpper(), req.HqTypeCode.SelfTypeToH5(),
+                 req.StartData, req.EndData, KLineExtention.ConverToKLinePeriod(req.CandlePeriod),
                  RightRecoveryMode.NonRight, (arg1, arg2, klineList) => {
                                                                      var resp = new RspKLines();
                                                                      resp.Code = req.Code;

@@ -2,11 +2,16 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using IUV.Common.Models;
 using IUV.Core;
 using Prironor.Adapter;
+using Prironor.Api.HQIUV;
 using Prironor.Business.Core.Services;
 using Prironor.Common.Utilities;
+using Prironor.DataModel.Hq.Request;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.KLines;
 using Xunit;
 using KLinePeriod = IUV.Common.Models.KLinePeriod;
@@ -69,6 +74,23 @@ namespace Prironor.Tests.Quotes
             Assert.True(got.TryTake(out klines, Wait), "no K-lines");
             Assert.Equal(61, klines.Count);
             Assert.All(klines, k => Assert.Equal(("10008003", "10"), (k.Code, k.ExchangeType)));
+        }
+
+        [Fact]
+        public void TheIUVQuoteApiAnswersACandleQueryWithTheCandlesOfItsPeriodFromItsStartToItsEnd()
+        {
+            // 013's QuoteApiIUVImpl (made without its constructor, which merges WPF themes), asked
+            // as OptionGreeksCalc asks it: the daily candles of 50ETF from 20 days ago to today.
+            var api = (QuoteApiIUVImpl)RuntimeHelpers.GetUninitializedObject(typeof(QuoteApiIUVImpl));
+            int start = int.Parse(DateTime.Today.AddDays(-20).ToString("yyyyMMdd"));
+            int end = int.Parse(DateTime.Today.ToString("yyyyMMdd"));
+            var days = IuvContext.QuoteAdapter.GetKLineByOffset("510050", "XSHG", KLinePeriod.Day, 0, 0, 100, SearchDirection.Down).Where(k => k.Date >= start).ToList();
+            Assert.True(SpinWait.SpinUntil(() => IuvContext.QuoteAdapter.GetServerInfo().Status == SessionStatus.Success, Wait));
+            RspKLines got = null;
+            var req = new ReqKLinesStruct { Code = "510050", HqTypeCode = "1", CandlePeriod = KLinesType.Day, CandleMode = KlinesMode.ByCount, StartData = (uint)start, EndData = (uint)end };
+            Assert.Equal(0, api.QryKLines(req, r => got = r));
+            Assert.True(SpinWait.SpinUntil(() => got != null, Wait), "no candles");
+            Assert.Equal(days.Select(k => (double)k.ClosePrice), got.Candle.Select(c => c.ClosePx));
         }
 
         [Fact]
