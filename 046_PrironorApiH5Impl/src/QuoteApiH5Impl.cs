@@ -300,7 +300,6 @@ namespace Prironor.Api.H5Impl
 
                 Rsp6008 e6008 = e;
                 var retsTick = new List<RspQryHistickSearchDatetime>();
-                var itemretsTick = new RspQryHistickSearchDatetime();
 
                 foreach (var retitemch in e6008.trend_grp)
                 {
@@ -329,11 +328,18 @@ namespace Prironor.Api.H5Impl
                     itemret.PreClosePx = retitemch.preclose_px;
                     itemret.HoldAmount = retitemch.amount;
                     rets.Add(itemret);
-                }
 
-                // A single empty RspQryHistickSearchDatetime is always reported, whatever trend
-                // data arrived.
-                retsTick.Add(itemretsTick);
+                    // Each trend entry is reported as one tick; both prices are scaled by 10000.
+                    var itemretsTick = new RspQryHistickSearchDatetime();
+                    itemretsTick.Code = e6008.prod_code;
+                    itemretsTick.HqTypeCode = e6008.hq_type_code;
+                    itemretsTick.BusinessTime = retitemch.data_timestamp;
+                    itemretsTick.HqPx = (uint)retitemch.last_px;
+                    itemretsTick.BusinessAmount = retitemch.business_amount;
+                    itemretsTick.BusinessBalance = retitemch.business_balance;
+                    itemretsTick.Amount = retitemch.amount;
+                    retsTick.Add(itemretsTick);
+                }
 
 
                 if (isEnd)

@@ -80,6 +80,29 @@ namespace Prironor.Tests.Quotes
         }
 
         [Fact]
+        public void H5TickSnapshotsReportEachMinuteOfTheTrend()
+        {
+            // 6008 for SZ Bank from 9:30 to 9:32: one tick a minute, with the day's volume so far.
+            var api = H5();
+            var got = new BlockingCollection<List<RspQryHistickSearchDatetime>>();
+            Action<List<RspQryHistickSearchDatetime>> onTicks = got.Add;
+            api.OnRspTickSnapshot += onTicks;
+            try
+            {
+                api.ReqTickSnapshot(new ReqTickSnapshot { Code = "000001", HqTypeCode = "XSHE", StartMin = 930, EndMin = 932 });
+                List<RspQryHistickSearchDatetime> ticks;
+                Assert.True(got.TryTake(out ticks, Wait), "no ticks");
+                Assert.Equal(new uint[] { 93000000, 93100000, 93200000 }, ticks.Select(t => t.BusinessTime));
+                Assert.All(ticks, t => Assert.Equal("000001", t.Code));
+                Assert.Equal(new ulong[] { 90000, 150000, 225000 }, ticks.Select(t => t.BusinessAmount));
+            }
+            finally
+            {
+                api.OnRspTickSnapshot -= onTicks;
+            }
+        }
+
+        [Fact]
         public void H5SubscriptionPushesTheSnapshotAndEachTrade()
         {
             H5();
