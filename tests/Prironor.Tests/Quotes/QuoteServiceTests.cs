@@ -4,10 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using H5Sdk;
+using Prironor.Api.H5Link;
 using Prironor.Api.HQAPI.Api;
 using Prironor.Api.HQAPI.Services;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
 using Xunit;
@@ -100,6 +102,20 @@ namespace Prironor.Tests.Quotes
             {
                 api.OnRspTickSnapshot -= onTicks;
             }
+        }
+
+        [Fact]
+        public void H5BatchReplyKeepsEachSubPacket()
+        {
+            // 1006 over a link to the shipped H5 server, made as QuoteApiH5Impl makes its own.
+            var link = new CH5Link("", "", H5Server());
+            var req = new Req1006();
+            req.batch_grp.Add(new Req1006_1 { sub_packet = "a" });
+            req.batch_grp.Add(new Req1006_1 { sub_packet = "b" });
+            var got = new BlockingCollection<Rsp1006>();
+            Rsp1006 rsp = null;
+            Assert.True(SpinWait.SpinUntil(() => link.Request1006(req, (r, isEnd) => got.Add(r)) && got.TryTake(out rsp, 200), Wait), "no 1006 reply");
+            Assert.Equal(new[] { "a", "b" }, rsp.batch_grp.Select(b => b.sub_packet));
         }
 
         [Fact]

@@ -361,6 +361,7 @@ namespace Prironor.Api.H5Link
                     Rsp1006_1 item = new Rsp1006_1();
                     IRecord record = group.GetRecord(i);
                     item.sub_packet = record.GetItem(0x4e58).GetString(0);
+                    result.batch_grp.Add(item);
                 }
             }
             this.Dispatch(msg.GetHead().GetItem(7).GetString(0), result, true);
