@@ -78,8 +78,9 @@ namespace Prironor.Api.HQIUV
                 rspQryHQSnapshot.TotalOfferqty = (long)quoteShot.TotalOffer;
                 rspQryHQSnapshot.TotalBidqty = (long)quoteShot.TotalBid;
                 rspQryHQSnapshot.Speed = Convert.ToDouble(quoteShot.ChangePctMin5);// 涨速 
-                // PrevAmount is never assigned in this method, so the difference uses whatever
-                // value the new object starts with.
+                // AmountDelta is the day's change of the position, so the previous position is
+                // the position less it.
+                rspQryHQSnapshot.PrevAmount = quoteShot.Position - quoteShot.AmountDelta;
                 rspQryHQSnapshot.WHouseBad = rspQryHQSnapshot.HoldAmount - rspQryHQSnapshot.PrevAmount; // 仓差
 
                 // 以下几个数据暂时给了默认值"-"

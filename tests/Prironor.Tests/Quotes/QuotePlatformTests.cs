@@ -94,6 +94,16 @@ namespace Prironor.Tests.Quotes
         }
 
         [Fact]
+        public void AnIUVSnapshotsPositionChangeIsCountedFromThePreviousPosition()
+        {
+            // 013's HqTool, as QuoteApiIUVImpl hands on the platform's snapshots: the IF future holds
+            // 151200, 1200 more than the day before.
+            var rsp = HqTool.ConvertFromQuoteShot(new QuoteSnapshot { ProdCode = "IF2612", MarketCode = "CCFX", Position = 151200, AmountDelta = 1200 });
+            Assert.Equal(150000, rsp.PrevAmount);
+            Assert.Equal(1200, rsp.WHouseBad);
+        }
+
+        [Fact]
         public void AnOptionsTrendEndsAtThePresentMinuteAndItsLastTickIsItsLastPrice()
         {
             // 10008001 (0.2682) walks to 15:00: during the session up to the present minute, else to the close.
