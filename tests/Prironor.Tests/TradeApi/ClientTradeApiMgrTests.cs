@@ -1,5 +1,6 @@
 using Prironor.Api.TradeApi.Mgr;
 using Prironor.Business.Core.Services;
+using Prironor.DataModel.Common;
 using Prironor.Tests.BusinessCore;
 using Prironor.Tests.OptionLogin;
 using Xunit;
@@ -23,9 +24,15 @@ namespace Prironor.Tests.TradeApi
             new OptionLoginTests();
             string Connection(string account) => ClientTradeApiMgr.GetIntance().TradeApi(ClientService.GetInstance().GetUserBaseByStrAcount(account)).GetType().Name;
             Assert.Equal("ClientTradeApiUfxSecuImpl", Connection("70001"));
-            // A futures version other than 2, 3 and 3.1 takes the VELMENIA3 connection.
+            // A futures version other than 2 and 3.1 takes the VELMENIA3 connection.
             Assert.Equal("ClientTradeApiUfxVELMENIA3Impl", Connection("8001"));
             Assert.Equal("ClientTradeApiRenreFenImpl", Connection("90001"));
+
+            // A futures server configured with version 3 gets the VELMENIA3 connection.
+            var mgr = new ClientTradeApiMgr();
+            var user = new UserBase { AccountID = "8001", ServerKey = "futu" };
+            mgr.Init(user, new ServerConfig { SysType = SystemType.Futu, Version = "3" });
+            Assert.Equal("ClientTradeApiUfxVELMENIA3Impl", mgr.TradeApi(user).GetType().Name);
         }
     }
 }

@@ -60,9 +60,9 @@ namespace Prironor.Api.TradeApi.Mgr
             //期货
             else if (server.SysType == SystemType.Futu)
             {
-                // Versions "2" and "3" both map to the VELMENIA2 connection; only "3.1" and any other
-                // value pick a different one.
-                if (server.Version == "2" || server.Version == "3")
+                // Version "2" maps to the VELMENIA2 connection, "3.1" to VELMENIA31; "3" and any
+                // other value take VELMENIA3.
+                if (server.Version == "2")
                 {
                     api = new ClientTradeApiUfxVELMENIA2Impl(user, server);
                 }
