@@ -6,6 +6,8 @@ using System.Linq;
 using System.Threading;
 using Prironor.Common.Public;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
+using Prironor.DataModel.Request;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Persistence.Database.SqlLite;
 using Xunit;
@@ -136,6 +138,24 @@ namespace Prironor.Tests.Persistence
             Assert.Equal(6, pos.PositionVolume);
             Assert.Equal(4, pos.CloseVolume);
             Assert.Equal(20, pos.CloseProfit, 6);
+        }
+
+        [Fact]
+        public void Combination_UpdateChangesEachLegOnly()
+        {
+            var comb = new RspQryHQSnapshot { CombCodeId = "SP a2609&a2701", CodeName = "spread" };
+            comb.LeftLst = new List<ReqEntrustField> { new ReqEntrustField { EntrustCode = "a2609", ExchangeType = "F2", Hedge = '1' }, new ReqEntrustField { EntrustCode = "a2611", ExchangeType = "F2", Hedge = '1' } };
+            comb.RigthLst = new List<ReqEntrustField> { new ReqEntrustField { EntrustCode = "a2701", ExchangeType = "F2", Hedge = '1' }, new ReqEntrustField { EntrustCode = "a2703", ExchangeType = "F2", Hedge = '1' } };
+            Queue.AddSync(comb, Op, (int)TableType.CC);
+
+            comb.LeftLst[1].Hedge = '3';
+            comb.RigthLst[0].Hedge = '2';
+            Queue.UpdateSync(comb, Op, (int)TableType.CC);
+
+            var left = CCLeftService.GetInstance().Select(Op, comb.CombCodeId).OrderBy(l => l.EntrustCode).ToList();
+            var right = CCRightService.GetInstance().Select(Op, comb.CombCodeId).OrderBy(l => l.EntrustCode).ToList();
+            Assert.Equal(new[] { "a2609:1", "a2611:3" }, left.Select(l => l.EntrustCode + ":" + l.Hedge));
+            Assert.Equal(new[] { "a2701:2", "a2703:1" }, right.Select(l => l.EntrustCode + ":" + l.Hedge));
         }
 
         [Fact]

@@ -183,10 +183,10 @@ namespace Prironor.Persistence.Database.SqlLite
 
                 SQLiteCommand cmdsql = new SQLiteCommand(conn);
 
-                // Rows are picked by CombCodeId and Account alone, so every stored leg of this
-                // combination gets the same code, exchange type and hedge.
-                cmdsql.CommandText = @"update CCRight set  Code = @Code, ExchangeType = @ExchangeType,
-                                        Hedge = @Hedge where CombCodeId = @CombCodeId and Account = @Account";
+                // The leg is picked by its code and exchange type within the combination, so only
+                // that leg's hedge changes and the other legs keep theirs.
+                cmdsql.CommandText = @"update CCRight set  Hedge = @Hedge where Code = @Code and ExchangeType = @ExchangeType
+                                        and CombCodeId = @CombCodeId and Account = @Account";
                 cmdsql.Parameters.AddWithValue("@Code", Req.EntrustCode);
                 cmdsql.Parameters.AddWithValue("@ExchangeType", Req.ExchangeType);
                 cmdsql.Parameters.AddWithValue("@Hedge", Req.Hedge);
