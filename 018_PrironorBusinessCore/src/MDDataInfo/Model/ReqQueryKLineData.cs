@@ -124,7 +124,6 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                                 if (kInfo != null)
                                 {
                                     // 价格更新
-                                    currDate = currDate.AddDays(1);
                                     continue;
                                 }
                                 ReqKLinesStruct req = new ReqKLinesStruct();
@@ -215,7 +214,6 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                                 if (kInfo != null)
                                 {
                                     // 价格更新
-                                    currDate = currDate.AddDays(1);
                                     continue;
                                 }
                                 ReqKLinesStruct req = new ReqKLinesStruct();
