@@ -43,11 +43,11 @@ namespace Prironor.DataModel.Rsponse
         /// <summary>
         /// 合计盈亏
         /// </summary>
-        public int SumIncome { get; set; }
+        public double SumIncome { get; set; }
         /// <summary>
         /// 合计盈亏浮动
         /// </summary>
-        public int SumIncomeFloat { get; set; }
+        public double SumIncomeFloat { get; set; }
         /// <summary>
         /// 持仓盈亏
         /// </summary>
