@@ -17,10 +17,10 @@ namespace Prironor.Plugin.Trade.UcExtend
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // Both unboxing casts run before the parameter is checked, so the bound value must be
-            // boxed as exactly the type each cast expects or an InvalidCastException is thrown.
-            var inHedgeValue = (char)value;
-            var innerVal = (DataModel.Common.HedgeModelType)value;
+            // The bound value may be boxed as the char code or as the HedgeModelType; each is
+            // read as the other through the enum's char values.
+            var inHedgeValue = value is char ? (char)value : (char)(DataModel.Common.HedgeModelType)value;
+            var innerVal = (DataModel.Common.HedgeModelType)inHedgeValue;
             if (parameter.ToString() == "rd_tb")
             {
                 if (inHedgeValue == '1')
