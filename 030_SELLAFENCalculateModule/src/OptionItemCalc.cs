@@ -126,10 +126,15 @@ namespace SELLAFEN.CalculateModule
         #region funcs
         /// <summary>
         /// Always selects the simple estimator, so the Newton and Bisection branches are never
-        /// reached from here. Existing estimators are kept.
+        /// reached from here. Existing estimators are kept. Without a model from SetPricingModel,
+        /// the one OptionPricingModel names is created (BSM unless it is set to BAW).
         /// </summary>
         private void InitEstimator()
         {
+            if (pricingModel == null)
+            {
+                pricingModel = GetOptionCalc.GetOptionPricoing(OptionPricingModel);
+            }
             eIVEstimator = IVEstimator.Simple;
             if (estimator == null)
             {
@@ -214,8 +219,8 @@ namespace SELLAFEN.CalculateModule
                 return 0;
             }
 
-            // InitEstimator only creates the IV estimator; if no pricing model was set through
-            // SetPricingModel, the next line throws NullReferenceException.
+            // InitEstimator also creates the pricing model when none was set through
+            // SetPricingModel.
             if (pricingModel == null)
             {
                 InitEstimator();
@@ -389,8 +394,7 @@ namespace SELLAFEN.CalculateModule
                 InitEstimator();
             }
 
-            // The pricing model may be null here if SetPricingModel was never called; the
-            // estimator receives it as is.
+            // InitEstimator has created the pricing model if SetPricingModel was never called.
             double sigma = estimator.CalcIV(pricingModel, optionPrice, S, K, r, d, t, type, epsilon, 500);
 
             if (double.IsNaN(sigma) || sigma < 0)

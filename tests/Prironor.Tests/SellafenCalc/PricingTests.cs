@@ -40,6 +40,15 @@ namespace Prironor.Tests.SellafenCalc
         }
 
         [Fact]
+        public void CalculatorWithoutASetModelPricesWithBlackScholes()
+        {
+            var calc = GetOptionCalc.GetOptionItemCalc();
+
+            Assert.Equal(10.4506, calc.GetTheroeticalPrice(100, 100, 0.05, 0, 0.2, 1, OptionType.Call), 3);
+            Assert.Equal(0.2, GetOptionCalc.GetOptionItemCalc().GetIV(5.5735, 100, 100, 0.05, 0, 1, OptionType.Put, 0.0001), 3);
+        }
+
+        [Fact]
         public void AmericanPutIsWorthTheEarlyExercisePremium()
         {
             // 4000-step binomial tree for S = K = 100, r = 5%, sigma = 30%, one year: 9.8697
