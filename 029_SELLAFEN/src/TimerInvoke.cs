@@ -27,9 +27,6 @@ namespace SELLAFEN {
             signal = new AutoResetEvent(false);
             Init();
 
-            //要为自动发送超时反射请求的timer组合线程池，不然线程池空了的话执行快速操作无法执行
-            timer.ThreadPool = poolWorkerthread;
-
             //初始化执行线程池
             STPStartInfo stpStartInfo = new STPStartInfo();
             stpStartInfo.AsReadOnly();
@@ -44,6 +41,9 @@ namespace SELLAFEN {
             // No work item runs until Start is called below.
             stpStartInfo.StartSuspended = true;
             this.poolWorkerthread = new SmartThreadPool(stpStartInfo);
+
+            //要为自动发送超时反射请求的timer组合线程池，不然线程池空了的话执行快速操作无法执行
+            timer.ThreadPool = poolWorkerthread;
 
             poolWorkerthread.Start();
         }

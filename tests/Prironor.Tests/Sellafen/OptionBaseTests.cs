@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using IUV.Common.Models;
 using IUV.Core;
 using SELLAFEN.OptionBase;
@@ -99,6 +100,22 @@ namespace Prironor.Tests.Sellafen
             Assert.Equal(2, months.Count);
             Assert.True(months[0].ExpireDate < months[1].ExpireDate);
             Assert.All(months, m => Assert.Equal(("510050", "XSHG"), (m.Underlying.ProdCode, m.Underlying.MarketCode)));
+        }
+
+        [Fact]
+        public void TimedActionsShareTheTimersWorkerThreads()
+        {
+            // One worker: while an action at a time holds it, a one-time action waits its turn.
+            var timer = new SELLAFEN.TimerInvoke(1, 1);
+            var busy = new ManualResetEventSlim();
+            var oneTime = new ManualResetEventSlim();
+            timer.AddAction(DateTime.Now, o => { busy.Set(); Thread.Sleep(1000); });
+            Assert.True(busy.Wait(2000));
+
+            timer.AddOneTimeAction(TimeSpan.FromMilliseconds(10), o => oneTime.Set());
+
+            Assert.False(oneTime.Wait(300));
+            Assert.True(oneTime.Wait(2000));
         }
     }
 }
