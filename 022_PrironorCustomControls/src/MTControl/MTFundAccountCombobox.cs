@@ -14,7 +14,11 @@ namespace Prironor.CustomControls.MTControl
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
+            // The handlers stay across unload and reload; removing before adding keeps one of each
+            // if the template is applied again.
+            this.Loaded -= OnLoaded;
             this.Loaded += OnLoaded;
+            this.Unloaded -= OnUnLoaded;
             this.Unloaded += OnUnLoaded;
         }
         private void OnLoaded(object sender, System.Windows.RoutedEventArgs e)
@@ -32,9 +36,6 @@ namespace Prironor.CustomControls.MTControl
             // The config object is shared, so unsubscribing keeps it from holding on to this
             // control after unload.
             ConfigManager.GetInstance().AccountConfig.AccountRemarkChangeNofity -= OnAccountRemarkChanged;
-            // The Loaded and Unloaded handlers come back only when OnApplyTemplate runs again.
-            this.Loaded -= OnLoaded;
-            this.Unloaded -= OnUnLoaded;
         }
         private void OnAccountRemarkChanged()
         {
