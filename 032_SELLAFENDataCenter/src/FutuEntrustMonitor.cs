@@ -18,6 +18,7 @@ namespace SELLAFEN.DataCenter
         public FutuEntrustMonitor()
         {
             _updateLocker = new object();
+            EntrustInfos = new ObservableCollection<FutureEntrustQueryResponse>();
         }
         private bool _isRoot;
         public ObservableCollection<FutureEntrustQueryResponse> EntrustInfos
@@ -57,9 +58,10 @@ namespace SELLAFEN.DataCenter
             try
             {
                 // Items are cloned so that later in-place updates do not change the source
-                // objects. On any failure the list is left empty rather than null.
+                // objects. On any failure the list is left empty rather than null. The list is
+                // filled before it is shown, so a pushed update never walks it while it grows.
                 var temps = SELLAFENContext.EntrustData.GetFutuEntrusts(Account).Where(e => e != null).ToList();
-                EntrustInfos = new ObservableCollection<FutureEntrustQueryResponse>();
+                var infos = new ObservableCollection<FutureEntrustQueryResponse>();
                 foreach (var t in temps)
                 {
                     if (t == null)
@@ -67,8 +69,9 @@ namespace SELLAFEN.DataCenter
                         continue;
                     }
 
-                    EntrustInfos.Add(t.Clone());
+                    infos.Add(t.Clone());
                 }
+                EntrustInfos = infos;
             }
             catch (Exception)
             {

@@ -18,6 +18,11 @@ namespace SELLAFEN.DataCenter
 
         private bool isLoad = false;
 
+        public OptionEntrustMonitor()
+        {
+            this.EntrustInfos = new ObservableCollection<OptionEntrustItem>();
+        }
+
         /// <summary>
         /// 通知实体集合
         /// </summary>
@@ -54,21 +59,23 @@ namespace SELLAFEN.DataCenter
 
         /// <summary>
         /// Shows clones of the stored orders, so later edits to the list do not touch the shared
-        /// data; null entries are skipped, and any failure leaves an empty list.
+        /// data; null entries are skipped, and any failure leaves an empty list. The list is filled
+        /// before it is shown, so a pushed update never walks it while it grows.
         /// </summary>
         public void OnLoaded()
         {
             try
             {
                 List<OptionEntrustItem> list = SELLAFENContext.EntrustData.GetOptionEntrusts(this.account);
-                this.EntrustInfos = new ObservableCollection<OptionEntrustItem>();
+                var infos = new ObservableCollection<OptionEntrustItem>();
                 foreach (OptionEntrustItem item in list)
                 {
                     if (null != item)
                     {
-                        this.EntrustInfos.Add(item.Clone());
+                        infos.Add(item.Clone());
                     }
                 }
+                this.EntrustInfos = infos;
             }
             catch (Exception)
             {

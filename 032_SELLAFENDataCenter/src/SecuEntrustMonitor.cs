@@ -163,6 +163,7 @@ namespace SELLAFEN.DataCenter
         public SecuEntrustMonitor()
         {
             this.syncroot = new object();
+            this.EntrustInfos = new ObservableCollection<StockEntrustQueryResponse>();
         }
     }
 }
