@@ -320,13 +320,13 @@ namespace SELLAFEN.OptionTOfferManger
             }
 
             // The first three calls cover the dropped underlyings, options and IV codes, and use
-            // SubscribeType.Price. The last three cover the current or newly added codes, and use
-            // SubscribeType.Base.
-            IuvContext.QuoteAdapter.Subscribe(subscribeUnderlyingQuoteCodes, this, SubscribeType.Price);
+            // SubscribeType.Unsubscribe. The last three cover the current or newly added codes, and
+            // use SubscribeType.Base.
+            IuvContext.QuoteAdapter.Subscribe(subscribeUnderlyingQuoteCodes, this, SubscribeType.Unsubscribe);
 
-            IuvContext.QuoteAdapter.Subscribe(subscribeBaseOptionQuoteCodes, this, SubscribeType.Price);
+            IuvContext.QuoteAdapter.Subscribe(subscribeBaseOptionQuoteCodes, this, SubscribeType.Unsubscribe);
 
-            IuvContext.QuoteAdapter.Subscribe(chartBaseOptionQuoteCodes, this, SubscribeType.Price);
+            IuvContext.QuoteAdapter.Subscribe(chartBaseOptionQuoteCodes, this, SubscribeType.Unsubscribe);
 
             IuvContext.QuoteAdapter.Subscribe(UnderlyingQuoteList, this, SubscribeType.Base);
 

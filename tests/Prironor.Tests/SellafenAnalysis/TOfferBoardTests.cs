@@ -30,6 +30,31 @@ namespace Prironor.Tests.SellafenAnalysis
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
+        /// <summary>A quote source behind the platform that keeps, per code, the last subscription type a board asked for.</summary>
+        private sealed class Subscriptions : VirtualQuoteBase
+        {
+            public object Board;
+            public readonly Dictionary<string, SubscribeType> Last = new Dictionary<string, SubscribeType>();
+
+            public override void Subscribe(IList<QuoteCode> productKeys, object targetObj, SubscribeType subType = SubscribeType.Quote)
+            {
+                if (targetObj == Board)
+                {
+                    foreach (var code in productKeys)
+                    {
+                        Last[code.ProdCode] = subType;
+                    }
+                }
+            }
+        }
+
+        private static readonly Lazy<Subscriptions> subscriptions = new Lazy<Subscriptions>(() =>
+        {
+            var source = new Subscriptions();
+            IuvContext.QuoteAdapter.Register(source);
+            return source;
+        });
+
         /// <summary>
         /// The region as its constructor (OptionTOfferQuoteMonitorRegion.Init.cs) leaves it. The constructor
         /// itself can't run on this host (its error path shows a WPF MessageBox, whose assembly the test
@@ -112,6 +137,33 @@ namespace Prironor.Tests.SellafenAnalysis
                     bars.Select(k => (double)k.HighPrice).ToList(), bars.Select(k => (double)k.LowPrice).ToList(), 20, LFHVEstimator.GarmanKlass, 245);
                 Assert.Equal(Math.Round(hv.Last() * 100, 2), subject.HV20Value);
                 Assert.Equal(iv.First(o => o.ExpireDate == near).ATMIV * 100, double.Parse(subject.ATMVol), 1);
+            }
+            finally
+            {
+                region.CancelSubcrib();
+            }
+        }
+
+        [Fact]
+        public void SwitchingToTheSugarMarketUnsubscribesThe50ETFAndItsOptions()
+        {
+            var region = Region();
+            try
+            {
+                var left = region.BaseOptionQuoteList.Concat(region.UnderlyingQuoteList).Select(c => c.ProdCode).ToList();
+                subscriptions.Value.Board = region;
+                Action<string, object[]> step = (name, args) => typeof(OptionTOfferQuoteMonitorRegion).GetMethod(name, Private).Invoke(region, args);
+                // the market picker's steps (ZJ, the sugar class SR), then the expiry picker's with SR's first expiry
+                region.MarketType = "ZJ";
+                step("RefreshOptionClasses", null);
+                step("SetCurrentMarketCode", new object[] { "ZJ" });
+                region.CurOptionExpirations = new ObservableCollection<OptionExpiration> { region.GetMonth().First() };
+                step("UpdateOptionTCodes", null);
+
+                Assert.Contains("510050", left);
+                Assert.All(left, code => Assert.Equal(SubscribeType.Unsubscribe, subscriptions.Value.Last[code]));
+                Assert.NotEmpty(region.BaseOptionQuoteList);
+                Assert.All(region.BaseOptionQuoteList, c => Assert.Equal(SubscribeType.Base, subscriptions.Value.Last[c.ProdCode]));
             }
             finally
             {
