@@ -226,13 +226,13 @@ namespace SELLAFEN.MultipleCombRiskManager
         public void CorrelationLoaded()
         {
             MultipleCombRiskManager container = (MultipleCombRiskManager)Container;
-            container.PortfolioMonitorRegion.MonitorItems.Clear();
-            container.PortfolioMonitorRegion.HuiZongMonitorItems.Clear();
             int i = 0;
-            // The monitor collections are rebuilt under MonitorItemsLock, so code that holds the
-            // same lock does not see a half-built area list.
+            // The monitor collections are cleared and rebuilt under MonitorItemsLock, so code that
+            // holds the same lock does not see an emptied or half-built area list.
             lock (container.PortfolioMonitorRegion.MonitorItemsLock)
             {
+                container.PortfolioMonitorRegion.MonitorItems.Clear();
+                container.PortfolioMonitorRegion.HuiZongMonitorItems.Clear();
                 IsUserDefinedChecked = true;
                 if (IsUserDefinedChecked)
                 {
