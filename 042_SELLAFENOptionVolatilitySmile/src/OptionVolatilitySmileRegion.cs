@@ -1140,9 +1140,8 @@ namespace SELLAFEN.OptionVolatilitySmile
             System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 var str = "波动率曲面,IV";
-                // The split character is the full-width comma, while the string uses an ASCII
-                // comma. As a result the array holds one element, the whole string.
-                string[] strArr = str.Split('，');
+                // Two entries: the volatility surface and IV, the smile view.
+                string[] strArr = str.Split(',');
                 foreach (string s in strArr)
                 {
                     this.IndexClass.Add(s);
