@@ -37,11 +37,15 @@ namespace SELLAFEN.DataCenter
         private Account Account { get; set; }
         /// <summary>
         /// Subscribes before loading, so updates that arrive during the load can reach
-        /// UpdateEntrustInfos. A null account clears the account but leaves any earlier
-        /// subscription in place.
+        /// UpdateEntrustInfos. A new account replaces the earlier subscription. A null account
+        /// clears the account but leaves any earlier subscription in place.
         /// </summary>
         public void SetAccount(Account account)
         {
+            if (Account != null && account != null)
+            {
+                SELLAFENContext.EntrustData.CancelSubscriber(Account.AccountID, this, SubscriberLevel.Account);
+            }
             Account = account;
             if (account == null)
             {

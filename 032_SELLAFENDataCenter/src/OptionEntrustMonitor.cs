@@ -41,7 +41,7 @@ namespace SELLAFEN.DataCenter
 
         /// <summary>
         /// A null account clears the list and changes no subscription; otherwise the account is
-        /// subscribed to order reports and its orders are loaded at once.
+        /// subscribed to order reports in place of the earlier one and its orders are loaded at once.
         /// </summary>
         public void SetAccount(Account account)
         {
@@ -51,6 +51,10 @@ namespace SELLAFEN.DataCenter
             }
             else
             {
+                if (null != this.account)
+                {
+                    SELLAFENContext.EntrustData.CancelSubscriber(this.account.AccountID, this, SubscriberLevel.Account);
+                }
                 this.account = account;
                 SELLAFENContext.EntrustData.AddSubscriber(account.AccountID, this, SubscriberLevel.Account);
                 OnLoaded();
