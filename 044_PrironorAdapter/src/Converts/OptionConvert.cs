@@ -34,8 +34,8 @@ namespace Prironor.Adapter.Converts
 
             phrase.OpenDate = rsp.MarketDate.ToString();
             phrase.ExpireDate = rsp.ExeDate.ToString();
-            // DeliverMonth and Multiplier are both filled from ContractUnit, truncated to int.
-            phrase.DeliverMonth = (int)rsp.ContractUnit;
+            // DeliverMonth is the month of the expiry date (yyyyMMdd).
+            phrase.DeliverMonth = rsp.ExeDate / 100 % 100;
 
             if (rsp.ProductType == '2')
             {

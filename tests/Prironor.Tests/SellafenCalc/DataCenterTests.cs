@@ -129,6 +129,16 @@ namespace Prironor.Tests.SellafenCalc
             finally { trade.CancelSubscriber(Option.AccountID, listener, SubscriberLevel.Account); }
         }
 
+        [Fact]
+        public void ContractListGivesEachContractTheMonthOfItsExpiryAsItsDeliveryMonth()
+        {
+            // The DCE option m2701-C-3000 of HSInsGateway.json, contract unit 10, expires in the near month.
+            var contract = trade.QueryAllContractCode().Single(c => c.ContractCode == "m2701-C-3000");
+
+            Assert.Equal(10, contract.Multiplier);
+            Assert.Equal(DateTime.ParseExact(contract.ExpireDate, "yyyyMMdd", null).Month, contract.DeliverMonth);
+        }
+
         private sealed class Listener : IUpdateResponse
         {
             private readonly BlockingCollection<QueryResponse> updates = new BlockingCollection<QueryResponse>();

@@ -26,7 +26,7 @@ namespace Prironor.Common.Extend
             cont.ContractType = rsp.HqTypeCode;
             cont.OpenDate = rsp.MarketDate.ToString();
             cont.ExpireDate = rsp.ExeEndDate.ToString();
-            cont.DeliverMonth = (int)rsp.ContractUnit;
+            cont.DeliverMonth = rsp.ExeEndDate / 100 % 100;
 
             // These three checks are separate ifs, but they test different values, so at most one
             // of them applies.
