@@ -681,8 +681,7 @@ namespace TradeCalc.Adapter
             pField.TradeID = hold.BusinessId;
             pField.Volume = hold.CurrentAmount;
             pField.OpenPrice = hold.FutuOpenPrice;
-            // The margin field is filled from the record's HoldIncome value, exactly as given.
-            pField.Margin = hold.HoldIncome;
+            pField.Margin = hold.HoldMargin;
             pField.CloseVolume = hold.DropAmount;
             pField.ArbitPositionID = hold.ArbitholdId;
             pField.LegID = hold.FutulegNo;
