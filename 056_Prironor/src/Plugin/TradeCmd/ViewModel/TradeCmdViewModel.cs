@@ -853,9 +853,9 @@ namespace Prironor.Plugin.TradeCmd.ViewModel
                             {
                                 NLogger.LogBusiWarn(string.Format("cmdThisStatusHaveBeenDeleted", cmd.CmdId), "");
                             }
-                            else if (cmd.RunStatus == CmdRunStatus.Running)
+                            else if (cmd.RunStatus == CmdRunStatus.Pause)
                             {
-                                NLogger.LogBusiWarn(string.Format("cmdThisStatusIsRunning", cmd.CmdId), "");
+                                NLogger.LogBusiWarn(string.Format("cmdThisStatusIsPaused", cmd.CmdId), "");
                             }
                             else
                             {
