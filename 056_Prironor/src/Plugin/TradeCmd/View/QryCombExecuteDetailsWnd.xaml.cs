@@ -222,7 +222,7 @@ namespace Prironor.Plugin.TradeCmd.View
                 DefaultExt = ".csv",
                 Filter = "CSV(逗号分隔文件)格式(*.csv)|*.csv",
                 FilterIndex = 1,//"CSV(逗号分隔文件)格式(*.csv)|*.csv"的指定筛选器的索引默认为1
-                FileName = ResourceUtility.LoadString("ID_STR_COMCMDCONTRACT") + "_" + ResourceUtility.LoadString("ID_STR_COMCMDFILLDETAIL")
+                FileName = ResourceUtility.LoadString("ID_STR_COMCMDCONTRACT") + "_" + ResourceUtility.LoadString("ID_STR_ORDERDETAIL")
             };
             // ShowDialog returns a nullable bool, and the write happens only when the user
             // confirms with true.
@@ -255,7 +255,7 @@ namespace Prironor.Plugin.TradeCmd.View
                 DefaultExt = ".csv",
                 Filter = "CSV(逗号分隔文件)格式(*.csv)|*.csv",
                 FilterIndex = 1,
-                FileName = ResourceUtility.LoadString("ID_STR_COMCMDCONTRACT") + "_" + ResourceUtility.LoadString("ID_STR_ORDERDETAIL")
+                FileName = ResourceUtility.LoadString("ID_STR_COMCMDCONTRACT") + "_" + ResourceUtility.LoadString("ID_STR_COMCMDFILLDETAIL")
             };
             // Nothing is written if the user cancels the dialog.
             var result = saveFileDialog.ShowDialog();
