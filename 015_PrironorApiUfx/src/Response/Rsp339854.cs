@@ -35,11 +35,11 @@ namespace Prironor.Api.Ufx.Response
         /// <summary>
         /// 累计平仓盈亏
         /// </summary>
-        public int SumIncome { get; set; }
+        public double SumIncome { get; set; }
         /// <summary>
         /// 累计平仓浮动盈亏
         /// </summary>
-        public int SumIncomeFloat { get; set; }
+        public double SumIncomeFloat { get; set; }
         /// <summary>
         /// 保留盈亏
         /// </summary>
@@ -130,11 +130,8 @@ namespace Prironor.Api.Ufx.Response
             ClientName = unPacker.GetStr("client_name");
             BeginBalance = unPacker.GetDouble("begin_balance");
             CurrentBalance = unPacker.GetDouble("current_balance");
-            // SumIncome and SumIncomeFloat are read with GetInt into int properties. Any
-            // fractional part of the cumulative figures is not kept here, unlike DropIncome, which
-            // is a double.
-            SumIncome = unPacker.GetInt("sum_income");
-            SumIncomeFloat = unPacker.GetInt("sum_income_float");
+            SumIncome = unPacker.GetDouble("sum_income");
+            SumIncomeFloat = unPacker.GetDouble("sum_income_float");
             HoldIncome = unPacker.GetDouble("hold_income");
             HoldIncomeFloat = unPacker.GetDouble("hold_income_float");
             DropIncome = unPacker.GetDouble("drop_income");
