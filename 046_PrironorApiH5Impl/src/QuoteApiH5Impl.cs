@@ -329,7 +329,7 @@ namespace Prironor.Api.H5Impl
                     itemret.HoldAmount = retitemch.amount;
                     rets.Add(itemret);
 
-                    // Each trend entry is reported as one tick; both prices are scaled by 10000.
+                    // Each trend entry is reported as one tick; last_px and HqPx are both scaled by 10000.
                     var itemretsTick = new RspQryHistickSearchDatetime();
                     itemretsTick.Code = e6008.prod_code;
                     itemretsTick.HqTypeCode = e6008.hq_type_code;
