@@ -109,7 +109,7 @@ namespace Prironor.Api.Ufx.Response
                         double.TryParse(slist[13], out dValue);
                         push.BusinessBalance = dValue;
                         int.TryParse(slist[14], out iValue);
-                        push.EntrustAmount = iValue;
+                        push.BusinessAmount = iValue;
                         int.TryParse(slist[15], out iValue);
                         push.WithdrawAmount = iValue;
                         int.TryParse(slist[16], out iValue);

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Prironor.Api.Ufx.Comm;
 using Prironor.Api.Ufx.Impl;
 using Prironor.Api.Ufx.Request;
 using Prironor.Api.Ufx.Response;
@@ -231,6 +232,39 @@ namespace Prironor.Tests.Ufx
             Assert.NotEqual(0, rsp.ErrorNo);
             Assert.Contains("enable balance", rsp.ErrorInfo);
             Assert.Equal(0, rsp.EntrustNo);
+        }
+
+        [Fact]
+        public void Combined_push_keeps_the_entrust_and_the_traded_amount_of_an_order_row()
+        {
+            // 35 fields; 11 is the entrust amount, 14 the traded amount, 15 the withdrawable amount
+            var fields = Enumerable.Repeat("", 35).ToArray();
+            fields[11] = "10";
+            fields[14] = "4";
+            fields[15] = "6";
+            var packer = new T2Packer();
+            packer.BeginPack("common_info_return");
+            packer.AddField("QH");
+            packer.AddValue("F80001\u000193000\u0001");
+            packer.NewDataset("entrust_return", 0);
+            packer.AddField("QH");
+            packer.AddField("entrust_return_type", T2PackerFieldType.TYPE_CHAR);
+            packer.AddValue(string.Join('\x01', fields));
+            packer.AddValue('O');
+            foreach (var name in new[] { "trade_return", "trading_account_return", "position_return" })
+            {
+                packer.NewDataset(name, 0);
+                packer.AddField("QH");
+            }
+            packer.EndPack();
+
+            var push = new Push33115();
+            push.Parser(new T2UnPacker(packer.PackerBuffer));
+
+            var order = push.orlist.Single();
+            Assert.Equal(10, order.EntrustAmount);
+            Assert.Equal(4, order.BusinessAmount);
+            Assert.Equal(6, order.WithdrawAmount);
         }
     }
 }
