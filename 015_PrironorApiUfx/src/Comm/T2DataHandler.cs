@@ -407,6 +407,9 @@ namespace Prironor.Api.Ufx.Comm
             {
                 throw new T2Exception(iResult, "T2Handler.SyncSend.RecvBizMsg Failed.");
             }
+            // The reply is copied into the caller's message, which the caller reads and then pools.
+            IT2ESBMessage reply = new T2ESBMessage(bizMessage);
+            esbmsg.SetBuffer(reply.GetBuffer());
         }
 
         [System.Security.SecurityCritical]

@@ -235,6 +235,24 @@ namespace Prironor.Tests.Ufx
         }
 
         [Fact]
+        public void Login_sent_synchronously_returns_the_servers_answer()
+        {
+            var comm = Connect();
+
+            var rsp = (Rsp331100)new RequestHelper<Req331100, Rsp331100>(new Req331100
+            {
+                OpEntrustWay = '7',
+                InputContent = '1',
+                ContentType = "0",
+                AccountContent = Account,
+                Password = "111111",
+            }, null).ExecuteSync(comm);
+
+            Assert.Equal(0, rsp.ErrorNo);
+            Assert.False(string.IsNullOrEmpty(rsp.UserToken));
+        }
+
+        [Fact]
         public void Combined_push_keeps_the_entrust_and_the_traded_amount_of_an_order_row()
         {
             // 35 fields; 11 is the entrust amount, 14 the traded amount, 15 the withdrawable amount
