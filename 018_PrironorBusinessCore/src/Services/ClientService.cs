@@ -3214,9 +3214,10 @@ namespace Prironor.Business.Core.Services
                         if (reqlst.Count(r => r.Code.Equals(code)) > 0)
                             continue;
                         // A leg's snapshot is looked up with an empty exchange. If it is not
-                        // found, null is added to the list.
+                        // found, the leg is not added.
                         var hqSnaphot = PublicDataService.GetInstance().GetLastHQ(code, "");
-                        reqlst.Add(hqSnaphot);
+                        if (hqSnaphot != null)
+                            reqlst.Add(hqSnaphot);
                     }
                 }
                 ReqQuoteQry(item.Code, item.ExchangeType);
