@@ -509,6 +509,9 @@ namespace SELLAFEN.QuoteAdapter
                             }
                             break;
                         case KLinePeriod.year:
+                            {
+                                min1KLines = ConvertKLineToDay(period, oneMinKLines, build.First());
+                            }
                             break;
 
                         default:
@@ -721,8 +724,8 @@ namespace SELLAFEN.QuoteAdapter
                     IEnumerable<KLineInfo> allWeekKLine = null;
                     if (tradeSectionMode != TradeSectionMode.DaytimePlate)
                     {
-                        // Weekly and monthly windows open at the first section's OpenTime on the
-                        // previous trade date. Daily windows use CloseTime instead.
+                        // Weekly, monthly and yearly windows open at the first section's OpenTime
+                        // on the previous trade date. Daily windows use CloseTime instead.
                         var openTime = tradeSections.First().OpenTime;
                         var tmpDates = tradeDates.Where(t => t >= startDate && t <= endDate);
                         if (tmpDates != null && tmpDates.Count() > 0)
@@ -752,17 +755,18 @@ namespace SELLAFEN.QuoteAdapter
                     endDate = Convert.ToInt32(endDateTime.ToString("yyyyMMdd"));
                 }
             }
-            else if (period == KLinePeriod.month)
+            else if (period == KLinePeriod.month || period == KLinePeriod.year)
             {
                 var tradeDates = min1KLines.Select(t => t.Date).Distinct().ToList();
-                // Groups by yyyyMM. Example: 20240315 / 100 = 202403.
-                foreach (var month in min1KLines.Select(t => t.Date / 100).Distinct())
+                // Groups by yyyyMM, or by yyyy for the year. Example: 20240315 / 100 = 202403.
+                int unit = period == KLinePeriod.year ? 10000 : 100;
+                foreach (var month in min1KLines.Select(t => t.Date / unit).Distinct())
                 {
                     IEnumerable<KLineInfo> allMonthKLine = null;
                     if (tradeSectionMode != TradeSectionMode.DaytimePlate)
                     {
                         var openTime = tradeSections.First().OpenTime;
-                        var tmpDates = min1KLines.Where(t => t.Date / 100 == month).Select(t => t.Date).Distinct().OrderBy(t => t);
+                        var tmpDates = min1KLines.Where(t => t.Date / unit == month).Select(t => t.Date).Distinct().OrderBy(t => t);
                         var openDateTime = DateTime.MinValue;
                         var endDateTime = DateTime.MinValue;
                         DateTime.TryParseExact(gettPreTradeDate(tradeDates, tmpDates.First()) + openTime.ToString().PadLeft(4, '0'), "yyyyMMddHHmm", CultureInfo.InvariantCulture, DateTimeStyles.None, out openDateTime);
@@ -771,7 +775,7 @@ namespace SELLAFEN.QuoteAdapter
                     }
                     else
                     {
-                        allMonthKLine = min1KLines.Where(t => t.Date / 100 == month);
+                        allMonthKLine = min1KLines.Where(t => t.Date / unit == month);
                     }
 
                     if (allMonthKLine.Count() > 0)

@@ -99,5 +99,23 @@ namespace Prironor.Tests.SellafenScreens
             Assert.NotEmpty(minutes);
             Assert.Equal(minutes.Select(t => 2 * call[t] - put[t]), lines.Select(k => k.ClosePrice));
         }
+
+        [Fact]
+        public void YearlyLinesGatherTheOneMinuteLinesOfEachYear()
+        {
+            var legs = new List<OptionCompositeBuildMonitorModel> { Leg("10008003", 1, 2), Leg("10008008", -1, 1) };
+            var minuteLines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.min1, 0, -1, 100000);
+
+            var yearLines = IuvContext.QuoteAdapter.GetOptionCompositeBuildMonitorKLineByOffset(legs, KLinePeriod.year, 0, -1, 100);
+
+            // One line per year of the basket's minutes (the sessions are day-only, so a year is
+            // its calendar dates), opening at its first minute and closing at its last.
+            var years = minuteLines.GroupBy(k => k.Date / 10000).ToList();
+            Assert.NotEmpty(years);
+            Assert.Equal(years.Select(y => y.Last().Date), yearLines.Select(k => k.Date));
+            Assert.Equal(years.Select(y => y.First().ClosePrice), yearLines.Select(k => k.OpenPrice));
+            Assert.Equal(years.Select(y => y.Last().ClosePrice), yearLines.Select(k => k.ClosePrice));
+            Assert.Equal(years.Select(y => y.Max(k => k.ClosePrice)), yearLines.Select(k => k.HighPrice));
+        }
     }
 }
