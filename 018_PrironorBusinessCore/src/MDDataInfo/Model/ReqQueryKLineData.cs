@@ -29,6 +29,8 @@ namespace Prironor.Business.Core.MDDataInfo.Model
         private static ReqQueryKLineData Instance;
         // 存放组合合约分线数据
         Dictionary<string, RspKLines> ArbCodeSingle = new Dictionary<string, RspKLines>();
+        // Numbers the daily-bar queries; the legs of one query share its number as RequestID.
+        int DayRequestID = 0;
         private ReqQueryKLineData()
         {
            
@@ -79,11 +81,15 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                     {
                         return;
                     }
+                    // One RequestID per query, shared by its legs, so CheckAllData and the merge
+                    // pair a leg only with the other legs of the same query.
+                    int requestID = ++DayRequestID;
                     for (int i = 0; i < codeSplits.Count; i++)
                     {
                         ReqKLinesStruct req = new ReqKLinesStruct();
                         req.Code = codeSplits[i][0];
                         req.HqTypeCode = codeSplits[i][1];
+                        req.RequestID = requestID;
                         // 比请求的时间多请求一月的数据，以免请求不到收盘数据（例如从1月1日的数据需要12月份的收盘数据才可计算）
                         DateTime bTime = Util.IntToDate((int)value.BeginDate);
                         // AddMonths clamps to the shorter month: a begin date on the 31st starts
@@ -178,11 +184,13 @@ namespace Prironor.Business.Core.MDDataInfo.Model
                         return false;
                     }
 
+                    int requestID = ++DayRequestID;
                     for (int i = 0; i < codeSplits.Count; i++)
                     {
                         ReqKLinesStruct req = new ReqKLinesStruct();
                         req.Code = codeSplits[i][0];
                         req.HqTypeCode = codeSplits[i][1];
+                        req.RequestID = requestID;
                         // 比请求的时间多请求一月的数据，以免请求不到收盘数据（例如从1月1日的数据需要12月份的收盘数据才可计算）
                         DateTime bTime = Util.IntToDate((int)value.BeginDate);
                         req.StartData = (uint)Util.DateToInt(bTime.AddMonths(-1));
