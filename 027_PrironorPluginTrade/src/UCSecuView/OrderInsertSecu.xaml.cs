@@ -141,14 +141,14 @@ namespace Prironor.Plugin.Trade.UCSecuView
             { }
             else
             {
-                // A sell request switches the panel to sell, and EntrustKp '1' switches it to buy.
+                // A sell request switches the panel to sell, and a buy request switches it to buy.
                 // The other button is cleared by hand so the vm sees a single side.
                 if (value.EntrustBs == '2' && rbSale.IsChecked != true)
                 {
                     rbSale.IsChecked = true;
                     rbBuy.IsChecked = false;
                 }
-                else if (value.EntrustKp == '1' && rbBuy.IsChecked != true)
+                else if (value.EntrustBs == '1' && rbBuy.IsChecked != true)
                 {
                     rbBuy.IsChecked = true;
                     rbSale.IsChecked = false;
