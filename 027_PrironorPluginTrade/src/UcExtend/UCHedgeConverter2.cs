@@ -84,7 +84,8 @@ namespace Prironor.Plugin.Trade.UcExtend
 
         /// <summary>
         /// Only a checked button writes its code back; an unchecked one, or an unknown parameter,
-        /// writes '0'.
+        /// leaves the bound value as it is, so the button unchecked by another in its group does
+        /// not overwrite the code that one wrote.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -105,7 +106,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 }
 
             }
-            return '0';
+            return Binding.DoNothing;
         }
 
         #endregion
