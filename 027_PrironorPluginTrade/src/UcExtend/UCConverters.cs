@@ -628,8 +628,8 @@ namespace Prironor.Plugin.Trade.UcExtend
         }
 
         /// <summary>
-        /// Unlike TradeConverter, an unchecked radio writes '0' back, and an unknown parameter also
-        /// yields '0'.
+        /// An unchecked radio leaves the bound value as it is, so the button unchecked by another in
+        /// its group does not overwrite the code that one wrote; an unknown parameter yields '0'.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -639,7 +639,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 {
                     return '1';
                 }
-                return '0';
+                return Binding.DoNothing;
             }
             else if (parameter.ToString() == "rd_tl")
             {
@@ -647,7 +647,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 {
                     return '2';
                 }
-                return '0';
+                return Binding.DoNothing;
             }
             else if (parameter.ToString() == "rd_bd")
             {
@@ -655,7 +655,7 @@ namespace Prironor.Plugin.Trade.UcExtend
                 {
                     return '4';
                 }
-                return '0';
+                return Binding.DoNothing;
             }
 
             return '0';
