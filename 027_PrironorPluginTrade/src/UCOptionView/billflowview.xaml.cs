@@ -21,6 +21,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
             // give it CloseWnd so it can close the window.
             vm = new BillFlowVM(CloseWnd, false);
             this.DataContext = vm;
+            Closed += (s, e) => vm.WindowClosedCommand.Execute(null);
         }
 
         public BillFlowView(bool filter)
@@ -28,6 +29,7 @@ namespace Prironor.Plugin.Trade.UCOptionView
             InitializeComponent();
             vm = new BillFlowVM(CloseWnd,filter);
             this.DataContext = vm;
+            Closed += (s, e) => vm.WindowClosedCommand.Execute(null);
         }
 
         /// <summary>

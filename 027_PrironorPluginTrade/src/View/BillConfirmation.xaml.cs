@@ -15,6 +15,7 @@ namespace Prironor.Plugin.Trade.View
 			// Same bill-flow view model as BillFlowView, always unfiltered; it closes the window
 			// through CloseWnd.
 			this.DataContext = new BillFlowVM(CloseWnd, false);
+			Closed += (s, e) => ((BillFlowVM)DataContext).WindowClosedCommand.Execute(null);
 		}
 		private void CloseWnd(bool dialogRet)
 		{

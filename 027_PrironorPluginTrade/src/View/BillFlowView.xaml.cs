@@ -14,6 +14,7 @@ namespace Prironor.Plugin.Trade.View
 		{
 			this.InitializeComponent();
 			this.DataContext = new BillFlowVM(CloseWnd, false);
+			Closed += (s, e) => ((BillFlowVM)DataContext).WindowClosedCommand.Execute(null);
 		}
 
 		/// <summary>
@@ -24,6 +25,7 @@ namespace Prironor.Plugin.Trade.View
 		{
 			this.InitializeComponent();
 			this.DataContext = new BillFlowVM(CloseWnd, filter);
+			Closed += (s, e) => ((BillFlowVM)DataContext).WindowClosedCommand.Execute(null);
 		}
 
 		private void CloseWnd(bool dialogRet)

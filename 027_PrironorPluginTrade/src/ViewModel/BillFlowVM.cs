@@ -17,6 +17,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
@@ -43,6 +44,10 @@ namespace Prironor.Plugin.Trade.ViewModel
         private string CfmmcKeyID;
 
         private string CompanyId;
+
+        // Confirmations sent whose replies have not come yet. The window closes right after
+        // sending them, so the last reply releases the confirm handler.
+        private int pendingConfirms;
         #region 将要绑定到画面UI上的业务数据
 
         public BillFlowVM(Action<bool> closeAction, bool filter = false)
@@ -344,6 +349,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                 {
                     // Sends a confirmation for every logged-in account whose TabconfirmFlag was
                     // set when this model was built, whichever account is selected on screen.
+                    pendingConfirms = notConfirmUsers.Count;
                     foreach (var currentUser in notConfirmUsers)
                     {
                         ClientService.GetInstance().ReqBillInfoConfirm(new ReqBillInfoConfirm(), currentUser.Key);
@@ -353,6 +359,27 @@ namespace Prironor.Plugin.Trade.ViewModel
                     if (closeWndAction != null)
                     {
                         closeWndAction(true);
+                    }
+                });
+            }
+        }
+
+        /// <summary>
+        /// The window that owns this model is closed for good, so the service handlers added in the
+        /// constructor are removed. Confirmations still on their way keep their handler until the
+        /// last reply is logged.
+        /// </summary>
+        public ICommand WindowClosedCommand
+        {
+            get
+            {
+                return new RelayCommand(() =>
+                {
+                    ClientService.GetInstance().RspStrBillInfoNotify -= RspStrBillInfoQryRecv;
+                    ClientService.GetInstance().RspCFMMCTradingAccountKeyQryNotify -= RspCFMMCTradingAccountKeyQryRecv;
+                    if (pendingConfirms <= 0)
+                    {
+                        ClientService.GetInstance().RspBillInfoConfirmNotify -= RspBillInfoConfirmRecv;
                     }
                 });
             }
@@ -498,6 +525,10 @@ namespace Prironor.Plugin.Trade.ViewModel
                 mess += value.BillFlag == '1' ? ResourceUtility.LoadString("strBillInfoConfirmed") : ResourceUtility.LoadString("strBillInfoNotConfirmed");
             }
             NLogger.LogBusiInfo(mess);
+            if (Interlocked.Decrement(ref pendingConfirms) == 0)
+            {
+                ClientService.GetInstance().RspBillInfoConfirmNotify -= RspBillInfoConfirmRecv;
+            }
         }
 
         public void RspCFMMCTradingAccountKeyQryRecv(RspCFMMCTradingAccountKeyQry value)
