@@ -75,13 +75,46 @@ namespace Prironor.Plugin.Fund.ViewModel
         }
         /// <summary>
         /// The service keeps a reference to this instance through the handler, so this finalizer
-        /// does not run while the subscription stands.
+        /// runs only after the page's unload has removed it (UnLoadedCommand).
         /// </summary>
         ~HisDeliverVm()
         {
             //解除响应推送
             ClientService.GetInstance().RspHisDeliverNotify -= RspHisDeliverRecv;
         }
+
+        #region
+        /// <summary>
+        /// 加载页面注册消息
+        /// </summary>
+        public ICommand LoadedCommand
+        {
+            get
+            {
+                return new RelayCommand(() =>
+                {
+                    // The constructor has subscribed already; removing first keeps a single
+                    // handler when the page is loaded again after an unload.
+                    ClientService.GetInstance().RspHisDeliverNotify -= RspHisDeliverRecv;
+                    ClientService.GetInstance().RspHisDeliverNotify += RspHisDeliverRecv;
+                });
+            }
+        }
+        /// <summary>
+        /// 退出页面取消消息注册
+        /// </summary>
+        public ICommand UnLoadedCommand
+        {
+            get
+            {
+                return new RelayCommand(() =>
+                {
+                    ClientService.GetInstance().RspHisDeliverNotify -= RspHisDeliverRecv;
+                });
+            }
+        }
+
+        #endregion
 
         private DateTime _BeginDateTime;
         public DateTime BeginDateTime
