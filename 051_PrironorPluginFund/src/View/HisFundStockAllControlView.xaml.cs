@@ -18,6 +18,8 @@ namespace Prironor.Plugin.Fund.View
             InitializeComponent();
             _vm = new HisFundStockAllVm();
             DataContext = _vm;
+            Loaded += (s, e) => _vm.LoadedCommand.Execute(null);
+            Unloaded += (s, e) => _vm.UnLoadedCommand.Execute(null);
         }
 
         /// <summary>Shows the given account; the view model queries again when the account changes.</summary>

@@ -80,12 +80,45 @@ namespace Prironor.Plugin.Fund.ViewModel
         }
         /// <summary>
         /// Runs only after the handler is removed from the service, which keeps this instance alive
-        /// while subscribed, so this finalizer is not a reliable way to unsubscribe.
+        /// while subscribed; the page's unload removes it (UnLoadedCommand).
         /// </summary>
         ~HisFundStockAllVm()
         {
             ClientService.GetInstance().RspHisFundStockAllQryNotify -= RspHisFundStockAllQryRecv;
         }
+
+        #region
+        /// <summary>
+        /// 加载页面注册消息
+        /// </summary>
+        public ICommand LoadedCommand
+        {
+            get
+            {
+                return new RelayCommand(() =>
+                {
+                    // The constructor has subscribed already; removing first keeps a single
+                    // handler when the page is loaded again after an unload.
+                    ClientService.GetInstance().RspHisFundStockAllQryNotify -= RspHisFundStockAllQryRecv;
+                    ClientService.GetInstance().RspHisFundStockAllQryNotify += RspHisFundStockAllQryRecv;
+                });
+            }
+        }
+        /// <summary>
+        /// 退出页面取消消息注册
+        /// </summary>
+        public ICommand UnLoadedCommand
+        {
+            get
+            {
+                return new RelayCommand(() =>
+                {
+                    ClientService.GetInstance().RspHisFundStockAllQryNotify -= RspHisFundStockAllQryRecv;
+                });
+            }
+        }
+
+        #endregion
 
 
         private DateTime _BeginDateTime;
