@@ -82,8 +82,8 @@ namespace TradeSummary
         }
         /// <summary>
         /// The finalizer only runs once the instance is unreachable, and the singleton's event
-        /// holds a reference to it. While subscribed, this unsubscribe therefore never takes
-        /// effect.
+        /// holds a reference to it while subscribed. The OrderSummary window that owns this view
+        /// model removes the handler when it closes; this unsubscribe is then only a fallback.
         /// </summary>
         ~TradeSummaryViewModel()
         {

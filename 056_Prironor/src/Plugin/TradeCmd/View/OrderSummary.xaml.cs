@@ -25,7 +25,11 @@ namespace Prironor.Plugin.TradeCmd.View
         public OrderSummary(ObservableCollection<OrderInfo> orders)
         {
             InitializeComponent();
-            this.DataContext = new TradeSummaryViewModel(orders);
+            var vm = new TradeSummaryViewModel(orders);
+            this.DataContext = vm;
+            // A closed window is never shown again (汇总 opens a new one), so its view model leaves
+            // the quote event here; otherwise the singleton would keep it alive.
+            this.Closed += (s, e) => ClientService.GetInstance().RspQryHQSnapshotNotify -= vm.OnQuoteSnapshot;
         }
 
         /// <summary>A double-clicked order is summed up alone (MouseDoubleClickCommand).</summary>
