@@ -194,9 +194,10 @@ namespace TradeSummary
                 return;
             }
 
-            // Only snapshots whose exchange type is "DCE" update position profit. Quotes from
-            // other exchanges are ignored even if a code matches.
-            if (rsp.ExchangeType == "DCE")
+            // Only snapshots of the Dalian exchange (local exchange type "F2", which the quote
+            // fronts give for "DCE") update position profit. Quotes from other exchanges are
+            // ignored even if a code matches.
+            if (rsp.ExchangeType == "F2")
             {
                 //盈亏
                 foreach (var cmdPos in this.CmdPositionColl)

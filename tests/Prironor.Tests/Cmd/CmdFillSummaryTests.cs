@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Prironor.Business.Cmd.Services;
 using Prironor.Business.Core.Services;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.TradeCmd;
 using Prironor.Plugin.TradeCmd.Model;
 using Prironor.Tests.DBAccess;
@@ -79,6 +80,24 @@ namespace Prironor.Tests.Cmd
                 Assert.StartsWith(cmd.CmdId + ", ", lines[1]);
                 Assert.StartsWith(param.EntrustCode + ", ", lines[3]);
             }
+        }
+
+        /// <summary>
+        /// 组合持仓 of the summary: a pushed Dalian quote (exchange type "F2", as the quote fronts give
+        /// it) prices the command position on its contract, long 3 at 100 with the last at 105.
+        /// </summary>
+        [Fact]
+        public void A_dalian_quote_prices_the_command_position_on_its_contract()
+        {
+            Type type = typeof(OrderInfo).Assembly.GetType("TradeSummary.TradeSummaryViewModel");
+            object vm = Activator.CreateInstance(type, new ObservableCollection<OrderInfo>());
+            var positions = (ObservableCollection<CmdPosition>)Get(vm, "CmdPositionColl");
+            positions.Add(new CmdPosition { StrategyID = "S1", InstrumentID = "a2609", Direction = '1', PositionVolume = 3, PositionPrice = 100, CloseProfit = 2 });
+
+            type.GetMethod("OnQuoteSnapshot").Invoke(vm, new object[] { new RspQryHQSnapshot { Code = "a2609", ExchangeType = "F2", LastPx = 105 }, true });
+
+            Assert.Equal(15, positions[0].PositionProfit);
+            Assert.Equal(17, positions[0].Profit);
         }
     }
 }
