@@ -217,10 +217,6 @@ namespace TradeSummary
                             cmdPos.PositionProfit = Math.Round((double)(cmdPos.PositionPrice - rsp.LastPx) * cmdPos.PositionVolume, 4, MidpointRounding.ToEven);
                         }
                         cmdPos.Profit = Math.Round(cmdPos.PositionProfit + cmdPos.CloseProfit, 4, MidpointRounding.ToEven);
-                        // Only the first position whose instrument matches the quote is updated. A
-                        // later position on the same contract, such as another strategy or
-                        // direction, keeps its old profit.
-                        break;
                     }
                 }
             }

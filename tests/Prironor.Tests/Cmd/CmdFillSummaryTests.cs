@@ -99,5 +99,24 @@ namespace Prironor.Tests.Cmd
             Assert.Equal(15, positions[0].PositionProfit);
             Assert.Equal(17, positions[0].Profit);
         }
+
+        /// <summary>
+        /// Two command positions on one contract (another strategy, short 2 at 104): the quote prices
+        /// both, not only the first.
+        /// </summary>
+        [Fact]
+        public void A_quote_prices_every_command_position_on_its_contract()
+        {
+            Type type = typeof(OrderInfo).Assembly.GetType("TradeSummary.TradeSummaryViewModel");
+            object vm = Activator.CreateInstance(type, new ObservableCollection<OrderInfo>());
+            var positions = (ObservableCollection<CmdPosition>)Get(vm, "CmdPositionColl");
+            positions.Add(new CmdPosition { StrategyID = "S1", InstrumentID = "a2609", Direction = '1', PositionVolume = 3, PositionPrice = 100 });
+            positions.Add(new CmdPosition { StrategyID = "S2", InstrumentID = "a2609", Direction = '2', PositionVolume = 2, PositionPrice = 104, CloseProfit = 1 });
+
+            type.GetMethod("OnQuoteSnapshot").Invoke(vm, new object[] { new RspQryHQSnapshot { Code = "a2609", ExchangeType = "F2", LastPx = 105 }, true });
+
+            Assert.Equal(new[] { 15.0, -2.0 }, positions.Select(p => p.PositionProfit));
+            Assert.Equal(new[] { 15.0, -1.0 }, positions.Select(p => p.Profit));
+        }
     }
 }
