@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace StrategicPortfolioTrading
@@ -193,6 +194,15 @@ namespace StrategicPortfolioTrading
             }
             catch (Exception)
             {
+                // A failure after the strategy row is saved drops that row and the legs saved so
+                // far, as OneKey_Click does when a leg is rejected; 0 then reports the failure.
+                if (s != 0)
+                {
+                    Task.Factory.StartNew(() =>
+                    {
+                        ClientStrategyCRUD.deleteStrategy(s);
+                    });
+                }
                 return 0;
             }
             return s;
