@@ -15,8 +15,8 @@ namespace Prironor.CustomControls
         #region 前台接口
         /// <summary>
         /// Only the time of day is shown, but the date part is kept. Steps past midnight carry into
-        /// it: 23:59:59 plus one second shows 00:00:00 on the next day. With the default
-        /// DateTime.MinValue, stepping below 00:00:00 throws ArgumentOutOfRangeException.
+        /// it: 23:59:59 plus one second shows 00:00:00 on the next day. On the first day (the
+        /// default DateTime.MinValue) a step below 00:00:00 wraps within that day instead.
         /// </summary>
         [Description("获取或设置当前时间(精确到秒且日期无效)")]
         public DateTime UserTime
@@ -125,6 +125,12 @@ namespace Prironor.CustomControls
             // Mixed signs are combined into one span, so negative steps borrow. 10:00:00 plus (0,
             // -1, 0) gives 09:59:00.
             var timespan = new TimeSpan(hour, minute, second);
+            // The first day has no day before it, so a step below its 00:00:00 adds a day back:
+            // 00:00:00 minus one hour shows 23:00:00, as it does on any other date.
+            if (timespan < DateTime.MinValue - UserTime)
+            {
+                timespan = timespan + TimeSpan.FromDays(1);
+            }
             UserTime = UserTime + timespan; //重新赋值
         }
         #endregion

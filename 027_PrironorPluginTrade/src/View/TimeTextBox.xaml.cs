@@ -111,8 +111,13 @@ namespace Prironor.Plugin.Trade.View
                 return;
             }
             // TimeSpan normalises the parts, so adding one second to 10:59:59 gives 11:00:00 and
-            // the minute and hour boxes change too. A result outside the DateTime range throws.
+            // the minute and hour boxes change too. The first day (the default DateTime.MinValue)
+            // has no day before it, so a step below its 00:00:00 adds a day back and wraps within it.
             var timespan = new TimeSpan(hour, minute, second);
+            if (timespan < DateTime.MinValue - UserTime)
+            {
+                timespan += TimeSpan.FromDays(1);
+            }
             this.UserTime += timespan;
         }
 
