@@ -251,11 +251,8 @@ namespace SELLAFEN.MultipleCombRiskManager
                 }
 
                 (Container as QCControl)?.LogRegion.AddLog($"【{SelectHedgingGroup?.Name}】开启组合对冲成功,请关闭设置页面避免影响对冲计算效率!", HSLogLevel.Warn);
-                (Container as MultipleCombRiskManager).ManualOrderRegion.IsOrderEnabled = !SelectHedgingGroup.HedgingStatus && SelectHedgingGroup.HedgingCode != null;
-                // HedgingStatus is set only after IsOrderEnabled is computed, so manual ordering
-                // stays enabled after a start until UpdateStarus or another refresh recomputes it
-                // from the new status.
                 SelectHedgingGroup.HedgingStatus = true;
+                (Container as MultipleCombRiskManager).ManualOrderRegion.IsOrderEnabled = !SelectHedgingGroup.HedgingStatus && SelectHedgingGroup.HedgingCode != null;
                 SelectHedgingGroup?.TriggerHedging();
             }
             catch { }
