@@ -874,9 +874,9 @@ namespace SELLAFEN.OptionArbitrage
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Save()
 		{
-			// The save folder is taken from the stock option account, so a null account here
-			// throws before anything is written.
-			string accountID = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption).AccountID;
+			// The save folder is taken from the stock option account; without one it is the
+			// common folder that the screen also loads from.
+			string accountID = ((QCControl)base.Container).GetAccount(OptionGroupAccountType.StockOption)?.AccountID;
 			// Months with no strikes are dropped before saving, so only selections that can form a
 			// template are written to JSON.
 			foreach (string current in (from c in this.SelectedOptionTCodesDict
