@@ -367,8 +367,8 @@ namespace Prironor.Plugin.DataExport.ViewModel
             IsInterval = this.exportConfig.TimeModel == TimeModel.Timer;
             IsTimes = !IsInterval;
             BuildOutputPaths();
-            // When export is off, the timer keeps running from init and ticks still fire; only a
-            // running export needs the restart here.
+            // When export is off, the timer keeps running from init, but its ticks export nothing
+            // until IsExport is set; only a running export needs the restart here.
             if (IsExport)
             {
                 dataExportTimer.Stop();
@@ -474,6 +474,11 @@ namespace Prironor.Plugin.DataExport.ViewModel
         /// </summary>
         private void RunOnTimer(object source, System.Timers.ElapsedEventArgs e)
         {
+            // The timer runs from init on, so a tick exports only while export is switched on.
+            if (!IsExport)
+            {
+                return;
+            }
             // Locks on the config object, so a tick never reads the column lists or time list
             // while SaveConfig is rewriting them on another thread. System.Timers.Timer raises
             // Elapsed on a pool thread.
