@@ -186,8 +186,16 @@ namespace SELLAFEN.OptionVolatilitySmile
             }
 
             // This runs after IsRunning is cleared, because OnOptionClassChanged does nothing
-            // while IsRunning is true.
-            await OnOptionClassChanged();
+            // while IsRunning is true. After a failed load only the timer is armed, and its tick
+            // re-runs Initialize.
+            if (this.CheckGetDataIsAvaliable())
+            {
+                await OnOptionClassChanged();
+            }
+            else
+            {
+                this.SetTimerPeriod();
+            }
         }
 
         /// <summary>
