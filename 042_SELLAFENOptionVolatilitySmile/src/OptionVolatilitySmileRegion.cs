@@ -501,31 +501,37 @@ namespace SELLAFEN.OptionVolatilitySmile
             {
                 lock (RegionStateLockObj)
                 {
-                    // IsFirstSmile is true only while the series are being rebuilt, and it is
-                    // reset at the end of the lock.
-                    this.IsFirstSmile = true;
-                    if (this.VolatilityCallSmile.Series.Count() != 0)
+                    // The timer reaches this on a pool thread too, so the series are rebuilt
+                    // under the models' SyncRoot as well.
+                    lock (this.VolatilityCallSmile.SyncRoot)
+                    lock (this.VolatilityPutSmile.SyncRoot)
                     {
-                        this.VolatilityCallSmile.Series.Clear();
+                        // IsFirstSmile is true only while the series are being rebuilt, and it is
+                        // reset at the end of the lock.
+                        this.IsFirstSmile = true;
+                        if (this.VolatilityCallSmile.Series.Count() != 0)
+                        {
+                            this.VolatilityCallSmile.Series.Clear();
+                        }
+
+
+                        // The series have to exist before Onexpir indexes them by 3*i, and the add
+                        // order must match CallLines order.
+                        AddmLineSeriesByMul(CurOptionExpirations);
+                        this.VolatilityCallSmile.IsLegendVisible = false;
+                        Onexpir();
+
+                        if (this.VolatilityPutSmile.Series.Count() != 0)
+                        {
+                            this.VolatilityPutSmile.Series.Clear();
+                        }
+                        // The put series are rebuilt only after the call chart is done, both inside
+                        // the same RegionStateLockObj lock.
+                        AddMLineSeriesByMul(CurOptionExpirations);
+                        this.VolatilityPutSmile.IsLegendVisible = false;
+                        Addo();
+                        this.IsFirstSmile = false;
                     }
-
-
-                    // The series have to exist before Onexpir indexes them by 3*i, and the add
-                    // order must match CallLines order.
-                    AddmLineSeriesByMul(CurOptionExpirations);
-                    this.VolatilityCallSmile.IsLegendVisible = false;
-                    Onexpir();
-
-                    if (this.VolatilityPutSmile.Series.Count() != 0)
-                    {
-                        this.VolatilityPutSmile.Series.Clear();
-                    }
-                    // The put series are rebuilt only after the call chart is done, both inside
-                    // the same RegionStateLockObj lock.
-                    AddMLineSeriesByMul(CurOptionExpirations);
-                    this.VolatilityPutSmile.IsLegendVisible = false;
-                    Addo();
-                    this.IsFirstSmile = false;
                 }
 
             }
@@ -656,25 +662,31 @@ namespace SELLAFEN.OptionVolatilitySmile
                     return;
                 }
                 IsSmileIndex = false;
-                if (this.VolatilityCallSmile.Series.Count() != 0)
+                // The timer runs this on a pool thread, so the series are rebuilt under the
+                // models' SyncRoot, the lock the plot views render under.
+                lock (this.VolatilityCallSmile.SyncRoot)
+                lock (this.VolatilityPutSmile.SyncRoot)
                 {
-                    this.VolatilityCallSmile.Series.Clear();
-                }
-                if (this.VolatilityPutSmile.Series.Count() != 0)
-                {
-                    this.VolatilityPutSmile.Series.Clear();
-                }
-                // Series are cleared before they are re-added, so each refresh draws one fresh set
-                // of lines per expiry rather than stacking points onto old lines.
-                AddLineSeriesByMul(CurOptionExpirations);
-                this.VolatilityCallSmile.IsLegendVisible = true;
-                // The call chart is filled right after its series are added, and the put chart
-                // after that, in the same order.
-                OnCallIndexChanged();
-                AddLineSeriesByMuls(CurOptionExpirations);
-                this.VolatilityPutSmile.IsLegendVisible = true;
+                    if (this.VolatilityCallSmile.Series.Count() != 0)
+                    {
+                        this.VolatilityCallSmile.Series.Clear();
+                    }
+                    if (this.VolatilityPutSmile.Series.Count() != 0)
+                    {
+                        this.VolatilityPutSmile.Series.Clear();
+                    }
+                    // Series are cleared before they are re-added, so each refresh draws one fresh set
+                    // of lines per expiry rather than stacking points onto old lines.
+                    AddLineSeriesByMul(CurOptionExpirations);
+                    this.VolatilityCallSmile.IsLegendVisible = true;
+                    // The call chart is filled right after its series are added, and the put chart
+                    // after that, in the same order.
+                    OnCallIndexChanged();
+                    AddLineSeriesByMuls(CurOptionExpirations);
+                    this.VolatilityPutSmile.IsLegendVisible = true;
 
-                OnPutIndexChanged();
+                    OnPutIndexChanged();
+                }
 
             }
         }
