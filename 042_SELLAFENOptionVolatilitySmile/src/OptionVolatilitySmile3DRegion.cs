@@ -566,9 +566,12 @@ namespace SELLAFEN.OptionVolatilitySmile
             var dictIVShot = optionShot.ToDictionary(x => x.ProdCode);
             foreach (var optionCode in optionCodes)
             {
-                // Throws KeyNotFoundException when a code has no snapshot under its IVOptionCode,
-                // which is the market code followed by the product code.
-                var snapshot = dictIVShot[optionCode.IVOptionCode];
+                // A code with no snapshot under its IVOptionCode, such as an option of another
+                // class on the same market, is skipped.
+                if (!dictIVShot.TryGetValue(optionCode.IVOptionCode, out var snapshot))
+                {
+                    continue;
+                }
 
                 optionCode.Detla = snapshot.Delta; //Delta值
                 optionCode.Vega = snapshot.Vega;//Vega值

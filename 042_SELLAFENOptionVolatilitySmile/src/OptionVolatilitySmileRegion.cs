@@ -1217,76 +1217,82 @@ namespace SELLAFEN.OptionVolatilitySmile
             {
                 foreach (var item in this.AllOptionCodeDcit[this.CurOptionClass.IUVMarketCode])
                 {
-                    var quote2 = this.BaseOptionQuoteDict[item.OptionCode];
-                    // The mid price is the mean of the top offer and the top bid. For example,
-                    // offer 1.20 and bid 1.10 give 1.15. An empty book side throws, and the outer
-                    // catch ends the whole loop early.
-                    item.MiddleValue = (quote2.OfferInfos[0].Price + quote2.BidInfos[0].Price) / 2;
-                    item.ExercisePrice = (double)quote2.ExercisePrice;
-                    item.ExerciseDate = quote2.ExerciseDate;
-                    item.ExpireMonth = quote2.ExpireDate;
-                    item.Volume = quote2.TotalAmount;
-                    item.CallPut = quote2.CallPut;
-                    // When Position is 0, the open-interest field falls back to TotalAmount.
-                    item.UnCloseContract = quote2.Position == 0 ? (double)quote2.TotalAmount : quote2.Position;
-                    // IV figures are read from the IV snapshot keyed by "IV" plus the option
-                    // code, as set in InitOptionTCodes.
-                    var quote = IVOptionQuoteDict[item.IVOptionCode];
-                    item.Detla = (double)quote.Delta;
-                    item.Vega = ((double)quote.Vega);
-                    item.Gamma = ((double)quote.Gamma);
-                    item.TheoreticalPrice = ((double)quote.TheoPrice);
-                    item.Theta = ((double)quote.Theta);
-                    item.Rho = ((double)quote.Rho);
-                    item.ExtrinsicValue = ((double)quote.TimeValue);
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "C")
+                    try
                     {
-                        item.CallAskIV = (double)quote.IVOfferInfos[0].IV;
-                    }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "C")
-                    {
-                        item.CallBidIV = (double)quote.IVBidInfos[0].IV;
-                    }
-                    if (item.CallPut == "C")
-                    {
-                        item.CallTHIV = ((double)quote.TheoIV);
-                        try
+                        var quote2 = this.BaseOptionQuoteDict[item.OptionCode];
+                        // The mid price is the mean of the top offer and the top bid. For example,
+                        // offer 1.20 and bid 1.10 give 1.15. An empty book side throws, and that
+                        // option is skipped while the loop goes on.
+                        item.MiddleValue = (quote2.OfferInfos[0].Price + quote2.BidInfos[0].Price) / 2;
+                        item.ExercisePrice = (double)quote2.ExercisePrice;
+                        item.ExerciseDate = quote2.ExerciseDate;
+                        item.ExpireMonth = quote2.ExpireDate;
+                        item.Volume = quote2.TotalAmount;
+                        item.CallPut = quote2.CallPut;
+                        // When Position is 0, the open-interest field falls back to TotalAmount.
+                        item.UnCloseContract = quote2.Position == 0 ? (double)quote2.TotalAmount : quote2.Position;
+                        // IV figures are read from the IV snapshot keyed by "IV" plus the option
+                        // code, as set in InitOptionTCodes.
+                        var quote = IVOptionQuoteDict[item.IVOptionCode];
+                        item.Detla = (double)quote.Delta;
+                        item.Vega = ((double)quote.Vega);
+                        item.Gamma = ((double)quote.Gamma);
+                        item.TheoreticalPrice = ((double)quote.TheoPrice);
+                        item.Theta = ((double)quote.Theta);
+                        item.Rho = ((double)quote.Rho);
+                        item.ExtrinsicValue = ((double)quote.TimeValue);
+                        if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "C")
                         {
-                            // The underlying key is upper-cased to match the keys in
-                            // SubjectQuoteDict. A missing key throws, and the throw is rethrown.
-                            var pasr = (double)SubjectQuoteDict[item.Underlying.ToUpper()].LastPrice;
-                            // Call intrinsic value is max(0, underlying last - strike). For
-                            // example, last 3.2 and strike 3.0 give 0.2, and a strike of 3.5 gives
-                            // 0.
-                            item.InnerPalue = Math.Max(0, pasr - item.ExercisePrice);
+                            item.CallAskIV = (double)quote.IVOfferInfos[0].IV;
                         }
-                        catch (Exception e)
+                        if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "C")
                         {
-                            throw e;
+                            item.CallBidIV = (double)quote.IVBidInfos[0].IV;
+                        }
+                        if (item.CallPut == "C")
+                        {
+                            item.CallTHIV = ((double)quote.TheoIV);
+                            try
+                            {
+                                // The underlying key is upper-cased to match the keys in
+                                // SubjectQuoteDict. A missing key throws, and the throw is rethrown.
+                                var pasr = (double)SubjectQuoteDict[item.Underlying.ToUpper()].LastPrice;
+                                // Call intrinsic value is max(0, underlying last - strike). For
+                                // example, last 3.2 and strike 3.0 give 0.2, and a strike of 3.5 gives
+                                // 0.
+                                item.InnerPalue = Math.Max(0, pasr - item.ExercisePrice);
+                            }
+                            catch (Exception e)
+                            {
+                                throw e;
+                            }
+                        }
+                        if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "P")
+                        {
+                            item.PutAskIV = (double)quote.IVOfferInfos[0].IV;
+                        }
+                        if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "P")
+                        {
+                            item.PutBidIV = (double)quote.IVBidInfos[0].IV;
+                        }
+                        if (item.CallPut == "P")
+                        {
+                            item.PutTHIV = ((double)quote.TheoIV);
+                            try
+                            {
+                                var pasr = (double)SubjectQuoteDict[item.Underlying.ToUpper()].LastPrice;
+                                // Put intrinsic value is max(0, strike - underlying last). For
+                                // example, strike 3.0 and last 2.8 give 0.2.
+                                item.InnerPalue = Math.Max(0, item.ExercisePrice - pasr);
+                            }
+                            catch (Exception e)
+                            {
+                                throw e;
+                            }
                         }
                     }
-                    if (quote.IVOfferInfos != null && quote.IVOfferInfos.Count > 0 && item.CallPut == "P")
+                    catch
                     {
-                        item.PutAskIV = (double)quote.IVOfferInfos[0].IV;
-                    }
-                    if (quote.IVBidInfos != null && quote.IVBidInfos.Count > 0 && item.CallPut == "P")
-                    {
-                        item.PutBidIV = (double)quote.IVBidInfos[0].IV;
-                    }
-                    if (item.CallPut == "P")
-                    {
-                        item.PutTHIV = ((double)quote.TheoIV);
-                        try
-                        {
-                            var pasr = (double)SubjectQuoteDict[item.Underlying.ToUpper()].LastPrice;
-                            // Put intrinsic value is max(0, strike - underlying last). For
-                            // example, strike 3.0 and last 2.8 give 0.2.
-                            item.InnerPalue = Math.Max(0, item.ExercisePrice - pasr);
-                        }
-                        catch (Exception e)
-                        {
-                            throw e;
-                        }
                     }
                 }
             }

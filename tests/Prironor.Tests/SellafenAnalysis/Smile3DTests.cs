@@ -9,6 +9,7 @@ using HSUCF.WPF.Core;
 using IUV.Common.Models;
 using IUV.Core;
 using SELLAFEN;
+using SELLAFEN.OptionBase;
 using SELLAFEN.OptionVolatilitySmile;
 using Xunit;
 
@@ -24,6 +25,33 @@ namespace Prironor.Tests.SellafenAnalysis
     public class Smile3DTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>The 2D smile's region (OptionVolatilitySmileRegion), made the same way.</summary>
+        private static OptionVolatilitySmileRegion SmileRegion()
+        {
+            var region = (OptionVolatilitySmileRegion)RuntimeHelpers.GetUninitializedObject(typeof(OptionVolatilitySmileRegion));
+            typeof(ViewModelBase).GetConstructor(Type.EmptyTypes).Invoke(region, null);
+            return region;
+        }
+
+        [Fact]
+        public void SmileRefreshGoesPastAnotherClasssOptionToPriceTheNextOption()
+        {
+            var type = typeof(OptionVolatilitySmileRegion);
+            var region = SmileRegion();
+            region.CurOptionClass = new HSQCOTOptionClass(SELLAFENOptionHelper.Instance.GetOptionInfo("510050"));
+            // XSHG also lists another class's option, which 50ETF's snapshots don't hold.
+            var other = new OptionTCode { OptionCode = "10009001", IVOptionCode = "IV10009001" };
+            var call = new OptionTCode { OptionCode = "10008001", IVOptionCode = "IV10008001", Underlying = "510050" };
+            region.AllOptionCodeDcit = new Dictionary<string, List<OptionTCode>> { ["XSHG"] = new List<OptionTCode> { other, call } };
+            type.GetProperty("BaseOptionQuoteDict", Private).SetValue(region, new Dictionary<string, QuoteSnapshot> { ["10008001"] = new QuoteSnapshot { CallPut = "C", ExercisePrice = 2.8m, OfferInfos = { new BidOfferInfo { Price = 0.27m } }, BidInfos = { new BidOfferInfo { Price = 0.25m } } } });
+            type.GetField("iVOptionQuoteDict", Private).SetValue(region, new Dictionary<string, QuoteSnapshot> { ["IV10008001"] = new QuoteSnapshot { TheoIV = 0.2 } });
+            type.GetField("subjectQuoteDict", Private).SetValue(region, new Dictionary<string, QuoteSnapshot> { ["510050"] = new QuoteSnapshot { LastPrice = 3.0m } });
+
+            type.GetMethod("RefreshOptionTCodesBaseInitalOption", Private).Invoke(region, null);
+
+            Assert.Equal((0.26m, 0.2, 0.2), (call.MiddleValue, call.CallTHIV, Math.Round(call.InnerPalue, 4)));
+        }
 
         [Fact]
         public void HongKongMarketShowsEachExpirysHSICallsAtTheVolatilitiesOfTheirServedPrices()
