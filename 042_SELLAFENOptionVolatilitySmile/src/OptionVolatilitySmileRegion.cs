@@ -1757,8 +1757,11 @@ namespace SELLAFEN.OptionVolatilitySmile
                     {
                         // The chart is redrawn from the current data first, and the snapshots are
                         // fetched afterwards. Each tick therefore shows the data loaded by the
-                        // previous tick.
+                        // previous tick. The class's cached snapshots are emptied first, so the
+                        // tick fetches them afresh instead of reusing those of its first load.
                         this.OnIndexClassSelected();
+                        this.AllOptionIVQuoteDict[CurOptionClass.Name].Clear();
+                        this.AllBaseOptionQuoteDict[CurOptionClass.Name].Clear();
                         this.RefreshBaseInitalOptionIVSnapShot();
                         this.RefreshOptionTCodesBaseInitalOption();
                     }
