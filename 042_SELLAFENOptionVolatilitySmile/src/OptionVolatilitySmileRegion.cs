@@ -454,8 +454,8 @@ namespace SELLAFEN.OptionVolatilitySmile
                 finally
                 {
                     // Runs even when the try block throws, so the chart repaints with whatever
-                    // visibility was already applied.
-                    this.VolatilityCallSmile.InvalidatePlot(true);
+                    // visibility was already applied; before Init has made the chart there is none.
+                    this.VolatilityCallSmile?.InvalidatePlot(true);
                 }
             }
         }
@@ -487,7 +487,7 @@ namespace SELLAFEN.OptionVolatilitySmile
             }
             finally
             {
-                this.VolatilityPutSmile.InvalidatePlot(true);
+                this.VolatilityPutSmile?.InvalidatePlot(true);
             }
         }
         /// <summary>

@@ -35,6 +35,16 @@ namespace Prironor.Tests.SellafenAnalysis
         }
 
         [Fact]
+        public void SmileLineCheckboxesBeforeInitFindNoChartToRepaint()
+        {
+            var region = SmileRegion();
+            typeof(OptionVolatilitySmileRegion).GetField("RegionStateLockObj", Private).SetValue(region, new object());
+
+            Assert.Null(Record.Exception(() => region.OnCallChartChecked()));
+            Assert.Null(Record.Exception(() => region.OnPutChartChecked()));
+        }
+
+        [Fact]
         public void SmileRefreshGoesPastAnotherClasssOptionToPriceTheNextOption()
         {
             var type = typeof(OptionVolatilitySmileRegion);
