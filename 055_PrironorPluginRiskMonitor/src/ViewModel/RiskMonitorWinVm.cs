@@ -442,7 +442,8 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
             holdModel.TotalTheta = holdModel.NetExposure * a.Theta * a.ContractUnit;
             // Daily theta divides total theta by the number of remaining days.
             holdModel.TdTheta = holdModel.TotalTheta / holdModel.RemainingDays;
-            holdModel.PositionTheta = holdModel.TdTheta * holdModel.NetExposure * a.ContractUnit;
+            // TdTheta already counts the net contracts and the contract unit.
+            holdModel.PositionTheta = holdModel.TdTheta;
             holdModel.TotalVega = holdModel.NetExposure * a.Vega * a.ContractUnit;
             holdModel.PositionVega = holdModel.TotalVega * 0.01;
             holdModel.TotalRho = holdModel.NetExposure * a.Rho * a.ContractUnit;

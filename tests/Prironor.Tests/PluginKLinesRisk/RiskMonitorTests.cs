@@ -73,6 +73,17 @@ namespace Prironor.Tests.PluginKLinesRisk
             Assert.False(Limit(2, 1, total - 1).GetMonitorParam(row.TargetCode, 1).CheckAlert(total));
         }
 
+        // 2 lots of theta -0.5 at 10000 per lot, 10 days left: -1000 a day for the position.
+        [Fact]
+        public void PositionThetaCountsTheLotsOnce()
+        {
+            var row = new OptionRiskMonitorModel { NetExposure = 2, RemainingDays = 10 };
+            var vm = Monitor(null, null);
+            Step(vm, "UpdataIndexInHolds", row, new RspQryHQSnapshot { Theta = -0.5, ContractUnit = 10000 });
+            Assert.Equal(-1000, row.TdTheta, 6);
+            Assert.Equal(-1000, row.PositionTheta, 6);
+        }
+
         /// <summary>A monitor of the user as far as its Init goes without WPF (its maps, quote subscriber and account).</summary>
         private static RiskMonitorWinVm Monitor(UserBase user, QuoteSubscriber subscriber)
         {
