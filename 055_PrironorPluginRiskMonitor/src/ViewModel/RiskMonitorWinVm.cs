@@ -646,13 +646,16 @@ namespace Prironor.Plugin.RiskMonitor.ViewModel
             foreach (var uiModel in uiRootModel.SubList)
             {
                 OptionRiskMonitorModel newMonitor;
-                // A displayed child whose key is absent from this refresh is removed from the view
-                // and from the display index.
+                // A displayed child whose key is absent from this refresh is removed from the view,
+                // and it and its descendants from the display index.
                 if (!mHoldCode_HoldsByCodeType.TryGetValue(uiModel.HoldKey, out newMonitor))
                 {
                     removeUnit.Add(uiModel);
                     OptionRiskMonitorModel temp;
-                    mHoldByCodeExchange_RiskUnitOptionMap.TryRemove(uiModel.HoldKey, out temp);
+                    var removedKeys = new ConcurrentDictionary<string, OptionRiskMonitorModel>();
+                    updateRiskMonitors(uiModel, removedKeys);
+                    foreach (var key in removedKeys.Keys)
+                        mHoldByCodeExchange_RiskUnitOptionMap.TryRemove(key, out temp);
                 }
             }
             //移除
