@@ -179,31 +179,37 @@ namespace Prironor.Adapter
                 EntrustAmount = entrust.EntrustAmount,
                 EntrustKp = Converts.OptionConvert.ConvertBackFuturesDirection(entrust.EntrustOC),
                 EntrustProp = entrust.EntrustProp,
-                ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType)
+                ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType),
+                FundAccount = user?.AccountID
             };
-            // The flag is set to true before sending. Within the wait, RspEntrustNotice sets it to
-            // false with an error text, and RspOrderNotify keeps it true and records the entrust
-            // number. If neither callback fires within the wait, the order is reported as
-            // accepted.
-            hasOptionEntrust = true;
-            ClientService.GetInstance().Entrust(entrust_item, user);
-            var result = new StockOptionEntrustResponse();
-            // The result depends on callbacks that arrive on other threads. Only replies that land
-            // within these 500 ms are reflected in the response.
-            Thread.Sleep(500);
-            if (hasOptionEntrust)
+            // As in StockEntrust, the event is set by the answer to this order (matched by its
+            // account and order reference), or the wait ends after WaitAnswer with the order
+            // reported failed.
+            AutoResetEvent auto = new AutoResetEvent(false);
+            RspEntrust answer = null;
+            Action<RspEntrust> onAnswer = rsp =>
             {
-                result.HasError = !hasOptionEntrust;
-                // optionEntrustNo keeps the last value any order callback wrote, so with no
-                // callback in the wait it may hold an earlier order's number.
-                result.EntrustNo = optionEntrustNo;
+                if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference)
+                {
+                    answer = rsp;
+                    auto.Set();
+                }
+            };
+            ClientService.GetInstance().RspEntrustNotice += onAnswer;
+            bool accepted = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer) && answer.ErrorNo == 0;
+            ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            var result = new StockOptionEntrustResponse();
+            if (accepted)
+            {
+                result.HasError = !accepted;
+                result.EntrustNo = answer.EntrustNo;
                 result.EntrustStatus = EntrustStatus.Comitted;
                 return result;
             }
             else
             {
-                result.HasError = !hasOptionEntrust;
-                result.ErrorInfo = optionEntrustInfo;
+                result.HasError = !accepted;
+                result.ErrorInfo = answer?.ErrorInfo;
                 result.EntrustStatus = EntrustStatus.Invalid;
                 return result;
             }
@@ -319,8 +325,8 @@ namespace Prironor.Adapter
 
         private void ClientService_RspEntrustNotice(Prironor.DataModel.Rsponse.RspEntrust rspEntrust)
         {
-            // An answer with an error number clears the flag StockOptionEntrust reads after its
-            // wait; an accepted answer (ErrorNo 0) keeps the order accepted.
+            // Keeps whether the latest answer of any order was accepted (ErrorNo 0) and its text.
+            // StockOptionEntrust reads its own order's answer, not these fields.
             hasOptionEntrust = rspEntrust.ErrorNo == 0;
             optionEntrustInfo = rspEntrust.ErrorInfo;
         }
@@ -328,8 +334,8 @@ namespace Prironor.Adapter
 
         private void ClientService_RspOrderNotify(RspQryOrder rspOrder)
         {
-            // An order notice marks the pending option entrust as accepted and stores its number
-            // for StockOptionEntrust to return.
+            // Keeps the number of the latest order notice of any order. StockOptionEntrust takes
+            // its order's number from that order's own answer.
             hasOptionEntrust = true;
             optionEntrustNo = rspOrder.EntrustNo;
         }
@@ -844,7 +850,7 @@ namespace Prironor.Adapter
             return result;
         }
 
-        /// <summary>How long a stock order or cancel waits for the server's answer.</summary>
+        /// <summary>How long a stock or option order, or a stock cancel, waits for the server's answer.</summary>
         private static readonly TimeSpan WaitAnswer = TimeSpan.FromSeconds(5);
 
 

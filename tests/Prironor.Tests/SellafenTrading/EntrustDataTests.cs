@@ -5,6 +5,7 @@ using Prironor.DataModel.Request;
 using Prironor.Tests.BusinessCore;
 using SELLAFEN;
 using SELLAFEN.DataCenter;
+using System.Threading.Tasks;
 using Xunit;
 using EntrustStatus = SELLAFEN.EntrustStatus;
 
@@ -69,6 +70,22 @@ namespace Prironor.Tests.SellafenTrading
 
             Assert.False(response.HasError, response.ErrorInfo);
             Assert.Equal(EntrustStatus.Comitted, response.EntrustStatus);
+        }
+
+        [Fact]
+        public void OptionOrdersSentTogetherAreEachReportedByTheirOwnAnswer()
+        {
+            var option = new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCKOPTION });
+            StockOptionEntrustResponse Buy(double price) => s_data.StockOptionEntrust(new StockOptionEntrustRequest
+            {
+                ExchangeType = "1", OptionCode = "600000", EntrustBS = EntrustBS.EntrustBuy, EntrustAmount = 100, EntrustPrice = price,
+            }, option);
+
+            var accepted = Task.Run(() => Buy(9.50));
+            var refused = Task.Run(() => Buy(11.50));
+
+            Assert.False(accepted.Result.HasError, accepted.Result.ErrorInfo);
+            Assert.True(refused.Result.HasError);
         }
     }
 }
