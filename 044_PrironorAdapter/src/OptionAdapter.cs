@@ -407,10 +407,12 @@ namespace Prironor.Adapter
             // block against QueryOptionCodes, which locks the collection itself.
             lock (locker)
             {
+                 // Each snapshot p whose underlying is an ETF r. A snapshot with no underlying
+                 // (null) relates to none.
                  var rsptfs = from p in rspQryHQSnapshots
                             from r in rspQryHQSnapshots
                             where r.BusiType == Prironor.DataModel.Common.BusiType.E_TF &&
-                            r.UnderlyingCode.Contains(r.Code)
+                            p.UnderlyingCode?.Contains(r.Code) == true
                             select new ETFCodeQueryResponse
                             {
                                 FundCode = p.Code,

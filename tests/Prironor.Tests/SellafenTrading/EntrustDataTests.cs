@@ -1,10 +1,14 @@
 using Prironor.Adapter;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
+using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
 using Prironor.Tests.BusinessCore;
 using SELLAFEN;
 using SELLAFEN.DataCenter;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Xunit;
 using EntrustStatus = SELLAFEN.EntrustStatus;
@@ -86,6 +90,20 @@ namespace Prironor.Tests.SellafenTrading
 
             Assert.False(accepted.Result.HasError, accepted.Result.ErrorInfo);
             Assert.True(refused.Result.HasError);
+        }
+
+        [Fact]
+        public void EtfRelationsListTheSnapshotsWhoseUnderlyingIsAnEtf()
+        {
+            var adapter = new OptionAdapter(s_user);
+            typeof(OptionAdapter).GetField("rspQryHQSnapshots", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(adapter, new ObservableCollection<RspQryHQSnapshot>
+            {
+                new RspQryHQSnapshot { Code = "510050", UnderlyingCode = "510050", BusiType = BusiType.E_TF },
+                new RspQryHQSnapshot { Code = "10008001", UnderlyingCode = "510050" },
+                new RspQryHQSnapshot { Code = "600000" },
+            });
+
+            Assert.Equal(new[] { "510050>510050", "10008001>510050" }, adapter.QueryETFCode().Select(e => e.FundCode + ">" + e.StockCode));
         }
     }
 }
