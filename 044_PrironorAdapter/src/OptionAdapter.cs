@@ -1106,7 +1106,7 @@ namespace Prironor.Adapter
                             OptionCode = order.EntrustCode,
                             OptionName = order.CodeName,
                             StockCode = order.UnderlyingCode,
-                            ContractCode = order.CodeName,//合约代码
+                            ContractCode = order.EntrustCode,//合约代码
                             AccountID = order.FundAccount,//账户ID
                             WithdrawAmount=order.WithdrawAmount //撤销数量
                         });

@@ -151,8 +151,8 @@ namespace Prironor.Adapter.Converts
 
             item.EntrustTime = order.EntrustTime;
             item.EntrustOC = ConvertFuturesDirection(order.EntrustKp);
-            // ContractCode and OptionName both receive CodeName.
-            item.ContractCode = order.CodeName;
+            // ContractCode and OptionCode both receive the order's code; OptionName its name.
+            item.ContractCode = order.EntrustCode;
             item.OptionCode = order.EntrustCode;
             item.OptionName = order.CodeName;
             item.StockCode = order.UnderlyingCode;

@@ -3,6 +3,7 @@ using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq.Rsponse;
 using Prironor.DataModel.Request;
+using Prironor.DataModel.Rsponse;
 using Prironor.Tests.BusinessCore;
 using SELLAFEN;
 using SELLAFEN.DataCenter;
@@ -104,6 +105,14 @@ namespace Prironor.Tests.SellafenTrading
             });
 
             Assert.Equal(new[] { "510050>510050", "10008001>510050" }, adapter.QueryETFCode().Select(e => e.FundCode + ">" + e.StockCode));
+        }
+
+        [Fact]
+        public void AnOptionOrderRecordKeepsItsCodeAsContractCode()
+        {
+            var item = Prironor.Adapter.Converts.OptionConvert.ConvertToOptionEntrust(new RspQryOrder { EntrustCode = "10008009", CodeName = "50ETF购3月2600" });
+
+            Assert.Equal(("10008009", "50ETF购3月2600"), (item.ContractCode, item.OptionName));
         }
     }
 }

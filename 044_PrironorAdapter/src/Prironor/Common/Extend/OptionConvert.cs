@@ -195,7 +195,7 @@ namespace Prironor.Common.Extend
 
             ent.EntrustOC = ConvertFuturesDirection(order.EntrustKp);
 
-            ent.ContractCode = order.CodeName;
+            ent.ContractCode = order.EntrustCode;
 
             ent.OptionCode = order.EntrustCode;
 
