@@ -659,7 +659,7 @@ namespace Prironor.Adapter
             var holds = ClientService.GetInstance().GetAllHolds("").Where(h => Product(h.EntrustCode) == '1' || Product(h.EntrustCode) == '2' /*期权、期货*/);
             return holds.Select(hold => new FutureHoldInfoQueryResponse()
             {
-                ContractCode = hold.CodeName,
+                ContractCode = hold.EntrustCode,
                 EntrustBS = hold.EntrustBs == '1' ? EntrustBS.EntrustBuy : EntrustBS.EntrustSell,
                 HoldAmount = hold.HoldAmount,
                 EnableAmount = hold.EnableAmount,
@@ -1155,7 +1155,7 @@ namespace Prironor.Adapter
             var datahold = from hold in ClientService.GetInstance().GetAllHolds("").Where(e => Product(e.EntrustCode) == '1' || Product(e.EntrustCode) == '2' /*期权、期货*/)
                            select new FutureHoldInfoQueryResponse()
                            {
-                               ContractCode = hold.CodeName,
+                               ContractCode = hold.EntrustCode,
                                EntrustBS = hold.EntrustBs == '1' ? EntrustBS.EntrustBuy : EntrustBS.EntrustSell,
                                HoldAmount = hold.HoldAmount,
                                EnableAmount = hold.EnableAmount,

@@ -114,5 +114,14 @@ namespace Prironor.Tests.SellafenTrading
 
             Assert.Equal(("10008009", "50ETF购3月2600"), (item.ContractCode, item.OptionName));
         }
+
+        [Fact]
+        public void FuturesHoldsCarryTheirContractCode()
+        {
+            new FuturesLoginTests();
+            var holds = new OptionAdapter(ClientService.GetInstance().GetUserBaseByStrAcount("8001")).QueryFutureHold("F80001");
+
+            Assert.Contains(holds, h => h.ContractCode == "IF2612");
+        }
     }
 }
