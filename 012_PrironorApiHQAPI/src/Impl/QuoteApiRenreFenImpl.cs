@@ -92,7 +92,7 @@ namespace Prironor.Api.HQAPI.Impl
             {
                 adaptername = "adpt_CTP2miniMdApi";                
             }
-            else if (this._Config.SysType == SystemType.HSMdAPi2 || this._Config.SysType == SystemType.HSMd)
+            else if (this._Config.SysType == SystemType.HSMdAPi2 || this._Config.SysType == SystemType.HSMd || this._Config.SysType == SystemType.HSMdApiV3)
             {
                 adaptername = "adpt_HSMdApi";                
             }

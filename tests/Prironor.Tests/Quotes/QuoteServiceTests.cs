@@ -2,16 +2,20 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using H5Sdk;
+using HSInsSDK;
 using Prironor.Api.H5Link;
 using Prironor.Api.HQAPI.Api;
+using Prironor.Api.HQAPI.Impl;
 using Prironor.Api.HQAPI.Services;
 using Prironor.Common.Config;
 using Prironor.DataModel.Common;
 using Prironor.DataModel.Hq;
 using Prironor.DataModel.Hq.Request;
 using Prironor.DataModel.Hq.Rsponse;
+using SolsaRio;
 using Xunit;
 
 namespace Prironor.Tests.Quotes
@@ -19,7 +23,7 @@ namespace Prironor.Tests.Quotes
     /// <summary>
     /// Quotes through HQServiceMgr from the shipped H5 server (Config/ServerConfig.xml, SystemType
     /// H5): the H5 implementation (046, loaded from MtLib/Prironor.Api) over the H5 SDK
-    /// stand-in's quote book (H5Quotes.json).
+    /// stand-in's quote book (H5Quotes.json); also the gateway quote API's adapter.
     /// </summary>
     [Collection("SqlQueueService")]
     public class QuoteServiceTests
@@ -56,6 +60,8 @@ namespace Prironor.Tests.Quotes
                 return h5;
             }
         }
+
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
         private static RspQryHQSnapshot Query(BusiType key, string exchangeType, string code)
         {
@@ -145,6 +151,19 @@ namespace Prironor.Tests.Quotes
             {
                 mgr.OnFastDepthMarketData -= onPush;
             }
+        }
+
+        [Fact]
+        public void AV3QuoteServerOpensTheHSQuoteAdapter()
+        {
+            // SystemType v (the V3 quote API) takes the HS quote adapter, as HSMd and HSMdAPi2 do, at the gateway's quote front.
+            var api = new QuoteApiRenreFenImpl(new UserBase { AccountID = "90001" }, new ServerConfig { SysType = SystemType.HSMdApiV3, IP = "127.0.0.1:9004" });
+            try
+            {
+                var session = (MdSession)typeof(CSolsaRio).GetField("session", Private).GetValue(typeof(QuoteApiRenreFenImpl).GetField("api", Private).GetValue(api));
+                Assert.Equal("adpt_HSMdApi", session.Adapter);
+            }
+            finally { api.Release(); }
         }
     }
 }
