@@ -416,7 +416,7 @@ namespace Prironor.Api.HQAPI.Services
         /// <returns></returns>
         public int QryKLines(ReqKLinesStruct req, System.Action<RspKLines> callbackAction)
         {
-            var api = GetQuoteApi(BusiType.History);
+            var api = this.HisHqApi ?? GetQuoteApi(BusiType.History);
             if (api != null)
             {
                 return api.QryKLines(req, callbackAction);

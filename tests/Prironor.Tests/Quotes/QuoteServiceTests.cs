@@ -23,7 +23,8 @@ namespace Prironor.Tests.Quotes
     /// <summary>
     /// Quotes through HQServiceMgr from the shipped H5 server (Config/ServerConfig.xml, SystemType
     /// H5): the H5 implementation (046, loaded from MtLib/Prironor.Api) over the H5 SDK
-    /// stand-in's quote book (H5Quotes.json); also the gateway quote API's adapter.
+    /// stand-in's quote book (H5Quotes.json); also the gateway quote API's adapter and where
+    /// K-line queries go.
     /// </summary>
     [Collection("SqlQueueService")]
     public class QuoteServiceTests
@@ -62,6 +63,14 @@ namespace Prironor.Tests.Quotes
         }
 
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>A quote connection answering K-line queries with a fixed result.</summary>
+        private sealed class KLinesApi : QuoteApi
+        {
+            private readonly int answer;
+            public KLinesApi(int answer) : base(new ServerConfig()) { this.answer = answer; }
+            public override int QryKLines(ReqKLinesStruct req, Action<RspKLines> callbackAction) { return answer; }
+        }
 
         private static RspQryHQSnapshot Query(BusiType key, string exchangeType, string code)
         {
@@ -164,6 +173,16 @@ namespace Prironor.Tests.Quotes
                 Assert.Equal("adpt_HSMdApi", session.Adapter);
             }
             finally { api.Release(); }
+        }
+
+        [Fact]
+        public void KLinesGoToTheHistoryServerBesideAMasterLiveConnection()
+        {
+            // A manager of its own, holding a master live connection (no K-lines: -1) and the history connection (0).
+            var mgr = (HQServiceMgr)Activator.CreateInstance(typeof(HQServiceMgr), true);
+            ((ConcurrentDictionary<BusiType, QuoteApi>)typeof(HQServiceMgr).GetField("HqApiDic", Private).GetValue(mgr)).TryAdd(BusiType.MasterHq, new KLinesApi(-1));
+            typeof(HQServiceMgr).GetField("HisHqApi", Private).SetValue(mgr, new KLinesApi(0));
+            Assert.Equal(0, mgr.QryKLines(new ReqKLinesStruct { Code = "510050" }, r => { }));
         }
     }
 }
