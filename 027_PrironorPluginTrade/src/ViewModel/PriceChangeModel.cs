@@ -260,8 +260,8 @@ namespace Prironor.Plugin.Trade.ViewModel
 
         private void ChangeOrderPrice()
         {
-            // Strategy orders take precedence. When the strategy order is found, only the price is
-            // sent to the strategy service, and the quantity field is not used.
+            // Strategy orders take precedence. When the strategy order is found, the new price and
+            // the quantity still to fill are sent to the strategy service.
             if (CmdModifyOrder())
             {
                 return ;
@@ -528,6 +528,7 @@ namespace Prironor.Plugin.Trade.ViewModel
                     parma.SessionNo = SessionNo;
                     parma.EntrustRef = EntrustReference;
                     parma.Price = EntrustPrice;
+                    parma.Amount = EntrustAmount - currentOrder.BusinessAmount;
                     CMDService.GetInstance().ModifyOrderPrice(TradeCmdFrameType.ModifyCmdOrder, "", parma);
                     return true;
                 }
