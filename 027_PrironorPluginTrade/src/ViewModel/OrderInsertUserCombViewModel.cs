@@ -500,7 +500,7 @@ namespace Prironor.Plugin.Trade.ViewModel
             set
             {
                 _entrustBS = value;
-                RaisePropertyChanged("EntrustBS");
+                RaisePropertyChanged("EntrustBs");
 
                 if (SelectedCode != null)
                 {
