@@ -437,21 +437,26 @@ namespace SELLAFEN.DataCenter
                 }
                 stockEntrust.Account = account.Account;
                 stockEntrust.ModelID = account.ModelId;
-                int requestId = dApi.StockEntrustAsync(stockEntrust);
-                var pending = new StockOrderState()
+                // The push handlers look the request up under addSubscribersLokc, so a push that
+                // arrives while the order is being sent waits until its pending entry is stored.
+                lock (addSubscribersLokc)
                 {
-                    requestId = requestId,
-                    Request = stockEntrust,
-                    OrderDate = DateTime.Now.AddSeconds(10),
-                    stockEntrustCallBack = response,
-                    BatchNo = stockEntrust.BatchNo,
-                    requestType = StockRequestType.Entrust
-                };
-                // If no push arrives within 10 seconds, POrderTimeoutCallBack tries to match the
-                // order among known entrusts and then reports it through the callback.
-                var timeout = SELLAFENContext.Timer.AddOneTimeAction(TimeSpan.FromSeconds(10), o => POrderTimeoutCallBack(pending), null);
-                pending.cts = timeout;
-                stockOrders.TryAdd(requestId, pending);
+                    int requestId = dApi.StockEntrustAsync(stockEntrust);
+                    var pending = new StockOrderState()
+                    {
+                        requestId = requestId,
+                        Request = stockEntrust,
+                        OrderDate = DateTime.Now.AddSeconds(10),
+                        stockEntrustCallBack = response,
+                        BatchNo = stockEntrust.BatchNo,
+                        requestType = StockRequestType.Entrust
+                    };
+                    // If no push arrives within 10 seconds, POrderTimeoutCallBack tries to match the
+                    // order among known entrusts and then reports it through the callback.
+                    var timeout = SELLAFENContext.Timer.AddOneTimeAction(TimeSpan.FromSeconds(10), o => POrderTimeoutCallBack(pending), null);
+                    pending.cts = timeout;
+                    stockOrders.TryAdd(requestId, pending);
+                }
             }
             catch
             {
@@ -554,38 +559,43 @@ namespace SELLAFEN.DataCenter
                     response?.Invoke(new StockWithdrawResponse() { HasError = true, ErrorInfo = "非股票账户，无法撤单" });
                     return;
                 }
-                int requestId = dApi.StockWithdrawAsync(request.EntrustNo);
-                // Keyed by code plus entrust number, the same form as the entrust key. The entrust
-                // push handler uses it to cancel the timer once the withdraw takes effect.
-                stockWdRequestIds.TryAdd(request.Code + request.EntrustNo, requestId);
-                var pending = new StockOrderState()
+                // As in StockEntrustAsyc, an error push for this request waits for its entry.
+                lock (addSubscribersLokc)
                 {
-                    OrderDate = DateTime.Now.AddSeconds(10),
-                    stockWithDrawCalback = response,
-                    BatchNo = request.EntrustNo,
-                    requestType = StockRequestType.Withdraw
-                };
-                var timeout = SELLAFENContext.Timer.AddOneTimeAction(TimeSpan.FromSeconds(10), o =>
-                {
-                    var entrust = dCenter.GetResponse(request.Code + request.EntrustNo, UnderlyingTypeEnum.Secu);
-                    // When the entrust has already left the trading state, the withdraw took
-                    // effect and no re-query is needed.
-                    if (entrust != null && !ArbitrageHelper.IsStockOnTrading(entrust.EntrustStatus))
+                    int requestId = dApi.StockWithdrawAsync(request.EntrustNo);
+                    // Keyed by code plus entrust number, the same form as the entrust key. The
+                    // entrust push handler uses it to cancel the timer once the withdraw takes
+                    // effect.
+                    stockWdRequestIds.TryAdd(request.Code + request.EntrustNo, requestId);
+                    var pending = new StockOrderState()
                     {
-                        return;
-                    }
-                    SELLAFENUserContext.Logger.LogWarn(string.Format("撤单超时，重新查询委托{0}", request.EntrustNo), null);
-                    var entrusts = dApi.QueryStockEntrustByBatchNo(null, request.EntrustNo);
-                    if (entrusts != null)
+                        OrderDate = DateTime.Now.AddSeconds(10),
+                        stockWithDrawCalback = response,
+                        BatchNo = request.EntrustNo,
+                        requestType = StockRequestType.Withdraw
+                    };
+                    var timeout = SELLAFENContext.Timer.AddOneTimeAction(TimeSpan.FromSeconds(10), o =>
                     {
-                        foreach (var item in entrusts)
+                        var entrust = dCenter.GetResponse(request.Code + request.EntrustNo, UnderlyingTypeEnum.Secu);
+                        // When the entrust has already left the trading state, the withdraw took
+                        // effect and no re-query is needed.
+                        if (entrust != null && !ArbitrageHelper.IsStockOnTrading(entrust.EntrustStatus))
                         {
-                            DApi_SecuEntrustReturn(item);
+                            return;
                         }
-                    }
-                }, null);
-                pending.cts = timeout;
-                stockOrders.TryAdd(requestId, pending);
+                        SELLAFENUserContext.Logger.LogWarn(string.Format("撤单超时，重新查询委托{0}", request.EntrustNo), null);
+                        var entrusts = dApi.QueryStockEntrustByBatchNo(null, request.EntrustNo);
+                        if (entrusts != null)
+                        {
+                            foreach (var item in entrusts)
+                            {
+                                DApi_SecuEntrustReturn(item);
+                            }
+                        }
+                    }, null);
+                    pending.cts = timeout;
+                    stockOrders.TryAdd(requestId, pending);
+                }
             }
             catch
             {
@@ -1269,20 +1279,23 @@ namespace SELLAFEN.DataCenter
         private void DApi_SecuErrorResponse(StockErrorResponse a)
         {
             SELLAFENUserContext.Logger.LogDebug("下单出现错误" + JsonConvert.SerializeObject(a), null);
-            // Pushes for unknown or already finished request ids are ignored, so each callback
-            // fires at most once.
-            if (!stockOrders.TryRemove(a.RequestId, out StockOrderState pending))
+            lock (addSubscribersLokc)
             {
-                return;
-            }
+                // Pushes for unknown or already finished request ids are ignored, so each callback
+                // fires at most once.
+                if (!stockOrders.TryRemove(a.RequestId, out StockOrderState pending))
+                {
+                    return;
+                }
 
-            if (pending.requestType == StockRequestType.Entrust)
-            {
-                pending.stockEntrustCallBack?.Invoke(new StockEntrustResponse() { HasError = true, ErrorInfo = a.ErrorInfo });
-            }
-            else if (pending.requestType == StockRequestType.Withdraw)
-            {
-                pending.stockWithDrawCalback?.Invoke(new StockWithdrawResponse() { EntrustNo = pending.EntrustNo, ErrorInfo = a.ErrorInfo, HasError =true });
+                if (pending.requestType == StockRequestType.Entrust)
+                {
+                    pending.stockEntrustCallBack?.Invoke(new StockEntrustResponse() { HasError = true, ErrorInfo = a.ErrorInfo });
+                }
+                else if (pending.requestType == StockRequestType.Withdraw)
+                {
+                    pending.stockWithDrawCalback?.Invoke(new StockWithdrawResponse() { EntrustNo = pending.EntrustNo, ErrorInfo = a.ErrorInfo, HasError =true });
+                }
             }
         }
 

@@ -1,3 +1,7 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using Prironor.Adapter;
 using Prironor.Business.Core.Services;
 using Prironor.DataModel.Common;
@@ -9,8 +13,6 @@ using SELLAFEN;
 using SELLAFEN.DataCenter;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using Xunit;
 using EntrustStatus = SELLAFEN.EntrustStatus;
 
@@ -122,6 +124,36 @@ namespace Prironor.Tests.SellafenTrading
             var holds = new OptionAdapter(ClientService.GetInstance().GetUserBaseByStrAcount("8001")).QueryFutureHold("F80001");
 
             Assert.Contains(holds, h => h.ContractCode == "IF2612");
+        }
+
+        [Fact]
+        public void StockOrderRefusedByAPushWhileItIsBeingSentReportsTheRefusal()
+        {
+            var data = new TradeData();
+            data.SetDataApi(DispatchProxy.Create<IDataApi, RefusingCounter>());
+            var reported = new TaskCompletionSource<StockEntrustResponse>();
+            data.StockEntrustAsyc(new StockEntrustRequest { ExchangeType = "1", StockCode = "600000", EntrustAmount = 100, EntrustPrice = 9.50 },
+                new TriggerInfos(new Account { AccountID = "70001", AccountType = OptionGroupAccountType.STOCK }), true, r => reported.TrySetResult(r));
+
+            Assert.True(reported.Task.Wait(TimeSpan.FromSeconds(5)), "the refusal was not reported");
+            Assert.Equal((true, "refused"), (reported.Task.Result.HasError, reported.Task.Result.ErrorInfo));
+        }
+
+        /// <summary>A counter that refuses request 7 from its push thread before the send returns.</summary>
+        public class RefusingCounter : DispatchProxy
+        {
+            private SecuErrorEventHandler refused;
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                if (method.Name == "add_SecuErrorResponse") refused += (SecuErrorEventHandler)args[0];
+                if (method.Name != nameof(IDataApi.StockEntrustAsync))
+                    return method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
+                var push = new Thread(() => refused(new StockErrorResponse { RequestId = 7, ErrorInfo = "refused" }));
+                push.Start();
+                push.Join(500);
+                return 7;
+            }
         }
     }
 }
