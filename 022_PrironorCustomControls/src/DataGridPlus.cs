@@ -99,14 +99,14 @@ namespace Prironor.CustomControls
                     {
                         string text = string.Empty;
                         var content = column.GetCellContent(row);
-                        // A cell with null or hidden content adds no field and no comma. Such a
-                        // row has fewer fields than the header.
+                        // A cell with null or hidden content adds an empty field, so every row has
+                        // as many fields as the header.
                         if (content != null && content.Visibility == Visibility.Visible)
                         {
                             text = GetElementTxt(content);
                             csvData.Append(text??string.Empty);
-                            csvData.Append(',');
                         }
+                        csvData.Append(',');
                     }
                 }
                 csvData.Append("\r\n");
