@@ -129,11 +129,12 @@ namespace SELLAFEN.Common
             List<TradeTimePeriod> list = new List<TradeTimePeriod>();
             // Takes the first 100 products of the market ordered by contract multiplier and
             // matches on the leading letter group of the code, compared case-insensitively. For
-            // example, "rb2405" matches any product whose letters are "RB". FirstOrDefault gives
-            // null when nothing matches, and the next line then throws.
+            // example, "rb2405" matches any product whose letters are "RB". When none of them
+            // matches, the contract's own snapshot is used.
             var quoteSnap = ((IUV.Adapter.Quote.IQuoteBase)IuvContext.QuoteAdapter).GetSortGroup(null, new List<string>() { MarketCode },
                            IUV.Common.Models.SpecialMarker.HasSharePerHand, "ContractMultiplier", null, 0, 100, IUV.Common.Models.SortType.Descending,
-                           null).FirstOrDefault(qs => Regex.Match(qs.ProdCode, "[a-zA-Z]+").ToString().ToUpper() == Regex.Match(ContractCode, "[a-zA-Z]+").ToString().ToUpper().ToUpper());
+                           null).FirstOrDefault(qs => Regex.Match(qs.ProdCode, "[a-zA-Z]+").ToString().ToUpper() == Regex.Match(ContractCode, "[a-zA-Z]+").ToString().ToUpper().ToUpper())
+                           ?? IuvContext.QuoteAdapter.GetSnapshot(ContractCode, MarketCode);
             result.ContractMultiplier = quoteSnap.SharesPerHand;
             var codeProperty = ((IUV.Adapter.Quote.IQuoteBase)IuvContext.QuoteAdapter).GetCodeProperty(new List<QuoteCode>() {
                   new QuoteCode(quoteSnap.ProdCode,quoteSnap.MarketCode)

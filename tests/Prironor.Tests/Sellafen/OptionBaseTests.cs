@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using IUV.Adapter.Quote;
 using IUV.Common.Models;
 using IUV.Core;
 using SELLAFEN.OptionBase;
@@ -100,6 +101,35 @@ namespace Prironor.Tests.Sellafen
             Assert.Equal(2, months.Count);
             Assert.True(months[0].ExpireDate < months[1].ExpireDate);
             Assert.All(months, m => Assert.Equal(("510050", "XSHG"), (m.Underlying.ProdCode, m.Underlying.MarketCode)));
+        }
+
+        /// <summary>A market of its own (XTST) whose first 100 products by multiplier are all CU contracts.</summary>
+        private sealed class FuturesMarket : VirtualQuoteBase
+        {
+            public override IList<QuoteSnapshot> GetSortGroup(IList<QuoteCode> codes, IList<string> marketCodes, SpecialMarker marker, string sortField, IList<string> fields, int start, int count, SortType sortType, Action<IList<QuoteSnapshot>> callback = null)
+            {
+                return marketCodes?.Contains("XTST") == true ? Enumerable.Range(0, count).Select(i => new QuoteSnapshot { ProdCode = "CU" + i, MarketCode = "XTST", SharesPerHand = 5 }).ToList() : new List<QuoteSnapshot>();
+            }
+
+            public override QuoteSnapshot GetSnapshot(string prodCode, string marketCode, object targetObj = null, Action<QuoteSnapshot> callback = null)
+            {
+                return prodCode == "RB2405" && marketCode == "XTST" ? new QuoteSnapshot { ProdCode = prodCode, MarketCode = marketCode, SharesPerHand = 10 } : null;
+            }
+
+            public override IList<CodeProperty> GetCodeProperty(List<QuoteCode> codes)
+            {
+                return codes?.Any(c => c.ProdCode == "RB2405") == true ? new List<CodeProperty> { new CodeProperty { MinMove = 1, PriceScaleUnit = "1" } } : new List<CodeProperty>();
+            }
+        }
+
+        [Fact]
+        public void MultiplierOfAFutureBeyondTheFirstProductsComesFromItsOwnSnapshot()
+        {
+            IuvContext.QuoteAdapter.Register(new FuturesMarket());
+
+            var unit = SELLAFEN.Common.FutureHelper.GetMultiplierChangedUnit("RB2405", "XTST");
+
+            Assert.Equal((10, 1.0), (unit.ContractMultiplier, unit.ChangedUnit));
         }
 
         [Fact]
