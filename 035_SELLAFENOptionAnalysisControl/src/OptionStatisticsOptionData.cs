@@ -389,7 +389,7 @@ namespace SELLAFEN.OptionAnalysisControl
         /// <param name="shot"></param>
         public void UpdateIVAccount(QuoteSnapshot shot)
         {
-            var value = _Infos.Values.FirstOrDefault();
+            var value = _Infos.Values.FirstOrDefault(item => item.IVCode == shot.ProdCode);
             int belongIndex = GetBelongIndex((double)shot.Delta);
             if (belongIndex != value.BelongIndex)
             {

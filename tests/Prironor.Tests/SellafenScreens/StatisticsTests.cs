@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using IUV.Common.Models;
 using SELLAFEN.HistoryImpliedVolatilityCorrelation;
 using SELLAFEN.OptionAnalysisControl;
 using Xunit;
@@ -55,6 +56,24 @@ namespace Prironor.Tests.SellafenScreens
                 var header = data.DataList[0];
                 Assert.Equal(("买入日交易量", "卖出日交易量", "总日交易量"), (header.BuyData, header.SellData, header.TotalData));
                 Assert.Equal(("35.00%", "50(25.00%)"), (data.DataList[3].TotalData, data.DataList[8].TotalData));
+            }
+        }
+
+        /// <summary>Option statistics (035): an IV update of the second option, a put whose delta stays in its band (0.40-0.60), redraws no row.</summary>
+        [Fact]
+        public void IVUpdateOfAnOptionStillInItsBandRedrawsNoRow()
+        {
+            using (var data = new OptionStatisticsOptionData())
+            {
+                typeof(OptionStatisticsOptionData).GetField("_Infos", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(data, new Dictionary<string, OSOptionSimgleData>
+                {
+                    ["C1"] = new OSOptionSimgleData { Code = "C1", IVCode = "IVC1", IsCall = true },
+                    ["P1"] = new OSOptionSimgleData { Code = "P1", IVCode = "IVP1", BelongIndex = 2 },
+                });
+
+                data.UpdateIVAccount(new QuoteSnapshot { ProdCode = "IVP1", Delta = -0.5 });
+
+                Assert.Equal(("总日交易量", null), (data.DataList[0].TotalData, data.DataList[9].TotalData));
             }
         }
     }
