@@ -395,13 +395,13 @@ namespace SELLAFEN.OptionAnalysisControl
             {
                 if (belongIndex != -1)
                 {
-                    DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, _DeltaStatistics[belongIndex].Count / (decimal)_Infos.Count);
+                    DataList[7 + belongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, Percent(_DeltaStatistics[belongIndex].Count, TotalDealAmount));
                     if (value.IsCall)
                     {
-                        DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, _DeltaStatistics[belongIndex].BuyCount / (decimal)_Infos.Count);
+                        DataList[7 + belongIndex].BuyData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].BuyCount, Percent(_DeltaStatistics[belongIndex].BuyCount, BuyTotalDealAmount));
                     }
                 }
-                DataList[value.BelongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[belongIndex].Count, _DeltaStatistics[belongIndex].Count / (decimal)_Infos.Count);
+                DataList[7 + value.BelongIndex].TotalData = string.Format("{0}({1:N2}%)", _DeltaStatistics[value.BelongIndex].Count, Percent(_DeltaStatistics[value.BelongIndex].Count, TotalDealAmount));
             }
         }
 

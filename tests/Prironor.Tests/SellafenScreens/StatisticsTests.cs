@@ -76,5 +76,22 @@ namespace Prironor.Tests.SellafenScreens
                 Assert.Equal(("总日交易量", null), (data.DataList[0].TotalData, data.DataList[9].TotalData));
             }
         }
+
+        /// <summary>Option statistics (035): a call moving into the 0.40-0.60 band (50 of 200 lots, 30 of the 100 call lots) redraws that band's row as the summary does.</summary>
+        [Fact]
+        public void IVUpdateMovingACallIntoABandRedrawsThatBandInPercent()
+        {
+            using (var data = new OptionStatisticsOptionData { TotalDealAmount = 200, BuyTotalDealAmount = 100 })
+            {
+                var type = typeof(OptionStatisticsOptionData);
+                type.GetField("_Infos", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(data, new Dictionary<string, OSOptionSimgleData> { ["C1"] = new OSOptionSimgleData { Code = "C1", IVCode = "IVC1", IsCall = true } });
+                var band = ((List<OSDeltaSection>)type.GetField("_DeltaStatistics", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data))[2];
+                (band.Count, band.BuyCount) = (50, 30);
+
+                data.UpdateIVAccount(new QuoteSnapshot { ProdCode = "IVC1", Delta = 0.5 });
+
+                Assert.Equal(("总日交易量", "50(25.00%)", "30(30.00%)"), (data.DataList[0].TotalData, data.DataList[9].TotalData, data.DataList[9].BuyData));
+            }
+        }
     }
 }
