@@ -1278,7 +1278,7 @@ namespace SELLAFEN.OptionRiskManager
                         // or before it. If there are none, LastOrDefault gives 0, and the point is
                         // then skipped by the AtmVega != 0 check.
                         KeyValuePair<DateTime, double>[] atms1 = AtmcodeCallVega.Where(atm => atm.Key <= time).ToArray();
-                        atms1.OrderBy(e => e.Key);
+                        atms1 = atms1.OrderBy(e => e.Key).ToArray();
                         AtmVega = atms1.LastOrDefault().Value;
                     }
 

@@ -1,7 +1,11 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using IUV.Common.Models;
 using SELLAFEN;
 using SELLAFEN.OptionRiskManager;
 using Xunit;
@@ -102,6 +106,30 @@ namespace Prironor.Tests.SellafenTrading
             Fill(monitor, "OnFutuEntrustUpdateIn", new FutureEntrustQueryResponse { ContractCode = "IF2406", ExchangeType = "CFFEX", EntrustBS = EntrustBS.Sell, FuturesDirection = FuturesDirection.CloseOut }, 0, -4);
 
             Assert.Equal((8, 3, 5), (hold.EnableAmount, hold.OldEnableAmount, hold.TodayEnableAmount));
+        }
+
+        [Fact]
+        public void PointWithoutAtmVegaUsesTheLatestEarlierAtmVega()
+        {
+            var t = new DateTime(2024, 6, 3, 9, 31, 0);
+            var option = new OROptionCode { OptionCode = "C3000" };
+            option.UpdateHold(10, EntrustBS.Buy);
+            var region = new ORPositionVolatility
+            {
+                Xvalue = new List<DateTime> { t.AddMinutes(4) },
+                UnderlyingKlinesDic = new ConcurrentDictionary<DateTime, KLineInfo>(Enumerable.Range(0, 5).ToDictionary(i => t.AddMinutes(i), i => new KLineInfo { ClosePrice = 3m })),
+                AtmcodeCallVega = new ConcurrentDictionary<DateTime, double>(Enumerable.Range(0, 4).ToDictionary(i => t.AddMinutes(i), i => i == 3 ? 0.25 : 0.1)),
+                PositionOptions = new List<OROptionCode> { option },
+                PositionHisImpliedVolatilityDic = new() { [option] = new() { [t.AddMinutes(4)] = 0.2 } },
+                PositionHisVegaDic = new() { [option] = new() { [t.AddMinutes(4)] = 0.5 } },
+            };
+            PropertyInfo vols = typeof(ORPositionVolatility).GetProperty("PositionVolDic", BindingFlags.Instance | BindingFlags.NonPublic);
+            vols.SetValue(region, new ConcurrentDictionary<DateTime, double>());
+
+            region.CalcData(true);
+
+            // vega 0.5 / ATM vega 0.25 (the 9:34 entry) x iv 0.2.
+            Assert.Equal(0.4, ((ConcurrentDictionary<DateTime, double>)vols.GetValue(region))[t.AddMinutes(4)], 9);
         }
 
         [Fact]
