@@ -787,113 +787,119 @@ namespace Prironor.Plugin.DataExport.ViewModel
             // 180, and the loop ends at step 180. The loop sleeps one second between steps.
             Task.Factory.StartNew(() =>
             {
-                int now = 0;
-                while (true)
+                try
                 {
-                    // now starts at 0, so the first round of requests goes out right away, before
-                    // any file is written. That gives the quotes time to arrive before the first
-                    // write at step 60.
-                    if (now % 30 == 0)
+                    int now = 0;
+                    while (true)
                     {
-                        foreach (var x in PublicDataService.GetInstance().Underlying)
+                        // now starts at 0, so the first round of requests goes out right away, before
+                        // any file is written. That gives the quotes time to arrive before the first
+                        // write at step 60.
+                        if (now % 30 == 0)
                         {
-                            ClientService.GetInstance().ReqSubHq(new QuoteSubscriber(), x.SubjectCode, x.ExchangeType);
-                        }
-
-                        // ToList takes a copy of the market list, so the loop does not enumerate
-                        // the shared collection while quote replies may be updating it.
-                        foreach (var x in PublicDataService.GetInstance().GetMarket("OF").ToList())
-                        {
-                            ClientService.GetInstance().ReqQuoteQry(x.Code, x.ExchangeType);
-                        }
-
-                        foreach (var x in PublicDataService.GetInstance().GetMarket("LOF").ToList())
-                        {
-                            ClientService.GetInstance().ReqQuoteQry(x.Code, x.ExchangeType);
-                        }
-                    }
-
-                    // The counter moves up before the write and stop checks, so the write tests
-                    // see 1, 2, ... and never 0.
-                    now++;
-                    if (now % 60 == 0)
-                    {
-                        StringBuilder sb = new StringBuilder();
-                        exportConfig.Snapshots.ForEach(c =>
-                        {
-                            if (c.IsChecked)
+                            foreach (var x in PublicDataService.GetInstance().Underlying)
                             {
-                                sb.Append(c.ShowName);
-                                sb.Append(',');
+                                ClientService.GetInstance().ReqSubHq(new QuoteSubscriber(), x.SubjectCode, x.ExchangeType);
                             }
-                        });
-                        sb.Append("\r\n");
 
-                        List<Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot> list = new List<RspQryHQSnapshot>();
-                        list.AddRange(PublicDataService.GetInstance().GetMarket("OF").ToList());
-                        list.AddRange(PublicDataService.GetInstance().GetMarket("LOF").ToList());
-                        foreach (var opcode in list)
+                            // ToList takes a copy of the market list, so the loop does not enumerate
+                            // the shared collection while quote replies may be updating it.
+                            foreach (var x in PublicDataService.GetInstance().GetMarket("OF").ToList())
+                            {
+                                ClientService.GetInstance().ReqQuoteQry(x.Code, x.ExchangeType);
+                            }
+
+                            foreach (var x in PublicDataService.GetInstance().GetMarket("LOF").ToList())
+                            {
+                                ClientService.GetInstance().ReqQuoteQry(x.Code, x.ExchangeType);
+                            }
+                        }
+
+                        // The counter moves up before the write and stop checks, so the write tests
+                        // see 1, 2, ... and never 0.
+                        now++;
+                        if (now % 60 == 0)
                         {
+                            StringBuilder sb = new StringBuilder();
                             exportConfig.Snapshots.ForEach(c =>
                             {
                                 if (c.IsChecked)
                                 {
-                                    try
+                                    sb.Append(c.ShowName);
+                                    sb.Append(',');
+                                }
+                            });
+                            sb.Append("\r\n");
+
+                            List<Prironor.DataModel.Hq.Rsponse.RspQryHQSnapshot> list = new List<RspQryHQSnapshot>();
+                            list.AddRange(PublicDataService.GetInstance().GetMarket("OF").ToList());
+                            list.AddRange(PublicDataService.GetInstance().GetMarket("LOF").ToList());
+                            foreach (var opcode in list)
+                            {
+                                exportConfig.Snapshots.ForEach(c =>
+                                {
+                                    if (c.IsChecked)
                                     {
-                                        if (c.ParamName == "OptionsType")
+                                        try
                                         {
-                                            // A zero char means no option type is set. It is
-                                            // written as "-".
-                                            sb.Append(opcode.OptionsType == '\0' ? '-' : opcode.OptionsType);
-                                            sb.Append(',');
-                                        }
-                                        else if (c.ParamName == "UnderSecLastPx")
-                                        {
-                                            // An empty exchange type is passed here; the
-                                            // underlying is looked up by code alone.
-                                            var hq = PublicDataService.GetInstance().GetLastHQ(opcode.UnderlyingCode, "");
-                                            if (hq == null)
+                                            if (c.ParamName == "OptionsType")
                                             {
-                                                sb.Append("-");
+                                                // A zero char means no option type is set. It is
+                                                // written as "-".
+                                                sb.Append(opcode.OptionsType == '\0' ? '-' : opcode.OptionsType);
+                                                sb.Append(',');
+                                            }
+                                            else if (c.ParamName == "UnderSecLastPx")
+                                            {
+                                                // An empty exchange type is passed here; the
+                                                // underlying is looked up by code alone.
+                                                var hq = PublicDataService.GetInstance().GetLastHQ(opcode.UnderlyingCode, "");
+                                                if (hq == null)
+                                                {
+                                                    sb.Append("-");
+                                                    sb.Append(',');
+                                                }
+                                                else
+                                                {
+                                                    sb.Append(hq.LastPx);
+                                                    sb.Append(',');
+                                                }
+                                            }
+                                            else if (hqpropDict.ContainsKey(c.ParamName))
+                                            {
+                                                PropertyInfo p = hqpropDict[c.ParamName];
+                                                sb.Append(p.GetValue(opcode, null)?.ToString() ?? "-");
                                                 sb.Append(',');
                                             }
                                             else
                                             {
-                                                sb.Append(hq.LastPx);
-                                                sb.Append(',');
+                                                sb.Append("-");
                                             }
                                         }
-                                        else if (hqpropDict.ContainsKey(c.ParamName))
+                                        catch (Exception ex)
                                         {
-                                            PropertyInfo p = hqpropDict[c.ParamName];
-                                            sb.Append(p.GetValue(opcode, null)?.ToString() ?? "-");
-                                            sb.Append(',');
-                                        }
-                                        else
-                                        {
-                                            sb.Append("-");
+                                            NLogger.LogSysError(ex, "ExportTimesQry");
                                         }
                                     }
-                                    catch (Exception ex)
-                                    {
-                                        NLogger.LogSysError(ex, "ExportTimesQry");
-                                    }
-                                }
-                            });
+                                });
+                                sb.Append("\r\n");
+                            }
                             sb.Append("\r\n");
+
+                            File.WriteAllText(optionStr, sb.ToString(), Encoding.GetEncoding("GB2312"));
                         }
-                        sb.Append("\r\n");
 
-                        File.WriteAllText(optionStr, sb.ToString(), Encoding.GetEncoding("GB2312"));
+                        if (now % 180 == 0)
+                        {
+                            break;
+                        }
+                        Thread.Sleep(1000);
                     }
-
-                    if (now % 180 == 0)
-                    {
-                        break;
-                    }
-                    Thread.Sleep(1000);
                 }
-                IsExportingTimesQry = false;
+                finally
+                {
+                    IsExportingTimesQry = false;
+                }
             });
         }
 
