@@ -183,6 +183,7 @@ namespace TradeSummary
                                 sub.BusinessAvePrice, sub.BusinessAmount,
                                 Helper.ConvertAccountName(sub.FundAccount)));
                 }
+                sb.Append(endSeprate);
             }
             return sb.ToString();
         }

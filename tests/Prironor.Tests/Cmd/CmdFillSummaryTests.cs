@@ -83,6 +83,28 @@ namespace Prironor.Tests.Cmd
         }
 
         /// <summary>
+        /// The export of two strategy rows with an account row each: the second starts a line of its own.
+        /// </summary>
+        [Fact]
+        public void The_export_starts_each_strategy_row_on_a_new_line()
+        {
+            Type type = typeof(OrderInfo).Assembly.GetType("TradeSummary.TradeSummaryViewModel");
+            object vm = Activator.CreateInstance(type, new ObservableCollection<OrderInfo>());
+            var strategies = (IList)Get(vm, "SummaryStrategyColl");
+            foreach (string id in new[] { "C1", "C2" })
+            {
+                object row = Activator.CreateInstance(typeof(OrderInfo).Assembly.GetType("Prironor.Plugin.TradeCmd.Model.CombinedOrder"), true);
+                row.GetType().GetProperty("CmdId").SetValue(row, id);
+                ((IList)Get(row, "SubInfos")).Add(Activator.CreateInstance(typeof(OrderInfo).Assembly.GetType("Prironor.Plugin.TradeCmd.Model.AccountSummary"), true));
+                strategies.Add(row);
+            }
+
+            string[] lines = ((string)type.GetMethod("GenerateCsvContent", Private).Invoke(vm, null)).Split("\r\n");
+
+            Assert.StartsWith("C2, ", lines[4]);
+        }
+
+        /// <summary>
         /// 组合持仓 of the summary: a pushed Dalian quote (exchange type "F2", as the quote fronts give
         /// it) prices the command position on its contract, long 3 at 100 with the last at 105.
         /// </summary>
