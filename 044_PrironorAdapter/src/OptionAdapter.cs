@@ -182,22 +182,9 @@ namespace Prironor.Adapter
                 ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType),
                 FundAccount = user?.AccountID
             };
-            // As in StockEntrust, the event is set by the answer to this order (matched by its
-            // account and order reference), or the wait ends after WaitAnswer with the order
-            // reported failed.
-            AutoResetEvent auto = new AutoResetEvent(false);
-            RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = rsp =>
-            {
-                if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference)
-                {
-                    answer = rsp;
-                    auto.Set();
-                }
-            };
-            ClientService.GetInstance().RspEntrustNotice += onAnswer;
-            bool accepted = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer) && answer.ErrorNo == 0;
-            ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            // As in StockEntrust, the order is reported by its own answer; without one it failed.
+            RspEntrust answer = EntrustAndWait(entrust_item);
+            bool accepted = answer != null && answer.ErrorNo == 0;
             var result = new StockOptionEntrustResponse();
             if (accepted)
             {
@@ -818,19 +805,6 @@ namespace Prironor.Adapter
                 ExchangeType = Converts.OptionConvert.ConvertBackExchange(entrust.ExchangeType),
                 FundAccount = user?.AccountID
             };
-            // The event is set by the answer to this order (matched by its account and order
-            // reference: answers of every account come here, references are per account), or the
-            // wait ends after WaitAnswer with the order reported failed.
-            AutoResetEvent auto = new AutoResetEvent(false);
-            RspEntrust answer = null;
-            Action<RspEntrust> onAnswer = rsp =>
-            {
-                if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference)
-                {
-                    answer = rsp;
-                    auto.Set();
-                }
-            };
             var result = new StockEntrustResponse
             {
                 ExchangeType = entrust.ExchangeType,
@@ -841,15 +815,36 @@ namespace Prironor.Adapter
                 EntrustPrice = entrust.EntrustPrice,
                 BatchNo = entrust.BatchNo
             };
-            ClientService.GetInstance().RspEntrustNotice += onAnswer;
             //等待委托
-            bool answered = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer);
-            ClientService.GetInstance().RspEntrustNotice -= onAnswer;
-            result.HasError = !answered || answer.ErrorNo != 0;
+            RspEntrust answer = EntrustAndWait(entrust_item);
+            result.HasError = answer == null || answer.ErrorNo != 0;
             result.ErrorInfo = answer?.ErrorInfo;
             result.EntrustNo = answer?.EntrustNo ?? 0;
             result.EntrustState = result.HasError ? EntrustStatus.Invalid : EntrustStatus.Comitted;
             return result;
+        }
+
+        /// <summary>
+        /// Sends the order and returns its answer, matched by account and order reference (answers
+        /// of every account come here, references are per account); null when the send fails or no
+        /// answer comes within WaitAnswer.
+        /// </summary>
+        private RspEntrust EntrustAndWait(ReqEntrustField entrust_item)
+        {
+            AutoResetEvent auto = new AutoResetEvent(false);
+            RspEntrust answer = null;
+            Action<RspEntrust> onAnswer = rsp =>
+            {
+                if (rsp.FundAccount == entrust_item.FundAccount && rsp.EntrustReference == entrust_item.EntrustReference)
+                {
+                    answer = rsp;
+                    auto.Set();
+                }
+            };
+            ClientService.GetInstance().RspEntrustNotice += onAnswer;
+            bool answered = ClientService.GetInstance().Entrust(entrust_item, user) && auto.WaitOne(WaitAnswer);
+            ClientService.GetInstance().RspEntrustNotice -= onAnswer;
+            return answered ? answer : null;
         }
 
         /// <summary>How long a stock or option order, or a stock cancel, waits for the server's answer.</summary>
